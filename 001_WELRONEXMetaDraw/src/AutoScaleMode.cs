@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;        // For the interop attributes
+using System.ComponentModel;
+
+namespace WELRONEX.MetaDraw
+{
+    [Serializable]
+    [ComVisibleAttribute(true)]
+	[Description("Constants determine scaling mode")]
+	public enum AutoScaleMode
+	{
+		User = 0,
+		Resize = 1,
+		FitToWindow = 2,
+		Original = 3
+	}
+}

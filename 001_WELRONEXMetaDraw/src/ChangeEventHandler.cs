@@ -1,0 +1,4 @@
+namespace WELRONEX.MetaDraw
+{
+    public delegate void ChangeEventHandler(object sender, ChangeEventArgs e);
+}

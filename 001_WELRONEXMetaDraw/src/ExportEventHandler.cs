@@ -1,0 +1,4 @@
+namespace WELRONEX.MetaDraw
+{
+    public delegate void ExportEventHandler(object sender, ExportEventArgs e);
+}

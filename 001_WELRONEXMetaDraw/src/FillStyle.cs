@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.InteropServices;        // For the interop attributes
+using System.ComponentModel;
+
+namespace WELRONEX.MetaDraw
+{
+    [Serializable]
+    [ComVisibleAttribute(true)]
+	[Description("Constants for FillStyle attribute")]
+	public enum FillStyle
+	{
+		Solid = 0,
+		Transparent = 1,
+		Horizontal = 2,
+		Vertical = 3,
+		FDiagonal = 4,
+		BDiagonal = 5,
+		Cross = 6,
+		DiagCross = 7,
+		Pattern = 8,
+		Gradient = 9,
+		Filled = 256
+	}
+}

@@ -1,0 +1,4 @@
+namespace WELRONEX.MetaDraw
+{
+    public delegate void HitObjectEventHandler(object sender, HitObjectEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace WELRONEX.MetaDraw
+{
+    public delegate void HotSpotEventHandler(object sender, HotSpotEventArgs e);
+}

@@ -1,0 +1,1107 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using RENREDOR.Classes.Objects;
+using RENREDOR.Classes.Objects.Analytics;
+using RENREDOR.Classes.Objects.Static;
+using RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
+using RENREDOR.Plugins.TubePro.GUI;
+using RENREDOR.TubePro.Classes;
+
+namespace RENREDOR.Plugins.TubePro.Classes
+{
+	public class TubeEvaluator : IDisposable
+	{
+		private string[] _criticalCodes;
+
+		private Legend _legend;
+
+		private DataTable _dataTable;
+
+		public TubeEvaluator(string criticalDefectCodes, Legend legend, DataTable table)
+		{
+			if (criticalDefectCodes != null)
+			{
+				_criticalCodes = criticalDefectCodes.Split(',');
+			}
+			this._legend = legend;
+			if (table != null)
+			{
+				_dataTable = table.Clone();
+			}
+		}
+
+		public bool IsCriticalCode(string code)
+		{
+			string[] criticalCodes = _criticalCodes;
+			foreach (string text in criticalCodes)
+			{
+				if (code == text)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public void EnsureAllTubesHasDataRow(Section section, DataSource dataSource, bool doFullReset)
+		{
+			// Events are suppressed while rows are added and removed; an exception before the last
+			// line leaves CancelEvents set to true.
+			dataSource.CancelEvents = true;
+			// Factor applied to Tube.OD when writing rows: with an SI layout, 1.0 becomes 25.4, so
+			// an OD of 0.75 is stored as 19.05.
+			double num = 1.0;
+			if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+			{
+				num = 25.4;
+			}
+			bool flag = false;
+			List<DataRow> list = new List<DataRow>();
+			foreach (Tube allTube in section.GetAllTubes())
+			{
+				DataRow[] array = null;
+				int num2 = 0;
+				int num3 = 0;
+				switch (section.RowDirection)
+				{
+				case Section.DirectionEnum.Horizontal:
+				case Section.DirectionEnum.ByDirection:
+					// Row and Tube are compared as quoted strings, so the filter depends on the
+					// column types coercing the text; the section's row and column offsets are
+					// added in every direction except Assigned.
+					array = dataSource.dataTable.Select("Row='" + (allTube.RowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.TubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					num2 = allTube.RowIndex + allTube.Row.Section.RowIndexOffset;
+					num3 = allTube.TubeIndex + allTube.Row.Section.ColIndexOffset;
+					break;
+				case Section.DirectionEnum.Vertical:
+					array = dataSource.dataTable.Select("Row='" + (allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					num2 = allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset;
+					num3 = allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset;
+					break;
+				case Section.DirectionEnum.Grid:
+					array = dataSource.dataTable.Select("Row='" + (allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					num2 = allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset;
+					num3 = allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset;
+					break;
+				case Section.DirectionEnum.Assigned:
+					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
+					num2 = allTube.AssignedRowIndex;
+					num3 = allTube.AssignedTubeIndex;
+					break;
+				}
+				// Non-short-circuit OR: with doFullReset a new row is queued even when rows
+				// already exist for the tube, so existing rows are kept and a duplicate is added.
+				if (array.Length == 0 | doFullReset)
+				{
+					flag = true;
+					DataRow dataRow = dataSource.dataTable.NewRow();
+					dataRow.BeginEdit();
+					dataRow["Row"] = num2;
+					dataRow["Tube"] = num3;
+					try
+					{
+						// Each optional column is written in its own try so that a table lacking
+						// one of these columns still gets the row.
+						dataRow["Percent"] = DBNull.Value;
+					}
+					catch
+					{
+					}
+					try
+					{
+						dataRow["Tube O.D."] = allTube.OD * num;
+					}
+					catch
+					{
+					}
+					try
+					{
+						dataRow["Nominal Wall"] = allTube.Thickness;
+					}
+					catch
+					{
+					}
+					list.Add(dataRow);
+					dataRow.EndEdit();
+				}
+				else
+				{
+					// Existing rows are only rewritten when the tube geometry changed; the flag is
+					// cleared so the next pass skips them.
+					if (!allTube.GeometryUpdatedFlag)
+					{
+						continue;
+					}
+					allTube.GeometryUpdatedFlag = false;
+					DataRow[] array2 = array;
+					foreach (DataRow dataRow2 in array2)
+					{
+						dataRow2.BeginEdit();
+						dataRow2["Tube O.D."] = allTube.OD * num;
+						dataRow2["Nominal Wall"] = allTube.Thickness;
+						dataRow2.EndEdit();
+					}
+				}
+			}
+			List<DataRow> list2 = new List<DataRow>();
+			for (int j = 0; j < dataSource.dataTable.Rows.Count; j++)
+			{
+				DataRow dataRow3 = dataSource.dataTable.Rows[j];
+				// GetTube is called with the stored Row and Tube values, which in this method
+				// include the section offsets, so a nonzero offset can make a valid row look
+				// orphaned.
+				if (section.GetTube(Convert.ToInt32(dataRow3["Row"]), Convert.ToInt32(dataRow3["Tube"])) == null)
+				{
+					list2.Add(dataRow3);
+				}
+			}
+			// When every row is orphaned the table is cleared in one call, and the changed flag
+			// stays unset, so the table is not rebuilt and re-sorted afterwards in that case.
+			if (list2.Count == dataSource.dataTable.Rows.Count)
+			{
+				dataSource.dataTable.Rows.Clear();
+			}
+			else
+			{
+				for (int k = 0; k < list2.Count; k++)
+				{
+					flag = true;
+					dataSource.dataTable.Rows.Remove(list2[k]);
+				}
+			}
+			foreach (DataRow item in list)
+			{
+				dataSource.dataTable.Rows.Add(item);
+			}
+			if (flag)
+			{
+				// Sorting through a DataView and ToTable replaces dataSource.dataTable with a new
+				// table; any reference to the old table held elsewhere no longer sees later
+				// changes.
+				DataView val = new DataView(dataSource.dataTable);
+				val.Sort = "Row,Tube";
+				dataSource.dataTable = val.ToTable();
+			}
+			dataSource.CancelEvents = false;
+		}
+
+		/// <summary>
+		/// Same as EnsureAllTubesHasDataRow but ignores the section row and column offsets, and
+		/// never takes the clear-all shortcut for orphaned rows.
+		/// </summary>
+		public void EnsureAllTubesHasDataRow_NoOffset(Section section, DataSource dataSource, bool doFullReset)
+		{
+			dataSource.CancelEvents = true;
+			double num = 1.0;
+			if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+			{
+				num = 25.4;
+			}
+			bool flag = false;
+			List<DataRow> list = new List<DataRow>();
+			foreach (Tube allTube in section.GetAllTubes())
+			{
+				DataRow[] array = null;
+				int num2 = 0;
+				int num3 = 0;
+				switch (section.RowDirection)
+				{
+				case Section.DirectionEnum.Horizontal:
+				case Section.DirectionEnum.ByDirection:
+					array = dataSource.dataTable.Select("Row='" + allTube.RowIndex + "' AND Tube='" + allTube.TubeIndex + "'");
+					num2 = allTube.RowIndex;
+					num3 = allTube.TubeIndex;
+					break;
+				case Section.DirectionEnum.Vertical:
+					array = dataSource.dataTable.Select("Row='" + allTube.ColRowIndex + "' AND Tube='" + allTube.ColTubeIndex + "'");
+					num2 = allTube.ColRowIndex;
+					num3 = allTube.ColTubeIndex;
+					break;
+				case Section.DirectionEnum.Grid:
+				case Section.DirectionEnum.Assigned:
+					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
+					num2 = allTube.AssignedRowIndex;
+					num3 = allTube.AssignedTubeIndex;
+					break;
+				}
+				if (array.Length == 0 | doFullReset)
+				{
+					flag = true;
+					DataRow dataRow = dataSource.dataTable.NewRow();
+					dataRow.BeginEdit();
+					dataRow["Row"] = num2;
+					dataRow["Tube"] = num3;
+					try
+					{
+						dataRow["Percent"] = DBNull.Value;
+					}
+					catch
+					{
+					}
+					try
+					{
+						dataRow["Tube O.D."] = allTube.OD * num;
+					}
+					catch
+					{
+					}
+					try
+					{
+						dataRow["Nominal Wall"] = allTube.Thickness;
+					}
+					catch
+					{
+					}
+					list.Add(dataRow);
+					dataRow.EndEdit();
+				}
+				else
+				{
+					if (!allTube.GeometryUpdatedFlag)
+					{
+						continue;
+					}
+					allTube.GeometryUpdatedFlag = false;
+					DataRow[] array2 = array;
+					foreach (DataRow dataRow2 in array2)
+					{
+						dataRow2.BeginEdit();
+						dataRow2["Tube O.D."] = allTube.OD * num;
+						dataRow2["Nominal Wall"] = allTube.Thickness;
+						dataRow2.EndEdit();
+					}
+				}
+			}
+			List<DataRow> list2 = new List<DataRow>();
+			for (int j = 0; j < dataSource.dataTable.Rows.Count; j++)
+			{
+				DataRow dataRow3 = dataSource.dataTable.Rows[j];
+				if (section.GetTube(Convert.ToInt32(dataRow3["Row"]), Convert.ToInt32(dataRow3["Tube"])) == null)
+				{
+					list2.Add(dataRow3);
+				}
+			}
+			for (int k = 0; k < list2.Count; k++)
+			{
+				flag = true;
+				dataSource.dataTable.Rows.Remove(list2[k]);
+			}
+			foreach (DataRow item in list)
+			{
+				dataSource.dataTable.Rows.Add(item);
+			}
+			if (flag)
+			{
+				DataView val = new DataView(dataSource.dataTable);
+				val.Sort = "Row,Tube";
+				dataSource.dataTable = val.ToTable();
+			}
+			dataSource.CancelEvents = false;
+		}
+
+		public void SetSectionMaxTubeDefects(Section section, DataSource dataSource, bool BypassEnyityBaseProperties = false)
+		{
+			section.PopulateGetAllTubes();
+			foreach (Tube allTube in section.GetAllTubes())
+			{
+				SetMaxTubeDefect(allTube, dataSource, BypassEnyityBaseProperties);
+			}
+		}
+
+		public void SetMaxTubeDefect(Tube t, DataSource dataSource, bool BypassEnyityBaseProperties = false)
+		{
+			try
+			{
+				double num = 1.0;
+				if (t.Row.Section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+				{
+					// Inverse of 25.4, so stored SI diameters are turned back into inches: 19.05
+					// becomes 0.75.
+					num = 0.03937007874015748;
+				}
+				t.Inspected = false;
+				List<DataRow> list = null;
+				switch (t.Row.Section.RowDirection)
+				{
+				case Section.DirectionEnum.Horizontal:
+				case Section.DirectionEnum.ByDirection:
+					list = dataSource.GetTubeDefects(t.RowIndex, t.TubeIndex);
+					break;
+				case Section.DirectionEnum.Vertical:
+					list = dataSource.GetTubeDefects(t.ColRowIndex, t.ColTubeIndex);
+					break;
+				case Section.DirectionEnum.Grid:
+					list = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+					break;
+				case Section.DirectionEnum.Assigned:
+					list = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+					break;
+				}
+				double num2 = -1.0;
+				if (list.Count > 0)
+				{
+					int num3 = 0;
+					using (List<DataRow>.Enumerator enumerator = list.GetEnumerator())
+					{
+						for (; enumerator.MoveNext(); num3++)
+						{
+							DataRow current = enumerator.Current;
+							current["IsMaxDefect"] = "No";
+							// Critical codes and the status codes NDD, NDI, G and 1 take priority
+							// over percent readings; a critical code also ends the scan.
+							if (IsCriticalCode(current["Code"].ToString().ToUpper()) || current["Code"].ToString().ToUpper() == "NDD" || current["Code"].ToString().ToUpper() == "NDI" || current["Code"].ToString().ToUpper() == "G" || current["Code"].ToString().ToUpper() == "1")
+							{
+								t.Inspected = true;
+								// A status code only becomes the max defect if no row of this tube
+								// is already marked; a critical code always replaces the current
+								// mark.
+								if (!moreSevereDefectExists(dataSource, t, current))
+								{
+									resetMaxDefects(dataSource, t);
+									t.maxDefect = num3;
+									list[t.maxDefect]["IsMaxDefect"] = "Yes";
+									if (!BypassEnyityBaseProperties)
+									{
+										if (current["Nominal Wall"] != DBNull.Value)
+										{
+											t.Thickness = Convert.ToDouble(current["Nominal Wall"]);
+										}
+										if (current["Tube O.D."] != DBNull.Value)
+										{
+											t.OD = Convert.ToDouble(current["Tube O.D."]) * num;
+										}
+										else
+										{
+											t.OD = t.Row.Section.TubeOD * num;
+										}
+									}
+									t.Code = current["Code"].ToString();
+									if (current["Nominal Wall"] != DBNull.Value)
+									{
+										t.ThicknessWallLoss = Convert.ToDouble(current["Nominal Wall"]);
+									}
+									else
+									{
+										t.ThicknessWallLoss = 0.0;
+									}
+									if (current["Percent"] != DBNull.Value)
+									{
+										t.PercentWallLoss = Convert.ToDouble(current["Percent"]);
+									}
+									else
+									{
+										t.PercentWallLoss = -1.0;
+									}
+									if (current["Side"] != DBNull.Value)
+									{
+										if (!string.IsNullOrEmpty(current["Side"].ToString()))
+										{
+											if (current["Side"].ToString() == "ID" || current["Side"].ToString() == "I.D.")
+											{
+												t.Side = 1;
+											}
+											else if (current["Side"].ToString() == "OD" || current["Side"].ToString() == "O.D.")
+											{
+												t.Side = 2;
+											}
+											else
+											{
+												t.Side = Convert.ToInt32(current["Side"]);
+											}
+										}
+									}
+									else
+									{
+										t.Side = 0;
+									}
+								}
+								// Once a critical code is marked the loop stops, so later rows
+								// keep IsMaxDefect = "No" even if their percent is higher.
+								if (IsCriticalCode(current["Code"].ToString().ToUpper()))
+								{
+									break;
+								}
+							}
+							else
+							{
+								if (!BypassEnyityBaseProperties)
+								{
+									if (current["Nominal Wall"] != DBNull.Value)
+									{
+										t.Thickness = Convert.ToDouble(current["Nominal Wall"]);
+									}
+									if (current["Tube O.D."] != DBNull.Value)
+									{
+										t.OD = Convert.ToDouble(current["Tube O.D."]) * num;
+									}
+									else
+									{
+										t.OD = t.Row.Section.TubeOD * num;
+									}
+								}
+								// Rows with an empty Percent are skipped for ranking but still
+								// update tube thickness and OD above.
+								if (!(list[num3]["Percent"].ToString() != ""))
+								{
+									continue;
+								}
+								double num4 = Convert.ToDouble(list[num3]["Percent"], CultureInfo.CurrentCulture);
+								// A 0% row with no code counts the tube as inspected and unmarks
+								// the current max row without choosing a new one.
+								if (num4 == 0.0 && string.IsNullOrWhiteSpace(list[num3]["Code"].ToString()))
+								{
+									list[t.maxDefect]["IsMaxDefect"] = "No";
+									t.Inspected = true;
+								}
+								else if (num4 > num2)
+								{
+									resetMaxDefects(dataSource, t);
+									num2 = num4;
+									t.Inspected = true;
+									t.maxDefect = num3;
+									list[t.maxDefect]["IsMaxDefect"] = "Yes";
+								}
+							}
+						}
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>
+		/// Returns true only for a status code (NDD, NDI, G, 1) when some row of the tube is
+		/// already marked Yes; critical codes always return false so they can override.
+		/// </summary>
+		private bool moreSevereDefectExists(DataSource dataSource, Tube t, DataRow dr)
+		{
+			try
+			{
+				if (dr["Code"].ToString().ToUpper() == "NDD" || dr["Code"].ToString().ToUpper() == "NDI" || dr["Code"].ToString().ToUpper() == "G" || dr["Code"].ToString().ToUpper() == "1")
+				{
+					List<DataRow> defects = getDefects(dataSource, t);
+					foreach (DataRow item in defects)
+					{
+						if (item["IsMaxDefect"].ToString() == "Yes")
+						{
+							return true;
+						}
+					}
+					return false;
+				}
+				return false;
+			}
+			catch
+			{
+				return false;
+			}
+		}
+
+		private void resetMaxDefects(DataSource dataSource, Tube t)
+		{
+			List<DataRow> defects = getDefects(dataSource, t);
+			foreach (DataRow item in defects)
+			{
+				item["IsMaxDefect"] = "No";
+			}
+		}
+
+		/// <summary>
+		/// Looks up the tube's rows using the index pair matching the section row direction;
+		/// returns null for an unlisted direction.
+		/// </summary>
+		private List<DataRow> getDefects(DataSource dataSource, Tube t)
+		{
+			List<DataRow> result = null;
+			switch (t.Row.Section.RowDirection)
+			{
+			case Section.DirectionEnum.Horizontal:
+			case Section.DirectionEnum.ByDirection:
+				result = dataSource.GetTubeDefects(t.RowIndex, t.TubeIndex);
+				break;
+			case Section.DirectionEnum.Vertical:
+				result = dataSource.GetTubeDefects(t.ColRowIndex, t.ColTubeIndex);
+				break;
+			case Section.DirectionEnum.Grid:
+				result = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+				break;
+			case Section.DirectionEnum.Assigned:
+				result = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+				break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Returns null when the lookup fails or DataRowIndex is out of range.
+		/// </summary>
+		public DataRow DefectDataRow(Tube.Defect d)
+		{
+			try
+			{
+				List<DataRow> list = null;
+				DataSource dataSource = d.Tube.Row.Section.DataSource;
+				switch (d.Tube.Row.Section.RowDirection)
+				{
+				case Section.DirectionEnum.Horizontal:
+				case Section.DirectionEnum.ByDirection:
+					list = dataSource.GetTubeDefects(d.Tube.RowIndex, d.Tube.TubeIndex);
+					break;
+				case Section.DirectionEnum.Vertical:
+					list = dataSource.GetTubeDefects(d.Tube.ColRowIndex, d.Tube.ColTubeIndex);
+					break;
+				case Section.DirectionEnum.Grid:
+					list = dataSource.GetTubeDefects(d.Tube.AssignedRowIndex, d.Tube.AssignedTubeIndex);
+					break;
+				case Section.DirectionEnum.Assigned:
+					list = dataSource.GetTubeDefects(d.Tube.AssignedRowIndex, d.Tube.AssignedTubeIndex);
+					break;
+				}
+				return list[d.DataRowIndex];
+			}
+			catch
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Rebuilds t.Defects from the data rows and returns the legend category of the max defect,
+		/// or -1 when there are none or on any error.
+		/// </summary>
+		public int CategorizeTubeItem(Tube t, DataSource dataSource)
+		{
+			try
+			{
+				List<DataRow> list = null;
+				switch (t.Row.Section.RowDirection)
+				{
+				case Section.DirectionEnum.Horizontal:
+				case Section.DirectionEnum.ByDirection:
+					list = dataSource.GetTubeDefects(t.RowIndex, t.TubeIndex);
+					break;
+				case Section.DirectionEnum.Vertical:
+					list = dataSource.GetTubeDefects(t.ColRowIndex, t.ColTubeIndex);
+					break;
+				case Section.DirectionEnum.Grid:
+					list = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+					break;
+				case Section.DirectionEnum.Assigned:
+					list = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
+					break;
+				}
+				t.maxDefect = 0;
+				t.Defects = new List<Tube.Defect>();
+				if (list.Count > 0)
+				{
+					double num = -1.0;
+					int num2 = 0;
+					foreach (DataRow item in list)
+					{
+						// A critical code sets maxDefect without stopping; the last critical row
+						// in the list wins, and a later higher percent can still take over.
+						if (IsCriticalCode(item["Code"].ToString().ToUpper()))
+						{
+							t.maxDefect = num2;
+						}
+						else if (!string.IsNullOrEmpty(item["Percent"].ToString()))
+						{
+							double num3 = Convert.ToDouble(item["Percent"].ToString(), CultureInfo.CurrentCulture);
+							if (num3 > num)
+							{
+								num = num3;
+								t.maxDefect = num2;
+							}
+						}
+						Tube.Defect defect = new Tube.Defect();
+						defect.DataRowIndex = num2;
+						try
+						{
+							if (item.Table.Columns.Contains("Landmark"))
+							{
+								if (!string.IsNullOrEmpty(item["Landmark"].ToString()))
+								{
+									// With a landmark, Location is an offset from that support;
+									// TestFrom 0 adds it, otherwise subtracts it. Landmark 100
+									// with Location 5 gives 105 or 95.
+									double num4 = t.Row.Section.Layout.Component.Shell.SupportLocation3D(item["Landmark"].ToString());
+									if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+									{
+										defect.Location = Convert.ToDouble(item["Location"]) + num4;
+									}
+									else
+									{
+										defect.Location = num4 - Convert.ToDouble(item["Location"]);
+									}
+								}
+								else if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+								{
+									defect.Location = DefectLocation(item["Location"].ToString());
+								}
+								else
+								{
+									// Testing from the other end mirrors the parsed position along
+									// the tube: length 240 and position 30 gives 210.
+									defect.Location = t.Row.Section.Layout.Component.TubeLength - DefectLocation(item["Location"].ToString());
+								}
+							}
+							else if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+							{
+								defect.Location = DefectLocation(item["Location"].ToString());
+							}
+							else
+							{
+								defect.Location = t.Row.Section.Layout.Component.TubeLength - DefectLocation(item["Location"].ToString());
+							}
+							defect.Length = DefectLength(item["Location"].ToString(), item["Extent"].ToString());
+							defect.Code = item["Code"].ToString();
+							if (item["Tube O.D."] != DBNull.Value)
+							{
+								defect.Diameter = Convert.ToDouble(item["Tube O.D."]);
+							}
+							else
+							{
+								defect.Diameter = 0.0;
+							}
+							if (item["Nominal Wall"] != DBNull.Value)
+							{
+								defect.Thickness = Convert.ToDouble(item["Nominal Wall"]);
+							}
+							else
+							{
+								defect.Thickness = 0.0;
+							}
+						}
+						catch
+						{
+						}
+						t.Defects.Add(defect);
+						defect.Tube = t;
+						num2++;
+					}
+					{
+						foreach (Tube.Defect defect2 in t.Defects)
+						{
+							defect2.LegendCategory = CategorizeDataRow(list[defect2.DataRowIndex], t.Row.Section);
+						}
+						if (t.Defects.Count <= 0)
+						{
+							return -1;
+						}
+						// A lone defect returns its category directly; otherwise the max defect is
+						// recategorized only if its own category is not -1.
+						if (t.Defects.Count == 1)
+						{
+							return t.Defects[0].LegendCategory;
+						}
+						if (t.Defects[t.maxDefect].LegendCategory > -1)
+						{
+							return CategorizeDataRow(list[t.maxDefect], t.Row.Section);
+						}
+						return -1;
+					}
+				}
+				return -1;
+			}
+			catch
+			{
+				return -1;
+			}
+		}
+
+		public void ClassifyTubeSectionTable(Legend legend, Section section, DataSource dataSource)
+		{
+			// The inspected count is recalculated with caching off and then served from the
+			// calculated value during classification; the flag is switched off again at the end.
+			legend.Inspection.ReturnCalculatedNumberInspected = false;
+			legend.Inspection.CalculateNumberInspected();
+			legend.Inspection.ReturnCalculatedNumberInspected = true;
+			if (!dataSource.dataTable.Columns.Contains("Classification"))
+			{
+				dataSource.dataTable.Columns.Add("Classification", typeof(int));
+			}
+			foreach (DataRow row in dataSource.dataTable.Rows)
+			{
+				row.BeginEdit();
+				row["Classification"] = -1;
+				row.EndEdit();
+			}
+			// Legend items run from last to first, so when several match, the lowest index is
+			// written last and wins the Classification.
+			for (int num = _legend.BaseItems.Count - 1; num >= 0; num--)
+			{
+				Legend.BaseItem baseItem = _legend.BaseItems[num];
+				if (baseItem.Item.BaseType == BaseVariable.BaseTypeEnum.Counter && !string.IsNullOrEmpty(baseItem.Item.Conditions))
+				{
+					string text = baseItem.Item.Expression;
+					// The expression is adapted to the data table's column name, and a trailing
+					// unmatched ")" is dropped so it parses as a filter.
+					text = text.Replace("Percentloss", "Percent");
+					if (text.EndsWith(")") && !text.StartsWith("("))
+					{
+						text = text.Remove(text.Length - 1, 1);
+					}
+					if (string.IsNullOrEmpty(text))
+					{
+						continue;
+					}
+					switch (text)
+					{
+					case "TUBECOUNT":
+					case "TOTAL":
+					case "COUNT":
+					case "TUBEID":
+					case "NUMBERINSPECTED":
+					case "NUMINSP":
+					case "INSPECTED":
+					case "LEGEND_INSPECTED":
+						break;
+					default:
+						try
+						{
+							bool flag = false;
+							if (baseItem.Item.BaseType == BaseVariable.BaseTypeEnum.Counter)
+							{
+								// For counters returning all tube defects, each And part must
+								// match a distinct row of the tube's defect set; all rows of the
+								// tube are then tagged.
+								flag = ((Counter)baseItem.Item).ReturnType == Counter.ReturnTypeConstants.COUNTALLTUBEDEFECTS;
+							}
+							if (baseItem.Item.NonClassifying)
+							{
+								// Non-classifying items only add the number of distinct tubes that
+								// match, and never set Classification.
+								DataView val = new DataView(dataSource.dataTable, text, null, DataViewRowState.CurrentRows);
+								DataTable val2 = val.ToTable(true, new string[2] { "Row", "Tube" });
+								if (val2.Rows.Count > 0)
+								{
+									baseItem.Item.Count += val2.Rows.Count;
+								}
+							}
+							else if (flag)
+							{
+								string[] array = text.Split(new string[1] { "And" }, StringSplitOptions.RemoveEmptyEntries);
+								DataView val3 = new DataView(dataSource.dataTable, "", null, DataViewRowState.CurrentRows);
+								DataTable val4 = val3.ToTable(true, new string[2] { "Row", "Tube" });
+								foreach (DataRow item in val4.Rows)
+								{
+									DataRow[] array2 = dataSource.dataTable.Select("Row=" + item["Row"] + " AND [Tube]=" + item["Tube"]);
+									int num2 = 0;
+									// A tube with fewer rows than required conditions can't
+									// satisfy them all and is skipped.
+									if (array2.Length < array.Length)
+									{
+										continue;
+									}
+									DataTable val5 = System.Data.DataTableExtensions.CopyToDataTable<DataRow>((IEnumerable<DataRow>)array2);
+									foreach (string filterExpression in array)
+									{
+										// Parentheses are blanked per part because splitting on
+										// "And" can leave them unbalanced.
+										if (val5.Select(filterExpression.Replace('(', ' ').Replace(')', ' ').Trim()).Length == 0)
+										{
+											break;
+										}
+										num2++;
+									}
+									if (num2 >= array.Length)
+									{
+										DataRow[] array3 = array2;
+										foreach (DataRow val6 in array3)
+										{
+											val6.BeginEdit();
+											val6["Classification"] = num;
+											val6.EndEdit();
+										}
+									}
+								}
+							}
+							else
+							{
+								DataRow[] array4 = dataSource.dataTable.Select(text);
+								if (array4.Length != 0)
+								{
+									DataRow[] array5 = array4;
+									foreach (DataRow val7 in array5)
+									{
+										val7.BeginEdit();
+										val7["Classification"] = num;
+										val7.EndEdit();
+									}
+								}
+							}
+						}
+						catch
+						{
+						}
+						break;
+					}
+				}
+			}
+			for (int num3 = _legend.BaseItems.Count - 1; num3 >= 0; num3--)
+			{
+				Legend.BaseItem baseItem2 = _legend.BaseItems[num3];
+				if (baseItem2.Item.BaseType == BaseVariable.BaseTypeEnum.Macro)
+				{
+					try
+					{
+						((Macro)baseItem2.Item).Value = _legend.GetMacroValue(baseItem2.Item.Name);
+					}
+					catch
+					{
+					}
+				}
+			}
+			legend.Inspection.ReturnCalculatedNumberInspected = false;
+		}
+
+		public int CategorizeDataRow(DataRow r, Section section)
+		{
+			try
+			{
+				// _dataTable is a schema clone reused as a one-row scratch table; this method is
+				// not re-entrant.
+				this._dataTable.Rows.Clear();
+				this._dataTable.ImportRow(r);
+				for (int num = _legend.BaseItems.Count - 1; num >= 0; num--)
+				{
+					Legend.BaseItem baseItem = _legend.BaseItems[num];
+					bool flag = true;
+					if (baseItem.Item is Counter)
+					{
+						string text = ((Counter)baseItem.Item).ReturnColumnName;
+						if (!string.IsNullOrEmpty(text))
+						{
+							text = text.ToLower().Replace("\"", " ").Replace("'", " ");
+							if (text.StartsWith("row.layout.index") || text.StartsWith("row.section.index"))
+							{
+								// A ReturnColumnName like row.section.index = N limits the item to
+								// the section with that index; the name form compares lower-cased
+								// text to section.Name.
+								if (section.Index != Convert.ToInt32(text.Substring(text.IndexOf('=') + 1).Trim()))
+								{
+									flag = false;
+								}
+							}
+							else if ((text.StartsWith("row.layout.name") || text.StartsWith("row.section.name")) && section.Name != text.Substring(text.IndexOf('=') + 1).Trim())
+							{
+								flag = false;
+							}
+						}
+					}
+					if ((baseItem.Item.Conditions != "") & flag)
+					{
+						string text2 = baseItem.Item.Expression;
+						if (!string.IsNullOrEmpty(text2))
+						{
+							switch (text2)
+							{
+							case "TUBECOUNT":
+							case "TOTAL":
+							case "COUNT":
+							case "NUMBERINSPECTED":
+							case "TUBEID":
+							case "NUMINSP":
+							case "INSPECTED":
+							case "LEGEND_INSPECTED":
+								break;
+							default:
+								// The first matching classifying item from the end wins; matching
+								// non-classifying items increment their count and scanning goes
+								// on.
+								if (_dataTable.Select(text2).Length != 0)
+								{
+									if (baseItem.Item.NonClassifying)
+									{
+										baseItem.Item.Count++;
+										break;
+									}
+									return num;
+								}
+								break;
+							}
+						}
+					}
+				}
+				return -1;
+			}
+			catch
+			{
+				return -1;
+			}
+		}
+
+		public double DefectLocation(string Location)
+		{
+			try
+			{
+				return getONDTLocation(Location);
+			}
+			catch
+			{
+				return 0.0;
+			}
+		}
+
+		public double DefectLength(string Location, string Extent)
+		{
+			try
+			{
+				return getONDTExtent(Location, Extent);
+			}
+			catch
+			{
+				return 0.0;
+			}
+		}
+
+		private double getONDTLocation(string sLocation)
+		{
+			try
+			{
+				double result = 0.0;
+				// Returns 0 for empty text; a null location throws and is caught as 0.
+				if (sLocation == "")
+				{
+					return 0.0;
+				}
+				// Cursor text form: the value between the first colon and "Cursor Length:" is the
+				// position, with inch markers stripped.
+				if (sLocation.Contains("Position:"))
+				{
+					string text = sLocation;
+					int num = text.IndexOf(":") + 1;
+					int num2 = text.IndexOf("Cursor Length:");
+					if (num2 > num)
+					{
+						sLocation = sLocation.Substring(num, num2 - num).Trim();
+						sLocation = sLocation.Replace("in.", "");
+						sLocation = sLocation.Replace("in", "");
+						num = text.IndexOf("Cursor Length:") + 14;
+						num2 = text.IndexOf("Cursor Length:", num + 1);
+						if (num2 <= 0)
+						{
+							num2 = text.Length;
+						}
+						text.Substring(num, num2 - num).Replace("in.", "").Replace("in", "");
+					}
+					else
+					{
+						sLocation = sLocation.Substring(num);
+					}
+					if (sLocation.Contains("x:"))
+					{
+						// Drops a three-character axis prefix before parsing.
+						sLocation = sLocation.Substring(3);
+					}
+					if (sLocation.Contains("+"))
+					{
+						result = HelperFunctions.sdbl(sLocation.Substring(sLocation.IndexOf("+") + 1));
+					}
+					else
+					{
+						result = HelperFunctions.sdbl(sLocation);
+					}
+				}
+				else if (sLocation.Contains("+") || sLocation.Contains("-"))
+				{
+					// For TS1 or TE references the offset after "+" is returned directly; other
+					// names are looked up as supports and the offset is added or subtracted.
+					if (sLocation.StartsWith("TS1") || sLocation.StartsWith("TE"))
+					{
+						result = HelperFunctions.sdbl(sLocation.Substring(sLocation.IndexOf("+") + 1));
+					}
+					else
+					{
+						if (sLocation.Contains('+'))
+						{
+							string[] array = sLocation.Split(new char[1] { '+' });
+							TubingComponent.Parts.Support support = Globals.Project.Layout.Component.Shell.Support(array[0].Trim());
+							if (support != null)
+							{
+								return support.Location + HelperFunctions.sdbl(array[1]);
+							}
+						}
+						else if (sLocation.Contains('-'))
+						{
+							string[] array2 = sLocation.Split(new char[1] { '-' });
+							TubingComponent.Parts.Support support2 = Globals.Project.Layout.Component.Shell.Support(array2[0].Trim());
+							if (support2 != null)
+							{
+								return support2.Location - HelperFunctions.sdbl(array2[1]);
+							}
+						}
+						// An unknown support name yields 0 rather than the bare offset.
+						return 0.0;
+					}
+				}
+				else
+				{
+					result = HelperFunctions.sdbl(sLocation);
+				}
+				return result;
+			}
+			catch
+			{
+				return 0.0;
+			}
+		}
+
+		/// <summary>
+		/// In the cursor text form, the extent is taken from after "Cursor Length:" and the passed
+		/// extent is ignored.
+		/// </summary>
+		private double getONDTExtent(string sLocation, string sExtent)
+		{
+			try
+			{
+				if (sLocation == "" || sExtent == "")
+				{
+					return 0.0;
+				}
+				if (sLocation.Contains("Position:"))
+				{
+					string text = sLocation;
+					int num = text.IndexOf(":") + 1;
+					int num2 = text.IndexOf("Cursor Length:");
+					if (num2 > num)
+					{
+						sLocation = sLocation.Substring(num, num2 - num).Trim();
+						sLocation = sLocation.Replace("in.", "");
+						sLocation = sLocation.Replace("in", "");
+						num = text.IndexOf("Cursor Length:") + 14;
+						num2 = text.IndexOf("Cursor Length:", num + 1);
+						if (num2 <= 0)
+						{
+							num2 = text.Length;
+						}
+						sExtent = text.Substring(num, num2 - num);
+						sExtent = sExtent.Replace("in.", "");
+						sExtent = sExtent.Replace("in", "");
+					}
+				}
+				return HelperFunctions.sdbl(sExtent);
+			}
+			catch
+			{
+				return 0.0;
+			}
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				_dataTable.Dispose();
+			}
+			catch
+			{
+			}
+		}
+	}
+}

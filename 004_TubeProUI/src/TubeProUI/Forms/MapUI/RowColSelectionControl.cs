@@ -1,0 +1,6 @@
+namespace TubeProUI.Forms.MapUI
+{
+    public partial class RowColSelectionControl : System.Windows.Forms.UserControl
+    {
+    }
+}

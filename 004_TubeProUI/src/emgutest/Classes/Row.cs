@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime;
+using System.Collections;
+
+namespace emgutest.Classes
+{
+    /// <summary>
+    /// Index is the position in the sorted list; inserted rows have no tubes.
+    /// </summary>
+    public class Row
+    {
+        public int Index;
+        public double Y;
+        public int GridIndex;
+        public List<Tube> Tubes = new List<Tube>();
+    }
+
+    public  class CompareRow : IComparer<Row>
+    {
+        public enum SortOrderEnum { Asc = 0, Desc = 1 }
+        public enum SortByEnum { X = 0, Y = 1 }
+        public SortOrderEnum SortOrder = SortOrderEnum.Asc;
+        public SortByEnum SortBy = SortByEnum.Y;
+
+        /// <summary>
+        /// Never returns 0 for two non-null rows, even with equal Y, so the ordering of ties is not
+        /// stable.
+        /// </summary>
+        public int Compare(Row x, Row y)
+        {
+            try
+            {
+                if (x != null && y != null)
+                {
+                    // Only Y ordering is implemented; SortBy X makes every pair compare equal.
+                    if (SortBy == SortByEnum.Y) //Sort by Y
+                    {
+                        if (SortOrder == SortOrderEnum.Asc)
+                        {
+                            if (x.Y > y.Y)
+                                return 1;
+                            else
+                                return -1;
+                        }
+                        else
+                        {
+                            if (x.Y > y.Y)
+                                return -1;
+                            else
+                                return 1;
+                        }
+                    }
+                }
+                // A null on either side compares as equal.
+                return 0;
+            }
+            catch
+            {
+                return 0;
+            }
+        }
+    }
+}
