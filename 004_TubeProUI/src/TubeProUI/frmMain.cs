@@ -1,0 +1,391 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraRichEdit;
+using GUI;
+using RENREDOR.Classes.Objects;
+using RENREDOR.Forms.Editors;
+using TubeProUI.Forms.Backstage.ProjectContents;
+
+namespace TubeProUI
+{
+    /// <summary>
+    /// The main window. It holds the open project (Globals.Project), shows its main report in
+    /// re and the first 3D model view's 2D map, and starts the editors the other forms reach
+    /// through frmMain.self.
+    /// </summary>
+    public class frmMain : Form
+    {
+        public static frmMain self;
+
+        public RichEditControl re;
+        public RichEditControl reTemp;
+        public LayoutView lvDetail;
+        public TubeEditorViewport vptTemp;
+        public ImageList imlStock32;
+        public Color TubeColor = Color.Lime;
+
+        private MenuStrip mnuMain;
+        private StatusStrip stsMain;
+        private ToolStripStatusLabel lblStatus;
+        private TabControl tbMain;
+        private PictureBox picMap;
+        private OpenFileDialog cdlOpen;
+        private SaveFileDialog cdlSave;
+        private string projectFileName = "";
+
+        public frmMain()
+        {
+            // Project construction and the editors look the window up through self, so it is set
+            // before the first project is made.
+            self = this;
+            InitializeComponent();
+            NewProject();
+        }
+
+        private void InitializeComponent()
+        {
+            re = new RichEditControl();
+            reTemp = new RichEditControl();
+            lvDetail = new LayoutView();
+            vptTemp = new TubeEditorViewport();
+            imlStock32 = new ImageList();
+            mnuMain = new MenuStrip();
+            stsMain = new StatusStrip();
+            lblStatus = new ToolStripStatusLabel();
+            tbMain = new TabControl();
+            picMap = new PictureBox();
+            cdlOpen = new OpenFileDialog();
+            cdlSave = new SaveFileDialog();
+
+            // The stock icons are blank placeholders; index 0 is the fallback for any icon name
+            // the list does not hold.
+            imlStock32.ImageSize = new Size(32, 32);
+            imlStock32.Images.Add("Default", new Bitmap(32, 32));
+
+            cdlOpen.Filter = "TubePro Project Files (*.T6PRJ)|*.T6PRJ|All Files (*.*)|*.*";
+            cdlSave.Filter = "TubePro Project Files (*.T6PRJ)|*.T6PRJ";
+            cdlSave.DefaultExt = "T6PRJ";
+
+            ToolStripMenuItem mnuFile = new ToolStripMenuItem("&File");
+            mnuFile.DropDownItems.Add("&New Project", null, (s, e) => NewProject());
+            mnuFile.DropDownItems.Add("&Open Project...", null, (s, e) => OpenProject());
+            mnuFile.DropDownItems.Add("&Save Project", null, (s, e) => SaveProject(projectFileName));
+            mnuFile.DropDownItems.Add("Save Project &As...", null, (s, e) => SaveProject(""));
+            mnuFile.DropDownItems.Add(new ToolStripSeparator());
+            mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
+
+            ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
+            mnuEdit.DropDownItems.Add("Project &Contents...", null, (s, e) => new frmProjectContents(Globals.Project).ShowDialog(this));
+            mnuEdit.DropDownItems.Add("&Data Sources...", null, (s, e) => EditDataSource(null, true));
+            mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
+            mnuEdit.DropDownItems.Add("New C&hart...", null, (s, e) => newChart());
+            mnuEdit.DropDownItems.Add("New Custom &Report...", null, (s, e) => EditCustomReport(AddCustomReport()));
+            mnuEdit.DropDownItems.Add(new ToolStripSeparator());
+            mnuEdit.DropDownItems.Add("&Calculate", null, (s, e) => Calculate(false, true, true, "Calculated"));
+
+            mnuMain.Items.Add(mnuFile);
+            mnuMain.Items.Add(mnuEdit);
+
+            stsMain.Items.Add(lblStatus);
+
+            re.Dock = DockStyle.Fill;
+            picMap.Dock = DockStyle.Fill;
+            picMap.SizeMode = PictureBoxSizeMode.Zoom;
+            TabPage tpReport = new TabPage("Main Report");
+            tpReport.Controls.Add(re);
+            TabPage tpMap = new TabPage("Map");
+            tpMap.Controls.Add(picMap);
+            tbMain.TabPages.Add(tpReport);
+            tbMain.TabPages.Add(tpMap);
+            tbMain.Dock = DockStyle.Fill;
+
+            // reTemp and vptTemp are scratch controls for report and drawing work; they are never
+            // shown.
+            reTemp.Visible = false;
+            vptTemp.Visible = false;
+
+            Controls.Add(tbMain);
+            Controls.Add(stsMain);
+            Controls.Add(mnuMain);
+            MainMenuStrip = mnuMain;
+            ClientSize = new Size(1024, 720);
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = Program.VersionTitle;
+        }
+
+        #region project file
+
+        private void setProject(Project p, string fileName)
+        {
+            Globals.Project = p;
+            p.RestoreAutomationDocSettings();
+            vptTemp._project = p;
+            projectFileName = fileName;
+            Text = Program.VersionTitle + (Program.IsTrial ? " TRIAL VERSION" : "") + (fileName == "" ? "" : " - " + Path.GetFileName(fileName));
+            UpdateDefectOnScreen2dMap();
+        }
+
+        public void NewProject()
+        {
+            Project old = Globals.Project;
+            setProject(new Project(false), "");
+            if (old != null) old.Dispose();
+            UpdateStatusLabel("New project");
+        }
+
+        public void OpenProject()
+        {
+            if (cdlOpen.ShowDialog(this) != DialogResult.OK) return;
+
+            Project old = Globals.Project;
+            Project p = new Project(true);
+            // ReadFromFile returns null on success; on a failure the old project stays open.
+            string result = p.ReadFromFile(cdlOpen.FileName, false);
+            if (result == null)
+            {
+                setProject(p, cdlOpen.FileName);
+                if (old != null) old.Dispose();
+                UpdateStatusLabel("Opened " + cdlOpen.FileName);
+            }
+            else
+            {
+                Globals.Project = old;
+                MessageBox.Show(this, "The project could not be opened. " + result, Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        public void SaveProject(string fileName)
+        {
+            if (fileName == "")
+            {
+                if (cdlSave.ShowDialog(this) != DialogResult.OK) return;
+                fileName = cdlSave.FileName;
+            }
+
+            Globals.Project.WriteToFile(fileName);
+            projectFileName = fileName;
+            Text = Program.VersionTitle + (Program.IsTrial ? " TRIAL VERSION" : "") + " - " + Path.GetFileName(fileName);
+            UpdateStatusLabel("Saved " + fileName);
+        }
+
+        #endregion
+
+        #region members used by the other forms
+
+        /// <summary>
+        /// The grid view of the data source open in the data source editor; the editor edits the
+        /// source's first view.
+        /// </summary>
+        public GridView ActiveDataSourceGridView
+        {
+            get
+            {
+                DataSource ds = Globals.DataSourceEditor.DataSource;
+                return ds == null ? null : ds.GridViews[0];
+            }
+        }
+
+        public void UpdateStatusLabel(string text)
+        {
+            lblStatus.Text = text;
+            stsMain.Refresh();
+        }
+
+        /// <summary>
+        /// Called when the 2D editor returns to Select or View: the window's edit commands are
+        /// the menu items, so every checked one is cleared.
+        /// </summary>
+        public void ResetAllEditButtons()
+        {
+            foreach (ToolStripMenuItem m in mnuMain.Items)
+            {
+                foreach (ToolStripItem i in m.DropDownItems)
+                {
+                    if (i is ToolStripMenuItem) ((ToolStripMenuItem)i).Checked = false;
+                }
+            }
+        }
+
+        public void Calculate(bool calculateDataSourcesOnly, bool showWaitForm, bool updateScreen, string statusText)
+        {
+            Globals.Project.Calculate(calculateDataSourcesOnly, showWaitForm);
+            if (updateScreen) UpdateDefectOnScreen2dMap();
+            if (statusText != "") UpdateStatusLabel(statusText);
+        }
+
+        /// <summary>
+        /// Renders the project's first 3D model view (its 2D tube map with the legend colours) and
+        /// shows its first page on the Map tab.
+        /// </summary>
+        public void UpdateDefectOnScreen2dMap()
+        {
+            try
+            {
+                if (Globals.Project.ModelView3Ds.Count == 0) return;
+                BaseObject map = Globals.Project.ModelView3Ds[0];
+                map.GeneratePageImages();
+                picMap.Image = map.PageImages.Count > 0 ? map.PageImages[0].Image : null;
+            }
+            catch
+            {
+                picMap.Image = null;
+            }
+        }
+
+        /// <summary>
+        /// Called after the boiler tube manager changed a section: the layout is recalculated and
+        /// the map redrawn.
+        /// </summary>
+        public void UpdateModels()
+        {
+            Globals.Project.Layout.Calculate();
+            UpdateDefectOnScreen2dMap();
+        }
+
+        /// <summary>
+        /// Opens the image in the machine's image editor and returns it as saved there; the
+        /// original comes back when no editor runs.
+        /// </summary>
+        public Bitmap EditImage(Bitmap image)
+        {
+            string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            try
+            {
+                image.Save(fileName, ImageFormat.Png);
+                using (Process p = Process.Start(new ProcessStartInfo(fileName) { UseShellExecute = true, Verb = "edit" }))
+                {
+                    if (p != null) p.WaitForExit();
+                }
+                using (Bitmap edited = new Bitmap(fileName))
+                {
+                    return new Bitmap(edited);
+                }
+            }
+            catch
+            {
+                return image;
+            }
+            finally
+            {
+                try { File.Delete(fileName); } catch { }
+            }
+        }
+
+        /// <summary>
+        /// Opens the attachment's file with the program the machine has for it and waits for it
+        /// to close, so changes made to the file are kept in the attachment.
+        /// </summary>
+        public void LaunchFileAttachment(FileAttachment fileAttachment, bool bSilentLaunch)
+        {
+            try
+            {
+                using (Process p = Process.Start(new ProcessStartInfo(fileAttachment.TempFileName) { UseShellExecute = true }))
+                {
+                    if (p != null) p.WaitForExit();
+                }
+            }
+            catch (Exception ex)
+            {
+                if (!bSilentLaunch)
+                    MessageBox.Show(this, "The attachment could not be opened: " + ex.Message, Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+        }
+
+        /// <summary>
+        /// Opens the data source editor on the project's data sources, on the given one when
+        /// there is one.
+        /// </summary>
+        public void EditDataSource(DataSource dataSource, bool showDialog)
+        {
+            frmDataSourceEditorMT editor = Globals.DataSourceEditor;
+            editor.InitializeDataSources(Globals.Project);
+            if (dataSource != null) editor.DataSource = dataSource;
+            if (showDialog)
+                editor.ShowDialog(this);
+            else
+                editor.Show(this);
+        }
+
+        /// <summary>
+        /// Returns true when the legend editor was closed with OK.
+        /// </summary>
+        public bool EditLegend(Legend legend)
+        {
+            using (frmLegendEditor editor = new frmLegendEditor())
+            {
+                editor.Legend = legend;
+                return editor.ShowDialog(this) == DialogResult.OK;
+            }
+        }
+
+        /// <summary>
+        /// Adds a chart to the project; the callers set it up from the data source themselves.
+        /// </summary>
+        public Chart AddNewChart(DataSource dataSource = null)
+        {
+            return Globals.Project.AddChart();
+        }
+
+        public CustomReport AddCustomReport()
+        {
+            return Globals.Project.AddCustomReport();
+        }
+
+        public void EditCustomReport(CustomReport report)
+        {
+            if (report == null) return;
+            report.RenderControl.ShowDesignerDialog();
+            report.GeneratePageImages();
+        }
+
+        /// <summary>
+        /// Opens the editor that belongs to the object's kind.
+        /// </summary>
+        public void LaunchGalleryEditor(BaseObject o, bool deleteIfCancel)
+        {
+            if (o is Legend)
+            {
+                if (!EditLegend((Legend)o) && deleteIfCancel) Globals.Project.Legends.Remove(o);
+            }
+            else if (o is Chart)
+            {
+                using (frmChartEditor editor = new frmChartEditor())
+                {
+                    editor.Chart = (Chart)o;
+                    if (editor.ShowDialog(this) != DialogResult.OK && deleteIfCancel) Globals.Project.Charts.Remove(o);
+                }
+            }
+            else if (o is DataSource)
+            {
+                EditDataSource((DataSource)o, true);
+            }
+            else if (o is CustomReport)
+            {
+                EditCustomReport((CustomReport)o);
+            }
+            else if (o is FileAttachment)
+            {
+                LaunchFileAttachment((FileAttachment)o, false);
+            }
+        }
+
+        #endregion
+
+        private void newLegend()
+        {
+            Legend l = Globals.Project.AddLegend((Legend)null, true);
+            if (!EditLegend(l)) Globals.Project.Legends.Remove(l);
+        }
+
+        private void newChart()
+        {
+            LaunchGalleryEditor(AddNewChart(), true);
+        }
+    }
+}
