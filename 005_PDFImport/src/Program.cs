@@ -308,7 +308,7 @@ namespace PDFImport
 
                             // Only Y values are compared, as in the placement loop.
                             rr = Math.Abs(pt[1].Y - pt[0].Y);      // Tikrinami tik Y taškai 
-                            mAddRadius(ref counter, counterInd,rr);
+                            mAddRadius(ref counter, ref counterInd,rr);
 
                             }
                     }
@@ -336,7 +336,7 @@ namespace PDFImport
             }
 
 
-        private static void mAddRadius(ref List<RadiusCounter> ra,int cnt, float r)
+        private static void mAddRadius(ref List<RadiusCounter> ra,ref int cnt, float r)
             {
             bool f = false;
 

@@ -36,9 +36,9 @@ namespace PDFImport.Tests
             program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
         }
 
-        // One PDF page with circles of radius r, each drawn from its rightmost point
-        // counter-clockwise in four Bezier quarters.
-        private string MakePdf(double r, params PdfPoint[] centres)
+        // One PDF page with circles of radius r (the last one of radius lastR), each drawn from its
+        // rightmost point counter-clockwise in four Bezier quarters.
+        private string MakePdf(double r, PdfPoint[] centres, double lastR = 0)
         {
             PdfDocumentBuilder builder = new PdfDocumentBuilder();
             PdfPageBuilder page = builder.AddPage(595, 842);
@@ -46,6 +46,9 @@ namespace PDFImport.Tests
             double k = r * 0.5523;
             foreach (PdfPoint c in centres)
             {
+                if (lastR > 0 && c.Equals(centres[centres.Length - 1]))
+                    r = lastR;
+                k = r * 0.5523;
                 ops.Add(new BeginNewSubpath(c.X + r, c.Y));
                 ops.Add(new AppendDualControlPointBezierCurve(c.X + r, c.Y + k, c.X + k, c.Y + r, c.X, c.Y + r));
                 ops.Add(new AppendDualControlPointBezierCurve(c.X - k, c.Y + r, c.X - r, c.Y + k, c.X - r, c.Y));
@@ -103,6 +106,21 @@ namespace PDFImport.Tests
                 Assert.Equal(flipH == "1" ? -dx : dx, circles[i][0] - circles[0][0], 3);
                 Assert.Equal(flipV == "1" ? -dy : dy, circles[i][1] - circles[0][1], 3);
             }
+        }
+
+        [Fact]
+        public void TheMostCommonRadiusSetsTheScale()
+        {
+            // Every other circle is sampled for the radius: three of radius 5, then one of radius 3.
+            PdfPoint[] centres = new PdfPoint[7];
+            for (int i = 0; i < centres.Length; i++)
+                centres[i] = new PdfPoint(100 + 30 * i, 50);
+            string dxf = Path.Combine(dir, "layout.dxf");
+
+            RunPdfImport(MakePdf(5, centres, 3), dxf, "1", "25", "0", "0", "0");
+
+            List<double[]> circles = ReadCircles(dxf);
+            Assert.Equal(30 * 2.5, circles[1][0] - circles[0][0], 3);
         }
 
         [Fact]
