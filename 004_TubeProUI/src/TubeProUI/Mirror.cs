@@ -1,4 +1,4 @@
-using ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,7 +60,7 @@ namespace TubeProUI
         /// <summary>
         /// Mirror Vertical
         /// </summary>
-        public List<Shape> MirrorVert(ShapeLayout.ShapeLayout s, List<Shape> shapes, bool copyTop, double rowStep)
+        public List<Shape> MirrorVert(ShapeLayout s, List<Shape> shapes, bool copyTop, double rowStep)
         {
             // The source shapes are never moved here. The result holds only the new copies.
             List<Shape> newShapes = new List<Shape>();
@@ -176,7 +176,7 @@ namespace TubeProUI
         /// <summary>
         /// Mirror Row Horizontal. copies row to the left or rihgt
         /// </summary>
-        public List<Shape> MirrorHorz(ShapeLayout.ShapeLayout s, List<Shape> shapes, bool copyRightToLeft, double colStep)
+        public List<Shape> MirrorHorz(ShapeLayout s, List<Shape> shapes, bool copyRightToLeft, double colStep)
         {
             // Unlike MirrorVert, this copies AlignedtoGrid as well.
             List<Shape> newShapes = new List<Shape>();

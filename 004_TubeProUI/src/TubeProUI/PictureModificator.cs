@@ -3,7 +3,6 @@ using AForge.Imaging;
 using AForge.Imaging.Filters;
 using AForge.Math.Geometry;
 using DevExpress.XtraEditors;
-using TubeProAuxiliaries;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -358,7 +357,7 @@ namespace TubeProUI
         /// triangles or known-subtype quadrilaterals go to Polygons. Returns false when there is no
         /// image or any step throws.
         /// </summary>
-        public bool markKnownForms(TubeProUI.GUI.Elements.Symbol.SymbolShape shapeToMatch)
+        public bool markKnownForms(GUI.Elements.Symbol.SymbolShape shapeToMatch)
         {
             Reset();
             if (currentImage != null)
@@ -396,20 +395,20 @@ namespace TubeProUI
                     image.UnlockBits(bitmapData);
 
                     SimpleShapeChecker shapeCheck = new SimpleShapeChecker();
-                    if(shapeToMatch== TubeProUI.GUI.Elements.Symbol.SymbolShape.Circle)
+                    if(shapeToMatch== GUI.Elements.Symbol.SymbolShape.Circle)
                     {
                         shapeCheck.AngleError = _project.shapeCheckerAngleErrorCircle;
                         shapeCheck.RelativeDistortionLimit = _project.shapeCheckerRelativeDistortionLimitCircle;
                         shapeCheck.MinAcceptableDistortion = _project.shapeCheckerMinAcceptableDistortionCircle;
                     }
-                    else if (shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Rectangle)
+                    else if (shapeToMatch == GUI.Elements.Symbol.SymbolShape.Rectangle)
                     {
                         shapeCheck.LengthError = _project.shapeCheckerLengthErrorRect;
                         shapeCheck.AngleError = _project.shapeCheckerAngleErrorRect;
                         shapeCheck.RelativeDistortionLimit = _project.shapeCheckerRelativeDistortionLimitRect;
                         shapeCheck.MinAcceptableDistortion = _project.shapeCheckerMinAcceptableDistortionRect;
                     }
-                    else if (shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Triangle)
+                    else if (shapeToMatch == GUI.Elements.Symbol.SymbolShape.Triangle)
                     {
                         shapeCheck.AngleError = _project.shapeCheckerAngleErrorTri;
                         shapeCheck.RelativeDistortionLimit = _project.shapeCheckerRelativeDistortionLimitTri;
@@ -418,7 +417,7 @@ namespace TubeProUI
                     for (int i = 0, n = blobs.Length; i < n; i++)
                     {
                         List<IntPoint> edgePoints = blobCounter.GetBlobsEdgePoints(blobs[i]);
-                        if (shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Circle)
+                        if (shapeToMatch == GUI.Elements.Symbol.SymbolShape.Circle)
                         {
                             if (shapeCheck.IsCircle(edgePoints, out AForge.Point center, out float radius))
                             {
@@ -437,7 +436,7 @@ namespace TubeProUI
                                 // The subtype comes from the convex-polygon corners, but the
                                 // triangle and quadrilateral tests overwrite the corners with
                                 // their own fit. The stored points come from these tests.
-                                if (shapeCheck.IsTriangle(edgePoints, out conners) && shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Triangle)
+                                if (shapeCheck.IsTriangle(edgePoints, out conners) && shapeToMatch == GUI.Elements.Symbol.SymbolShape.Triangle)
                                 {
                                     Polygon add = new Polygon();
                                     add.Points = ToPointsArray(conners);
@@ -452,7 +451,7 @@ namespace TubeProUI
                                     add.Y = rect2.Y + add.R2;
                                     Polygons.Add(add);
                                 }
-                                else if (shapeCheck.IsQuadrilateral(edgePoints, out conners) && shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Rectangle && subType != PolygonSubType.Unknown)
+                                else if (shapeCheck.IsQuadrilateral(edgePoints, out conners) && shapeToMatch == GUI.Elements.Symbol.SymbolShape.Rectangle && subType != PolygonSubType.Unknown)
                                 {
                                     Polygon add = new Polygon();
                                     add.Points = ToPointsArray(conners);
@@ -501,11 +500,11 @@ namespace TubeProUI
         /// 30×30 square starting 15 pixels left of and above the center. Polygons are cropped to
         /// their bounding box and ignore boundarySize and radius.
         /// </summary>
-        public Bitmap GetShapeImage(int boundarySize,TubeProUI.GUI.Elements.Symbol.SymbolShape shapeToMatch, double radius)
+        public Bitmap GetShapeImage(int boundarySize,GUI.Elements.Symbol.SymbolShape shapeToMatch, double radius)
         {
             try
             {
-                if (shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Circle)
+                if (shapeToMatch == GUI.Elements.Symbol.SymbolShape.Circle)
                 {
                     if (Circles.Count > 0)
                     {
@@ -578,9 +577,9 @@ namespace TubeProUI
             return lastGoodTubeRadius;
         }
 
-        public double GetAverageShapeRadius(TubeProUI.GUI.Elements.Symbol.SymbolShape shapeToMatch)
+        public double GetAverageShapeRadius(GUI.Elements.Symbol.SymbolShape shapeToMatch)
         {
-            if (shapeToMatch == TubeProUI.GUI.Elements.Symbol.SymbolShape.Circle)
+            if (shapeToMatch == GUI.Elements.Symbol.SymbolShape.Circle)
             {
                 return GetAverageCircleRadius();
             }
@@ -707,9 +706,9 @@ namespace TubeProUI
             return bitmap;
         }
 
-        public int MatchCount(TubeProUI.GUI.Elements.Symbol.SymbolShape shapeToLookFor)
+        public int MatchCount(GUI.Elements.Symbol.SymbolShape shapeToLookFor)
         {
-            if (shapeToLookFor == TubeProUI.GUI.Elements.Symbol.SymbolShape.Circle)
+            if (shapeToLookFor == GUI.Elements.Symbol.SymbolShape.Circle)
             {
                 return Circles.Count;
             }

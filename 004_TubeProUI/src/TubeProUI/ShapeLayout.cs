@@ -10,8 +10,6 @@ using RENREDOR.Classes.Objects.Static;
 using RENREDOR.Plugins.TubePro;
 using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Plugins.Classes;
-using RENREDOR.Classes.Interfaces;
 using Color = System.Drawing.Color;
 
 namespace TubeProUI

@@ -3,7 +3,7 @@ namespace TubeProUI
     using devDept.Eyeshot;
     using devDept.Eyeshot.Entities;
     using devDept.Geometry;
-    using ShapeLayout;
+    using static TubeProUI.ShapeLayout;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -11,12 +11,9 @@ using devDept.Eyeshot;
 using grControl = System.Windows.Forms.Control;
 
 using RENREDOR.TubePro.Classes;
-using ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using TubeProUI.SDS.Grid;
-using RENREDOR.IGGUI;
 
-using GUI = RENREDOR.IGGUI;
-using TubePro4UI;
 using devDept.Eyeshot.Entities;
 
 

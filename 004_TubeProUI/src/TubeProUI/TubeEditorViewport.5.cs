@@ -1,13 +1,8 @@
-using CommandManagement;
-using CommandManagement.Commands.CommandsReportDesigner;
-using CommandManagement.Commands.CommandsTubeEditor;
 using NLog;
 using System;
 using System.Collections.Generic;
-using UtilitiesCS;
 using System.Linq;
 using System.Drawing;
-using UtilitiesCS.TubeNumbering;
 using System.Threading;
 using GUI.Views;
 using devDept.Eyeshot.Entities;
@@ -16,12 +11,9 @@ using System.Windows.Forms;
 using TubeProLicensing;
 using Timer = System.Threading.Timer;
 using System.Collections.Concurrent;
-using TubeProCore.Report;
-using TubeProTypesCS.Report.ScopeIDReport;
 using devDept.Eyeshot;
 using devDept.Geometry;
 using devDept.Graphics;
-using TubeProFileTypes;
 
 namespace TubeProUI
 {

@@ -28,19 +28,6 @@ namespace TubeProUI
         public Point3D mouseCurrentRaw3D;
 
         bool markOnlyExisting;
-        enum shapeType
-        {
-            none,
-            roundTube,
-            rectTube,
-            internalArc1,
-            internalArc2,
-            internalArc3,
-            cone1,
-            cone2,
-            cone3,
-            singleTube
-        }
         shapeType ghostShape;
         System.Drawing.Point mouseUp2D;
         System.Drawing.Point mouseDownSnapped2D;

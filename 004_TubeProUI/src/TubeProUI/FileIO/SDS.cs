@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using RENREDOR.TubePro.Classes;
-using TubeProUI.GUI.Elements;
-using TubeProUI.GUI;
+using GUI.Elements;
+using GUI;
 using System.Drawing.Imaging;
+using RENREDOR.Classes.Static;
 
 namespace TubeProUI.FileIO
 {
@@ -31,7 +32,7 @@ namespace TubeProUI.FileIO
                 // The whole buffer is taken with ToArray, so this rewind has no effect on what
                 // gets compressed.
                 ms.Position = 0;
-                byte[] mCompressed = SectionUtilities.Compress(ms.ToArray());
+                byte[] mCompressed = FileHandlingFunctions.Compress(ms.ToArray());
                 // The length prefix lets Read allocate the compressed buffer exactly and stop at
                 // the end of this block, leaving the outer stream positioned after it.
                 t.Write(mCompressed.Length);
@@ -285,7 +286,7 @@ namespace TubeProUI.FileIO
             byte[] mCompressed = new byte[c];
             // Assumes a single Read call fills all c bytes.
             t.Read(mCompressed, 0, c);
-            byte[] mDecompressed = SectionUtilities.Decompress(mCompressed);
+            byte[] mDecompressed = FileHandlingFunctions.Decompress(mCompressed);
             MemoryStream ms = new MemoryStream();
             ms.Write(mDecompressed, 0, mDecompressed.Length);
             ms.Position = 0;
@@ -294,8 +295,8 @@ namespace TubeProUI.FileIO
             ReadSettings(r, p, ver);
             // Files from version 1.11 onward hold the image as PNG. Older files use the general
             // image decoder. Both paths are normalised to 24bpp RGB.
-            if (ver >= 1.11) p.originalImage = TubeProUI.GUI.SectionUtilities.ConvertBitmapFormat((Bitmap)(r.ReadBytes().ByteArrayToImagePNG()),PixelFormat.Format24bppRgb);
-            else p.originalImage = TubeProUI.GUI.SectionUtilities.ConvertBitmapFormat((r.ReadBytes().ByteArrayToImage()),PixelFormat.Format24bppRgb);
+            if (ver >= 1.11) p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((Bitmap)(r.ReadBytes().ByteArrayToImagePNG()),PixelFormat.Format24bppRgb);
+            else p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((r.ReadBytes().ByteArrayToImage()),PixelFormat.Format24bppRgb);
             ReadGeometry(r, p.ShapeLayout, ver);
             ms.Dispose();
             r.Close();

@@ -5,7 +5,7 @@ using System.Xml;
 using DevExpress.XtraGrid.Views.Tile;
 using DevExpress.XtraEditors;
 using TubeProUI.DataSources;
-using TubeProUI.GUI;
+using GUI;
 
 
 namespace TubeProUI.DocumentObjects.Reporting

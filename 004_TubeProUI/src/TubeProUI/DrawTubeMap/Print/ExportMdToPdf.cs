@@ -4,7 +4,7 @@ using System.Drawing.Printing;
 using WELRONEX.MetaDraw;
 
 using System.Windows.Forms;
-using TubeProUI.DrawTubeMap.GUI;
+using GUI;
 using WELRONEX.MetaDraw.Printing;
 
 namespace TubeProUI.DrawTubeMap.Print

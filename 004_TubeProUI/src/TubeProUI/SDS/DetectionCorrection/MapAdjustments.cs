@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using emgutest.Classes;
-using TubeCalc;
-using ShapeDetect;
-using ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
