@@ -57,7 +57,7 @@ namespace TubeProUI
                     double version = 11;
                     t.Write(version);
                     string xml = project.GetCloudXMLString();
-                    FileHandlingFunctions.WriteString(t, xml);
+                    GUI.SectionUtilities.WriteString(t, xml);
                     // Write FileAttachments
                     int cnt = 0;
                     // Every block is written as type code, count, then records. The count is taken
@@ -71,7 +71,7 @@ namespace TubeProUI
                     {
                         if (fa.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, fa.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, fa.GetCloudXMLString());
                             writeThumbNailImage(t, fa);
                             fa.WriteContentsToFile(t);
                         }
@@ -87,7 +87,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WriteWmfFile(t);
                         }
@@ -107,7 +107,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WriteToPdfFile(t, null);
                         }
@@ -123,7 +123,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WritePdfFile(t);
                         }
@@ -139,7 +139,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WritePdfFile(t);
                         }
@@ -156,7 +156,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WriteDatatable(t);
                         }
@@ -175,7 +175,7 @@ namespace TubeProUI
                     {
                         if (d.BaseProperties.CustomProperty("Include in Report?", true).Value == "Yes")
                         {
-                            FileHandlingFunctions.WriteString(t, d.GetCloudXMLString());
+                            GUI.SectionUtilities.WriteString(t, d.GetCloudXMLString());
                             writeThumbNailImage(t, d);
                             d.WritePdfFile(t);
                         }
@@ -218,7 +218,7 @@ namespace TubeProUI
                                 // inspections, or the indexer throws and the whole save returns
                                 // false.
                                 d.Description = "Section:" + s.Name + " - " + project.Layout.Inspections[i].InspectionName;
-                                FileHandlingFunctions.WriteString(t, s.GetCloudXMLString());
+                                GUI.SectionUtilities.WriteString(t, s.GetCloudXMLString());
                                 writeThumbNailImage(t, d);
                                 d.WritePdfFile(t);
                                 d.Description = description;
@@ -246,7 +246,7 @@ namespace TubeProUI
                             {
                                 string description = d.Description;
                                 d.Description = "Section:" + s.Name + " - " + project.Layout.Inspections[i].InspectionName;
-                                FileHandlingFunctions.WriteString(t, s.GetCloudXMLString());
+                                GUI.SectionUtilities.WriteString(t, s.GetCloudXMLString());
                                 writeThumbNailImage(t, d);
                                 d.WriteDatatable(t);
                                 d.Description = description;
@@ -264,7 +264,7 @@ namespace TubeProUI
                         // inspection. The original index is restored after the loop.
                         project.Layout.ActiveInspectionIndex = i;
                         project.ClassifyingLegend.Calculate(project.Layout.GetAllTubes());
-                        FileHandlingFunctions.WriteString(t, project.Layout.Component.GetCloudXMLString());
+                        GUI.SectionUtilities.WriteString(t, project.Layout.Component.GetCloudXMLString());
                         writeThumbNailImage(t, project.Layout.Component);
                         writeModelWebGL(t, i, project);
                     }

@@ -15,6 +15,7 @@ using static TubeProUI.ShapeLayout;
 using TubeProUI.SDS.Grid;
 
 using devDept.Eyeshot.Entities;
+using Point = System.Drawing.Point;
 
 
 namespace TubeProUI

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Threading;
 using GUI.Views;
 using devDept.Eyeshot.Entities;
+using Point = System.Drawing.Point;
 using TubeProUI.Forms;
 using System.Windows.Forms;
 using TubeProLicensing;

@@ -7,6 +7,7 @@ using devDept.Geometry;
 using devDept.Graphics;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
+using Point = System.Drawing.Point;
 using RENREDOR.TubePro.Classes;
 
 namespace TubeProUI

@@ -32,7 +32,7 @@ namespace TubeProUI.FileIO
                 // The whole buffer is taken with ToArray, so this rewind has no effect on what
                 // gets compressed.
                 ms.Position = 0;
-                byte[] mCompressed = FileHandlingFunctions.Compress(ms.ToArray());
+                byte[] mCompressed = SectionUtilities.Compress(ms.ToArray());
                 // The length prefix lets Read allocate the compressed buffer exactly and stop at
                 // the end of this block, leaving the outer stream positioned after it.
                 t.Write(mCompressed.Length);
@@ -286,7 +286,7 @@ namespace TubeProUI.FileIO
             byte[] mCompressed = new byte[c];
             // Assumes a single Read call fills all c bytes.
             t.Read(mCompressed, 0, c);
-            byte[] mDecompressed = FileHandlingFunctions.Decompress(mCompressed);
+            byte[] mDecompressed = SectionUtilities.Decompress(mCompressed);
             MemoryStream ms = new MemoryStream();
             ms.Write(mDecompressed, 0, mDecompressed.Length);
             ms.Position = 0;

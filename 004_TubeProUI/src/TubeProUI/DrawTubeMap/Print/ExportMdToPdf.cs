@@ -5,7 +5,6 @@ using WELRONEX.MetaDraw;
 
 using System.Windows.Forms;
 using GUI;
-using WELRONEX.MetaDraw.Printing;
 
 namespace TubeProUI.DrawTubeMap.Print
 {
