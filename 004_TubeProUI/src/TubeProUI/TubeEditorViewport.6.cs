@@ -180,6 +180,21 @@ namespace TubeProUI
         }
 
         /// <summary>
+        /// The bindings used until the user sets others: keyboard zoom, clearing the selection and
+        /// deleting it.
+        /// </summary>
+        private List<Shortcut> LoadDefaultShortcuts()
+        {
+            return new List<Shortcut>
+            {
+                new Shortcut { Action = "Zoom In", KeyString = "Add", EditMode = EditModeEnum.ZoomInKeyboard },
+                new Shortcut { Action = "Zoom Out", KeyString = "Subtract", EditMode = EditModeEnum.ZoomOutKeyboard },
+                new Shortcut { Action = "Select None", KeyString = "Escape", EditMode = EditModeEnum.SelectNone },
+                new Shortcut { Action = "Delete Selected", KeyString = "Delete", EditMode = EditModeEnum.DeleteSelected }
+            };
+        }
+
+        /// <summary>
         /// Overwrites the file in full. Throws if the Settings folder under the user's documents
         /// does not exist.
         /// </summary>
