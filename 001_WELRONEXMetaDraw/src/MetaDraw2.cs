@@ -2278,7 +2278,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             string text;
             if (pDraw != null)
             {
-                // Text has no setter here. The string is read through afm and te.
+                // The string is read through afm and te.
                 text = Module1.te(Module1.afm((TMetaDraw*)pDraw));
             }
             else
@@ -2286,6 +2286,14 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 text = null;
             }
             return text;
+        }
+        set
+        {
+            var pDraw = m_pMDraw;
+            if (pDraw != null)
+            {
+                Module1.afl((TMetaDraw*)pDraw, value);
+            }
         }
     }
 
@@ -2560,7 +2568,6 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             string num;
             if (pDraw != null)
             {
-                // FontName is read-only here.
                 num = Module1.te(Module1.xf((TMetaDraw*)pDraw));
             }
             else
@@ -2568,6 +2575,14 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 num = null;
             }
             return num;
+        }
+        set
+        {
+            var pDraw = m_pMDraw;
+            if (pDraw != null)
+            {
+                Module1.yk((TMetaDraw*)pDraw, value);
+            }
         }
     }
 
