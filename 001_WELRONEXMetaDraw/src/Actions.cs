@@ -23,6 +23,13 @@ namespace WELRONEX.MetaDraw
 		ImageCopy = 11,
 		ImagePicture = 12,
 		ImageSwap = 13,
-		Duplicate = 14
+		Duplicate = 14,
+		MDA_ADJUST = MoveFront,
+		MirrorHorz = FlipHorz,
+		MirrorVert = FlipVert,
+		PictureStart = ImagePicture,
+		SendToBack = SendBack,
+		SendToFront = MoveFront,
+		acSendToBack = SendBack
 	}
 }

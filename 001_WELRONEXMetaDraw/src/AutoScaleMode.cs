@@ -12,6 +12,14 @@ namespace WELRONEX.MetaDraw
 		User = 0,
 		Resize = 1,
 		FitToWindow = 2,
-		Original = 3
+		Original = 3,
+		Custom = User,
+		Erect = Original,
+		Fit = FitToWindow,
+		KeepAspectRatio = FitToWindow,
+		Normal = Original,
+		Zoom = User,
+		asScaleDownOnly = Resize,
+		asZoomToFit = FitToWindow
 	}
 }

@@ -6,9 +6,9 @@ namespace WELRONEX.MetaDraw
     {
         public ChangeEventArgs(ChangeType changeType)
         {
-            ChangeType = changeType;
+            Type = changeType;
         }
 
-        public ChangeType ChangeType { get; }
+        public ChangeType Type { get; }
     }
 }

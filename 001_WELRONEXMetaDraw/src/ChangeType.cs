@@ -22,6 +22,13 @@ namespace WELRONEX.MetaDraw
         Rotated = 10,
         Completed = 11,
         Edited = 12,
-        Canceled = 13
+        Canceled = 13,
+        Change = Changed,
+        ChangeBounds = Resized,
+        ChangeFont = Edited,
+        ChangePen = Completed,
+        ChangeText = Added,
+        ChangeRotate = Rotated,
+        SelectionChanged = Selection
 	}
 }

@@ -13,6 +13,17 @@ namespace WELRONEX.MetaDraw
 		Logic = 0,
 		LogicLocal = 2,
 		Pixels = 4,
-		Rotated = 512
+		Rotated = 512,
+		CM_Logical = Logic,
+		Device = Pixels,
+		Logical = Logic,
+		PaperCoord = Logic,
+		WC = Logic,
+		World = Logic,
+		ctLogical = Logic,
+		inches = Logic,
+		mdPaper = Logic,
+		mmLP = Logic,
+		pixels = Pixels
 	}
 }

@@ -26,6 +26,9 @@ namespace WELRONEX.MetaDraw
         DimLine = 22,
         LinkLine = 23,
         LinkPoly = 25,
-        Zoom = 24
+        Zoom = 24,
+        Cut = Rectangle,
+        NoEdit = View,
+        Selecting = Select
 	}
 }

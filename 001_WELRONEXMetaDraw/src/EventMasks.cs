@@ -27,6 +27,18 @@ namespace WELRONEX.MetaDraw
 		ObjectCancel = 65536,
 		HitObject = 1,
 		OnHotspot = 2,
-		All = -1
+		All = -1,
+		emAll = All,
+		emobjChanged = ObjectChanged,
+		empostCopySelection = None,
+		empostDrawObj = None,
+		empostPasteClipboard = None,
+		empreCopySelection = None,
+		empreDrawObj = None,
+		enableChangeSetting = None,
+		mdAllEventMask = All,
+		mdNoEvents = None,
+		mmAll = All,
+		none = None
 	}
 }

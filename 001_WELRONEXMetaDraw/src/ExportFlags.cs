@@ -22,5 +22,11 @@ namespace WELRONEX.MetaDraw
 		Bitmap = 128,
 		Background = 512,
 		Visible = 256,
+		Antialias = Default,
+		Black = Default,
+		Color = Background,
+		GDIPlus = Default,
+		Trim = Clipping,
+		Wmf_HighResolution = Zoom
 	}
 }

@@ -25,6 +25,20 @@ namespace WELRONEX.MetaDraw
         Recurse = 1024,
 		Next = 256,
 		Current = 512,
-		Invert = 2048
+		Invert = 2048,
+		BackToStart = First,
+		FindFirst = First,
+		FindNext = Next,
+		FindStartTags = First,
+		FromCurrent = First,
+		FromEnd = First,
+		NotFromCurrent = Next,
+		PartialCompare = First,
+		fstFind = Next,
+		ftFindAll = First,
+		ftFindNext = Next,
+		ftNameMatch = Exact,
+		mmTag = First,
+		tvString = First
 	}
 }

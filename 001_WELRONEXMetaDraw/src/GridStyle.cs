@@ -12,6 +12,7 @@ namespace WELRONEX.MetaDraw
 		Dots = 0,
 		Solid = 1,
 		Dotted = 2,
-		Dashed = 3
+		Dashed = 3,
+		DotGrid = Dots
 	}
 }

@@ -11,6 +11,7 @@ namespace WELRONEX.MetaDraw
 	{
         None = 0,
 		Under = 1,
-		Above = 2
+		Above = 2,
+        Visible = Under
 	}
 }

@@ -24,6 +24,7 @@ namespace WELRONEX.MetaDraw
         Recurse = 1024,
 		Next = 256,
 		Current = 512,
-		Invert = 2048
+		Invert = 2048,
+		HitTestEdit = Click
 	}
 }

@@ -14,6 +14,10 @@ namespace WELRONEX.MetaDraw
 		None = 0,
 		Short = 2,
 		Filled = 4,
-		Inverted = 8
+		Inverted = 8,
+		LinkReverseNormal = Inverted,
+		mdLinkCustom = None,
+		mdLinkLength = Filled,
+		mdLinkWidth = Filled
 	}
 }

@@ -13,6 +13,15 @@ namespace WELRONEX.MetaDraw
 		End = 1,
 		Label = 2,
 		Both = 3,
-		Center = 4
+		Center = 4,
+		FromLink = Start,
+		LinkBoth = Both,
+		LinkEnd = End,
+		LinkStart = Start,
+		MD_LINK1_INDEX = Start,
+		ModificationFlags = Both,
+		NORMAL_LINK = Start,
+		mdFirstLink = Start,
+		mdLastLink = End
 	}
 }

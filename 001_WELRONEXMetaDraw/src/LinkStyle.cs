@@ -19,6 +19,22 @@ namespace WELRONEX.MetaDraw
 		FillArrow = 7,
 		PerLine = 8,
 		PerArrow = 9,
-		Cross = 10
+		Cross = 10,
+		DirectLinkWithArrow = FillArrow,
+		Dynamic = None,
+		FLOAT = None,
+		Manual = None,
+		NOBEND = None,
+		mdArrowLineStyle = FillArrow,
+		mdCrossLineStyle = Cross,
+		mdDiamondLineStyle = Diamond,
+		mdEllipseLineStyle = Ellipse,
+		mdEndArrowLineStyle = PerArrow,
+		mdEndLineLineStyle = PerLine,
+		mdNoLineStyle = None,
+		mdOctagonStyle = Octagon,
+		mdOpenArrowLineStyle = OpenArrow,
+		mdRectLineStyle = Rectangle,
+		mdStealthArrowLineStyle = StealthArrow
 	}
 }

@@ -166,6 +166,15 @@ public partial class MetaDraw
         return count;
     }
 
+    /// <summary>
+    /// The picture of the Current object, or null when it has none.
+    /// </summary>
+    private unsafe MDPicture? CurrentPicture()
+    {
+        var image = m_pMDraw == null ? null : Module1.GetObjectPicture((TMetaDraw*)m_pMDraw);
+        return image == null ? null : new MDPicture(image);
+    }
+
     public unsafe float get_ClientWidth(ClientFlags flags)
     {
         if (m_pMDraw == null)
@@ -211,13 +220,13 @@ public partial class MetaDraw
     ///     Makes the next object with the tag (and value, when one is given) Current; the Current
     ///     object is Null when there is none
     /// </summary>
-    public unsafe ObjHandle FindObjectTags(string tagName, string tagValue, FindTagsFlags flags)
+    public unsafe ObjHandle FindObjectTags(object tagName, object tagValue, FindTagsFlags flags)
     {
         if (m_pMDraw == null)
         {
             return ObjHandle.Null;
         }
-        return (ObjHandle)Module1.FindTags((TMetaDraw*)m_pMDraw, tagName, tagValue, (flags & FindTagsFlags.Next) != 0, (flags & FindTagsFlags.Exact) != 0,
+        return (ObjHandle)Module1.FindTags((TMetaDraw*)m_pMDraw, Convert.ToString(tagName), Convert.ToString(tagValue), (flags & FindTagsFlags.Next) != 0, (flags & FindTagsFlags.Exact) != 0,
             (flags & FindTagsFlags.MatchCase) != 0, (flags & FindTagsFlags.Select) == FindTagsFlags.Select);
     }
 

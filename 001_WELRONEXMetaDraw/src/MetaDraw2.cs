@@ -3832,6 +3832,10 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Category("Pictures"), Description("Determines the part of the main picture")]
     public MDPicture? PictureClip
     {
+        get
+        {
+            return CurrentPicture();
+        }
         set
         {
             LoadPicture(value, PictureSource.PictureClip, WELRONEX.MetaDraw.PictureType.Default);

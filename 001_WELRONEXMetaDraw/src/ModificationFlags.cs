@@ -17,6 +17,12 @@ namespace WELRONEX.MetaDraw
 		NoTextClip = 4,
         GroupCurrent = 8,
         HitThrough = 16,
-        ResizeSingle = 32
+        ResizeSingle = 32,
+		Deleted = Default,
+		Line = Default,
+		TEXT = NoTextClip,
+		TEXT_COLOR = Default,
+		TextColor = Default,
+		VISIBLE = Default
 	}
 }

@@ -17,6 +17,7 @@ namespace WELRONEX.MetaDraw
 		Click = 4,
 		WebURL = 8,
 		DblClick = 1024,
-		All = 1039
+		All = 1039,
+		MD_HOTSPOT_ADJACENT = HotSpot
 	}
 }

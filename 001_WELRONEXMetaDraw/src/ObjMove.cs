@@ -24,6 +24,21 @@ namespace WELRONEX.MetaDraw
 		MainContainer = 13,
 		FirstInCont = 14,
 		LastInCont = 15,
-		OpenObject = 16
+		OpenObject = 16,
+		Above = Prev,
+		Below = Next,
+		Bottom = First,
+		Forward = Next,
+		MetaDrawest = First,
+		ObjMoveChild = FirstChild,
+		ObjMoveFirstAll = FirstChild,
+		ObjMoveNext = Next,
+		ObjMoveParent = Parent,
+		Object = FirstInCont,
+		WhiteList = FirstSelected,
+		aGoDown = FirstChild,
+		aGoRight = Next,
+		omFirstChild = FirstChild,
+		omNextSibling = Next
 	}
 }

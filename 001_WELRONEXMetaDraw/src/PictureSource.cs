@@ -16,6 +16,27 @@ namespace WELRONEX.MetaDraw
         CheckClbrFormats = 3,
 		BackPicture = 4,
 		FillPattern = 5,
-		MouseCursor = 6
+		MouseCursor = 6,
+		EmbeddedImage = Picture,
+		EnhancedMetafile = Picture,
+		ExportArea = Picture,
+		File = ByCurrent,
+		FileDefault = Picture,
+		GDI = ByCurrent,
+		ImgSrcClipboard = PictureClip,
+		MD_FROM_FILE = Picture,
+		MD_FROM_OBJECT = ByCurrent,
+		MD_PICTURE = Picture,
+		Metafile = Picture,
+		Normal = Picture,
+		PicFromObject = Picture,
+		Picture_File = Picture,
+		Screen = Picture,
+		TemplateFile = Picture,
+		mdLoadFromObject = ByCurrent,
+		mdSaveNormal = Picture,
+		psClipboard = Picture,
+		psDirect = ByCurrent,
+		psMem = ByCurrent
 	}
 }

@@ -20,6 +20,16 @@ namespace WELRONEX.MetaDraw
         DXF = 13,
         PNG = 20,
         TIFF = 21,
-        MetaDraw = 10
+        MetaDraw = 10,
+        BITMAP = Bitmap,
+        EnhancedMetafile = EnhMetafile,
+        Erect = Default,
+        JPEG_format = JPEG,
+        MDPT_WMF = Metafile,
+        METAFILE = Metafile,
+        PicClassArrow = Default,
+        TubePlate = Default,
+        mdSaveFormatWMF = Metafile,
+        ptWMF = Metafile
 	}
 }

@@ -10,6 +10,7 @@ namespace WELRONEX.MetaDraw
 	public enum RepaintType 
 	{
 		Normal = 0,
-		Buffered = 1
+		Buffered = 1,
+		MD_DEFER_UPDATES = Buffered
 	}
 }

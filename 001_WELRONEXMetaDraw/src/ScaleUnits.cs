@@ -14,6 +14,7 @@ namespace WELRONEX.MetaDraw
 		Points = 2,
 		Inches = 3,
 		Millimeters = 4,
-		Centimeters = 5
+		Centimeters = 5,
+		Screens = Pixels
 	}
 }

@@ -13,6 +13,7 @@ namespace WELRONEX.MetaDraw
 		Auto = 1,
 		Always = 2,
 		Auto95 = 3,
-		Always95 = 4
+		Always95 = 4,
+		Automatic = Auto
 	}
 }

@@ -13,6 +13,7 @@ namespace WELRONEX.MetaDraw
 		Logical = 0,
 		LocalLogic = 2,
 		Pixels = 4,
-		Add = 16
+		Add = 16,
+		SET_IGNORECONS = Logical
 	}
 }

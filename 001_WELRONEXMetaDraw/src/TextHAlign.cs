@@ -11,6 +11,21 @@ namespace WELRONEX.MetaDraw
 	{
 		Left = 0,
 		Center = 1,
-		Right = 2
+		Right = 2,
+		AlignLeft = Left,
+		CENTER = Center,
+		CENTERJUST = Center,
+		LEFT = Left,
+		LEFTJUST = Left,
+		MDT_Center = Center,
+		MD_TEXT_HALIGNCENTER = Center,
+		MD_TEXT_HALIGNLEFT = Left,
+		RIGHT = Right,
+		RIGHTJUST = Right,
+		mdALeft = Left,
+		mdAlignHLeft = Left,
+		thCenter = Center,
+		thLeft = Left,
+		thRight = Right
 	}
 }

@@ -12,6 +12,21 @@ namespace WELRONEX.MetaDraw
 		Standard = 0,
 		Bounded = 1,
 		Multiline = 2,
-		Boxed = 3
+		Boxed = 3,
+		FREE = Standard,
+		MDTS_Opaque = Boxed,
+		MDTS_Transparent = Standard,
+		MD_TEXT3D_3D = Boxed,
+		MD_TEXT3D_NONE = Standard,
+		MD_TEXT3D_RAISED = Boxed,
+		NORMAL = Standard,
+		SINGLELINESTACK = Standard,
+		ScaledToText = Bounded,
+		TxtStyleArial = Standard,
+		Vector = Standard,
+		Visible = Standard,
+		mdBound = Bounded,
+		mdTransparent = Standard,
+		tsMultiLine = Multiline
 	}
 }

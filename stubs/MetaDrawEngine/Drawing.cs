@@ -48,7 +48,6 @@ public class DrawObject
         o.Tags = new List<DrawTag>();
         o.Selected = false;
         o.Opened = false;
-        o.Picture = null;
         o.Text = "";
         o.LinkStyle = (int[])LinkStyle.Clone();
         o.LinkFlags = (int[])LinkFlags.Clone();
@@ -418,7 +417,7 @@ public class Drawing
         using (var text = new SolidBrush(Color.FromArgb(o.TextColor)))
         using (var sf = new StringFormat())
         {
-            var align = new[] { StringAlignment.Near, StringAlignment.Far, StringAlignment.Center };
+            var align = new[] { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
             sf.Alignment = align[Math.Max(0, Math.Min(2, o.TextHAlign))];
             sf.LineAlignment = align[Math.Max(0, Math.Min(2, o.TextVAlign))];
             if (o.BackStyle != 0 && brush != null)

@@ -597,8 +597,10 @@ public unsafe class Module1
             case 0: found = i >= 0 && i + 1 < list.Count ? list[i + 1] : null; break;
             case 1: found = i > 0 ? list[i - 1] : null; break;
             case 2:
+            case 5:
             case 14: found = list.Count > 0 ? list[0] : null; break;
             case 3:
+            case 6:
             case 15: found = list.Count > 0 ? list[list.Count - 1] : null; break;
             case 7: found = list.Find(o => list.IndexOf(o) > i && o.Selected); break;
             case 8: found = list.FindLast(o => list.IndexOf(o) < i && o.Selected); break;
@@ -699,16 +701,27 @@ public unsafe class Module1
         link.LinkObject[1] = dst;
     }
 
+    /// <summary>Sets a link setting of one end; index 3 (both) sets the start and the end.</summary>
+    static void Link<T>(T[] values, int idx, T v)
+    {
+        if (idx == 3)
+        {
+            values[0] = v;
+            values[1] = v;
+        }
+        values[idx] = v;
+    }
+
     public static int xq(TMetaDraw* p, int idx) => Get(p, o => o.LinkStyle[idx]);
-    public static void yv(TMetaDraw* p, int idx, short v) => Set(p, o => o.LinkStyle[idx] = v);
+    public static void yv(TMetaDraw* p, int idx, short v) => Set(p, o => Link(o.LinkStyle, idx, v));
     public static float xr(TMetaDraw* p, int idx) => Get(p, o => o.LinkWidth[idx]);
-    public static void yw(TMetaDraw* p, int idx, float v) => Set(p, o => o.LinkWidth[idx] = v);
+    public static void yw(TMetaDraw* p, int idx, float v) => Set(p, o => Link(o.LinkWidth, idx, v));
     public static float xs(TMetaDraw* p, int idx) => Get(p, o => o.LinkLength[idx]);
-    public static void yx(TMetaDraw* p, int idx, float v) => Set(p, o => o.LinkLength[idx] = v);
+    public static void yx(TMetaDraw* p, int idx, float v) => Set(p, o => Link(o.LinkLength, idx, v));
     public static int xt(TMetaDraw* p, int idx) => Get(p, o => o.LinkFlags[idx]);
-    public static void yy(TMetaDraw* p, int idx, short v) => Set(p, o => o.LinkFlags[idx] = v);
+    public static void yy(TMetaDraw* p, int idx, short v) => Set(p, o => Link(o.LinkFlags, idx, v));
     public static uint xu(TMetaDraw* p, int idx) => Get(p, o => (uint)o.LinkColor[idx]);
-    public static void yz(TMetaDraw* p, int idx, uint c) => Set(p, o => o.LinkColor[idx] = (int)c);
+    public static void yz(TMetaDraw* p, int idx, uint c) => Set(p, o => Link(o.LinkColor, idx, (int)c));
     public static int aeo(TMetaDraw* p, int idx) => Get(p, o => o.LinkObject[idx]);
     public static void aen(TMetaDraw* p, int idx, int h) => Set(p, o => o.LinkObject[idx] = h);
     public static int aek(TMetaDraw* p) => Get(p, o => o.LinkLabel);
