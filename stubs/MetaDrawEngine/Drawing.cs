@@ -136,7 +136,7 @@ public class Drawing
     public int PicLeft, PicTop, PicWidth = 1000, PicHeight = 1000;
     public int OrigWidth = 5760, OrigHeight = 5760, PicXOfs, PicYOfs, PicXSize = 5760, PicYSize = 5760;
     public float Zoom = 1, MarkerSize = 6;
-    public int GradientStyle, BackPictureAlignment, UndoLevels, UndoGrouping;
+    public int AutoScale, GradientStyle, BackPictureAlignment, UndoLevels, UndoGrouping;
     public int PicBack = SystemColors.Window.ToArgb();
     public Image BackPicture, ImagePicture;
     [NonSerialized] public Control Control;
@@ -231,10 +231,19 @@ public class Drawing
         return new SizeF(PicWidth == 0 ? 1 : widthPx / PicWidth, PicHeight == 0 ? 1 : heightPx / PicHeight);
     }
 
-    /// <summary>Scale of the window view: the picture's visible size (twips) at the zoom factor.</summary>
+    /// <summary>Scale of the window view at the zoom factor: the picture's visible size (twips),
+    /// or with auto scale 1 the window's client area, with 2 the client area keeping the aspect.</summary>
     public SizeF ViewScale()
     {
         var s = PixelScale(PicXSize / 15f, PicYSize / 15f);
+        if ((AutoScale == 1 || AutoScale == 2) && Control != null && Control.ClientSize.Width > 0 && Control.ClientSize.Height > 0)
+        {
+            s = PixelScale(Control.ClientSize.Width, Control.ClientSize.Height);
+            if (AutoScale == 2)
+            {
+                s = new SizeF(Math.Min(s.Width, s.Height), Math.Min(s.Width, s.Height));
+            }
+        }
         return new SizeF(s.Width * Zoom, s.Height * Zoom);
     }
 

@@ -322,7 +322,13 @@ public unsafe class Module1
         D(p).Invalidate();
     }
 
-    public static void afv(TMetaDraw* p, int v) => W(p)->autoscale = v;
+    public static void afv(TMetaDraw* p, int v)
+    {
+        W(p)->autoscale = v;
+        D(p).AutoScale = v;
+        D(p).Invalidate();
+    }
+
     public static void afw(TMetaDraw* p, int v) => W(p)->mousecursor = v;
     public static float afy(TMetaDraw* p) => D(p).MarkerSize;
     public static void afx(TMetaDraw* p, float v) => D(p).MarkerSize = v;
