@@ -11,6 +11,8 @@ using GUI;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Forms.Editors;
 using TubeProUI.Forms.Backstage.ProjectContents;
+using TubeProUI.Integration.Forms;
+using TubeProUI.TMI;
 
 namespace TubeProUI
 {
@@ -89,8 +91,18 @@ namespace TubeProUI
             mnuEdit.DropDownItems.Add(new ToolStripSeparator());
             mnuEdit.DropDownItems.Add("&Calculate", null, (s, e) => Calculate(false, true, true, "Calculated"));
 
+            ToolStripMenuItem mnuReports = new ToolStripMenuItem("&Reports");
+            mnuReports.DropDownItems.Add("&Assemble Main Report...", null, (s, e) => assembleReport());
+            mnuReports.DropDownItems.Add("Save &Cloud Report...", null, (s, e) => saveCloudReport());
+
+            ToolStripMenuItem mnuTools = new ToolStripMenuItem("&Tools");
+            mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
+            mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
+
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
+            mnuMain.Items.Add(mnuReports);
+            mnuMain.Items.Add(mnuTools);
 
             stsMain.Items.Add(lblStatus);
 
@@ -386,6 +398,47 @@ namespace TubeProUI
         private void newChart()
         {
             LaunchGalleryEditor(AddNewChart(), true);
+        }
+
+        private void assembleReport()
+        {
+            using (frmAssembleTmiReport f = new frmAssembleTmiReport())
+            {
+                f.Initialize(Globals.Project, Globals.Project.Document("Main"));
+                f.ShowDialog(this);
+            }
+        }
+
+        private void saveCloudReport()
+        {
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = "All Files (*.*)|*.*";
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                if (new CloudReport().SaveCloudReport(dlg.FileName, Globals.Project))
+                    UpdateStatusLabel("Saved " + dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Edits the symbol the shape detection looks for, against the project's reference image.
+        /// </summary>
+        private void editSymbol()
+        {
+            using (frmShapeEditor f = new frmShapeEditor())
+            {
+                f.Initialize(Globals.Project.originalImage, Globals.Project.SelectedSymbol);
+                if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.SelectedSymbol = f.Symbol;
+            }
+        }
+
+        private void magnifiSetup()
+        {
+            using (frmMagnifiSetup f = new frmMagnifiSetup())
+            {
+                f.ProjectFolder = Globals.Project.MagnifiFolder;
+                if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.MagnifiSetupProject(f.ProjectFolder);
+            }
         }
     }
 }
