@@ -35,7 +35,7 @@ namespace devDept.Eyeshot
         {
             Entities = new EntityList(this);
             Layers = new LayerKeyedCollection();
-            Layers.Add("Default");
+            Layers.Add("0");
             Viewports = new List<Viewport> { new Viewport() };
         }
 
@@ -143,7 +143,7 @@ namespace devDept.Eyeshot
             return -1;
         }
 
-        /// <summary>Removes all entities, blocks, labels and text styles, and leaves only the default layer.</summary>
+        /// <summary>Removes all entities, blocks, labels and text styles, and leaves only the default layer "0".</summary>
         public void Clear()
         {
             Entities.Clear();
@@ -151,7 +151,7 @@ namespace devDept.Eyeshot
             Labels.Clear();
             TextStyles.Clear();
             Layers.Clear();
-            Layers.Add("Default");
+            Layers.Add("0");
         }
 
         /// <summary>Measures the text; the stand-in draws nothing.</summary>
