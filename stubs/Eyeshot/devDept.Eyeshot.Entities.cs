@@ -181,8 +181,6 @@ namespace devDept.Eyeshot.Entities
         public Point(Point3D position) : this(position.X, position.Y, position.Z)
         {
         }
-
-        public Point3D Position => Vertices[0];
     }
 
     [Serializable]
@@ -219,8 +217,6 @@ namespace devDept.Eyeshot.Entities
         }
 
         public Point3D StartPoint => Vertices[0];
-
-        public Point3D EndPoint => Vertices[Vertices.Length - 1];
 
         public Interval Domain => new Interval(0, Math.Max(0, Vertices.Length - 1));
 
@@ -550,8 +546,6 @@ namespace devDept.Eyeshot.Entities
             Height = height;
             Alignment = alignmentType.BaselineLeft;
         }
-
-        public Point3D InsertionPoint => Vertices[0];
 
         public string TextString { get; set; }
 

@@ -35,10 +35,6 @@ namespace devDept.Eyeshot.Translators
 
         public linearUnitsType Units { get; private set; }
 
-        public Entity[] Entities => entities.ToArray();
-
-        public Block[] Blocks => blocks.ToArray();
-
         public override void DoWork()
         {
             if (!File.Exists(fileName))
@@ -473,8 +469,6 @@ namespace devDept.Eyeshot.Translators
         {
             this.stream = stream;
         }
-
-        public Entity[] Entities => scene?.Entities;
 
         public override void DoWork()
         {

@@ -351,12 +351,6 @@ namespace devDept.Eyeshot
             foreach (Entity e in this)
                 e.Rotate(angle, axis);
         }
-
-        public void TransformBy(Transformation t)
-        {
-            foreach (Entity e in this)
-                e.TransformBy(t);
-        }
     }
 
     [Serializable]
@@ -402,8 +396,6 @@ namespace devDept.Eyeshot
         public Color Color { get; set; } = Color.Black;
 
         public float LineWeight { get; set; } = 1;
-
-        public bool Visible { get; set; } = true;
     }
 
     public class LayerKeyedCollection : KeyedCollection<string, Layer>

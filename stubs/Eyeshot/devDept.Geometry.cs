@@ -165,11 +165,6 @@ namespace devDept.Geometry
             return new Point3D(a.X * d, a.Y * d, a.Z * d);
         }
 
-        public static Point3D operator /(Point3D a, double d)
-        {
-            return new Point3D(a.X / d, a.Y / d, a.Z / d);
-        }
-
         public override string ToString()
         {
             return X + ", " + Y + ", " + Z;
@@ -240,11 +235,6 @@ namespace devDept.Geometry
         public static Vector2D operator *(Vector2D v, double d)
         {
             return new Vector2D(v.X * d, v.Y * d);
-        }
-
-        public static Vector2D operator +(Vector2D a, Vector2D b)
-        {
-            return new Vector2D(a.X + b.X, a.Y + b.Y);
         }
     }
 
@@ -432,8 +422,6 @@ namespace devDept.Geometry
 
         public static Plane XZ => new Plane(new Point3D(), Vector3D.AxisX, Vector3D.AxisZ);
 
-        public static Plane YZ => new Plane(new Point3D(), Vector3D.AxisY, Vector3D.AxisZ);
-
         public static Plane ZX => new Plane(new Point3D(), Vector3D.AxisZ, Vector3D.AxisX);
 
         public Point3D Origin { get; set; }
@@ -443,12 +431,6 @@ namespace devDept.Geometry
         public Vector3D AxisY { get; set; }
 
         public Vector3D AxisZ => Vector3D.Cross(AxisX, AxisY);
-
-        /// <summary>The point at plane coordinates (u, v).</summary>
-        public Point3D PointAt(double u, double v)
-        {
-            return new Point3D(Origin.X + AxisX.X * u + AxisY.X * v, Origin.Y + AxisX.Y * u + AxisY.Y * v, Origin.Z + AxisX.Z * u + AxisY.Z * v);
-        }
 
         public object Clone()
         {
@@ -516,14 +498,6 @@ namespace devDept.Geometry
             Matrix[0, 3] = dx;
             Matrix[1, 3] = dy;
             Matrix[2, 3] = dz;
-        }
-
-        public void Scaling(double sx, double sy, double sz)
-        {
-            Identity();
-            Matrix[0, 0] = sx;
-            Matrix[1, 1] = sy;
-            Matrix[2, 2] = sz;
         }
 
         /// <summary>Replaces the matrix by its inverse (Gauss-Jordan with partial pivoting).</summary>
