@@ -48,6 +48,8 @@ namespace devDept.Eyeshot.Translators
                 int code;
                 if (!int.TryParse(lines[i].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out code))
                     throw new InvalidDataException("Line " + (i + 1) + " is not a DXF group code.");
+                if (code == 0 && lines[i + 1].Trim() == "EOF")
+                    break;
                 pairs.Add(new KeyValuePair<int, string>(code, lines[i + 1].Trim()));
             }
             pos = 0;
