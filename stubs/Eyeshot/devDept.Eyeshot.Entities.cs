@@ -558,6 +558,7 @@ namespace devDept.Eyeshot.Entities
     [Serializable]
     public class BlockReference : Entity
     {
+        [NonSerialized]
         Block block;
 
         public BlockReference(double x, double y, double z, string blockName, double rotation) : this(new Point3D(x, y, z), blockName, 1, 1, 1, rotation)
