@@ -235,6 +235,8 @@ namespace devDept.Eyeshot.Translators
                 }
                 if (e == null)
                     continue;
+                if (type != "LINE" && type != "POINT" && type != "MTEXT")
+                    ToWorld(e, new Vector3D(Dbl(g, 210, 0), Dbl(g, 220, 0), Dbl(g, 230, 1)));
                 int color = Int(g, 62, 256);
                 Color? c = AciColor(color);
                 if (color == 0)
@@ -251,6 +253,18 @@ namespace devDept.Eyeshot.Translators
                 into.Add(e);
             }
             pos++;
+        }
+
+        /// <summary>Moves an entity given in its object coordinate system (by the arbitrary axis rule) into the world.</summary>
+        static void ToWorld(Entity e, Vector3D normal)
+        {
+            normal.Normalize();
+            if (normal.X == 0 && normal.Y == 0 && normal.Z > 0)
+                return;
+            Vector3D ax = Math.Abs(normal.X) < 1.0 / 64 && Math.Abs(normal.Y) < 1.0 / 64 ? Vector3D.Cross(Vector3D.AxisY, normal) : Vector3D.Cross(Vector3D.AxisZ, normal);
+            ax.Normalize();
+            Vector3D ay = Vector3D.Cross(normal, ax);
+            e.TransformBy(new Transformation(new double[,] { { ax.X, ay.X, normal.X, 0 }, { ax.Y, ay.Y, normal.Y, 0 }, { ax.Z, ay.Z, normal.Z, 0 }, { 0, 0, 0, 1 } }));
         }
 
         /// <summary>The group codes of one record (the first value per code), from its 0 code up to the next.</summary>
