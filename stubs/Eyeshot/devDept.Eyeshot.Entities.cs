@@ -269,6 +269,13 @@ namespace devDept.Eyeshot.Entities
 
         public double Radius { get; set; }
 
+        /// <summary>The radius scales with the transformation's scale along the plane's X axis.</summary>
+        public override void TransformBy(Transformation t)
+        {
+            Radius *= t.TransformVector(Plane.AxisX).Length;
+            base.TransformBy(t);
+        }
+
         public virtual Interval Domain => new Interval(0, 2 * Math.PI);
 
         public Point3D PointAt(double t)
@@ -367,6 +374,13 @@ namespace devDept.Eyeshot.Entities
         public double RadiusX { get; set; }
 
         public double RadiusY { get; set; }
+
+        public override void TransformBy(Transformation t)
+        {
+            RadiusX *= t.TransformVector(Plane.AxisX).Length;
+            RadiusY *= t.TransformVector(Plane.AxisY).Length;
+            base.TransformBy(t);
+        }
 
         public virtual Interval Domain => new Interval(0, 2 * Math.PI);
 
@@ -550,6 +564,12 @@ namespace devDept.Eyeshot.Entities
         public string TextString { get; set; }
 
         public double Height { get; set; }
+
+        public override void TransformBy(Transformation t)
+        {
+            Height *= t.TransformVector(Plane.AxisY).Length;
+            base.TransformBy(t);
+        }
 
         public alignmentType Alignment { get; set; }
     }
