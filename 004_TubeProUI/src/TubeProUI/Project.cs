@@ -4292,7 +4292,7 @@ namespace TubeProUI
                 t.Write(this.ModelView3Ds.Count);
                 foreach (var m3d in this.ModelView3Ds)
                 {
-                    ((ModelView3D)m3d).WriteSnapshots(t);
+                    ((ModelView3D)m3d).WriteSnapshots(t, 0);
                 }
 
 
@@ -5090,7 +5090,7 @@ namespace TubeProUI
                         var mdls = t.ReadInt32();
                         for (int i = 0; i < mdls; i++)
                         {
-                            ((ModelView3D)ModelView3Ds[i]).ReadSnapshotsFromFile(t);
+                            ((ModelView3D)ModelView3Ds[i]).ReadSnapshotsFromFile(t, 0);
                         }
                     }
                 }

@@ -760,6 +760,16 @@ namespace TubeProUI
             drawEditModeHint();
         }
 
+        /// <summary>
+        /// Writes the edit mode beside the cursor, so the user sees what the next click does.
+        /// </summary>
+        private void drawEditModeHint()
+        {
+            if (_EditMode == EditModeEnum.Select || _EditMode == EditModeEnum.View || _EditMode == EditModeEnum.None) return;
+            string hint = System.Text.RegularExpressions.Regex.Replace(_EditMode.ToString(), "(\\B[A-Z])", " $1");
+            DrawText(MouseLocation.X, Height - MouseLocation.Y + 10, hint, OverlayFont, TextColor, System.Drawing.ContentAlignment.BottomLeft);
+        }
+
         private void grid_DrawPositionMark(devDept.Geometry.Point3D current, double crossSize = 20)
         {
             devDept.Geometry.Point3D p1 = this.WorldToScreen(current);

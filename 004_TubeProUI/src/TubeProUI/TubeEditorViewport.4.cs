@@ -325,6 +325,15 @@ namespace TubeProUI
         }
 
         /// <summary>
+        /// Moves the point onto the grid: onto the nearest grid tube when a grid is in use,
+        /// otherwise onto the regular grid pattern.
+        /// </summary>
+        private void SnapToGrid(ref Point3D p)
+        {
+            p = GridIsUsed ? SnapToGridArray(p, GridTubeOD) : SnapToGridPoint(p, GridTubeOD);
+        }
+
+        /// <summary>
         /// The first shape of the section serves as the grid reference. Without a section or shapes
         /// the origin is used.
         /// </summary>

@@ -463,7 +463,7 @@ namespace TubeProUI
                         case EditModeEnum.MoveSelection:
                             // Takes a snapshot of the selection as circles when the move starts.
                             // ResetPoints clears it again.
-                            SelectedEntitiesAsCircles = GetAllSelectEntitiesAsCircles();
+                            SelectedEntitiesAsCircles = GetAllSelectEntitiesAsCircles("");
                             break;
                         case EditModeEnum.SetReferencePoint:
                         case EditModeEnum.RadialAlignment:
@@ -539,6 +539,16 @@ namespace TubeProUI
                 selEntities = new List<Entity>();
             }
             catch { }
+        }
+
+        /// <summary>
+        /// Clears the selection on screen and in the layout; keepSectionSelected keeps the
+        /// selected section marked.
+        /// </summary>
+        internal void ClearSelection(bool keepSectionSelected = false)
+        {
+            ResetSelection();
+            if (_project != null) _project.ShapeLayout.ClearSelection(keepSectionSelected);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

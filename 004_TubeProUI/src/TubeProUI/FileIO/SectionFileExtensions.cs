@@ -5,10 +5,16 @@ using System.IO;
 namespace TubeProUI.FileIO
 {
     /// <summary>
-    /// The reference image of a section file is stored as PNG bytes.
+    /// What the section file writes beside the BinaryWriter's own members: its strings, read back
+    /// with ReadString, and the reference image as PNG bytes.
     /// </summary>
-    public static class ImageBytes
+    public static class SectionFileExtensions
     {
+        public static void WriteString(this BinaryWriter w, string value)
+        {
+            w.Write(value ?? "");
+        }
+
         public static byte[] ImageToByteArrayPNG(this Image image)
         {
             using (MemoryStream ms = new MemoryStream())
