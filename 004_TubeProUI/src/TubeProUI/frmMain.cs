@@ -349,10 +349,21 @@ namespace TubeProUI
             return Globals.Project.AddCustomReport();
         }
 
+        /// <summary>
+        /// Shows the report's page settings (paper, margins, orientation, font) for editing and
+        /// renders its pages again.
+        /// </summary>
         public void EditCustomReport(CustomReport report)
         {
             if (report == null) return;
-            report.RenderControl.ShowDesignerDialog();
+            using (Form f = new Form())
+            {
+                PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = report.RenderControl };
+                f.Controls.Add(grid);
+                f.Text = report.Name;
+                f.StartPosition = FormStartPosition.CenterParent;
+                f.ShowDialog(this);
+            }
             report.GeneratePageImages();
         }
 

@@ -691,6 +691,90 @@ namespace TubeProUI.TMI
 			}
 		}
 
+		/// <summary>
+		/// Writes each checked item of the list, in list order, as PDF pages and joins them into
+		/// fileName. With totalPages 0 nothing is saved: the pages are only counted and the count
+		/// is returned (0 when there is nothing to write). Given that count, the file is written
+		/// and the report pages carry "page of total" numbers.
+		/// </summary>
+		private int createReport(string fileName, int totalPages)
+		{
+			List<string> parts = new List<string>();
+			List<XLS> exportedWorkbooks = new List<XLS>();
+			int pageCount = 0;
+			try
+			{
+				foreach (ListViewItem itm in listView1.Items)
+				{
+					if (!itm.Checked)
+						continue;
+
+					string part = Path.GetTempFileName() + ".pdf";
+					if (itm.Tag is DOCX)
+					{
+						((DOCX)itm.Tag).ExportToPdf(part, itm.SubItems[1].Text, pageCount + 1, totalPages);
+					}
+					else if (itm.Tag is DWG)
+					{
+						tempFile = part;
+						printMd((DWG)itm.Tag);
+					}
+					else if (itm.Tag is RENREDOR.Classes.Objects.DataSource)
+					{
+						RENREDOR.Classes.Objects.DataSource ds = (RENREDOR.Classes.Objects.DataSource)itm.Tag;
+						ds.ExportToPdf(ds.GridViews[1], part, pageCount + 1, totalPages);
+					}
+					else if (itm.Tag is FileAttachment)
+					{
+						((FileAttachment)itm.Tag).ExportFile(part);
+					}
+					else if (itm.Tag is DevExpress.Spreadsheet.Worksheet)
+					{
+						// A workbook is written whole, once, at the place of its first checked sheet.
+						XLS xls = _project.XLS(itm.SubItems[2].Text);
+						if (xls == null || exportedWorkbooks.Contains(xls))
+							continue;
+						exportedWorkbooks.Add(xls);
+						using (FileStream fs = File.Create(part))
+						{
+							xls.RenderControl.ExportToPdf(fs);
+						}
+					}
+
+					// Items that wrote no readable PDF (the interactive 3D models among them) add no
+					// pages.
+					try
+					{
+						using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(part))
+						{
+							pageCount += pdf.NumberOfPages;
+						}
+						parts.Add(part);
+					}
+					catch
+					{
+					}
+				}
+
+				if (totalPages > 0 && parts.Count > 0)
+				{
+					File.WriteAllBytes(fileName, UglyToad.PdfPig.Writer.PdfMerger.Merge(parts.ToArray()));
+				}
+				return pageCount;
+			}
+			catch
+			{
+				return 0;
+			}
+			finally
+			{
+				foreach (string part in parts)
+				{
+					try { File.Delete(part); } catch { }
+				}
+			}
+		}
+
 		private void btnLeft_Click(object sender, EventArgs e)
 		{
 			try
