@@ -1,0 +1,869 @@
+// Stand-in for DevExpress DevExpress.XtraEditors (editors and containers, each on the WinForms control that does the same job).
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+
+    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+    public enum SvgImageSizeMode { Clip, Stretch, Zoom, Squeeze }
+
+    public class LookAndFeelSettings
+    {
+        public LookAndFeel.LookAndFeelStyle Style { get; set; }
+        public bool UseDefaultLookAndFeel { get; set; } = true;
+        public string SkinName { get; set; }
+
+        public void SetSkinStyle(string _skinName)
+        {
+            SkinName = _skinName;
+        }
+    }
+
+    public class XtraForm : Form
+    {
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+        public bool AllowFormGlass { get; set; }
+    }
+
+    public class XtraUserControl : UserControl
+    {
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+    }
+
+    public class BaseButtonImageOptions
+    {
+        public Image Image { get; set; }
+        public ImageAlignToText ImageToTextAlignment { get; set; }
+        public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+        public int ImageToTextIndent { get; set; }
+        public bool AllowGlyphSkinning { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public object ImageList { get; set; }
+        public ContentAlignment Location { get; set; }
+    }
+
+    public class SimpleButton : Button
+    {
+        private BaseButtonImageOptions m_ImageOptions = new BaseButtonImageOptions();
+
+        public BaseButtonImageOptions ImageOptions => m_ImageOptions;
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
+        public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowHtmlDraw { get; set; }
+        public bool AutoWidthInLayoutControl { get; set; }
+        public BorderStyles ButtonStyle { get; set; }
+        public ToolTipController ToolTipController { get; set; }
+        public string ToolTip { get; set; }
+        public string ToolTipTitle { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+
+        public new Image Image
+        {
+            get { return m_ImageOptions.Image; }
+            set { m_ImageOptions.Image = value; base.Image = value; }
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (base.Image == null && m_ImageOptions.Image != null)
+                base.Image = m_ImageOptions.Image;
+        }
+    }
+
+    public class CheckButton : SimpleButton
+    {
+        private bool m_Checked;
+
+        public int GroupIndex { get; set; } = -1;
+        public bool AllowAllUnchecked { get; set; }
+
+        public bool Checked
+        {
+            get { return m_Checked; }
+            set
+            {
+                if (m_Checked == value)
+                    return;
+                m_Checked = value;
+                FlatStyle = value ? FlatStyle.Popup : FlatStyle.Standard;
+                if (value && GroupIndex >= 0 && Parent != null)
+                    foreach (Control sibling in Parent.Controls)
+                        if (sibling != this && sibling is CheckButton other && other.GroupIndex == GroupIndex)
+                            other.Checked = false;
+                CheckedChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler CheckedChanged;
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (!Checked || GroupIndex < 0 || AllowAllUnchecked)
+                Checked = !Checked;
+            base.OnClick(e);
+        }
+    }
+
+    public class DropDownButton : SimpleButton
+    {
+        public Control DropDownControl { get; set; }
+        public bool ActAsDropDown { get; set; }
+        public bool DropDownArrowStyle { get; set; }
+
+        public event EventHandler ArrowButtonClick;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (DropDownControl is ContextMenuStrip menu)
+                menu.Show(this, new Point(0, Height));
+            else if (DropDownControl is XtraBars.PopupMenu popup)
+                popup.ShowPopup(PointToScreen(new Point(0, Height)));
+            ArrowButtonClick?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class LabelControl : Label
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public LabelAutoSizeMode AutoSizeMode { get; set; }
+        public bool AllowHtmlString { get; set; }
+        public BorderStyles BorderStyle { get; set; }
+        public BaseButtonImageOptions ImageOptions { get; } = new BaseButtonImageOptions();
+        public LabelLineVisibility LineVisible { get; set; }
+        public ImageAlignToText ImageAlignToText { get; set; }
+        public bool ShowLineShadow { get; set; }
+    }
+
+    public enum LabelLineVisibility { Default, False, True }
+
+    public class GroupControl : GroupBox
+    {
+        public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public bool ShowCaption { get; set; } = true;
+        public BorderStyles BorderStyle { get; set; }
+        public BaseButtonImageOptions CaptionImageOptions { get; } = new BaseButtonImageOptions();
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+    }
+
+    public class PanelControl : Panel
+    {
+        public new BorderStyles BorderStyle { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+    }
+
+    public class PopupContainerControl : Panel
+    {
+    }
+
+    public class SplitGroupPanel : Panel
+    {
+    }
+
+    public class SplitContainerControl : Panel
+    {
+        private readonly SplitContainer m_Split = new SplitContainer();
+
+        public SplitContainerControl()
+        {
+            m_Split.Dock = DockStyle.Fill;
+            Panel1 = new SplitGroupPanel { Dock = DockStyle.Fill };
+            Panel2 = new SplitGroupPanel { Dock = DockStyle.Fill };
+            m_Split.Panel1.Controls.Add(Panel1);
+            m_Split.Panel2.Controls.Add(Panel2);
+            Controls.Add(m_Split);
+        }
+
+        public SplitGroupPanel Panel1 { get; }
+        public SplitGroupPanel Panel2 { get; }
+
+        public bool Horizontal
+        {
+            get { return m_Split.Orientation == Orientation.Vertical; }
+            set { m_Split.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+        }
+
+        public int SplitterPosition
+        {
+            get { return m_Split.SplitterDistance; }
+            set { if (value > 0) m_Split.SplitterDistance = value; }
+        }
+
+        public SplitFixedPanel FixedPanel
+        {
+            get { return (SplitFixedPanel)m_Split.FixedPanel; }
+            set { m_Split.FixedPanel = (FixedPanel)value; }
+        }
+
+        public bool Collapsed { get; set; }
+        public SplitCollapsePanel CollapsePanel { get; set; }
+        public bool IsSplitterFixed { get { return m_Split.IsSplitterFixed; } set { m_Split.IsSplitterFixed = value; } }
+    }
+
+    public enum SplitCollapsePanel { None, Panel1, Panel2 }
+
+    /// <summary>The text editor: a TextBox whose EditValue is kept apart from its display text.</summary>
+    public class TextEdit : TextBox
+    {
+        private object m_EditValue;
+        private bool m_Setting;
+        private RepositoryItem m_Properties;
+
+        public TextEdit()
+        {
+        }
+
+        protected virtual RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemTextEdit();
+        }
+
+        internal RepositoryItem PropertiesBase => m_Properties ?? (m_Properties = CreateRepositoryItem());
+
+        public RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)PropertiesBase;
+
+        public AppearanceObject Appearance => PropertiesBase.Appearance;
+
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+
+        public string ToolTip { get; set; }
+
+        public object EditValue
+        {
+            get { return m_EditValue; }
+            set
+            {
+                if (Equals(m_EditValue, value))
+                    return;
+                if (!PropertiesBase.RaiseEditValueChanging(this, m_EditValue, value))
+                    return;
+                m_EditValue = value;
+                m_Setting = true;
+                try
+                {
+                    base.Text = PropertiesBase.GetDisplayText(value);
+                }
+                finally
+                {
+                    m_Setting = false;
+                }
+                OnEditValueChanged();
+            }
+        }
+
+        public object OldEditValue { get; private set; }
+
+        public bool IsModified { get; set; }
+
+        public event EventHandler EditValueChanged;
+        public event ChangingEventHandler EditValueChanging
+        {
+            add { PropertiesBase.EditValueChanging += value; }
+            remove { PropertiesBase.EditValueChanging -= value; }
+        }
+
+        protected virtual void OnEditValueChanged()
+        {
+            IsModified = true;
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            PropertiesBase.RaiseEditValueChanged(this);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!m_Setting && !Equals(m_EditValue, base.Text))
+            {
+                OldEditValue = m_EditValue;
+                m_EditValue = base.Text;
+                OnEditValueChanged();
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            PropertiesBase.RaiseKeyDown(this, e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            PropertiesBase.RaiseKeyPress(this, e);
+        }
+
+        public void DoValidate()
+        {
+            OnValidating(new CancelEventArgs());
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit()
+        {
+            Multiline = true;
+            ScrollBars = ScrollBars.Vertical;
+        }
+
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemMemoEdit();
+        }
+
+        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)PropertiesBase;
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemButtonEdit();
+        }
+
+        public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)PropertiesBase;
+
+        public event ButtonPressedEventHandler ButtonClick
+        {
+            add { Properties.ButtonClick += value; }
+            remove { Properties.ButtonClick -= value; }
+        }
+
+        public event ButtonPressedEventHandler ButtonPressed
+        {
+            add { Properties.ButtonPressed += value; }
+            remove { Properties.ButtonPressed -= value; }
+        }
+
+        public void PerformClick(EditorButton _button)
+        {
+            Properties.RaiseButtonClick(this, _button);
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            if (Properties.Buttons.Count > 0)
+                PerformClick(Properties.Buttons[0]);
+        }
+    }
+
+    public class DateEdit : ButtonEdit
+    {
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemDateEdit();
+        }
+
+        public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)PropertiesBase;
+
+        public DateTime DateTime
+        {
+            get { return EditValue is DateTime date ? date : DateTime.TryParse(Text, out date) ? date : DateTime.MinValue; }
+            set { EditValue = value; }
+        }
+    }
+
+    public class ColorEdit : ButtonEdit
+    {
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemColorEdit();
+        }
+
+        public new RepositoryItemColorEdit Properties => (RepositoryItemColorEdit)PropertiesBase;
+
+        public Color Color
+        {
+            get { return EditValue is Color color ? color : EditValue is int argb ? Color.FromArgb(argb) : Color.Empty; }
+            set { EditValue = value; }
+        }
+
+        public event EventHandler ColorChanged;
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            BackColor = Color.IsEmpty ? SystemColors.Window : Color.FromArgb(255, Color);
+            ColorChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            using (var dialog = new ColorDialog { Color = Color })
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    Color = dialog.Color;
+        }
+    }
+
+    public class ColorPickEdit : ColorEdit
+    {
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemColorPickEdit();
+        }
+
+        public new RepositoryItemColorPickEdit Properties => (RepositoryItemColorPickEdit)PropertiesBase;
+    }
+
+    /// <summary>The combo box editor: a ComboBox filled from Properties.Items.</summary>
+    public class ComboBoxEdit : ComboBox
+    {
+        private RepositoryItemComboBox m_Properties;
+        private object m_EditValue;
+        private bool m_Setting;
+
+        protected virtual RepositoryItemComboBox CreateRepositoryItem()
+        {
+            return new RepositoryItemComboBox();
+        }
+
+        internal RepositoryItemComboBox PropertiesBase
+        {
+            get
+            {
+                if (m_Properties == null)
+                {
+                    m_Properties = CreateRepositoryItem();
+                    ItemsOf(m_Properties).Changed += (s, e) => FillItems();
+                }
+                return m_Properties;
+            }
+        }
+
+        internal virtual ComboBoxItemCollection ItemsOf(RepositoryItemComboBox _properties)
+        {
+            return _properties.Items;
+        }
+
+        public RepositoryItemComboBox Properties => PropertiesBase;
+
+        public AppearanceObject Appearance => PropertiesBase.Appearance;
+
+        public object EditValue
+        {
+            get { return m_EditValue; }
+            set
+            {
+                if (Equals(m_EditValue, value))
+                    return;
+                m_EditValue = value;
+                m_Setting = true;
+                try
+                {
+                    int index = IndexOfValue(value);
+                    if (index >= 0)
+                        SelectedIndex = index;
+                    else
+                    {
+                        SelectedIndex = -1;
+                        Text = PropertiesBase.GetDisplayText(value);
+                    }
+                }
+                finally
+                {
+                    m_Setting = false;
+                }
+                OnEditValueChanged();
+            }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        protected virtual int IndexOfValue(object _value)
+        {
+            for (int i = 0; i < Items.Count; i++)
+                if (Equals(Items[i], _value) || Equals(Items[i]?.ToString(), _value?.ToString()))
+                    return i;
+            return -1;
+        }
+
+        protected virtual object ValueOf(object _item)
+        {
+            return _item;
+        }
+
+        private void FillItems()
+        {
+            BeginUpdate();
+            Items.Clear();
+            foreach (object item in ItemsOf(PropertiesBase))
+                Items.Add(item);
+            EndUpdate();
+            DropDownStyle = PropertiesBase.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (PropertiesBase.TextEditStyle != TextEditStyles.Standard && DropDownStyle != ComboBoxStyle.DropDownList)
+                DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        protected virtual void OnEditValueChanged()
+        {
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            PropertiesBase.RaiseEditValueChanged(this);
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (!m_Setting)
+            {
+                m_EditValue = SelectedIndex >= 0 ? ValueOf(Items[SelectedIndex]) : null;
+                OnEditValueChanged();
+            }
+            PropertiesBase.RaiseSelectedIndexChanged(this);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!m_Setting && SelectedIndex < 0 && DropDownStyle == ComboBoxStyle.DropDown && !Equals(m_EditValue, Text))
+            {
+                m_EditValue = Text;
+                OnEditValueChanged();
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            PropertiesBase.RaiseKeyDown(this, e);
+        }
+    }
+
+    public class ImageComboBoxEdit : ComboBoxEdit
+    {
+        protected override RepositoryItemComboBox CreateRepositoryItem()
+        {
+            return new RepositoryItemImageComboBox();
+        }
+
+        internal override ComboBoxItemCollection ItemsOf(RepositoryItemComboBox _properties)
+        {
+            return ((RepositoryItemImageComboBox)_properties).Items;
+        }
+
+        public new RepositoryItemImageComboBox Properties => (RepositoryItemImageComboBox)PropertiesBase;
+
+        public new ImageComboBoxItem SelectedItem
+        {
+            get { return (ImageComboBoxItem)base.SelectedItem; }
+            set { base.SelectedItem = value; }
+        }
+
+        protected override int IndexOfValue(object _value)
+        {
+            for (int i = 0; i < Items.Count; i++)
+                if (Equals(((ImageComboBoxItem)Items[i]).Value, _value))
+                    return i;
+            return -1;
+        }
+
+        protected override object ValueOf(object _item)
+        {
+            return ((ImageComboBoxItem)_item).Value;
+        }
+    }
+
+    public class FontEdit : ComboBoxEdit
+    {
+        protected override RepositoryItemComboBox CreateRepositoryItem()
+        {
+            return new RepositoryItemFontEdit();
+        }
+
+        public new RepositoryItemFontEdit Properties => (RepositoryItemFontEdit)PropertiesBase;
+    }
+
+    public class CheckEdit : CheckBox
+    {
+        private readonly RepositoryItemCheckEdit m_Properties = new RepositoryItemCheckEdit();
+
+        public RepositoryItemCheckEdit Properties => m_Properties;
+
+        public object EditValue
+        {
+            get { return Checked ? m_Properties.ValueChecked : m_Properties.ValueUnchecked; }
+            set { Checked = Equals(value, m_Properties.ValueChecked) || (value is bool b && b); }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        public override string Text
+        {
+            get { return string.IsNullOrEmpty(m_Properties.Caption) ? base.Text : m_Properties.Caption; }
+            set { m_Properties.Caption = value; base.Text = value; }
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (base.Text != m_Properties.Caption)
+                base.Text = m_Properties.Caption;
+        }
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            if (Checked && m_Properties.RadioGroupIndex >= 0 && Parent != null)
+                foreach (Control sibling in Parent.Controls)
+                    if (sibling != this && sibling is CheckEdit other && other.Properties.RadioGroupIndex == m_Properties.RadioGroupIndex)
+                        other.Checked = false;
+            base.OnCheckedChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            m_Properties.RaiseCheckedChanged(this);
+            m_Properties.RaiseEditValueChanged(this);
+        }
+    }
+
+    /// <summary>A group of radio buttons built from Properties.Items.</summary>
+    public class RadioGroup : Panel
+    {
+        private readonly RepositoryItemRadioGroup m_Properties = new RepositoryItemRadioGroup();
+        private int m_SelectedIndex = -1;
+        private bool m_Filling;
+
+        public RadioGroup()
+        {
+            m_Properties.Items.Changed += (s, e) => FillButtons();
+        }
+
+        public RepositoryItemRadioGroup Properties => m_Properties;
+
+        public int SelectedIndex
+        {
+            get { return m_SelectedIndex; }
+            set
+            {
+                if (m_SelectedIndex == value)
+                    return;
+                m_SelectedIndex = value;
+                m_Filling = true;
+                for (int i = 0; i < Controls.Count; i++)
+                    ((RadioButton)Controls[i]).Checked = i == value;
+                m_Filling = false;
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+                m_Properties.RaiseSelectedIndexChanged(this);
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+                m_Properties.RaiseEditValueChanged(this);
+            }
+        }
+
+        public object EditValue
+        {
+            get { return m_SelectedIndex >= 0 && m_SelectedIndex < m_Properties.Items.Count ? m_Properties.Items[m_SelectedIndex].Value : null; }
+            set { SelectedIndex = m_Properties.Items.GetItemIndexByValue(value); }
+        }
+
+        public event EventHandler SelectedIndexChanged;
+        public event EventHandler EditValueChanged;
+
+        private void FillButtons()
+        {
+            Controls.Clear();
+            int count = m_Properties.Items.Count;
+            for (int i = 0; i < count; i++)
+            {
+                int index = i;
+                var button = new RadioButton { Text = m_Properties.Items[i].Description, AutoSize = true, Checked = i == m_SelectedIndex };
+                button.Location = new Point(4, 4 + i * 22);
+                button.CheckedChanged += (s, e) =>
+                {
+                    if (!m_Filling && button.Checked)
+                        SelectedIndex = index;
+                };
+                Controls.Add(button);
+            }
+        }
+    }
+
+    public class PictureEdit : PictureBox
+    {
+        private readonly RepositoryItemPictureEdit m_Properties = new RepositoryItemPictureEdit();
+
+        public RepositoryItemPictureEdit Properties => m_Properties;
+
+        public object EditValue
+        {
+            get { return Image; }
+            set
+            {
+                Image = value as Image ?? (value is byte[] bytes && bytes.Length > 0 ? Image.FromStream(new System.IO.MemoryStream(bytes)) : null);
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            SizeMode = m_Properties.SizeMode == PictureSizeMode.Stretch ? PictureBoxSizeMode.StretchImage : m_Properties.SizeMode == PictureSizeMode.Clip ? PictureBoxSizeMode.Normal : PictureBoxSizeMode.Zoom;
+        }
+    }
+
+    public class SvgImageBox : Control
+    {
+        public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
+        public SvgImageSizeMode SizeMode { get; set; }
+    }
+
+    public class CheckedListBoxControl : CheckedListBox
+    {
+        public event Controls.ItemCheckEventHandler ItemChecking;
+        public new event Controls.ItemCheckEventHandler ItemCheck;
+
+        protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
+        {
+            base.OnItemCheck(ice);
+            ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
+        }
+    }
+
+    public class VScrollBar : System.Windows.Forms.VScrollBar
+    {
+    }
+
+    public class FilterControl : Control
+    {
+        public Data.Filtering.CriteriaOperator FilterCriteria { get; set; }
+        public object SourceControl { get; set; }
+    }
+
+    public class XtraOpenFileDialog : Component
+    {
+        public string Filter { get; set; } = "";
+        public int FilterIndex { get; set; } = 1;
+        public string FileName { get; set; } = "";
+        public string[] FileNames { get; private set; } = new string[0];
+        public string Title { get; set; }
+        public string InitialDirectory { get; set; }
+        public string DefaultExt { get; set; }
+        public bool Multiselect { get; set; }
+        public bool RestoreDirectory { get; set; }
+        public bool CheckFileExists { get; set; } = true;
+
+        public DialogResult ShowDialog()
+        {
+            return ShowDialog(null);
+        }
+
+        public DialogResult ShowDialog(IWin32Window _owner)
+        {
+            using (var dialog = new OpenFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, InitialDirectory = InitialDirectory, DefaultExt = DefaultExt, Multiselect = Multiselect, RestoreDirectory = RestoreDirectory, CheckFileExists = CheckFileExists })
+            {
+                var result = dialog.ShowDialog(_owner);
+                FileName = dialog.FileName;
+                FileNames = dialog.FileNames;
+                FilterIndex = dialog.FilterIndex;
+                return result;
+            }
+        }
+    }
+
+    public class XtraSaveFileDialog : Component
+    {
+        public string Filter { get; set; } = "";
+        public int FilterIndex { get; set; } = 1;
+        public string FileName { get; set; } = "";
+        public string Title { get; set; }
+        public string InitialDirectory { get; set; }
+        public string DefaultExt { get; set; }
+        public bool RestoreDirectory { get; set; }
+        public bool OverwritePrompt { get; set; } = true;
+
+        public DialogResult ShowDialog()
+        {
+            return ShowDialog(null);
+        }
+
+        public DialogResult ShowDialog(IWin32Window _owner)
+        {
+            using (var dialog = new SaveFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, InitialDirectory = InitialDirectory, DefaultExt = DefaultExt, RestoreDirectory = RestoreDirectory, OverwritePrompt = OverwritePrompt })
+            {
+                var result = dialog.ShowDialog(_owner);
+                FileName = dialog.FileName;
+                FilterIndex = dialog.FilterIndex;
+                return result;
+            }
+        }
+    }
+
+    public class XtraFolderBrowserDialog : Component
+    {
+        public string SelectedPath { get; set; } = "";
+        public string Description { get; set; }
+        public string Title { get; set; }
+        public bool ShowNewFolderButton { get; set; } = true;
+        public DevExpress.Utils.CommonDialogs.FolderBrowserDialogStyle DialogStyle { get; set; }
+
+        public DialogResult ShowDialog()
+        {
+            return ShowDialog(null);
+        }
+
+        public DialogResult ShowDialog(IWin32Window _owner)
+        {
+            using (var dialog = new FolderBrowserDialog { SelectedPath = SelectedPath, Description = Description ?? Title ?? "", ShowNewFolderButton = ShowNewFolderButton })
+            {
+                var result = dialog.ShowDialog(_owner);
+                SelectedPath = dialog.SelectedPath;
+                return result;
+            }
+        }
+    }
+
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string _text)
+        {
+            return MessageBox.Show(_text);
+        }
+
+        public static DialogResult Show(string _text, string _caption)
+        {
+            return MessageBox.Show(_text, _caption);
+        }
+
+        public static DialogResult Show(string _text, string _caption, MessageBoxButtons _buttons, MessageBoxIcon _icon)
+        {
+            return MessageBox.Show(_text, _caption, _buttons, _icon);
+        }
+
+        public static DialogResult Show(IWin32Window _owner, string _text, string _caption, MessageBoxButtons _buttons, MessageBoxIcon _icon)
+        {
+            return MessageBox.Show(_owner, _text, _caption, _buttons, _icon);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.ButtonPanel
+{
+    public interface IBaseButton
+    {
+        string Caption { get; set; }
+        object Tag { get; set; }
+        bool Enabled { get; set; }
+        bool Visible { get; set; }
+    }
+}
