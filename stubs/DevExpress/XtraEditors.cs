@@ -855,6 +855,22 @@ namespace DevExpress.XtraEditors
             return MessageBox.Show(_owner, _text, _caption, _buttons, _icon);
         }
     }
+
+    public enum TileItemContentAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Manual }
+
+    public enum TileItemImageScaleMode { Default, NoScale, Stretch, ZoomInside, ZoomOutside, Squeeze }
+
+    public class TileItemElement
+    {
+        public string Text { get; set; }
+        public Image Image { get; set; }
+        public TileItemContentAlignment TextAlignment { get; set; }
+        public TileItemContentAlignment ImageAlignment { get; set; }
+        public TileItemImageScaleMode ImageScaleMode { get; set; }
+        public Point TextLocation { get; set; }
+        public Point ImageLocation { get; set; }
+        public Size ImageSize { get; set; }
+    }
 }
 
 namespace DevExpress.XtraEditors.ButtonPanel

@@ -1,0 +1,266 @@
+// Stand-in for DevExpress DevExpress.XtraGrid.Columns (a view's columns: field, caption, editor, format and sort).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public enum FixedStyle { None, Left, Right }
+
+    public class OptionsColumn
+    {
+        public DefaultBoolean Printable { get; set; } = DefaultBoolean.Default;
+        public bool ShowCaption { get; set; } = true;
+        public bool AllowSize { get; set; } = true;
+        public bool AllowMove { get; set; } = true;
+        public bool AllowEdit { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool FixedWidth { get; set; }
+        public bool ShowInCustomizationForm { get; set; } = true;
+    }
+
+    public class OptionsColumnFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    public class GridColumn
+    {
+        private bool m_Visible;
+        private int m_VisibleIndex = -1;
+        private string m_Caption;
+
+        public string Name { get; set; }
+        public string FieldName { get; set; } = "";
+        public string Caption { get { return m_Caption ?? FieldName; } set { m_Caption = value; } }
+        public int Width { get; set; } = 75;
+        public int MinWidth { get; set; }
+        public object Tag { get; set; }
+        public string ToolTip { get; set; }
+        public RepositoryItem ColumnEdit { get; set; }
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+        public ColumnSortOrder SortOrder { get; set; }
+        public int SortIndex { get; set; } = -1;
+        public int GroupIndex { get; set; } = -1;
+        public FixedStyle Fixed { get; set; }
+        public UnboundColumnType UnboundType { get; set; }
+        public string UnboundExpression { get; set; }
+        public ColumnView View { get; internal set; }
+        public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
+        public bool ReadOnly { get { return OptionsColumn.ReadOnly; } set { OptionsColumn.ReadOnly = value; } }
+
+        public bool Visible
+        {
+            get { return m_Visible; }
+            set
+            {
+                if (m_Visible == value)
+                    return;
+                m_Visible = value;
+                if (value && m_VisibleIndex < 0)
+                    m_VisibleIndex = View == null ? 0 : View.Columns.VisibleColumns.Count;
+                if (!value)
+                    m_VisibleIndex = -1;
+                View?.RefreshData();
+            }
+        }
+
+        public int VisibleIndex
+        {
+            get { return m_VisibleIndex; }
+            set
+            {
+                m_VisibleIndex = value;
+                m_Visible = value >= 0;
+                View?.RaiseColumnPositionChanged(this);
+            }
+        }
+
+        public string GetCaption()
+        {
+            return Caption;
+        }
+
+        public string GetTextCaption()
+        {
+            return Caption;
+        }
+
+        public void BestFit()
+        {
+        }
+
+        internal object GetUnboundValue(int _rowHandle)
+        {
+            return null;
+        }
+
+        public override string ToString()
+        {
+            return Caption;
+        }
+    }
+
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+
+    public class GridColumnCollection : CollectionBase, IEnumerable<GridColumn>
+    {
+        private readonly ColumnView m_View;
+
+        public GridColumnCollection(ColumnView _view)
+        {
+            m_View = _view;
+        }
+
+        public GridColumn this[int _index] => (GridColumn)List[_index];
+
+        public GridColumn this[string _fieldName] => ColumnByFieldName(_fieldName);
+
+        public ColumnView View => m_View;
+
+        public GridColumn Add()
+        {
+            var column = new GridColumn();
+            List.Add(column);
+            return column;
+        }
+
+        public void Add(GridColumn _column)
+        {
+            List.Add(_column);
+        }
+
+        public void AddRange(GridColumn[] _columns)
+        {
+            foreach (GridColumn column in _columns)
+                List.Add(column);
+        }
+
+        public GridColumn AddField(string _fieldName)
+        {
+            var column = new GridColumn { FieldName = _fieldName, Name = "col" + _fieldName };
+            List.Add(column);
+            return column;
+        }
+
+        public GridColumn AddVisible(string _fieldName)
+        {
+            var column = AddField(_fieldName);
+            column.Visible = true;
+            return column;
+        }
+
+        public GridColumn AddVisible(string _fieldName, string _caption)
+        {
+            var column = AddVisible(_fieldName);
+            column.Caption = _caption;
+            return column;
+        }
+
+        public void Remove(GridColumn _column)
+        {
+            List.Remove(_column);
+        }
+
+        public bool Contains(GridColumn _column)
+        {
+            return List.Contains(_column);
+        }
+
+        public int IndexOf(GridColumn _column)
+        {
+            return List.IndexOf(_column);
+        }
+
+        public GridColumn ColumnByFieldName(string _fieldName)
+        {
+            foreach (GridColumn column in List)
+                if (column.FieldName == _fieldName)
+                    return column;
+            return null;
+        }
+
+        public GridColumn ColumnByName(string _name)
+        {
+            foreach (GridColumn column in List)
+                if (column.Name == _name)
+                    return column;
+            return null;
+        }
+
+        internal List<GridColumn> VisibleColumns
+        {
+            get
+            {
+                var visible = new List<GridColumn>();
+                foreach (GridColumn column in List)
+                    if (column.Visible)
+                        visible.Add(column);
+                visible.Sort((a, b) => a.VisibleIndex.CompareTo(b.VisibleIndex));
+                return visible;
+            }
+        }
+
+        protected override void OnInsertComplete(int _index, object _value)
+        {
+            ((GridColumn)_value).View = m_View;
+        }
+
+        IEnumerator<GridColumn> IEnumerable<GridColumn>.GetEnumerator()
+        {
+            foreach (GridColumn column in List)
+                yield return column;
+        }
+    }
+
+    public class GridColumnSortInfo
+    {
+        public GridColumnSortInfo(GridColumn _column, ColumnSortOrder _sortOrder)
+        {
+            Column = _column;
+            SortOrder = _sortOrder;
+        }
+
+        public GridColumn Column { get; }
+        public ColumnSortOrder SortOrder { get; }
+    }
+
+    public class GridColumnSortInfoCollection : CollectionBase
+    {
+        public GridColumnSortInfo this[int _index] => (GridColumnSortInfo)List[_index];
+
+        public void Add(GridColumnSortInfo _info)
+        {
+            _info.Column.SortOrder = _info.SortOrder;
+            List.Add(_info);
+        }
+
+        public void AddRange(GridColumnSortInfo[] _infos)
+        {
+            foreach (GridColumnSortInfo info in _infos)
+                Add(info);
+        }
+
+        public void ClearAndAddRange(GridColumnSortInfo[] _infos)
+        {
+            Clear();
+            AddRange(_infos);
+        }
+    }
+
+    public class LayoutViewColumn : GridColumn
+    {
+        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get; set; }
+    }
+}

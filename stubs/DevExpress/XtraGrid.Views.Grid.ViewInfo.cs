@@ -1,0 +1,17 @@
+// Stand-in for DevExpress DevExpress.XtraGrid.Views.Grid.ViewInfo (where a point falls on a grid view).
+using System.Drawing;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridHitInfo
+    {
+        public int RowHandle { get; set; } = int.MinValue;
+        public GridColumn Column { get; set; }
+        public bool InRow { get; set; }
+        public bool InRowCell => InRow && Column != null;
+        public bool InColumn { get; set; }
+        public bool InColumnPanel => InColumn;
+        public Point HitPoint { get; set; }
+    }
+}

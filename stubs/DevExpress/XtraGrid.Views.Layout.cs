@@ -1,0 +1,115 @@
+// Stand-in for DevExpress DevExpress.XtraGrid.Views.Layout (the card view: one record per card over the grid's data).
+using System;
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid.Views.Layout
+{
+    public class LayoutViewOptionsView
+    {
+        public bool ShowCardCaption { get; set; } = true;
+        public bool ShowViewCaption { get; set; }
+        public bool ShowCardLines { get; set; } = true;
+        public bool ShowHeaderPanel { get; set; } = true;
+        public LayoutViewMode ViewMode { get; set; }
+        public LayoutCardArrangeRule CardArrangeRule { get; set; }
+    }
+
+    public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
+
+    public enum LayoutCardArrangeRule { ShowWholeCards, AllowPartialCards }
+
+    public class LayoutViewOptionsPrint
+    {
+        public bool PrintCardCaption { get; set; } = true;
+    }
+
+    public class LayoutViewOptionsBehavior
+    {
+        public bool AutoPopulateColumns { get; set; } = true;
+        public ScrollVisibility ScrollVisibility { get; set; }
+        public bool Editable { get; set; } = true;
+    }
+
+    public class LayoutViewField
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public Size Size { get; set; }
+        public Point Location { get; set; }
+        public Size TextSize { get; set; }
+        public bool TextVisible { get; set; } = true;
+        public int EditorPreferredWidth { get; set; }
+        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
+    }
+
+    public class LayoutViewCard
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public bool GroupBordersVisible { get; set; } = true;
+        public System.Collections.Generic.List<LayoutViewField> Items { get; } = new System.Collections.Generic.List<LayoutViewField>();
+
+        public void AddRange(LayoutViewField[] _fields)
+        {
+            Items.AddRange(_fields);
+        }
+    }
+
+    public class LayoutView : ColumnView
+    {
+        private int m_VisibleRecordIndex;
+
+        public LayoutView()
+        {
+        }
+
+        public LayoutView(GridControl _grid)
+        {
+            GridControl = _grid;
+        }
+
+        public LayoutViewOptionsView OptionsView { get; } = new LayoutViewOptionsView();
+        public LayoutViewOptionsPrint OptionsPrint { get; } = new LayoutViewOptionsPrint();
+        public LayoutViewOptionsBehavior OptionsBehavior { get; } = new LayoutViewOptionsBehavior();
+        public LayoutViewCard TemplateCard { get; set; }
+        public Size CardMinSize { get; set; }
+        public int CardHorzInterval { get; set; }
+        public int CardVertInterval { get; set; }
+
+        public int VisibleRecordIndex
+        {
+            get { return m_VisibleRecordIndex; }
+            set
+            {
+                if (m_VisibleRecordIndex == value)
+                    return;
+                int previous = m_VisibleRecordIndex;
+                m_VisibleRecordIndex = value;
+                VisibleRecordIndexChanged?.Invoke(this, new Events.LayoutViewVisibleRecordIndexChangedEventArgs(previous, value));
+            }
+        }
+
+        public event Events.LayoutViewVisibleRecordIndexChangedEventHandler VisibleRecordIndexChanged;
+        public event EventHandler Layout;
+
+        public BaseViewInfo GetViewInfo()
+        {
+            return new ViewInfo.LayoutViewInfo(this);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class BaseViewInfo
+    {
+        public BaseViewInfo(BaseView _view)
+        {
+            View = _view;
+        }
+
+        public BaseView View { get; }
+    }
+}
