@@ -1,0 +1,1063 @@
+// Stand-in for DevExpress DevExpress.Spreadsheet (a workbook of sheets, cells with values and formula text, defined names and pictures; XLSX through DocumentFormat.OpenXml).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace DevExpress.Spreadsheet
+{
+    public enum DocumentFormat { Undefined, Xlsx, Xls, Csv, Text, OpenXml = Xlsx, Xlsm, Xlsb, Xltx }
+
+    public enum ImageReplacementMode { KeepAspectRatio, StretchToFit }
+
+    public enum SpreadsheetHorizontalAlignment { General, Left, Center, Right, Fill, Justify, CenterContinuous, Distributed }
+
+    public enum SpreadsheetVerticalAlignment { Top, Center, Bottom, Justify, Distributed }
+
+    public enum BorderLineStyle { None, Thin, Medium, Dashed, Dotted, Thick, Double, Hair }
+
+    public enum CellValueType { None, Boolean, Numeric, Text, DateTime, Error }
+
+    /// <summary>A cell's value: empty, number, text, date or boolean.</summary>
+    public class CellValue
+    {
+        public static readonly CellValue Empty = new CellValue(null);
+
+        private readonly object m_Value;
+
+        private CellValue(object _value)
+        {
+            m_Value = _value;
+        }
+
+        public bool IsEmpty => m_Value == null;
+        public bool IsNumeric => m_Value is double;
+        public bool IsText => m_Value is string;
+        public bool IsDateTime => m_Value is DateTime;
+        public bool IsBoolean => m_Value is bool;
+        public bool IsError => false;
+        public CellValueType Type => IsEmpty ? CellValueType.None : IsNumeric ? CellValueType.Numeric : IsText ? CellValueType.Text : IsDateTime ? CellValueType.DateTime : CellValueType.Boolean;
+        public double NumericValue => m_Value is double d ? d : m_Value is DateTime t ? t.ToOADate() : 0;
+        public string TextValue => m_Value as string;
+        public DateTime DateTimeValue => m_Value is DateTime t ? t : m_Value is double d ? DateTime.FromOADate(d) : DateTime.MinValue;
+        public bool BooleanValue => m_Value is bool b && b;
+
+        public static CellValue FromObject(object _value)
+        {
+            switch (_value)
+            {
+                case null:
+                case DBNull _:
+                    return Empty;
+                case CellValue value:
+                    return value;
+                case string text:
+                    return new CellValue(text);
+                case bool flag:
+                    return new CellValue(flag);
+                case DateTime date:
+                    return new CellValue(date);
+                case IConvertible convertible:
+                    return new CellValue(convertible.ToDouble(CultureInfo.InvariantCulture));
+                default:
+                    return new CellValue(_value.ToString());
+            }
+        }
+
+        public object ToObject()
+        {
+            return m_Value;
+        }
+
+        public static implicit operator CellValue(string _value) { return FromObject(_value); }
+        public static implicit operator CellValue(double _value) { return FromObject(_value); }
+        public static implicit operator CellValue(int _value) { return FromObject(_value); }
+        public static implicit operator CellValue(bool _value) { return FromObject(_value); }
+        public static implicit operator CellValue(DateTime _value) { return FromObject(_value); }
+
+        public override string ToString()
+        {
+            return m_Value is double d ? d.ToString(CultureInfo.CurrentCulture) : m_Value?.ToString() ?? "";
+        }
+    }
+
+    public class Alignment
+    {
+        public SpreadsheetHorizontalAlignment Horizontal { get; set; }
+        public SpreadsheetVerticalAlignment Vertical { get; set; }
+        public bool WrapText { get; set; }
+    }
+
+    public class Border
+    {
+        public BorderLineStyle LineStyle { get; set; }
+        public Color Color { get; set; }
+    }
+
+    public class Borders
+    {
+        public Border TopBorder { get; } = new Border();
+        public Border BottomBorder { get; } = new Border();
+        public Border LeftBorder { get; } = new Border();
+        public Border RightBorder { get; } = new Border();
+
+        public void SetAllBorders(Color _color, BorderLineStyle _style)
+        {
+            foreach (var border in new[] { TopBorder, BottomBorder, LeftBorder, RightBorder })
+            {
+                border.Color = _color;
+                border.LineStyle = _style;
+            }
+        }
+    }
+
+    public class SpreadsheetFont
+    {
+        public string Name { get; set; } = "Calibri";
+        public double Size { get; set; } = 11;
+        public bool Bold { get; set; }
+        public bool Italic { get; set; }
+        public Color Color { get; set; } = Color.Black;
+    }
+
+    internal class CellData
+    {
+        public CellValue Value = CellValue.Empty;
+        public string Formula;
+        public string NumberFormat = "";
+        public Alignment Alignment = new Alignment();
+        public Borders Borders = new Borders();
+        public SpreadsheetFont Font = new SpreadsheetFont();
+        public Color FillColor = Color.Empty;
+        public object Tag;
+    }
+
+    [Flags]
+    public enum ReferenceElement { None = 0, RowAbsolute = 1, ColumnAbsolute = 2, IncludeSheetName = 4 }
+
+    public class Comment
+    {
+        internal Comment(string _reference, string _author, string _text)
+        {
+            Reference = _reference;
+            Author = _author;
+            Text = _text;
+        }
+
+        public string Reference { get; }
+        public string Author { get; set; }
+        public string Text { get; set; }
+        public bool Visible { get; set; }
+    }
+
+    public class CommentCollection : List<Comment>
+    {
+        public Comment Add(CellRange _cell, string _author, string _text)
+        {
+            var comment = new Comment(((Cell)_cell.TopLeftCell).GetReferenceA1(ReferenceElement.ColumnAbsolute | ReferenceElement.RowAbsolute), _author, _text);
+            Add(comment);
+            return comment;
+        }
+    }
+
+    /// <summary>A rectangle of cells on a sheet.</summary>
+    public class CellRange : IEnumerable<Cell>
+    {
+        internal CellRange(Worksheet _sheet, int _top, int _left, int _bottom, int _right)
+        {
+            Worksheet = _sheet;
+            TopRowIndex = _top;
+            LeftColumnIndex = _left;
+            BottomRowIndex = _bottom;
+            RightColumnIndex = _right;
+        }
+
+        public Worksheet Worksheet { get; }
+        public int TopRowIndex { get; }
+        public int LeftColumnIndex { get; }
+        public int BottomRowIndex { get; }
+        public int RightColumnIndex { get; }
+        public int RowCount => BottomRowIndex - TopRowIndex + 1;
+        public int ColumnCount => RightColumnIndex - LeftColumnIndex + 1;
+        public Cell TopLeftCell => Worksheet.Cells[TopRowIndex, LeftColumnIndex];
+        public Cell BottomRightCell => Worksheet.Cells[BottomRowIndex, RightColumnIndex];
+        public string Name { get; set; }
+
+        public Cell this[int _row, int _column] => Worksheet.Cells[TopRowIndex + _row, LeftColumnIndex + _column];
+        public Cell this[int _index] => this[_index / ColumnCount, _index % ColumnCount];
+
+        public CellValue Value
+        {
+            get { return TopLeftCell.Value; }
+            set { foreach (Cell cell in this) cell.Value = value; }
+        }
+
+        public string Formula
+        {
+            get { return TopLeftCell.Formula; }
+            set { TopLeftCell.Formula = value; }
+        }
+
+        public string NumberFormat
+        {
+            get { return TopLeftCell.NumberFormat; }
+            set { foreach (Cell cell in this) cell.NumberFormat = value; }
+        }
+
+        public double ColumnWidth
+        {
+            get { return Worksheet.GetColumnWidth(LeftColumnIndex); }
+            set { for (int c = LeftColumnIndex; c <= RightColumnIndex; c++) Worksheet.SetColumnWidth(c, value); }
+        }
+
+        public double ColumnWidthInCharacters
+        {
+            get { return ColumnWidth / 7.0; }
+            set { ColumnWidth = value * 7.0; }
+        }
+
+        public double RowHeight
+        {
+            get { return Worksheet.GetRowHeight(TopRowIndex); }
+            set { for (int r = TopRowIndex; r <= BottomRowIndex; r++) Worksheet.SetRowHeight(r, value); }
+        }
+
+        public string GetReferenceA1()
+        {
+            string first = Cell.ReferenceOf(TopRowIndex, LeftColumnIndex);
+            return RowCount == 1 && ColumnCount == 1 ? first : first + ":" + Cell.ReferenceOf(BottomRowIndex, RightColumnIndex);
+        }
+
+        public IEnumerator<Cell> GetEnumerator()
+        {
+            for (int r = TopRowIndex; r <= BottomRowIndex; r++)
+                for (int c = LeftColumnIndex; c <= RightColumnIndex; c++)
+                    yield return Worksheet.Cells[r, c];
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    /// <summary>One cell: its value, formula text and format live in the sheet.</summary>
+    public class Cell : CellRange
+    {
+        internal Cell(Worksheet _sheet, int _row, int _column)
+            : base(_sheet, _row, _column, _row, _column)
+        {
+        }
+
+        public int RowIndex => TopRowIndex;
+        public int ColumnIndex => LeftColumnIndex;
+
+        private CellData Data => Worksheet.Data(RowIndex, ColumnIndex, true);
+        private CellData Peek => Worksheet.Data(RowIndex, ColumnIndex, false);
+
+        public new CellValue Value
+        {
+            get { return Peek?.Value ?? CellValue.Empty; }
+            set
+            {
+                Data.Value = value ?? CellValue.Empty;
+                Data.Formula = null;
+            }
+        }
+
+        public new string Formula
+        {
+            get { return Peek?.Formula ?? ""; }
+            set
+            {
+                Data.Formula = string.IsNullOrEmpty(value) ? null : value.StartsWith("=") ? value : "=" + value;
+                if (Data.Formula != null)
+                    Data.Value = Worksheet.Workbook.EvaluateFormula(Worksheet, Data.Formula, RowIndex, ColumnIndex);
+            }
+        }
+
+        public bool HasFormula => Peek?.Formula != null;
+        public new string NumberFormat { get { return Peek?.NumberFormat ?? ""; } set { Data.NumberFormat = value ?? ""; } }
+        public Alignment Alignment => Data.Alignment;
+        public Borders Borders => Data.Borders;
+        public SpreadsheetFont Font => Data.Font;
+        public Color FillColor { get { return Peek?.FillColor ?? Color.Empty; } set { Data.FillColor = value; } }
+
+        public string DisplayText
+        {
+            get
+            {
+                var value = Value;
+                string format = NumberFormat;
+                if (value.IsNumeric && format.Length > 0 && format != "General" && format != "@")
+                    try { return value.NumericValue.ToString(format.Replace("\\", ""), CultureInfo.CurrentCulture); } catch (FormatException) { }
+                if (value.IsDateTime)
+                    return format.Length > 0 ? value.DateTimeValue.ToString(format) : value.DateTimeValue.ToShortDateString();
+                return value.ToString();
+            }
+        }
+
+        public void SetValue(object _value)
+        {
+            Value = CellValue.FromObject(_value);
+        }
+
+        public object Tag { get { return Peek?.Tag; } set { Data.Tag = value; } }
+
+        public string GetReferenceA1(ReferenceElement _elements)
+        {
+            string reference = ReferenceOf(RowIndex, ColumnIndex);
+            int digits = reference.IndexOfAny("0123456789".ToCharArray());
+            string column = reference.Substring(0, digits);
+            string row = reference.Substring(digits);
+            return ((_elements & ReferenceElement.ColumnAbsolute) != 0 ? "$" : "") + column + ((_elements & ReferenceElement.RowAbsolute) != 0 ? "$" : "") + row;
+        }
+
+        internal static string ReferenceOf(int _row, int _column)
+        {
+            string letters = "";
+            for (int c = _column + 1; c > 0; c = (c - 1) / 26)
+                letters = (char)('A' + (c - 1) % 26) + letters;
+            return letters + (_row + 1);
+        }
+
+        internal static bool TryParse(string _reference, out int _row, out int _column)
+        {
+            _row = _column = -1;
+            string reference = _reference.Replace("$", "").Trim().ToUpperInvariant();
+            int i = 0;
+            int column = 0;
+            while (i < reference.Length && char.IsLetter(reference[i]))
+                column = column * 26 + (reference[i++] - 'A' + 1);
+            if (i == 0 || i == reference.Length || !int.TryParse(reference.Substring(i), out int row))
+                return false;
+            _row = row - 1;
+            _column = column - 1;
+            return true;
+        }
+    }
+
+    public class CellCollection
+    {
+        private readonly Worksheet m_Sheet;
+
+        internal CellCollection(Worksheet _sheet)
+        {
+            m_Sheet = _sheet;
+        }
+
+        public Cell this[int _row, int _column] => new Cell(m_Sheet, _row, _column);
+
+        public Cell this[string _reference]
+        {
+            get
+            {
+                if (!Cell.TryParse(_reference, out int row, out int column))
+                {
+                    var range = m_Sheet.Workbook.RangeOfName(_reference, m_Sheet);
+                    return range?.TopLeftCell;
+                }
+                return new Cell(m_Sheet, row, column);
+            }
+        }
+    }
+
+    public class ColumnCollection
+    {
+        private readonly Worksheet m_Sheet;
+
+        internal ColumnCollection(Worksheet _sheet)
+        {
+            m_Sheet = _sheet;
+        }
+
+        public int LastUsedIndex => m_Sheet.UsedColumns - 1;
+    }
+
+    public class RowCollection
+    {
+        private readonly Worksheet m_Sheet;
+
+        internal RowCollection(Worksheet _sheet)
+        {
+            m_Sheet = _sheet;
+        }
+
+        public int LastUsedIndex => m_Sheet.UsedRows - 1;
+    }
+
+    public class DefinedName
+    {
+        internal DefinedName(string _name, string _refersTo, Worksheet _scope)
+        {
+            Name = _name;
+            RefersTo = _refersTo;
+            Scope = _scope;
+        }
+
+        public string Name { get; set; }
+        public string RefersTo { get; set; }
+        public string Comment { get; set; }
+        public bool Hidden { get; set; }
+        public Worksheet Scope { get; }
+
+        public CellRange Range => (Scope?.Workbook ?? null)?.RangeOfReference(RefersTo, Scope);
+    }
+
+    public class DefinedNameCollection : IEnumerable<DefinedName>
+    {
+        private readonly Workbook m_Workbook;
+        private readonly Worksheet m_Scope;
+        internal readonly List<DefinedName> Items = new List<DefinedName>();
+
+        internal DefinedNameCollection(Workbook _workbook, Worksheet _scope)
+        {
+            m_Workbook = _workbook;
+            m_Scope = _scope;
+        }
+
+        public int Count => Items.Count;
+        public DefinedName this[int _index] => Items[_index];
+
+        public DefinedName Add(string _name, string _refersTo)
+        {
+            Remove(_name);
+            var name = new DefinedName(_name, _refersTo.StartsWith("=") ? _refersTo.Substring(1) : _refersTo, m_Scope ?? m_Workbook.Worksheets.ActiveWorksheet);
+            Items.Add(name);
+            return name;
+        }
+
+        public bool Contains(string _name)
+        {
+            return GetDefinedName(_name) != null;
+        }
+
+        public DefinedName GetDefinedName(string _name)
+        {
+            return Items.Find(n => string.Equals(n.Name, _name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public bool Remove(string _name)
+        {
+            return Items.RemoveAll(n => string.Equals(n.Name, _name, StringComparison.OrdinalIgnoreCase)) > 0;
+        }
+
+        public void Clear()
+        {
+            Items.Clear();
+        }
+
+        public IEnumerator<DefinedName> GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class Picture
+    {
+        internal Picture(Image _image, Cell _topLeft)
+        {
+            Image = _image;
+            TopLeftCell = _topLeft;
+            Width = _image?.Width ?? 0;
+            Height = _image?.Height ?? 0;
+        }
+
+        public Image Image { get; }
+        public Cell TopLeftCell { get; }
+        public float OffsetX { get; set; }
+        public float OffsetY { get; set; }
+        public float Width { get; set; }
+        public float Height { get; set; }
+        public float Left { get; set; }
+        public float Top { get; set; }
+        public string Name { get; set; }
+        public bool LockAspectRatio { get; set; } = true;
+
+        public void Delete()
+        {
+            TopLeftCell.Worksheet.Pictures.Remove(this);
+        }
+    }
+
+    public class PictureCollection : IEnumerable<Picture>
+    {
+        private readonly List<Picture> m_Items = new List<Picture>();
+
+        public int Count => m_Items.Count;
+        public Picture this[int _index] => m_Items[_index];
+
+        public Picture AddPicture(Image _image, Cell _topLeft)
+        {
+            var picture = new Picture(_image, _topLeft);
+            m_Items.Add(picture);
+            return picture;
+        }
+
+        public Picture AddPicture(string _path, Cell _topLeft)
+        {
+            return AddPicture(Image.FromFile(_path), _topLeft);
+        }
+
+        public void Remove(Picture _picture)
+        {
+            m_Items.Remove(_picture);
+        }
+
+        public void Clear()
+        {
+            m_Items.Clear();
+        }
+
+        public IEnumerator<Picture> GetEnumerator()
+        {
+            return m_Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class PageMargins
+    {
+        public float Left { get; set; } = 0.7f;
+        public float Right { get; set; } = 0.7f;
+        public float Top { get; set; } = 0.75f;
+        public float Bottom { get; set; } = 0.75f;
+    }
+
+    public class WorksheetView
+    {
+        public PageMargins Margins { get; } = new PageMargins();
+        public PaperKind PaperKind { get; set; } = PaperKind.Letter;
+        public PageOrientation Orientation { get; set; }
+        public int Zoom { get; set; } = 100;
+        public bool ShowGridlines { get; set; } = true;
+    }
+
+    public enum PageOrientation { Default, Portrait, Landscape }
+
+    public class WorksheetPrintOptions
+    {
+        public bool AutoPageBreaks { get; set; } = true;
+        public bool FitToPage { get; set; }
+        public int FitToWidth { get; set; } = 1;
+        public int FitToHeight { get; set; } = 1;
+        public bool PrintGridlines { get; set; }
+    }
+
+    public class Sheet
+    {
+        internal Sheet(Workbook _workbook, string _name)
+        {
+            Workbook = _workbook;
+            Name = _name;
+        }
+
+        public Workbook Workbook { get; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public int Index => Workbook.Worksheets.IndexOf(this as Worksheet);
+    }
+
+    public class Worksheet : Sheet
+    {
+        private readonly Dictionary<long, CellData> m_Cells = new Dictionary<long, CellData>();
+        private readonly Dictionary<int, double> m_ColumnWidths = new Dictionary<int, double>();
+        private readonly Dictionary<int, double> m_RowHeights = new Dictionary<int, double>();
+        private CellRange m_PrintRange;
+
+        internal Worksheet(Workbook _workbook, string _name)
+            : base(_workbook, _name)
+        {
+            Cells = new CellCollection(this);
+            Columns = new ColumnCollection(this);
+            Rows = new RowCollection(this);
+            DefinedNames = new DefinedNameCollection(_workbook, this);
+        }
+
+        public CellCollection Cells { get; }
+        public ColumnCollection Columns { get; }
+        public RowCollection Rows { get; }
+        public DefinedNameCollection DefinedNames { get; }
+        public PictureCollection Pictures { get; } = new PictureCollection();
+        public CommentCollection Comments { get; } = new CommentCollection();
+        public WorksheetView ActiveView { get; } = new WorksheetView();
+        public WorksheetPrintOptions PrintOptions { get; } = new WorksheetPrintOptions();
+        public double DefaultColumnWidth { get; set; } = 64;
+        public double DefaultRowHeight { get; set; } = 20;
+
+        public CellRange this[string _reference] => Range[_reference];
+
+        public RangeAccessor Range => new RangeAccessor(this);
+
+        internal IEnumerable<KeyValuePair<long, CellData>> AllCells => m_Cells;
+
+        internal CellData Data(int _row, int _column, bool _create)
+        {
+            long key = ((long)_row << 20) | (uint)_column;
+            if (!m_Cells.TryGetValue(key, out CellData data) && _create)
+                m_Cells[key] = data = new CellData();
+            return data;
+        }
+
+        internal int UsedRows => m_Cells.Count == 0 ? 0 : (int)(m_Cells.Keys.Max() >> 20) + 1;
+        internal int UsedColumns => m_Cells.Count == 0 ? 0 : m_Cells.Keys.Max(k => (int)(k & 0xFFFFF)) + 1;
+
+        internal double GetColumnWidth(int _column) { return m_ColumnWidths.TryGetValue(_column, out double width) ? width : DefaultColumnWidth; }
+        internal void SetColumnWidth(int _column, double _width) { m_ColumnWidths[_column] = _width; }
+        internal double GetRowHeight(int _row) { return m_RowHeights.TryGetValue(_row, out double height) ? height : DefaultRowHeight; }
+        internal void SetRowHeight(int _row, double _height) { m_RowHeights[_row] = _height; }
+
+        public CellRange GetUsedRange()
+        {
+            if (m_Cells.Count == 0)
+                return new CellRange(this, 0, 0, 0, 0);
+            int top = int.MaxValue, left = int.MaxValue, bottom = 0, right = 0;
+            foreach (long key in m_Cells.Keys)
+            {
+                int row = (int)(key >> 20);
+                int column = (int)(key & 0xFFFFF);
+                top = Math.Min(top, row);
+                left = Math.Min(left, column);
+                bottom = Math.Max(bottom, row);
+                right = Math.Max(right, column);
+            }
+            return new CellRange(this, top, left, bottom, right);
+        }
+
+        public CellRange GetDataRange()
+        {
+            return GetUsedRange();
+        }
+
+        public CellRange GetPrintableRange(bool _ignoreHidden)
+        {
+            return m_PrintRange ?? GetUsedRange();
+        }
+
+        public void SetPrintRange(CellRange _range)
+        {
+            m_PrintRange = _range;
+        }
+
+        public void Clear(CellRange _range)
+        {
+            foreach (Cell cell in _range)
+                m_Cells.Remove(((long)cell.RowIndex << 20) | (uint)cell.ColumnIndex);
+        }
+    }
+
+    public class RangeAccessor
+    {
+        private readonly Worksheet m_Sheet;
+
+        internal RangeAccessor(Worksheet _sheet)
+        {
+            m_Sheet = _sheet;
+        }
+
+        public CellRange this[string _reference] => m_Sheet.Workbook.RangeOfReference(_reference, m_Sheet);
+
+        public CellRange FromLTRB(int _left, int _top, int _right, int _bottom)
+        {
+            return new CellRange(m_Sheet, _top, _left, _bottom, _right);
+        }
+    }
+
+    public class WorksheetCollection : IEnumerable<Worksheet>
+    {
+        private readonly Workbook m_Workbook;
+        private readonly List<Worksheet> m_Items = new List<Worksheet>();
+        private Worksheet m_Active;
+
+        internal WorksheetCollection(Workbook _workbook)
+        {
+            m_Workbook = _workbook;
+        }
+
+        public int Count => m_Items.Count;
+        public Worksheet this[int _index] => m_Items[_index];
+        public Worksheet this[string _name] => m_Items.Find(s => string.Equals(s.Name, _name, StringComparison.OrdinalIgnoreCase));
+
+        public Worksheet ActiveWorksheet
+        {
+            get { return m_Active ?? (m_Items.Count > 0 ? m_Items[0] : null); }
+            set { m_Active = value; }
+        }
+
+        public Worksheet Add()
+        {
+            return Add("Sheet" + (m_Items.Count + 1));
+        }
+
+        public Worksheet Add(string _name)
+        {
+            var sheet = new Worksheet(m_Workbook, _name);
+            m_Items.Add(sheet);
+            return sheet;
+        }
+
+        public Worksheet Insert(int _index, string _name)
+        {
+            var sheet = new Worksheet(m_Workbook, _name);
+            m_Items.Insert(_index, sheet);
+            return sheet;
+        }
+
+        public bool Contains(string _name)
+        {
+            return this[_name] != null;
+        }
+
+        public bool Contains(Worksheet _sheet)
+        {
+            return m_Items.Contains(_sheet);
+        }
+
+        public int IndexOf(Worksheet _sheet)
+        {
+            return m_Items.IndexOf(_sheet);
+        }
+
+        public void Remove(Worksheet _sheet)
+        {
+            m_Items.Remove(_sheet);
+            if (m_Active == _sheet)
+                m_Active = null;
+        }
+
+        public void RemoveAt(int _index)
+        {
+            Remove(m_Items[_index]);
+        }
+
+        internal void Clear()
+        {
+            m_Items.Clear();
+            m_Active = null;
+        }
+
+        public IEnumerator<Worksheet> GetEnumerator()
+        {
+            return m_Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public interface IWorkbook : IDisposable
+    {
+        WorksheetCollection Worksheets { get; }
+        IEnumerable<Sheet> Sheets { get; }
+        DefinedNameCollection DefinedNames { get; }
+        bool LoadDocument(string _path);
+        bool LoadDocument(string _path, DocumentFormat _format);
+        void SaveDocument(string _path, DocumentFormat _format);
+        void CalculateFull();
+        void BeginUpdate();
+        void EndUpdate();
+    }
+
+    /// <summary>The workbook: sheets, names and the formulas' text; a formula's value is worked out only for a plain reference or number.</summary>
+    public class Workbook : IWorkbook
+    {
+        public Workbook()
+        {
+            Worksheets = new WorksheetCollection(this);
+            DefinedNames = new DefinedNameCollection(this, null);
+            Worksheets.Add("Sheet1");
+        }
+
+        public WorksheetCollection Worksheets { get; }
+        public IEnumerable<Sheet> Sheets => Worksheets;
+        public DefinedNameCollection DefinedNames { get; }
+        public Functions.CustomFunctionCollection CustomFunctions { get; } = new Functions.CustomFunctionCollection();
+        public DevExpress.Office.DocumentUnit Unit { get; set; }
+        public bool Modified { get; set; }
+
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+        }
+
+        public void CreateNewDocument()
+        {
+            Worksheets.Clear();
+            DefinedNames.Clear();
+            Worksheets.Add("Sheet1");
+        }
+
+        public bool LoadDocument(string _path)
+        {
+            return LoadDocument(_path, DocumentFormat.Xlsx);
+        }
+
+        public bool LoadDocument(string _path, DocumentFormat _format)
+        {
+            using (var stream = File.OpenRead(_path))
+                return LoadDocument(stream, _format);
+        }
+
+        public bool LoadDocument(Stream _stream, DocumentFormat _format)
+        {
+            Worksheets.Clear();
+            DefinedNames.Clear();
+            XlsxFile.Read(this, _stream);
+            if (Worksheets.Count == 0)
+                Worksheets.Add("Sheet1");
+            return true;
+        }
+
+        public void SaveDocument(string _path, DocumentFormat _format)
+        {
+            using (var stream = File.Create(_path))
+                SaveDocument(stream, _format);
+        }
+
+        public void SaveDocument(Stream _stream, DocumentFormat _format)
+        {
+            XlsxFile.Write(this, _stream);
+        }
+
+        /// <summary>Works out every formula again.</summary>
+        public void CalculateFull()
+        {
+            foreach (Worksheet sheet in Worksheets)
+                foreach (var cell in sheet.AllCells.ToArray())
+                    if (cell.Value.Formula != null)
+                    {
+                        var value = EvaluateFormula(sheet, cell.Value.Formula, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
+                        if (!Equals(value.ToObject(), cell.Value.Value.ToObject()))
+                            Modified = true;
+                        cell.Value.Value = value;
+                    }
+        }
+
+        public void Calculate()
+        {
+            CalculateFull();
+        }
+
+        public CellValue Evaluate(string _formula)
+        {
+            return EvaluateFormula(Worksheets.ActiveWorksheet, _formula, 0, 0);
+        }
+
+        public void ExportToPdf(string _path)
+        {
+        }
+
+        public void ExportToPdf(Stream _stream)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+
+        /// <summary>A formula that is a number, a text, a cell reference, a defined name or a call of a custom function with such arguments gets its value; any other keeps its text and an empty value.</summary>
+        internal CellValue EvaluateFormula(Worksheet _sheet, string _formula, int _row, int _column)
+        {
+            string body = (_formula ?? "").TrimStart('=').Trim();
+            if (body.Length == 0)
+                return CellValue.Empty;
+            if (double.TryParse(body, NumberStyles.Float, CultureInfo.InvariantCulture, out double number))
+                return number;
+            if (body.Length >= 2 && body.StartsWith("\"") && body.EndsWith("\"") && !body.Substring(1, body.Length - 2).Replace("\"\"", "").Contains("\""))
+                return body.Substring(1, body.Length - 2).Replace("\"\"", "\"");
+            int open = body.IndexOf('(');
+            if (open > 0 && body.EndsWith(")"))
+            {
+                var function = CustomFunctions.Find(body.Substring(0, open).Trim());
+                if (function == null)
+                    return CellValue.Empty;
+                var arguments = new List<Functions.ParameterValue>();
+                foreach (string argument in SplitArguments(body.Substring(open + 1, body.Length - open - 2)))
+                    arguments.Add(EvaluateFormula(_sheet, argument, _row, _column));
+                return function.Evaluate(arguments, new Functions.EvaluationContext(_sheet, _row, _column)).ToCellValue();
+            }
+            var range = RangeOfReference(body, _sheet);
+            return range != null ? range.TopLeftCell.Value : CellValue.Empty;
+        }
+
+        private static List<string> SplitArguments(string _text)
+        {
+            var arguments = new List<string>();
+            int depth = 0, start = 0;
+            bool quoted = false;
+            for (int i = 0; i < _text.Length; i++)
+            {
+                char c = _text[i];
+                if (c == '"')
+                    quoted = !quoted;
+                else if (!quoted && c == '(')
+                    depth++;
+                else if (!quoted && c == ')')
+                    depth--;
+                else if (!quoted && depth == 0 && (c == ',' || c == ';'))
+                {
+                    arguments.Add(_text.Substring(start, i - start).Trim());
+                    start = i + 1;
+                }
+            }
+            if (_text.Trim().Length > 0)
+                arguments.Add(_text.Substring(start).Trim());
+            return arguments;
+        }
+
+        internal CellRange RangeOfName(string _name, Worksheet _sheet)
+        {
+            var name = _sheet?.DefinedNames.GetDefinedName(_name) ?? DefinedNames.GetDefinedName(_name);
+            return name == null ? null : RangeOfReference(name.RefersTo, name.Scope ?? _sheet);
+        }
+
+        internal CellRange RangeOfReference(string _reference, Worksheet _sheet)
+        {
+            string reference = (_reference ?? "").TrimStart('=').Trim();
+            var sheet = _sheet ?? Worksheets.ActiveWorksheet;
+            int bang = reference.LastIndexOf('!');
+            if (bang > 0)
+            {
+                sheet = Worksheets[reference.Substring(0, bang).Trim('\'')];
+                reference = reference.Substring(bang + 1);
+                if (sheet == null)
+                    return null;
+            }
+            string[] parts = reference.Split(':');
+            if (!Cell.TryParse(parts[0], out int top, out int left))
+                return parts.Length == 1 && bang < 0 ? RangeOfName(reference, sheet) : null;
+            int bottom = top, right = left;
+            if (parts.Length > 1 && !Cell.TryParse(parts[1], out bottom, out right))
+                return null;
+            return new CellRange(sheet, Math.Min(top, bottom), Math.Min(left, right), Math.Max(top, bottom), Math.Max(left, right));
+        }
+    }
+
+    /// <summary>XLSX through the Open XML SDK: sheets, cell values and formulas, defined names.</summary>
+    internal static class XlsxFile
+    {
+        public static void Read(Workbook _workbook, Stream _stream)
+        {
+            var copy = new MemoryStream();
+            _stream.CopyTo(copy);
+            copy.Position = 0;
+            using (var document = global::DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(copy, false))
+            {
+                var part = document.WorkbookPart;
+                var shared = part.SharedStringTablePart?.SharedStringTable?.Elements<global::DocumentFormat.OpenXml.Spreadsheet.SharedStringItem>().Select(s => s.InnerText).ToList() ?? new List<string>();
+                foreach (var entry in part.Workbook.Sheets.Elements<global::DocumentFormat.OpenXml.Spreadsheet.Sheet>())
+                {
+                    var sheet = _workbook.Worksheets.Add(entry.Name);
+                    var sheetPart = (global::DocumentFormat.OpenXml.Packaging.WorksheetPart)part.GetPartById(entry.Id);
+                    foreach (var cell in sheetPart.Worksheet.Descendants<global::DocumentFormat.OpenXml.Spreadsheet.Cell>())
+                    {
+                        if (cell.CellReference == null || !Cell.TryParse(cell.CellReference.Value, out int row, out int column))
+                            continue;
+                        var target = sheet.Cells[row, column];
+                        string text = cell.CellValue?.Text;
+                        var type = cell.DataType?.Value;
+                        if (text != null)
+                        {
+                            if (type == global::DocumentFormat.OpenXml.Spreadsheet.CellValues.SharedString)
+                                target.Value = shared[int.Parse(text)];
+                            else if (type == global::DocumentFormat.OpenXml.Spreadsheet.CellValues.Boolean)
+                                target.Value = text == "1";
+                            else if (type == global::DocumentFormat.OpenXml.Spreadsheet.CellValues.String || type == global::DocumentFormat.OpenXml.Spreadsheet.CellValues.InlineString)
+                                target.Value = text;
+                            else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number))
+                                target.Value = number;
+                        }
+                        else if (cell.InlineString != null)
+                            target.Value = cell.InlineString.InnerText;
+                        if (cell.CellFormula != null)
+                        {
+                            var value = target.Value;
+                            sheet.Data(row, column, true).Formula = "=" + cell.CellFormula.Text;
+                            sheet.Data(row, column, true).Value = value;
+                        }
+                    }
+                }
+                if (part.Workbook.DefinedNames != null)
+                    foreach (var name in part.Workbook.DefinedNames.Elements<global::DocumentFormat.OpenXml.Spreadsheet.DefinedName>())
+                    {
+                        if (name.LocalSheetId != null && name.LocalSheetId.Value < _workbook.Worksheets.Count)
+                            _workbook.Worksheets[(int)name.LocalSheetId.Value].DefinedNames.Add(name.Name, name.Text);
+                        else
+                            _workbook.DefinedNames.Add(name.Name, name.Text);
+                    }
+            }
+        }
+
+        public static void Write(Workbook _workbook, Stream _stream)
+        {
+            var buffer = new MemoryStream();
+            using (var document = global::DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Create(buffer, global::DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var part = document.AddWorkbookPart();
+                part.Workbook = new global::DocumentFormat.OpenXml.Spreadsheet.Workbook();
+                var sheets = part.Workbook.AppendChild(new global::DocumentFormat.OpenXml.Spreadsheet.Sheets());
+                var names = new global::DocumentFormat.OpenXml.Spreadsheet.DefinedNames();
+                uint id = 1;
+                foreach (Worksheet sheet in _workbook.Worksheets)
+                {
+                    var sheetPart = part.AddNewPart<global::DocumentFormat.OpenXml.Packaging.WorksheetPart>();
+                    var data = new global::DocumentFormat.OpenXml.Spreadsheet.SheetData();
+                    foreach (var rowGroup in sheet.AllCells.GroupBy(c => (int)(c.Key >> 20)).OrderBy(g => g.Key))
+                    {
+                        var row = new global::DocumentFormat.OpenXml.Spreadsheet.Row { RowIndex = (uint)(rowGroup.Key + 1) };
+                        foreach (var entry in rowGroup.OrderBy(c => c.Key & 0xFFFFF))
+                        {
+                            var cell = new global::DocumentFormat.OpenXml.Spreadsheet.Cell { CellReference = Cell.ReferenceOf(rowGroup.Key, (int)(entry.Key & 0xFFFFF)) };
+                            var value = entry.Value.Value;
+                            if (entry.Value.Formula != null)
+                                cell.CellFormula = new global::DocumentFormat.OpenXml.Spreadsheet.CellFormula(entry.Value.Formula.Substring(1));
+                            if (value.IsText)
+                            {
+                                cell.DataType = global::DocumentFormat.OpenXml.Spreadsheet.CellValues.String;
+                                cell.CellValue = new global::DocumentFormat.OpenXml.Spreadsheet.CellValue(value.TextValue);
+                            }
+                            else if (value.IsBoolean)
+                            {
+                                cell.DataType = global::DocumentFormat.OpenXml.Spreadsheet.CellValues.Boolean;
+                                cell.CellValue = new global::DocumentFormat.OpenXml.Spreadsheet.CellValue(value.BooleanValue ? "1" : "0");
+                            }
+                            else if (!value.IsEmpty)
+                                cell.CellValue = new global::DocumentFormat.OpenXml.Spreadsheet.CellValue(value.NumericValue.ToString("R", CultureInfo.InvariantCulture));
+                            row.AppendChild(cell);
+                        }
+                        data.AppendChild(row);
+                    }
+                    sheetPart.Worksheet = new global::DocumentFormat.OpenXml.Spreadsheet.Worksheet(data);
+                    sheets.AppendChild(new global::DocumentFormat.OpenXml.Spreadsheet.Sheet { Id = part.GetIdOfPart(sheetPart), SheetId = id, Name = sheet.Name });
+                    foreach (DefinedName name in sheet.DefinedNames)
+                        names.AppendChild(new global::DocumentFormat.OpenXml.Spreadsheet.DefinedName(name.RefersTo) { Name = name.Name, LocalSheetId = id - 1 });
+                    id++;
+                }
+                foreach (DefinedName name in _workbook.DefinedNames)
+                    names.AppendChild(new global::DocumentFormat.OpenXml.Spreadsheet.DefinedName(name.RefersTo) { Name = name.Name });
+                if (names.HasChildren)
+                    part.Workbook.AppendChild(names);
+            }
+            buffer.Position = 0;
+            buffer.CopyTo(_stream);
+        }
+    }
+}

@@ -1,0 +1,113 @@
+// Stand-in for DevExpress DevExpress.XtraReports.UI (reports: bands and controls are kept with their page settings; nothing is laid out).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.XtraReports.UI
+{
+    public enum ReportUnit { HundredthsOfAnInch, TenthsOfAMillimeter, Pixels }
+
+    public class XRControl : Component
+    {
+        public string Name { get; set; }
+        public PointF LocationF { get; set; }
+        public SizeF SizeF { get; set; }
+        public RectangleF BoundsF { get { return new RectangleF(LocationF, SizeF); } set { LocationF = value.Location; SizeF = value.Size; } }
+        public float HeightF { get { return SizeF.Height; } set { SizeF = new SizeF(SizeF.Width, value); } }
+        public float WidthF { get { return SizeF.Width; } set { SizeF = new SizeF(value, SizeF.Height); } }
+        public List<XRControl> Controls { get; } = new List<XRControl>();
+    }
+
+    public class Band : XRControl
+    {
+    }
+
+    public class DetailBand : Band
+    {
+    }
+
+    public class PrintableComponentContainer : XRControl
+    {
+        public object PrintableComponent { get; set; }
+        public bool ClipContent { get; set; }
+    }
+
+    public class XtraReport : Component
+    {
+        public XtraReport()
+        {
+            PrintingSystem = new PrintingSystem();
+        }
+
+        public ReportUnit ReportUnit { get; set; }
+        public PrintingSystemBase PrintingSystem { get; }
+        public List<Band> Bands { get; } = new List<Band>();
+        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public PaperKind PaperKind { get; set; } = PaperKind.Letter;
+        public Size PageSize { get; set; }
+        public int PageWidth { get; set; } = 850;
+        public int PageHeight { get; set; } = 1100;
+        public bool Landscape { get; set; }
+        public Watermark Watermark => PrintingSystem.Watermark;
+
+        public void CreateDocument()
+        {
+            if (PrintingSystem.Pages.Count == 0)
+                PrintingSystem.Pages.Add(new Page());
+        }
+
+        public void CreateDocument(bool _buildPagesInBackground)
+        {
+            CreateDocument();
+        }
+
+        public void ExportToPdf(string _path)
+        {
+            PrintingSystem.ExportToPdf(_path);
+        }
+
+        public void ExportToPdf(string _path, PdfExportOptions _options)
+        {
+            PrintingSystem.ExportToPdf(_path, _options);
+        }
+
+        public void ExportToImage(string _path, ImageExportOptions _options)
+        {
+            PrintingSystem.ExportToImage(_path, _options);
+        }
+
+        public void ExportToRtf(string _path, RtfExportOptions _options)
+        {
+            PrintingSystem.ExportToRtf(_path, _options);
+        }
+    }
+
+    public class ReportPrintTool : IDisposable
+    {
+        public ReportPrintTool(XtraReport _report)
+        {
+            Report = _report;
+        }
+
+        public XtraReport Report { get; }
+
+        public void ShowPreview()
+        {
+        }
+
+        public void ShowPreviewDialog()
+        {
+        }
+
+        public void Print()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
