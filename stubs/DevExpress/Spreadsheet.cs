@@ -472,8 +472,34 @@ namespace DevExpress.Spreadsheet
             Height = _image?.Height ?? 0;
         }
 
-        public Image Image { get; }
+        public Image Image { get; private set; }
         public Cell TopLeftCell { get; }
+
+        public DevExpress.Office.Utils.OfficeImageFormat ImageFormat
+        {
+            get
+            {
+                var format = Image?.RawFormat;
+                if (format == null)
+                    return DevExpress.Office.Utils.OfficeImageFormat.None;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Bmp) || format.Equals(System.Drawing.Imaging.ImageFormat.MemoryBmp))
+                    return DevExpress.Office.Utils.OfficeImageFormat.Bmp;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Jpeg))
+                    return DevExpress.Office.Utils.OfficeImageFormat.Jpeg;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Gif))
+                    return DevExpress.Office.Utils.OfficeImageFormat.Gif;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Wmf))
+                    return DevExpress.Office.Utils.OfficeImageFormat.Wmf;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Emf))
+                    return DevExpress.Office.Utils.OfficeImageFormat.Emf;
+                return DevExpress.Office.Utils.OfficeImageFormat.Png;
+            }
+        }
+
+        public void ChangeImage(Image _image)
+        {
+            Image = _image;
+        }
         public float OffsetX { get; set; }
         public float OffsetY { get; set; }
         public float Width { get; set; }

@@ -33,3 +33,11 @@ namespace DevExpress.Utils.Svg
         }
     }
 }
+
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>Named built-in SVG images (none are named by the callers).</summary>
+    public static class CommonSvgImages
+    {
+    }
+}

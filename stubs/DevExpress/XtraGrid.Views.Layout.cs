@@ -32,16 +32,15 @@ namespace DevExpress.XtraGrid.Views.Layout
         public bool Editable { get; set; } = true;
     }
 
-    public class LayoutViewField
+    public class LayoutViewField : DevExpress.XtraLayout.BaseLayoutItem
     {
-        public string Name { get; set; }
-        public string Text { get; set; }
         public Size Size { get; set; }
         public Point Location { get; set; }
         public Size TextSize { get; set; }
         public bool TextVisible { get; set; } = true;
         public int EditorPreferredWidth { get; set; }
-        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
+
+        public event DevExpress.XtraLayout.ItemCustomDrawEventHandler CustomDraw;
     }
 
     public class LayoutViewCard
@@ -49,12 +48,7 @@ namespace DevExpress.XtraGrid.Views.Layout
         public string Name { get; set; }
         public string Text { get; set; }
         public bool GroupBordersVisible { get; set; } = true;
-        public System.Collections.Generic.List<LayoutViewField> Items { get; } = new System.Collections.Generic.List<LayoutViewField>();
-
-        public void AddRange(LayoutViewField[] _fields)
-        {
-            Items.AddRange(_fields);
-        }
+        public System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem> Items { get; } = new System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem>();
     }
 
     public class LayoutView : ColumnView
@@ -74,6 +68,7 @@ namespace DevExpress.XtraGrid.Views.Layout
         public LayoutViewOptionsPrint OptionsPrint { get; } = new LayoutViewOptionsPrint();
         public LayoutViewOptionsBehavior OptionsBehavior { get; } = new LayoutViewOptionsBehavior();
         public LayoutViewCard TemplateCard { get; set; }
+        public System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem> HiddenItems { get; } = new System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem>();
         public Size CardMinSize { get; set; }
         public int CardHorzInterval { get; set; }
         public int CardVertInterval { get; set; }

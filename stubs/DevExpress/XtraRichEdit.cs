@@ -190,6 +190,7 @@ namespace DevExpress.XtraRichEdit
         public DevExpress.XtraEditors.LookAndFeelSettings LookAndFeel { get; } = new DevExpress.XtraEditors.LookAndFeelSettings();
         public object SpellChecker { get; set; }
         public object MenuManager { get; set; }
+        public DevExpress.XtraRichEdit.API.Layout.DocumentLayout DocumentLayout => new DevExpress.XtraRichEdit.API.Layout.DocumentLayout(Document);
 
         public string RtfText
         {

@@ -1,0 +1,26 @@
+// Stand-in for DevExpress DevExpress.Drawing (image formats, convertible from System.Drawing's).
+using System.Drawing.Imaging;
+
+namespace DevExpress.Drawing
+{
+    public sealed class DXImageFormat
+    {
+        private DXImageFormat(ImageFormat _format)
+        {
+            Format = _format;
+        }
+
+        public ImageFormat Format { get; }
+
+        public static DXImageFormat Wmf { get; } = new DXImageFormat(ImageFormat.Wmf);
+        public static DXImageFormat Emf { get; } = new DXImageFormat(ImageFormat.Emf);
+        public static DXImageFormat Png { get; } = new DXImageFormat(ImageFormat.Png);
+        public static DXImageFormat Jpeg { get; } = new DXImageFormat(ImageFormat.Jpeg);
+        public static DXImageFormat Bmp { get; } = new DXImageFormat(ImageFormat.Bmp);
+
+        public static implicit operator DXImageFormat(ImageFormat _format)
+        {
+            return new DXImageFormat(_format);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for DevExpress DevExpress.XtraLayout (layout items and their custom draw event).
+using System;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraLayout
+{
+    public class BaseLayoutItem
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
+        public AppearanceObject PaintAppearanceItemCaption { get; } = new AppearanceObject();
+    }
+
+    public class ItemCustomDrawEventArgs : EventArgs
+    {
+        public ItemCustomDrawEventArgs(BaseLayoutItem _item)
+        {
+            Item = _item;
+        }
+
+        public BaseLayoutItem Item { get; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void ItemCustomDrawEventHandler(object sender, ItemCustomDrawEventArgs e);
+}
