@@ -21,6 +21,29 @@ namespace DevExpress.XtraReports.UI
         public List<XRControl> Controls { get; } = new List<XRControl>();
     }
 
+    public class PrintOnPageEventArgs : EventArgs
+    {
+        public PrintOnPageEventArgs(int _pageIndex, int _pageCount)
+        {
+            PageIndex = _pageIndex;
+            PageCount = _pageCount;
+        }
+
+        public int PageIndex { get; }
+        public int PageCount { get; }
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void PrintOnPageEventHandler(object sender, PrintOnPageEventArgs e);
+
+    public class XRRichText : XRControl
+    {
+        public string Rtf { get; set; }
+        public string Text { get; set; }
+
+        public event PrintOnPageEventHandler PrintOnPage;
+    }
+
     public class Band : XRControl
     {
     }

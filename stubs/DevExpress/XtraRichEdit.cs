@@ -54,6 +54,19 @@ namespace DevExpress.XtraRichEdit
 
     public delegate void CalculateDocumentVariableEventHandler(object sender, CalculateDocumentVariableEventArgs e);
 
+    public class BeforePagePaintEventArgs : EventArgs
+    {
+        public BeforePagePaintEventArgs(int _pageIndex)
+        {
+            PageIndex = _pageIndex;
+        }
+
+        public int PageIndex { get; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void BeforePagePaintEventHandler(object sender, BeforePagePaintEventArgs e);
+
     public class FieldOptions
     {
         public bool UpdateDocVariablesBeforePrint { get; set; } = true;
@@ -205,6 +218,13 @@ namespace DevExpress.XtraRichEdit
         }
 
         public event CalculateDocumentVariableEventHandler CalculateDocumentVariable;
+        public event BeforePagePaintEventHandler BeforePagePaint;
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            BeforePagePaint?.Invoke(this, new BeforePagePaintEventArgs(0));
+            base.OnPaint(e);
+        }
 
         private void ShowDocument()
         {
