@@ -588,6 +588,11 @@ namespace DevExpress.XtraBars
         {
         }
 
+        public PopupControlContainer(IContainer _container)
+        {
+            _container?.Add(this);
+        }
+
         public BarManager Manager { get; set; }
         public Ribbon.RibbonControl Ribbon { get; set; }
         public bool ShowCloseButton { get; set; }

@@ -70,7 +70,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public MaskProperties Mask { get; } = new MaskProperties();
         public MaskSettings MaskSettings { get; } = new MaskSettings();
-        public bool UseAdvancedMode { get; set; }
+        public DefaultBoolean UseAdvancedMode { get; set; }
         public AdvancedModeOptions AdvancedModeOptions { get; } = new AdvancedModeOptions();
         public int MaxLength { get; set; }
         public char PasswordChar { get; set; }

@@ -199,7 +199,18 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class BaseView : Component
     {
-        public GridControl GridControl { get; internal set; }
+        private GridControl m_GridControl;
+
+        public GridControl GridControl
+        {
+            get { return m_GridControl; }
+            set
+            {
+                m_GridControl = value;
+                if (value != null && value.MainView == null)
+                    value.MainView = this;
+            }
+        }
         public string Name { get; set; }
         public string ViewCaption { get; set; }
         public object Tag { get; set; }

@@ -137,6 +137,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
         public int ColumnPanelRowHeight { get; set; } = -1;
+        public int DetailHeight { get; set; }
         public int RowHeight { get; set; } = -1;
         public Rectangle CustomizationFormBounds { get; set; }
 
