@@ -1,6 +1,15 @@
 // Stand-in for DevExpress DevExpress.Data.Filtering (criteria kept as their text).
 namespace DevExpress.Data.Filtering
 {
+    public static class CriteriaToWhereClauseHelper
+    {
+        /// <summary>The criteria as a DataSet filter expression (the criteria text, whose simple comparisons read the same).</summary>
+        public static string GetDataSetWhere(CriteriaOperator _criteria)
+        {
+            return CriteriaOperator.ToString(_criteria);
+        }
+    }
+
     public class CriteriaOperator
     {
         protected CriteriaOperator(string _text)

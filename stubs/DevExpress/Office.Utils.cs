@@ -3,3 +3,20 @@ namespace DevExpress.Office.Utils
 {
     public enum OfficeImageFormat { None, Bmp, Emf, Exif, Gif, Icon, Jpeg, MemoryBmp, Png, Tiff, Wmf }
 }
+
+namespace DevExpress.Office.Utils
+{
+    /// <summary>Conversions between screen pixels and document units (1/300 inch).</summary>
+    public static class Units
+    {
+        public static System.Drawing.Point PixelsToDocuments(System.Drawing.Point _point, float _dpiX, float _dpiY)
+        {
+            return new System.Drawing.Point((int)System.Math.Round(_point.X * 300f / _dpiX), (int)System.Math.Round(_point.Y * 300f / _dpiY));
+        }
+
+        public static System.Drawing.Rectangle DocumentsToPixels(System.Drawing.Rectangle _rect, float _dpiX, float _dpiY)
+        {
+            return System.Drawing.Rectangle.FromLTRB((int)System.Math.Round(_rect.Left * _dpiX / 300f), (int)System.Math.Round(_rect.Top * _dpiY / 300f), (int)System.Math.Round(_rect.Right * _dpiX / 300f), (int)System.Math.Round(_rect.Bottom * _dpiY / 300f));
+        }
+    }
+}

@@ -22,6 +22,16 @@ namespace DevExpress.Spreadsheet
 
     public enum CellValueType { None, Boolean, Numeric, Text, DateTime, Error }
 
+    public enum UnderlineType { None, Single, Double, SingleAccounting, DoubleAccounting }
+
+    public enum PatternType { None, Solid, MediumGray, DarkGray, LightGray }
+
+    public class Fill
+    {
+        public PatternType PatternType { get; set; }
+        public Color BackgroundColor { get; set; }
+    }
+
     /// <summary>A cell's value: empty, number, text, date or boolean.</summary>
     public class CellValue
     {
@@ -73,6 +83,26 @@ namespace DevExpress.Spreadsheet
             return m_Value;
         }
 
+        public static bool operator ==(CellValue _a, CellValue _b)
+        {
+            return ReferenceEquals(_a, _b) || (!ReferenceEquals(_a, null) && !ReferenceEquals(_b, null) && Equals(_a.m_Value, _b.m_Value));
+        }
+
+        public static bool operator !=(CellValue _a, CellValue _b)
+        {
+            return !(_a == _b);
+        }
+
+        public override bool Equals(object _other)
+        {
+            return _other is CellValue value && this == value;
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Value?.GetHashCode() ?? 0;
+        }
+
         public static implicit operator CellValue(string _value) { return FromObject(_value); }
         public static implicit operator CellValue(double _value) { return FromObject(_value); }
         public static implicit operator CellValue(int _value) { return FromObject(_value); }
@@ -121,6 +151,8 @@ namespace DevExpress.Spreadsheet
         public double Size { get; set; } = 11;
         public bool Bold { get; set; }
         public bool Italic { get; set; }
+        public bool Strikethrough { get; set; }
+        public UnderlineType UnderlineType { get; set; }
         public Color Color { get; set; } = Color.Black;
     }
 
@@ -133,6 +165,7 @@ namespace DevExpress.Spreadsheet
         public Borders Borders = new Borders();
         public SpreadsheetFont Font = new SpreadsheetFont();
         public Color FillColor = Color.Empty;
+        public Fill Fill = new Fill();
         public object Tag;
     }
 
@@ -307,6 +340,29 @@ namespace DevExpress.Spreadsheet
         }
 
         public object Tag { get { return Peek?.Tag; } set { Data.Tag = value; } }
+        public Fill Fill => Data.Fill;
+
+        public bool IsMerged => Worksheet.MergedRanges.Exists(r => r.TopRowIndex <= RowIndex && RowIndex <= r.BottomRowIndex && r.LeftColumnIndex <= ColumnIndex && ColumnIndex <= r.RightColumnIndex);
+
+        public IList<CellRange> GetMergedRanges()
+        {
+            return Worksheet.MergedRanges.FindAll(r => r.TopRowIndex <= RowIndex && RowIndex <= r.BottomRowIndex && r.LeftColumnIndex <= ColumnIndex && ColumnIndex <= r.RightColumnIndex);
+        }
+
+        /// <summary>Sets the value from text as typed: a number, a date, TRUE/FALSE, a formula when it starts with '=', else the text.</summary>
+        public void SetValueFromText(string _text)
+        {
+            if (_text != null && _text.StartsWith("=") && _text.Length > 1)
+                Formula = _text;
+            else if (double.TryParse(_text, NumberStyles.Float, CultureInfo.CurrentCulture, out double number))
+                Value = number;
+            else if (bool.TryParse(_text, out bool flag))
+                Value = flag;
+            else if (DateTime.TryParse(_text, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime date))
+                Value = date;
+            else
+                Value = _text ?? "";
+        }
 
         public string GetReferenceA1(ReferenceElement _elements)
         {
@@ -506,6 +562,8 @@ namespace DevExpress.Spreadsheet
         public float Height { get; set; }
         public float Left { get; set; }
         public float Top { get; set; }
+        public int ZOrderPosition { get; set; }
+        public float Rotation { get; set; }
         public string Name { get; set; }
         public bool LockAspectRatio { get; set; } = true;
 
@@ -537,6 +595,11 @@ namespace DevExpress.Spreadsheet
         public void Remove(Picture _picture)
         {
             m_Items.Remove(_picture);
+        }
+
+        public void RemoveAt(int _index)
+        {
+            m_Items.RemoveAt(_index);
         }
 
         public void Clear()
@@ -619,6 +682,8 @@ namespace DevExpress.Spreadsheet
         public DefinedNameCollection DefinedNames { get; }
         public PictureCollection Pictures { get; } = new PictureCollection();
         public CommentCollection Comments { get; } = new CommentCollection();
+        public IEnumerable<Picture> Shapes => Pictures;
+        internal List<CellRange> MergedRanges { get; } = new List<CellRange>();
         public WorksheetView ActiveView { get; } = new WorksheetView();
         public WorksheetPrintOptions PrintOptions { get; } = new WorksheetPrintOptions();
         public double DefaultColumnWidth { get; set; } = 64;
@@ -791,9 +856,14 @@ namespace DevExpress.Spreadsheet
         WorksheetCollection Worksheets { get; }
         IEnumerable<Sheet> Sheets { get; }
         DefinedNameCollection DefinedNames { get; }
+        Functions.CustomFunctionCollection CustomFunctions { get; }
+        DevExpress.Office.DocumentUnit Unit { get; set; }
+        bool Modified { get; set; }
         bool LoadDocument(string _path);
         bool LoadDocument(string _path, DocumentFormat _format);
+        void SaveDocument(string _path);
         void SaveDocument(string _path, DocumentFormat _format);
+        CellValue Evaluate(string _formula);
         void CalculateFull();
         void BeginUpdate();
         void EndUpdate();
@@ -850,6 +920,11 @@ namespace DevExpress.Spreadsheet
             if (Worksheets.Count == 0)
                 Worksheets.Add("Sheet1");
             return true;
+        }
+
+        public void SaveDocument(string _path)
+        {
+            SaveDocument(_path, DocumentFormat.Xlsx);
         }
 
         public void SaveDocument(string _path, DocumentFormat _format)
@@ -993,6 +1068,12 @@ namespace DevExpress.Spreadsheet
                 {
                     var sheet = _workbook.Worksheets.Add(entry.Name);
                     var sheetPart = (global::DocumentFormat.OpenXml.Packaging.WorksheetPart)part.GetPartById(entry.Id);
+                    foreach (var merge in sheetPart.Worksheet.Descendants<global::DocumentFormat.OpenXml.Spreadsheet.MergeCell>())
+                    {
+                        var range = _workbook.RangeOfReference(merge.Reference?.Value, sheet);
+                        if (range != null)
+                            sheet.MergedRanges.Add(range);
+                    }
                     foreach (var cell in sheetPart.Worksheet.Descendants<global::DocumentFormat.OpenXml.Spreadsheet.Cell>())
                     {
                         if (cell.CellReference == null || !Cell.TryParse(cell.CellReference.Value, out int row, out int column))
@@ -1013,7 +1094,7 @@ namespace DevExpress.Spreadsheet
                         }
                         else if (cell.InlineString != null)
                             target.Value = cell.InlineString.InnerText;
-                        if (cell.CellFormula != null)
+                        if (cell.CellFormula != null && cell.CellFormula.Text.Length > 0)
                         {
                             var value = target.Value;
                             sheet.Data(row, column, true).Formula = "=" + cell.CellFormula.Text;

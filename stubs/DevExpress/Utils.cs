@@ -170,6 +170,7 @@ namespace DevExpress.Utils
     public class SvgImageCollection : Component
     {
         private readonly Dictionary<string, string> m_Names = new Dictionary<string, string>();
+        private readonly Dictionary<string, DevExpress.Utils.Svg.SvgImage> m_Images = new Dictionary<string, DevExpress.Utils.Svg.SvgImage>();
 
         public SvgImageCollection()
         {
@@ -183,6 +184,11 @@ namespace DevExpress.Utils
         public void Add(string _name, string _uri)
         {
             m_Names[_name] = _uri;
+        }
+
+        public void Add(string _name, DevExpress.Utils.Svg.SvgImage _image)
+        {
+            m_Images[_name] = _image;
         }
     }
 
@@ -238,6 +244,13 @@ namespace DevExpress.Utils
             _container?.Add(this);
         }
 
+        private readonly Dictionary<Control, SuperToolTip> m_SuperTips = new Dictionary<Control, SuperToolTip>();
+
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+        public void SetSuperTip(Control _control, SuperToolTip _tip)
+        {
+            m_SuperTips[_control] = _tip;
+        }
     }
 }

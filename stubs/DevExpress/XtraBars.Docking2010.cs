@@ -9,6 +9,13 @@ namespace DevExpress.XtraBars.Docking2010
 {
     public enum ButtonStyle { PushButton, CheckButton }
 
+    public class WindowsUIButtonAppearances
+    {
+        public DevExpress.Utils.AppearanceObject Normal { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Hovered { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Pressed { get; } = new DevExpress.Utils.AppearanceObject();
+    }
+
     public class WindowsUIButtonImageOptions
     {
         public Image Image { get; set; }
@@ -17,8 +24,10 @@ namespace DevExpress.XtraBars.Docking2010
         public int ImageIndex { get; set; } = -1;
     }
 
-    public class WindowsUIButton : IBaseButton
+    public class WindowsUIButton : IBaseButton, IButtonProperties
     {
+        public IButtonProperties Properties => this;
+
         public WindowsUIButton()
         {
         }
@@ -49,8 +58,18 @@ namespace DevExpress.XtraBars.Docking2010
         public int GroupIndex { get; set; } = -1;
     }
 
-    public class WindowsUISeparator : IBaseButton
+    public class WindowsUISeparator : IBaseButton, IButtonProperties
     {
+        public WindowsUISeparator()
+        {
+        }
+
+        public WindowsUISeparator(Image _image, bool _checked, int _groupIndex)
+        {
+        }
+
+        public IButtonProperties Properties => this;
+        public bool Checked { get; set; }
         public string Caption { get; set; }
         public object Tag { get; set; }
         public bool Enabled { get; set; }
@@ -107,6 +126,15 @@ namespace DevExpress.XtraBars.Docking2010
         public WindowsUIButtonCollection Buttons { get; }
         public bool UseButtonBackgroundImages { get; set; }
         public ContentAlignment ContentAlignment { get; set; }
+        public WindowsUIButtonAppearances AppearanceButton { get; } = new WindowsUIButtonAppearances();
+        public bool AllowGlyphSkinning { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }
+
+        public Orientation Orientation
+        {
+            get { return FlowDirection == FlowDirection.TopDown ? Orientation.Vertical : Orientation.Horizontal; }
+            set { FlowDirection = value == Orientation.Vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight; }
+        }
 
         public event ButtonEventHandler ButtonClick;
         public event ButtonEventHandler ButtonChecked;

@@ -190,7 +190,10 @@ namespace DevExpress.XtraBars.Ribbon
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public DefaultBoolean ShowApplicationButton { get; set; }
         public DefaultBoolean ShowExpandCollapseButton { get; set; }
-        public DefaultBoolean ShowToolbarCustomizeItem { get; set; }
+        public bool ShowToolbarCustomizeItem { get; set; } = true;
+        public DefaultBoolean TransparentEditorsMode { get; set; }
+        public RibbonEmptyAreaImageOptions EmptyAreaImageOptions { get; } = new RibbonEmptyAreaImageOptions();
+        public BarItemLinkCollection QuickToolbarItemLinks => Toolbar.ItemLinks;
         public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
         public bool ShowCategoryInCaption { get; set; }
         public bool ShowSearchItem { get; set; }
@@ -261,6 +264,12 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
+    }
+
+    public class RibbonEmptyAreaImageOptions
+    {
+        public Padding ImagePadding { get; set; }
+        public Image Image { get; set; }
     }
 
     public class RibbonQuickAccessToolbar
@@ -460,6 +469,8 @@ namespace DevExpress.XtraBars.Ribbon
     public class GalleryControl : Control
     {
         public GalleryControlGallery Gallery { get; } = new GalleryControlGallery();
+        public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
+        public string ToolTip { get; set; }
 
         public ViewInfo.RibbonHitInfo CalcHitInfo(Point _point)
         {
@@ -475,6 +486,9 @@ namespace DevExpress.XtraBars.Ribbon
     public class BackstageViewControl : Control
     {
         public RibbonControl Ribbon { get; set; }
+        public Control OwnerControl { get; set; }
+        public RibbonControlColorScheme ColorScheme { get; set; }
+        public bool VisibleInDesignTime { get; set; }
         public List<BackstageViewTabItem> Items { get; } = new List<BackstageViewTabItem>();
         public BackstageViewTabItem SelectedTab { get; set; }
         public int SelectedTabIndex { get; set; }

@@ -129,7 +129,7 @@ namespace DevExpress.XtraBars
         }
 
         public BarButtonStyle ButtonStyle { get; set; }
-        public PopupMenu DropDownControl { get; set; }
+        public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
         public bool DropDownEnabled { get; set; } = true;
         public int GroupIndex { get; set; }
@@ -159,7 +159,7 @@ namespace DevExpress.XtraBars
             base.OnClick(_link);
         }
 
-        internal override IEnumerable<BarItemLink> SubLinks => ButtonStyle == BarButtonStyle.DropDown && DropDownControl != null ? DropDownControl.ItemLinks : null;
+        internal override IEnumerable<BarItemLink> SubLinks => ButtonStyle == BarButtonStyle.DropDown && DropDownControl is PopupMenu menu ? menu.ItemLinks : null;
     }
 
     public class BarCheckItem : BarItem
@@ -598,6 +598,7 @@ namespace DevExpress.XtraBars
         public bool ShowCloseButton { get; set; }
         public bool ShowSizeGrip { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 
         public event EventHandler CloseUp;
 

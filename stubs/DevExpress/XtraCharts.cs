@@ -1,7 +1,12 @@
-// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept; nothing is drawn).
+// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved; nothing is drawn: an exported image is blank).
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace DevExpress.XtraCharts
 {
@@ -23,15 +28,22 @@ namespace DevExpress.XtraCharts
         public object Tag { get; set; }
     }
 
+    public class FillStyle
+    {
+        public FillMode FillMode { get; set; }
+    }
+
+    public class BorderOptions
+    {
+        public Color Color { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
+    }
+
     public class SeriesViewBase
     {
         public Color Color { get; set; }
         public FillStyle FillStyle { get; } = new FillStyle();
-    }
-
-    public class FillStyle
-    {
-        public FillMode FillMode { get; set; }
+        public BorderOptions Border { get; } = new BorderOptions();
     }
 
     public class SideBySideBarSeriesView : SeriesViewBase
@@ -55,6 +67,17 @@ namespace DevExpress.XtraCharts
         public SeriesViewBase View { get; set; } = new SideBySideBarSeriesView();
     }
 
+    public class VisualRange
+    {
+        public bool Auto { get; set; } = true;
+    }
+
+    public class Axis
+    {
+        public string VisibleInPanesSerializable { get; set; }
+        public VisualRange VisualRange { get; } = new VisualRange();
+    }
+
     public class Diagram
     {
     }
@@ -62,11 +85,106 @@ namespace DevExpress.XtraCharts
     public class XYDiagram : Diagram
     {
         public bool Rotated { get; set; }
+        public Axis AxisX { get; } = new Axis();
+        public Axis AxisY { get; } = new Axis();
+    }
+
+    public class Diagram3D : Diagram
+    {
+    }
+
+    public class SimpleDiagram3D : Diagram3D
+    {
+    }
+
+    public class XYDiagram3D : Diagram3D
+    {
+    }
+
+    public class ChartLegend
+    {
+        public string Name { get; set; }
     }
 
     public class ChartControl : Control
     {
         public List<Series> Series { get; } = new List<Series>();
         public Diagram Diagram { get; set; } = new XYDiagram();
+        public ChartLegend Legend { get; } = new ChartLegend();
+        public object DataSource { get; set; }
+
+        public Series[] SeriesSerializable
+        {
+            get { return Series.ToArray(); }
+            set
+            {
+                Series.Clear();
+                Series.AddRange(value);
+            }
+        }
+
+        /// <summary>Writes the series and their points as XML.</summary>
+        public void SaveToStream(Stream _stream)
+        {
+            var document = new XmlDocument();
+            var root = document.AppendChild(document.CreateElement("Chart"));
+            foreach (Series series in Series)
+            {
+                var element = (XmlElement)root.AppendChild(document.CreateElement("Series"));
+                element.SetAttribute("Name", series.Name ?? "");
+                foreach (SeriesPoint point in series.Points)
+                {
+                    var pointElement = (XmlElement)element.AppendChild(document.CreateElement("Point"));
+                    pointElement.SetAttribute("Argument", point.Argument ?? "");
+                    pointElement.SetAttribute("Values", string.Join(" ", Array.ConvertAll(point.Values ?? new double[0], v => v.ToString("R", CultureInfo.InvariantCulture))));
+                }
+            }
+            document.Save(_stream);
+        }
+
+        public void LoadFromStream(Stream _stream)
+        {
+            var document = new XmlDocument();
+            document.Load(_stream);
+            Series.Clear();
+            foreach (XmlElement element in document.DocumentElement.SelectNodes("Series"))
+            {
+                var series = new Series { Name = element.GetAttribute("Name") };
+                foreach (XmlElement pointElement in element.SelectNodes("Point"))
+                {
+                    string values = pointElement.GetAttribute("Values");
+                    series.Points.Add(new SeriesPoint(pointElement.GetAttribute("Argument"), values.Length == 0 ? new double[0] : Array.ConvertAll(values.Split(' '), v => double.Parse(v, CultureInfo.InvariantCulture))));
+                }
+                Series.Add(series);
+            }
+        }
+
+        public void SaveToFile(string _path)
+        {
+            using (var stream = File.Create(_path))
+                SaveToStream(stream);
+        }
+
+        public void LoadFromFile(string _path)
+        {
+            using (var stream = File.OpenRead(_path))
+                LoadFromStream(stream);
+        }
+
+        public void ExportToImage(Stream _stream, ImageFormat _format)
+        {
+            using (var bitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1)))
+            {
+                using (var graphics = Graphics.FromImage(bitmap))
+                    graphics.Clear(Color.White);
+                bitmap.Save(_stream, _format);
+            }
+        }
+
+        public void ExportToImage(string _path, ImageFormat _format)
+        {
+            using (var stream = File.Create(_path))
+                ExportToImage(stream, _format);
+        }
     }
 }

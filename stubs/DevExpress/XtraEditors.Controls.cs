@@ -27,6 +27,7 @@ namespace DevExpress.XtraEditors.Controls
         public Image Image { get; set; }
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
+        public DevExpress.XtraEditors.ImageAlignToText ImageToTextAlignment { get; set; }
     }
 
     public class EditorButton
@@ -54,6 +55,17 @@ namespace DevExpress.XtraEditors.Controls
             ImageOptions = _imageOptions ?? new EditorButtonImageOptions();
             ToolTip = _toolTip;
             Tag = _tag;
+        }
+
+        public EditorButton(ButtonPredefines _kind, string _caption)
+            : this(_kind)
+        {
+            Caption = _caption;
+        }
+
+        public EditorButton(ButtonPredefines _kind, string _caption, int _width, bool _enabled, bool _visible, bool _isLeft, HorzAlignment _imageAlignment, Image _image)
+            : this(_kind, _caption, _width, _enabled, _visible, _isLeft, _imageAlignment, _image, null, null, null)
+        {
         }
 
         public EditorButton(ButtonPredefines _kind, string _caption, int _width, bool _enabled, bool _visible, bool _isLeft, HorzAlignment _imageAlignment, Image _image, KeyShortcut _shortcut, SerializableAppearanceObject _appearance, string _toolTip)
@@ -182,13 +194,15 @@ namespace DevExpress.XtraEditors.Controls
         protected override void OnSetComplete(int _index, object _oldValue, object _newValue) { Changed?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class ImageComboBoxItem
+    public class ImageComboBoxItem : ComboBoxItem
     {
         public ImageComboBoxItem()
+            : base(null)
         {
         }
 
         public ImageComboBoxItem(string _description, object _value, int _imageIndex)
+            : base(_value)
         {
             Description = _description;
             Value = _value;
@@ -206,7 +220,6 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public string Description { get; set; }
-        public object Value { get; set; }
         public int ImageIndex { get; set; } = -1;
 
         public override string ToString()

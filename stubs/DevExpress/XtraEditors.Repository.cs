@@ -136,6 +136,7 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; } = 7;
         public bool Sorted { get; set; }
         public bool ImmediatePopup { get; set; }
+        public bool AutoComplete { get; set; } = true;
 
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
@@ -174,6 +175,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
         public char SeparatorChar { get; set; } = ',';
+        public bool AllowMultiSelect { get; set; } = true;
         public string DisplayMember { get; set; }
         public string ValueMember { get; set; }
         public object DataSource { get; set; }
@@ -185,12 +187,17 @@ namespace DevExpress.XtraEditors.Repository
         public DateTime MinValue { get; set; } = DateTime.MinValue;
         public DateTime MaxValue { get; set; } = DateTime.MaxValue;
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
-        public bool CalendarTimeEditing { get; set; }
+        public DefaultBoolean CalendarTimeEditing { get; set; }
+        public bool CalendarDateEditing { get; set; } = true;
+        public bool UseMaskAsDisplayFormat { get { return Mask.UseMaskAsDisplayFormat; } set { Mask.UseMaskAsDisplayFormat = value; } }
+
+        public event CancelEventHandler Validating;
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public bool TimeEditStyle { get; set; }
+        public bool UseMaskAsDisplayFormat { get { return Mask.UseMaskAsDisplayFormat; } set { Mask.UseMaskAsDisplayFormat = value; } }
     }
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
@@ -223,10 +230,17 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowColorDialog { get; set; } = true;
     }
 
+    public class ContextButtonImageOptions
+    {
+        public Image Image { get; set; }
+    }
+
     public class RepositoryItemImageEdit : RepositoryItemPopupBase
     {
         public PictureSizeMode SizeMode { get; set; }
         public bool ShowMenu { get; set; } = true;
+        public ContextButtonImageOptions ContextImageOptions { get; } = new ContextButtonImageOptions();
+        public Image Images { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -238,6 +252,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowZoomSubMenu { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
+        public Size SvgImageSize { get; set; }
     }
 
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
@@ -248,6 +263,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemRichTextEdit : RepositoryItem
     {
         public int MaxHeight { get; set; }
+        public bool ShowCaretInReadOnly { get; set; } = true;
     }
 
     public class RepositoryItemLookUpEditBase : RepositoryItemPopupBase
@@ -259,10 +275,16 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
     {
+        public DevExpress.XtraGrid.Views.Grid.GridView View { get; } = new DevExpress.XtraGrid.Views.Grid.GridView();
     }
 
     public class RepositoryItemSearchLookUpEdit : RepositoryItemGridLookUpEdit
     {
+        public bool ShowAddNewButton { get; set; }
+        public bool ShowClearButton { get; set; } = true;
+
+        public event AddNewValueEventHandler AddNewValue;
+        public event ConvertEditValueEventHandler ParseEditValue;
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -315,6 +337,15 @@ namespace DevExpress.XtraEditors.Repository
         public int Add(RepositoryItem _item)
         {
             return List.Add(_item);
+        }
+
+        /// <summary>Adds a new item of the named editor kind ("PictureEdit" makes a RepositoryItemPictureEdit).</summary>
+        public RepositoryItem Add(string _editorName)
+        {
+            var type = typeof(RepositoryItem).Assembly.GetType(typeof(RepositoryItem).Namespace + ".RepositoryItem" + _editorName);
+            var item = type == null ? new RepositoryItem() : (RepositoryItem)Activator.CreateInstance(type);
+            List.Add(item);
+            return item;
         }
 
         public void AddRange(RepositoryItem[] _items)

@@ -29,8 +29,29 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    public class FormIconOptions
+    {
+        private readonly Form m_Form;
+
+        internal FormIconOptions(Form _form)
+        {
+            m_Form = _form;
+        }
+
+        public bool ShowIcon { get { return m_Form.ShowIcon; } set { m_Form.ShowIcon = value; } }
+        public Icon Icon { get { return m_Form.Icon; } set { m_Form.Icon = value; } }
+        public Image Image { get; set; }
+        public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
+    }
+
     public class XtraForm : Form
     {
+        public XtraForm()
+        {
+            IconOptions = new FormIconOptions(this);
+        }
+
+        public FormIconOptions IconOptions { get; }
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
         public bool AllowFormGlass { get; set; }
     }
@@ -47,7 +68,7 @@ namespace DevExpress.XtraEditors
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
         public int ImageToTextIndent { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public int ImageIndex { get; set; } = -1;
         public object ImageList { get; set; }
         public ContentAlignment Location { get; set; }
@@ -64,7 +85,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
         public bool AllowFocus { get; set; } = true;
-        public bool AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
         public BorderStyles ButtonStyle { get; set; }
         public ToolTipController ToolTipController { get; set; }
@@ -133,8 +155,8 @@ namespace DevExpress.XtraEditors
             base.OnClick(e);
             if (DropDownControl is ContextMenuStrip menu)
                 menu.Show(this, new Point(0, Height));
-            else if (DropDownControl is XtraBars.PopupMenu popup)
-                popup.ShowPopup(PointToScreen(new Point(0, Height)));
+            else if (DropDownControl is XtraBars.PopupControlContainer container)
+                container.ShowPopup(PointToScreen(new Point(0, Height)));
             ArrowButtonClick?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -147,6 +169,7 @@ namespace DevExpress.XtraEditors
         public BorderStyles BorderStyle { get; set; }
         public BaseButtonImageOptions ImageOptions { get; } = new BaseButtonImageOptions();
         public LabelLineVisibility LineVisible { get; set; }
+        public string ToolTip { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
         public bool ShowLineShadow { get; set; }
     }
@@ -172,6 +195,22 @@ namespace DevExpress.XtraEditors
 
     public class PopupContainerControl : Panel
     {
+    }
+
+    public class ImageEdit : ButtonEdit
+    {
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemImageEdit();
+        }
+
+        public new RepositoryItemImageEdit Properties => (RepositoryItemImageEdit)PropertiesBase;
+
+        public Image Image
+        {
+            get { return EditValue as Image; }
+            set { EditValue = value; }
+        }
     }
 
     public class SplitGroupPanel : Panel
@@ -458,6 +497,12 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance => PropertiesBase.Appearance;
 
+        public void Clear()
+        {
+            EditValue = null;
+            Text = "";
+        }
+
         public object EditValue
         {
             get { return m_EditValue; }
@@ -601,6 +646,7 @@ namespace DevExpress.XtraEditors
         private readonly RepositoryItemCheckEdit m_Properties = new RepositoryItemCheckEdit();
 
         public RepositoryItemCheckEdit Properties => m_Properties;
+        public bool AutoSizeInLayoutControl { get; set; }
 
         public object EditValue
         {
@@ -702,6 +748,7 @@ namespace DevExpress.XtraEditors
         private readonly RepositoryItemPictureEdit m_Properties = new RepositoryItemPictureEdit();
 
         public RepositoryItemPictureEdit Properties => m_Properties;
+        public object MenuManager { get; set; }
 
         public object EditValue
         {
@@ -728,8 +775,73 @@ namespace DevExpress.XtraEditors
         public SvgImageSizeMode SizeMode { get; set; }
     }
 
+    public class CheckedListBoxItem
+    {
+        public CheckedListBoxItem(object _value, string _description, CheckState _checkState, bool _enabled)
+        {
+            Value = _value;
+            Description = _description;
+            CheckState = _checkState;
+            Enabled = _enabled;
+        }
+
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public CheckState CheckState { get; set; }
+        public bool Enabled { get; set; }
+
+        public override string ToString()
+        {
+            return Description ?? Value?.ToString() ?? "";
+        }
+    }
+
+    /// <summary>The checked list's items: each added with its description and check state.</summary>
+    public class CheckedListBoxItemCollection
+    {
+        private readonly CheckedListBox m_List;
+
+        internal CheckedListBoxItemCollection(CheckedListBox _list)
+        {
+            m_List = _list;
+        }
+
+        public int Count => m_List.Items.Count;
+        public object this[int _index] => m_List.Items[_index];
+
+        public int Add(object _value, string _description, CheckState _checkState, bool _enabled)
+        {
+            var item = new CheckedListBoxItem(_value, _description, _checkState, _enabled);
+            int index = m_List.Items.Add(item);
+            m_List.SetItemCheckState(index, _checkState);
+            return index;
+        }
+
+        public int Add(object _value)
+        {
+            return m_List.Items.Add(_value);
+        }
+
+        public void Clear()
+        {
+            m_List.Items.Clear();
+        }
+
+        public void Remove(object _item)
+        {
+            m_List.Items.Remove(_item);
+        }
+    }
+
     public class CheckedListBoxControl : CheckedListBox
     {
+        public CheckedListBoxControl()
+        {
+            Items = new CheckedListBoxItemCollection(this);
+        }
+
+        public new CheckedListBoxItemCollection Items { get; }
+        public bool HotTrackItems { get; set; }
         public event Controls.ItemCheckEventHandler ItemChecking;
         public new event Controls.ItemCheckEventHandler ItemCheck;
 
@@ -740,18 +852,41 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class VScrollBar : System.Windows.Forms.VScrollBar
+    public class ScrollBarBase : System.Windows.Forms.VScrollBar
+    {
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+        }
+    }
+
+    public class VScrollBar : ScrollBarBase
     {
     }
 
     public class FilterControl : Control
     {
         public Data.Filtering.CriteriaOperator FilterCriteria { get; set; }
+        public string FilterString { get { return Data.Filtering.CriteriaOperator.ToString(FilterCriteria); } set { FilterCriteria = Data.Filtering.CriteriaOperator.Parse(value); } }
+        public int NodeSeparatorHeight { get; set; }
         public object SourceControl { get; set; }
     }
 
     public class XtraOpenFileDialog : Component
     {
+        public XtraOpenFileDialog()
+        {
+        }
+
+        public XtraOpenFileDialog(IContainer _container)
+        {
+            _container?.Add(this);
+        }
+
+        public Point Location { get; set; }
         public string Filter { get; set; } = "";
         public int FilterIndex { get; set; } = 1;
         public string FileName { get; set; } = "";
@@ -783,6 +918,16 @@ namespace DevExpress.XtraEditors
 
     public class XtraSaveFileDialog : Component
     {
+        public XtraSaveFileDialog()
+        {
+        }
+
+        public XtraSaveFileDialog(IContainer _container)
+        {
+            _container?.Add(this);
+        }
+
+        public Point Location { get; set; }
         public string Filter { get; set; } = "";
         public int FilterIndex { get; set; } = 1;
         public string FileName { get; set; } = "";
@@ -811,6 +956,16 @@ namespace DevExpress.XtraEditors
 
     public class XtraFolderBrowserDialog : Component
     {
+        public XtraFolderBrowserDialog()
+        {
+        }
+
+        public XtraFolderBrowserDialog(IContainer _container)
+        {
+            _container?.Add(this);
+        }
+
+        public Point Location { get; set; }
         public string SelectedPath { get; set; } = "";
         public string Description { get; set; }
         public string Title { get; set; }
@@ -860,6 +1015,17 @@ namespace DevExpress.XtraEditors
 
     public enum TileItemImageScaleMode { Default, NoScale, Stretch, ZoomInside, ZoomOutside, Squeeze }
 
+    public enum TileItemBorderVisibility { Auto, Always, Never }
+
+    public enum TileItemElementImageBorderMode { Default, None, SingleColor, ShadowColor }
+
+    public class TileItemAppearances
+    {
+        public DevExpress.Utils.AppearanceObject Normal { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Hovered { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Selected { get; } = new DevExpress.Utils.AppearanceObject();
+    }
+
     public class TileItemElement
     {
         public string Text { get; set; }
@@ -870,13 +1036,25 @@ namespace DevExpress.XtraEditors
         public Point TextLocation { get; set; }
         public Point ImageLocation { get; set; }
         public Size ImageSize { get; set; }
+        public TileItemElementImageBorderMode ImageBorder { get; set; }
+        public TileItemAppearances Appearance { get; } = new TileItemAppearances();
     }
 }
 
 namespace DevExpress.XtraEditors.ButtonPanel
 {
+    public interface IButtonProperties
+    {
+        string Caption { get; set; }
+        object Tag { get; set; }
+        bool Checked { get; set; }
+        bool Enabled { get; set; }
+        bool Visible { get; set; }
+    }
+
     public interface IBaseButton
     {
+        IButtonProperties Properties { get; }
         string Caption { get; set; }
         object Tag { get; set; }
         bool Enabled { get; set; }

@@ -17,6 +17,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool ShowCaption { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public bool AllowMove { get; set; } = true;
+        public bool AllowShowHide { get; set; } = true;
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowFocus { get; set; } = true;
@@ -90,6 +91,22 @@ namespace DevExpress.XtraGrid.Columns
         public string GetCaption()
         {
             return Caption;
+        }
+
+        public int VisibleWidth => Visible ? Width : 0;
+
+        /// <summary>The type of the column's field in the view's data.</summary>
+        public Type ColumnType => View?.DataProperties.Find(FieldName, true)?.PropertyType ?? typeof(object);
+
+        /// <summary>The width that shows the caption and every cell's text.</summary>
+        public int GetBestWidth()
+        {
+            var font = System.Windows.Forms.Control.DefaultFont;
+            int best = System.Windows.Forms.TextRenderer.MeasureText(Caption ?? "", font).Width;
+            if (View != null)
+                for (int row = 0; row < View.RowCount; row++)
+                    best = Math.Max(best, System.Windows.Forms.TextRenderer.MeasureText(View.GetRowCellDisplayText(row, this), font).Width);
+            return best + 10;
         }
 
         public string GetTextCaption()
@@ -261,6 +278,26 @@ namespace DevExpress.XtraGrid.Columns
 
     public class LayoutViewColumn : GridColumn
     {
-        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get; set; }
+        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get; set; } = new DevExpress.XtraGrid.Views.Layout.LayoutViewField();
+        public string CustomizationCaption { get; set; }
+    }
+
+    public class LayoutViewColumnCollection : GridColumnCollection
+    {
+        public LayoutViewColumnCollection(ColumnView _view)
+            : base(_view)
+        {
+        }
+
+        public new LayoutViewColumn this[int _index] => (LayoutViewColumn)List[_index];
+
+        public new LayoutViewColumn this[string _fieldName] => (LayoutViewColumn)ColumnByFieldName(_fieldName);
+
+        public new LayoutViewColumn AddField(string _fieldName)
+        {
+            var column = new LayoutViewColumn { FieldName = _fieldName, Name = "col" + _fieldName };
+            List.Add(column);
+            return column;
+        }
     }
 }

@@ -35,6 +35,25 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AddNewColumns { get { return Columns.AddNewColumns; } set { Columns.AddNewColumns = value; } }
     }
 
+    public class ColumnViewOptionsSelection
+    {
+        public bool MultiSelect { get; set; }
+    }
+
+    public class ColumnViewOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public ScrollVisibility ScrollVisibility { get; set; }
+    }
+
+    public class ColumnViewOptionsFilter
+    {
+        public bool AllowFilterEditor { get; set; } = true;
+        public DevExpress.XtraGrid.Views.Grid.ShowInHeaderSearchResultsMode ShowInHeaderSearchResults { get; set; }
+    }
+
     public class FocusedRowChangedEventArgs : EventArgs
     {
         public FocusedRowChangedEventArgs(int _prevFocusedRowHandle, int _focusedRowHandle)
@@ -105,6 +124,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public RepositoryItem RepositoryItem { get; set; }
+        public object CellValue => Column?.View?.GetRowCellValue(RowHandle, Column);
     }
 
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
@@ -173,12 +193,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class PrintInitializeEventArgs : EventArgs
     {
-        public PrintInitializeEventArgs(DevExpress.XtraPrinting.PrintingSystemBase _printingSystem)
+        public PrintInitializeEventArgs(DevExpress.XtraPrinting.PrintingSystemBase _printingSystem, DevExpress.XtraPrinting.LinkBase _link)
         {
             PrintingSystem = _printingSystem;
+            Link = _link;
         }
 
         public DevExpress.XtraPrinting.PrintingSystemBase PrintingSystem { get; }
+        public DevExpress.XtraPrinting.LinkBase Link { get; }
     }
 
     public delegate void PrintInitializeEventHandler(object sender, PrintInitializeEventArgs e);
@@ -195,6 +217,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
         public AppearanceObject ViewCaption { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
+        public AppearanceObject ItemNormal { get; } = new AppearanceObject();
     }
 
     public class BaseView : Component
@@ -235,7 +258,52 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseMouseUp(MouseEventArgs _e) { MouseUp?.Invoke(this, _e); }
         internal void RaiseDoubleClick() { DoubleClick?.Invoke(this, EventArgs.Empty); }
         internal void RaiseClick() { Click?.Invoke(this, EventArgs.Empty); }
-        internal void RaisePrintInitialize(DevExpress.XtraPrinting.PrintingSystemBase _ps) { PrintInitialize?.Invoke(this, new PrintInitializeEventArgs(_ps)); }
+        internal void RaisePrintInitialize(DevExpress.XtraPrinting.PrintingSystemBase _ps, DevExpress.XtraPrinting.LinkBase _link) { PrintInitialize?.Invoke(this, new PrintInitializeEventArgs(_ps, _link)); }
+
+        public Control ActiveEditor => GridControl?.EditingControl;
+
+        public virtual int RowCount => 0;
+
+        public bool PostEditor()
+        {
+            GridControl?.EndEdit();
+            return true;
+        }
+
+        public virtual bool UpdateCurrentRow()
+        {
+            return PostEditor();
+        }
+
+        public virtual BaseViewInfo GetViewInfo()
+        {
+            return new BaseViewInfo(this);
+        }
+
+        public void Focus()
+        {
+            GridControl?.Focus();
+        }
+
+        public void SaveLayoutToStream(Stream _stream, OptionsLayoutBase _options)
+        {
+            SaveLayoutToStream(_stream);
+        }
+
+        public void RestoreLayoutFromStream(Stream _stream, OptionsLayoutBase _options)
+        {
+            RestoreLayoutFromStream(_stream);
+        }
+
+        public void SaveLayoutToXml(string _path, OptionsLayoutBase _options)
+        {
+            SaveLayoutToXml(_path);
+        }
+
+        public void RestoreLayoutFromXml(string _path, OptionsLayoutBase _options)
+        {
+            RestoreLayoutFromXml(_path);
+        }
 
         public virtual void RefreshData()
         {
@@ -330,13 +398,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public ColumnView()
         {
-            Columns = new GridColumnCollection(this);
+            Columns = CreateColumnCollection();
+        }
+
+        protected virtual GridColumnCollection CreateColumnCollection()
+        {
+            return new GridColumnCollection(this);
         }
 
         public GridColumnCollection Columns { get; }
         public StyleFormatConditionCollection FormatConditions { get; } = new StyleFormatConditionCollection();
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
-        public Control ActiveEditor => GridControl?.EditingControl;
         public bool IsEditing => GridControl?.IsCurrentCellInEditMode ?? false;
         public bool Editable { get; set; } = true;
 
@@ -375,7 +447,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public int RowCount => DataList?.Count ?? 0;
+        public override int RowCount => DataList?.Count ?? 0;
 
         public int DataRowCount => RowCount;
 
@@ -568,12 +640,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return !e.Cancel;
         }
 
-        public bool PostEditor()
-        {
-            GridControl?.EndEdit();
-            return true;
-        }
-
         public void CloseEditor()
         {
             GridControl?.EndEdit();
@@ -589,7 +655,7 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl?.CancelEdit();
         }
 
-        public bool UpdateCurrentRow()
+        public override bool UpdateCurrentRow()
         {
             PostEditor();
             var row = GetFocusedRow();

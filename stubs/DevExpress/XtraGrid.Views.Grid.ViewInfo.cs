@@ -4,8 +4,11 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
+    public enum GridHitTest { None, Column, ColumnButton, ColumnEdge, RowCell, RowIndicator, Row, EmptyRow }
+
     public class GridHitInfo
     {
+        public GridHitTest HitTest { get; set; }
         public int RowHandle { get; set; } = int.MinValue;
         public GridColumn Column { get; set; }
         public bool InRow { get; set; }

@@ -26,17 +26,27 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public enum NewItemRowPosition { None, Top, Bottom }
 
-    public class GridOptionsBehavior
+    public enum ShowInHeaderSearchResultsMode { Default, None, HideUntilFilterMenuClick, Show }
+
+    /// <summary>One cell of a grid view: a row and a column.</summary>
+    public class GridCell
     {
-        public bool Editable { get; set; } = true;
-        public bool ReadOnly { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
-        public ScrollVisibility ScrollVisibility { get; set; }
+        public GridCell(int _rowHandle, GridColumn _column)
+        {
+            RowHandle = _rowHandle;
+            Column = _column;
+        }
+
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
     }
 
-    public class GridOptionsSelection
+    public class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
-        public bool MultiSelect { get; set; }
+    }
+
+    public class GridOptionsSelection : ColumnViewOptionsSelection
+    {
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
         public GridMultiSelectMode MultiSelectMode { get; set; }
@@ -136,6 +146,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
         public int ColumnPanelRowHeight { get; set; } = -1;
         public int DetailHeight { get; set; }
         public int RowHeight { get; set; } = -1;
@@ -169,6 +180,21 @@ namespace DevExpress.XtraGrid.Views.Grid
             FilterEditorCreated?.Invoke(this, new FilterControlEventArgs(new DevExpress.XtraEditors.FilterControl()));
         }
 
+        /// <summary>The selected cells: the selected rows' cells in the focused column.</summary>
+        public GridCell[] GetSelectedCells()
+        {
+            var cells = new System.Collections.Generic.List<GridCell>();
+            foreach (int row in GetSelectedRows())
+                cells.Add(new GridCell(row, FocusedColumn));
+            return cells.ToArray();
+        }
+
+        public void UnSelectCells(GridCell _start, GridCell _end)
+        {
+            for (int row = Math.Min(_start.RowHandle, _end.RowHandle); row <= Math.Max(_start.RowHandle, _end.RowHandle); row++)
+                UnselectRow(row);
+        }
+
         public void SelectCell(int _rowHandle, GridColumn _column)
         {
             SelectRow(_rowHandle);
@@ -194,6 +220,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 info.Column = hit.ColumnIndex >= 0 ? GridControl.Columns[hit.ColumnIndex].Tag as GridColumn : null;
                 info.InRow = hit.Type == System.Windows.Forms.DataGridViewHitTestType.Cell;
                 info.InColumn = hit.Type == System.Windows.Forms.DataGridViewHitTestType.ColumnHeader;
+                info.HitTest = info.InRow ? ViewInfo.GridHitTest.RowCell : info.InColumn ? ViewInfo.GridHitTest.Column : hit.Type == System.Windows.Forms.DataGridViewHitTestType.RowHeader ? ViewInfo.GridHitTest.RowIndicator : ViewInfo.GridHitTest.None;
                 info.HitPoint = _point;
             }
             return info;

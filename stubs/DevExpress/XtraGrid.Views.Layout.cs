@@ -25,11 +25,25 @@ namespace DevExpress.XtraGrid.Views.Layout
         public bool PrintCardCaption { get; set; } = true;
     }
 
-    public class LayoutViewOptionsBehavior
+    public class LayoutViewOptionsBehavior : ColumnViewOptionsBehavior
     {
-        public bool AutoPopulateColumns { get; set; } = true;
-        public ScrollVisibility ScrollVisibility { get; set; }
-        public bool Editable { get; set; } = true;
+    }
+
+    public class LayoutFieldImageOptions
+    {
+        public System.Drawing.ContentAlignment Alignment { get; set; }
+        public Image Image { get; set; }
+    }
+
+    public class CardCaptionImageOptions
+    {
+        public bool Visible { get; set; } = true;
+        public Image Image { get; set; }
+    }
+
+    public class OptionsItemText
+    {
+        public int TextToControlDistance { get; set; }
     }
 
     public class LayoutViewField : DevExpress.XtraLayout.BaseLayoutItem
@@ -39,6 +53,10 @@ namespace DevExpress.XtraGrid.Views.Layout
         public Size TextSize { get; set; }
         public bool TextVisible { get; set; } = true;
         public int EditorPreferredWidth { get; set; }
+        public int Width { get { return Size.Width; } set { Size = new Size(value, Size.Height); } }
+        public Size MinSize { get; set; }
+        public bool StartNewLine { get; set; }
+        public LayoutFieldImageOptions ImageOptions { get; } = new LayoutFieldImageOptions();
 
         public event DevExpress.XtraLayout.ItemCustomDrawEventHandler CustomDraw;
     }
@@ -48,6 +66,10 @@ namespace DevExpress.XtraGrid.Views.Layout
         public string Name { get; set; }
         public string Text { get; set; }
         public bool GroupBordersVisible { get; set; } = true;
+        public CardCaptionImageOptions CaptionImageOptions { get; } = new CardCaptionImageOptions();
+        public string CustomizationFormText { get; set; }
+        public GroupElementLocation HeaderButtonsLocation { get; set; }
+        public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
         public System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem> Items { get; } = new System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem>();
     }
 
@@ -56,6 +78,18 @@ namespace DevExpress.XtraGrid.Views.Layout
         private int m_VisibleRecordIndex;
 
         public LayoutView()
+        {
+        }
+
+        protected override DevExpress.XtraGrid.Columns.GridColumnCollection CreateColumnCollection()
+        {
+            return new DevExpress.XtraGrid.Columns.LayoutViewColumnCollection(this);
+        }
+
+        public new DevExpress.XtraGrid.Columns.LayoutViewColumnCollection Columns => (DevExpress.XtraGrid.Columns.LayoutViewColumnCollection)base.Columns;
+        public int DetailHeight { get; set; }
+
+        public void ShowCustomizationForm()
         {
         }
 
@@ -89,7 +123,7 @@ namespace DevExpress.XtraGrid.Views.Layout
         public event Events.LayoutViewVisibleRecordIndexChangedEventHandler VisibleRecordIndexChanged;
         public event EventHandler Layout;
 
-        public BaseViewInfo GetViewInfo()
+        public override BaseViewInfo GetViewInfo()
         {
             return new ViewInfo.LayoutViewInfo(this);
         }

@@ -19,6 +19,7 @@ namespace DevExpress.XtraGrid
     {
         public string Name { get; set; }
         public GridColumn Column { get; set; }
+        public string ColumnName { get; set; }
         public FormatConditionEnum Condition { get; set; }
         public string Expression { get; set; } = "";
         public object Value1 { get; set; }
@@ -162,6 +163,7 @@ namespace DevExpress.XtraGrid
         public BaseView FocusedView { get { return m_MainView; } set { MainView = value; } }
         public BaseView DefaultView => m_MainView;
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
+        public ViewRepositoryCollection Views => ViewCollection;
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public GridControlNavigator EmbeddedNavigator { get; } = new GridControlNavigator();
         public bool UseEmbeddedNavigator { get; set; }
@@ -316,7 +318,15 @@ namespace DevExpress.XtraGrid
         {
         }
 
+        public void ShowRibbonPrintPreview()
+        {
+        }
+
         public void Print()
+        {
+        }
+
+        public void PrintDialog()
         {
         }
 

@@ -13,6 +13,8 @@ namespace DevExpress.XtraPdfViewer
         public string DocumentFilePath { get; private set; }
         public PdfNavigationPaneVisibility NavigationPaneVisibility { get; set; }
         public PdfNavigationPanePageVisibility NavigationPanePageVisibility { get; set; }
+        public PdfNavigationPaneVisibility NavigationPaneInitialVisibility { get; set; }
+        public bool AllowCommentReplies { get; set; } = true;
         public float ZoomFactor { get; set; } = 100;
         public int PageCount { get; private set; }
         public int CurrentPageNumber { get; set; } = 1;

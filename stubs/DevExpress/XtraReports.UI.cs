@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.IO;
 using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraReports.UI
@@ -75,6 +76,43 @@ namespace DevExpress.XtraReports.UI
         public int PageHeight { get; set; } = 1100;
         public bool Landscape { get; set; }
         public Watermark Watermark => PrintingSystem.Watermark;
+        public object DataSource { get; set; }
+        public Font Font { get; set; } = new Font("Times New Roman", 9.75f);
+        public int Padding { get; set; }
+
+        /// <summary>Writes the report's page settings as XML (the layout a designer would edit).</summary>
+        public void SaveLayout(Stream _stream)
+        {
+            var document = new System.Xml.XmlDocument();
+            var root = (System.Xml.XmlElement)document.AppendChild(document.CreateElement("Report"));
+            root.SetAttribute("PaperKind", PaperKind.ToString());
+            root.SetAttribute("Landscape", Landscape.ToString());
+            root.SetAttribute("Margins", string.Join(",", Margins.Left, Margins.Right, Margins.Top, Margins.Bottom));
+            document.Save(_stream);
+        }
+
+        public void SaveLayout(string _path)
+        {
+            using (var stream = File.Create(_path))
+                SaveLayout(stream);
+        }
+
+        public void LoadLayout(Stream _stream)
+        {
+            var document = new System.Xml.XmlDocument();
+            document.Load(_stream);
+            var root = document.DocumentElement;
+            PaperKind = (PaperKind)Enum.Parse(typeof(PaperKind), root.GetAttribute("PaperKind"));
+            Landscape = bool.Parse(root.GetAttribute("Landscape"));
+            var margins = Array.ConvertAll(root.GetAttribute("Margins").Split(','), int.Parse);
+            Margins = new Margins(margins[0], margins[1], margins[2], margins[3]);
+        }
+
+        public void LoadLayout(string _path)
+        {
+            using (var stream = File.OpenRead(_path))
+                LoadLayout(stream);
+        }
 
         public void CreateDocument()
         {
@@ -113,6 +151,13 @@ namespace DevExpress.XtraReports.UI
         public ReportPrintTool(XtraReport _report)
         {
             Report = _report;
+        }
+
+        public ReportPrintTool(XtraReport _report, bool _createDocument)
+        {
+            Report = _report;
+            if (_createDocument)
+                _report.CreateDocument();
         }
 
         public XtraReport Report { get; }

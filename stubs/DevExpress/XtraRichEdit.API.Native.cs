@@ -13,6 +13,8 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public enum AutoFitBehaviorType { FixedColumnWidth, AutoFitToContents, AutoFitToWindow }
 
+    public enum ParagraphAlignment { Left, Right, Center, Justify }
+
     public class DocumentPosition : IComparable<DocumentPosition>
     {
         internal DocumentPosition(SubDocument _document, int _offset)
@@ -23,6 +25,7 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal SubDocument Document { get; }
         internal int Offset { get; set; }
+        internal bool IsStart { get; set; }
 
         public int ToInt()
         {
@@ -44,7 +47,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     {
         internal DocumentRange(SubDocument _document, int _start, int _length)
         {
-            Start = new DocumentPosition(_document, _start);
+            Start = new DocumentPosition(_document, _start) { IsStart = true };
             End = new DocumentPosition(_document, _start + _length);
         }
 
@@ -163,13 +166,14 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public DocumentRange Range { get; }
         public OfficeImage Image { get; }
+        public string Uri { get; set; } = "";
         public SizeF Size { get; set; }
         public float ScaleX { get; set; } = 100;
         public float ScaleY { get; set; } = 100;
         public SizeF OriginalSize => Image.NativeImage == null ? SizeF.Empty : Image.NativeImage.Size;
     }
 
-    public class OfficeImage
+    public class OfficeImage : IDisposable
     {
         internal OfficeImage(Image _image)
         {
@@ -177,6 +181,11 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
 
         public Image NativeImage { get; }
+
+        public void Dispose()
+        {
+            NativeImage?.Dispose();
+        }
     }
 
     public class ReadOnlyDocumentImageCollection : IEnumerable<DocumentImage>
@@ -239,6 +248,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
 
         public DocumentRange Range { get; }
+        public ParagraphAlignment Alignment { get; set; }
     }
 
     public class ParagraphCollection : IEnumerable<Paragraph>
@@ -281,6 +291,11 @@ namespace DevExpress.XtraRichEdit.API.Native
             return Items.Find(p => p.Range.Contains(_position));
         }
 
+        public ReadOnlyParagraphCollection Get(DocumentRange _range)
+        {
+            return new ReadOnlyParagraphCollection(Items.FindAll(p => p.Range.End.Offset >= _range.Start.Offset && p.Range.Start.Offset <= _range.End.Offset));
+        }
+
         public IEnumerator<Paragraph> GetEnumerator()
         {
             return Items.GetEnumerator();
@@ -292,51 +307,133 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
     }
 
+    public class ReadOnlyParagraphCollection : List<Paragraph>
+    {
+        internal ReadOnlyParagraphCollection(IEnumerable<Paragraph> _items)
+            : base(_items)
+        {
+        }
+    }
+
+    /// <summary>A cell of a table: the text between tabs on one line of the table.</summary>
     public class TableCell
     {
-        internal TableCell(DocumentRange _range)
+        internal TableCell(Table _table, int _row, int _column)
         {
-            Range = _range;
+            Table = _table;
+            RowIndex = _row;
+            Index = _column;
         }
 
-        public DocumentRange Range { get; }
+        public Table Table { get; }
+        public int RowIndex { get; }
+        public int Index { get; }
+        public DocumentRange Range => Table.CellRange(RowIndex, Index);
         public DocumentRange ContentRange => Range;
+        public TableCell Next => Index + 1 < Table.ColumnCount ? new TableCell(Table, RowIndex, Index + 1) : RowIndex + 1 < Table.RowCount ? new TableCell(Table, RowIndex + 1, 0) : null;
+    }
+
+    public class TableRow
+    {
+        internal TableRow(Table _table, int _index)
+        {
+            Table = _table;
+            Index = _index;
+        }
+
+        public Table Table { get; }
+        public int Index { get; }
+        public TableCell FirstCell => new TableCell(Table, Index, 0);
+        public TableCell LastCell => new TableCell(Table, Index, Table.ColumnCount - 1);
+        public TableCell this[int _column] => new TableCell(Table, Index, _column);
+        public DocumentRange Range => Table.Document.CreateRange(Table.CellRange(Index, 0).Start, Table.CellRange(Index, Table.ColumnCount - 1).End.Offset - Table.CellRange(Index, 0).Start.Offset);
+    }
+
+    public class TableRowCollection : IEnumerable<TableRow>
+    {
+        private readonly Table m_Table;
+
+        internal TableRowCollection(Table _table)
+        {
+            m_Table = _table;
+        }
+
+        public int Count => m_Table.RowCount;
+        public TableRow this[int _index] => new TableRow(m_Table, _index);
+        public TableRow First => this[0];
+        public TableRow Last => this[Count - 1];
+
+        /// <summary>Adds an empty row at the end of the table.</summary>
+        public TableRow Append()
+        {
+            m_Table.Document.InsertText(m_Table.Range.End, new string('\t', Math.Max(m_Table.ColumnCount - 1, 0)) + "\n");
+            m_Table.RowCount++;
+            return Last;
+        }
+
+        public IEnumerator<TableRow> GetEnumerator()
+        {
+            for (int i = 0; i < Count; i++)
+                yield return this[i];
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 
     /// <summary>A table: a grid of cells, each a tab-separated piece of a line of the document's text.</summary>
     public class Table
     {
-        internal Table(SubDocument _document, int _start, int _rows, int _columns)
+        internal Table(SubDocument _document, DocumentRange _range, int _rows, int _columns)
         {
             Document = _document;
+            Range = _range;
             RowCount = _rows;
             ColumnCount = _columns;
-            Range = _document.CreateRange(_start, 0);
+            Rows = new TableRowCollection(this);
         }
 
         internal SubDocument Document { get; }
-        public int RowCount { get; }
+        public int RowCount { get; internal set; }
         public int ColumnCount { get; }
-        public DocumentRange Range { get; internal set; }
+        public DocumentRange Range { get; }
+        public TableRowCollection Rows { get; }
+        public TableRow FirstRow => Rows.First;
+        public TableRow LastRow => Rows.Last;
+        public TableCell this[int _row, int _column] => new TableCell(this, _row, _column);
 
         public TableCell Cell(int _row, int _column)
         {
-            string text = Document.GetText(Range);
-            string[] lines = text.Split('\n');
+            return this[_row, _column];
+        }
+
+        internal DocumentRange CellRange(int _row, int _column)
+        {
+            string[] lines = Document.GetText(Range).Split('\n');
             int offset = Range.Start.Offset;
             for (int r = 0; r < _row; r++)
                 offset += lines[r].Length + 1;
             string[] cells = lines[_row].Split('\t');
             for (int c = 0; c < _column; c++)
                 offset += cells[c].Length + 1;
-            return new TableCell(Document.CreateRange(offset, cells[_column].Length));
+            return Document.CreateRange(offset, cells[_column].Length);
         }
 
         public void ForEachCell(Action<TableCell, int, int> _action)
         {
             for (int r = 0; r < RowCount; r++)
                 for (int c = 0; c < ColumnCount; c++)
-                    _action(Cell(r, c), r, c);
+                    _action(this[r, c], r, c);
+        }
+
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
         }
     }
 
@@ -365,7 +462,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             for (int r = 0; r < _rows; r++)
                 text.Append(line).Append('\n');
             var range = m_Document.InsertText(_position, text.ToString());
-            var table = new Table(m_Document, range.Start.Offset, _rows, _columns) { Range = range };
+            var table = new Table(m_Document, range, _rows, _columns);
             m_Items.Add(table);
             return table;
         }
@@ -496,7 +593,10 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             int at = Math.Min(_position.Offset, m_Text.Length);
             m_Text.Insert(at, _text);
-            Shift(at, _text.Length);
+            m_Ranges.RemoveAll(r => !r.IsAlive);
+            foreach (WeakReference reference in m_Ranges.ToArray())
+                if (reference.Target is DocumentPosition position && (position.Offset > at || (position.Offset == at && !position.IsStart)))
+                    position.Offset += _text.Length;
             Owner?.Changed();
             return CreateRange(at, _text.Length);
         }
@@ -505,6 +605,26 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             return InsertText(Range.End, _text);
         }
+
+        public DocumentRange InsertSingleLineText(DocumentPosition _position, string _text)
+        {
+            return InsertText(_position, (_text ?? "").Replace("\r", "").Replace("\n", " "));
+        }
+
+        /// <summary>Appends another range's text (from any document).</summary>
+        public DocumentRange AppendDocumentContent(DocumentRange _range)
+        {
+            return AppendText(_range.Start.Document.GetText(_range));
+        }
+
+        public DocumentRange[] FindAll(System.Text.RegularExpressions.Regex _regex)
+        {
+            var ranges = new List<DocumentRange>();
+            foreach (System.Text.RegularExpressions.Match match in _regex.Matches(Text))
+                ranges.Add(CreateRange(match.Index, match.Length));
+            return ranges.ToArray();
+        }
+
 
         public DocumentRange InsertRtfText(DocumentPosition _position, string _rtf)
         {
@@ -523,7 +643,9 @@ namespace DevExpress.XtraRichEdit.API.Native
             if (length == 0)
                 return;
             m_Text.Remove(start, length);
-            Shift(start + length, -length);
+            foreach (WeakReference reference in m_Ranges.ToArray())
+                if (reference.Target is DocumentPosition position && position.Offset > start)
+                    position.Offset = position.Offset >= start + length ? position.Offset - length : start;
             Images.Items.RemoveAll(i => i.Range.Length == 0 && i.Range.Start.Offset == start && length > 0 && i.Range.End.Offset == start);
             Owner?.Changed();
         }
@@ -540,15 +662,6 @@ namespace DevExpress.XtraRichEdit.API.Native
                     position.Offset += delta;
             _range.End.Offset = start + _text.Length;
             Owner?.Changed();
-        }
-
-        /// <summary>Moves every live position at or after an offset.</summary>
-        private void Shift(int _from, int _delta)
-        {
-            m_Ranges.RemoveAll(r => !r.IsAlive);
-            foreach (WeakReference reference in m_Ranges.ToArray())
-                if (reference.Target is DocumentPosition position && position.Offset >= _from)
-                    position.Offset = Math.Max(_from + Math.Min(_delta, 0), position.Offset + _delta);
         }
 
         internal Field CreateField(int _offset, string _code)

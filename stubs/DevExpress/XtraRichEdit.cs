@@ -96,6 +96,21 @@ namespace DevExpress.XtraRichEdit
 
     public enum PrintPreviewFormKind { Default, Bars, Ribbon }
 
+    public class RichEditAppearance
+    {
+        public DevExpress.Utils.AppearanceObject Text { get; } = new DevExpress.Utils.AppearanceObject();
+    }
+
+    public class RichEditView
+    {
+    }
+
+    /// <summary>The print layout view: the whole body is one page.</summary>
+    public class PageBasedRichEditView : RichEditView
+    {
+        public int PageCount => 1;
+    }
+
     public class RichEditControlOptions
     {
         public FieldOptions Fields { get; } = new FieldOptions();
@@ -184,7 +199,7 @@ namespace DevExpress.XtraRichEdit
     }
 
     /// <summary>The rich edit control: a RichTextBox showing its document server's text.</summary>
-    public class RichEditControl : RichTextBox
+    public class RichEditControl : RichTextBox, DevExpress.XtraPrinting.IPrintable
     {
         private readonly RichEditDocumentServer m_Server = new RichEditDocumentServer();
         private bool m_Showing;
@@ -204,6 +219,34 @@ namespace DevExpress.XtraRichEdit
         public object SpellChecker { get; set; }
         public object MenuManager { get; set; }
         public DevExpress.XtraRichEdit.API.Layout.DocumentLayout DocumentLayout => new DevExpress.XtraRichEdit.API.Layout.DocumentLayout(Document);
+        public RichEditAppearance Appearance { get; } = new RichEditAppearance();
+        public RichEditView ActiveView { get; } = new PageBasedRichEditView();
+        public DevExpress.Office.DocumentUnit Unit { get { return Document.Unit; } set { Document.Unit = value; } }
+
+        public float DpiX
+        {
+            get { using (var graphics = CreateGraphics()) return graphics.DpiX; }
+        }
+
+        public float DpiY
+        {
+            get { using (var graphics = CreateGraphics()) return graphics.DpiY; }
+        }
+
+        /// <summary>The document position under a point given in document units (1/300 inch).</summary>
+        public DocumentPosition GetPositionFromPoint(System.Drawing.Point _point)
+        {
+            var pixels = new System.Drawing.Point((int)(_point.X * DpiX / 300f), (int)(_point.Y * DpiY / 300f));
+            return Document.CreatePosition(GetCharIndexFromPosition(pixels));
+        }
+
+        /// <summary>The bounds, in document units, of the character at a position.</summary>
+        public System.Drawing.Rectangle GetBoundsFromPosition(DocumentPosition _position)
+        {
+            var pixel = GetPositionFromCharIndex(_position.ToInt());
+            int height = Font.Height;
+            return new System.Drawing.Rectangle((int)(pixel.X * 300f / DpiX), (int)(pixel.Y * 300f / DpiY), (int)(2 * 300f / DpiX), (int)(height * 300f / DpiY));
+        }
 
         public string RtfText
         {
@@ -248,6 +291,12 @@ namespace DevExpress.XtraRichEdit
         public void CreateNewDocument()
         {
             m_Server.CreateNewDocument();
+        }
+
+        public bool CreateNewDocument(bool _raiseDocumentClosing)
+        {
+            m_Server.CreateNewDocument();
+            return true;
         }
 
         public bool LoadDocument(string _path)

@@ -8,6 +8,14 @@ namespace DevExpress.XtraSpellChecker
 {
     public enum SpellCheckMode { OnDemand, AsYouType }
 
+    public enum SpellingFormType { Word, Outlook, Regular }
+
+    public class CheckAsYouTypeOptions
+    {
+        public int SuggestionCount { get; set; } = 5;
+        public bool ShowSpellCheckForm { get; set; } = true;
+    }
+
     public class SpellCheckerDictionaryBase
     {
         public string DictionaryPath { get; set; }
@@ -39,6 +47,8 @@ namespace DevExpress.XtraSpellChecker
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
         public SpellCheckMode SpellCheckMode { get; set; }
         public object ParentContainer { get; set; }
+        public SpellingFormType SpellingFormType { get; set; }
+        public CheckAsYouTypeOptions CheckAsYouTypeOptions { get; } = new CheckAsYouTypeOptions();
 
         public void Check(Control _control)
         {

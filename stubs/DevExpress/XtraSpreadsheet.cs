@@ -6,7 +6,7 @@ using DevExpress.Spreadsheet;
 
 namespace DevExpress.XtraSpreadsheet
 {
-    public class SpreadsheetControl : DataGridView
+    public class SpreadsheetControl : DataGridView, DevExpress.XtraPrinting.IPrintable
     {
         private Workbook m_Document = new Workbook();
 
@@ -24,6 +24,18 @@ namespace DevExpress.XtraSpreadsheet
         }
 
         public bool Modified { get { return m_Document.Modified; } set { m_Document.Modified = value; } }
+        public DevExpress.Office.DocumentUnit Unit { get { return m_Document.Unit; } set { m_Document.Unit = value; } }
+        public Cell SelectedCell => CurrentCell != null && ActiveWorksheet != null ? ActiveWorksheet.Cells[CurrentCell.RowIndex, CurrentCell.ColumnIndex] : ActiveWorksheet?.Cells[0, 0];
+
+        public float DpiX
+        {
+            get { using (var graphics = CreateGraphics()) return graphics.DpiX; }
+        }
+
+        public float DpiY
+        {
+            get { using (var graphics = CreateGraphics()) return graphics.DpiY; }
+        }
         public XtraEditors.LookAndFeelSettings LookAndFeel { get; } = new XtraEditors.LookAndFeelSettings();
         public object MenuManager { get; set; }
 

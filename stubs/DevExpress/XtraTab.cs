@@ -17,6 +17,7 @@ namespace DevExpress.XtraTab
         }
 
         public bool PageVisible { get; set; } = true;
+        public DevExpress.XtraEditors.BaseButtonImageOptions ImageOptions { get; } = new DevExpress.XtraEditors.BaseButtonImageOptions();
         public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
     }
 
@@ -51,6 +52,12 @@ namespace DevExpress.XtraTab
         }
 
         public DefaultBoolean ShowTabHeader { get; set; }
+
+        public DefaultBoolean MultiLine
+        {
+            get { return Multiline ? DefaultBoolean.True : DefaultBoolean.False; }
+            set { Multiline = value == DefaultBoolean.True; }
+        }
 
         public event TabPageChangedEventHandler SelectedPageChanged;
 

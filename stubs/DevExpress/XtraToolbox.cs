@@ -48,7 +48,8 @@ namespace DevExpress.XtraToolbox
         public bool ShowMenuButton { get; set; } = true;
         public bool ShowToolboxCaption { get; set; }
         public string MenuButtonCaption { get; set; }
-        public int MenuButtonViewMode { get; set; }
+        public ToolboxItemViewModeEx MenuButtonViewMode { get; set; }
+        public bool ShowSearchPanel { get; set; }
         public Size ItemImageSize { get; set; }
     }
 
@@ -57,9 +58,20 @@ namespace DevExpress.XtraToolbox
         public bool AllowMinimizing { get; set; } = true;
     }
 
+    public class ToolboxItemInfo
+    {
+        internal ToolboxItemInfo(ToolboxItem _item)
+        {
+            Item = _item;
+        }
+
+        public ToolboxItem Item { get; }
+    }
+
     public class ToolboxHitInfo
     {
         public ToolboxHitTest HitTest { get; set; }
+        public ToolboxItemInfo ItemInfo { get; set; }
 
     }
 
@@ -72,6 +84,7 @@ namespace DevExpress.XtraToolbox
 
         public List<ToolboxItem> Items { get; }
         public bool Cancel { get; set; }
+        public bool Handled { get; set; }
     }
 
     public delegate void ToolboxDragItemStartEventHandler(object sender, ToolboxDragItemStartEventArgs e);
@@ -115,6 +128,9 @@ namespace DevExpress.XtraToolbox
         public ToolboxOptionsView OptionsView { get; } = new ToolboxOptionsView();
         public ToolboxOptionsMinimizing OptionsMinimizing { get; } = new ToolboxOptionsMinimizing();
         public string Caption { get; set; }
+        public string ToolTip { get; set; }
+        public string ToolTipTitle { get; set; }
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public int SelectedGroupIndex { get { return Groups.IndexOf(SelectedGroup); } set { SelectedGroup = value >= 0 && value < Groups.Count ? Groups[value] : null; } }
 
         public ToolboxGroup SelectedGroup
@@ -138,7 +154,7 @@ namespace DevExpress.XtraToolbox
         public ToolboxHitInfo CalcHitInfo(Point _point)
         {
             int index = IndexFromPoint(_point);
-            return new ToolboxHitInfo { HitTest = index >= 0 ? ToolboxHitTest.Item : ToolboxHitTest.None };
+            return new ToolboxHitInfo { HitTest = index >= 0 ? ToolboxHitTest.Item : ToolboxHitTest.None, ItemInfo = index >= 0 ? new ToolboxItemInfo((ToolboxItem)Items[index]) : null };
         }
 
         protected override void OnCreateControl()

@@ -286,6 +286,7 @@ namespace DevExpress.XtraTreeList
         public string KeyFieldName { get; set; }
         public string ParentFieldName { get; set; }
         public object DataSource { get; set; }
+        public Rectangle CustomizationFormBounds { get; set; }
 
         public TreeListNode FocusedNode
         {

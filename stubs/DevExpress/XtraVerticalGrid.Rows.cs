@@ -29,14 +29,14 @@ namespace DevExpress.XtraVerticalGrid.Rows
         {
             get
             {
-                var grid = Row.Grid;
+                var grid = Row.OwnerGrid;
                 if (grid != null && !string.IsNullOrEmpty(FieldName) && grid.HasRecord)
                     return grid.GetCellValue(Row, grid.FocusedRecord);
                 return m_Value;
             }
             set
             {
-                var grid = Row.Grid;
+                var grid = Row.OwnerGrid;
                 if (grid != null && !string.IsNullOrEmpty(FieldName) && grid.HasRecord)
                     grid.SetCellValue(Row, grid.FocusedRecord, value);
                 else
@@ -49,6 +49,11 @@ namespace DevExpress.XtraVerticalGrid.Rows
         {
             return RowEdit != null ? RowEdit.GetDisplayText(Value) : Format.GetDisplayText(Value);
         }
+    }
+
+    public class RowHeaderInfo
+    {
+        public AppearanceObject Style { get; } = new AppearanceObject();
     }
 
     public class BaseRow
@@ -68,11 +73,14 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public RowProperties Properties { get; }
         public VGridRows ChildRows { get; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public RowHeaderInfo HeaderInfo { get; } = new RowHeaderInfo();
         public BaseRow ParentRow { get; internal set; }
-        public VGridControlBase Grid { get; internal set; }
+        internal VGridControlBase OwnerGrid { get; set; }
+        public VGridControl Grid => OwnerGrid as VGridControl;
         public bool HasChildren => ChildRows.Count > 0;
 
-        public int Index => ParentRow != null ? ParentRow.ChildRows.IndexOf(this) : Grid?.Rows.IndexOf(this) ?? -1;
+        public int Index => ParentRow != null ? ParentRow.ChildRows.IndexOf(this) : OwnerGrid?.Rows.IndexOf(this) ?? -1;
     }
 
     public class EditorRow : BaseRow
@@ -177,11 +185,11 @@ namespace DevExpress.XtraVerticalGrid.Rows
             return null;
         }
 
-        private VGridControlBase OwnerGrid => m_Parent != null ? m_Parent.Grid : Grid;
+        private VGridControlBase OwnerGrid => m_Parent != null ? m_Parent.OwnerGrid : Grid;
 
         private void Attach(BaseRow _row, VGridControlBase _grid)
         {
-            _row.Grid = _grid;
+            _row.OwnerGrid = _grid;
             foreach (BaseRow child in _row.ChildRows)
                 Attach(child, _grid);
         }
