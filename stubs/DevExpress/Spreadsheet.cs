@@ -552,7 +552,7 @@ namespace DevExpress.Spreadsheet
             }
         }
 
-        public void ChangeImage(Image _image)
+        public void ChangeImage(Image _image, ImageReplacementMode _mode)
         {
             Image = _image;
         }
@@ -576,6 +576,12 @@ namespace DevExpress.Spreadsheet
     public class PictureCollection : IEnumerable<Picture>
     {
         private readonly List<Picture> m_Items = new List<Picture>();
+        private readonly Worksheet m_Sheet;
+
+        internal PictureCollection(Worksheet _sheet)
+        {
+            m_Sheet = _sheet;
+        }
 
         public int Count => m_Items.Count;
         public Picture this[int _index] => m_Items[_index];
@@ -590,6 +596,14 @@ namespace DevExpress.Spreadsheet
         public Picture AddPicture(string _path, Cell _topLeft)
         {
             return AddPicture(Image.FromFile(_path), _topLeft);
+        }
+
+        /// <summary>Adds a picture at a point of the sheet (in the workbook's units), anchored to the first cell.</summary>
+        public Picture AddPicture(Image _image, float _left, float _top)
+        {
+            var picture = new Picture(_image, m_Sheet.Cells[0, 0]) { Left = _left, Top = _top };
+            m_Items.Add(picture);
+            return picture;
         }
 
         public void Remove(Picture _picture)
@@ -674,13 +688,14 @@ namespace DevExpress.Spreadsheet
             Columns = new ColumnCollection(this);
             Rows = new RowCollection(this);
             DefinedNames = new DefinedNameCollection(_workbook, this);
+            Pictures = new PictureCollection(this);
         }
 
         public CellCollection Cells { get; }
         public ColumnCollection Columns { get; }
         public RowCollection Rows { get; }
         public DefinedNameCollection DefinedNames { get; }
-        public PictureCollection Pictures { get; } = new PictureCollection();
+        public PictureCollection Pictures { get; }
         public CommentCollection Comments { get; } = new CommentCollection();
         public IEnumerable<Picture> Shapes => Pictures;
         internal List<CellRange> MergedRanges { get; } = new List<CellRange>();

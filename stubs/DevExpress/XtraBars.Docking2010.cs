@@ -128,7 +128,7 @@ namespace DevExpress.XtraBars.Docking2010
         public ContentAlignment ContentAlignment { get; set; }
         public WindowsUIButtonAppearances AppearanceButton { get; } = new WindowsUIButtonAppearances();
         public bool AllowGlyphSkinning { get; set; }
-        public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }
+        public bool AllowHtmlDraw { get; set; }
 
         public Orientation Orientation
         {

@@ -38,7 +38,7 @@ namespace DevExpress.XtraBars
         public Size SvgImageSize { get; set; }
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
     }
 
     public class ItemClickEventArgs : EventArgs

@@ -91,6 +91,9 @@ namespace DevExpress.XtraCharts
 
     public class Diagram3D : Diagram
     {
+        public int RotationAngleX { get; set; }
+        public int RotationAngleY { get; set; }
+        public int RotationAngleZ { get; set; }
     }
 
     public class SimpleDiagram3D : Diagram3D

@@ -822,6 +822,11 @@ namespace DevExpress.XtraEditors
             return m_List.Items.Add(_value);
         }
 
+        public int Add(object _value, bool _isChecked)
+        {
+            return m_List.Items.Add(_value, _isChecked);
+        }
+
         public void Clear()
         {
             m_List.Items.Clear();

@@ -285,6 +285,10 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl?.Focus();
         }
 
+        public void CreateDocument()
+        {
+        }
+
         public void SaveLayoutToStream(Stream _stream, OptionsLayoutBase _options)
         {
             SaveLayoutToStream(_stream);

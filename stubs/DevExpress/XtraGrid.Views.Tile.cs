@@ -8,6 +8,7 @@ namespace DevExpress.XtraGrid.Views.Tile
     public class TileViewOptionsTiles
     {
         public Size ItemSize { get; set; }
+        public int ColumnCount { get; set; }
         public DevExpress.XtraEditors.TileItemBorderVisibility ItemBorderVisibility { get; set; }
         public DevExpress.Utils.HorzAlignment HorizontalContentAlignment { get; set; }
     }

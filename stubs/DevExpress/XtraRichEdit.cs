@@ -193,6 +193,14 @@ namespace DevExpress.XtraRichEdit
         {
         }
 
+        public void ExportToPdf(string _path, DevExpress.XtraPrinting.PdfExportOptions _options)
+        {
+        }
+
+        public void ExportToPdf(Stream _stream, DevExpress.XtraPrinting.PdfExportOptions _options)
+        {
+        }
+
         public virtual void Dispose()
         {
         }
@@ -220,6 +228,12 @@ namespace DevExpress.XtraRichEdit
         public object MenuManager { get; set; }
         public DevExpress.XtraRichEdit.API.Layout.DocumentLayout DocumentLayout => new DevExpress.XtraRichEdit.API.Layout.DocumentLayout(Document);
         public RichEditAppearance Appearance { get; } = new RichEditAppearance();
+
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Simple; }
+            set { base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
         public RichEditView ActiveView { get; } = new PageBasedRichEditView();
         public DevExpress.Office.DocumentUnit Unit { get { return Document.Unit; } set { Document.Unit = value; } }
 
@@ -327,6 +341,16 @@ namespace DevExpress.XtraRichEdit
         public void ExportToPdf(string _path)
         {
             m_Server.ExportToPdf(_path);
+        }
+
+        public void ExportToPdf(string _path, DevExpress.XtraPrinting.PdfExportOptions _options)
+        {
+            m_Server.ExportToPdf(_path, _options);
+        }
+
+        public void ExportToPdf(Stream _stream, DevExpress.XtraPrinting.PdfExportOptions _options)
+        {
+            m_Server.ExportToPdf(_stream, _options);
         }
 
         public void BeginUpdate()
