@@ -839,6 +839,40 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
+        /// <summary>The view as text: the visible columns' captions, then each row's display texts, separated by tabs.</summary>
+        internal List<string> TextLines()
+        {
+            var visible = Columns.VisibleColumns;
+            var lines = new List<string>();
+            if (!string.IsNullOrEmpty(ViewCaption))
+                lines.Add(ViewCaption);
+            lines.Add(string.Join("\t", visible.ConvertAll(c => c.GetCaption())));
+            for (int row = 0; row < RowCount; row++)
+                lines.Add(string.Join("\t", visible.ConvertAll(c => GetRowCellDisplayText(row, c))));
+            return lines;
+        }
+
+        public override void ExportToPdf(string _path)
+        {
+            using (var stream = File.Create(_path))
+                DevExpress.XtraPrinting.PrintText.WritePdf(stream, TextLines(), false);
+        }
+
+        public override void ExportToXls(string _path)
+        {
+            DevExpress.XtraPrinting.PrintText.WriteXlsx(_path, TextLines());
+        }
+
+        public override void ExportToXlsx(string _path)
+        {
+            DevExpress.XtraPrinting.PrintText.WriteXlsx(_path, TextLines());
+        }
+
+        public override void ExportToRtf(string _path)
+        {
+            File.WriteAllText(_path, DevExpress.XtraPrinting.PrintText.ToRtf(TextLines()));
+        }
+
         /// <summary>Writes the visible columns' display texts, one line per row, separated by commas.</summary>
         public override void ExportToCsv(string _path)
         {

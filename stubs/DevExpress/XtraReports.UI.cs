@@ -114,10 +114,17 @@ namespace DevExpress.XtraReports.UI
                 LoadLayout(stream);
         }
 
+        /// <summary>Puts the text of every band's printable components into the printing system.</summary>
         public void CreateDocument()
         {
-            if (PrintingSystem.Pages.Count == 0)
-                PrintingSystem.Pages.Add(new Page());
+            PrintingSystem.ClearContent();
+            foreach (Band band in Bands)
+                foreach (XRControl control in band.Controls)
+                    if (control is PrintableComponentContainer container)
+                        PrintingSystem.AddLines(PrintText.LinesOf(container.PrintableComponent));
+                    else if (control is XRRichText rich)
+                        PrintingSystem.AddLines(XtraRichEdit.RtfText.ToText(rich.Rtf ?? "").Split('\n'));
+            PrintingSystem.Paginate();
         }
 
         public void CreateDocument(bool _buildPagesInBackground)
@@ -127,6 +134,8 @@ namespace DevExpress.XtraReports.UI
 
         public void ExportToPdf(string _path)
         {
+            if (PrintingSystem.Pages.Count == 0)
+                CreateDocument();
             PrintingSystem.ExportToPdf(_path);
         }
 

@@ -187,18 +187,24 @@ namespace DevExpress.XtraRichEdit
 
         public void ExportToPdf(string _path)
         {
+            ExportToPdf(_path, new DevExpress.XtraPrinting.PdfExportOptions());
         }
 
         public void ExportToPdf(Stream _stream)
         {
+            ExportToPdf(_stream, new DevExpress.XtraPrinting.PdfExportOptions());
         }
 
         public void ExportToPdf(string _path, DevExpress.XtraPrinting.PdfExportOptions _options)
         {
+            using (var stream = File.Create(_path))
+                ExportToPdf(stream, _options);
         }
 
+        /// <summary>Writes the document's paragraphs as a PDF.</summary>
         public void ExportToPdf(Stream _stream, DevExpress.XtraPrinting.PdfExportOptions _options)
         {
+            DevExpress.XtraPrinting.PrintText.WritePdf(_stream, Document.Text.Split('\n'), Document.Sections[0].Page.Landscape);
         }
 
         public virtual void Dispose()
