@@ -29,7 +29,6 @@ namespace DevExpress.Spreadsheet
     public class Fill
     {
         public PatternType PatternType { get; set; }
-        public Color BackgroundColor { get; set; }
     }
 
     /// <summary>A cell's value: empty, number, text, date or boolean.</summary>
@@ -565,7 +564,6 @@ namespace DevExpress.Spreadsheet
         public int ZOrderPosition { get; set; }
         public float Rotation { get; set; }
         public string Name { get; set; }
-        public bool LockAspectRatio { get; set; } = true;
 
         public void Delete()
         {
@@ -646,7 +644,6 @@ namespace DevExpress.Spreadsheet
         public PaperKind PaperKind { get; set; } = PaperKind.Letter;
         public PageOrientation Orientation { get; set; }
         public int Zoom { get; set; } = 100;
-        public bool ShowGridlines { get; set; } = true;
     }
 
     public enum PageOrientation { Default, Portrait, Landscape }
@@ -654,10 +651,6 @@ namespace DevExpress.Spreadsheet
     public class WorksheetPrintOptions
     {
         public bool AutoPageBreaks { get; set; } = true;
-        public bool FitToPage { get; set; }
-        public int FitToWidth { get; set; } = 1;
-        public int FitToHeight { get; set; } = 1;
-        public bool PrintGridlines { get; set; }
     }
 
     public class Sheet

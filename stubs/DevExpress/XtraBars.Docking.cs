@@ -14,9 +14,6 @@ namespace DevExpress.XtraBars.Docking
     public class DockPanelOptions
     {
         public bool ShowCloseButton { get; set; } = true;
-        public bool ShowAutoHideButton { get; set; } = true;
-        public bool ShowMaximizeButton { get; set; } = true;
-        public bool AllowFloating { get; set; } = true;
     }
 
     public class ControlContainer : Panel
@@ -34,7 +31,6 @@ namespace DevExpress.XtraBars.Docking
         public Point FloatLocation { get; set; }
         public Size FloatSize { get; set; }
         public int SavedIndex { get; set; }
-        public DockingStyle SavedDock { get; set; }
         public ControlContainer ControlContainer => Controls.Count > 0 ? Controls[0] as ControlContainer : null;
 
         public new DockingStyle Dock

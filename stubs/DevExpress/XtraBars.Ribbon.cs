@@ -38,8 +38,6 @@ namespace DevExpress.XtraBars.Ribbon
         public string Name { get; set; }
         public string Text { get; set; } = "";
         public bool Visible { get; set; } = true;
-        public bool AllowTextClipping { get; set; } = true;
-        public bool ShowCaptionButton { get; set; } = true;
         public object Tag { get; set; }
         public BarItemLinkCollection ItemLinks { get; }
         public RibbonPage Page { get; internal set; }
@@ -189,14 +187,10 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public DefaultBoolean ShowApplicationButton { get; set; }
-        public DefaultBoolean ShowExpandCollapseButton { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; } = true;
         public DefaultBoolean TransparentEditorsMode { get; set; }
         public RibbonEmptyAreaImageOptions EmptyAreaImageOptions { get; } = new RibbonEmptyAreaImageOptions();
         public BarItemLinkCollection QuickToolbarItemLinks => Toolbar.ItemLinks;
-        public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
-        public bool ShowCategoryInCaption { get; set; }
-        public bool ShowSearchItem { get; set; }
         public bool AllowMinimizeRibbon { get; set; } = true;
         public bool Minimized { get; set; }
         public RibbonControlStyle RibbonStyle { get; set; }
@@ -491,7 +485,6 @@ namespace DevExpress.XtraBars.Ribbon
         public bool VisibleInDesignTime { get; set; }
         public List<BackstageViewTabItem> Items { get; } = new List<BackstageViewTabItem>();
         public BackstageViewTabItem SelectedTab { get; set; }
-        public int SelectedTabIndex { get; set; }
     }
 
     public class BackstageViewTabItem : Component

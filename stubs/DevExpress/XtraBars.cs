@@ -37,7 +37,6 @@ namespace DevExpress.XtraBars
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public int LargeImageIndex { get; set; } = -1;
         public DefaultBoolean AllowGlyphSkinning { get; set; }
     }
 
@@ -79,10 +78,8 @@ namespace DevExpress.XtraBars
         public BarManager Manager { get; set; }
         public int Width { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
-        public AppearanceObject ItemAppearance { get; } = new AppearanceObject();
         public bool CausesValidation { get; set; }
         public bool AllowHtmlText { get; set; }
-        public bool AllowRightClickInMenu { get; set; }
 
         public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; Refresh(); } }
         public Image LargeImage { get { return ImageOptions.LargeImage; } set { ImageOptions.LargeImage = value; } }
@@ -131,7 +128,6 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool DropDownEnabled { get; set; } = true;
         public int GroupIndex { get; set; }
         public bool AllowAllUp { get; set; }
 
@@ -179,7 +175,6 @@ namespace DevExpress.XtraBars
         public int GroupIndex { get; set; }
         public bool AllowAllUp { get; set; }
         public CheckBoxVisibility CheckBoxVisibility { get; set; }
-        public CheckStyles CheckStyle { get; set; }
 
         public bool Checked
         {
@@ -207,8 +202,6 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public enum CheckStyles { Standard, Radio }
-
     public class BarToggleSwitchItem : BarCheckItem
     {
     }
@@ -230,7 +223,6 @@ namespace DevExpress.XtraBars
 
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; }
-        public int EditHeight { get; set; }
 
         public object EditValue
         {
@@ -308,7 +300,6 @@ namespace DevExpress.XtraBars
         public BarItem Item { get; }
         public bool BeginGroup { get; set; }
         public string Caption { get { return Item.Caption; } }
-        public BarLinkUserDefines UserDefine { get; set; }
 
         internal void Update()
         {
@@ -471,8 +462,6 @@ namespace DevExpress.XtraBars
         public BarItems Items { get; } = new BarItems();
         public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
         public int MaxItemId { get; set; }
-        public bool AllowCustomization { get; set; }
-        public bool ShowScreenTipsInToolbars { get; set; }
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
 
         public void BeginUpdate()
@@ -597,7 +586,6 @@ namespace DevExpress.XtraBars
         public Ribbon.RibbonControl Ribbon { get; set; }
         public bool ShowCloseButton { get; set; }
         public bool ShowSizeGrip { get; set; }
-        public bool CloseOnOuterMouseClick { get; set; } = true;
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 
         public event EventHandler CloseUp;

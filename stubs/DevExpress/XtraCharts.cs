@@ -48,7 +48,6 @@ namespace DevExpress.XtraCharts
 
     public class SideBySideBarSeriesView : SeriesViewBase
     {
-        public double BarWidth { get; set; } = 0.6;
     }
 
     public class Series

@@ -18,13 +18,10 @@ namespace DevExpress.XtraEditors.Repository
         public object Tag { get; set; }
         public bool ReadOnly { get; set; }
         public bool AutoHeight { get; set; } = true;
-        public bool AllowFocused { get; set; } = true;
         public bool AllowMouseWheel { get; set; } = true;
         public string NullText { get; set; } = "";
         public BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
 
@@ -73,8 +70,6 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean UseAdvancedMode { get; set; }
         public AdvancedModeOptions AdvancedModeOptions { get; } = new AdvancedModeOptions();
         public int MaxLength { get; set; }
-        public char PasswordChar { get; set; }
-        public bool UseSystemPasswordChar { get; set; }
         public CharacterCasing CharacterCasing { get; set; }
 
         public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
@@ -115,14 +110,10 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         public bool PopupSizeable { get; set; }
-        public Size PopupFormSize { get; set; }
-        public Size PopupFormMinSize { get; set; }
-        public bool ShowPopupCloseButton { get; set; }
 
         public event EventHandler Popup;
         public event EventHandler Closed;
         public event QueryResultValueEventHandler QueryResultValue;
-        public event CancelEventHandler QueryPopUp;
     }
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
@@ -133,9 +124,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-        public int DropDownRows { get; set; } = 7;
         public bool Sorted { get; set; }
-        public bool ImmediatePopup { get; set; }
         public bool AutoComplete { get; set; } = true;
 
         public event EventHandler SelectedIndexChanged;
@@ -152,7 +141,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public new ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
 
         public override string GetDisplayText(object _value)
@@ -171,9 +159,8 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
+    public class RepositoryItemCheckedComboBoxEdit : RepositoryItemComboBox
     {
-        public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
         public char SeparatorChar { get; set; } = ',';
         public bool AllowMultiSelect { get; set; } = true;
         public string DisplayMember { get; set; }
@@ -196,7 +183,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
-        public bool TimeEditStyle { get; set; }
         public bool UseMaskAsDisplayFormat { get { return Mask.UseMaskAsDisplayFormat; } set { Mask.UseMaskAsDisplayFormat = value; } }
     }
 
@@ -205,12 +191,10 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1;
-        public bool IsFloatValue { get; set; } = true;
     }
 
     public class RepositoryItemCalcEdit : RepositoryItemPopupBase
     {
-        public int Precision { get; set; } = 6;
     }
 
     public class RepositoryItemColorEdit : RepositoryItemPopupBase
@@ -225,9 +209,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemColorPickEdit : RepositoryItemColorEdit
     {
         public Color AutomaticColor { get; set; }
-        public bool ShowMoreColorsButton { get; set; } = true;
-        public bool ShowWebSafeColors { get; set; }
-        public bool ShowColorDialog { get; set; } = true;
     }
 
     public class ContextButtonImageOptions
@@ -249,9 +230,7 @@ namespace DevExpress.XtraEditors.Repository
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
         public bool ShowMenu { get; set; } = true;
         public ZoomingOperationMode ZoomingOperationMode { get; set; }
-        public bool ShowZoomSubMenu { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
-        public int ZoomPercent { get; set; } = 100;
         public Size SvgImageSize { get; set; }
     }
 
@@ -292,8 +271,6 @@ namespace DevExpress.XtraEditors.Repository
         public string Caption { get; set; } = "";
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
-        public object ValueGrayed { get; set; }
-        public bool AllowGrayed { get; set; }
         public int RadioGroupIndex { get; set; } = -1;
         public bool FullFocusRect { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
@@ -315,7 +292,6 @@ namespace DevExpress.XtraEditors.Repository
     public class CheckEditImageOptions
     {
         public Image ImageChecked { get; set; }
-        public Image ImageUnchecked { get; set; }
         public Size SvgImageSize { get; set; }
     }
 
@@ -323,7 +299,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
         public int Columns { get; set; }
-        public bool EnableFocusRect { get; set; }
 
         public event EventHandler SelectedIndexChanged;
 

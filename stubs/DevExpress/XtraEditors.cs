@@ -53,7 +53,6 @@ namespace DevExpress.XtraEditors
 
         public FormIconOptions IconOptions { get; }
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
-        public bool AllowFormGlass { get; set; }
     }
 
     public class XtraUserControl : UserControl
@@ -67,7 +66,6 @@ namespace DevExpress.XtraEditors
         public ImageAlignToText ImageToTextAlignment { get; set; }
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
-        public int ImageToTextIndent { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
         public int ImageIndex { get; set; } = -1;
         public object ImageList { get; set; }
@@ -80,14 +78,10 @@ namespace DevExpress.XtraEditors
 
         public BaseButtonImageOptions ImageOptions => m_ImageOptions;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
-        public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
         public bool AllowFocus { get; set; } = true;
         public DefaultBoolean AllowHtmlDraw { get; set; }
         public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
-        public bool AutoWidthInLayoutControl { get; set; }
         public BorderStyles ButtonStyle { get; set; }
         public ToolTipController ToolTipController { get; set; }
         public string ToolTip { get; set; }
@@ -146,7 +140,6 @@ namespace DevExpress.XtraEditors
     {
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool DropDownArrowStyle { get; set; }
 
         public event EventHandler ArrowButtonClick;
 
@@ -168,17 +161,12 @@ namespace DevExpress.XtraEditors
         public bool AllowHtmlString { get; set; }
         public BorderStyles BorderStyle { get; set; }
         public BaseButtonImageOptions ImageOptions { get; } = new BaseButtonImageOptions();
-        public LabelLineVisibility LineVisible { get; set; }
         public string ToolTip { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
-        public bool ShowLineShadow { get; set; }
     }
-
-    public enum LabelLineVisibility { Default, False, True }
 
     public class GroupControl : GroupBox
     {
-        public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool ShowCaption { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
@@ -253,11 +241,8 @@ namespace DevExpress.XtraEditors
         }
 
         public bool Collapsed { get; set; }
-        public SplitCollapsePanel CollapsePanel { get; set; }
         public bool IsSplitterFixed { get { return m_Split.IsSplitterFixed; } set { m_Split.IsSplitterFixed = value; } }
     }
-
-    public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
     /// <summary>The text editor: a TextBox whose EditValue is kept apart from its display text.</summary>
     public class TextEdit : TextBox
@@ -847,7 +832,6 @@ namespace DevExpress.XtraEditors
 
         public new CheckedListBoxItemCollection Items { get; }
         public bool HotTrackItems { get; set; }
-        public event Controls.ItemCheckEventHandler ItemChecking;
         public new event Controls.ItemCheckEventHandler ItemCheck;
 
         protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
@@ -990,29 +974,6 @@ namespace DevExpress.XtraEditors
                 SelectedPath = dialog.SelectedPath;
                 return result;
             }
-        }
-    }
-
-    public static class XtraMessageBox
-    {
-        public static DialogResult Show(string _text)
-        {
-            return MessageBox.Show(_text);
-        }
-
-        public static DialogResult Show(string _text, string _caption)
-        {
-            return MessageBox.Show(_text, _caption);
-        }
-
-        public static DialogResult Show(string _text, string _caption, MessageBoxButtons _buttons, MessageBoxIcon _icon)
-        {
-            return MessageBox.Show(_text, _caption, _buttons, _icon);
-        }
-
-        public static DialogResult Show(IWin32Window _owner, string _text, string _caption, MessageBoxButtons _buttons, MessageBoxIcon _icon)
-        {
-            return MessageBox.Show(_owner, _text, _caption, _buttons, _icon);
         }
     }
 

@@ -30,7 +30,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool StoreAllOptions { get; set; }
         public bool StoreVisualOptions { get; set; } = true;
         public bool StoreAppearance { get; set; }
-        public bool StoreDataSettings { get; set; } = true;
         public OptionsLayoutColumns Columns { get; } = new OptionsLayoutColumns();
         public bool AddNewColumns { get { return Columns.AddNewColumns; } set { Columns.AddNewColumns = value; } }
     }
@@ -50,7 +49,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsFilter
     {
-        public bool AllowFilterEditor { get; set; } = true;
         public DevExpress.XtraGrid.Views.Grid.ShowInHeaderSearchResultsMode ShowInHeaderSearchResults { get; set; }
     }
 
@@ -152,8 +150,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn Column { get; set; }
         public object Value1 { get; set; }
         public object Value2 { get; set; }
-        public int ListSourceRowIndex1 { get; set; }
-        public int ListSourceRowIndex2 { get; set; }
         public int Result { get; set; }
         public bool Handled { get; set; }
         public Data.ColumnSortOrder SortOrder { get; set; }
@@ -212,9 +208,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject FooterPanel { get; } = new AppearanceObject();
         public AppearanceObject ViewCaption { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject ItemNormal { get; } = new AppearanceObject();
@@ -429,7 +422,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public bool ActiveFilterEnabled { get; set; } = true;
 
         internal IList DataList
         {
@@ -491,7 +483,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler ColumnChanged;
         public event RowObjectEventHandler RowUpdated;
         public event CancelEventHandler ShowingEditor;
-        public event EventHandler ShownEditor;
         public event EventHandler HiddenEditor;
         public event CustomColumnSortEventHandler CustomColumnSort;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;

@@ -14,13 +14,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowFooter { get; set; }
         public bool ShowIndicator { get; set; } = true;
         public bool ShowViewCaption { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
-        public bool ShowColumnHeaders { get; set; } = true;
         public bool ColumnAutoWidth { get; set; } = true;
         public DefaultBoolean ColumnHeaderAutoHeight { get; set; }
-        public bool RowAutoHeight { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
     }
 
@@ -47,18 +43,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsSelection : ColumnViewOptionsSelection
     {
-        public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
-        public GridMultiSelectMode MultiSelectMode { get; set; }
     }
-
-    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
 
     public class GridOptionsPrint
     {
         public bool AllowMultilineHeaders { get; set; }
-        public bool PrintHeader { get; set; } = true;
-        public bool PrintFooter { get; set; } = true;
         public bool AutoWidth { get; set; } = true;
         public bool UsePrintStyles { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
@@ -68,14 +57,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool AllowFilter { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
     }
 
     public class GridOptionsFind
     {
         public bool AlwaysVisible { get; set; }
-        public bool AllowFindPanel { get; set; } = true;
     }
 
     public class RowClickEventArgs : MouseEventArgs

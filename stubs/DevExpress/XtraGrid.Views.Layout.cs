@@ -11,14 +11,7 @@ namespace DevExpress.XtraGrid.Views.Layout
         public bool ShowCardCaption { get; set; } = true;
         public bool ShowViewCaption { get; set; }
         public bool ShowCardLines { get; set; } = true;
-        public bool ShowHeaderPanel { get; set; } = true;
-        public LayoutViewMode ViewMode { get; set; }
-        public LayoutCardArrangeRule CardArrangeRule { get; set; }
     }
-
-    public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
-
-    public enum LayoutCardArrangeRule { ShowWholeCards, AllowPartialCards }
 
     public class LayoutViewOptionsPrint
     {
@@ -58,7 +51,6 @@ namespace DevExpress.XtraGrid.Views.Layout
         public bool StartNewLine { get; set; }
         public LayoutFieldImageOptions ImageOptions { get; } = new LayoutFieldImageOptions();
 
-        public event DevExpress.XtraLayout.ItemCustomDrawEventHandler CustomDraw;
     }
 
     public class LayoutViewCard
@@ -104,8 +96,6 @@ namespace DevExpress.XtraGrid.Views.Layout
         public LayoutViewCard TemplateCard { get; set; }
         public System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem> HiddenItems { get; } = new System.Collections.Generic.List<DevExpress.XtraLayout.BaseLayoutItem>();
         public Size CardMinSize { get; set; }
-        public int CardHorzInterval { get; set; }
-        public int CardVertInterval { get; set; }
 
         public int VisibleRecordIndex
         {

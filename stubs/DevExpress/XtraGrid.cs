@@ -160,14 +160,11 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public BaseView FocusedView { get { return m_MainView; } set { MainView = value; } }
         public BaseView DefaultView => m_MainView;
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
         public ViewRepositoryCollection Views => ViewCollection;
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public GridControlNavigator EmbeddedNavigator { get; } = new GridControlNavigator();
-        public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
         public object MenuManager { get; set; }
         public LookAndFeelHolder LookAndFeel { get; } = new LookAndFeelHolder();
 

@@ -23,5 +23,4 @@ namespace DevExpress.XtraLayout
         public bool Handled { get; set; }
     }
 
-    public delegate void ItemCustomDrawEventHandler(object sender, ItemCustomDrawEventArgs e);
 }

@@ -11,13 +11,11 @@ namespace DevExpress.XtraPdfViewer
     public class PdfViewer : Control
     {
         public string DocumentFilePath { get; private set; }
-        public PdfNavigationPaneVisibility NavigationPaneVisibility { get; set; }
         public PdfNavigationPanePageVisibility NavigationPanePageVisibility { get; set; }
         public PdfNavigationPaneVisibility NavigationPaneInitialVisibility { get; set; }
         public bool AllowCommentReplies { get; set; } = true;
         public float ZoomFactor { get; set; } = 100;
         public int PageCount { get; private set; }
-        public int CurrentPageNumber { get; set; } = 1;
 
         public void LoadDocument(string _path)
         {

@@ -14,9 +14,7 @@ namespace DevExpress.XtraReports.UI
     public class XRControl : Component
     {
         public string Name { get; set; }
-        public PointF LocationF { get; set; }
         public SizeF SizeF { get; set; }
-        public RectangleF BoundsF { get { return new RectangleF(LocationF, SizeF); } set { LocationF = value.Location; SizeF = value.Size; } }
         public float HeightF { get { return SizeF.Height; } set { SizeF = new SizeF(SizeF.Width, value); } }
         public float WidthF { get { return SizeF.Width; } set { SizeF = new SizeF(value, SizeF.Height); } }
         public List<XRControl> Controls { get; } = new List<XRControl>();
@@ -35,14 +33,11 @@ namespace DevExpress.XtraReports.UI
         public bool Cancel { get; set; }
     }
 
-    public delegate void PrintOnPageEventHandler(object sender, PrintOnPageEventArgs e);
-
     public class XRRichText : XRControl
     {
         public string Rtf { get; set; }
         public string Text { get; set; }
 
-        public event PrintOnPageEventHandler PrintOnPage;
     }
 
     public class Band : XRControl

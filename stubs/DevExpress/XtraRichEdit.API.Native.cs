@@ -97,7 +97,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public DocumentRange CodeRange { get; }
         public DocumentRange ResultRange { get; }
         public DocumentRange Range => Document.CreateRange(CodeRange.Start, ResultRange.End.Offset - CodeRange.Start.Offset);
-        public bool Locked { get; set; }
         public bool ShowCodes { get; set; }
 
         public void Update()
@@ -745,7 +744,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal Document Document { get; }
         public SectionMargins Margins { get; } = new SectionMargins();
         public SectionPage Page { get; } = new SectionPage();
-        public bool DifferentFirstPage { get; set; }
         public int StartPageNumber { get; set; } = 1;
 
         public bool HasHeader(HeaderFooterType _type)

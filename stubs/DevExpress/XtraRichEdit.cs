@@ -30,7 +30,6 @@ namespace DevExpress.XtraRichEdit
         public ArgumentCollection Arguments { get; }
         public object Value { get; set; }
         public bool Handled { get; set; }
-        public bool KeepLastParagraph { get; set; }
     }
 
     public class Argument
@@ -70,7 +69,6 @@ namespace DevExpress.XtraRichEdit
     public class FieldOptions
     {
         public bool UpdateDocVariablesBeforePrint { get; set; } = true;
-        public bool UpdateFieldsOnPaste { get; set; } = true;
     }
 
     public class SpellCheckerOptions

@@ -13,7 +13,6 @@ namespace DevExpress.XtraSpellChecker
     public class CheckAsYouTypeOptions
     {
         public int SuggestionCount { get; set; } = 5;
-        public bool ShowSpellCheckForm { get; set; } = true;
     }
 
     public class SpellCheckerDictionaryBase
@@ -46,7 +45,6 @@ namespace DevExpress.XtraSpellChecker
         public List<SpellCheckerDictionaryBase> Dictionaries { get; } = new List<SpellCheckerDictionaryBase>();
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
         public SpellCheckMode SpellCheckMode { get; set; }
-        public object ParentContainer { get; set; }
         public SpellingFormType SpellingFormType { get; set; }
         public CheckAsYouTypeOptions CheckAsYouTypeOptions { get; } = new CheckAsYouTypeOptions();
 

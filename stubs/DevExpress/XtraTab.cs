@@ -18,7 +18,6 @@ namespace DevExpress.XtraTab
 
         public bool PageVisible { get; set; } = true;
         public DevExpress.XtraEditors.BaseButtonImageOptions ImageOptions { get; } = new DevExpress.XtraEditors.BaseButtonImageOptions();
-        public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
     }
 
     public class TabPageChangedEventArgs : EventArgs
@@ -51,7 +50,6 @@ namespace DevExpress.XtraTab
             set { SelectedIndex = value; }
         }
 
-        public DefaultBoolean ShowTabHeader { get; set; }
 
         public DefaultBoolean MultiLine
         {

@@ -43,10 +43,8 @@ namespace DevExpress.XtraToolbox
 
     public class ToolboxOptionsView
     {
-        public ToolboxItemViewModeEx ItemViewMode { get; set; }
         public DevExpress.XtraBars.Navigation.ScrollBarMode ScrollBarMode { get; set; }
         public bool ShowMenuButton { get; set; } = true;
-        public bool ShowToolboxCaption { get; set; }
         public string MenuButtonCaption { get; set; }
         public ToolboxItemViewModeEx MenuButtonViewMode { get; set; }
         public bool ShowSearchPanel { get; set; }

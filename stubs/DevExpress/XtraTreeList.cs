@@ -24,10 +24,7 @@ namespace DevExpress.XtraTreeList
     {
         public bool ShowIndicator { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
         public bool ShowFirstLines { get; set; } = true;
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowCheckBoxes { get; set; }
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public TreeListBestFitMode BestFitMode { get; set; }
     }
@@ -36,7 +33,6 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListEditingMode EditingMode { get; set; }
         public bool Editable { get; set; } = true;
-        public bool AllowRecursiveNodeChecking { get; set; }
     }
 
     public class TreeListOptionsFind
@@ -279,12 +275,9 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsCustomization OptionsCustomization { get; } = new TreeListOptionsCustomization();
         public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
         public object SelectImageList { get; set; }
-        public object StateImageList { get; set; }
         public TreeListViewStyle ViewStyle { get; set; }
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public object MenuManager { get; set; }
-        public string KeyFieldName { get; set; }
-        public string ParentFieldName { get; set; }
         public object DataSource { get; set; }
         public Rectangle CustomizationFormBounds { get; set; }
 
