@@ -83,20 +83,24 @@ namespace DevExpress.XtraRichEdit.API.Native
         public Color? BackColor { get; set; }
     }
 
-    /// <summary>A field: its code and its result, both held in the document's text.</summary>
+    /// <summary>A field: its result is a range of the document's text; its code is kept in a piece of its own, as the document hides it.</summary>
     public class Field
     {
-        internal Field(SubDocument _document, DocumentRange _codeRange, DocumentRange _resultRange)
+        private readonly SubDocument m_Code;
+
+        internal Field(SubDocument _document, string _code, DocumentRange _resultRange)
         {
             Document = _document;
-            CodeRange = _codeRange;
+            m_Code = new SubDocument(_document.Owner);
+            m_Code.AppendText(_code);
             ResultRange = _resultRange;
         }
 
         internal SubDocument Document { get; }
-        public DocumentRange CodeRange { get; }
+        internal string Code => m_Code.Text;
+        public DocumentRange CodeRange => m_Code.Range;
         public DocumentRange ResultRange { get; }
-        public DocumentRange Range => Document.CreateRange(CodeRange.Start, ResultRange.End.Offset - CodeRange.Start.Offset);
+        public DocumentRange Range => ResultRange;
         public bool ShowCodes { get; set; }
 
         public void Update()
@@ -104,10 +108,9 @@ namespace DevExpress.XtraRichEdit.API.Native
             Document.UpdateField(this);
         }
 
-        /// <summary>Replaces the field by its result text.</summary>
+        /// <summary>Leaves the field's result as plain text.</summary>
         public void Unlink()
         {
-            Document.Delete(CodeRange);
             Document.RemoveField(this);
         }
     }
@@ -579,13 +582,15 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public string GetText(DocumentRange _range)
         {
+            if (_range.Start.Document != this)
+                return _range.Start.Document.GetText(_range);
             int start = Math.Min(_range.Start.Offset, m_Text.Length);
             return m_Text.ToString(start, Math.Max(0, Math.Min(_range.End.Offset, m_Text.Length) - start));
         }
 
         public string GetRtfText(DocumentRange _range)
         {
-            return RtfText.FromText(GetText(_range));
+            return RtfText.FromDocument(this, _range);
         }
 
         public DocumentRange InsertText(DocumentPosition _position, string _text)
@@ -625,9 +630,20 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
 
 
+        /// <summary>Inserts RTF's text with its fields.</summary>
         public DocumentRange InsertRtfText(DocumentPosition _position, string _rtf)
         {
-            return InsertText(_position, RtfText.ToText(_rtf));
+            return InsertContent(_position.Offset, RtfText.Parse(_rtf));
+        }
+
+        internal DocumentRange InsertContent(int _offset, ParsedText _content)
+        {
+            var range = InsertText(CreatePosition(_offset), _content.Text);
+            int start = range.Start.Offset;
+            foreach (var field in _content.Fields)
+                Fields.Items.Add(new Field(this, field.Code, CreateRange(start + field.Start, field.Length)));
+            Fields.Items.Sort((a, b) => a.ResultRange.Start.Offset.CompareTo(b.ResultRange.Start.Offset));
+            return range;
         }
 
         public DocumentRange AppendRtfText(string _rtf)
@@ -665,9 +681,7 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal Field CreateField(int _offset, string _code)
         {
-            var code = InsertText(CreatePosition(_offset), _code);
-            var result = CreateRange(code.End.Offset, 0);
-            var field = new Field(this, code, result);
+            var field = new Field(this, _code, CreateRange(_offset, 0));
             Fields.Items.Add(field);
             return field;
         }
@@ -686,8 +700,9 @@ namespace DevExpress.XtraRichEdit.API.Native
                 return;
             string rest = parts.Length > 1 ? parts[1].Trim() : "";
             string name = rest.StartsWith("\"") ? rest.Substring(1, Math.Max(0, rest.IndexOf('"', 1) - 1)) : rest.Split(' ')[0];
-            object value = Owner?.CalculateVariable(name, rest.Substring(Math.Min(rest.Length, name.Length + (rest.StartsWith("\"") ? 2 : 0))).Trim());
-            Replace(_field.ResultRange, value?.ToString() ?? "");
+            object value = null;
+            if (Owner != null && Owner.CalculateVariable(name, rest.Substring(Math.Min(rest.Length, name.Length + (rest.StartsWith("\"") ? 2 : 0))).Trim(), out value))
+                Replace(_field.ResultRange, value?.ToString() ?? "");
         }
 
         public void BeginUpdate()
@@ -709,7 +724,7 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal void Clear()
         {
-            m_Text.Clear();
+            Delete(Range);
             Fields.Items.Clear();
             Images.Items.Clear();
         }
@@ -845,11 +860,18 @@ namespace DevExpress.XtraRichEdit.API.Native
             ContentChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        internal object CalculateVariable(string _name, string _arguments)
+        /// <summary>A variable's value from the CalculateDocumentVariable event, else from the document's variables; false when neither has it.</summary>
+        internal bool CalculateVariable(string _name, string _arguments, out object _value)
         {
             var e = new CalculateDocumentVariableEventArgs(_name, _arguments);
             Server?.RaiseCalculateDocumentVariable(e);
-            return e.Handled ? e.Value : Variables[_name];
+            if (e.Handled)
+            {
+                _value = e.Value;
+                return true;
+            }
+            _value = Variables[_name];
+            return _value != null;
         }
 
         public void LoadDocument(string _path)
@@ -867,15 +889,15 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             Clear();
             Variables.Clear();
-            string text;
+            ParsedText content;
             if (_format == DocumentFormat.OpenXml)
-                text = OpenXmlText.Read(_stream, Variables);
+                content = OpenXmlText.Read(_stream, Variables);
             else
             {
-                string content = new StreamReader(_stream).ReadToEnd();
-                text = _format == DocumentFormat.Rtf || content.StartsWith("{\\rtf") ? RtfText.ToText(content) : content;
+                string text = new StreamReader(_stream).ReadToEnd();
+                content = _format == DocumentFormat.Rtf || text.StartsWith("{\\rtf") ? RtfText.Parse(text) : new ParsedText(text.Replace("\r\n", "\n"));
             }
-            InsertText(Range.Start, text.Replace("\r\n", "\n"));
+            InsertContent(0, content);
         }
 
         public void SaveDocument(string _path, DocumentFormat _format)
@@ -888,11 +910,11 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             if (_format == DocumentFormat.OpenXml)
             {
-                OpenXmlText.Write(_stream, Text, Variables);
+                OpenXmlText.Write(_stream, this, Variables);
                 return;
             }
             var writer = new StreamWriter(_stream);
-            writer.Write(_format == DocumentFormat.Rtf ? RtfText.FromText(Text) : Text);
+            writer.Write(_format == DocumentFormat.Rtf ? RtfText.FromDocument(this, Range) : Text);
             writer.Flush();
         }
 

@@ -139,8 +139,11 @@ namespace DevExpress.XtraRichEdit
 
         public string RtfText
         {
-            get { return global::DevExpress.XtraRichEdit.RtfText.FromText(Document.Text); }
-            set { Document.Text = global::DevExpress.XtraRichEdit.RtfText.ToText(value ?? ""); }
+            get { return global::DevExpress.XtraRichEdit.RtfText.FromDocument(Document, Document.Range); }
+            set
+            {
+                Document.LoadDocument(new MemoryStream(Encoding.UTF8.GetBytes(value ?? "")), DocumentFormat.Rtf);
+            }
         }
 
         public event CalculateDocumentVariableEventHandler CalculateDocumentVariable;
@@ -367,70 +370,153 @@ namespace DevExpress.XtraRichEdit
         }
     }
 
-    /// <summary>Plain RTF: paragraphs written with escapes; read back by dropping control groups and words.</summary>
+    /// <summary>Text with the fields that live in it: each field's code and its result's place in the text.</summary>
+    internal class ParsedText
+    {
+        internal class FieldPart
+        {
+            public string Code;
+            public int Start;
+            public int Length;
+        }
+
+        public ParsedText(string _text)
+        {
+            Text = _text ?? "";
+        }
+
+        public string Text { get; set; }
+        public List<FieldPart> Fields { get; } = new List<FieldPart>();
+    }
+
+    /// <summary>Plain RTF: paragraphs and fields ({\field{\*\fldinst code}{\fldrslt result}}) written with escapes; read back by dropping the other control groups and words.</summary>
     internal static class RtfText
     {
         public static string FromText(string _text)
         {
-            var rtf = new StringBuilder("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Calibri;}}\\f0\\fs22 ");
-            foreach (char c in _text ?? "")
-            {
-                if (c == '\\' || c == '{' || c == '}')
-                    rtf.Append('\\').Append(c);
-                else if (c == '\n')
-                    rtf.Append("\\par\r\n");
-                else if (c == '\t')
-                    rtf.Append("\\tab ");
-                else if (c > 127)
-                    rtf.Append("\\u").Append((int)(short)c).Append('?');
-                else if (c != '\r')
-                    rtf.Append(c);
-            }
-            return rtf.Append('}').ToString();
+            return FromContent(new ParsedText(_text));
         }
 
         public static string ToText(string _rtf)
         {
+            return Parse(_rtf).Text;
+        }
+
+        public static string FromDocument(SubDocument _document, DocumentRange _range)
+        {
+            int start = _range.Start.Offset;
+            var content = new ParsedText(_document.GetText(_range));
+            foreach (Field field in _document.Fields)
+                if (field.ResultRange.Start.Offset >= start && field.ResultRange.End.Offset <= _range.End.Offset)
+                    content.Fields.Add(new ParsedText.FieldPart { Code = field.Code, Start = field.ResultRange.Start.Offset - start, Length = field.ResultRange.Length });
+            return FromContent(content);
+        }
+
+        private static string FromContent(ParsedText _content)
+        {
+            var rtf = new StringBuilder("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Calibri;}}\\f0\\fs22 ");
+            string text = _content.Text;
+            int at = 0;
+            foreach (var field in _content.Fields)
+            {
+                Escape(rtf, text, at, field.Start);
+                rtf.Append("{\\field{\\*\\fldinst ");
+                Escape(rtf, field.Code, 0, field.Code.Length);
+                rtf.Append("}{\\fldrslt ");
+                Escape(rtf, text, field.Start, field.Start + field.Length);
+                rtf.Append("}}");
+                at = field.Start + field.Length;
+            }
+            Escape(rtf, text, at, text.Length);
+            return rtf.Append('}').ToString();
+        }
+
+        private static void Escape(StringBuilder _rtf, string _text, int _from, int _to)
+        {
+            for (int i = _from; i < _to; i++)
+            {
+                char c = _text[i];
+                if (c == '\\' || c == '{' || c == '}')
+                    _rtf.Append('\\').Append(c);
+                else if (c == '\n')
+                    _rtf.Append("\\par\r\n");
+                else if (c == '\t')
+                    _rtf.Append("\\tab ");
+                else if (c > 127)
+                    _rtf.Append("\\u").Append((int)(short)c).Append('?');
+                else if (c != '\r')
+                    _rtf.Append(c);
+            }
+        }
+
+        private class Group
+        {
+            public bool Skip;
+            public StringBuilder Code;
+            public ParsedText.FieldPart Field;
+        }
+
+        public static ParsedText Parse(string _rtf)
+        {
             if (!(_rtf ?? "").TrimStart().StartsWith("{\\rtf"))
-                return _rtf ?? "";
+                return new ParsedText(_rtf);
+            var content = new ParsedText("");
             var text = new StringBuilder();
-            var skip = new Stack<bool>();
-            bool skipping = false;
+            var groups = new Stack<Group>();
+            var group = new Group();
             for (int i = 0; i < _rtf.Length; i++)
             {
                 char c = _rtf[i];
                 if (c == '{')
                 {
-                    skip.Push(skipping);
-                    if (i + 2 < _rtf.Length && _rtf[i + 1] == '\\' && _rtf[i + 2] == '*')
-                        skipping = true;
-                    else if (Regex(_rtf, i + 1, "\\fonttbl") || Regex(_rtf, i + 1, "\\colortbl") || Regex(_rtf, i + 1, "\\stylesheet") || Regex(_rtf, i + 1, "\\info") || Regex(_rtf, i + 1, "\\pict"))
-                        skipping = true;
+                    groups.Push(group);
+                    group = new Group { Skip = group.Skip, Code = group.Code };
+                    if (At(_rtf, i + 1, "\\*\\fldinst"))
+                    {
+                        group.Skip = false;
+                        group.Code = new StringBuilder();
+                        i += "\\*\\fldinst".Length;
+                    }
+                    else if (At(_rtf, i + 1, "\\field"))
+                    {
+                        group.Field = new ParsedText.FieldPart { Start = text.Length };
+                        i += "\\field".Length;
+                    }
+                    else if (At(_rtf, i + 1, "\\*") || At(_rtf, i + 1, "\\fonttbl") || At(_rtf, i + 1, "\\colortbl") || At(_rtf, i + 1, "\\stylesheet") || At(_rtf, i + 1, "\\info") || At(_rtf, i + 1, "\\pict"))
+                        group.Skip = true;
                 }
                 else if (c == '}')
-                    skipping = skip.Count > 0 ? skip.Pop() : false;
+                {
+                    var closed = group;
+                    group = groups.Count > 0 ? groups.Pop() : new Group();
+                    if (closed.Code != null && group.Code == null)
+                        FieldOf(groups, group).Code = closed.Code.ToString().Trim();
+                    if (closed.Field != null)
+                    {
+                        closed.Field.Length = text.Length - closed.Field.Start;
+                        if (closed.Field.Code != null)
+                            content.Fields.Add(closed.Field);
+                    }
+                }
                 else if (c == '\\' && i + 1 < _rtf.Length)
                 {
                     char next = _rtf[i + 1];
                     if (next == '\\' || next == '{' || next == '}')
                     {
-                        if (!skipping)
-                            text.Append(next);
+                        Put(group, text, next);
                         i++;
                     }
                     else if (next == '\'' && i + 3 < _rtf.Length)
                     {
-                        if (!skipping)
-                            text.Append((char)Convert.ToInt32(_rtf.Substring(i + 2, 2), 16));
+                        Put(group, text, (char)Convert.ToInt32(_rtf.Substring(i + 2, 2), 16));
                         i += 3;
                     }
                     else
                     {
-                        int start = i + 1;
-                        int j = start;
+                        int j = i + 1;
                         while (j < _rtf.Length && char.IsLetter(_rtf[j]))
                             j++;
-                        string word = _rtf.Substring(start, j - start);
+                        string word = _rtf.Substring(i + 1, j - i - 1);
                         int numberStart = j;
                         if (j < _rtf.Length && (_rtf[j] == '-' || char.IsDigit(_rtf[j])))
                         {
@@ -441,67 +527,158 @@ namespace DevExpress.XtraRichEdit
                         string number = _rtf.Substring(numberStart, j - numberStart);
                         if (j < _rtf.Length && _rtf[j] == ' ')
                             j++;
-                        if (!skipping)
+                        if (word == "par" || word == "line")
+                            Put(group, text, '\n');
+                        else if (word == "tab")
+                            Put(group, text, '\t');
+                        else if (word == "u" && number.Length > 0)
                         {
-                            if (word == "par" || word == "line")
-                                text.Append('\n');
-                            else if (word == "tab")
-                                text.Append('\t');
-                            else if (word == "u" && number.Length > 0)
-                            {
-                                text.Append((char)(short)int.Parse(number));
-                                if (j < _rtf.Length && _rtf[j] == '?')
-                                    j++;
-                            }
+                            Put(group, text, (char)(short)int.Parse(number));
+                            if (j < _rtf.Length && _rtf[j] == '?')
+                                j++;
                         }
                         i = j - 1;
                     }
                 }
-                else if (!skipping && c != '\r' && c != '\n')
-                    text.Append(c);
+                else if (c != '\r' && c != '\n')
+                    Put(group, text, c);
             }
             string result = text.ToString();
-            return result.EndsWith("\n") ? result.Substring(0, result.Length - 1) : result;
+            if (result.EndsWith("\n"))
+                result = result.Substring(0, result.Length - 1);
+            content.Text = result;
+            content.Fields.Sort((a, b) => a.Start.CompareTo(b.Start));
+            return content;
         }
 
-        private static bool Regex(string _rtf, int _at, string _word)
+        private static ParsedText.FieldPart FieldOf(Stack<Group> _groups, Group _group)
         {
-            return string.CompareOrdinal(_rtf, _at, _word, 0, _word.Length) == 0;
+            if (_group.Field != null)
+                return _group.Field;
+            foreach (Group outer in _groups)
+                if (outer.Field != null)
+                    return outer.Field;
+            return new ParsedText.FieldPart();
+        }
+
+        private static void Put(Group _group, StringBuilder _text, char _c)
+        {
+            if (_group.Code != null)
+                _group.Code.Append(_c);
+            else if (!_group.Skip)
+                _text.Append(_c);
+        }
+
+        private static bool At(string _rtf, int _at, string _word)
+        {
+            return string.CompareOrdinal(_rtf, _at, _word, 0, _word.Length) == 0 && (_at + _word.Length >= _rtf.Length || !char.IsLetter(_rtf[_at + _word.Length]));
         }
     }
 
-    /// <summary>DOCX through the Open XML SDK: one paragraph per line of text; document variables in the settings part.</summary>
+    /// <summary>DOCX through the Open XML SDK: one paragraph per line of text, fields as field characters with their code; document variables in the settings part.</summary>
     internal static class OpenXmlText
     {
-        public static string Read(Stream _stream, DocumentVariableCollection _variables)
+        public static ParsedText Read(Stream _stream, DocumentVariableCollection _variables)
         {
             var copy = new MemoryStream();
             _stream.CopyTo(copy);
             copy.Position = 0;
+            var content = new ParsedText("");
+            var text = new StringBuilder();
             using (var document = global::DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(copy, false))
             {
-                var lines = new List<string>();
                 var body = document.MainDocumentPart?.Document?.Body;
                 if (body != null)
                     foreach (var paragraph in body.Elements<global::DocumentFormat.OpenXml.Wordprocessing.Paragraph>())
-                        lines.Add(paragraph.InnerText);
+                    {
+                        if (text.Length > 0 || content.Fields.Count > 0)
+                            text.Append('\n');
+                        ParsedText.FieldPart field = null;
+                        bool inCode = false;
+                        foreach (var element in paragraph.Descendants())
+                        {
+                            if (element is global::DocumentFormat.OpenXml.Wordprocessing.SimpleField simple)
+                            {
+                                var part = new ParsedText.FieldPart { Code = simple.Instruction?.Value?.Trim() ?? "", Start = text.Length };
+                                text.Append(simple.InnerText);
+                                part.Length = text.Length - part.Start;
+                                content.Fields.Add(part);
+                            }
+                            else if (element is global::DocumentFormat.OpenXml.Wordprocessing.FieldChar fieldChar)
+                            {
+                                var kind = fieldChar.FieldCharType?.Value;
+                                if (kind == global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.Begin)
+                                {
+                                    field = new ParsedText.FieldPart { Code = "" };
+                                    inCode = true;
+                                }
+                                else if (kind == global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.Separate && field != null)
+                                {
+                                    inCode = false;
+                                    field.Start = text.Length;
+                                }
+                                else if (kind == global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.End && field != null)
+                                {
+                                    if (inCode)
+                                        field.Start = text.Length;
+                                    field.Length = text.Length - field.Start;
+                                    field.Code = field.Code.Trim();
+                                    content.Fields.Add(field);
+                                    field = null;
+                                    inCode = false;
+                                }
+                            }
+                            else if (element is global::DocumentFormat.OpenXml.Wordprocessing.FieldCode code && field != null)
+                                field.Code += code.Text;
+                            else if (element is global::DocumentFormat.OpenXml.Wordprocessing.Text run && !inCode && !(run.Ancestors<global::DocumentFormat.OpenXml.Wordprocessing.SimpleField>().GetEnumerator().MoveNext()))
+                                text.Append(run.Text);
+                            else if (element is global::DocumentFormat.OpenXml.Wordprocessing.TabChar && !inCode)
+                                text.Append('\t');
+                        }
+                    }
                 var settings = document.MainDocumentPart?.DocumentSettingsPart?.Settings;
                 if (settings != null)
                     foreach (var variable in settings.Descendants<global::DocumentFormat.OpenXml.Wordprocessing.DocumentVariable>())
                         _variables.Add(variable.Name?.Value ?? "", variable.Val?.Value);
-                return string.Join("\n", lines);
             }
+            content.Text = text.ToString();
+            return content;
         }
 
-        public static void Write(Stream _stream, string _text, DocumentVariableCollection _variables)
+        public static void Write(Stream _stream, SubDocument _document, DocumentVariableCollection _variables)
         {
             var buffer = new MemoryStream();
+            string text = _document.Text;
+            var fields = new List<Field>(_document.Fields);
+            fields.Sort((a, b) => a.ResultRange.Start.Offset.CompareTo(b.ResultRange.Start.Offset));
             using (var document = global::DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Create(buffer, global::DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
                 var main = document.AddMainDocumentPart();
                 var body = new global::DocumentFormat.OpenXml.Wordprocessing.Body();
-                foreach (string line in (_text ?? "").Split('\n'))
-                    body.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Paragraph(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.Text(line) { Space = global::DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })));
+                int lineStart = 0;
+                foreach (string line in text.Split('\n'))
+                {
+                    var paragraph = new global::DocumentFormat.OpenXml.Wordprocessing.Paragraph();
+                    int at = lineStart;
+                    int lineEnd = lineStart + line.Length;
+                    foreach (Field field in fields)
+                    {
+                        int start = field.ResultRange.Start.Offset;
+                        if (start < at || start > lineEnd)
+                            continue;
+                        int end = Math.Min(field.ResultRange.End.Offset, lineEnd);
+                        AddRun(paragraph, text.Substring(at, start - at));
+                        paragraph.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.FieldChar { FieldCharType = global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.Begin }));
+                        paragraph.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.FieldCode(" " + field.Code + " ") { Space = global::DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }));
+                        paragraph.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.FieldChar { FieldCharType = global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.Separate }));
+                        AddRun(paragraph, text.Substring(start, end - start));
+                        paragraph.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.FieldChar { FieldCharType = global::DocumentFormat.OpenXml.Wordprocessing.FieldCharValues.End }));
+                        at = end;
+                    }
+                    AddRun(paragraph, text.Substring(at, lineEnd - at));
+                    body.AppendChild(paragraph);
+                    lineStart = lineEnd + 1;
+                }
                 main.Document = new global::DocumentFormat.OpenXml.Wordprocessing.Document(body);
                 if (_variables.Count > 0)
                 {
@@ -514,6 +691,12 @@ namespace DevExpress.XtraRichEdit
             }
             buffer.Position = 0;
             buffer.CopyTo(_stream);
+        }
+
+        private static void AddRun(global::DocumentFormat.OpenXml.Wordprocessing.Paragraph _paragraph, string _text)
+        {
+            if (_text.Length > 0)
+                _paragraph.AppendChild(new global::DocumentFormat.OpenXml.Wordprocessing.Run(new global::DocumentFormat.OpenXml.Wordprocessing.Text(_text) { Space = global::DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }));
         }
     }
 }
