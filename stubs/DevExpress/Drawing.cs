@@ -13,7 +13,6 @@ namespace DevExpress.Drawing
         public ImageFormat Format { get; }
 
         public static DXImageFormat Wmf { get; } = new DXImageFormat(ImageFormat.Wmf);
-        public static DXImageFormat Emf { get; } = new DXImageFormat(ImageFormat.Emf);
         public static DXImageFormat Png { get; } = new DXImageFormat(ImageFormat.Png);
         public static DXImageFormat Jpeg { get; } = new DXImageFormat(ImageFormat.Jpeg);
         public static DXImageFormat Bmp { get; } = new DXImageFormat(ImageFormat.Bmp);

@@ -51,7 +51,6 @@ namespace DevExpress.Spreadsheet.Functions
         public bool IsText => m_Value.IsText;
         public bool IsNumeric => m_Value.IsNumeric;
         public bool IsBoolean => m_Value.IsBoolean;
-        public bool IsError => false;
         public string TextValue => m_Value.IsText ? m_Value.TextValue : m_Value.ToString();
         public double NumericValue => m_Value.NumericValue;
         public bool BooleanValue => m_Value.BooleanValue;

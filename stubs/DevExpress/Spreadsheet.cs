@@ -48,7 +48,6 @@ namespace DevExpress.Spreadsheet
         public bool IsText => m_Value is string;
         public bool IsDateTime => m_Value is DateTime;
         public bool IsBoolean => m_Value is bool;
-        public bool IsError => false;
         public CellValueType Type => IsEmpty ? CellValueType.None : IsNumeric ? CellValueType.Numeric : IsText ? CellValueType.Text : IsDateTime ? CellValueType.DateTime : CellValueType.Boolean;
         public double NumericValue => m_Value is double d ? d : m_Value is DateTime t ? t.ToOADate() : 0;
         public string TextValue => m_Value as string;
@@ -133,15 +132,6 @@ namespace DevExpress.Spreadsheet
         public Border BottomBorder { get; } = new Border();
         public Border LeftBorder { get; } = new Border();
         public Border RightBorder { get; } = new Border();
-
-        public void SetAllBorders(Color _color, BorderLineStyle _style)
-        {
-            foreach (var border in new[] { TopBorder, BottomBorder, LeftBorder, RightBorder })
-            {
-                border.Color = _color;
-                border.LineStyle = _style;
-            }
-        }
     }
 
     public class SpreadsheetFont
@@ -216,7 +206,6 @@ namespace DevExpress.Spreadsheet
         public int RowCount => BottomRowIndex - TopRowIndex + 1;
         public int ColumnCount => RightColumnIndex - LeftColumnIndex + 1;
         public Cell TopLeftCell => Worksheet.Cells[TopRowIndex, LeftColumnIndex];
-        public Cell BottomRightCell => Worksheet.Cells[BottomRowIndex, RightColumnIndex];
         public string Name { get; set; }
 
         public Cell this[int _row, int _column] => Worksheet.Cells[TopRowIndex + _row, LeftColumnIndex + _column];
@@ -312,7 +301,6 @@ namespace DevExpress.Spreadsheet
             }
         }
 
-        public bool HasFormula => Peek?.Formula != null;
         public new string NumberFormat { get { return Peek?.NumberFormat ?? ""; } set { Data.NumberFormat = value ?? ""; } }
         public Alignment Alignment => Data.Alignment;
         public Borders Borders => Data.Borders;
@@ -734,11 +722,6 @@ namespace DevExpress.Spreadsheet
                 right = Math.Max(right, column);
             }
             return new CellRange(this, top, left, bottom, right);
-        }
-
-        public CellRange GetDataRange()
-        {
-            return GetUsedRange();
         }
 
         public CellRange GetPrintableRange(bool _ignoreHidden)

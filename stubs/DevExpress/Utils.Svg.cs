@@ -21,12 +21,6 @@ namespace DevExpress.Utils.Svg
 
         public byte[] Data { get; }
 
-        public static SvgImage FromFile(string _path)
-        {
-            using (var stream = File.OpenRead(_path))
-                return new SvgImage(stream);
-        }
-
         public static SvgImage FromStream(Stream _stream)
         {
             return new SvgImage(_stream);

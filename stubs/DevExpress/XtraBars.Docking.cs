@@ -50,11 +50,8 @@ namespace DevExpress.XtraBars.Docking
             {
                 m_Visibility = value;
                 Visible = value != DockVisibility.Hidden;
-                VisibilityChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-
-        public event EventHandler VisibilityChanged;
 
         public void Show()
         {

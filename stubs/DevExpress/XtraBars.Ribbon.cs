@@ -314,7 +314,6 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Enabled { get; set; } = true;
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
         public Image Image { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
-        public GalleryItemGroup GalleryGroup { get; internal set; }
     }
 
     public class GalleryItemCollection : CollectionBase, IEnumerable<GalleryItem>
@@ -346,7 +345,6 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void OnInsertComplete(int _index, object _value)
         {
-            ((GalleryItem)_value).GalleryGroup = m_Group;
         }
 
         IEnumerator<GalleryItem> IEnumerable<GalleryItem>.GetEnumerator()
@@ -421,17 +419,6 @@ namespace DevExpress.XtraBars.Ribbon
 
         public event GalleryItemClickEventHandler ItemClick;
         public event GalleryItemClickEventHandler ItemDoubleClick;
-        public event GalleryItemClickEventHandler ItemCheckedChanged;
-
-        public List<GalleryItem> GetCheckedItems()
-        {
-            var items = new List<GalleryItem>();
-            foreach (GalleryItemGroup group in Groups)
-                foreach (GalleryItem item in group.Items)
-                    if (item.Checked)
-                        items.Add(item);
-            return items;
-        }
 
         public List<GalleryItem> GetAllItems()
         {
@@ -448,7 +435,6 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (GalleryItem other in GetAllItems())
                     other.Checked = false;
             _item.Checked = _checked;
-            ItemCheckedChanged?.Invoke(this, new GalleryItemClickEventArgs(_item));
         }
 
         internal void RaiseItemClick(object _sender, GalleryItem _item, bool _double)
@@ -520,6 +506,5 @@ namespace DevExpress.XtraBars.Ribbon.ViewInfo
     {
         public RibbonHitTest HitTest { get; set; }
         public GalleryItem GalleryItem { get; set; }
-        public bool InGalleryItem => GalleryItem != null;
     }
 }

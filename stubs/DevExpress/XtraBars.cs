@@ -70,11 +70,9 @@ namespace DevExpress.XtraBars
         public object Tag { get; set; }
         public string Hint { get; set; }
         public string Description { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         public BarShortcut ItemShortcut { get; set; }
         public string ShortcutKeyDisplayString { get; set; }
         public Ribbon.RibbonItemStyles RibbonStyle { get; set; }
-        public BarItemPaintStyle PaintStyle { get; set; }
         public BarManager Manager { get; set; }
         public int Width { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
@@ -87,16 +85,9 @@ namespace DevExpress.XtraBars
         public IEnumerable<BarItemLink> Links => m_Links;
 
         public event ItemClickEventHandler ItemClick;
-        public event ItemClickEventHandler ItemPress;
-
-        public void PerformClick()
-        {
-            OnClick(null);
-        }
 
         internal virtual void OnClick(BarItemLink _link)
         {
-            ItemPress?.Invoke(this, new ItemClickEventArgs(this, _link));
             ItemClick?.Invoke(this, new ItemClickEventArgs(this, _link));
         }
 
@@ -214,7 +205,6 @@ namespace DevExpress.XtraBars
 
     public class BarHeaderItem : BarItem
     {
-        public int MultiColumn { get; set; }
     }
 
     public class BarEditItem : BarItem
@@ -252,17 +242,6 @@ namespace DevExpress.XtraBars
             LinksPersistInfo = new LinksInfo(ItemLinks);
         }
 
-        public void AddItem(BarItem _item)
-        {
-            ItemLinks.Add(_item);
-        }
-
-        public void AddItems(BarItem[] _items)
-        {
-            foreach (BarItem item in _items)
-                ItemLinks.Add(item);
-        }
-
         internal override IEnumerable<BarItemLink> SubLinks => ItemLinks;
     }
 
@@ -277,9 +256,6 @@ namespace DevExpress.XtraBars
             Manager = _manager;
             Caption = _caption;
         }
-
-        public event EventHandler Popup;
-        public event EventHandler CloseUp;
     }
 
     public class BarButtonGroup : BarLinkContainerItem
@@ -511,31 +487,8 @@ namespace DevExpress.XtraBars
         public Ribbon.RibbonControl Ribbon { get; set; }
         public int MinWidth { get; set; }
 
-        public event EventHandler CloseUp;
-        public event CancelEventHandler BeforePopup;
-
-        public void AddItem(BarItem _item)
-        {
-            ItemLinks.Add(_item);
-        }
-
-        public void AddItems(BarItem[] _items)
-        {
-            foreach (BarItem item in _items)
-                ItemLinks.Add(item);
-        }
-
-        public void ClearLinks()
-        {
-            ItemLinks.Clear();
-        }
-
         public void ShowPopup(Point _screenPoint)
         {
-            var e = new CancelEventArgs();
-            BeforePopup?.Invoke(this, e);
-            if (e.Cancel)
-                return;
             if (m_Dirty)
                 Rebuild();
             Show(_screenPoint);
@@ -549,12 +502,6 @@ namespace DevExpress.XtraBars
         public void HidePopup()
         {
             Close();
-        }
-
-        protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
-        {
-            base.OnClosed(e);
-            CloseUp?.Invoke(this, EventArgs.Empty);
         }
 
         private void Rebuild()
@@ -588,8 +535,6 @@ namespace DevExpress.XtraBars
         public bool ShowSizeGrip { get; set; }
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 
-        public event EventHandler CloseUp;
-
         public void ShowPopup(Point _screenPoint)
         {
             Visible = true;
@@ -599,7 +544,6 @@ namespace DevExpress.XtraBars
         public void HidePopup()
         {
             Visible = false;
-            CloseUp?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -51,7 +51,6 @@ namespace DevExpress.XtraEditors.Controls
             Width = _width;
             Enabled = _enabled;
             Visible = _visible;
-            IsLeft = _isLeft;
             ImageOptions = _imageOptions ?? new EditorButtonImageOptions();
             ToolTip = _toolTip;
             Tag = _tag;
@@ -75,7 +74,6 @@ namespace DevExpress.XtraEditors.Controls
             Width = _width;
             Enabled = _enabled;
             Visible = _visible;
-            IsLeft = _isLeft;
             ImageOptions.Image = _image;
             ToolTip = _toolTip;
         }
@@ -85,7 +83,6 @@ namespace DevExpress.XtraEditors.Controls
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
-        public bool IsLeft { get; set; }
         public string ToolTip { get; set; }
         public object Tag { get; set; }
         public int Index { get; internal set; }

@@ -29,7 +29,6 @@ namespace DevExpress.XtraEditors.Repository
         public event ChangingEventHandler EditValueChanging;
         public event KeyEventHandler KeyDown;
         public event KeyPressEventHandler KeyPress;
-        public event EventHandler Leave;
         public event EventHandler Click;
         public event CustomDisplayTextEventHandler CustomDisplayText;
 
@@ -54,7 +53,6 @@ namespace DevExpress.XtraEditors.Repository
         }
         internal void RaiseKeyDown(object _sender, KeyEventArgs _e) { KeyDown?.Invoke(_sender, _e); }
         internal void RaiseKeyPress(object _sender, KeyPressEventArgs _e) { KeyPress?.Invoke(_sender, _e); }
-        internal void RaiseLeave(object _sender) { Leave?.Invoke(_sender, EventArgs.Empty); }
         internal void RaiseClick(object _sender) { Click?.Invoke(_sender, EventArgs.Empty); }
     }
 
@@ -70,7 +68,6 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean UseAdvancedMode { get; set; }
         public AdvancedModeOptions AdvancedModeOptions { get; } = new AdvancedModeOptions();
         public int MaxLength { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
 
         public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
     }
@@ -87,7 +84,6 @@ namespace DevExpress.XtraEditors.Repository
         public TextEditStyles TextEditStyle { get; set; }
 
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
 
         public RepositoryItemButtonEdit()
         {
@@ -96,7 +92,6 @@ namespace DevExpress.XtraEditors.Repository
 
         internal void RaiseButtonClick(object _sender, EditorButton _button)
         {
-            ButtonPressed?.Invoke(_sender, new ButtonPressedEventArgs(_button));
             ButtonClick?.Invoke(_sender, new ButtonPressedEventArgs(_button));
         }
     }
@@ -111,7 +106,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool PopupSizeable { get; set; }
 
-        public event EventHandler Popup;
         public event EventHandler Closed;
         public event QueryResultValueEventHandler QueryResultValue;
     }
@@ -163,8 +157,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public char SeparatorChar { get; set; } = ',';
         public bool AllowMultiSelect { get; set; } = true;
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
         public object DataSource { get; set; }
         public bool SelectAllItemVisible { get; set; } = true;
     }
@@ -248,8 +240,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemLookUpEditBase : RepositoryItemPopupBase
     {
         public object DataSource { get; set; }
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
     }
 
     public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase

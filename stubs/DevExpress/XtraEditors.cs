@@ -21,12 +21,6 @@ namespace DevExpress.XtraEditors
     {
         public LookAndFeel.LookAndFeelStyle Style { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public string SkinName { get; set; }
-
-        public void SetSkinStyle(string _skinName)
-        {
-            SkinName = _skinName;
-        }
     }
 
     public class FormIconOptions
@@ -79,14 +73,12 @@ namespace DevExpress.XtraEditors
         public BaseButtonImageOptions ImageOptions => m_ImageOptions;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
-        public bool AllowFocus { get; set; } = true;
         public DefaultBoolean AllowHtmlDraw { get; set; }
         public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public BorderStyles ButtonStyle { get; set; }
         public ToolTipController ToolTipController { get; set; }
         public string ToolTip { get; set; }
         public string ToolTipTitle { get; set; }
-        public SuperToolTip SuperTip { get; set; }
 
         public new Image Image
         {
@@ -141,8 +133,6 @@ namespace DevExpress.XtraEditors
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
 
-        public event EventHandler ArrowButtonClick;
-
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
@@ -150,7 +140,6 @@ namespace DevExpress.XtraEditors
                 menu.Show(this, new Point(0, Height));
             else if (DropDownControl is XtraBars.PopupControlContainer container)
                 container.ShowPopup(PointToScreen(new Point(0, Height)));
-            ArrowButtonClick?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -239,9 +228,6 @@ namespace DevExpress.XtraEditors
             get { return (SplitFixedPanel)m_Split.FixedPanel; }
             set { m_Split.FixedPanel = (FixedPanel)value; }
         }
-
-        public bool Collapsed { get; set; }
-        public bool IsSplitterFixed { get { return m_Split.IsSplitterFixed; } set { m_Split.IsSplitterFixed = value; } }
     }
 
     /// <summary>The text editor: a TextBox whose EditValue is kept apart from its display text.</summary>
@@ -293,10 +279,6 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public object OldEditValue { get; private set; }
-
-        public bool IsModified { get; set; }
-
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging
         {
@@ -306,7 +288,6 @@ namespace DevExpress.XtraEditors
 
         protected virtual void OnEditValueChanged()
         {
-            IsModified = true;
             EditValueChanged?.Invoke(this, EventArgs.Empty);
             PropertiesBase.RaiseEditValueChanged(this);
         }
@@ -316,7 +297,6 @@ namespace DevExpress.XtraEditors
             base.OnTextChanged(e);
             if (!m_Setting && !Equals(m_EditValue, base.Text))
             {
-                OldEditValue = m_EditValue;
                 m_EditValue = base.Text;
                 OnEditValueChanged();
             }
@@ -332,11 +312,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnKeyPress(e);
             PropertiesBase.RaiseKeyPress(this, e);
-        }
-
-        public void DoValidate()
-        {
-            OnValidating(new CancelEventArgs());
         }
     }
 
@@ -369,12 +344,6 @@ namespace DevExpress.XtraEditors
         {
             add { Properties.ButtonClick += value; }
             remove { Properties.ButtonClick -= value; }
-        }
-
-        public event ButtonPressedEventHandler ButtonPressed
-        {
-            add { Properties.ButtonPressed += value; }
-            remove { Properties.ButtonPressed -= value; }
         }
 
         public void PerformClick(EditorButton _button)
@@ -881,11 +850,8 @@ namespace DevExpress.XtraEditors
         public string FileName { get; set; } = "";
         public string[] FileNames { get; private set; } = new string[0];
         public string Title { get; set; }
-        public string InitialDirectory { get; set; }
         public string DefaultExt { get; set; }
         public bool Multiselect { get; set; }
-        public bool RestoreDirectory { get; set; }
-        public bool CheckFileExists { get; set; } = true;
 
         public DialogResult ShowDialog()
         {
@@ -894,7 +860,7 @@ namespace DevExpress.XtraEditors
 
         public DialogResult ShowDialog(IWin32Window _owner)
         {
-            using (var dialog = new OpenFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, InitialDirectory = InitialDirectory, DefaultExt = DefaultExt, Multiselect = Multiselect, RestoreDirectory = RestoreDirectory, CheckFileExists = CheckFileExists })
+            using (var dialog = new OpenFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, DefaultExt = DefaultExt, Multiselect = Multiselect })
             {
                 var result = dialog.ShowDialog(_owner);
                 FileName = dialog.FileName;
@@ -921,9 +887,7 @@ namespace DevExpress.XtraEditors
         public int FilterIndex { get; set; } = 1;
         public string FileName { get; set; } = "";
         public string Title { get; set; }
-        public string InitialDirectory { get; set; }
         public string DefaultExt { get; set; }
-        public bool RestoreDirectory { get; set; }
         public bool OverwritePrompt { get; set; } = true;
 
         public DialogResult ShowDialog()
@@ -933,7 +897,7 @@ namespace DevExpress.XtraEditors
 
         public DialogResult ShowDialog(IWin32Window _owner)
         {
-            using (var dialog = new SaveFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, InitialDirectory = InitialDirectory, DefaultExt = DefaultExt, RestoreDirectory = RestoreDirectory, OverwritePrompt = OverwritePrompt })
+            using (var dialog = new SaveFileDialog { Filter = Filter, FilterIndex = FilterIndex, FileName = FileName, Title = Title, DefaultExt = DefaultExt, OverwritePrompt = OverwritePrompt })
             {
                 var result = dialog.ShowDialog(_owner);
                 FileName = dialog.FileName;
@@ -958,7 +922,6 @@ namespace DevExpress.XtraEditors
         public string SelectedPath { get; set; } = "";
         public string Description { get; set; }
         public string Title { get; set; }
-        public bool ShowNewFolderButton { get; set; } = true;
         public DevExpress.Utils.CommonDialogs.FolderBrowserDialogStyle DialogStyle { get; set; }
 
         public DialogResult ShowDialog()
@@ -968,7 +931,7 @@ namespace DevExpress.XtraEditors
 
         public DialogResult ShowDialog(IWin32Window _owner)
         {
-            using (var dialog = new FolderBrowserDialog { SelectedPath = SelectedPath, Description = Description ?? Title ?? "", ShowNewFolderButton = ShowNewFolderButton })
+            using (var dialog = new FolderBrowserDialog { SelectedPath = SelectedPath, Description = Description ?? Title ?? "" })
             {
                 var result = dialog.ShowDialog(_owner);
                 SelectedPath = dialog.SelectedPath;

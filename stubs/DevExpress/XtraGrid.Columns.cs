@@ -20,13 +20,10 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowShowHide { get; set; } = true;
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowFocus { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
     }
 
     public class OptionsColumnFilter
     {
-        public bool AllowFilter { get; set; } = true;
     }
 
     public class GridColumn
@@ -103,11 +100,6 @@ namespace DevExpress.XtraGrid.Columns
             return best + 10;
         }
 
-        public string GetTextCaption()
-        {
-            return Caption;
-        }
-
         public void BestFit()
         {
         }
@@ -160,20 +152,6 @@ namespace DevExpress.XtraGrid.Columns
         {
             var column = new GridColumn { FieldName = _fieldName, Name = "col" + _fieldName };
             List.Add(column);
-            return column;
-        }
-
-        public GridColumn AddVisible(string _fieldName)
-        {
-            var column = AddField(_fieldName);
-            column.Visible = true;
-            return column;
-        }
-
-        public GridColumn AddVisible(string _fieldName, string _caption)
-        {
-            var column = AddVisible(_fieldName);
-            column.Caption = _caption;
             return column;
         }
 
@@ -259,12 +237,6 @@ namespace DevExpress.XtraGrid.Columns
         {
             foreach (GridColumnSortInfo info in _infos)
                 Add(info);
-        }
-
-        public void ClearAndAddRange(GridColumnSortInfo[] _infos)
-        {
-            Clear();
-            AddRange(_infos);
         }
     }
 

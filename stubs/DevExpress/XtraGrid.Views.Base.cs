@@ -22,14 +22,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool AddNewColumns { get; set; } = true;
         public bool RemoveOldColumns { get; set; } = true;
         public bool StoreAllOptions { get; set; }
-        public bool StoreAppearance { get; set; }
     }
 
     public class OptionsLayoutGrid : OptionsLayoutBase
     {
         public bool StoreAllOptions { get; set; }
         public bool StoreVisualOptions { get; set; } = true;
-        public bool StoreAppearance { get; set; }
         public OptionsLayoutColumns Columns { get; } = new OptionsLayoutColumns();
         public bool AddNewColumns { get { return Columns.AddNewColumns; } set { Columns.AddNewColumns = value; } }
     }
@@ -179,10 +177,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
         public bool Handled { get; set; }
-
-        public void DefaultDraw()
-        {
-        }
     }
 
     public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
@@ -233,7 +227,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
         public ViewAppearances Appearance { get; } = new ViewAppearances();
         public ViewAppearances AppearancePrint { get; } = new ViewAppearances();
-        public bool IsDetailView => false;
 
         public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
@@ -316,15 +309,6 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public void BeginDataUpdate()
-        {
-        }
-
-        public void EndDataUpdate()
-        {
-            RefreshData();
-        }
-
         public void Invalidate()
         {
             GridControl?.Invalidate();
@@ -358,19 +342,11 @@ namespace DevExpress.XtraGrid.Views.Base
         {
         }
 
-        public virtual void ExportToXlsx(string _path)
-        {
-        }
-
         public virtual void ExportToPdf(string _path)
         {
         }
 
         public virtual void ExportToRtf(string _path)
-        {
-        }
-
-        public virtual void ExportToHtml(string _path)
         {
         }
 
@@ -406,7 +382,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumnCollection Columns { get; }
         public StyleFormatConditionCollection FormatConditions { get; } = new StyleFormatConditionCollection();
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
-        public bool IsEditing => GridControl?.IsCurrentCellInEditMode ?? false;
         public bool Editable { get; set; } = true;
 
         public string ActiveFilterString
@@ -477,7 +452,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event FocusedColumnChangedEventHandler FocusedColumnChanged;
         public event CellValueChangedEventHandler CellValueChanged;
-        public event CellValueChangedEventHandler CellValueChanging;
         public event EventHandler ColumnFilterChanged;
         public event EventHandler ColumnPositionChanged;
         public event EventHandler ColumnChanged;
@@ -486,15 +460,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler HiddenEditor;
         public event CustomColumnSortEventHandler CustomColumnSort;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
-        public event CustomRowCellEditEventHandler CustomRowCellEdit;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
         public event EventHandler SelectionChanged;
         public event EventHandler DataSourceChanged;
-
-        public bool IsValidRowHandle(int _rowHandle)
-        {
-            return _rowHandle >= 0 && _rowHandle < RowCount;
-        }
 
         public object GetRow(int _rowHandle)
         {
@@ -512,16 +480,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return (GetRow(_rowHandle) as DataRowView)?.Row;
         }
 
-        public DataRow GetFocusedDataRow()
-        {
-            return GetDataRow(FocusedRowHandle);
-        }
-
-        public int GetDataSourceRowIndex(int _rowHandle)
-        {
-            return _rowHandle;
-        }
-
         public int GetRowHandle(int _dataSourceIndex)
         {
             return _dataSourceIndex;
@@ -530,11 +488,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int _rowHandle)
         {
             return _rowHandle;
-        }
-
-        public int GetVisibleRowHandle(int _visibleIndex)
-        {
-            return _visibleIndex;
         }
 
         private PropertyDescriptor FindProperty(string _fieldName)
@@ -556,16 +509,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return _column == null ? null : GetRowCellValue(_rowHandle, _column.FieldName);
         }
 
-        public object GetFocusedRowCellValue(string _fieldName)
-        {
-            return GetRowCellValue(FocusedRowHandle, _fieldName);
-        }
-
-        public object GetFocusedRowCellValue(GridColumn _column)
-        {
-            return GetRowCellValue(FocusedRowHandle, _column);
-        }
-
         public string GetRowCellDisplayText(int _rowHandle, GridColumn _column)
         {
             if (_column == null)
@@ -580,11 +523,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public string GetRowCellDisplayText(int _rowHandle, string _fieldName)
         {
             return GetRowCellDisplayText(_rowHandle, Columns.ColumnByFieldName(_fieldName));
-        }
-
-        public string GetFocusedDisplayText()
-        {
-            return GetRowCellDisplayText(FocusedRowHandle, FocusedColumn);
         }
 
         public void SetRowCellValue(int _rowHandle, string _fieldName, object _value)
@@ -605,16 +543,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 SetRowCellValue(_rowHandle, _column.FieldName, _value);
         }
 
-        public void SetFocusedRowCellValue(string _fieldName, object _value)
-        {
-            SetRowCellValue(FocusedRowHandle, _fieldName, _value);
-        }
-
-        public void SetFocusedRowCellValue(GridColumn _column, object _value)
-        {
-            SetRowCellValue(FocusedRowHandle, _column, _value);
-        }
-
         internal void RaiseCellValueChanged(int _rowHandle, GridColumn _column, object _value)
         {
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_rowHandle, _column, _value));
@@ -623,7 +551,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal RepositoryItem GetEditorFor(int _rowHandle, GridColumn _column)
         {
             var e = new CustomRowCellEditEventArgs(_rowHandle, _column, _column?.ColumnEdit);
-            CustomRowCellEdit?.Invoke(this, e);
             CustomRowCellEditForEditing?.Invoke(this, e);
             return e.RepositoryItem;
         }
@@ -633,11 +560,6 @@ namespace DevExpress.XtraGrid.Views.Base
             var e = new CancelEventArgs();
             ShowingEditor?.Invoke(this, e);
             return !e.Cancel;
-        }
-
-        public void CloseEditor()
-        {
-            GridControl?.EndEdit();
         }
 
         public void ShowEditor()
@@ -713,45 +635,17 @@ namespace DevExpress.XtraGrid.Views.Base
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsRowSelected(int _rowHandle)
-        {
-            return m_Selected.Contains(_rowHandle);
-        }
-
         public int[] GetSelectedRows()
         {
-            if (m_Selected.Count == 0 && IsValidRowHandle(FocusedRowHandle))
+            if (m_Selected.Count == 0 && FocusedRowHandle >= 0 && FocusedRowHandle < RowCount)
                 return new[] { FocusedRowHandle };
             return m_Selected.ToArray();
-        }
-
-        public int SelectedRowsCount => GetSelectedRows().Length;
-
-        public void MoveFirst()
-        {
-            FocusedRowHandle = RowCount > 0 ? 0 : InvalidRowHandle;
-        }
-
-        public void MoveLast()
-        {
-            FocusedRowHandle = RowCount - 1;
         }
 
         public void MoveNext()
         {
             if (FocusedRowHandle < RowCount - 1)
                 FocusedRowHandle++;
-        }
-
-        public void MovePrev()
-        {
-            if (FocusedRowHandle > 0)
-                FocusedRowHandle--;
-        }
-
-        public void ClearColumnsFilter()
-        {
-            ActiveFilterString = "";
         }
 
         public void ClearSorting()
@@ -850,11 +744,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public override void ExportToXls(string _path)
-        {
-            DevExpress.XtraPrinting.PrintText.WriteXlsx(_path, TextLines());
-        }
-
-        public override void ExportToXlsx(string _path)
         {
             DevExpress.XtraPrinting.PrintText.WriteXlsx(_path, TextLines());
         }

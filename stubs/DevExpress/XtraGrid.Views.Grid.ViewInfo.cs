@@ -12,9 +12,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public int RowHandle { get; set; } = int.MinValue;
         public GridColumn Column { get; set; }
         public bool InRow { get; set; }
-        public bool InRowCell => InRow && Column != null;
         public bool InColumn { get; set; }
-        public bool InColumnPanel => InColumn;
-        public Point HitPoint { get; set; }
     }
 }

@@ -17,7 +17,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ColumnAutoWidth { get; set; } = true;
         public DefaultBoolean ColumnHeaderAutoHeight { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
-        public NewItemRowPosition NewItemRowPosition { get; set; }
     }
 
     public enum NewItemRowPosition { None, Top, Bottom }
@@ -48,15 +47,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsPrint
     {
         public bool AllowMultilineHeaders { get; set; }
-        public bool AutoWidth { get; set; } = true;
         public bool UsePrintStyles { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
     }
 
     public class GridOptionsCustomization
     {
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
     }
 
     public class GridOptionsFind
@@ -94,10 +90,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
         public bool Handled { get; set; }
-
-        public void DefaultDraw()
-        {
-        }
     }
 
     public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
@@ -188,14 +180,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             FocusedColumn = _column;
         }
 
-        public void ExpandAllGroups()
-        {
-        }
-
-        public void CollapseAllGroups()
-        {
-        }
-
         public ViewInfo.GridHitInfo CalcHitInfo(Point _point)
         {
             var info = new ViewInfo.GridHitInfo();
@@ -207,7 +191,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 info.InRow = hit.Type == System.Windows.Forms.DataGridViewHitTestType.Cell;
                 info.InColumn = hit.Type == System.Windows.Forms.DataGridViewHitTestType.ColumnHeader;
                 info.HitTest = info.InRow ? ViewInfo.GridHitTest.RowCell : info.InColumn ? ViewInfo.GridHitTest.Column : hit.Type == System.Windows.Forms.DataGridViewHitTestType.RowHeader ? ViewInfo.GridHitTest.RowIndicator : ViewInfo.GridHitTest.None;
-                info.HitPoint = _point;
             }
             return info;
         }

@@ -332,11 +332,6 @@ namespace DevExpress.XtraGrid
             m_MainView?.ExportToXls(_path);
         }
 
-        public void ExportToXlsx(string _path)
-        {
-            m_MainView?.ExportToXlsx(_path);
-        }
-
         public void ExportToPdf(string _path)
         {
             m_MainView?.ExportToPdf(_path);
@@ -350,7 +345,6 @@ namespace DevExpress.XtraGrid
 
     public class LookAndFeelHolder
     {
-        public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
     }
 }

@@ -27,11 +27,5 @@ namespace DevExpress.XtraPdfViewer
         {
             PageCount = 1;
         }
-
-        public void CloseDocument()
-        {
-            DocumentFilePath = null;
-            PageCount = 0;
-        }
     }
 }

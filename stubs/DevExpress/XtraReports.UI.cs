@@ -66,7 +66,6 @@ namespace DevExpress.XtraReports.UI
         public List<Band> Bands { get; } = new List<Band>();
         public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
         public PaperKind PaperKind { get; set; } = PaperKind.Letter;
-        public Size PageSize { get; set; }
         public int PageWidth { get; set; } = 850;
         public int PageHeight { get; set; } = 1100;
         public bool Landscape { get; set; }
@@ -167,10 +166,6 @@ namespace DevExpress.XtraReports.UI
         public XtraReport Report { get; }
 
         public void ShowPreview()
-        {
-        }
-
-        public void ShowPreviewDialog()
         {
         }
 

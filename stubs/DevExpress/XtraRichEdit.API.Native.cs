@@ -331,7 +331,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public int RowIndex { get; }
         public int Index { get; }
         public DocumentRange Range => Table.CellRange(RowIndex, Index);
-        public DocumentRange ContentRange => Range;
         public TableCell Next => Index + 1 < Table.ColumnCount ? new TableCell(Table, RowIndex, Index + 1) : RowIndex + 1 < Table.RowCount ? new TableCell(Table, RowIndex + 1, 0) : null;
     }
 
@@ -346,7 +345,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public Table Table { get; }
         public int Index { get; }
         public TableCell FirstCell => new TableCell(Table, Index, 0);
-        public TableCell LastCell => new TableCell(Table, Index, Table.ColumnCount - 1);
         public TableCell this[int _column] => new TableCell(Table, Index, _column);
         public DocumentRange Range => Table.Document.CreateRange(Table.CellRange(Index, 0).Start, Table.CellRange(Index, Table.ColumnCount - 1).End.Offset - Table.CellRange(Index, 0).Start.Offset);
     }
@@ -403,7 +401,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public DocumentRange Range { get; }
         public TableRowCollection Rows { get; }
         public TableRow FirstRow => Rows.First;
-        public TableRow LastRow => Rows.Last;
         public TableCell this[int _row, int _column] => new TableCell(this, _row, _column);
 
         public TableCell Cell(int _row, int _column)
@@ -421,13 +418,6 @@ namespace DevExpress.XtraRichEdit.API.Native
             for (int c = 0; c < _column; c++)
                 offset += cells[c].Length + 1;
             return Document.CreateRange(offset, cells[_column].Length);
-        }
-
-        public void ForEachCell(Action<TableCell, int, int> _action)
-        {
-            for (int r = 0; r < RowCount; r++)
-                for (int c = 0; c < ColumnCount; c++)
-                    _action(this[r, c], r, c);
         }
 
         public void BeginUpdate()

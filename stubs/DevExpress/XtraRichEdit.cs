@@ -79,7 +79,6 @@ namespace DevExpress.XtraRichEdit
     public class MailMergeOptions
     {
         public object DataSource { get; set; }
-        public string DataMember { get; set; }
     }
 
     public class RulerOptions

@@ -382,11 +382,6 @@ namespace DevExpress.XtraTreeList
             ShowingEditor?.Invoke(this, e);
         }
 
-        public void CloseEditor()
-        {
-            HiddenEditor?.Invoke(this, EventArgs.Empty);
-        }
-
         public void PostEditor()
         {
         }

@@ -41,7 +41,6 @@ namespace DevExpress.XtraVerticalGrid.Events
         }
 
         public int RecordIndex { get; }
-        public int CellIndex => 0;
         public object Value { get; }
     }
 

@@ -168,23 +168,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
             return List.Contains(_row);
         }
 
-        public BaseRow GetRowByFieldName(string _fieldName)
-        {
-            return GetRowByFieldName(_fieldName, false);
-        }
-
-        public BaseRow GetRowByFieldName(string _fieldName, bool _recursive)
-        {
-            foreach (BaseRow row in List)
-            {
-                if (row.Properties.FieldName == _fieldName)
-                    return row;
-                if (_recursive && row.ChildRows.GetRowByFieldName(_fieldName, true) is BaseRow found)
-                    return found;
-            }
-            return null;
-        }
-
         private VGridControlBase OwnerGrid => m_Parent != null ? m_Parent.OwnerGrid : Grid;
 
         private void Attach(BaseRow _row, VGridControlBase _grid)
