@@ -343,9 +343,9 @@ namespace DevExpress.XtraBars.Ribbon
             List.Remove(_item);
         }
 
-        protected override void OnInsertComplete(int _index, object _value)
-        {
-        }
+        protected override void OnInsertComplete(int _index, object _value) { m_Group.Changed(); }
+        protected override void OnRemoveComplete(int _index, object _value) { m_Group.Changed(); }
+        protected override void OnClearComplete() { m_Group.Changed(); }
 
         IEnumerator<GalleryItem> IEnumerable<GalleryItem>.GetEnumerator()
         {
@@ -365,10 +365,32 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
         public GalleryItemCollection Items { get; }
+        internal GalleryControlGallery Gallery { get; set; }
+
+        internal void Changed()
+        {
+            Gallery?.Changed();
+        }
     }
 
     public class GalleryItemGroupCollection : CollectionBase, IEnumerable<GalleryItemGroup>
     {
+        private readonly GalleryControlGallery m_Gallery;
+
+        internal GalleryItemGroupCollection(GalleryControlGallery _gallery)
+        {
+            m_Gallery = _gallery;
+        }
+
+        protected override void OnInsertComplete(int _index, object _value)
+        {
+            ((GalleryItemGroup)_value).Gallery = m_Gallery;
+            m_Gallery.Changed();
+        }
+
+        protected override void OnRemoveComplete(int _index, object _value) { m_Gallery.Changed(); }
+        protected override void OnClearComplete() { m_Gallery.Changed(); }
+
         public GalleryItemGroup this[int _index] => (GalleryItemGroup)List[_index];
 
         public void Add(GalleryItemGroup _group)
@@ -403,7 +425,20 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class GalleryControlGallery
     {
-        public GalleryItemGroupCollection Groups { get; } = new GalleryItemGroupCollection();
+        private readonly GalleryControl m_Control;
+
+        internal GalleryControlGallery(GalleryControl _control)
+        {
+            m_Control = _control;
+            Groups = new GalleryItemGroupCollection(this);
+        }
+
+        internal void Changed()
+        {
+            m_Control.Fill();
+        }
+
+        public GalleryItemGroupCollection Groups { get; }
         public bool ShowItemText { get; set; }
         public Gallery.ItemCheckMode ItemCheckMode { get; set; }
         public Gallery.CheckDrawMode CheckDrawMode { get; set; }
@@ -445,21 +480,82 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    /// <summary>A gallery of items: shown as a list view of the groups' items.</summary>
-    public class GalleryControl : Control
+    /// <summary>A gallery of items: a list view of the groups' items with their images; a click checks and raises the item's events.</summary>
+    public class GalleryControl : ListView
     {
-        public GalleryControlGallery Gallery { get; } = new GalleryControlGallery();
+        public GalleryControl()
+        {
+            View = View.LargeIcon;
+            MultiSelect = false;
+            HideSelection = false;
+            Gallery = new GalleryControlGallery(this);
+        }
+
+        public GalleryControlGallery Gallery { get; }
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
         public string ToolTip { get; set; }
 
+        internal void Fill()
+        {
+            BeginUpdate();
+            Items.Clear();
+            Groups.Clear();
+            var images = new ImageList { ImageSize = Gallery.ImageSize.IsEmpty ? new Size(48, 48) : Gallery.ImageSize, ColorDepth = ColorDepth.Depth32Bit };
+            foreach (GalleryItemGroup group in Gallery.Groups)
+            {
+                if (!group.Visible)
+                    continue;
+                var shownGroup = new ListViewGroup(group.Caption ?? "");
+                Groups.Add(shownGroup);
+                foreach (GalleryItem item in group.Items)
+                {
+                    if (!item.Visible)
+                        continue;
+                    var shown = new ListViewItem(Gallery.ShowItemText ? item.Caption ?? "" : "", shownGroup) { Tag = item, ToolTipText = item.Hint ?? item.Description };
+                    if (item.Image != null)
+                    {
+                        images.Images.Add(item.Image);
+                        shown.ImageIndex = images.Images.Count - 1;
+                    }
+                    shown.Selected = item.Checked;
+                    Items.Add(shown);
+                }
+            }
+            LargeImageList = images;
+            if (!Gallery.BackColor.IsEmpty)
+                BackColor = Gallery.BackColor;
+            EndUpdate();
+        }
+
         public ViewInfo.RibbonHitInfo CalcHitInfo(Point _point)
         {
-            return new ViewInfo.RibbonHitInfo();
+            var item = GetItemAt(_point.X, _point.Y)?.Tag as GalleryItem;
+            return new ViewInfo.RibbonHitInfo { HitTest = item != null ? ViewInfo.RibbonHitTest.GalleryItem : ViewInfo.RibbonHitTest.None, GalleryItem = item };
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            if (GetItemAt(e.X, e.Y)?.Tag is GalleryItem item)
+                Gallery.RaiseItemClick(this, item, false);
+            base.OnMouseClick(e);
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            if (GetItemAt(e.X, e.Y)?.Tag is GalleryItem item)
+                Gallery.RaiseItemClick(this, item, true);
+            base.OnMouseDoubleClick(e);
         }
     }
 
+    /// <summary>The gallery's client area: the gallery control itself shows the items, so this stays hidden.</summary>
     public class GalleryControlClient : Control
     {
+        public GalleryControlClient()
+        {
+            Visible = false;
+        }
+
         public GalleryControl GalleryControl { get; set; }
     }
 
