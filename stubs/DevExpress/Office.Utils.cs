@@ -2,10 +2,7 @@
 namespace DevExpress.Office.Utils
 {
     public enum OfficeImageFormat { None, Bmp, Emf, Exif, Gif, Icon, Jpeg, MemoryBmp, Png, Tiff, Wmf }
-}
 
-namespace DevExpress.Office.Utils
-{
     /// <summary>Conversions between screen pixels and document units (1/300 inch).</summary>
     public static class Units
     {

@@ -2,10 +2,7 @@
 namespace DevExpress.Utils.Drawing
 {
     public enum ImageLayoutMode { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Stretch, ZoomInside, ZoomOutside, Squeeze }
-}
 
-namespace DevExpress.Utils.Drawing
-{
     /// <summary>Drawing helpers over a Graphics.</summary>
     public class GraphicsCache : System.IDisposable
     {

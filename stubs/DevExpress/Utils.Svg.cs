@@ -26,10 +26,7 @@ namespace DevExpress.Utils.Svg
             return new SvgImage(_stream);
         }
     }
-}
 
-namespace DevExpress.Utils.Svg
-{
     /// <summary>Named built-in SVG images (none are named by the callers).</summary>
     public static class CommonSvgImages
     {

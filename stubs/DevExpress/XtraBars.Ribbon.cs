@@ -582,25 +582,3 @@ namespace DevExpress.XtraBars.Ribbon
     {
     }
 }
-
-namespace DevExpress.XtraBars.Ribbon.Gallery
-{
-    public enum ItemCheckMode { None, SingleCheck, SingleRadio, Multiple, SingleCheckInGroup, SingleRadioInGroup }
-
-    public enum CheckDrawMode { Default, ImageAndText, OnlyImage, Selection }
-
-    public enum ShowScrollBar { Auto, Show, Hide }
-
-    public enum GalleryItemAutoSizeMode { Default, None, Vertical, Both }
-}
-
-namespace DevExpress.XtraBars.Ribbon.ViewInfo
-{
-    public enum RibbonHitTest { None, Item, GalleryItem, PageHeader, PageGroup }
-
-    public class RibbonHitInfo
-    {
-        public RibbonHitTest HitTest { get; set; }
-        public GalleryItem GalleryItem { get; set; }
-    }
-}

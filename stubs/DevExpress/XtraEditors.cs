@@ -969,24 +969,3 @@ namespace DevExpress.XtraEditors
         public TileItemAppearances Appearance { get; } = new TileItemAppearances();
     }
 }
-
-namespace DevExpress.XtraEditors.ButtonPanel
-{
-    public interface IButtonProperties
-    {
-        string Caption { get; set; }
-        object Tag { get; set; }
-        bool Checked { get; set; }
-        bool Enabled { get; set; }
-        bool Visible { get; set; }
-    }
-
-    public interface IBaseButton
-    {
-        IButtonProperties Properties { get; }
-        string Caption { get; set; }
-        object Tag { get; set; }
-        bool Enabled { get; set; }
-        bool Visible { get; set; }
-    }
-}

@@ -770,4 +770,14 @@ namespace DevExpress.XtraGrid.Views.Base
             return _text.IndexOfAny(new[] { ',', '"', '\n' }) >= 0 ? "\"" + _text.Replace("\"", "\"\"") + "\"" : _text;
         }
     }
+
+    public class BaseViewInfo
+    {
+        public BaseViewInfo(BaseView _view)
+        {
+            View = _view;
+        }
+
+        public BaseView View { get; }
+    }
 }

@@ -119,16 +119,3 @@ namespace DevExpress.XtraGrid.Views.Layout
         }
     }
 }
-
-namespace DevExpress.XtraGrid.Views.Base
-{
-    public class BaseViewInfo
-    {
-        public BaseViewInfo(BaseView _view)
-        {
-            View = _view;
-        }
-
-        public BaseView View { get; }
-    }
-}

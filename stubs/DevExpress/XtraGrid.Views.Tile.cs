@@ -18,10 +18,7 @@ namespace DevExpress.XtraGrid.Views.Tile
         public TileViewOptionsTiles OptionsTiles { get; } = new TileViewOptionsTiles();
         public List<TileViewItemElement> TileTemplate { get; } = new List<TileViewItemElement>();
     }
-}
 
-namespace DevExpress.XtraGrid.Views.Tile
-{
     public class TileViewItemElement : DevExpress.XtraEditors.TileItemElement
     {
         public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
