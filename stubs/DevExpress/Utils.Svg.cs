@@ -1,17 +1,16 @@
 // Stand-in for DevExpress DevExpress.Utils.Svg (an SVG image kept as its source bytes; not drawn).
 using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 
 namespace DevExpress.Utils.Svg
 {
+    /// <summary>An SVG image; resources hold it as its bytes (a byte array resource converts to it).</summary>
     [Serializable]
+    [TypeConverter(typeof(SvgImageConverter))]
     public class SvgImage
     {
-        public SvgImage()
-        {
-            Data = new byte[0];
-        }
-
         public SvgImage(Stream _stream)
         {
             var copy = new MemoryStream();
@@ -20,10 +19,28 @@ namespace DevExpress.Utils.Svg
         }
 
         public byte[] Data { get; }
+    }
 
-        public static SvgImage FromStream(Stream _stream)
+    public class SvgImageConverter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext _context, Type _sourceType)
         {
-            return new SvgImage(_stream);
+            return _sourceType == typeof(byte[]) || base.CanConvertFrom(_context, _sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext _context, CultureInfo _culture, object _value)
+        {
+            return _value is byte[] bytes ? new SvgImage(new MemoryStream(bytes)) : base.ConvertFrom(_context, _culture, _value);
+        }
+
+        public override bool CanConvertTo(ITypeDescriptorContext _context, Type _destinationType)
+        {
+            return _destinationType == typeof(byte[]) || base.CanConvertTo(_context, _destinationType);
+        }
+
+        public override object ConvertTo(ITypeDescriptorContext _context, CultureInfo _culture, object _value, Type _destinationType)
+        {
+            return _destinationType == typeof(byte[]) && _value is SvgImage image ? image.Data : base.ConvertTo(_context, _culture, _value, _destinationType);
         }
     }
 
