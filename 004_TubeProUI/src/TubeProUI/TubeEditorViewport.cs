@@ -7,6 +7,7 @@ using devDept.Geometry;
 using devDept.Graphics;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
+using Point = System.Drawing.Point;
 using RENREDOR.TubePro.Classes;
 
 namespace TubeProUI
@@ -28,19 +29,6 @@ namespace TubeProUI
         public Point3D mouseCurrentRaw3D;
 
         bool markOnlyExisting;
-        enum shapeType
-        {
-            none,
-            roundTube,
-            rectTube,
-            internalArc1,
-            internalArc2,
-            internalArc3,
-            cone1,
-            cone2,
-            cone3,
-            singleTube
-        }
         shapeType ghostShape;
         System.Drawing.Point mouseUp2D;
         System.Drawing.Point mouseDownSnapped2D;
