@@ -19,20 +19,20 @@ namespace RENREDOR.Classes.Objects
     public class BaseVariable : IEquatable<BaseVariable>, IComparable<BaseVariable>
     {
         public bool NonClassifying;
-        internal RENREDOR.GUI.Legend.BaseItem BaseItem;
+        internal GUI.Legend.BaseItem BaseItem;
         public enum BaseTypeEnum
         {
             Counter,
             Macro
         }
 
-        public RENREDOR.GUI.Legend Owner;
+        public GUI.Legend Owner;
         public string Conditions = "";
         public int Count;
         public int Index { get; set; }
         public string _caption = "";
         public string Name = "";
-        public RENREDOR.GUI.Elements.Symbol Symbol = new RENREDOR.GUI.Elements.Symbol();
+        public GUI.Elements.Symbol Symbol = new GUI.Elements.Symbol();
 
         public bool Active = true;
         public Color TextColor = Color.Black;

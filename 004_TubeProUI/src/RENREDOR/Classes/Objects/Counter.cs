@@ -83,7 +83,7 @@ namespace RENREDOR.Classes.Objects
                 _dupCounter.ReturnColumnName = this.ReturnColumnName;
                 _dupCounter.Conditions = this.Conditions;
                 // A new Symbol is created so the copy does not share the original's symbol object.
-                _dupCounter.Symbol = new RENREDOR.GUI.Elements.Symbol();
+                _dupCounter.Symbol = new GUI.Elements.Symbol();
                 _dupCounter.Symbol.Shape = this.Symbol.Shape;
                 _dupCounter.Symbol.Text = this.Symbol.Text;
                 _dupCounter.Symbol.Color = this.Symbol.Color;

@@ -11,12 +11,15 @@ using DevExpress.Data.Filtering;
 
 namespace RENREDOR.Classes.Objects
 {
-    public partial class DataSource : RENREDOR.GUI.ChartSource
+    public partial class DataSource : GUI.ChartSource
     {
         public enum DataSourceTypeConstants
         {
             Normal,
-            ONDT38DLP45MG
+            ONDT38DLP45MG,
+            Outside,
+            Scan,
+            ImportStructure
         }
 
         public enum DataImportActionEnum

@@ -4,26 +4,19 @@ using System.Data;
 using System.Data.OleDb;
 using System.IO;
 using System.Linq;
-using RENREDOR.TubePro.Globals;
+using TubeProUI;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraReports.UI;
-using RENREDOR.Classes.ErrorChecking;
-using RENREDOR.Classes.ErrorChecking.ErrorChecks;
-using RENREDOR.Classes.Objects.Formula;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.Classes.Objects.StructureHandling;
 using RENREDOR.Classes.Static;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Classes.Inspection;
-using RENREDOR.TubePro.Classes.TubeLayout;
-using RENREDOR.TubePro.Classes.Inspection.MultiChannuel;
-using RENREDOR.TubePro.Classes.Viewer;
-using RENREDOR.Classes.Static.Enums;
+using static RENREDOR.TubePro.Classes.TubeLayout;
 using DevExpress.XtraGrid.Views.Grid;
 namespace RENREDOR.Classes.Objects
 {
-    public partial class DataSource : global::RENREDOR.Classes.Objects.GUI.ChartSource
+    public partial class DataSource : global::GUI.ChartSource
     {
         public override string Name
         {
@@ -167,17 +160,17 @@ namespace RENREDOR.Classes.Objects
             {
                 this.dataTable = new DataTable();
                 DataStructureHandling structurehandler = new DataStructureHandling();
-                foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
+                foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
                 {
-                    if ((cprop.Value.Type != global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.UnboundColumn))
+                    if ((cprop.Value.Type != global::GUI.CustomProperty.PropertyType.UnboundColumn))
                     {
                         DataColumn dc = this.dataTable.Columns.Add(cprop.Value.Name, structurehandler.GetColumnDBTypeOf(cprop.Value.Type));
                         dc.Caption = cprop.Value.Caption;
-                        if (cprop.Value.Type == global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Category)
+                        if (cprop.Value.Type == global::GUI.CustomProperty.PropertyType.Category)
                         {
                             dc.ColumnMapping = System.Data.MappingType.Hidden;
                         }
-                        else if (cprop.Value.Type == global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.AutoIncNumber)
+                        else if (cprop.Value.Type == global::GUI.CustomProperty.PropertyType.AutoIncNumber)
                         {
                             dc.AutoIncrement = true;
                             dc.AutoIncrementSeed = 1;
@@ -234,23 +227,23 @@ namespace RENREDOR.Classes.Objects
             try
             {
                 this.dataStructure = new DataStructure();
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty numindex = this.dataStructure.DataProperties.AddCustomProperty("Index", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.AutoIncNumber);
+                global::GUI.CustomProperty numindex = this.dataStructure.DataProperties.AddCustomProperty("Index", global::GUI.CustomProperty.PropertyType.AutoIncNumber);
                 numindex.IsBoundDataColumnValue = true;
                 numindex.Hidden = true;
 
-                this.dataStructure.DataProperties.AddCustomProperty("Categories", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
-                this.dataStructure.DataProperties.AddCustomProperty("Y-Values", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
-                this.dataStructure.DataProperties.AddCustomProperty("X-Values", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
-                this.dataStructure.DataProperties.AddCustomProperty("Weights", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
+                this.dataStructure.DataProperties.AddCustomProperty("Categories", global::GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
+                this.dataStructure.DataProperties.AddCustomProperty("Y-Values", global::GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
+                this.dataStructure.DataProperties.AddCustomProperty("X-Values", global::GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
+                this.dataStructure.DataProperties.AddCustomProperty("Weights", global::GUI.CustomProperty.PropertyType.Text).IsBoundDataColumnValue = true;
                 this.dataTable = new DataTable();
                 DataStructureHandling structurehandler = new DataStructureHandling();
-                foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
+                foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
                 {
-                    if ((cprop.Value.Type != global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.UnboundColumn))
+                    if ((cprop.Value.Type != global::GUI.CustomProperty.PropertyType.UnboundColumn))
                     {
                         DataColumn dc = this.dataTable.Columns.Add(cprop.Value.Name, structurehandler.GetColumnDBTypeOf(cprop.Value.Type));
                         dc.Caption = cprop.Value.Caption;
-                        if (cprop.Value.Type == global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Category)
+                        if (cprop.Value.Type == global::GUI.CustomProperty.PropertyType.Category)
                         {
                             dc.ColumnMapping = System.Data.MappingType.Hidden;
                         }
@@ -275,152 +268,152 @@ namespace RENREDOR.Classes.Objects
                 this.Section = section;
                 this.dataStructure = new DataStructure();
                 this.dataStructure.Name = "TubePro5TubeSection";
-                global::RENREDOR.Classes.Objects.GUI.BaseProperties datastructuredataprops = this.dataStructure.DataProperties;
+                global::GUI.BaseProperties datastructuredataprops = this.dataStructure.DataProperties;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty maxprop = datastructuredataprops.AddCustomProperty("IsMaxDefect", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty maxprop = datastructuredataprops.AddCustomProperty("IsMaxDefect", global::GUI.CustomProperty.PropertyType.Text, 1);
                 maxprop.ColumnIndex = "0";
-                maxprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                maxprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 maxprop.BoundColumnName = maxprop.Name;
                 maxprop.Hidden = true;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty entryprop = datastructuredataprops.AddCustomProperty("Entry", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty entryprop = datastructuredataprops.AddCustomProperty("Entry", global::GUI.CustomProperty.PropertyType.Text, 1);
                 entryprop.ColumnIndex = "1";
-                entryprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                entryprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 entryprop.BoundColumnName = entryprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty sectionprop = datastructuredataprops.AddCustomProperty("Section", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty sectionprop = datastructuredataprops.AddCustomProperty("Section", global::GUI.CustomProperty.PropertyType.Text, 1);
                 sectionprop.Caption = "Zone";
                 sectionprop.ColumnIndex = "2";
-                sectionprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                sectionprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 sectionprop.BoundColumnName = sectionprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty rowprop = datastructuredataprops.AddCustomProperty("Row", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty rowprop = datastructuredataprops.AddCustomProperty("Row", global::GUI.CustomProperty.PropertyType.Number, 1);
                 rowprop.ColumnIndex = "3";
-                rowprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                rowprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 rowprop.BoundColumnName = rowprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty tubeprop = datastructuredataprops.AddCustomProperty("Tube", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty tubeprop = datastructuredataprops.AddCustomProperty("Tube", global::GUI.CustomProperty.PropertyType.Number, 1);
                 tubeprop.ColumnIndex = "4";
-                tubeprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                tubeprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 tubeprop.BoundColumnName = tubeprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty percentprop = datastructuredataprops.AddCustomProperty("Percent", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty percentprop = datastructuredataprops.AddCustomProperty("Percent", global::GUI.CustomProperty.PropertyType.Number, 1);
                 percentprop.ColumnIndex = "5";
-                percentprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                percentprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 percentprop.BoundColumnName = percentprop.Name;
                 percentprop.NumberFormat = "0.0##";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty codeprop = datastructuredataprops.AddCustomProperty("Code", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty codeprop = datastructuredataprops.AddCustomProperty("Code", global::GUI.CustomProperty.PropertyType.Text, 1);
                 codeprop.ColumnIndex = "6";
-                codeprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                codeprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 codeprop.BoundColumnName = codeprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty tubeodprop = datastructuredataprops.AddCustomProperty("Tube O.D.", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty tubeodprop = datastructuredataprops.AddCustomProperty("Tube O.D.", global::GUI.CustomProperty.PropertyType.Number, 1);
                 tubeodprop.ColumnIndex = "7";
-                tubeodprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                tubeodprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 tubeodprop.BoundColumnName = tubeodprop.Name;
                 tubeodprop.NumberFormat = "0.0##";
                 // A UnitString marks a column as length-valued, which is how ConvertUnits decides
                 // which columns to rescale.
                 tubeodprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty nomwallprop = datastructuredataprops.AddCustomProperty("Nominal Wall", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty nomwallprop = datastructuredataprops.AddCustomProperty("Nominal Wall", global::GUI.CustomProperty.PropertyType.Number, 1);
                 nomwallprop.ColumnIndex = "8";
-                nomwallprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                nomwallprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 nomwallprop.BoundColumnName = nomwallprop.Name;
                 nomwallprop.NumberFormat = "0.0##";
                 nomwallprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty actualwallprop = datastructuredataprops.AddCustomProperty("Actual Wall Loss", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty actualwallprop = datastructuredataprops.AddCustomProperty("Actual Wall Loss", global::GUI.CustomProperty.PropertyType.Number, 1);
                 actualwallprop.ColumnIndex = "9";
-                actualwallprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                actualwallprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 actualwallprop.BoundColumnName = actualwallprop.Name;
                 actualwallprop.NumberFormat = "0.0##";
                 actualwallprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty remainwallprop = datastructuredataprops.AddCustomProperty("Remaining Wall", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty remainwallprop = datastructuredataprops.AddCustomProperty("Remaining Wall", global::GUI.CustomProperty.PropertyType.Number, 1);
                 remainwallprop.ColumnIndex = "10";
-                remainwallprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                remainwallprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 remainwallprop.BoundColumnName = remainwallprop.Name;
                 remainwallprop.NumberFormat = "0.0##";
                 remainwallprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty sideprop = datastructuredataprops.AddCustomProperty("Side", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.List, 1);
+                global::GUI.CustomProperty sideprop = datastructuredataprops.AddCustomProperty("Side", global::GUI.CustomProperty.PropertyType.List, 1);
                 sideprop.ColumnIndex = "11";
-                sideprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                sideprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 sideprop.BoundColumnName = sideprop.Name;
                 // The leading ';' adds an empty entry, so Side can be left blank alongside ID and
                 // OD.
                 sideprop.ListValues = ";ID;OD";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty voltsprop = datastructuredataprops.AddCustomProperty("Volts", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty voltsprop = datastructuredataprops.AddCustomProperty("Volts", global::GUI.CustomProperty.PropertyType.Number, 1);
                 voltsprop.ColumnIndex = "12";
-                voltsprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                voltsprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 voltsprop.BoundColumnName = voltsprop.Name;
                 voltsprop.NumberFormat = "0.0##";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty degprop = datastructuredataprops.AddCustomProperty("Deg", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty degprop = datastructuredataprops.AddCustomProperty("Deg", global::GUI.CustomProperty.PropertyType.Number, 1);
                 degprop.ColumnIndex = "13";
-                degprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                degprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 degprop.BoundColumnName = degprop.Name;
                 degprop.NumberFormat = "0.0##";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty channelprop = datastructuredataprops.AddCustomProperty("Channel", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty channelprop = datastructuredataprops.AddCustomProperty("Channel", global::GUI.CustomProperty.PropertyType.Text, 1);
                 channelprop.ColumnIndex = "14";
-                channelprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                channelprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 channelprop.BoundColumnName = channelprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty landmarkprop = datastructuredataprops.AddCustomProperty("Landmark", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty landmarkprop = datastructuredataprops.AddCustomProperty("Landmark", global::GUI.CustomProperty.PropertyType.Text, 1);
                 landmarkprop.ColumnIndex = "15";
-                landmarkprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                landmarkprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 landmarkprop.BoundColumnName = landmarkprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty locationprop = datastructuredataprops.AddCustomProperty("Location", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty locationprop = datastructuredataprops.AddCustomProperty("Location", global::GUI.CustomProperty.PropertyType.Text, 1);
                 locationprop.ColumnIndex = "16";
-                locationprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                locationprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 locationprop.BoundColumnName = locationprop.Name;
                 locationprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty extentprop = datastructuredataprops.AddCustomProperty("Extent", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty extentprop = datastructuredataprops.AddCustomProperty("Extent", global::GUI.CustomProperty.PropertyType.Text, 1);
                 extentprop.ColumnIndex = "17";
-                extentprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                extentprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 extentprop.BoundColumnName = extentprop.Name;
                 extentprop.UnitString = "in, mm";
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty offsetprop = datastructuredataprops.AddCustomProperty("Offset Y pos", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Number, 1);
+                global::GUI.CustomProperty offsetprop = datastructuredataprops.AddCustomProperty("Offset Y pos", global::GUI.CustomProperty.PropertyType.Number, 1);
                 offsetprop.ColumnIndex = "18";
-                offsetprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                offsetprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 offsetprop.BoundColumnName = offsetprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty filenameprop = datastructuredataprops.AddCustomProperty("Comment", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty filenameprop = datastructuredataprops.AddCustomProperty("Comment", global::GUI.CustomProperty.PropertyType.Text, 1);
                 filenameprop.ColumnIndex = "19";
-                filenameprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                filenameprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 filenameprop.BoundColumnName = filenameprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty filenamerprop = datastructuredataprops.AddCustomProperty("Filename", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty filenamerprop = datastructuredataprops.AddCustomProperty("Filename", global::GUI.CustomProperty.PropertyType.Text, 1);
                 filenamerprop.ColumnIndex = "20";
-                filenamerprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                filenamerprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 filenamerprop.BoundColumnName = filenamerprop.Name;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty utuberowprop = datastructuredataprops.AddCustomProperty("U-Tube Row", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty utuberowprop = datastructuredataprops.AddCustomProperty("U-Tube Row", global::GUI.CustomProperty.PropertyType.Text, 1);
                 utuberowprop.ColumnIndex = "21";
-                utuberowprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                utuberowprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 utuberowprop.BoundColumnName = utuberowprop.Name;
                 utuberowprop.Caption = "Row";
                 utuberowprop.Hidden = true;
                 utuberowprop.Visible = false;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty aarowprop = datastructuredataprops.AddCustomProperty("Row AA", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty aarowprop = datastructuredataprops.AddCustomProperty("Row AA", global::GUI.CustomProperty.PropertyType.Text, 1);
                 aarowprop.ColumnIndex = "22";
-                aarowprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                aarowprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 aarowprop.BoundColumnName = aarowprop.Name;
                 aarowprop.Caption = "Row";
                 aarowprop.Hidden = false;
                 aarowprop.Visible = false;
 
-                global::RENREDOR.Classes.Objects.GUI.CustomProperty aatuberowprop = datastructuredataprops.AddCustomProperty("Tube AA", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text, 1);
+                global::GUI.CustomProperty aatuberowprop = datastructuredataprops.AddCustomProperty("Tube AA", global::GUI.CustomProperty.PropertyType.Text, 1);
                 aatuberowprop.ColumnIndex = "23";
-                aatuberowprop.BoundType = global::RENREDOR.Classes.Objects.GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
+                aatuberowprop.BoundType = global::GUI.CustomProperty.BoundTypeConstants.ReturnActiveRecord;
                 aatuberowprop.BoundColumnName = aatuberowprop.Name;
                 aatuberowprop.Caption = "Tube";
                 aatuberowprop.Hidden = false;
@@ -428,7 +421,7 @@ namespace RENREDOR.Classes.Objects
 
                 this.dataTable = new DataTable();
                 DataStructureHandling structurehandler = new DataStructureHandling();
-                foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
+                foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
                 {
                     // Unlike loadStructure, every property becomes a column here, including
                     // unbound ones. Columns accept null so partial defect rows can be stored, and
@@ -459,7 +452,7 @@ namespace RENREDOR.Classes.Objects
             try
             {
                 double unitfactor = 1;
-                if ((toUnits == TubeLayout.UnitSetEnum.Metric))
+                if ((toUnits == TubeLayout.UnitSetEnum.SI))
                 {
                     // The Metric target multiplies by 1/25.4 and the other target multiplies by
                     // 25.4. The direction therefore depends on the enum value passed in, not on
@@ -470,7 +463,7 @@ namespace RENREDOR.Classes.Objects
                 {
                     unitfactor = 25.4;
                 }
-                foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
+                foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
                 {
                     switch (cprop.Value.Name)
                     {
@@ -520,7 +513,7 @@ namespace RENREDOR.Classes.Objects
                                         if (((!string.IsNullOrEmpty(value) && RENREDOR.Classes.Objects.Static.HelperFunctions.IsNumericD(value))))
                                         {
                                             double dblval = Convert.ToDouble(value);
-                                            if ((toUnits == TubeLayout.UnitSetEnum.Metric))
+                                            if ((toUnits == TubeLayout.UnitSetEnum.SI))
                                             {
                                                 dblval = (dblval * (1d / cprop.Value.UnitConversionFactor));
                                             }
@@ -689,16 +682,16 @@ namespace RENREDOR.Classes.Objects
                     else
                     {
                         DataStructureHandling structurehandler = new DataStructureHandling();
-                        foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> cprop in istruc.dataProperties.CustomPropertiesSortedByIndex())
+                        foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in istruc.dataProperties.CustomPropertiesSortedByIndex())
                         {
                             DataColumn dc = dt.Columns.Add(cprop.Value.Name, structurehandler.GetColumnDBTypeOf(cprop.Value.Type));
                             dc.Caption = cprop.Value.Caption;
-                            if (cprop.Value.Type == global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Category)
+                            if (cprop.Value.Type == global::GUI.CustomProperty.PropertyType.Category)
                             {
                                 dc.ColumnMapping = System.Data.MappingType.Hidden;
                             }
                         }
-                        this.BaseProperties.AddCustomProperty("Data Filename", global::RENREDOR.Classes.Objects.GUI.CustomProperty.PropertyType.Text);
+                        this.BaseProperties.AddCustomProperty("Data Filename", global::GUI.CustomProperty.PropertyType.Text);
                         this.BaseProperties.CustomProperty("Data Filename", true).Value = istruc.DataFilename;
                         int importrowoffset = 0;
                         {
@@ -866,7 +859,7 @@ namespace RENREDOR.Classes.Objects
                         for (int r = importrowoffset; (r < dt.Rows.Count); r++)
                         {
                             DataRow thisrow = dt.Rows[r];
-                            foreach ( KeyValuePair<string, global::RENREDOR.Classes.Objects.GUI.CustomProperty> prop in istruc.dataProperties.CustomProperties)
+                            foreach ( KeyValuePair<string, global::GUI.CustomProperty> prop in istruc.dataProperties.CustomProperties)
                             {
                                 if (((prop.Value.ReportedValue != null) 
                                             && (prop.Value.ReportedValue != "")))

@@ -13,12 +13,11 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using System.Globalization;
 using RENREDOR.Classes.Static;
-using RENREDOR.Classes.Objects.Algorithms;
 using RENREDOR.Classes.Objects.StructureHandling;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects
 {
-    [Serializable()]
     public partial class DataSource : GUI.ChartSource
     {
         #region Imports

@@ -4,7 +4,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraSpreadsheet;
 using RENREDOR.Classes.Objects.StructureHandling;
 using RENREDOR.Classes.Objects.Static;
-using RENREDOR.GUI;
+using GUI;
 using RENREDOR.Plugins.TubePro.Classes;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using DevExpress.XtraGrid.Columns;
-using RENREDOR.Classes.GUI;
+using GUI;
 using RENREDOR.Classes.Objects.Static;
 using System;
 using System.Collections.Generic;

@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
-using RENREDOR.Classes.Objects.DataSources.Utility;
+using static RENREDOR.Classes.Objects.DataSources.Utility;
 using RENREDOR.Classes.Objects.StructureHandling;
 using RENREDOR.Classes.Static;
 using RENREDOR.TubePro.Classes;

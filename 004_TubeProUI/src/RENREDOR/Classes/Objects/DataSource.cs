@@ -18,7 +18,6 @@ using TubeProUI.DataSources;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraRichEdit.API.Native;
 using TubeProLicensing;
-using PrintLabel.v2;
 using RENREDOR.Classes.Objects;
 using TubeProUI;
 using System.IO;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects {
     /// <summary>

@@ -619,7 +619,7 @@ namespace RENREDOR.Classes.Objects
                         BaseProperties = new GUI.BaseProperties(null);
                         for (int i = 0; i < properties; i++)
                         {
-                            var cp = BaseProperties.ReadCustomPropertyFromFile(sr);
+                            var cp = BaseProperties.ReadCustomPropertyFromFile(sr, null);
                             // These checks read "Predefined Type" from the properties loaded so
                             // far. A property read before "Predefined Type" in the file is not
                             // blanked.
@@ -646,7 +646,7 @@ namespace RENREDOR.Classes.Objects
                         DataStructureHandling dataStructureHandling = new DataStructureHandling();
                         for (int i = 0; i < properties; i++)
                         {
-                            dataProperties.ReadCustomPropertyFromFile(sr);
+                            dataProperties.ReadCustomPropertyFromFile(sr, null);
                         }
                         sr.Close();
                     }

@@ -150,15 +150,15 @@ namespace RENREDOR.Classes.Objects {
         /// <param name="file">The destination file.</param>
         public override void WriteToFile(System.IO.BinaryWriter file) {
             file.Write(1.7);
-            Static.FileHandlingFunctions.WriteString(file, this.Name);
-            Static.FileHandlingFunctions.WriteString(file, this.Script);
-            Static.FileHandlingFunctions.WriteString(file, this.dataStructureName);
-            Static.FileHandlingFunctions.WriteString(file, this.FormatString);
-            Static.FileHandlingFunctions.WriteString(file, this.PrefixString);
-            Static.FileHandlingFunctions.WriteString(file, this.SuffixString);
-            Static.FileHandlingFunctions.WriteString(file, this.Value);
+            FileHandlingFunctions.WriteString(file, this.Name);
+            FileHandlingFunctions.WriteString(file, this.Script);
+            FileHandlingFunctions.WriteString(file, this.dataStructureName);
+            FileHandlingFunctions.WriteString(file, this.FormatString);
+            FileHandlingFunctions.WriteString(file, this.PrefixString);
+            FileHandlingFunctions.WriteString(file, this.SuffixString);
+            FileHandlingFunctions.WriteString(file, this.Value);
             file.Write(this.Result);
-            Static.FileHandlingFunctions.WriteString(file, this.Caption);
+            FileHandlingFunctions.WriteString(file, this.Caption);
             file.Write(this.Active);
             file.Write(this.Count);
         }
@@ -237,15 +237,15 @@ namespace RENREDOR.Classes.Objects {
         public override void ReadFromFile(System.IO.BinaryReader file) {
             try {
                 double version = file.ReadDouble();
-                Name = Static.FileHandlingFunctions.ReadString(file);
-                Script = Static.FileHandlingFunctions.ReadString(file);
-                dataStructureName = Static.FileHandlingFunctions.ReadString(file);
-                this.FormatString = Static.FileHandlingFunctions.ReadString(file);
-                this.PrefixString = Static.FileHandlingFunctions.ReadString(file);
-                this.SuffixString = Static.FileHandlingFunctions.ReadString(file);
-                this.Value = Static.FileHandlingFunctions.ReadString(file);
+                Name = FileHandlingFunctions.ReadString(file);
+                Script = FileHandlingFunctions.ReadString(file);
+                dataStructureName = FileHandlingFunctions.ReadString(file);
+                this.FormatString = FileHandlingFunctions.ReadString(file);
+                this.PrefixString = FileHandlingFunctions.ReadString(file);
+                this.SuffixString = FileHandlingFunctions.ReadString(file);
+                this.Value = FileHandlingFunctions.ReadString(file);
                 this.Result = file.ReadDouble();
-                this.Caption = Static.FileHandlingFunctions.ReadString(file);
+                this.Caption = FileHandlingFunctions.ReadString(file);
                 this.Active = file.ReadBoolean();
                 if (version >= 1.4) {
                     this.Count = file.ReadInt32();

@@ -1,11 +1,11 @@
 using DevExpress.Spreadsheet;
 using DevExpress.XtraSpreadsheet;
-using RENREDOR.Classes.Miscellaneous;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Static;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using TubeProUI;
 namespace RENREDOR.Classes.Reporting
 {
     /// <summary>

@@ -372,7 +372,7 @@ namespace RENREDOR.TubePro.Classes
 
         internal double BoilerStraightTubeLength;
 
-        public enum StartPositionEnum { Normal, Displaced }
+        public enum StartPositionEnum { Normal, Displaced, OddRow, EvenRow }
 
         /// <summary>
         /// Copies this row's tube-end values into r, field by field, so the two rows share no

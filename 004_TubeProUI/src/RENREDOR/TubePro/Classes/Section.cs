@@ -6,7 +6,7 @@ using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
 using TubeProUI;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Plugins.TubePro.Classes;
 
@@ -1722,7 +1722,7 @@ namespace RENREDOR.TubePro.Classes
         {
             try
             {
-                RENREDOR.Plugins.TubePro.Classes.TubeEvaluator te = new RENREDOR.Plugins.TubePro.Classes.TubeEvaluator(Layout.Project.CriticalDefectCodes, (object)null, DataSource.dataTable);
+                RENREDOR.Plugins.TubePro.Classes.TubeEvaluator te = new RENREDOR.Plugins.TubePro.Classes.TubeEvaluator(Layout.Project.CriticalDefectCodes, (GUI.Legend)null, DataSource.dataTable);
                 te.EnsureAllTubesHasDataRow(this, DataSource, doFullReset);
             }
             catch { }

@@ -6,7 +6,6 @@ using DevExpress.XtraGrid.Columns;
 using RENREDOR.Classes.Static;
 using System.IO;
 using GUI.Views;
-using RENREDOR.TubePro.CalibFiles;
 using System.Drawing;
 using System.ServiceModel;
 using devDept.Eyeshot.Entities;

@@ -5,12 +5,10 @@ using System.Data;
 using System.Linq;
 using System.Drawing;
 using DevExpress.XtraBars;
-using GUI.CustomPropertyTypes;
 using GUI;
 using GUI.Views;
-using GUI.SectionUtilities;
+using static GUI.SectionUtilities;
 using RENREDOR.Classes.Objects;
-using RENREDOR.TubePro.Classes.DataSources;
 using TubeProUI.DataSources;
 using TubeProUI;
 namespace RENREDOR.TubePro.Classes
@@ -870,7 +868,7 @@ namespace RENREDOR.TubePro.Classes
                                 break;
                         }
 
-                        if (sec.Shapes[0].RowNumberOrder == ShapeLayout.RowNumberOrderEnum.TopToBottom)
+                        if (sec.Shapes[0].RowNumberOrder == ShapeLayout.RowShapeOrderEnum.Normal)
                         {
                             section.RowNumberOrder = RENREDOR.TubePro.Classes.Section.RowNumberOrderEnum.TopToBottom;
                         }
@@ -879,7 +877,7 @@ namespace RENREDOR.TubePro.Classes
                             section.RowNumberOrder = RENREDOR.TubePro.Classes.Section.RowNumberOrderEnum.BottomToTop;
                         }
 
-                        if (sec.Shapes[0].ShapeNumberOrder == ShapeLayout.ShapeNumberOrderEnum.LeftToRight)
+                        if (sec.Shapes[0].ShapeNumberOrder == ShapeLayout.RowShapeOrderEnum.Normal)
                         {
                             section.TubeNumberOrder = RENREDOR.TubePro.Classes.Section.TubeNumberOrderEnum.LeftToRight;
                         }
@@ -1582,13 +1580,13 @@ namespace RENREDOR.TubePro.Classes
                 // Row and tube labels and lines are turned on only for a single-section layout.
                 // With more sections they are turned off, and the view sets up its multi-section
                 // properties.
-                kv.Value.View.RowLeftTextType = (Sections.Count == 1) ? GUI.Views.View2D.RowTextTypeEnum.AssignedRowIndex : GUI.Views.View2D.RowTextTypeEnum.None;
-                kv.Value.View.RowLineType = (Sections.Count == 1) ? GUI.Views.View2D.RowLineTypeEnum.Grid : GUI.Views.View2D.RowLineTypeEnum.None;
-                kv.Value.View.RowRightTextType = (Sections.Count == 1) ? GUI.Views.View2D.RowTextTypeEnum.TubeIndex : GUI.Views.View2D.RowTextTypeEnum.None;
-                kv.Value.View.TubeTopTextType = (Sections.Count == 1) ? GUI.Views.View2D.TubeTextTypeEnum.AssignedTubeIndex : GUI.Views.View2D.TubeTextTypeEnum.None;
-                kv.Value.View.TubeTopLineType = (Sections.Count == 1) ? GUI.Views.View2D.TubeLineTypeEnum.Arrow : GUI.Views.View2D.TubeLineTypeEnum.None;
-                kv.Value.View.TubeBottomTextType = (Sections.Count == 1) ? GUI.Views.View2D.TubeTextTypeEnum.AssignedTubeIndex : GUI.Views.View2D.TubeTextTypeEnum.None;
-                kv.Value.View.TubeBottomLineType = (Sections.Count == 1) ? GUI.Views.View2D.TubeLineTypeEnum.Grid : GUI.Views.View2D.TubeLineTypeEnum.None;
+                kv.Value.View.RowLeftTextType = (Sections.Count == 1) ? GUI.Views.View2D.RowTextTypeEnum.Row : GUI.Views.View2D.RowTextTypeEnum.None;
+                kv.Value.View.RowLineType = (Sections.Count == 1) ? GUI.Views.View2D.RowLineTypeEnum.FullGrid : GUI.Views.View2D.RowLineTypeEnum.None;
+                kv.Value.View.RowRightTextType = (Sections.Count == 1) ? GUI.Views.View2D.RowTextTypeEnum.TubeCount : GUI.Views.View2D.RowTextTypeEnum.None;
+                kv.Value.View.TubeTopTextType = (Sections.Count == 1) ? GUI.Views.View2D.TubeTextTypeEnum.Tube : GUI.Views.View2D.TubeTextTypeEnum.None;
+                kv.Value.View.TubeTopLineType = (Sections.Count == 1) ? GUI.Views.View2D.TubeLineTypeEnum.Top : GUI.Views.View2D.TubeLineTypeEnum.None;
+                kv.Value.View.TubeBottomTextType = (Sections.Count == 1) ? GUI.Views.View2D.TubeTextTypeEnum.Tube : GUI.Views.View2D.TubeTextTypeEnum.None;
+                kv.Value.View.TubeBottomLineType = (Sections.Count == 1) ? GUI.Views.View2D.TubeLineTypeEnum.FullGrid : GUI.Views.View2D.TubeLineTypeEnum.None;
 
                 if (Sections.Count > 1)
                 {

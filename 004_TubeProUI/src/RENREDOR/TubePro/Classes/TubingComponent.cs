@@ -12,7 +12,7 @@ using RENREDOR.Plugins.Controls;
 
 using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
 using RENREDOR.Plugins.TubePro.Classes.TubingComponent;
-using RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
+using static RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
 
 using GUI;
 using GUI.Views;

@@ -5,6 +5,7 @@ using System.Data;
 using RENREDOR.Classes.Static;
 using System.IO;
 using Manina.Windows.Forms;
+using TubeProUI;
 
 
 namespace RENREDOR.Classes.Objects.DataSources

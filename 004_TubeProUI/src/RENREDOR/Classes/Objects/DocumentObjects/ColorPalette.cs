@@ -1,6 +1,5 @@
 namespace RENREDOR.Classes.Objects.DocumentObjects
 {
-    using RENREDOR.GUI.Forms.ViewerForms;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

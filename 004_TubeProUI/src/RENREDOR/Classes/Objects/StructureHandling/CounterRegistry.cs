@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using RENREDOR.Classes.Objects;
 using System.Drawing;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects.StructureHandling
 {
@@ -176,8 +177,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             {
                                 // For 1.0a files Symbol is never assigned here, so the 1.0e
                                 // rewrite below depends on Counter supplying a default Symbol.
-                                newdsentry.Symbol = new RENREDOR.GUI.Elements.Symbol();
-                                newdsentry.Symbol.Shape = (RENREDOR.GUI.Elements.Symbol.SymbolShape) Convert.ToInt32(re.ReadLine());
+                                newdsentry.Symbol = new GUI.Elements.Symbol();
+                                newdsentry.Symbol.Shape = (GUI.Elements.Symbol.SymbolShape) Convert.ToInt32(re.ReadLine());
                                 newdsentry.Symbol.Text = re.ReadLine();
                                 newdsentry.Symbol.Color = Color.FromArgb(Convert.ToInt32(re.ReadLine()));
                             }
@@ -285,8 +286,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             tempsa.Conditions = re.ReadLine().Trim();
                             if (version != "Registered Counters: 1.0a")
                             {
-                                tempsa.Symbol = new RENREDOR.GUI.Elements.Symbol();
-                                tempsa.Symbol.Shape = (RENREDOR.GUI.Elements.Symbol.SymbolShape)Convert.ToInt32(re.ReadLine());
+                                tempsa.Symbol = new GUI.Elements.Symbol();
+                                tempsa.Symbol.Shape = (GUI.Elements.Symbol.SymbolShape)Convert.ToInt32(re.ReadLine());
                                 tempsa.Symbol.Text = re.ReadLine().Trim();
                                 tempsa.Symbol.Color = Color.FromArgb(Convert.ToInt32(re.ReadLine()));
                             }

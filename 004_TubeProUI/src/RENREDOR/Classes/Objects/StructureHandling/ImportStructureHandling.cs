@@ -5,6 +5,7 @@ using GUI;
 using RENREDOR.Classes.Objects.StructureHandling;
 using RENREDOR.Classes.Objects;
 using RENREDOR.TubePro.Classes;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects.StructureHandling
 {
@@ -256,7 +257,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                     if (!string.IsNullOrEmpty(newRow["Landmark"].ToString()))
                                     {
                                         newRow["Location"] = r["PosYLmkOffset"];
-                                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                         {
                                             if (!string.IsNullOrEmpty(newRow["Location"].ToString()))
                                             {
@@ -544,7 +545,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]);
 
                         //Convert to inches already in TubePro Units
-                        if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial && newRow["Offset Y pos"] != DBNull.Value)
+                        if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.English && newRow["Offset Y pos"] != DBNull.Value)
                         {
                             //if not null and is inches then
                             newRow["Offset Y pos"] = (Convert.ToDouble(newRow["Offset Y pos"]) * 1.0 / 25.4).ToString("0.0#######");
@@ -708,7 +709,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     }
                     else if (c.Type == CustomProperty.PropertyType.Meters)
                     {
-                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                         {
                             if (!string.IsNullOrEmpty(r[c.Name].ToString()))
                             {
@@ -940,7 +941,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 if (!string.IsNullOrEmpty(copyToRow["Landmark"].ToString()))
                                 {
                                     copyToRow["Location"] = copyFromRow["PosYLmkOffset"];
-                                    if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                                    if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                     {
                                         if (!string.IsNullOrEmpty(copyToRow["Location"].ToString()))
                                         {

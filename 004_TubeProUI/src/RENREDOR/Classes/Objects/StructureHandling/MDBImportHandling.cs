@@ -1,7 +1,4 @@
-using WELRONEX.Torraria.Analyser.Dataset;
 using RENREDOR.Classes;
-using RENREDOR.Classes.Objects.DataAccess;
-using RENREDOR.GUI.Windows.Imports;
 
 namespace RENREDOR.Classes.Objects.StructureHandling
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Xml.Serialization;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects.StructureHandling
 {

@@ -5,14 +5,13 @@ namespace RENREDOR.Classes.Objects.StructureHandling
     using DevExpress.XtraRichEdit.Model;
     using RENREDOR.Classes;
     using RENREDOR.Classes.Objects.DocumentObjects;
-    using RENREDOR.GUI;
-    using RENREDOR.GUI.Forms.StructureForms;
-    using RENREDOR.Service;
+    using GUI;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using System.Linq;
+    using TubeProUI;
 
     /// <summary>
     /// Keeps template entries in Templates.XINI under the settings path: one header line, then five

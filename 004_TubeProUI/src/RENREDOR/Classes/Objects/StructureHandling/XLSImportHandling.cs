@@ -1,9 +1,7 @@
 namespace RENREDOR.Classes.Objects.StructureHandling
 {
     using DevExpress.XtraSpreadsheet;
-    using RENREDOR.GUI;
-    using RENREDOR.GUI.Forms.StructureForms;
-    using RENREDOR.Service;
+    using GUI;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -1,0 +1,42 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace RENREDOR.Classes.Static
+{
+    /// <summary>
+    /// Resizing of pictures before they are stored or shown.
+    /// </summary>
+    public class ImageHandling
+    {
+        /// <summary>
+        /// A copy scaled so that its longer side is maxSize pixels, keeping the aspect ratio.
+        /// </summary>
+        public Image ResizeImage(Image image, int maxSize)
+        {
+            double scale = (double)maxSize / Math.Max(image.Width, image.Height);
+            Size size = new Size(Math.Max(1, (int)Math.Round(image.Width * scale)), Math.Max(1, (int)Math.Round(image.Height * scale)));
+            return ResizeImage(image, size, false);
+        }
+
+        /// <summary>
+        /// A copy drawn at the given size; with keepAspectRatio the picture is fitted inside the
+        /// size and the copy takes the fitted size.
+        /// </summary>
+        public Image ResizeImage(Image image, Size size, bool keepAspectRatio)
+        {
+            if (keepAspectRatio)
+            {
+                double scale = Math.Min((double)size.Width / image.Width, (double)size.Height / image.Height);
+                size = new Size(Math.Max(1, (int)Math.Round(image.Width * scale)), Math.Max(1, (int)Math.Round(image.Height * scale)));
+            }
+            Bitmap result = new Bitmap(size.Width, size.Height);
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(image, 0, 0, size.Width, size.Height);
+            }
+            return result;
+        }
+    }
+}
