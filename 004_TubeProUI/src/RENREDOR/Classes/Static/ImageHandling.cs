@@ -1,11 +1,13 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
+using WELRONEX.MetaDraw;
 
 namespace RENREDOR.Classes.Static
 {
     /// <summary>
-    /// Resizing of pictures before they are stored or shown.
+    /// Resizing of pictures before they are stored or shown, and copying of drawings.
     /// </summary>
     public class ImageHandling
     {
@@ -37,6 +39,20 @@ namespace RENREDOR.Classes.Static
                 g.DrawImage(image, 0, 0, size.Width, size.Height);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Replaces the target drawing's contents with a copy of the source drawing (its picture,
+        /// objects and tags), through the drawing's own data stream.
+        /// </summary>
+        public void duplicateMDContents(MetaDraw source, MetaDraw target)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                source.SaveData(ms);
+                ms.Position = 0;
+                target.LoadData(ms);
+            }
         }
     }
 }
