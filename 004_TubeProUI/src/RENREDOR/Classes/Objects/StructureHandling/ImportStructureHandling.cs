@@ -414,7 +414,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             }
                         }
 
-                        // An imported Nominal Wall is kept only for codes of type Internal or
+                        // An imported Nominal Wall is kept only for codes of type Unspecified or
                         // NoDamage. For other codes the column is left unset, so the wall loss
                         // below is not computed from it.
                         if (getMappedColumn(istruc, r, mapped["Nominal Wall"]) != DBNull.Value)
@@ -422,7 +422,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             try
                             {
                                     TubeProUI.Project.CodeTypeEnum proj74 = section.Layout.Project.GetDefectCodeType(newRow["Code"].ToString());
-                                    if (proj74 == TubeProUI.Project.CodeTypeEnum.Internal || proj74 == TubeProUI.Project.CodeTypeEnum.NoDamage)
+                                    if (proj74 == TubeProUI.Project.CodeTypeEnum.Unspecified || proj74 == TubeProUI.Project.CodeTypeEnum.NoDamage)
                                 {
                                         newRow["Nominal Wall"] = Convert.ToDouble(Convert.ToDouble(getMappedColumn(istruc, r, mapped["Nominal Wall"]), System.Globalization.CultureInfo.CurrentCulture).ToString("0.0##"));
                                         // A zero imported wall falls back to the tube's thickness,
@@ -1089,7 +1089,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     {
                         try
                         {
-                            if (tube.Row.Section.Layout.Project.GetDefectCodeType(copyToRow["Code"].ToString()) == TubeProUI.Project.CodeTypeEnum.Internal)
+                            if (tube.Row.Section.Layout.Project.GetDefectCodeType(copyToRow["Code"].ToString()) == TubeProUI.Project.CodeTypeEnum.Unspecified)
                             {
                                 copyToRow["Nominal Wall"] = Convert.ToDouble(getMappedColumn(istruc, copyFromRow, mapped["Nominal Wall"]), System.Globalization.CultureInfo.CurrentCulture);
                                 if (Convert.ToDouble(copyToRow["Nominal Wall"], System.Globalization.CultureInfo.CurrentCulture) == 0)
