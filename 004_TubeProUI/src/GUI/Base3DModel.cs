@@ -6,15 +6,8 @@ using devDept.Eyeshot.Labels;
 using System.Security.Policy;
 using DevExpress.XtraLayout.Customization.Controls;
 using DevExpress.XtraPrinting;
-using GUI.SerializationHelpers;
-using GUI.SerializationHelpers.NDT;
 using GUI.Views;
-using GUI.Models;
-using GUI.Module;
-using BoundingBox = GUI.Models.BoundingBox;
 using devDept.Serialization;
-using GUI.SerializationHelpers.SCADA;
-using GUI.SerializationHelpers.Tube;
 using System.Windows.Forms;
 using Point = System.Windows.Point;
 

@@ -190,7 +190,19 @@ namespace GUI
                     }
 
                     _image = value;
+                    _thumbnail = null;
                 }
+            }
+
+            /// <summary>
+            /// The page image scaled to fit a square of the given size, kept until the image or
+            /// the size changes.
+            /// </summary>
+            public Image Thumbnail(int size)
+            {
+                if (_thumbnail == null || Math.Max(_thumbnail.Width, _thumbnail.Height) != size)
+                    _thumbnail = SectionUtilities.ResizeImage(Image, new Size(size, size), true);
+                return _thumbnail;
             }
 
             public Bitmap BitmapImage

@@ -11,17 +11,14 @@ using System.IO;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;
 using TubeProUI.DataSources;
-using RENREDOR.Classes.Objects.Analysis;
 using TubeProUI;
 using System.Data;
 using System.ServiceModel.Dispatcher;
-using ActionManager.Interfaces;
 using devDept.Serialization;
 using DevExpress.XtraGrid.Views.Grid;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.Classes.Static;
 using RENREDOR.TubePro.Classes;
-using BaseObject = RENREDOR.Classes.Objects.BaseObject;
 
 namespace GUI
 {
@@ -1813,6 +1810,43 @@ namespace GUI
         }
 
         /// <summary>
+        /// Removes the group's current record and shows the record that takes its place (the one
+        /// before it when the last record was removed). The data source is marked changed.
+        /// </summary>
+        internal void DataGroupDelete(CustomProperty c)
+        {
+            try
+            {
+                IO io = new IO();
+
+                if (c.BoundParentProperty != null)
+                {
+                    DataSource ds = Globals.Project.DataSource(c.BoundParentProperty.BoundDataSourceName);
+                    CustomProperty c2 = ds.dataStructure.DataProperties.CustomProperty(c.BoundMappedColumn, false);
+
+                    if (c.BoundRecordIndex < 0 || c.BoundRecordIndex >= ds.dataTable.Rows.Count)
+                        return;
+
+                    ds.dataTable.Rows.RemoveAt(c.BoundRecordIndex);
+                    if (c.BoundRecordIndex > ds.dataTable.Rows.Count - 1)
+                        c.BoundRecordIndex = ds.dataTable.Rows.Count - 1;
+                    c2.BoundRecordIndex = c.BoundRecordIndex;
+
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    ds.DataChanged = true;
+
+                    io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
+                }
+
+                // Update the screen
+                io.UpdateBoundScreenRows(GridControl, c);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
         /// Appends an empty row and moves the group onto it, so the new record is shown at once.
         /// The data source is marked changed so the row is saved.
         /// </summary>
@@ -2160,7 +2194,7 @@ namespace GUI
                     else
                     {
                         //Convert using convertion factor
-                        if (toUnits == TubeLayout.UnitSetEnum.ENGLISH)
+                        if (toUnits == TubeLayout.UnitSetEnum.English)
                         {
                             kvp.Value.DValue *= (1 / kvp.Value.UnitConversionFactor);
                         }
@@ -2177,7 +2211,7 @@ namespace GUI
 
         public double ConvertTemperature(TubeLayout.UnitSetEnum toUnits, double T)
         {
-            if (toUnits == TubeLayout.UnitSetEnum.ENGLISH)
+            if (toUnits == TubeLayout.UnitSetEnum.English)
             {
                 // Celsius to Fahrenheit: for example, 100 becomes 212.
                 return T * 1.8f + 32f;

@@ -6,15 +6,11 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using WELRONEX.UI.Objects.DataSources;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.DataSources;
-using RENREDOR.Classes.Objects.Output;
-using RENREDOR.Classes.Objects.User.Legend;
 using RENREDOR.Classes.Reporting;
-using RENREDOR.Classes.Managers.Logging;
 using DevExpress.XtraCharts;
-using Settings;
+using Globals = TubeProUI.Globals;
 
 namespace GUI
 {
@@ -804,7 +800,7 @@ namespace GUI
                         if ((!item.Item.NonClassifying) && (item.Item.Name != "LENGTH_INSPECTED") &&
                             (item.Item.Name != "TUBECOUNT") && (item.Item.Name != "NUMBERINSPECTED"))
                         {
-                            if (item.Item.BaseType == LegendItems.LegendItem.EnumLegendItemBaseType.Counter)
+                            if (item.Item.BaseType == BaseVariable.BaseTypeEnum.Counter)
                                 _getValuesFrom = _getValuesFrom + item.Item.Name + " - [counter]" + "|";
                             else
                                 _getValuesFrom = _getValuesFrom + item.Item.Name + " - [macro]" + "|";

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Classes.Actions;
 using SpreadsheetGear;
-using Forms.UIExtentions;
 using GUI;
-using Forms.Embedded;
 using AForge.Video.DirectShow;
-using Classes.Base.Preferences;
 using DevExpress.Charts.Model;
 using DevExpress.Spreadsheet;
 using RENREDOR.Classes.Objects;

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Drawing;
 using System.Collections.Generic;
-using Globals=GUI.Globals;
+using Globals = TubeProUI.Globals;
 using System.IO;
 using System.Xml;
 using RENREDOR.Classes.Static;
@@ -686,7 +686,7 @@ namespace GUI
                             else if (Type == PropertyType.InspectionTubesInspectedLength)
                             {
                                 var inspection = (Inspection)BaseProperties.Owner;
-                                if (Globals.Project.Layout.UnitSet == UnitSetEnumeration.English)
+                                if (Globals.Project.Layout.UnitSet == RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.English)
                                 {
                                     // Tube count times tube length, scaled to miles in English
                                     // units. For example, 1000 tubes at 240 length units gives

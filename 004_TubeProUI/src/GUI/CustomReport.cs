@@ -4,8 +4,9 @@ using System.Drawing;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using System.IO;
-using RENREDOR.Classes.Objects.Utility;
 using System.Drawing.Printing;
+using static RENREDOR.Classes.Objects.DataSources.Utility;
+using Globals = TubeProUI.Globals;
 
 namespace GUI
 {

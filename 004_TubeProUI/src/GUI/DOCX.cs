@@ -12,12 +12,12 @@ using DevExpress.Export;
 using DevExpress.Office;
 using DevExpress.XtraPrinting;
 using System.Drawing.Printing;
-using RENREDOR.Classes.Objects.Utility;
-using RENREDOR.Classes.Objects.DataSources.Utility;
+using static RENREDOR.Classes.Objects.DataSources.Utility;
 using System.Drawing.Imaging;
 using DevExpress.Drawing;
 using System.Windows;
 using System.Drawing;
+using Globals = TubeProUI.Globals;
 
 
 
@@ -480,7 +480,7 @@ namespace GUI
                 _link.Margins.Bottom = 0;
                 double tpiResolution = 0;
                 double PPIResolution = 0;
-                ImageHangling ih = new ImageHangling();
+                ImageHandling ih = new ImageHandling();
                 // The export resolution comes from the screen information helper, so image
                 // resolution varies from machine to machine.
                 ih.GetScreenInfo(out tpiResolution, out PPIResolution);

@@ -6,19 +6,14 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using USCG.Graphics;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Components;
 using TubeProUI.FileExport;
-using TubeProDesktop.SpreadsheetGear2012Extensions;
 using SpreadsheetGear;
 using DevExpress.XtraRichEdit;
-using RENREDOR.TubePro.Utility;
-using RENREDOR.TubePro.DataClasses;
 using RENREDOR.Classes;
 using Size = System.Drawing.Size;
 using RENREDOR.Classes.Objects.Static;
-using RENREDOR.Classes.Objects.DataSources.Utility;
+using static RENREDOR.Classes.Objects.DataSources.Utility;
 using GUI.Views;
 using GUI.Reporting;
 using System.Linq;
@@ -538,7 +533,7 @@ namespace GUI {
                     m1.LoadPicture(filename, PictureSource.FileDefault);
                     RenderControl.LoadPicture(filename, PictureSource.FileDefault);
                     MD_ReportGenerator R = new MD_ReportGenerator();
-                    R.ProcessT45DrawingTags(_project, m1);
+                    R.ProcessT45DrawingTags(_project, m1, -1);
                     RenderControl.Current = ObjHandle.None;
                 }
             }

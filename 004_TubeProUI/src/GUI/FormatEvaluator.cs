@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using GUI.Models;
 using GUI.Views;
 using DevExpress.XtraGrid;
 

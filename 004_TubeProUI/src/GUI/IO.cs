@@ -21,7 +21,6 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraLayout;
-using XlsControl;
 using GUI.Views;
 using DevExpress.XtraSpreadsheet;
 
@@ -109,7 +108,7 @@ namespace GUI {
 			}
 		}
 
-		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(RENREDOR.Classes.Objects.BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.Rows.EditorRow pr) {
+		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(GUI.BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.Rows.EditorRow pr) {
 			try {
 				// Custom properties are keyed in upper case, so the row's field name is
 				// upper-cased before the lookup.
@@ -292,7 +291,7 @@ namespace GUI {
 			}
 		}
 
-		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(List<RENREDOR.Classes.Objects.BaseObject> itemsToList, CustomProperty c, DevExpress.XtraVerticalGrid.Rows.BaseRow pr) {
+		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(List<GUI.BaseObject> itemsToList, CustomProperty c, DevExpress.XtraVerticalGrid.Rows.BaseRow pr) {
 			try {
 				DevExpress.XtraEditors.Repository.RepositoryItemComboBox cmb = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
 				pr.Properties.RowEdit = cmb;
@@ -584,7 +583,7 @@ namespace GUI {
 				if (includeIndex) {
 					cmb.Items.Add("[index]");
 				}
-				foreach (RENREDOR.Classes.Objects.BaseObject bob in Globals.Project.ChartBaseObjects()) {
+				foreach (GUI.BaseObject bob in Globals.Project.ChartBaseObjects()) {
 					cmb.Items.Add(bob.Name);
 				}
 				return cmb;
@@ -2463,7 +2462,7 @@ namespace GUI {
 					else if (baseList[0] is XLS) {
 						gg.Caption = "Spreadsheets";
 					}
-					else if (baseList[0] is RENREDOR.Classes.Objects.DOCX) {
+					else if (baseList[0] is GUI.DOCX) {
 						gg.Caption = "Documents";
 					}
 					else if (baseList[0] is FileAttachment) {
@@ -2541,7 +2540,7 @@ namespace GUI {
 		public string getUnitSubString(string unitString) {
 			try {
 				string[] ret = unitString.Split(',');
-				if (Globals.Project.Layout.UnitSet == RENREDOR.TubePro.Classes.Layout.UnitSets.English) {
+				if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English) {
 					return ret[0].Trim();
 				}
 				return ret[1].Trim();

@@ -16,6 +16,7 @@ using System.Text.RegularExpressions;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using Section = RENREDOR.TubePro.Classes.Section;
+using Globals = TubeProUI.Globals;
 
 
 namespace GUI
@@ -1351,7 +1352,7 @@ namespace GUI
                             {
                                 if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                 {
-                                    if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                    if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                     {
                                         // Only tubes with defects count, multiplied by the first
                                         // section's tube length. The "#0.0##" format shows one to
@@ -1405,7 +1406,7 @@ namespace GUI
                         {
                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                             {
-                                if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                 {
                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                     return l.ToString("#0.0##");
@@ -1485,7 +1486,7 @@ namespace GUI
                                         case "LEGEND_LENGTH_INSPECTED":
                                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                             {
-                                                if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                                 {
                                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                                     return l.ToString("#0.0##");
@@ -1712,7 +1713,7 @@ namespace GUI
                                     if (!string.IsNullOrEmpty(wr["Landmark"].ToString()))
                                     {
                                         double landmarkLocation = t.Row.Section.Layout.Component.Shell.SupportLocation3D(wr["Landmark"].ToString());
-                                        if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                        if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                         {
                                             def.Location = HelperFunctions.sdbl(wr["Location"].ToString()) + landmarkLocation;
                                         }
@@ -1723,7 +1724,7 @@ namespace GUI
                                     }
                                     else
                                     {
-                                        if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                        if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                         {
                                             def.Location = te.DefectLocation(wr["Location"].ToString());
                                         }
@@ -1735,7 +1736,7 @@ namespace GUI
                                 }
                                 else
                                 {
-                                    if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                    if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                     {
                                         def.Location = te.DefectLocation(wr["Location"].ToString());
                                     }

@@ -1608,13 +1608,13 @@ namespace GUI
 				{
 					VerticalLines l = new VerticalLines();
 
-					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != TubeProUI.RulerType.None || layout.RowRightTextType != TubeProUI.RulerType.None)
+					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != View2D.RowTextTypeEnum.None || layout.RowRightTextType != View2D.RowTextTypeEnum.None)
 					{
 						l.DrawRowLines_Vert(md, layout, drawAsVisible, calcMinMax);
 
 					}
 
-					if (layout.TubeTopLineType != View2D.DividerTypeEnum.None || layout.TubeTopTextType != TubeProUI.RulerType.None || layout.TubeBottomTextType != TubeProUI.RulerType.None || forceTopLine)
+					if (layout.TubeTopLineType != View2D.TubeLineTypeEnum.None || layout.TubeTopTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomTextType != View2D.TubeTextTypeEnum.None || forceTopLine)
 					{
 
 						l.DrawColLines_Vert(md, layout, drawAsVisible, calcMinMax);
@@ -1628,12 +1628,12 @@ namespace GUI
 				else if (layout.Section.RowDirection == Section.DirectionEnum.Grid)
 				{
 					GridLines l = new GridLines();
-					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != TubeProUI.RulerType.None || layout.RowRightTextType != TubeProUI.RulerType.None)
+					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != View2D.RowTextTypeEnum.None || layout.RowRightTextType != View2D.RowTextTypeEnum.None)
 					{
 						l.DrawRowLines_Horz(md, layout, drawAsVisible, calcMinMax);
 					}
 
-					if (layout.TubeTopLineType != View2D.DividerTypeEnum.None || layout.TubeTopTextType != TubeProUI.RulerType.None || layout.TubeBottomTextType != TubeProUI.RulerType.None || layout.TubeBottomLineType != View2D.DividerTypeEnum.None || forceTopLine || layout.RowLineType == View2D.RowLineTypeEnum.FullGrid)
+					if (layout.TubeTopLineType != View2D.TubeLineTypeEnum.None || layout.TubeTopTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomLineType != View2D.TubeLineTypeEnum.None || forceTopLine || layout.RowLineType == View2D.RowLineTypeEnum.FullGrid)
 					{
 
 						l.DrawColLines_Horz(md, layout, drawAsVisible, calcMinMax);
@@ -1647,13 +1647,13 @@ namespace GUI
 				{
 					AssignedLines l = new AssignedLines();
 
-					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != TubeProUI.RulerType.None || layout.RowRightTextType != TubeProUI.RulerType.None)
+					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != View2D.RowTextTypeEnum.None || layout.RowRightTextType != View2D.RowTextTypeEnum.None)
 					{
 						l.DrawRowLines_Horz(md, layout, drawAsVisible, calcMinMax);
 
 					}
 
-					if (layout.TubeTopLineType != View2D.DividerTypeEnum.None || layout.TubeTopTextType != TubeProUI.RulerType.None || layout.TubeBottomTextType != TubeProUI.RulerType.None || layout.TubeBottomLineType != View2D.DividerTypeEnum.None || forceTopLine || layout.RowLineType == View2D.RowLineTypeEnum.FullGrid)
+					if (layout.TubeTopLineType != View2D.TubeLineTypeEnum.None || layout.TubeTopTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomLineType != View2D.TubeLineTypeEnum.None || forceTopLine || layout.RowLineType == View2D.RowLineTypeEnum.FullGrid)
 					{
 
 						l.DrawColLines_Horz(md, layout, drawAsVisible);
@@ -1666,12 +1666,12 @@ namespace GUI
 				else if (layout.Section.RowDirection != Section.DirectionEnum.Vertical)
 				{
 					HorizontalLines l = new HorizontalLines();
-					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != TubeProUI.RulerType.None || layout.RowRightTextType != TubeProUI.RulerType.None)
+					if (layout.RowLineType != View2D.RowLineTypeEnum.None || layout.RowLeftTextType != View2D.RowTextTypeEnum.None || layout.RowRightTextType != View2D.RowTextTypeEnum.None)
 					{
 						l.DrawRowLines_Horz(md, layout, drawAsVisible, false);
 					}
 
-					if (layout.TubeTopLineType != View2D.DividerTypeEnum.None || layout.TubeTopTextType != TubeProUI.RulerType.None || layout.TubeBottomTextType != TubeProUI.RulerType.None || layout.TubeBottomLineType != View2D.DividerTypeEnum.None || forceTopLine)
+					if (layout.TubeTopLineType != View2D.TubeLineTypeEnum.None || layout.TubeTopTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomTextType != View2D.TubeTextTypeEnum.None || layout.TubeBottomLineType != View2D.TubeLineTypeEnum.None || forceTopLine)
 					{
 
 						l.DrawColLines_Horz(md, layout, drawAsVisible, calcMinMax);

@@ -2,6 +2,7 @@ using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.Static;
 using System;
 using System.Linq;
+using Globals = TubeProUI.Globals;
 
 namespace GUI
 {

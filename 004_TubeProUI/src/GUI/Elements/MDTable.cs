@@ -11,7 +11,6 @@ using RENREDOR.Classes.Static;
 using DevExpress.Utils;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.XtraCharts.Designer.Native;
-using distributed.Classes;
 using DevExpress.Data.Linq;
 using DevExpress.Office;
 using WELRONEX.MetaDraw;
@@ -497,7 +496,7 @@ namespace GUI.Elements
                     md.set_ObjTags("DOCVARIABLE", strippedString2);
                     md.set_ObjTags("DATASOURCE", s[1]);
                     md.set_ObjTags("COUNTER", true);
-                    md.Text = distributed.Classes.Globals.Project.DataSource(s[1]).GetCounterValue(strippedString2).ToString();
+                    md.Text = TubeProUI.Globals.Project.DataSource(s[1]).GetCounterValue(strippedString2).ToString();
                 }
                 else if (s[0].Contains("[MACRO"))
                 {
@@ -505,7 +504,7 @@ namespace GUI.Elements
                     md.set_ObjTags("DOCVARIABLE", strippedString2);
                     md.set_ObjTags("DATASOURCE", s[1]);
                     md.set_ObjTags("MACRO", true);
-                    md.Text = distributed.Classes.Globals.Project.DataSource(s[1]).GetMacroValue(strippedString2).ToString();
+                    md.Text = TubeProUI.Globals.Project.DataSource(s[1]).GetMacroValue(strippedString2).ToString();
                 }
                 else if (s[0].Contains("["))
                 {
@@ -721,7 +720,7 @@ namespace GUI.Elements
                         string sDocVariable = ss2[1].Replace('_', ' ');
                         // The image comes from the project custom property keyed by the
                         // upper-cased document variable.
-                        Image newPic = FileHandlingFunctions.ByteArrayToImage(distributed.Classes.Globals.Project.BaseProperties.CustomProperties[sDocVariable.ToUpper()].BValue);
+                        Image newPic = FileHandlingFunctions.ByteArrayToImage(TubeProUI.Globals.Project.BaseProperties.CustomProperties[sDocVariable.ToUpper()].BValue);
                         Picture pic2 = ws.Pictures.AddPicture(newPic, pic.TopLeftCell);
                         pic2.Top = pic.Top;
                         pic2.Left = pic.Left;

@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using UtilitiesCS;
 using WELRONEX.MetaDraw;
 using RENREDOR;
 using RENREDOR.Classes;
-using Symbol = WELRONEX.MetaDraw.Symbol;
+using Symbol = GUI.Elements.Symbol;
+using Globals = TubeProUI.Globals;
 
 namespace GUI.Elements
 {

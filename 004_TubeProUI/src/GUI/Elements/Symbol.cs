@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.IO;
 using WELRONEX.MetaDraw;
-using GUI.DataHandling;
 using RENREDOR.Classes.Static;
 
 #endregion

@@ -5,8 +5,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
-using GUI.Models;
-using GUI.Models.Tube;
 using Entity = devDept.Eyeshot.Entities.Entity;
 using Point = devDept.Geometry.Point;
 

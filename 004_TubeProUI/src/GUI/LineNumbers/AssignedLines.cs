@@ -1,6 +1,5 @@
 using System;
 using WELRONEX.MetaDraw;
-using RENREDOR.Utilities;
 using RENREDOR.TubePro.Classes;
 using RENREDOR.TubePro;
 using GUI.Views;
@@ -358,7 +357,7 @@ namespace GUI.LineNumbers
 			}
 		}
 
-		public string getRowText_Horz(int cnt, Row r, Classes.Tube t, View2D layout, View2D.RowTextTypeEnum tType)
+		public string getRowText_Horz(int cnt, Row r, Tube t, View2D layout, View2D.RowTextTypeEnum tType)
 		{
 			string retValue = "";
 			// Side effect: the row's DisplayIndex is set from the count and the start number, for
@@ -398,7 +397,7 @@ namespace GUI.LineNumbers
 			return retValue + layout.RowLeftTextSuffix;
 		}
 
-		public string getRowText_HorzRear(int cnt, Row r, Classes.Tube t, View2D layout, View2D.RowTextTypeEnum tType)
+		public string getRowText_HorzRear(int cnt, Row r, Tube t, View2D layout, View2D.RowTextTypeEnum tType)
 		{
 			switch (tType)
 			{
@@ -453,7 +452,7 @@ namespace GUI.LineNumbers
 				Row r;
 				Row rB;
 				int number;
-				if (layout.Section.TubeNumberOrder == Section.TubeNumberOrderEnum.HighToLow)
+				if (layout.Section.TubeNumberOrder == Section.TubeNumberOrderEnum.RightToLeft)
 				{
 					#region column lines -everything above that middle line
 					// Top labels follow the row holding the topmost tube; bottom labels follow the
@@ -732,7 +731,7 @@ namespace GUI.LineNumbers
 			}
 		}
 
-		public string getColText_Horz(int cnt, Classes.Tube t, View2D layout, View2D.TubeTextTypeEnum tType, bool doTop)
+		public string getColText_Horz(int cnt, Tube t, View2D layout, View2D.TubeTextTypeEnum tType, bool doTop)
 		{
 			string retValue = "";
 			switch (tType)
@@ -744,7 +743,7 @@ namespace GUI.LineNumbers
 					break;
 
 				case View2D.TubeTextTypeEnum.RowTube:
-					if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.LowToHigh)
+					if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.TopToBottom)
 					{
 						// When assigned indices are used, they are printed as they are, with no
 						// start-number offsets.

@@ -79,7 +79,7 @@ namespace GUI.LineNumbers
             // Walks the rows in the direction of numbering so the loop meets indices in the order
             // the user reads them. lastRow is the assigned index of the row visited last, and it
             // is compared against cnt to find the final label.
-            if (layout.Section.RowNumberOrder == TubeLayout.RowNumberingOrder.BottomToTop) //rows are arranged bottom to top.
+            if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.BottomToTop) //rows are arranged bottom to top.
             {
                 startRow = layout.Section.Rows.Count - 1;
                 lastRow = layout.Section.Rows[0].Tubes[0].AssignedRowIndex;
@@ -124,7 +124,7 @@ namespace GUI.LineNumbers
                 }
                 // Any order other than TopToBottom steps downward. This matches the start index
                 // chosen above only for the two known orders.
-                if (layout.Section.RowNumberOrder == TubeLayout.RowNumberingOrder.TopToBottom)
+                if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.TopToBottom)
                     startRow++;
                 else
                     startRow--;
@@ -151,7 +151,7 @@ namespace GUI.LineNumbers
 
             // The walk and the last-row rules repeat those of the left pass. The right pass must
             // stay in step with the left one, or the two sides would label different rows.
-            if (layout.Section.RowNumberOrder == TubeLayout.RowNumberingOrder.BottomToTop) //rows are arranged bottom to top.
+            if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.BottomToTop) //rows are arranged bottom to top.
             {
                 startRow = layout.Section.Rows.Count - 1;
                 lastRow = layout.Section.Rows[0].Tubes[0].AssignedRowIndex;
@@ -182,7 +182,7 @@ namespace GUI.LineNumbers
                     }
                 }
 
-                if (layout.Section.RowNumberOrder == TubeLayout.RowNumberingOrder.TopToBottom)
+                if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.TopToBottom)
                     startRow++;
                 else
                     startRow--;
@@ -602,7 +602,7 @@ namespace GUI.LineNumbers
                 // Any order other than TopToBottom walks the columns from the last one. lastTube
                 // is the assigned index of the column visited last, and it is reused by the bottom
                 // pass.
-                if (layout.Section.TubeNumberOrder != TubeLayout.RowNumberingOrder.TopToBottom)
+                if (layout.Section.TubeNumberOrder != Section.TubeNumberOrderEnum.LeftToRight)
                 {
                     startTube = layout.Section.Columns.Count - 1;
                     lastTube = layout.Section.Columns[0].Tubes[0].AssignedTubeIndex;
@@ -634,7 +634,7 @@ namespace GUI.LineNumbers
                                 drawCol_Horz(md, layout, cnt, origin, height, col.TopMostTube, true);
                         }
                     }
-                    if (layout.Section.TubeNumberOrder != TubeLayout.RowNumberingOrder.TopToBottom)
+                    if (layout.Section.TubeNumberOrder != Section.TubeNumberOrderEnum.LeftToRight)
                         startTube--;
                     else startTube++;
                 }
@@ -654,7 +654,7 @@ namespace GUI.LineNumbers
 
 
                 cnt = 1;
-                if (layout.Section.TubeNumberOrder != TubeLayout.RowNumberingOrder.TopToBottom)
+                if (layout.Section.TubeNumberOrder != Section.TubeNumberOrderEnum.LeftToRight)
                     startTube = layout.Section.Columns.Count - 1;
                 else
                     startTube = 0;
@@ -677,7 +677,7 @@ namespace GUI.LineNumbers
                                 drawCol_Horz(md, layout, cnt, origin, height, col.BottomMostTube, false);
                         }
                     }
-                    if (layout.Section.TubeNumberOrder != TubeLayout.RowNumberingOrder.TopToBottom)
+                    if (layout.Section.TubeNumberOrder != Section.TubeNumberOrderEnum.LeftToRight)
                         startTube--;
                     else startTube++;
                 }
@@ -788,7 +788,7 @@ namespace GUI.LineNumbers
                     {  // Row Name, Tube Name
                         // Both branches of the order test build identical text, so the numbering
                         // order has no effect on the label.
-                        if (layout.Section.RowNumberOrder == TubeLayout.RowNumberingOrder.TopToBottom)
+                        if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.TopToBottom)
                         {
                             if (doTop)
                                 if (layout.Section.UseAssignedRowIndex == false)

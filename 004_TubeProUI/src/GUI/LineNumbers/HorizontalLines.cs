@@ -50,7 +50,7 @@ namespace GUI.LineNumbers {
 
             // With BottomToTop, rows are walked from index 0 upwards. The other order walks them
             // in reverse, so the first row counted is the last one in the list.
-            if (layout.Section.RowNumberOrder == Section.OrderEnum.BottomToTop) {
+            if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.BottomToTop) {
                 LastAddingIndex = layout.Section.BottomMostTube.Row.RowIndex;
                 // Makes PAGE current so the font, alignment and colours become the defaults for
                 // objects added later. The previous current object is restored afterwards, so the
@@ -558,7 +558,7 @@ namespace GUI.LineNumbers {
 
             // BottomToTop walks each row's tubes in list order. The other order walks them in
             // reverse.
-            if (layout.Section.TubeNumberOrder == Section.OrderEnum.BottomToTop) {
+            if (layout.Section.TubeNumberOrder == Section.TubeNumberOrderEnum.RightToLeft) {
 
                 int rightTubeIndex = 0;
 
@@ -779,7 +779,7 @@ namespace GUI.LineNumbers {
                     else { text = SectionUtilities.GetNumber((cnt - 1) + layout.TubeStartNumber, layout.TubeBottomTubeNumbersAsLetters); }
                     break;
                 case TubeTextTypeEnum.RowTube:
-                    if (layout.Section.RowNumberOrder == Section.OrderEnum.BottomToTop) {
+                    if (layout.Section.RowNumberOrder == Section.RowNumberOrderEnum.BottomToTop) {
                         if (doTop) {
                             if (!layout.Section.UseAssignedRowIndex) {
                                 text = SectionUtilities.GetNumber(layout.RowStartNumber + t.Row.RowIndex - 1, layout.TubeTopRowNumbersAsLetters) + ", " + SectionUtilities.GetNumber(t.TubeIndex + layout.TubeStartNumber - 1, layout.TubeTopRowNumbersAsLetters);

@@ -5,7 +5,6 @@ using System.Drawing;
 using WELRONEX.MetaDraw;
 using Column = RENREDOR.TubePro.Classes.Column;
 using Row = RENREDOR.TubePro.Classes.Row;
-using GUI.Panels;
 
 namespace GUI.LineNumbers
 {

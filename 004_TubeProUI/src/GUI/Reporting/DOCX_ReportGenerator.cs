@@ -7,8 +7,8 @@ using DevExpress.XtraRichEdit.API.Native;
 using GUI.Views;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Static;
-using RENREDOR.Classes.Objects.Utility;
-using FileAttachment = RENREDOR.Classes.Objects.FileAttachment;
+using FileAttachment = GUI.FileAttachment;
+using Globals = TubeProUI.Globals;
 namespace GUI.Reporting
 {
     /// <summary>
@@ -715,7 +715,7 @@ namespace GUI.Reporting
                                                     // independent of the one disposed at the end of this
                                                     // block.
                                                     using (var gi =
-                                                        new Bitmap(new ImageHangling().CutImage(b.PageImages[i].Image,
+                                                        new Bitmap(new ImageHandling().CutImage(b.PageImages[i].Image,
                                                             xCrop, yCrop, wCrop, hCrop)))
                                                     {
                                                         if (subdoc == null)

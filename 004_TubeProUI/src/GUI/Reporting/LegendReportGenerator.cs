@@ -9,6 +9,7 @@ using RENREDOR.TubePro.Classes;
 
 using WELRONEX.MetaDraw;
 using RENREDOR.TubePro;
+using Globals = TubeProUI.Globals;
 
 namespace GUI.Reporting
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using FileDlgExtenders;
 using WELRONEX.MetaDraw;
 using WELRONEX.MetaDraw.DynamicForms;
 using RENREDOR.Classes.Objects;
@@ -13,7 +12,7 @@ using RENREDOR.TubePro.Classes;
 using System.Drawing;
 using System.Drawing.Imaging;
 using RENREDOR.Classes.Static;
-using TubeProUI.Mapping_Classes;
+using Globals = TubeProUI.Globals;
 
 
 

@@ -6,6 +6,7 @@ using System.IO;
 using WELRONEX.MetaDraw;
 using RENREDOR.TubePro.Classes;
 using RENREDOR.Classes.Objects;
+using Globals = TubeProUI.Globals;
 
 namespace GUI.Reporting
 {

@@ -7,10 +7,10 @@ using System.Windows.Forms;
 using RENREDOR.Plugins.Controls;
 using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Controls;
-using ModelView3D;
+using static GUI.Views.ModelView3D;
 using WELRONEX.MetaDraw;
 using devDept.Graphics;
+using Globals = TubeProUI.Globals;
 
 
 namespace GUI.Views

@@ -2,6 +2,7 @@ using DevExpress.XtraSpreadsheet;
 using GUI.DocumentObjects.Reporting.XlsProperties;
 using System;
 using System.Windows.Forms;
+using Globals = TubeProUI.Globals;
 
 namespace GUI.DocumentObjects.Reporting
 {
