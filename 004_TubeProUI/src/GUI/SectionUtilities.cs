@@ -58,6 +58,57 @@ namespace GUI
             return Math.Round(value / step) * step;
         }
 
+        public static byte[] Compress(byte[] data)
+        {
+            return TubeProUI.FileExport.ByteArrayCompressionUtility.Compress(data);
+        }
+
+        public static byte[] Decompress(byte[] data)
+        {
+            return TubeProUI.FileExport.ByteArrayCompressionUtility.Decompress(data);
+        }
+
+        private static readonly Color[] _symbolColors =
+        {
+            Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.DeepSkyBlue,
+            Color.Magenta, Color.Gold, Color.Brown, Color.DarkCyan, Color.OliveDrab, Color.DeepPink
+        };
+
+        /// <summary>
+        /// The colour of the symbol with the given index; the colours repeat after the last one.
+        /// </summary>
+        public static Color GetColor(int index)
+        {
+            return _symbolColors[Math.Abs(index) % _symbolColors.Length];
+        }
+
+        /// <summary>
+        /// The symbol's rectangle (X, Y, Width, Height, moved by the offset) cut from the source
+        /// image.
+        /// </summary>
+        public static Bitmap GetSymbolShapeImage(Image source, Elements.Symbol symbol, int offsetX, int offsetY)
+        {
+            Bitmap result = new Bitmap(Math.Max(1, symbol.Width), Math.Max(1, symbol.Height));
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.DrawImage(source, new Rectangle(0, 0, result.Width, result.Height),
+                    new Rectangle(symbol.X + offsetX, symbol.Y + offsetY, result.Width, result.Height), GraphicsUnit.Pixel);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The point turned about the centre by the angle in degrees.
+        /// </summary>
+        public static PointF RotatePoint(PointF point, PointF center, double angle)
+        {
+            double a = angle * Math.PI / 180.0;
+            double dx = point.X - center.X;
+            double dy = point.Y - center.Y;
+            return new PointF((float)(center.X + dx * Math.Cos(a) - dy * Math.Sin(a)),
+                (float)(center.Y + dx * Math.Sin(a) + dy * Math.Cos(a)));
+        }
+
         /// <summary>
         /// A copy of the bitmap in the given pixel format.
         /// </summary>
