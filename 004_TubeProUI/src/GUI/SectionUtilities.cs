@@ -109,6 +109,24 @@ namespace GUI
                 (float)(center.Y + dx * Math.Sin(a) + dy * Math.Cos(a)));
         }
 
+        public static byte[] ImageToByteArrayPNG(this Image image)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                image.Save(ms, ImageFormat.Png);
+                return ms.ToArray();
+            }
+        }
+
+        public static Image ByteArrayToImagePNG(this byte[] data)
+        {
+            using (MemoryStream ms = new MemoryStream(data))
+            using (Image image = Image.FromStream(ms))
+            {
+                return new Bitmap(image);
+            }
+        }
+
         /// <summary>
         /// A copy of the bitmap in the given pixel format.
         /// </summary>

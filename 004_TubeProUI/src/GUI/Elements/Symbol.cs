@@ -156,9 +156,9 @@ namespace GUI.Elements
                 file.Write(tmp);
             }
 
-            file.WriteString(Text);
-            file.WriteString(Name);
-            file.WriteString(Color.ToArgb().ToString());
+            FileHandlingFunctions.WriteString(file, Text);
+            FileHandlingFunctions.WriteString(file, Name);
+            FileHandlingFunctions.WriteString(file, Color.ToArgb().ToString());
             file.Write(X);
             file.Write(Y);
             file.Write(Width);
