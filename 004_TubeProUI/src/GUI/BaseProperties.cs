@@ -1785,7 +1785,7 @@ namespace GUI
                     // Reload item into active screen
                     c2.BoundRecordIndex = c.BoundRecordIndex;
 
-                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
                     ds.DataChanged = true;
 
                     io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
@@ -1832,7 +1832,7 @@ namespace GUI
                         c.BoundRecordIndex = ds.dataTable.Rows.Count - 1;
                     c2.BoundRecordIndex = c.BoundRecordIndex;
 
-                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
                     ds.DataChanged = true;
 
                     io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
@@ -1867,7 +1867,7 @@ namespace GUI
                     c.BoundRecordIndex = ds.dataTable.Rows.Count - 1;
                     c2.BoundRecordIndex = c.BoundRecordIndex;
 
-                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
                     ds.DataChanged = true;
 
                     io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);

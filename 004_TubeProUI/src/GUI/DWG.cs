@@ -612,12 +612,12 @@ namespace GUI {
                 // each tagged object is taken once. The loop ends when the search leaves Current
                 // at NullHandle. All handles are gathered before any are changed, because changing
                 // tags while searching would disturb the walk.
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -644,12 +644,12 @@ namespace GUI {
                 }
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -668,12 +668,12 @@ namespace GUI {
                     // Update the snapshot
                     objList = new List<ObjHandle>();
                     m.Current = ObjHandle.None;
-                    m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                     while (m.Current != ObjHandle.NullHandle) {
                         objList.Add(m.Current);
-                        m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                          | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                        m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                          | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                     }
                     // now update that list
                     for (int i = 0; i < objList.Count; i++) {
@@ -719,12 +719,12 @@ namespace GUI {
                 m.Current = ObjHandle.None;
                 // Tube Sheet Views duplicate
                 List<ObjHandle> objList = new List<ObjHandle>();
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -747,12 +747,12 @@ namespace GUI {
                 // Multiviews
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -771,12 +771,12 @@ namespace GUI {
                     // Update the snapshot
                     objList = new List<ObjHandle>();
                     m.Current = ObjHandle.None;
-                    m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                     while (m.Current != ObjHandle.NullHandle) {
                         objList.Add(m.Current);
-                        m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                          | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                        m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                          | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                     }
                     // now update that list
                     for (int i = 0; i < objList.Count; i++) {
@@ -811,12 +811,12 @@ namespace GUI {
                 MetaDraw m = this.RenderControl;
                 m.Current = ObjHandle.None;
                 List<ObjHandle> objList = new List<ObjHandle>();
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -836,12 +836,12 @@ namespace GUI {
                 // Multiviews
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {

@@ -256,7 +256,7 @@ namespace GUI {
 						// otherwise from the owner's own properties.
 						if (!string.IsNullOrEmpty(c.BoundFilter)) {
 							RENREDOR.Classes.Objects.DataSource dataSource = Globals.Project.DataSource(c.BoundDataSourceName);
-							RENREDOR.Classes.Static.Parsing projectParsing = new RENREDOR.Classes.Static.Parsing();
+							Parsing projectParsing = new Parsing();
 							string filter = c.BoundFilter;
 							foreach (string matchcolumn in projectParsing.ExtractColumnNames(c.BoundFilter)) {
 								string matchcolumnUpper = matchcolumn.ToUpper();
@@ -363,7 +363,7 @@ namespace GUI {
 							// Filter values come from the current record of the data source named
 							// after the owner, not from the property set.
 							RENREDOR.Classes.Objects.DataSource myDataSource = Globals.Project.DataSource(c.BaseProperties.Owner.Name);
-							RENREDOR.Classes.Static.Parsing projectParsing = new RENREDOR.Classes.Static.Parsing();
+							Parsing projectParsing = new Parsing();
 							foreach (string matchcolumn in projectParsing.ExtractColumnNames(c.BoundFilter)) {
 								string matchcolumnUpper = matchcolumn.ToUpper();
 								string filterValue = myDataSource.GetColumnValue(matchcolumnUpper).ToString();

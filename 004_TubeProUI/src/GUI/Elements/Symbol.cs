@@ -211,7 +211,7 @@ namespace GUI.Elements
                 MaxSize = file.ReadInt32();
                 MinSize = file.ReadInt32();
 
-                Bitmap = file.ReadBytes().ByteArrayToImage();
+                Bitmap = (Bitmap)file.ReadBytes().ByteArrayToImage();
 
                 // Fields added in later versions are read only when the file's version includes
                 // them; otherwise the field initialisers stay in effect.
@@ -228,7 +228,7 @@ namespace GUI.Elements
                 if (version >= 1.03)
                 {
                     DisplayShape = (SymbolShape)file.ReadInt32();
-                    DisplayBitmap = file.ReadBytes().ByteArrayToImage();
+                    DisplayBitmap = (Bitmap)file.ReadBytes().ByteArrayToImage();
                 }
             }
             catch
