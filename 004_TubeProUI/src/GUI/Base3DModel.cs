@@ -4,7 +4,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using System.Security.Policy;
-using DevExpress.XtraLayout.Customization.Controls;
 using DevExpress.XtraPrinting;
 using GUI.Views;
 using devDept.Serialization;

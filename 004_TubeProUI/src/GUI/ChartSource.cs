@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SpreadsheetGear;
 using GUI;
 using AForge.Video.DirectShow;
-using DevExpress.Charts.Model;
 using DevExpress.Spreadsheet;
 using RENREDOR.Classes.Objects;
 

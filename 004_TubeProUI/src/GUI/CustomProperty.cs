@@ -9,9 +9,7 @@ using System.Xml;
 using RENREDOR.Classes.Static;
 using RENREDOR.Classes.Objects.Static;
 using TubeProUI.DataSources;
-using AForge.Imaging.Formats;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraSpellChecker.Parser;
 
 namespace GUI
 {

@@ -8,7 +8,6 @@ using RENREDOR.Classes.Static;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.Export;
 using DevExpress.Office;
 using DevExpress.XtraPrinting;
 using System.Drawing.Printing;

@@ -1609,7 +1609,7 @@ namespace GUI {
 					}
 					tnIns = tvFields.Nodes.Add("inspectionroot", "Tube Sections (" + Globals.Project.Layout.Sections.Count.ToString() + ")");
 					loadBaseProperties(Globals.Project.Layout, tnIns);
-					foreach (Section s in Globals.Project.Layout.Sections) {
+					foreach (RENREDOR.TubePro.Classes.Section s in Globals.Project.Layout.Sections) {
 						tn = tnIns.Nodes.Add(s.BaseProperties.CustomProperty("TYPE", true).Value + s.BaseProperties.Key, "Section: " + s.BaseProperties.CustomProperties["NAME"].Value, s.BaseProperties.CustomProperty("TYPE", true).Value);
 						tn.Tag = s;
 						tnProject = tn.Nodes.Add(s.BaseProperties.CustomProperty("TYPE", true).Value + s.BaseProperties.Key + "PROPERTIES", "Properties", s.BaseProperties.CustomProperty("TYPE", true).Value);

@@ -5,7 +5,6 @@ using DevExpress.XtraSpreadsheet;
 using DevExpress.Spreadsheet;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using WELRONEX.MetaDraw.Extenders;
 using WELRONEX.MetaDraw;
 using RENREDOR.Plugins.TubePro.Classes;
 using devDept.Eyeshot.Entities;
@@ -92,7 +91,7 @@ namespace GUI
 			md.FillStyle = WELRONEX.MetaDraw.FillStyle.Blank;
 			md.FillColor = Color.White;
 			md.LineStyle = WELRONEX.MetaDraw.LineStyle.LnStyleLongDash;
-			md.Current = 4;
+			md.Current = ObjHandle.CurrAttr;
 			md.TextStyle = WELRONEX.MetaDraw.TextStyle.TxtStyleArial;
 			md.TextHAlign = WELRONEX.MetaDraw.TextHAlign.AlignLeft;
 			md.TextVAlign = WELRONEX.MetaDraw.TextVAlign.AlignTop;

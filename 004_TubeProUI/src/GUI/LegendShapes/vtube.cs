@@ -6,7 +6,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
 using Entity = devDept.Eyeshot.Entities.Entity;
-using Point = devDept.Geometry.Point;
 
 namespace GUI.LegendShapes
 {

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using WELRONEX.MetaDraw;
-using WELRONEX.MetaDraw.DynamicForms;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.TubePro.Classes;
@@ -71,7 +70,7 @@ namespace GUI.Reporting
         {
             try
             {
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("#TAG", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -274,7 +273,7 @@ namespace GUI.Reporting
                         catch { }
                     md.FindObjectTags("#TAG", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
                 }
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
             }
             catch
             {
@@ -292,7 +291,7 @@ namespace GUI.Reporting
             {
                 //Find Photo objects
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.ObjOpened = true;
                 md.ObjMove(ObjMove.aGoDown);
@@ -326,7 +325,7 @@ namespace GUI.Reporting
                 }
 
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.ObjOpened = false;
             }
@@ -343,7 +342,7 @@ namespace GUI.Reporting
         {
             try
             {
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TABLE_LABEL", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -396,7 +395,7 @@ namespace GUI.Reporting
                     md.ObjSelected = false;
                     md.FindObjectTags("TABLE_LABEL", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
                 }
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
 
             }
@@ -431,7 +430,7 @@ namespace GUI.Reporting
                 Legend renderMainLegend = RenderDatasourceLegends(md, project);
 
                 // Handle 5 is the starting object that every tag search in this class starts from.
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("DOCVARIABLE", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -712,7 +711,7 @@ namespace GUI.Reporting
         {
             try
             {
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 int n = md.get_ObjCount(md.Current);
                 md.ObjMove(ObjMove.aGoDown);
@@ -795,7 +794,7 @@ namespace GUI.Reporting
             {
                 try
                 {
-                    md.Current = 5;
+                    md.Current = ObjHandle.MainContainer;
 
                     List<ObjHandle> chartImageList = new List<ObjHandle>();
 
@@ -834,7 +833,7 @@ namespace GUI.Reporting
                 try
                 {
                     List<ObjHandle> hltList = new List<ObjHandle>();
-                    md.Current = 5;
+                    md.Current = ObjHandle.MainContainer;
                     hltList = new List<ObjHandle>();
 
                     md.FindObjectTags("HLT", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
@@ -870,7 +869,7 @@ namespace GUI.Reporting
 
                 try
                 {
-                    md.Current = 5;
+                    md.Current = ObjHandle.MainContainer;
                     List<ObjHandle> snaphotList = new List<ObjHandle>();
 
                     md.FindObjectTags("SNP", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
@@ -925,7 +924,7 @@ namespace GUI.Reporting
             try
             {
                 //Find Excel objects
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 List<ObjHandle> xlsList = new List<ObjHandle>();
 
@@ -1007,7 +1006,7 @@ namespace GUI.Reporting
             try
             {
                 MetaDraw md = dwg.RenderControl;
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1029,7 +1028,7 @@ namespace GUI.Reporting
             try
             {
                 MetaDraw md = dwg.RenderControl;
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags(tag, "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1055,7 +1054,7 @@ namespace GUI.Reporting
             try
             {
                 MetaDraw md = dwg.RenderControl;
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags(tag, "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1084,7 +1083,7 @@ namespace GUI.Reporting
                 foreach (DWG d in Globals.Project.Drawings)
                 {
                     MetaDraw md = d.RenderControl;
-                    md.Current = 5;
+                    md.Current = ObjHandle.MainContainer;
 
                     List<ObjHandle> T45List = new List<ObjHandle>();
 
@@ -1124,7 +1123,7 @@ namespace GUI.Reporting
                 foreach (DWG d in Globals.Project.Drawings)
                 {
                     MetaDraw md = d.RenderControl;
-                    md.Current = 5;
+                    md.Current = ObjHandle.MainContainer;
 
                     List<ObjHandle> T45List = new List<ObjHandle>();
 
@@ -1162,10 +1161,10 @@ namespace GUI.Reporting
             try
             {
 
-                md.Current = 4;
+                md.Current = ObjHandle.CurrAttr;
 
                 //Find Drawing objects
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 List<ObjHandle> drawingList = new List<ObjHandle>();
 
@@ -1266,7 +1265,7 @@ namespace GUI.Reporting
             try
             {
                 //Find VM3D objects
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 List<ObjHandle> vm3List = new List<ObjHandle>();
 
@@ -1326,7 +1325,7 @@ namespace GUI.Reporting
             {
                 List<GUI.Views.View2D> viewList = new List<GUI.Views.View2D>();
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1362,7 +1361,7 @@ namespace GUI.Reporting
             {
                 List<GUI.Views.MultiView2D> viewList = new List<GUI.Views.MultiView2D>();
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM2", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1392,7 +1391,7 @@ namespace GUI.Reporting
             {
                 List<GUI.Views.ModelView3D> viewList = new List<GUI.Views.ModelView3D>();
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("SNP", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1405,7 +1404,7 @@ namespace GUI.Reporting
                     md.FindObjectTags("SNP", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
                 }
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM3", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1432,7 +1431,7 @@ namespace GUI.Reporting
             try
             {
                 List<HealthDiagram> viewList = new List<HealthDiagram>();
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("HLT", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
@@ -1461,10 +1460,10 @@ namespace GUI.Reporting
         {
             try
             {
-                md.Current = 4;
+                md.Current = ObjHandle.CurrAttr;
 
                 //Find Drawing objects
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 List<ObjHandle> vm2List = new List<ObjHandle>();
 
@@ -1562,7 +1561,7 @@ namespace GUI.Reporting
 
                 collectTubesFromViews(md, project);
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 if (md.FindObjectTags("LEGEND", "", FindTagsFlags.mmTag | FindTagsFlags.tvString) > 0)
                 {
@@ -1599,7 +1598,7 @@ namespace GUI.Reporting
                 if (allTubes.Count == 0)
                     allTubes = project.Layout.GetAllTubes();
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 // Handles are collected first and visited afterwards, because LoadPicture and
                 // ObjSetBounds move the current object and would break the FindObjectTags fstFind
@@ -1900,7 +1899,7 @@ namespace GUI.Reporting
             try
             {
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
                 List<string> sectionNames = new List<string>();
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
@@ -1914,7 +1913,7 @@ namespace GUI.Reporting
                     md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
                 }
 
-                md.Current = 5;
+                md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM2", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
                 while (md.Current != 0)
