@@ -141,8 +141,8 @@ namespace GUI.Views
             }
         }
         /// <summary>
-        /// The getter reads "Result Table Name", a property that is never added here; "Legend Name"
-        /// is added with that caption. The catch returns null if the lookup throws.
+        /// Kept in the "Legend Name" property, shown with the caption "Result Table Name". The
+        /// catch returns null if the lookup throws.
         /// </summary>
         public Legend Legend
         {
@@ -150,7 +150,7 @@ namespace GUI.Views
             {
                 try
                 {
-                    return _project.Legend(BaseProperties.CustomProperty("Result Table Name").Value);
+                    return _project.Legend(BaseProperties.CustomProperty("Legend Name").Value);
                 }
                 catch
                 {
@@ -163,11 +163,11 @@ namespace GUI.Views
                 {
                     if (value != null)
                     {
-                        BaseProperties.CustomProperty("Result Table Name").Value = value.Name;
+                        BaseProperties.CustomProperty("Legend Name").Value = value.Name;
                     }
                     else
                     {
-                        BaseProperties.CustomProperty("Result Table Name").Value = null;
+                        BaseProperties.CustomProperty("Legend Name").Value = null;
                     }
                 }
                 catch

@@ -403,7 +403,7 @@ namespace GUI.Views
                 BaseProperties.CustomProperty("Add Number for Last Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Add Number for First Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Tube Number Interval").Value = "5";
-                BaseProperties.CustomProperty("Row Number Interval?").Value = "5";
+                BaseProperties.CustomProperty("Row Number Interval").Value = "5";
             }
             else
             {
@@ -418,7 +418,7 @@ namespace GUI.Views
                 BaseProperties.CustomProperty("Add Number for Last Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Add Number for First Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Tube Number Interval").Value = "5";
-                BaseProperties.CustomProperty("Row Number Interval?").Value = "5";
+                BaseProperties.CustomProperty("Row Number Interval").Value = "5";
             }
             ApplyProperties();
         }
