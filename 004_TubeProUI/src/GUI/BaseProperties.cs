@@ -635,12 +635,12 @@ namespace GUI
         }
 
         /// <summary>
-        /// Trims and upper-cases the name before looking it up. When AddIfMissing is set, a missing
+        /// Trims and upper-cases the name before looking it up. When bAdd is set, a missing
         /// name is created as Text, and on a DataSource owner it is marked as a bound column.
         /// Otherwise only "TUBE COUNT" or "TUBECOUNT" is created, filled from the layout's tube
         /// count. An empty name returns null.
         /// </summary>
-        public CustomProperty CustomProperty(string name, bool AddIfMissing = true)
+        public CustomProperty CustomProperty(string name, bool bAdd = true)
         {
             try
             {
@@ -651,7 +651,7 @@ namespace GUI
                 {
                     if (!CustomProperties.ContainsKey(name.ToUpper()))
                     {
-                        if (AddIfMissing)
+                        if (bAdd)
                         {
                             CustomProperty c = AddCustomProperty(name, GUI.CustomProperty.PropertyType.Text);
                             if (this.Owner is DataSource)
@@ -713,7 +713,7 @@ namespace GUI
         {
             try
             {
-                // This lookup uses the default AddIfMissing, so an unknown name is created and
+                // This lookup uses the default bAdd, so an unknown name is created and
                 // then removed again rather than failing.
                 CustomProperty prop = CustomProperty(name);
 
