@@ -111,12 +111,12 @@ namespace GUI
         }
 
         /// <summary>
-        /// Orders shape rows by the position of the row or by the numbers of its first shape.
+        /// Orders shape rows by their position, their row number, or the numbers of their first shape.
         /// </summary>
         public class CompareShapeRow : IComparer<ShapeRow>
         {
             public enum SortOrderEnum { Asc, Desc }
-            public enum SortByEnum { X, Y, YGrid, AssignedRowIndex }
+            public enum SortByEnum { X, Y, YGrid, RowIndex, AssignedRowIndex }
             public SortOrderEnum SortOrder = SortOrderEnum.Asc;
             public SortByEnum SortBy = SortByEnum.Y;
 
@@ -130,6 +130,9 @@ namespace GUI
                         break;
                     case SortByEnum.YGrid:
                         result = a.Shapes[0].GridYIndex.CompareTo(b.Shapes[0].GridYIndex);
+                        break;
+                    case SortByEnum.RowIndex:
+                        result = a.RowIndex.CompareTo(b.RowIndex);
                         break;
                     case SortByEnum.AssignedRowIndex:
                         result = a.Shapes[0].AssignedRowIndex.CompareTo(b.Shapes[0].AssignedRowIndex);
