@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.IO;
 using WELRONEX.MetaDraw;
-using GUI.DataHandling;
 using RENREDOR.Classes.Static;
 
 #endregion
@@ -157,9 +156,9 @@ namespace GUI.Elements
                 file.Write(tmp);
             }
 
-            file.WriteString(Text);
-            file.WriteString(Name);
-            file.WriteString(Color.ToArgb().ToString());
+            FileHandlingFunctions.WriteString(file, Text);
+            FileHandlingFunctions.WriteString(file, Name);
+            FileHandlingFunctions.WriteString(file, Color.ToArgb().ToString());
             file.Write(X);
             file.Write(Y);
             file.Write(Width);
@@ -212,7 +211,7 @@ namespace GUI.Elements
                 MaxSize = file.ReadInt32();
                 MinSize = file.ReadInt32();
 
-                Bitmap = file.ReadBytes().ByteArrayToImage();
+                Bitmap = (Bitmap)file.ReadBytes().ByteArrayToImage();
 
                 // Fields added in later versions are read only when the file's version includes
                 // them; otherwise the field initialisers stay in effect.
@@ -229,7 +228,7 @@ namespace GUI.Elements
                 if (version >= 1.03)
                 {
                     DisplayShape = (SymbolShape)file.ReadInt32();
-                    DisplayBitmap = file.ReadBytes().ByteArrayToImage();
+                    DisplayBitmap = (Bitmap)file.ReadBytes().ByteArrayToImage();
                 }
             }
             catch

@@ -7,10 +7,10 @@ using System.Windows.Forms;
 using RENREDOR.Plugins.Controls;
 using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Controls;
-using ModelView3D;
+using static GUI.Views.ModelView3D;
 using WELRONEX.MetaDraw;
 using devDept.Graphics;
+using Globals = TubeProUI.Globals;
 
 
 namespace GUI.Views
@@ -403,7 +403,7 @@ namespace GUI.Views
                 BaseProperties.CustomProperty("Add Number for Last Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Add Number for First Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Tube Number Interval").Value = "5";
-                BaseProperties.CustomProperty("Row Number Interval?").Value = "5";
+                BaseProperties.CustomProperty("Row Number Interval").Value = "5";
             }
             else
             {
@@ -418,7 +418,7 @@ namespace GUI.Views
                 BaseProperties.CustomProperty("Add Number for Last Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Add Number for First Row?").Value = "Yes";
                 BaseProperties.CustomProperty("Tube Number Interval").Value = "5";
-                BaseProperties.CustomProperty("Row Number Interval?").Value = "5";
+                BaseProperties.CustomProperty("Row Number Interval").Value = "5";
             }
             ApplyProperties();
         }
