@@ -4,10 +4,7 @@ using System.Linq;
 using System.Text;
 using WELRONEX.MetaDraw;
 using RENREDOR.Classes.Objects;
-using RENREDOR.Classes.Pdf;
-using RENREDOR.Classes.Objects.Actions;
 using RENREDOR.Classes.Objects.Static;
-using RENREDOR.Classes.ReportData;
 
 namespace TmiFileImport
 {

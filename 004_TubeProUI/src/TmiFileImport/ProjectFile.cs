@@ -1,5 +1,4 @@
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Extraction;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.TextEditController;
 using GUI;
@@ -14,7 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TubeProUI;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using TubeProUI.TMI.Extraction;
 using DevExpress.XtraReports.UI;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using RENREDOR.Classes.Objects.Save_and_Load;
 using RENREDOR.Classes.Objects.Static;
 
 namespace TmiFileImport;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace FileImportExport.Types
 {

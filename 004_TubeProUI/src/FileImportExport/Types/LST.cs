@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using TubeProUI;
 using System;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace FileImportExport.Types
 {

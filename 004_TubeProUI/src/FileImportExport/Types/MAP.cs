@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using TubeProUI;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace FileImportExport.Types
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TubeProUI;
-using TubeProUI.Export;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using RENREDOR.Classes.Objects.StructureHandling;
 using System;
 using System.Data;

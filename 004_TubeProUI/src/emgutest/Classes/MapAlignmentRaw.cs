@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace emgutest.Classes
 {

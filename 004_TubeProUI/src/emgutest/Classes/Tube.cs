@@ -1,4 +1,4 @@
-using TubeProUI.ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace emgutest.Classes
 {
