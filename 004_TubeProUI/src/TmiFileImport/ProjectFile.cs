@@ -107,7 +107,7 @@ namespace TmiFileImport
                         T45Layout layout = tmiFile.Layout;
                         float fileVersion = tmiFile.FileVersion;
                         char[] trash;
-                        if ((double)fileVersion >= 1.47)
+                        if (fileVersion >= 1.47f)
                         {
                             blockCount = br.ReadInt32();
                             for (int i = 0; i < layout.Sections.Count; i++)
@@ -141,7 +141,7 @@ namespace TmiFileImport
                                 legendWriter.Write(legendData);
                             }
                         }
-                        if ((double)fileVersion >= 1.28 && !EOF(br))
+                        if (fileVersion >= 1.28f && !EOF(br))
                         {
                             if (txtMsg != null)
                             {
@@ -156,7 +156,7 @@ namespace TmiFileImport
                             }
                         }
                         trash = new char[1056];
-                        if ((double)fileVersion >= 1.44)
+                        if (fileVersion >= 1.44f)
                         {
                             if (txtMsg != null)
                             {
@@ -194,7 +194,7 @@ namespace TmiFileImport
                                 }
                             }
                         }
-                        if ((double)fileVersion >= 1.473)
+                        if (fileVersion >= 1.473f)
                         {
                             TubeProUI.frmMain.self.UpdateStatusLabel("Extracting comment file...");
                             if (!EOF(br))
@@ -215,7 +215,7 @@ namespace TmiFileImport
                                 }
                             }
                         }
-                        if ((double)fileVersion >= 1.474 && !EOF(br))
+                        if (fileVersion >= 1.474f && !EOF(br))
                         {
                             TubeProUI.frmMain.self.UpdateStatusLabel("Extracting project report template...");
                             if (txtMsg != null)
@@ -257,14 +257,14 @@ namespace TmiFileImport
                             }
                         }
                         tmiFile.ReadBinaryFile_Num2(br);
-                        if ((double)fileVersion >= 1.54)
+                        if (fileVersion >= 1.54f)
                         {
                             length = br.ReadInt32();
                             byte[] skippedData = new byte[length];
                             br.ReadBytes(length);
                             tmiFile.ReadBinaryFile_Num3(br);
                         }
-                        if ((double)fileVersion >= 1.571)
+                        if (fileVersion >= 1.571f)
                         {
                             TubeProUI.frmMain.self.UpdateStatusLabel("Extracting drawings...");
                             if (txtMsg != null)
@@ -307,27 +307,27 @@ namespace TmiFileImport
                                 legends.Add(drawingLegendFile);
                                 GC.Collect();
                             }
-                            if ((double)fileVersion >= 1.574)
+                            if (fileVersion >= 1.574f)
                             {
                                 tmiFile.ReadBinaryFile_Num4(br);
                             }
-                            if ((double)fileVersion >= 1.575)
+                            if (fileVersion >= 1.575f)
                             {
                                 tmiFile.ReadBinaryFile_Num5(br);
                             }
-                            if ((double)fileVersion >= 1.576)
+                            if (fileVersion >= 1.576f)
                             {
                                 tmiFile.ReadBinaryFile_Num6(br);
                             }
-                            if ((double)fileVersion >= 1.577)
+                            if (fileVersion >= 1.577f)
                             {
                                 tmiFile.ReadBinaryFile_Num7(br);
                             }
-                            if ((double)fileVersion >= 1.5773)
+                            if (fileVersion >= 1.5773f)
                             {
                                 tmiFile.ReadBinaryFile_Num8(br);
                             }
-                            if ((double)fileVersion >= 1.5774)
+                            if (fileVersion >= 1.5774f)
                             {
                                 TubeProUI.frmMain.self.UpdateStatusLabel("Extracting RTF reports...");
                                 if (txtMsg != null)
@@ -359,47 +359,47 @@ namespace TmiFileImport
                                     }
                                 }
                             }
-                            if ((double)fileVersion >= 1.5775)
+                            if (fileVersion >= 1.5775f)
                             {
                                 tmiFile.ReadBinaryFile_Num9(br);
                             }
-                            if ((double)fileVersion >= 1.57761)
+                            if (fileVersion >= 1.57761f)
                             {
                                 tmiFile.ReadBinaryFile_Num10(br);
                             }
-                            if ((double)fileVersion >= 1.57762)
+                            if (fileVersion >= 1.57762f)
                             {
                                 tmiFile.ReadBinaryFile_Num11(br);
                             }
-                            if ((double)fileVersion >= 1.57763)
+                            if (fileVersion >= 1.57763f)
                             {
                                 tmiFile.ReadBinaryFile_Num12(br);
                             }
-                            if ((double)fileVersion >= 1.57764)
+                            if (fileVersion >= 1.57764f)
                             {
                                 tmiFile.ReadBinaryFile_Num13(br);
                             }
-                            if ((double)fileVersion >= 1.5777)
+                            if (fileVersion >= 1.5777f)
                             {
                                 tmiFile.ReadBinaryFile_Num14(br);
                             }
-                            if ((double)fileVersion >= 1.57771)
+                            if (fileVersion >= 1.57771f)
                             {
                                 tmiFile.ReadBinaryFile_Num15(br);
                             }
-                            if ((double)fileVersion >= 1.57772)
+                            if (fileVersion >= 1.57772f)
                             {
                                 tmiFile.ReadBinaryFile_Num16(br);
                             }
-                            if ((double)fileVersion >= 1.57773)
+                            if (fileVersion >= 1.57773f)
                             {
                                 tmiFile.ReadBinaryFile_Num17(br);
                             }
-                            if ((double)fileVersion >= 1.57774)
+                            if (fileVersion >= 1.57774f)
                             {
                                 tmiFile.ReadBinaryFile_Num18(br);
                             }
-                            if ((double)fileVersion >= 1.57777)
+                            if (fileVersion >= 1.57777f)
                             {
                                 TubeProUI.frmMain.self.UpdateStatusLabel("Extracting main DOCX report templates...");
                                 if (txtMsg != null)
@@ -421,7 +421,7 @@ namespace TmiFileImport
                                     }
                                 }
                             }
-                            if ((double)fileVersion >= 1.57778)
+                            if (fileVersion >= 1.57778f)
                             {
                                 tmiFile.ReadBinaryFile_Num19(br);
                             }

@@ -162,12 +162,12 @@ public class TMIProjectFile
 			WallRedHighRange = floatValue;
 			tr.Read(buffer, 0, 256);
 			ConnectionString = new string(buffer).Trim();
-			if ((double)FileVersion == 1.4755)
+			if (FileVersion == 1.4755f)
 			{
 				boolValue = tr.ReadInt16() != 0;
 				UseConnectionString = boolValue;
 			}
-			if ((double)FileVersion == 1.4754)
+			if (FileVersion == 1.4754f)
 			{
 				intValue = tr.ReadInt32();
 				CustomerIndex = intValue;
@@ -205,7 +205,7 @@ public class TMIProjectFile
 				mReadLayoutData_Num(section, tr);
 			}
 			VARIABLEDATA variable;
-			if ((double)FileVersion >= 1.25)
+			if (FileVersion >= 1.25f)
 			{
 				Variables = new Dictionary<string, VARIABLEDATA>();
 				int variableCount = tr.ReadInt32();
@@ -751,15 +751,15 @@ public class TMIProjectFile
 			{
 				mReadLayoutData_Num2(0, section, tr);
 			}
-			if ((double)FileVersion >= 1.4751)
+			if (FileVersion >= 1.4751f)
 			{
 				mReadBundleData(Layout.TubeBundle, tr);
 			}
-			if ((double)FileVersion >= 1.4752)
+			if (FileVersion >= 1.4752f)
 			{
 				mReadDefectData(tr);
 			}
-			if ((double)FileVersion >= 1.4756)
+			if (FileVersion >= 1.4756f)
 			{
 				tr.ReadInt16();
 				intValue = tr.ReadInt32();
@@ -799,23 +799,23 @@ public class TMIProjectFile
 				mReadLayoutData_Num2(2, section3, tr);
 			}
 			intValue = tr.ReadInt32();
-			if ((double)FileVersion >= 1.47574)
+			if (FileVersion >= 1.47574f)
 			{
 				intValue = tr.ReadInt32();
 				InspectionInfoIndex = intValue;
 				tr.Read(buffer, 0, 256);
 				InspectionInfoName = new string(buffer).Trim();
 			}
-			if ((double)FileVersion >= 1.47575)
+			if (FileVersion >= 1.47575f)
 			{
 				intValue = tr.ReadInt32();
 				DatabaseUnits = intValue;
 			}
-			if ((double)FileVersion >= 1.5)
+			if (FileVersion >= 1.5f)
 			{
 				tr.ReadInt16();
 			}
-			if ((double)FileVersion < 1.5)
+			if (FileVersion < 1.5f)
 			{
 				CustomerIndex = -1;
 				ComplexIndex = -1;
@@ -831,12 +831,12 @@ public class TMIProjectFile
 				ExchangerName = "";
 				ProbeSetName = "";
 			}
-			if ((double)FileVersion >= 1.51)
+			if (FileVersion >= 1.51f)
 			{
 				tr.Read(buffer, 0, 256);
 				DefectReportFilter = new string(buffer).Trim();
 			}
-			if ((double)FileVersion >= 1.54)
+			if (FileVersion >= 1.54f)
 			{
 				foreach (T45Layout.Section section4 in Layout.Sections)
 				{
@@ -855,25 +855,25 @@ public class TMIProjectFile
 		{
 			int projectType = tr.ReadInt32();
 			ProjectType = projectType;
-			if ((double)FileVersion >= 1.55)
+			if (FileVersion >= 1.55f)
 			{
 				mReadBoilerData(tr, Layout.BoilerView, 0);
 			}
-			if ((double)FileVersion >= 1.55)
+			if (FileVersion >= 1.55f)
 			{
 				foreach (T45Layout.Section section in Layout.Sections)
 				{
 					mReadLayoutData_Num2(4, section, tr);
 				}
 			}
-			if ((double)FileVersion >= 1.56)
+			if (FileVersion >= 1.56f)
 			{
 				foreach (T45Layout.Section section2 in Layout.Sections)
 				{
 					mReadLayoutData_Num2(5, section2, tr);
 				}
 			}
-			if ((double)FileVersion >= 1.57)
+			if (FileVersion >= 1.57f)
 			{
 				foreach (T45Layout.Section section3 in Layout.Sections)
 				{
@@ -881,7 +881,7 @@ public class TMIProjectFile
 				}
 				mReadBoilerData(tr, Layout.BoilerView, 1);
 			}
-			if ((double)FileVersion >= 1.571)
+			if (FileVersion >= 1.571f)
 			{
 				tr.ReadInt32();
 				foreach (T45Layout.Section section4 in Layout.Sections)
@@ -889,14 +889,14 @@ public class TMIProjectFile
 					mReadLayoutData_Num2(7, section4, tr);
 				}
 			}
-			if ((double)FileVersion >= 1.572)
+			if (FileVersion >= 1.572f)
 			{
 				foreach (T45Layout.Section section5 in Layout.Sections)
 				{
 					mReadLayoutData_Num2(8, section5, tr);
 				}
 			}
-			if ((double)FileVersion >= 1.573)
+			if (FileVersion >= 1.573f)
 			{
 				tr.ReadInt16();
 			}
