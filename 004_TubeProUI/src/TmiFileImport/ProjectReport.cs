@@ -1,3 +1,5 @@
+using TubeProUI;
+
 namespace TmiFileImport
 {
     public partial class ProjectReport
