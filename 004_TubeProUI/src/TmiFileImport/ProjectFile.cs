@@ -1,6 +1,5 @@
 using RENREDOR.TubePro.Classes;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.TextEditController;
 using GUI;
 using RENREDOR;
 using System;

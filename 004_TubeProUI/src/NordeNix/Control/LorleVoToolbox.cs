@@ -1,7 +1,5 @@
 using WELRONEX.MetaDraw;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using NordeNix.Control.DrawingFunctions;
 using GUI.Elements;
 using TubeProUI;

@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using WELRONEX.MetaDraw;
-using DevExpress.Skins;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit;
