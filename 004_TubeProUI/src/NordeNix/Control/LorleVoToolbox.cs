@@ -1,12 +1,8 @@
 using WELRONEX.MetaDraw;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using NordeNix.Control.DrawingFunctions;
-using NordeNix.GUI.Elements;
-using NordeNix.GUI.Tables;
-using NordeNix.Resources.UIStates;
-using TubeProUI.GUI.Elements;
+using GUI.Elements;
+using TubeProUI;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
