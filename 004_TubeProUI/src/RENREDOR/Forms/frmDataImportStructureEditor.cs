@@ -13,10 +13,10 @@ using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraVerticalGrid.Rows;
 using RENREDOR.Classes;
-using MetaDraw2;
 using GUI;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;
+using TubeProUI;
 using CustomProperty = GUI.CustomProperty;
 
 namespace RENREDOR.Forms

@@ -8,14 +8,15 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using DevExpress.Spreadsheet;
 using RENREDOR.Classes.Objects.StructureHandling;
-using RENREDOR.GUI;
+using GUI;
 using RENREDOR.Forms.DataSources.SharedData;
+using TubeProUI;
 
 namespace RENREDOR.Forms.DataSources
 {
     public partial class frmNewDataSource : DevExpress.XtraEditors.XtraForm
     {
-        private IO IO = new RENREDOR.GUI.IO();
+        private IO IO = new GUI.IO();
         public bool showEditorAfterDisplay = false;
         public List<DataSource> DataSources = new List<DataSource>();
         public string dataTypeName = "";

@@ -6,10 +6,10 @@ using System.ComponentModel;
 
 using DevExpress.Office.Utils;
 
-using Logging;
 
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -1,18 +1,14 @@
-using WELRONEX.MetaDraw2.Analyzer.DataExport;
 using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraVerticalGrid.Rows;
 using RENREDOR.Classes.Objects;
-using RENREDOR.Forms.Objects;
-using RENREDOR.Formula;
-using RENREDOR.IO.Data;
-using RENREDOR.Reports;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
 using TubeProUI.DataSources;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -2767,7 +2767,6 @@ namespace RENREDOR.Forms.Editors
         private DevExpress.XtraBars.BarCheckItem btnFormatPageColumnsThree;
         private DevExpress.XtraBars.BarCheckItem btnFormatPageColumnsMore;
         private DevExpress.XtraBars.BarButtonItem btnFormatNumbering;
-        private DevExpress.XtraBars.BarCheckItem btnDrawSelect;
         private DevExpress.XtraBars.BarCheckItem btnDrawRotate;
         private DevExpress.XtraBars.BarButtonItem btnProjectViewFields;
         private DevExpress.XtraBars.BarButtonItem btnInsertEquationsCaption;
@@ -3082,9 +3081,6 @@ namespace RENREDOR.Forms.Editors
         /// builds that series as a local variable, so code can reach it only through the chart's
         /// series collection.
         /// </summary>
-        private DevExpress.XtraCharts.ChartControl ct;
-        private DevExpress.XtraTab.XtraTabControl tcMain;
-        private DevExpress.XtraTab.XtraTabPage tbActive;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         /// <summary>
         /// Shows one record at a time. FocusedRowChanged and CellValueChanged go to the same

@@ -16,9 +16,9 @@ using DevExpress.Utils;
 using RENREDOR.Classes;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Static;
-using RENREDOR.GUI;
+using GUI;
 using RENREDOR.Forms.Editors;
-using RENREDOR.Classes.Reports;
+using RENREDOR.Classes.Reporting;
 using RENREDOR.Forms.DataSources;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -38,6 +38,7 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.DXErrorProvider;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

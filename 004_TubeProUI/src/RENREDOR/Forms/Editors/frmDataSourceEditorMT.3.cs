@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraVerticalGrid;
 using GUI;
 using GUI.Elements;
-using RENREDOR.Classes.General;
 using RENREDOR.Classes.Reporting;
 using RENREDOR.Forms.DataSources;
 using System;

@@ -11,12 +11,10 @@ using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraBars.Ribbon.Gallery;
 using DevExpress.XtraSpellChecker;
-using RENREDOR.Classes.DataStructures;
 using RENREDOR.Classes.Objects;
-using RENREDOR.GUI;
-using RENREDOR.GUI.Elements;
+using GUI;
+using GUI.Elements;
 using RENREDOR.Classes.Reporting;
-using RENREDOR.Imaging.Images;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -34,8 +32,6 @@ using DevExpress.XtraSpreadsheet;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors.Repository;
-using RENREDOR.Classes.Security;
-using RENREDOR.GUI.IO_;
 
 namespace RENREDOR.Forms.Editors
 {
@@ -588,7 +584,7 @@ namespace RENREDOR.Forms.Editors
 
         }
         #region DS grid
-        private void vgrDS_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        private void vgrDS_CellValueChanged(object sender, DevExpress.XtraVerticalGrid.Events.CellValueChangedEventArgs e)
         {
             try
             {
@@ -616,7 +612,7 @@ namespace RENREDOR.Forms.Editors
 
         }
 
-        private void vgrDS_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
+        private void vgrDS_FocusedRowChanged(object sender, DevExpress.XtraVerticalGrid.Events.FocusedRowChangedEventArgs e)
         {
             try
             {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
-using RENREDOR.Forms.Screens;
 using DevExpress.XtraEditors.Repository;
 using System.Windows.Forms.VisualStyles;
 using System.Windows.Forms.Design;
@@ -12,6 +11,7 @@ using RENREDOR.Forms.Editors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid.Rows;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -1,19 +1,5 @@
 using DevExpress.XtraSpellChecker;
-using RENREDOR.Classes.BodyParts;
-using RENREDOR.Classes.DataSource;
-using RENREDOR.Classes.DataSource.ColumnDataTypes;
-using RENREDOR.Classes.Licensing;
 using RENREDOR.Classes.Objects;
-using RENREDOR.Forms.Dialogs;
-using RENREDOR.Forms.Dialogs.DesignTools;
-using RENREDOR.Forms.Dialogs.Export;
-using RENREDOR.Forms.Dialogs.Gallery;
-using RENREDOR.Forms.Dialogs.Hardware;
-using RENREDOR.Forms.Dialogs.Hardware.Devices;
-using RENREDOR.Forms.Dialogs.Reports;
-using RENREDOR.Forms.Dialogs.Reports.Src;
-using RENREDOR.Forms.Dialogs.Reports.Src.Annotations;
-using RENREDOR.Forms.Dialogs.ToolBox;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,11 +10,7 @@ using System.IO;
 using System.Management;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using TubeProFR.Logical;
-using TubeProGUI.Controls;
-using TubeProMath.Controls;
-using TubeProUI.ActiveReportObjects;
-using TubeProUI.UiModifications;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

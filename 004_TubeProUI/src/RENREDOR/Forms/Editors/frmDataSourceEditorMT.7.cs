@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.Classes.Static;
-using RENREDOR.Components;
-using RENREDOR.Components.Settings;
 using RENREDOR.Forms.DataSources;
 using RENREDOR.Forms.Editors;
 using DevExpress.XtraEditors;
@@ -23,6 +21,7 @@ using System.Xml.Linq;
 using DevExpress.Data;
 using DevExpress.XtraVerticalGrid.Events;
 using System.Runtime.CompilerServices;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

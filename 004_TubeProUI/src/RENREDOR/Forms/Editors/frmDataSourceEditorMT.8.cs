@@ -13,9 +13,8 @@ using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid.ViewInfo;
 using GUI;
-using GUI.BaseForm;
 using RENREDOR.Classes.Objects;
-using RENREDOR.Classes.Report;
+using RENREDOR.Classes.Reporting;
 using RENREDOR.Forms.DataSources;
 using System;
 using System.Collections.Generic;
@@ -23,6 +22,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -1,15 +1,12 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
-using RENREDOR.Classes.Models.Controllers;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.DataSources;
-using RENREDOR.Data;
 using RENREDOR.Forms.DataSources;
-using RENREDOR.GUI.Interfaces;
-using RENREDOR.UI;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -25,14 +25,11 @@ namespace RENREDOR.Forms.Editors
     using DevExpress.XtraVerticalGrid.Rows;
     using DevExpress.XtraGrid.Views.Grid;
     using RENREDOR.Classes.Objects;
-    using RENREDOR.GUI;
+    using GUI;
     using RENREDOR.Classes;
     using DevExpress.Utils.Serializing;
     using DevExpress.XtraCharts.Printing;
     using DevExpress.XtraSpellChecker.Dialogs;
-    using ActionManager;
-    using Interfaces;
-    using RENREDOR.Datasource;
     using System.Net;
     using DevExpress.XtraSpellChecker.Parser;
     using DevExpress.XtraSpellChecker.Native;
@@ -45,7 +42,6 @@ namespace RENREDOR.Forms.Editors
     using Image = System.Drawing.Image;
     using DevExpress.XtraRichEdit.Import.Doc;
     using DevExpress.XtraPrinting.Export.Pdf;
-    using Utils = UtilitiesCS.Utils;
 
     public partial class frmDataSourceEditorMT : DevExpress.XtraEditors.XtraForm
     {

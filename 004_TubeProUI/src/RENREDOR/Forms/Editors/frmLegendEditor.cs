@@ -15,7 +15,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TubeProUI.DataSources;
-using TubeProUI.DataSources.Forms.LegendEditor;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors {
     public partial class frmLegendEditor : XtraForm {

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes;
-using RENREDOR.Classes.Serialization;
-using RENREDOR.Forms.Base;
+using TubeProForms;
 using DevExpress.XtraEditors;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

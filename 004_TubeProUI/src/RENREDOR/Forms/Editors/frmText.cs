@@ -1,6 +1,7 @@
 using DevExpress.XtraRichEdit.API.Native;
 using System.Linq;
 using System.Windows.Forms;
+using TubeProUI;
 
 namespace RENREDOR.Forms.Editors
 {

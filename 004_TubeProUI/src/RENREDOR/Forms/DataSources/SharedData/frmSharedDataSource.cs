@@ -8,6 +8,7 @@ namespace RENREDOR.Forms.DataSources.SharedData
     using System.Windows.Forms;
     using RENREDOR.Classes.Objects.DataSources;
     using DevExpress.XtraEditors;
+    using TubeProUI;
 
 
     /// <summary>

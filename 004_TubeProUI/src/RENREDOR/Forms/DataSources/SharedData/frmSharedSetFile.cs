@@ -7,6 +7,7 @@ namespace RENREDOR.Forms.DataSources.SharedData
     using System.IO;
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
+    using TubeProUI;
 
 
     /// <summary>

@@ -4,11 +4,11 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using RENREDOR.Classes.Objects;
-using RENREDOR.Classes.Objects.Analytics;
 using RENREDOR.Classes.Objects.Static;
-using RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
-using RENREDOR.Plugins.TubePro.GUI;
+using static RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
+using GUI;
 using RENREDOR.TubePro.Classes;
+using TubeProUI;
 
 namespace RENREDOR.Plugins.TubePro.Classes
 {

@@ -16,7 +16,6 @@ using RENREDOR.Forms.Editors;
 using System.Diagnostics;
 
 using RENREDOR.TubePro.Classes;
-using RENREDOR.Misc;
 using System.Collections.Generic;
 
 namespace RENREDOR.Plugins.TubePro.Editors

@@ -1,13 +1,14 @@
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Classes.Geometry3D;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
 {
+    using TubingComponent = RENREDOR.TubePro.Classes.TubingComponent;
+
     public class BoilerComponentModel
     {
         public devDept.Eyeshot.EntityList BuildParts(TubingComponent b, int layerIndex, GUI.Legend legend = null)
@@ -820,7 +821,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                             // When testing starts at the Start end, the recorded location is
                             // measured from the other end and is mirrored over the total tube
                             // length. For example, totLength 300 and location 50 become 250.
-                            if (s.Layout.Component.BoilerTestFrom == Components.StartEnd.Start)
+                            if (s.Layout.Component.BoilerTestFrom == TubingComponent.FromEnum.Front)
                                 dLocation = totLength - dLocation;
                             double dLength = d.Length * lengthMult;
                             if (dLocation > 0 && d.LegendCategory > -1)

@@ -46,7 +46,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                         {
                             switch (t.RowDirection)
                             {
-                                case ShapeLayout.RowDirectionEnum.Forward:
+                                case ShapeLayout.RowDirectionEnum.Horizontal:
                                     text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(t.RowIndex + s.RowIndexOffset, isAABB) + ":" + GUI.SectionUtilities.GetNumber(t.TubeIndex + s.ColIndexOffset, isAABB), t.OD / 4);
                                     break;
                                 // Ordered layouts carry a single running tube number, so the label
@@ -269,7 +269,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 switch (t.RowDirection)
                                                 {
-                                                    case ShapeLayout.RowDirectionEnum.Forward:
+                                                    case ShapeLayout.RowDirectionEnum.Horizontal:
                                                         text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(t.RowIndex + s.RowIndexOffset, isAABB) + ":" + GUI.SectionUtilities.GetNumber(t.TubeIndex + s.ColIndexOffset, isAABB), t.OD / 3);
                                                         break;
                                                     case ShapeLayout.RowDirectionEnum.Ordered:
@@ -309,7 +309,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 switch (t.RowDirection)
                                                 {
-                                                    case ShapeLayout.RowDirectionEnum.Forward:
+                                                    case ShapeLayout.RowDirectionEnum.Horizontal:
                                                         text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(t.RowIndex + s.RowIndexOffset, isAABB) + ":" + GUI.SectionUtilities.GetNumber(t.TubeIndex + s.ColIndexOffset, isAABB), t.OD / 3);
                                                         break;
                                                     case ShapeLayout.RowDirectionEnum.Ordered:
@@ -361,7 +361,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 switch (t.RowDirection)
                                                 {
-                                                    case ShapeLayout.RowDirectionEnum.Forward:
+                                                    case ShapeLayout.RowDirectionEnum.Horizontal:
                                                         text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(t.RowIndex + s.RowIndexOffset, isAABB) + ":" + GUI.SectionUtilities.GetNumber(t.TubeIndex + s.ColIndexOffset, isAABB), t.OD / 3);
                                                         break;
                                                     case ShapeLayout.RowDirectionEnum.Ordered:
@@ -402,7 +402,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 switch (t.RowDirection)
                                                 {
-                                                    case ShapeLayout.RowDirectionEnum.Forward:
+                                                    case ShapeLayout.RowDirectionEnum.Horizontal:
                                                         text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(t.RowIndex + s.RowIndexOffset, isAABB) + ":" + GUI.SectionUtilities.GetNumber(t.TubeIndex + s.ColIndexOffset, isAABB), t.OD / 3);
                                                         break;
                                                     case ShapeLayout.RowDirectionEnum.Ordered:

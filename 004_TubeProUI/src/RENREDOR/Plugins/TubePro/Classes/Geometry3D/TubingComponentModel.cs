@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-using GUI = RENREDOR.Plugins.TubePro.Classes.GUI;
 using Parts = RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
 
 using devDept.Geometry;
@@ -74,7 +73,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     ts.Entities.AddRange(TubeSheetList);
                     FullList.AddRange(TubeSheetList);
                 }
-                if (b.UnitType == TubingComponent.UnitTypeEnum.U_Tube)
+                if (b.UnitType == TubingComponent.UnitTypeEnum.SingleUBend)
                     foreach (Parts.TubeSheet ts in b.RearTubeSheets)
                     {
                         TubeSheetList = new EntityList();
@@ -442,7 +441,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     s.Translate(0, (n.Length * unitFactor), 0);
                     NozzleList.AddRange(s);
 
-                    if (n.ImpingementPlate.Type != Parts.Nozzle.ImpingementPlateTypeEnum.None)
+                    if (n.ImpingementPlate.Type != Parts.Nozzle.ImpingementPlatePart.ImpingementPlateEnum.None)
                     {
                         s = new EntityList();
                         Surface[] s2 = surfaces.pipe(0, (n.ImpingementPlate.LongitudinalDiameter * unitFactor), n.ImpingementPlate.Thickness * unitFactor, layerIndex);
@@ -621,7 +620,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     s.Translate(0, 0, (n.Length * unitFactor));
                     NozzleList.AddRange(s);
 
-                    if (n.ImpingementPlate.Type != Parts.Nozzle.ImpingementPlateTypeEnum.None)
+                    if (n.ImpingementPlate.Type != Parts.Nozzle.ImpingementPlatePart.ImpingementPlateEnum.None)
                     {
                         s = new EntityList();
                         // Here the impingement plate uses half its LongitudinalDiameter as the
@@ -713,6 +712,47 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                         NozzleList.Translate(0, 0, -b.FrontEnd.HeaderBox.Height / 2.0 * unitFactor + n.Location * unitFactor);
                         NozzleList.Translate(0, -b.FrontEnd.HeaderBox.Depth / 2.0 * unitFactor, 0);
                     }
+
+                    n.Entities = new EntityList();
+                    n.Entities.AddRange(NozzleList);
+
+                    FullList.AddRange(NozzleList);
+                }
+            }
+            return FullList;
+        }
+
+        /// <summary>
+        /// Builds the shell nozzles as open pipes with a small flange, standing out radially from
+        /// the shell's outer surface. Location is measured along the shell from the front tube
+        /// sheet and Rotation turns the nozzle about the shell axis.
+        /// </summary>
+        private EntityList buildShellNozzlesI(TubingComponent b, int layerIndex)
+        {
+            double unitFactor = 1 / b.TubeLayout.lengthMult;
+            double TubeSheetUnitLength = b.TubeLayout.lengthMult;
+
+            EntityList FullList = new EntityList();
+
+            foreach (Parts.Nozzle n in b.Nozzles)
+            {
+                if (n.AttachedTo == "Shell")
+                {
+                    EntityList NozzleList = new EntityList();
+
+                    // Nozzle body, from the shell's outer surface outwards
+                    NozzleList.AddRange(surfaces.pipe(n.ID / 2.0 * unitFactor, (n.ID / 2.0 * unitFactor) + (n.Thickness * unitFactor), (n.Length * unitFactor), layerIndex));
+
+                    // Smaller "flange" at top of nozzle
+                    EntityList s = new EntityList();
+                    s.AddRange(surfaces.pipe(n.ID / 2.0 * unitFactor, (n.ID / 2.0 * unitFactor) + (n.Thickness * unitFactor) + (TubeSheetUnitLength * 2 * unitFactor), (TubeSheetUnitLength * 1.5 * unitFactor), layerIndex));
+                    s.Translate(0, (n.Length * unitFactor), 0);
+                    NozzleList.AddRange(s);
+
+                    NozzleList.Translate(n.OffsetCenter * unitFactor, b.Shell.MidShell.OD / 2.0 * unitFactor, 0);
+                    NozzleList.Rotate(Math.PI / 2.0, Vector3D.AxisX);
+                    NozzleList.Rotate(Utility.DegToRad(n.Rotation), Vector3D.AxisY);
+                    NozzleList.Translate(0, n.Location * unitFactor, 0);
 
                     n.Entities = new EntityList();
                     n.Entities.AddRange(NozzleList);
@@ -851,7 +891,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
 
                         double locatedAt = b.Shell.SupportLocation3D(s.Name);
 
-                        if (b.MeasureSupportsFrom == TubingComponent.MeasureFromEnum.Front)
+                        if (b.MeasureSupportsFrom == TubingComponent.FromEnum.Front)
                             support.Translate(ts_x, locatedAt * unitFactor + ((i) * s.ElementSpacing * unitFactor) - (s.Thickness / 2.0 * unitFactor), ts_y);
                         else
                             support.Translate(ts_x, locatedAt * unitFactor - ((i) * s.ElementSpacing * unitFactor) + (s.Thickness / 2.0 * unitFactor), ts_y);

@@ -167,7 +167,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.TubingComponent
                     Parts.Support s = Support(name);
                     if( s != null)
                     {
-                        if(Component.MeasureSupportsFrom == RENREDOR.TubePro.Classes.TubingComponent.MeasureSupportsFromEnum.Front)
+                        if(Component.MeasureSupportsFrom == RENREDOR.TubePro.Classes.TubingComponent.FromEnum.Front)
                         {
                             // Measured from the front, the position starts past the front tube
                             // sheet, e.g. Location 50 with a thickness of 2 gives 52.
