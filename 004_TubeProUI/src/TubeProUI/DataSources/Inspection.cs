@@ -1,4 +1,3 @@
-using ActionManager.Classes;
 using System;
 using System.IO;
 

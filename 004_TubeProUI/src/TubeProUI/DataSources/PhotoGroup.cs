@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.Utils;
 using RENREDOR.Classes.Objects;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraLayout.Utils;
 
 namespace TubeProUI.DataSources
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using RENREDOR.Classes.Objects.Static;
-using ShapeLayout;
+using static TubeProUI.ShapeLayout;
 
 namespace TubeProUI.Forms
 {

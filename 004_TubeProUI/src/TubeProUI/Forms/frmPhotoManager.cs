@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
@@ -24,6 +23,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using TubeProUI.DataSources;
+using TubeProForms;
 
 namespace TubeProUI.Forms
 {
@@ -910,7 +910,7 @@ namespace TubeProUI.Forms
 				{
 					// The file is read into the existing group object, which is then re-assigned
 					// so that the grids and layout pick up the new contents.
-					DataSource.ReadFromFile(cdlOpen.FileName, openfile: false);
+					DataSource.ReadFromFile(cdlOpen.FileName);
 					DataSource = _dataSource;
 				}
 				else
@@ -955,7 +955,7 @@ namespace TubeProUI.Forms
 					// of the table alone.
 					if (cdlSave.FilterIndex == 1)
 					{
-						DataSource.WriteToFile(cdlSave.FileName, saveGroup: false);
+						DataSource.WriteToFile(cdlSave.FileName);
 					}
 					else if (cdlSave.FilterIndex == 2)
 					{

@@ -79,7 +79,7 @@ namespace TubeProUI.DataSources.FileImport
 		public List<ShapeLayout.Shape> Read(
 			string filename,
 			int sectionIndex,
-			RENREDOR.TubePro.Classes.Project project,
+			TubeProUI.Project project,
 			string tableName,
 			double scale,
 			double xOffset,

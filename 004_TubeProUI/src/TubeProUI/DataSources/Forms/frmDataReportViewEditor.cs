@@ -21,6 +21,7 @@ namespace TubeProUI.DataSources.Forms
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
+    using TubeProForms;
 
     /// <summary>
     /// This is a dialog that edits one data source's report view through a private copy in

@@ -12,7 +12,7 @@ using GUI;
 using RENREDOR.Classes.Objects.Static;
 using ListView = System.Windows.Forms.ListView;
 using ListViewItem = System.Windows.Forms.ListViewItem;
-using TubeProUI.Core.Objects;
+using TubeProForms;
 
 namespace TubeProUI.Forms.Backstage
 {

@@ -1,11 +1,9 @@
-using WELRONEX.MetaDraw2;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using GradientWPF;
 using GUI;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Static;

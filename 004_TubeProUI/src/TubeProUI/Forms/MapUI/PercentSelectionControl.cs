@@ -1,4 +1,3 @@
-using DevExpress.XtraEditors.DXErrorProvider;
 using System;
 
 namespace TubeProUI.Forms.MapUI

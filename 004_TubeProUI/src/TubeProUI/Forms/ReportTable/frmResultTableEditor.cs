@@ -5,6 +5,7 @@ using GUI;
 using RENREDOR.Forms.Editors;
 using TubeProUI.DataSources.Forms.LegendEditor;
 using DevExpress.XtraEditors.Repository;
+using TubeProForms;
 
 namespace TubeProUI.Forms.ReportTable
 {

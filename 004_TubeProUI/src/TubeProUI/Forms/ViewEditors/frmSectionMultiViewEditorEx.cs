@@ -157,7 +157,7 @@ namespace TubeProUI.Forms.ViewEditors
                 _sv = sv;
 
                 createScreenProperties(sv);
-                IO.LoadActiveScreen(this.bpGeneral, this.vgGeneral);
+                IO.LoadActiveScreen(this.bpGeneral, this.vgGeneral, 0);
 
                 this.tbxGeneral.Tag = this.vgGeneral;
                 this.tbxLeft.Tag = this.vgLeft;
@@ -176,17 +176,17 @@ namespace TubeProUI.Forms.ViewEditors
                     case Section.DirectionEnum.Assigned:
                     case Section.DirectionEnum.Horizontal:
 
-                        IO.LoadActiveScreen(this.bpColStart, this.vgTop);
-                        IO.LoadActiveScreen(this.bpColEnd, this.vgBottom);
-                        IO.LoadActiveScreen(this.bpRowEnd, this.vgRight);
-                        IO.LoadActiveScreen(this.bpRowStart, this.vgLeft);
+                        IO.LoadActiveScreen(this.bpColStart, this.vgTop, 0);
+                        IO.LoadActiveScreen(this.bpColEnd, this.vgBottom, 0);
+                        IO.LoadActiveScreen(this.bpRowEnd, this.vgRight, 0);
+                        IO.LoadActiveScreen(this.bpRowStart, this.vgLeft, 0);
                         break;
 
                     case Section.DirectionEnum.Vertical:
-                        IO.LoadActiveScreen(this.bpColStart, this.vgLeft);
-                        IO.LoadActiveScreen(this.bpColEnd, this.vgRight);
-                        IO.LoadActiveScreen(this.bpRowEnd, this.vgBottom);
-                        IO.LoadActiveScreen(this.bpRowStart, this.vgTop);
+                        IO.LoadActiveScreen(this.bpColStart, this.vgLeft, 0);
+                        IO.LoadActiveScreen(this.bpColEnd, this.vgRight, 0);
+                        IO.LoadActiveScreen(this.bpRowEnd, this.vgBottom, 0);
+                        IO.LoadActiveScreen(this.bpRowStart, this.vgTop, 0);
                         break;
                 }
 
@@ -204,7 +204,7 @@ namespace TubeProUI.Forms.ViewEditors
         {
             // Only the grid on the selected tab is collected, so edits in other tabs reach their
             // property sets only after those tabs are visited.
-            IO.CollectActiveScreen(this.vgrActive);
+            IO.CollectActiveScreen(this.vgrActive, 0);
             mapAllProperties(bpAll);
             if (_sv != null)
             {
@@ -520,7 +520,7 @@ namespace TubeProUI.Forms.ViewEditors
             {
                 if (pr != null)
                 {
-                    this.IO.CollectActiveScreen(this.vgrActive);
+                    this.IO.CollectActiveScreen(this.vgrActive, 0);
                     // The combo and button handlers read the property from this field rather than
                     // from the sender, so it must point to the focused row before any editor event
                     // fires.
@@ -737,7 +737,7 @@ namespace TubeProUI.Forms.ViewEditors
                         break;
                     case "All Legend":
                         {
-                            IO.CollectActiveScreen(this.vgrActive);
+                            IO.CollectActiveScreen(this.vgrActive, 0);
                             // A legend name that does not resolve leaves _vm.Legend null. In that
                             // case every view gets a null legend and the general Legend value is
                             // cleared to "".
@@ -755,7 +755,7 @@ namespace TubeProUI.Forms.ViewEditors
                         break;
                     case "All Database":
                         {
-                            IO.CollectActiveScreen(this.vgrActive);
+                            IO.CollectActiveScreen(this.vgrActive, 0);
                             string dbs = this.bpAll.CustomProperty("All Database", true).Value;
                             // The chosen inspection is pushed to every view as "Inspection Name",
                             // while the multi-view keeps it as "Data Source" through
@@ -851,9 +851,8 @@ namespace TubeProUI.Forms.ViewEditors
                
                 _vm.ReportImageUpToDate = false;
                 _vm.CalculateDScale();
-                // Null is passed for the legend and calculate is false, so only positions are
-                // recomputed for the multi-view image.
-                _vm.GeneratePageImages(null, calculate: false, rePosition: true);  // did not import the legend, which is ok.
+                // Null is passed for the legend, so no legend is calculated for the multi-view image.
+                _vm.GeneratePageImages((Legend)null);  // did not import the legend, which is ok.
                 this.updatePicture(_vm.PageImages[0].Image);
                 if (_sv != null)
                     drawSelectionBox(_sv.Section.Name, _sv.Name);
@@ -987,7 +986,7 @@ namespace TubeProUI.Forms.ViewEditors
 
                 if (index == 0)  // All Index == 0
                 {
-                    IO.LoadActiveScreen(this.bpAll, this.vgrAll);
+                    IO.LoadActiveScreen(this.bpAll, this.vgrAll, 0);
                 }
                 else
                 {

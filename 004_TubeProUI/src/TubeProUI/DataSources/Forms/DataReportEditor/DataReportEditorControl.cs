@@ -9,7 +9,6 @@ using DevExpress.Office.Utils;
 using GUI;
 using GUI.Reporting;
 using System.Drawing.Printing;
-using DevExpress.Office.History;
 using System.Linq;
 using System.Collections.Generic;
 using DevExpress.XtraGrid;

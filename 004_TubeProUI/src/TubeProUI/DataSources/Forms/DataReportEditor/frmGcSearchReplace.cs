@@ -40,7 +40,7 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor {
         /// </summary>
         GridView view {
             get {
-                return TubeProUI.DataSources.Forms.DataReportEditor.frmMain.self.ActiveDataSourceGridView;
+                return TubeProUI.frmMain.self.ActiveDataSourceGridView;
             }
         }
 

@@ -16,11 +16,6 @@ using NordeNix.Control;
 using RENREDOR.Classes.Objects;
 using DevExpress.XtraTab;
 using RENREDOR.TubePro.Classes;
-using DevExpress.XtraReports.UserDesigner;
-using DevExpress.XtraRichEdit.Layout;
-using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraRichEdit.Localization;
-using RENREDOR.Enums;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.Gallery;
@@ -123,7 +118,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
 
                 // The project variable legend is recognised by this exact name and is never
                 // removed.
-                if ((selectedGalleryItem.Tag is TubeProUI.GUI.Legend) && ((GUI.Legend)selectedGalleryItem.Tag).Name == "T45ProjectVariableLegend")
+                if ((selectedGalleryItem.Tag is GUI.Legend) && ((GUI.Legend)selectedGalleryItem.Tag).Name == "T45ProjectVariableLegend")
                 {
                     MessageBox.Show("This legend can not be removed!", "Remove Item", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -154,9 +149,9 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
                         RENREDOR.Classes.Objects.Macro macro = ((RENREDOR.Classes.Objects.MacroItem)selectedGalleryItem.Tag).macro;
                         _project.Macros.Remove(macro);
                     }
-                    else if (selectedGalleryItem.Tag is TubeProUI.GUI.CustomProperty)
+                    else if (selectedGalleryItem.Tag is GUI.CustomProperty)
                     {
-                        TubeProUI.GUI.CustomProperty cp = (TubeProUI.GUI.CustomProperty)selectedGalleryItem.Tag;
+                        GUI.CustomProperty cp = (GUI.CustomProperty)selectedGalleryItem.Tag;
                         // Custom properties are removed by name, so any other property with the
                         // same name is affected too.
                         _project.BaseProperties.RemoveCustomProperty(cp.Name);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RENREDOR.Classes.Objects.Methods;
 
 namespace TubeProUI.Forms.Backstage.ReportVariables
 {

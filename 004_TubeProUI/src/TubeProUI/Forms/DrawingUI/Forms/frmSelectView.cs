@@ -58,12 +58,12 @@ namespace TubeProUI.Forms.DrawingUI.Forms
 		/// only the one that matches the mode the form was opened with, or the cast throws
 		/// InvalidCastException. Returns null when nothing is selected.
 		/// </summary>
-		public RENREDOR.TubePro.GUI.Views.ModelView3D.Snapshot Snapshot
+		public GUI.Views.ModelView3D.Snapshot Snapshot
 		{
 			get
 			{
 				if (lvItems.SelectedItems.Count > 0)
-					return (RENREDOR.TubePro.GUI.Views.ModelView3D.Snapshot)lvItems.SelectedItems[0].Tag;
+					return (GUI.Views.ModelView3D.Snapshot)lvItems.SelectedItems[0].Tag;
 				return null;
 			}
 		}
@@ -76,30 +76,30 @@ namespace TubeProUI.Forms.DrawingUI.Forms
 				return null;
 			}
 		}
-		public RENREDOR.TubePro.GUI.ResultTable ResultTable
+		public GUI.ResultTable ResultTable
 		{
 			get
 			{
 				if (lvItems.SelectedItems.Count > 0)
-					return (RENREDOR.TubePro.GUI.ResultTable)lvItems.SelectedItems[0].Tag;
+					return (GUI.ResultTable)lvItems.SelectedItems[0].Tag;
 				return null;
 			}
 		}
-		public RENREDOR.TubePro.GUI.Chart Chart
+		public GUI.Chart Chart
 		{
 			get
 			{
 				if (lvItems.SelectedItems.Count > 0)
-					return (RENREDOR.TubePro.GUI.Chart)lvItems.SelectedItems[0].Tag;
+					return (GUI.Chart)lvItems.SelectedItems[0].Tag;
 				return null;
 			}
 		}
-		public RENREDOR.TubePro.GUI.DWG Drawing
+		public GUI.DWG Drawing
 		{
 			get
 			{
 				if (lvItems.SelectedItems.Count > 0)
-					return (RENREDOR.TubePro.GUI.DWG)lvItems.SelectedItems[0].Tag;
+					return (GUI.DWG)lvItems.SelectedItems[0].Tag;
 				return null;
 			}
 		}
@@ -131,10 +131,10 @@ namespace TubeProUI.Forms.DrawingUI.Forms
 				lCaption.Text = "Available Snapshots:";
 				imlViews.Images.Clear();
 
-				foreach (RENREDOR.TubePro.GUI.Views.ModelView3D v in Globals.Project.ModelView3Ds)
+				foreach (GUI.Views.ModelView3D v in Globals.Project.ModelView3Ds)
 				{
 					v.GeneratePageImages(false);
-					foreach (RENREDOR.TubePro.GUI.Views.ModelView3D.Snapshot ss in v.Snapshots)
+					foreach (GUI.Views.ModelView3D.Snapshot ss in v.Snapshots)
 					{
 						Image img = ss.Thumbnail(imlViews.ImageSize.Width, false);
 						if (img != null)
@@ -142,9 +142,9 @@ namespace TubeProUI.Forms.DrawingUI.Forms
 					}
 				}
 				lvItems.LargeImageList = imlViews;
-				foreach (RENREDOR.TubePro.GUI.Views.ModelView3D v in Globals.Project.ModelView3Ds)
+				foreach (GUI.Views.ModelView3D v in Globals.Project.ModelView3Ds)
 				{
-					foreach (RENREDOR.TubePro.GUI.Views.ModelView3D.Snapshot ss in v.Snapshots)
+					foreach (GUI.Views.ModelView3D.Snapshot ss in v.Snapshots)
 					{
 						ListViewItem lvi = new ListViewItem();
 						lvi.Tag = ss;
@@ -196,7 +196,7 @@ namespace TubeProUI.Forms.DrawingUI.Forms
                     this.Text = "Select Result Table";
                     btnAddNew.Visible = true;
                     lCaption.Text = "Available Result Tables:";
-                    foreach (RENREDOR.TubePro.GUI.ResultTable r in Globals.Project.ResultTables)
+                    foreach (GUI.ResultTable r in Globals.Project.ResultTables)
                     {
                         
                         // Result tables, charts and drawings are expected to already have
@@ -206,7 +206,7 @@ namespace TubeProUI.Forms.DrawingUI.Forms
                         if (img != null)
                             imlViews.Images.Add(r.Name, img);
                     }
-                    foreach (RENREDOR.TubePro.GUI.ResultTable r in Globals.Project.ResultTables)
+                    foreach (GUI.ResultTable r in Globals.Project.ResultTables)
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Tag = r;
@@ -221,14 +221,14 @@ namespace TubeProUI.Forms.DrawingUI.Forms
                     this.Text = "Select Chart";
                     btnAddNew.Visible = true;
                     lCaption.Text = "Available Charts:";
-                    foreach (RENREDOR.TubePro.GUI.Chart c in Globals.Project.Charts)
+                    foreach (GUI.Chart c in Globals.Project.Charts)
                     {
 
                         Image img = c.PageImages[0].Thumbnail(imlViews.ImageSize.Width);
                         if (img != null)
                             imlViews.Images.Add(c.Name, img);
                     }
-                    foreach (RENREDOR.TubePro.GUI.Chart c in Globals.Project.Charts)
+                    foreach (GUI.Chart c in Globals.Project.Charts)
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Tag = c;
@@ -245,14 +245,14 @@ namespace TubeProUI.Forms.DrawingUI.Forms
                     this.Text = "Select Drawing";
                     btnAddNew.Visible = true;
                     lCaption.Text = "Available Drawings:";
-                    foreach (RENREDOR.TubePro.GUI.DWG c in Globals.Project.Drawings)
+                    foreach (GUI.DWG c in Globals.Project.Drawings)
                     {
 
                         Image img = c.PageImages[0].Thumbnail(imlViews.ImageSize.Width);
                         if (img != null)
                             imlViews.Images.Add(c.Name, img);
                     }
-                    foreach (RENREDOR.TubePro.GUI.DWG c in Globals.Project.Drawings)
+                    foreach (GUI.DWG c in Globals.Project.Drawings)
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Tag = c;
@@ -333,12 +333,12 @@ namespace TubeProUI.Forms.DrawingUI.Forms
                         // The item is removed from the project's collection by object reference,
                         // through the matching selection property. As the prompt says, copies
                         // placed elsewhere stay where they are.
-                        if (lvItems.SelectedItems[0].Tag is RENREDOR.TubePro.GUI.Chart)
+                        if (lvItems.SelectedItems[0].Tag is GUI.Chart)
                         {
                             Globals.Project.Charts.Remove(this.Chart);
                             loadList();
                         }
-                        else if (lvItems.SelectedItems[0].Tag is RENREDOR.TubePro.GUI.ResultTable)
+                        else if (lvItems.SelectedItems[0].Tag is GUI.ResultTable)
                         {
                             Globals.Project.ResultTables.Remove(this.ResultTable);
                             loadList();
