@@ -32,18 +32,18 @@ namespace TubeProUI.DataSources.FileImport
                 rfa.AddToScene(tmpDraw);
 
                      tmpDraw.Units = devDept.Geometry.linearUnitsType.Inches;
-                // The factor comes from the file's own units. Files in any unit other than
-                // millimeters or meters keep a factor of 1.
+                // The factor converts the file's own units to inches (25.4 mm to the inch). Files
+                // in any unit other than millimeters or meters keep a factor of 1.
                 double mult = 1;
                
                     if (rfa.Units == devDept.Geometry.linearUnitsType.Millimeters)
                     {
-                        mult = 0.0408163265306122;
+                        mult = 1 / 25.4;
                        
                     }
                     else if (rfa.Units == devDept.Geometry.linearUnitsType.Meters)
                     {
-                        mult = 40.8163265306122;
+                        mult = 1000 / 25.4;
                       
                     }
 
