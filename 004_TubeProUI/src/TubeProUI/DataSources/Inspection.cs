@@ -211,12 +211,9 @@ namespace TubeProUI.DataSources
             {
                 BaseProperties.ReadFromFile(file);
 
-                // The name checked here is "Total Tubes Inspected", while initProperties creates
-                // "Total Tubes Tested", so a file that has only the latter gains a second
-                // tube-count property.
-                if (!BaseProperties.CustomPropertyExists("Total Tubes Inspected"))
+                if (!BaseProperties.CustomPropertyExists("Total Tubes Tested"))
                 {
-                    var cp = BaseProperties.AddCustomProperty("Total Tubes Inspected", GUI.CustomProperty.PropertyType.InspectionTubesInspected);
+                    var cp = BaseProperties.AddCustomProperty("Total Tubes Tested", GUI.CustomProperty.PropertyType.InspectionTubesInspected);
                     cp.Visible = false;
                 }
                 if (!BaseProperties.CustomPropertyExists("Total Inspected Length"))
