@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TubeProUI.DataSources.Forms.LegendEditor
@@ -50,7 +51,7 @@ namespace TubeProUI.DataSources.Forms.LegendEditor
         {
             get
             {
-                return string.Join(";", txtColumns.Lines).Replace(";;", ";").Trim(';');
+                return string.Join(";", txtColumns.Lines.Where(l => l.Trim().Length > 0).Select(l => l.Trim()));
             }
             set
             {
