@@ -6,19 +6,14 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using USCG.Graphics;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Components;
 using TubeProUI.FileExport;
-using TubeProDesktop.SpreadsheetGear2012Extensions;
 using SpreadsheetGear;
 using DevExpress.XtraRichEdit;
-using RENREDOR.TubePro.Utility;
-using RENREDOR.TubePro.DataClasses;
 using RENREDOR.Classes;
 using Size = System.Drawing.Size;
 using RENREDOR.Classes.Objects.Static;
-using RENREDOR.Classes.Objects.DataSources.Utility;
+using static RENREDOR.Classes.Objects.DataSources.Utility;
 using GUI.Views;
 using GUI.Reporting;
 using System.Linq;
@@ -538,7 +533,7 @@ namespace GUI {
                     m1.LoadPicture(filename, PictureSource.FileDefault);
                     RenderControl.LoadPicture(filename, PictureSource.FileDefault);
                     MD_ReportGenerator R = new MD_ReportGenerator();
-                    R.ProcessT45DrawingTags(_project, m1);
+                    R.ProcessT45DrawingTags(_project, m1, -1);
                     RenderControl.Current = ObjHandle.None;
                 }
             }
@@ -617,12 +612,12 @@ namespace GUI {
                 // each tagged object is taken once. The loop ends when the search leaves Current
                 // at NullHandle. All handles are gathered before any are changed, because changing
                 // tags while searching would disturb the walk.
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -649,12 +644,12 @@ namespace GUI {
                 }
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -673,12 +668,12 @@ namespace GUI {
                     // Update the snapshot
                     objList = new List<ObjHandle>();
                     m.Current = ObjHandle.None;
-                    m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                     while (m.Current != ObjHandle.NullHandle) {
                         objList.Add(m.Current);
-                        m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                          | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                        m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                          | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                     }
                     // now update that list
                     for (int i = 0; i < objList.Count; i++) {
@@ -724,12 +719,12 @@ namespace GUI {
                 m.Current = ObjHandle.None;
                 // Tube Sheet Views duplicate
                 List<ObjHandle> objList = new List<ObjHandle>();
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -752,12 +747,12 @@ namespace GUI {
                 // Multiviews
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -776,12 +771,12 @@ namespace GUI {
                     // Update the snapshot
                     objList = new List<ObjHandle>();
                     m.Current = ObjHandle.None;
-                    m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                     while (m.Current != ObjHandle.NullHandle) {
                         objList.Add(m.Current);
-                        m.FindObjectTags("SNP", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                          | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                        m.FindObjectTags("SNP", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                          | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                     }
                     // now update that list
                     for (int i = 0; i < objList.Count; i++) {
@@ -816,12 +811,12 @@ namespace GUI {
                 MetaDraw m = this.RenderControl;
                 m.Current = ObjHandle.None;
                 List<ObjHandle> objList = new List<ObjHandle>();
-                m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("TSV", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("TSV", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {
@@ -841,12 +836,12 @@ namespace GUI {
                 // Multiviews
                 objList = new List<ObjHandle>();
                 m.Current = ObjHandle.None;
-                m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                  | MetaDraw.FindTagsFlags.FromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                  | FindTagsFlags.FromCurrent | FindTagsFlags.BackToStart);
                 while (m.Current != ObjHandle.NullHandle) {
                     objList.Add(m.Current);
-                    m.FindObjectTags("VM2", "", MetaDraw.FindTagsFlags.PartialCompare | MetaDraw.FindTagsFlags.FromEnd
-                                      | MetaDraw.FindTagsFlags.NotFromCurrent | MetaDraw.FindTagsFlags.BackToStart);
+                    m.FindObjectTags("VM2", "", FindTagsFlags.PartialCompare | FindTagsFlags.FromEnd
+                                      | FindTagsFlags.NotFromCurrent | FindTagsFlags.BackToStart);
                 }
                 // now update that list
                 for (int i = 0; i < objList.Count; i++) {

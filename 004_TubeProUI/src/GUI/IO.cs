@@ -21,7 +21,6 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraLayout;
-using XlsControl;
 using GUI.Views;
 using DevExpress.XtraSpreadsheet;
 
@@ -109,7 +108,7 @@ namespace GUI {
 			}
 		}
 
-		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(RENREDOR.Classes.Objects.BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.Rows.EditorRow pr) {
+		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(GUI.BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.Rows.EditorRow pr) {
 			try {
 				// Custom properties are keyed in upper case, so the row's field name is
 				// upper-cased before the lookup.
@@ -257,7 +256,7 @@ namespace GUI {
 						// otherwise from the owner's own properties.
 						if (!string.IsNullOrEmpty(c.BoundFilter)) {
 							RENREDOR.Classes.Objects.DataSource dataSource = Globals.Project.DataSource(c.BoundDataSourceName);
-							RENREDOR.Classes.Static.Parsing projectParsing = new RENREDOR.Classes.Static.Parsing();
+							Parsing projectParsing = new Parsing();
 							string filter = c.BoundFilter;
 							foreach (string matchcolumn in projectParsing.ExtractColumnNames(c.BoundFilter)) {
 								string matchcolumnUpper = matchcolumn.ToUpper();
@@ -292,7 +291,7 @@ namespace GUI {
 			}
 		}
 
-		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(List<RENREDOR.Classes.Objects.BaseObject> itemsToList, CustomProperty c, DevExpress.XtraVerticalGrid.Rows.BaseRow pr) {
+		public DevExpress.XtraEditors.Repository.RepositoryItemComboBox loadRowListItems(List<GUI.BaseObject> itemsToList, CustomProperty c, DevExpress.XtraVerticalGrid.Rows.BaseRow pr) {
 			try {
 				DevExpress.XtraEditors.Repository.RepositoryItemComboBox cmb = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
 				pr.Properties.RowEdit = cmb;
@@ -364,7 +363,7 @@ namespace GUI {
 							// Filter values come from the current record of the data source named
 							// after the owner, not from the property set.
 							RENREDOR.Classes.Objects.DataSource myDataSource = Globals.Project.DataSource(c.BaseProperties.Owner.Name);
-							RENREDOR.Classes.Static.Parsing projectParsing = new RENREDOR.Classes.Static.Parsing();
+							Parsing projectParsing = new Parsing();
 							foreach (string matchcolumn in projectParsing.ExtractColumnNames(c.BoundFilter)) {
 								string matchcolumnUpper = matchcolumn.ToUpper();
 								string filterValue = myDataSource.GetColumnValue(matchcolumnUpper).ToString();
@@ -584,7 +583,7 @@ namespace GUI {
 				if (includeIndex) {
 					cmb.Items.Add("[index]");
 				}
-				foreach (RENREDOR.Classes.Objects.BaseObject bob in Globals.Project.ChartBaseObjects()) {
+				foreach (GUI.BaseObject bob in Globals.Project.ChartBaseObjects()) {
 					cmb.Items.Add(bob.Name);
 				}
 				return cmb;
@@ -1610,7 +1609,7 @@ namespace GUI {
 					}
 					tnIns = tvFields.Nodes.Add("inspectionroot", "Tube Sections (" + Globals.Project.Layout.Sections.Count.ToString() + ")");
 					loadBaseProperties(Globals.Project.Layout, tnIns);
-					foreach (Section s in Globals.Project.Layout.Sections) {
+					foreach (RENREDOR.TubePro.Classes.Section s in Globals.Project.Layout.Sections) {
 						tn = tnIns.Nodes.Add(s.BaseProperties.CustomProperty("TYPE", true).Value + s.BaseProperties.Key, "Section: " + s.BaseProperties.CustomProperties["NAME"].Value, s.BaseProperties.CustomProperty("TYPE", true).Value);
 						tn.Tag = s;
 						tnProject = tn.Nodes.Add(s.BaseProperties.CustomProperty("TYPE", true).Value + s.BaseProperties.Key + "PROPERTIES", "Properties", s.BaseProperties.CustomProperty("TYPE", true).Value);
@@ -2463,7 +2462,7 @@ namespace GUI {
 					else if (baseList[0] is XLS) {
 						gg.Caption = "Spreadsheets";
 					}
-					else if (baseList[0] is RENREDOR.Classes.Objects.DOCX) {
+					else if (baseList[0] is GUI.DOCX) {
 						gg.Caption = "Documents";
 					}
 					else if (baseList[0] is FileAttachment) {
@@ -2541,7 +2540,7 @@ namespace GUI {
 		public string getUnitSubString(string unitString) {
 			try {
 				string[] ret = unitString.Split(',');
-				if (Globals.Project.Layout.UnitSet == RENREDOR.TubePro.Classes.Layout.UnitSets.English) {
+				if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English) {
 					return ret[0].Trim();
 				}
 				return ret[1].Trim();

@@ -5,7 +5,6 @@ using DevExpress.XtraSpreadsheet;
 using DevExpress.Spreadsheet;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using WELRONEX.MetaDraw.Extenders;
 using WELRONEX.MetaDraw;
 using RENREDOR.Plugins.TubePro.Classes;
 using devDept.Eyeshot.Entities;
@@ -16,6 +15,7 @@ using System.Text.RegularExpressions;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using Section = RENREDOR.TubePro.Classes.Section;
+using Globals = TubeProUI.Globals;
 
 
 namespace GUI
@@ -91,7 +91,7 @@ namespace GUI
 			md.FillStyle = WELRONEX.MetaDraw.FillStyle.Blank;
 			md.FillColor = Color.White;
 			md.LineStyle = WELRONEX.MetaDraw.LineStyle.LnStyleLongDash;
-			md.Current = 4;
+			md.Current = ObjHandle.CurrAttr;
 			md.TextStyle = WELRONEX.MetaDraw.TextStyle.TxtStyleArial;
 			md.TextHAlign = WELRONEX.MetaDraw.TextHAlign.AlignLeft;
 			md.TextVAlign = WELRONEX.MetaDraw.TextVAlign.AlignTop;
@@ -1351,7 +1351,7 @@ namespace GUI
                             {
                                 if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                 {
-                                    if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                    if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                     {
                                         // Only tubes with defects count, multiplied by the first
                                         // section's tube length. The "#0.0##" format shows one to
@@ -1405,7 +1405,7 @@ namespace GUI
                         {
                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                             {
-                                if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                 {
                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                     return l.ToString("#0.0##");
@@ -1485,7 +1485,7 @@ namespace GUI
                                         case "LEGEND_LENGTH_INSPECTED":
                                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                             {
-                                                if (_project.Layout.UnitSet == RENREDOR.Classes.Objects.UnitSetEnum.Metric)
+                                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
                                                 {
                                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                                     return l.ToString("#0.0##");
@@ -1712,7 +1712,7 @@ namespace GUI
                                     if (!string.IsNullOrEmpty(wr["Landmark"].ToString()))
                                     {
                                         double landmarkLocation = t.Row.Section.Layout.Component.Shell.SupportLocation3D(wr["Landmark"].ToString());
-                                        if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                        if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                         {
                                             def.Location = HelperFunctions.sdbl(wr["Location"].ToString()) + landmarkLocation;
                                         }
@@ -1723,7 +1723,7 @@ namespace GUI
                                     }
                                     else
                                     {
-                                        if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                        if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                         {
                                             def.Location = te.DefectLocation(wr["Location"].ToString());
                                         }
@@ -1735,7 +1735,7 @@ namespace GUI
                                 }
                                 else
                                 {
-                                    if (t.Row.Section.Layout.Component.TestFrom == RENREDOR.Classes.Objects.TestFromEnum.Start)
+                                    if (t.Row.Section.Layout.Component.TestFrom == TubingComponent.FromEnum.Front)
                                     {
                                         def.Location = te.DefectLocation(wr["Location"].ToString());
                                     }

@@ -5,6 +5,7 @@ using GUI;
 using RENREDOR.Classes.Objects.StructureHandling;
 using RENREDOR.Classes.Objects;
 using RENREDOR.TubePro.Classes;
+using TubeProUI;
 
 namespace RENREDOR.Classes.Objects.StructureHandling
 {
@@ -256,7 +257,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                     if (!string.IsNullOrEmpty(newRow["Landmark"].ToString()))
                                     {
                                         newRow["Location"] = r["PosYLmkOffset"];
-                                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                         {
                                             if (!string.IsNullOrEmpty(newRow["Location"].ToString()))
                                             {
@@ -413,7 +414,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             }
                         }
 
-                        // An imported Nominal Wall is kept only for codes of type Internal or
+                        // An imported Nominal Wall is kept only for codes of type Unspecified or
                         // NoDamage. For other codes the column is left unset, so the wall loss
                         // below is not computed from it.
                         if (getMappedColumn(istruc, r, mapped["Nominal Wall"]) != DBNull.Value)
@@ -421,7 +422,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             try
                             {
                                     TubeProUI.Project.CodeTypeEnum proj74 = section.Layout.Project.GetDefectCodeType(newRow["Code"].ToString());
-                                    if (proj74 == TubeProUI.Project.CodeTypeEnum.Internal || proj74 == TubeProUI.Project.CodeTypeEnum.NoDamage)
+                                    if (proj74 == TubeProUI.Project.CodeTypeEnum.Unspecified || proj74 == TubeProUI.Project.CodeTypeEnum.NoDamage)
                                 {
                                         newRow["Nominal Wall"] = Convert.ToDouble(Convert.ToDouble(getMappedColumn(istruc, r, mapped["Nominal Wall"]), System.Globalization.CultureInfo.CurrentCulture).ToString("0.0##"));
                                         // A zero imported wall falls back to the tube's thickness,
@@ -544,7 +545,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]);
 
                         //Convert to inches already in TubePro Units
-                        if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial && newRow["Offset Y pos"] != DBNull.Value)
+                        if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.English && newRow["Offset Y pos"] != DBNull.Value)
                         {
                             //if not null and is inches then
                             newRow["Offset Y pos"] = (Convert.ToDouble(newRow["Offset Y pos"]) * 1.0 / 25.4).ToString("0.0#######");
@@ -708,7 +709,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     }
                     else if (c.Type == CustomProperty.PropertyType.Meters)
                     {
-                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                        if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                         {
                             if (!string.IsNullOrEmpty(r[c.Name].ToString()))
                             {
@@ -940,7 +941,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 if (!string.IsNullOrEmpty(copyToRow["Landmark"].ToString()))
                                 {
                                     copyToRow["Location"] = copyFromRow["PosYLmkOffset"];
-                                    if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.Imperial)
+                                    if (Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                     {
                                         if (!string.IsNullOrEmpty(copyToRow["Location"].ToString()))
                                         {
@@ -1088,7 +1089,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     {
                         try
                         {
-                            if (tube.Row.Section.Layout.Project.GetDefectCodeType(copyToRow["Code"].ToString()) == TubeProUI.Project.CodeTypeEnum.Internal)
+                            if (tube.Row.Section.Layout.Project.GetDefectCodeType(copyToRow["Code"].ToString()) == TubeProUI.Project.CodeTypeEnum.Unspecified)
                             {
                                 copyToRow["Nominal Wall"] = Convert.ToDouble(getMappedColumn(istruc, copyFromRow, mapped["Nominal Wall"]), System.Globalization.CultureInfo.CurrentCulture);
                                 if (Convert.ToDouble(copyToRow["Nominal Wall"], System.Globalization.CultureInfo.CurrentCulture) == 0)
