@@ -295,8 +295,8 @@ namespace TubeProUI.FileIO
             ReadSettings(r, p, ver);
             // Files from version 1.11 onward hold the image as PNG. Older files use the general
             // image decoder. Both paths are normalised to 24bpp RGB.
-            if (ver >= 1.11) p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((Bitmap)(r.ReadBytes().ByteArrayToImagePNG()),PixelFormat.Format24bppRgb);
-            else p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((r.ReadBytes().ByteArrayToImage()),PixelFormat.Format24bppRgb);
+            Image stored = ver >= 1.11 ? r.ReadBytes().ByteArrayToImagePNG() : r.ReadBytes().ByteArrayToImage();
+            p.originalImage = stored == null ? null : GUI.SectionUtilities.ConvertBitmapFormat(stored, PixelFormat.Format24bppRgb);
             ReadGeometry(r, p.ShapeLayout, ver);
             ms.Dispose();
             r.Close();

@@ -15,8 +15,12 @@ namespace TubeProUI.FileIO
             w.Write(value ?? "");
         }
 
+        /// <summary>
+        /// No image is stored as no bytes.
+        /// </summary>
         public static byte[] ImageToByteArrayPNG(this Image image)
         {
+            if (image == null) return null;
             using (MemoryStream ms = new MemoryStream())
             {
                 image.Save(ms, ImageFormat.Png);
@@ -26,6 +30,7 @@ namespace TubeProUI.FileIO
 
         public static Image ByteArrayToImagePNG(this byte[] data)
         {
+            if (data == null || data.Length == 0) return null;
             using (MemoryStream ms = new MemoryStream(data))
             using (Image image = Image.FromStream(ms))
             {
