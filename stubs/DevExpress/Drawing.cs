@@ -3,6 +3,23 @@ using System.Drawing.Imaging;
 
 namespace DevExpress.Drawing
 {
+    /// <summary>Page margins in report units.</summary>
+    public class DXMargins
+    {
+        public DXMargins(float _left, float _right, float _top, float _bottom)
+        {
+            Left = _left;
+            Right = _right;
+            Top = _top;
+            Bottom = _bottom;
+        }
+
+        public float Left { get; set; }
+        public float Right { get; set; }
+        public float Top { get; set; }
+        public float Bottom { get; set; }
+    }
+
     public sealed class DXImageFormat
     {
         private DXImageFormat(ImageFormat _format)

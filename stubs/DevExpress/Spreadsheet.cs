@@ -955,10 +955,14 @@ namespace DevExpress.Spreadsheet
 
         public void ExportToPdf(string _path)
         {
+            using (var stream = File.Create(_path))
+                ExportToPdf(stream);
         }
 
+        /// <summary>Writes the active sheet's used cells as a PDF.</summary>
         public void ExportToPdf(Stream _stream)
         {
+            DevExpress.XtraPrinting.PrintText.WritePdf(_stream, new List<string>(DevExpress.XtraPrinting.PrintText.LinesOf(Worksheets.ActiveWorksheet)), false);
         }
 
         public void Dispose()

@@ -105,8 +105,16 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A list of images; designers fill it from a serialized stream.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public ImageCollection()
         {
         }
@@ -162,9 +170,16 @@ namespace DevExpress.Utils
             _info.AddValue("Images", blobs.ToArray());
         }
     }
-
-    public class SvgImageCollection : Component
+    public class SvgImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly Dictionary<string, string> m_Names = new Dictionary<string, string>();
         private readonly Dictionary<string, DevExpress.Utils.Svg.SvgImage> m_Images = new Dictionary<string, DevExpress.Utils.Svg.SvgImage>();
 

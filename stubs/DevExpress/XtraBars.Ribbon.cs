@@ -481,8 +481,16 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>A gallery of items: a list view of the groups' items with their images; a click checks and raises the item's events.</summary>
-    public class GalleryControl : ListView
+    public class GalleryControl : ListView, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public GalleryControl()
         {
             View = View.LargeIcon;
@@ -558,9 +566,16 @@ namespace DevExpress.XtraBars.Ribbon
 
         public GalleryControl GalleryControl { get; set; }
     }
-
-    public class BackstageViewControl : Control
+    public class BackstageViewControl : Control, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public RibbonControl Ribbon { get; set; }
         public Control OwnerControl { get; set; }
         public RibbonControlColorScheme ColorScheme { get; set; }

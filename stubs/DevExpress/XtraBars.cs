@@ -422,9 +422,16 @@ namespace DevExpress.XtraBars
                     List.Add(item);
         }
     }
-
-    public class BarManager : Component
+    public class BarManager : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public BarManager()
         {
         }
@@ -459,8 +466,16 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A popup menu of item links: a ContextMenuStrip.</summary>
-    public class PopupMenu : ContextMenuStrip
+    public class PopupMenu : ContextMenuStrip, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private bool m_Dirty = true;
 
         public PopupMenu()
@@ -517,9 +532,16 @@ namespace DevExpress.XtraBars
             m_Dirty = false;
         }
     }
-
-    public class PopupControlContainer : Panel
+    public class PopupControlContainer : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public PopupControlContainer()
         {
         }

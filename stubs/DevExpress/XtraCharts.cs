@@ -1,5 +1,6 @@
 // Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved; nothing is drawn: an exported image is blank).
 using System;
+using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -107,9 +108,16 @@ namespace DevExpress.XtraCharts
     {
         public string Name { get; set; }
     }
-
-    public class ChartControl : Control
+    public class ChartControl : Control, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public List<Series> Series { get; } = new List<Series>();
         public Diagram Diagram { get; set; } = new XYDiagram();
         public ChartLegend Legend { get; } = new ChartLegend();

@@ -11,9 +11,16 @@ using DevExpress.XtraEditors.Mask;
 namespace DevExpress.XtraEditors.Repository
 {
     public enum ZoomingOperationMode { Default, MouseWheel, ControlMouseWheel }
-
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public string Name { get; set; }
         public object Tag { get; set; }
         public bool ReadOnly { get; set; }

@@ -153,25 +153,46 @@ namespace DevExpress.XtraEditors
         public string ToolTip { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
     }
-
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool ShowCaption { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
         public BaseButtonImageOptions CaptionImageOptions { get; } = new BaseButtonImageOptions();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
-
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public new BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
-
-    public class PopupContainerControl : Panel
+    public class PopupContainerControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
 
     public class ImageEdit : ButtonEdit
@@ -189,13 +210,27 @@ namespace DevExpress.XtraEditors
             set { EditValue = value; }
         }
     }
-
-    public class SplitGroupPanel : Panel
+    public class SplitGroupPanel : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
-
-    public class SplitContainerControl : Panel
+    public class SplitContainerControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly SplitContainer m_Split = new SplitContainer();
 
         public SplitContainerControl()
@@ -696,9 +731,16 @@ namespace DevExpress.XtraEditors
             }
         }
     }
-
-    public class PictureEdit : PictureBox
+    public class PictureEdit : PictureBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly RepositoryItemPictureEdit m_Properties = new RepositoryItemPictureEdit();
 
         public RepositoryItemPictureEdit Properties => m_Properties;
@@ -791,9 +833,16 @@ namespace DevExpress.XtraEditors
             m_List.Items.Remove(_item);
         }
     }
-
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public CheckedListBoxControl()
         {
             Items = new CheckedListBoxItemCollection(this);

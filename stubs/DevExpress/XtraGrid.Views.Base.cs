@@ -206,9 +206,16 @@ namespace DevExpress.XtraGrid.Views.Base
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject ItemNormal { get; } = new AppearanceObject();
     }
-
-    public class BaseView : Component
+    public class BaseView : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private GridControl m_GridControl;
 
         public GridControl GridControl

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress DevExpress.XtraGrid.Views.Layout (the card view: one record per card over the grid's data).
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
@@ -52,9 +53,16 @@ namespace DevExpress.XtraGrid.Views.Layout
         public LayoutFieldImageOptions ImageOptions { get; } = new LayoutFieldImageOptions();
 
     }
-
-    public class LayoutViewCard
+    public class LayoutViewCard : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public string Name { get; set; }
         public string Text { get; set; }
         public bool GroupBordersVisible { get; set; } = true;

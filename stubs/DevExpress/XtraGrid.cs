@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -141,6 +142,7 @@ namespace DevExpress.XtraGrid
             AllowUserToAddRows = false;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             RowHeadersWidth = 24;
+            BackgroundColor = SystemColors.Window;
             DataBindingComplete += (s, e) => FillColumns();
         }
 
@@ -335,6 +337,13 @@ namespace DevExpress.XtraGrid
         public void ExportToPdf(string _path)
         {
             m_MainView?.ExportToPdf(_path);
+        }
+
+        /// <summary>Writes the main view's rows as a PDF.</summary>
+        public void ExportToPdf(Stream _stream)
+        {
+            if (m_MainView is ColumnView view)
+                DevExpress.XtraPrinting.PrintText.WritePdf(_stream, view.TextLines(), false);
         }
 
         public void ExportToCsv(string _path)

@@ -64,7 +64,7 @@ namespace DevExpress.XtraReports.UI
         public ReportUnit ReportUnit { get; set; }
         public PrintingSystemBase PrintingSystem { get; }
         public List<Band> Bands { get; } = new List<Band>();
-        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public DevExpress.Drawing.DXMargins Margins { get; set; } = new DevExpress.Drawing.DXMargins(100, 100, 100, 100);
         public PaperKind PaperKind { get; set; } = PaperKind.Letter;
         public int PageWidth { get; set; } = 850;
         public int PageHeight { get; set; } = 1100;
@@ -81,7 +81,7 @@ namespace DevExpress.XtraReports.UI
             var root = (System.Xml.XmlElement)document.AppendChild(document.CreateElement("Report"));
             root.SetAttribute("PaperKind", PaperKind.ToString());
             root.SetAttribute("Landscape", Landscape.ToString());
-            root.SetAttribute("Margins", string.Join(",", Margins.Left, Margins.Right, Margins.Top, Margins.Bottom));
+            root.SetAttribute("Margins", string.Join(",", Array.ConvertAll(new[] { Margins.Left, Margins.Right, Margins.Top, Margins.Bottom }, m => m.ToString(System.Globalization.CultureInfo.InvariantCulture))));
             document.Save(_stream);
         }
 
@@ -98,8 +98,8 @@ namespace DevExpress.XtraReports.UI
             var root = document.DocumentElement;
             PaperKind = (PaperKind)Enum.Parse(typeof(PaperKind), root.GetAttribute("PaperKind"));
             Landscape = bool.Parse(root.GetAttribute("Landscape"));
-            var margins = Array.ConvertAll(root.GetAttribute("Margins").Split(','), int.Parse);
-            Margins = new Margins(margins[0], margins[1], margins[2], margins[3]);
+            var margins = Array.ConvertAll(root.GetAttribute("Margins").Split(','), m => float.Parse(m, System.Globalization.CultureInfo.InvariantCulture));
+            Margins = new DevExpress.Drawing.DXMargins(margins[0], margins[1], margins[2], margins[3]);
         }
 
         public void LoadLayout(string _path)
@@ -140,7 +140,16 @@ namespace DevExpress.XtraReports.UI
 
         public void ExportToImage(string _path, ImageExportOptions _options)
         {
+            if (PrintingSystem.Pages.Count == 0)
+                CreateDocument();
             PrintingSystem.ExportToImage(_path, _options);
+        }
+
+        public void ExportToImage(Stream _stream, ImageExportOptions _options)
+        {
+            if (PrintingSystem.Pages.Count == 0)
+                CreateDocument();
+            PrintingSystem.ExportToImage(_stream, _options);
         }
 
         public void ExportToRtf(string _path, RtfExportOptions _options)

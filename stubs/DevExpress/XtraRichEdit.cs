@@ -354,6 +354,11 @@ namespace DevExpress.XtraRichEdit
             m_Server.ExportToPdf(_path, _options);
         }
 
+        public void ExportToPdf(Stream _stream)
+        {
+            m_Server.ExportToPdf(_stream);
+        }
+
         public void ExportToPdf(Stream _stream, DevExpress.XtraPrinting.PdfExportOptions _options)
         {
             m_Server.ExportToPdf(_stream, _options);

@@ -87,6 +87,14 @@ namespace DevExpress.XtraSpreadsheet
 
         public void ExportToPdf(string _path)
         {
+            using (var stream = File.Create(_path))
+                ExportToPdf(stream);
+        }
+
+        /// <summary>Writes the active sheet's used cells as a PDF.</summary>
+        public void ExportToPdf(Stream _stream)
+        {
+            DevExpress.XtraPrinting.PrintText.WritePdf(_stream, new System.Collections.Generic.List<string>(DevExpress.XtraPrinting.PrintText.LinesOf(ActiveWorksheet)), false);
         }
 
         /// <summary>Shows the active sheet's used cells as text.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress DevExpress.XtraTab (tab control and pages on TabControl/TabPage).
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -33,9 +34,16 @@ namespace DevExpress.XtraTab
     }
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
-
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private XtraTabPage m_Previous;
 
         public XtraTabPage SelectedTabPage
