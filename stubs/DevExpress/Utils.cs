@@ -124,7 +124,7 @@ namespace DevExpress.Utils
             _container?.Add(this);
         }
 
-        public List<Image> Images { get; } = new List<Image>();
+        public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
         public Color TransparentColor { get; set; }
 
@@ -137,6 +137,40 @@ namespace DevExpress.Utils
                 if (value != null)
                     Images.AddRange(value.Images);
             }
+        }
+    }
+
+    /// <summary>An image collection's images, each with an optional key.</summary>
+    public class ImageCollectionImages : List<Image>
+    {
+        private readonly Dictionary<int, string> m_Keys = new Dictionary<int, string>();
+
+        public void Add(string _key, Image _image)
+        {
+            Add(_image);
+            m_Keys[Count - 1] = _key;
+        }
+
+        public void SetKeyName(int _index, string _key)
+        {
+            m_Keys[_index] = _key;
+        }
+
+        public Image this[string _key]
+        {
+            get
+            {
+                foreach (var pair in m_Keys)
+                    if (pair.Value == _key && pair.Key < Count)
+                        return this[pair.Key];
+                return null;
+            }
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            m_Keys.Clear();
         }
     }
 

@@ -214,6 +214,12 @@ namespace DevExpress.XtraBars.Ribbon
 
         public event EventHandler SelectedPageChanged;
 
+        /// <summary>The ribbon is one menu line high, whatever height the designer gave it.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Math.Max(GetPreferredSize(Size.Empty).Height, 24), specified);
+        }
+
         public ViewInfo.RibbonHitInfo CalcHitInfo(Point _point)
         {
             return new ViewInfo.RibbonHitInfo();
@@ -566,8 +572,14 @@ namespace DevExpress.XtraBars.Ribbon
 
         public GalleryControl GalleryControl { get; set; }
     }
+    /// <summary>The backstage view: hidden (the ribbon's application menu is not shown).</summary>
     public class BackstageViewControl : Control, ISupportInitialize
     {
+        public BackstageViewControl()
+        {
+            Visible = false;
+        }
+
         public void BeginInit()
         {
         }

@@ -532,6 +532,7 @@ namespace DevExpress.XtraBars
             m_Dirty = false;
         }
     }
+    /// <summary>A popup panel: hidden until ShowPopup.</summary>
     public class PopupControlContainer : Panel, ISupportInitialize
     {
         public void BeginInit()
@@ -544,9 +545,11 @@ namespace DevExpress.XtraBars
 
         public PopupControlContainer()
         {
+            Visible = false;
         }
 
         public PopupControlContainer(IContainer _container)
+            : this()
         {
             _container?.Add(this);
         }

@@ -39,9 +39,16 @@ namespace DevExpress.XtraCharts
         public Color Color { get; set; }
         public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
     }
-
-    public class SeriesViewBase
+    public class SeriesViewBase : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public Color Color { get; set; }
         public FillStyle FillStyle { get; } = new FillStyle();
         public BorderOptions Border { get; } = new BorderOptions();
@@ -50,9 +57,16 @@ namespace DevExpress.XtraCharts
     public class SideBySideBarSeriesView : SeriesViewBase
     {
     }
-
-    public class Series
+    public class Series : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public Series()
         {
         }
@@ -77,9 +91,16 @@ namespace DevExpress.XtraCharts
         public string VisibleInPanesSerializable { get; set; }
         public VisualRange VisualRange { get; } = new VisualRange();
     }
-
-    public class Diagram
+    public class Diagram : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
 
     public class XYDiagram : Diagram

@@ -203,6 +203,13 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowSystemColors { get; set; } = true;
         public bool ShowWebColors { get; set; } = true;
         public bool ShowCustomColors { get; set; } = true;
+
+        public override string GetDisplayText(object _value)
+        {
+            if (_value is Color color)
+                return color.IsEmpty ? "" : color.IsNamedColor ? color.Name : ColorText == ColorText.Integer ? color.ToArgb().ToString() : "#" + color.ToArgb().ToString("X8");
+            return base.GetDisplayText(_value);
+        }
     }
 
     public class RepositoryItemColorPickEdit : RepositoryItemColorEdit

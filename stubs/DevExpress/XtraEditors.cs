@@ -46,6 +46,7 @@ namespace DevExpress.XtraEditors
         }
 
         public FormIconOptions IconOptions { get; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
 
@@ -183,8 +184,14 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
+    /// <summary>A popup's content panel: hidden until an editor shows it.</summary>
     public class PopupContainerControl : Panel, ISupportInitialize
     {
+        public PopupContainerControl()
+        {
+            Visible = false;
+        }
+
         public void BeginInit()
         {
         }
@@ -252,16 +259,43 @@ namespace DevExpress.XtraEditors
             set { m_Split.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
+        private int m_Position = -1;
+
+        /// <summary>The size of the fixed panel (Panel2 when it is the fixed one, else Panel1).</summary>
         public int SplitterPosition
         {
-            get { return m_Split.SplitterDistance; }
-            set { if (value > 0) m_Split.SplitterDistance = value; }
+            get { return FixedPanel == SplitFixedPanel.Panel2 ? (Horizontal ? m_Split.Width : m_Split.Height) - m_Split.SplitterDistance - m_Split.SplitterWidth : m_Split.SplitterDistance; }
+            set
+            {
+                m_Position = value;
+                ApplyPosition();
+            }
         }
 
         public SplitFixedPanel FixedPanel
         {
             get { return (SplitFixedPanel)m_Split.FixedPanel; }
-            set { m_Split.FixedPanel = (FixedPanel)value; }
+            set
+            {
+                m_Split.FixedPanel = (FixedPanel)value;
+                ApplyPosition();
+            }
+        }
+
+        private void ApplyPosition()
+        {
+            if (m_Position < 0)
+                return;
+            int size = Horizontal ? m_Split.Width : m_Split.Height;
+            int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - m_Position - m_Split.SplitterWidth : m_Position;
+            if (distance > m_Split.Panel1MinSize && distance < size - m_Split.Panel2MinSize - m_Split.SplitterWidth)
+                m_Split.SplitterDistance = distance;
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            ApplyPosition();
         }
     }
 
@@ -764,9 +798,16 @@ namespace DevExpress.XtraEditors
             SizeMode = m_Properties.SizeMode == PictureSizeMode.Stretch ? PictureBoxSizeMode.StretchImage : m_Properties.SizeMode == PictureSizeMode.Clip ? PictureBoxSizeMode.Normal : PictureBoxSizeMode.Zoom;
         }
     }
-
-    public class SvgImageBox : Control
+    public class SvgImageBox : Control, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public SvgImageSizeMode SizeMode { get; set; }
     }
