@@ -147,7 +147,7 @@ namespace DevExpress.XtraBars.Docking2010
             {
                 if (!(item is WindowsUIButton button) || !button.Visible)
                     continue;
-                var shown = new Button { Text = button.Caption, AutoSize = true, Enabled = button.Enabled, Image = button.ImageOptions.Image, Tag = button };
+                var shown = new Button { Text = System.Text.RegularExpressions.Regex.Replace(button.Caption ?? "", "<[^>]+>", " ").Trim(), AutoSize = true, Enabled = button.Enabled, Image = button.ImageOptions.Image, Tag = button };
                 shown.Click += (s, e) =>
                 {
                     if (button.Style == ButtonStyle.CheckButton)
