@@ -11,17 +11,14 @@ using System.IO;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;
 using TubeProUI.DataSources;
-using RENREDOR.Classes.Objects.Analysis;
 using TubeProUI;
 using System.Data;
 using System.ServiceModel.Dispatcher;
-using ActionManager.Interfaces;
 using devDept.Serialization;
 using DevExpress.XtraGrid.Views.Grid;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.Classes.Static;
 using RENREDOR.TubePro.Classes;
-using BaseObject = RENREDOR.Classes.Objects.BaseObject;
 
 namespace GUI
 {
@@ -638,12 +635,12 @@ namespace GUI
         }
 
         /// <summary>
-        /// Trims and upper-cases the name before looking it up. When AddIfMissing is set, a missing
+        /// Trims and upper-cases the name before looking it up. When bAdd is set, a missing
         /// name is created as Text, and on a DataSource owner it is marked as a bound column.
         /// Otherwise only "TUBE COUNT" or "TUBECOUNT" is created, filled from the layout's tube
         /// count. An empty name returns null.
         /// </summary>
-        public CustomProperty CustomProperty(string name, bool AddIfMissing = true)
+        public CustomProperty CustomProperty(string name, bool bAdd = true)
         {
             try
             {
@@ -654,7 +651,7 @@ namespace GUI
                 {
                     if (!CustomProperties.ContainsKey(name.ToUpper()))
                     {
-                        if (AddIfMissing)
+                        if (bAdd)
                         {
                             CustomProperty c = AddCustomProperty(name, GUI.CustomProperty.PropertyType.Text);
                             if (this.Owner is DataSource)
@@ -716,7 +713,7 @@ namespace GUI
         {
             try
             {
-                // This lookup uses the default AddIfMissing, so an unknown name is created and
+                // This lookup uses the default bAdd, so an unknown name is created and
                 // then removed again rather than failing.
                 CustomProperty prop = CustomProperty(name);
 
@@ -1788,7 +1785,7 @@ namespace GUI
                     // Reload item into active screen
                     c2.BoundRecordIndex = c.BoundRecordIndex;
 
-                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
                     ds.DataChanged = true;
 
                     io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
@@ -1813,6 +1810,43 @@ namespace GUI
         }
 
         /// <summary>
+        /// Removes the group's current record and shows the record that takes its place (the one
+        /// before it when the last record was removed). The data source is marked changed.
+        /// </summary>
+        internal void DataGroupDelete(CustomProperty c)
+        {
+            try
+            {
+                IO io = new IO();
+
+                if (c.BoundParentProperty != null)
+                {
+                    DataSource ds = Globals.Project.DataSource(c.BoundParentProperty.BoundDataSourceName);
+                    CustomProperty c2 = ds.dataStructure.DataProperties.CustomProperty(c.BoundMappedColumn, false);
+
+                    if (c.BoundRecordIndex < 0 || c.BoundRecordIndex >= ds.dataTable.Rows.Count)
+                        return;
+
+                    ds.dataTable.Rows.RemoveAt(c.BoundRecordIndex);
+                    if (c.BoundRecordIndex > ds.dataTable.Rows.Count - 1)
+                        c.BoundRecordIndex = ds.dataTable.Rows.Count - 1;
+                    c2.BoundRecordIndex = c.BoundRecordIndex;
+
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
+                    ds.DataChanged = true;
+
+                    io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
+                }
+
+                // Update the screen
+                io.UpdateBoundScreenRows(GridControl, c);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
         /// Appends an empty row and moves the group onto it, so the new record is shown at once.
         /// The data source is marked changed so the row is saved.
         /// </summary>
@@ -1833,7 +1867,7 @@ namespace GUI
                     c.BoundRecordIndex = ds.dataTable.Rows.Count - 1;
                     c2.BoundRecordIndex = c.BoundRecordIndex;
 
-                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex);
+                    io.LoadBoundFields(ds, c2, c.BoundParentProperty.BoundRecordIndex, null);
                     ds.DataChanged = true;
 
                     io.LoadActiveScreen(Globals.Project.BaseProperties, this.GridControl, 0, false);
@@ -2160,7 +2194,7 @@ namespace GUI
                     else
                     {
                         //Convert using convertion factor
-                        if (toUnits == TubeLayout.UnitSetEnum.ENGLISH)
+                        if (toUnits == TubeLayout.UnitSetEnum.English)
                         {
                             kvp.Value.DValue *= (1 / kvp.Value.UnitConversionFactor);
                         }
@@ -2177,7 +2211,7 @@ namespace GUI
 
         public double ConvertTemperature(TubeLayout.UnitSetEnum toUnits, double T)
         {
-            if (toUnits == TubeLayout.UnitSetEnum.ENGLISH)
+            if (toUnits == TubeLayout.UnitSetEnum.English)
             {
                 // Celsius to Fahrenheit: for example, 100 becomes 212.
                 return T * 1.8f + 32f;

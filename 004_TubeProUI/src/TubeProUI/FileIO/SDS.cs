@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using RENREDOR.TubePro.Classes;
-using TubeProUI.GUI.Elements;
-using TubeProUI.GUI;
+using GUI.Elements;
+using GUI;
 using System.Drawing.Imaging;
+using RENREDOR.Classes.Static;
 
 namespace TubeProUI.FileIO
 {
@@ -294,8 +295,8 @@ namespace TubeProUI.FileIO
             ReadSettings(r, p, ver);
             // Files from version 1.11 onward hold the image as PNG. Older files use the general
             // image decoder. Both paths are normalised to 24bpp RGB.
-            if (ver >= 1.11) p.originalImage = TubeProUI.GUI.SectionUtilities.ConvertBitmapFormat((Bitmap)(r.ReadBytes().ByteArrayToImagePNG()),PixelFormat.Format24bppRgb);
-            else p.originalImage = TubeProUI.GUI.SectionUtilities.ConvertBitmapFormat((r.ReadBytes().ByteArrayToImage()),PixelFormat.Format24bppRgb);
+            if (ver >= 1.11) p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((Bitmap)(r.ReadBytes().ByteArrayToImagePNG()),PixelFormat.Format24bppRgb);
+            else p.originalImage = GUI.SectionUtilities.ConvertBitmapFormat((r.ReadBytes().ByteArrayToImage()),PixelFormat.Format24bppRgb);
             ReadGeometry(r, p.ShapeLayout, ver);
             ms.Dispose();
             r.Close();

@@ -4,8 +4,7 @@ using System.Drawing.Printing;
 using WELRONEX.MetaDraw;
 
 using System.Windows.Forms;
-using TubeProUI.DrawTubeMap.GUI;
-using WELRONEX.MetaDraw.Printing;
+using GUI;
 
 namespace TubeProUI.DrawTubeMap.Print
 {
