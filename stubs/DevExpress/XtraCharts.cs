@@ -1,4 +1,4 @@
-// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved; nothing is drawn: an exported image is blank).
+// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved as XML; drawn plainly as bars or lines with their titles).
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -13,7 +13,24 @@ namespace DevExpress.XtraCharts
 {
     public enum FillMode { Empty, Solid, Gradient, Hatch }
 
-    public enum ViewType { Bar, Line, Pie, Point, Area }
+    public enum ViewType { Bar, Line, Pie, Point, Area, Doughnut, Spline, StepLine, StepArea }
+
+    public enum ChartTitleDockStyle { Top, Bottom, Left, Right }
+
+    public class ChartTitle
+    {
+        public string Text { get; set; }
+        public Color TextColor { get; set; }
+        public Font Font { get; set; }
+        public ChartTitleDockStyle Dock { get; set; }
+        public StringAlignment Alignment { get; set; }
+    }
+
+    public class AxisTitle
+    {
+        public string Text { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
+    }
 
     public class SeriesPoint
     {
@@ -74,10 +91,14 @@ namespace DevExpress.XtraCharts
         public Series(string _name, ViewType _viewType)
         {
             Name = _name;
+            ViewType = _viewType;
         }
 
         public string Name { get; set; }
+        public ViewType ViewType { get; set; }
         public List<SeriesPoint> Points { get; } = new List<SeriesPoint>();
+        public DevExpress.Utils.DefaultBoolean LabelsVisibility { get; set; }
+        public bool ShowInLegend { get; set; } = true;
         public SeriesViewBase View { get; set; } = new SideBySideBarSeriesView();
     }
 
@@ -89,6 +110,8 @@ namespace DevExpress.XtraCharts
     public class Axis
     {
         public string VisibleInPanesSerializable { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
+        public AxisTitle Title { get; } = new AxisTitle();
         public VisualRange VisualRange { get; } = new VisualRange();
     }
     public class Diagram : ISupportInitialize
@@ -128,6 +151,7 @@ namespace DevExpress.XtraCharts
     public class ChartLegend
     {
         public string Name { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
     }
     public class ChartControl : Control, ISupportInitialize
     {
@@ -139,9 +163,15 @@ namespace DevExpress.XtraCharts
         {
         }
 
+        public ChartControl()
+        {
+            BackColor = Color.White;
+        }
+
         public List<Series> Series { get; } = new List<Series>();
         public Diagram Diagram { get; set; } = new XYDiagram();
         public ChartLegend Legend { get; } = new ChartLegend();
+        public List<ChartTitle> Titles { get; } = new List<ChartTitle>();
         public object DataSource { get; set; }
 
         public Series[] SeriesSerializable
@@ -207,8 +237,72 @@ namespace DevExpress.XtraCharts
             using (var bitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1)))
             {
                 using (var graphics = Graphics.FromImage(bitmap))
-                    graphics.Clear(Color.White);
+                    Draw(graphics, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
                 bitmap.Save(_stream, _format);
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Draw(e.Graphics, ClientRectangle);
+        }
+
+        /// <summary>A plain drawing: the titles, then each series' first values as bars (lines for line kinds) on a shared scale.</summary>
+        private void Draw(Graphics _graphics, Rectangle _bounds)
+        {
+            _graphics.Clear(BackColor.IsEmpty ? Color.White : BackColor);
+            int top = _bounds.Top + 4;
+            foreach (ChartTitle title in Titles)
+            {
+                var font = title.Font ?? Font;
+                using (var brush = new SolidBrush(title.TextColor.IsEmpty ? Color.Black : title.TextColor))
+                    _graphics.DrawString(title.Text ?? "", font, brush, new RectangleF(_bounds.Left, top, _bounds.Width, font.Height + 2), new StringFormat { Alignment = title.Alignment });
+                top += font.Height + 4;
+            }
+            var area = Rectangle.FromLTRB(_bounds.Left + 30, top + 4, _bounds.Right - 10, _bounds.Bottom - 20);
+            double max = 0;
+            int count = 0;
+            foreach (Series series in Series)
+            {
+                count = Math.Max(count, series.Points.Count);
+                foreach (SeriesPoint point in series.Points)
+                    if (point.Values != null && point.Values.Length > 0)
+                        max = Math.Max(max, Math.Abs(point.Values[0]));
+            }
+            if (count == 0 || max <= 0 || area.Width <= 0 || area.Height <= 0)
+                return;
+            _graphics.DrawLine(Pens.Gray, area.Left, area.Bottom, area.Right, area.Bottom);
+            float slot = (float)area.Width / count;
+            for (int s = 0; s < Series.Count; s++)
+            {
+                var series = Series[s];
+                var color = series.View?.Color.IsEmpty == false ? series.View.Color : Color.SteelBlue;
+                bool line = series.ViewType == ViewType.Line || series.ViewType == ViewType.Spline || series.ViewType == ViewType.StepLine;
+                PointF? previous = null;
+                for (int i = 0; i < series.Points.Count; i++)
+                {
+                    var point = series.Points[i];
+                    if (point.Values == null || point.Values.Length == 0)
+                        continue;
+                    float height = (float)(Math.Abs(point.Values[0]) / max * area.Height);
+                    if (line)
+                    {
+                        var here = new PointF(area.Left + slot * (i + 0.5f), area.Bottom - height);
+                        using (var pen = new Pen(color, 2))
+                            if (previous.HasValue)
+                                _graphics.DrawLine(pen, previous.Value, here);
+                        previous = here;
+                    }
+                    else
+                    {
+                        float width = slot * 0.8f / Series.Count;
+                        using (var brush = new SolidBrush(point.Color.IsEmpty ? color : point.Color))
+                            _graphics.FillRectangle(brush, area.Left + slot * i + slot * 0.1f + width * s, area.Bottom - height, width, height);
+                    }
+                    if (s == 0)
+                        _graphics.DrawString(point.Argument ?? "", Font, Brushes.Black, area.Left + slot * i, area.Bottom + 2);
+                }
             }
         }
 

@@ -121,6 +121,11 @@ namespace DevExpress.XtraReports.UI
             PrintingSystem.Paginate();
         }
 
+        /// <summary>The report designer is not available here: the report stays as it is.</summary>
+        public void ShowDesignerDialog()
+        {
+        }
+
         public void CreateDocument(bool _buildPagesInBackground)
         {
             CreateDocument();
