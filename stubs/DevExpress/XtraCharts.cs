@@ -1,4 +1,4 @@
-// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved as XML; drawn plainly as bars or lines with their titles).
+// Stand-in for DevExpress DevExpress.XtraCharts (chart series, points and titles are kept and saved as XML; nothing is drawn: an exported image is a blank of the chart's size).
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -237,79 +237,9 @@ namespace DevExpress.XtraCharts
             using (var bitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1)))
             {
                 using (var graphics = Graphics.FromImage(bitmap))
-                    Draw(graphics, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                    graphics.Clear(BackColor);
                 bitmap.Save(_stream, _format);
             }
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            Draw(e.Graphics, ClientRectangle);
-        }
-
-        /// <summary>A plain drawing: the titles, then each series' first values as bars (lines for line kinds) on a shared scale.</summary>
-        private void Draw(Graphics _graphics, Rectangle _bounds)
-        {
-            _graphics.Clear(BackColor.IsEmpty ? Color.White : BackColor);
-            int top = _bounds.Top + 4;
-            foreach (ChartTitle title in Titles)
-            {
-                var font = title.Font ?? Font;
-                using (var brush = new SolidBrush(title.TextColor.IsEmpty ? Color.Black : title.TextColor))
-                    _graphics.DrawString(title.Text ?? "", font, brush, new RectangleF(_bounds.Left, top, _bounds.Width, font.Height + 2), new StringFormat { Alignment = title.Alignment });
-                top += font.Height + 4;
-            }
-            var area = Rectangle.FromLTRB(_bounds.Left + 30, top + 4, _bounds.Right - 10, _bounds.Bottom - 20);
-            double max = 0;
-            int count = 0;
-            foreach (Series series in Series)
-            {
-                count = Math.Max(count, series.Points.Count);
-                foreach (SeriesPoint point in series.Points)
-                    if (point.Values != null && point.Values.Length > 0)
-                        max = Math.Max(max, Math.Abs(point.Values[0]));
-            }
-            if (count == 0 || max <= 0 || area.Width <= 0 || area.Height <= 0)
-                return;
-            _graphics.DrawLine(Pens.Gray, area.Left, area.Bottom, area.Right, area.Bottom);
-            float slot = (float)area.Width / count;
-            for (int s = 0; s < Series.Count; s++)
-            {
-                var series = Series[s];
-                var color = series.View?.Color.IsEmpty == false ? series.View.Color : Color.SteelBlue;
-                bool line = series.ViewType == ViewType.Line || series.ViewType == ViewType.Spline || series.ViewType == ViewType.StepLine;
-                PointF? previous = null;
-                for (int i = 0; i < series.Points.Count; i++)
-                {
-                    var point = series.Points[i];
-                    if (point.Values == null || point.Values.Length == 0)
-                        continue;
-                    float height = (float)(Math.Abs(point.Values[0]) / max * area.Height);
-                    if (line)
-                    {
-                        var here = new PointF(area.Left + slot * (i + 0.5f), area.Bottom - height);
-                        using (var pen = new Pen(color, 2))
-                            if (previous.HasValue)
-                                _graphics.DrawLine(pen, previous.Value, here);
-                        previous = here;
-                    }
-                    else
-                    {
-                        float width = slot * 0.8f / Series.Count;
-                        using (var brush = new SolidBrush(point.Color.IsEmpty ? color : point.Color))
-                            _graphics.FillRectangle(brush, area.Left + slot * i + slot * 0.1f + width * s, area.Bottom - height, width, height);
-                    }
-                    if (s == 0)
-                        _graphics.DrawString(point.Argument ?? "", Font, Brushes.Black, area.Left + slot * i, area.Bottom + 2);
-                }
-            }
-        }
-
-        public void ExportToImage(string _path, ImageFormat _format)
-        {
-            using (var stream = File.Create(_path))
-                ExportToImage(stream, _format);
         }
     }
 }
