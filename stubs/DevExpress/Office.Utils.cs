@@ -1,6 +1,23 @@
 // Stand-in for DevExpress DevExpress.Office.Utils (office image formats).
 namespace DevExpress.Office.Utils
 {
+    /// <summary>An image held by a document or a sheet.</summary>
+    public class OfficeImage : System.IDisposable
+    {
+        public OfficeImage(System.Drawing.Image _image)
+        {
+            NativeImage = _image;
+        }
+
+        public System.Drawing.Image NativeImage { get; }
+        public System.Drawing.Imaging.PixelFormat PixelFormat => NativeImage?.PixelFormat ?? System.Drawing.Imaging.PixelFormat.Undefined;
+
+        public void Dispose()
+        {
+            NativeImage?.Dispose();
+        }
+    }
+
     public enum OfficeImageFormat { None, Bmp, Emf, Exif, Gif, Icon, Jpeg, MemoryBmp, Png, Tiff, Wmf }
 
     /// <summary>Conversions between screen pixels and document units (1/300 inch).</summary>

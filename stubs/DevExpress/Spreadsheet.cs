@@ -509,20 +509,22 @@ namespace DevExpress.Spreadsheet
     {
         internal Picture(Image _image, Cell _topLeft)
         {
-            Image = _image;
+            m_Image = _image;
             TopLeftCell = _topLeft;
             Width = _image?.Width ?? 0;
             Height = _image?.Height ?? 0;
         }
 
-        public Image Image { get; private set; }
+        private Image m_Image;
+
+        public DevExpress.Office.Utils.OfficeImage Image => new DevExpress.Office.Utils.OfficeImage(m_Image);
         public Cell TopLeftCell { get; }
 
         public DevExpress.Office.Utils.OfficeImageFormat ImageFormat
         {
             get
             {
-                var format = Image?.RawFormat;
+                var format = m_Image?.RawFormat;
                 if (format == null)
                     return DevExpress.Office.Utils.OfficeImageFormat.None;
                 if (format.Equals(System.Drawing.Imaging.ImageFormat.Bmp) || format.Equals(System.Drawing.Imaging.ImageFormat.MemoryBmp))
@@ -541,7 +543,7 @@ namespace DevExpress.Spreadsheet
 
         public void ChangeImage(Image _image, ImageReplacementMode _mode)
         {
-            Image = _image;
+            m_Image = _image;
         }
         public float OffsetX { get; set; }
         public float OffsetY { get; set; }
@@ -845,7 +847,7 @@ namespace DevExpress.Spreadsheet
     public interface IWorkbook : IDisposable
     {
         WorksheetCollection Worksheets { get; }
-        IEnumerable<Sheet> Sheets { get; }
+        IList<Sheet> Sheets { get; }
         DefinedNameCollection DefinedNames { get; }
         Functions.CustomFunctionCollection CustomFunctions { get; }
         DevExpress.Office.DocumentUnit Unit { get; set; }
@@ -871,7 +873,7 @@ namespace DevExpress.Spreadsheet
         }
 
         public WorksheetCollection Worksheets { get; }
-        public IEnumerable<Sheet> Sheets => Worksheets;
+        public IList<Sheet> Sheets => new List<Sheet>(Worksheets);
         public DefinedNameCollection DefinedNames { get; }
         public Functions.CustomFunctionCollection CustomFunctions { get; } = new Functions.CustomFunctionCollection();
         public DevExpress.Office.DocumentUnit Unit { get; set; }

@@ -19,6 +19,11 @@ namespace DevExpress.Utils.Svg
         }
 
         public byte[] Data { get; }
+
+        public static implicit operator SvgImage(byte[] _data)
+        {
+            return _data == null ? null : new SvgImage(new MemoryStream(_data));
+        }
     }
 
     public class SvgImageConverter : TypeConverter

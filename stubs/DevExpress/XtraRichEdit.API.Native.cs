@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using DevExpress.Office;
+using DevExpress.Office.Utils;
 
 namespace DevExpress.XtraRichEdit.API.Native
 {
@@ -173,21 +174,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public float ScaleX { get; set; } = 100;
         public float ScaleY { get; set; } = 100;
         public SizeF OriginalSize => Image.NativeImage == null ? SizeF.Empty : Image.NativeImage.Size;
-    }
-
-    public class OfficeImage : IDisposable
-    {
-        internal OfficeImage(Image _image)
-        {
-            NativeImage = _image;
-        }
-
-        public Image NativeImage { get; }
-
-        public void Dispose()
-        {
-            NativeImage?.Dispose();
-        }
     }
 
     public class ReadOnlyDocumentImageCollection : IEnumerable<DocumentImage>
