@@ -13,6 +13,7 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using System.Globalization;
 using RENREDOR.Classes.Static;
+using RENREDOR.Classes.Objects.Algorithms;
 using RENREDOR.Classes.Objects.StructureHandling;
 using TubeProUI;
 

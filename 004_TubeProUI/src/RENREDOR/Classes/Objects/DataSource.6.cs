@@ -1,9 +1,7 @@
-using DevExpress.Docs;
 using DevExpress.Drawing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrintingLinks;
-using DevExpress.XtraPrintingLinks.Native;
 using DevExpress.XtraRichEdit.Commands;
 using GUI;
 using GUI.Reporting;

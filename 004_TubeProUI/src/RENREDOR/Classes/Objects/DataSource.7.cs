@@ -10,11 +10,9 @@ using AForge.Controls;
 using AForge.Imaging;
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Native;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrintingLinks;
-using DevExpress.XtraReports.Design;
 using RENREDOR.Classes.Objects.Static;
 using TubeProLicensing;
 using TubeProUI.Properties;
@@ -25,7 +23,6 @@ using Rectangle = System.Drawing.Rectangle;
 using Timer = System.Threading.Timer;
 using System.Collections.Generic;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Drawing.Helpers;
 using System.Windows.Threading;
 using System.ComponentModel;
 using DevExpress.XtraGrid;
@@ -33,15 +30,10 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraSpreadsheet.Printing;
-using DevExpress.Export.Xl;
-using DevExpress.XtraPrinting.Export.Pdf;
 using DevExpress.Office.Utils;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraSpreadsheet;
 using System.Data.SqlClient;
-using DevExpress.XtraPrinting.Preview;
 
 namespace RENREDOR.Classes.Objects
 {

@@ -11,8 +11,6 @@ using DevExpress.XtraReports;
 using RENREDOR.Classes.Objects.Static;
 using RENREDOR.TubePro.Classes;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Design;
-using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraRichEdit;
 using TubeProUI.DataSources;
 using DevExpress.XtraGrid.Columns;
@@ -170,15 +168,15 @@ namespace RENREDOR.Classes.Objects
                             // defects null, the next line throws, and the whole getter returns 0.
                             switch (t.Row.Section.RowDirection)
                             {
-                                case Section.DirectionEnum.Horizontal:
-                                case Section.DirectionEnum.ByDirection:
+                                case RENREDOR.TubePro.Classes.Section.DirectionEnum.Horizontal:
+                                case RENREDOR.TubePro.Classes.Section.DirectionEnum.ByDirection:
                                     defects = this.GetTubeDefects(t.RowIndex, t.TubeIndex);
                                     break;
-                                case Section.DirectionEnum.Vertical:
+                                case RENREDOR.TubePro.Classes.Section.DirectionEnum.Vertical:
                                     defects = this.GetTubeDefects(t.ColRowIndex, t.ColTubeIndex);
                                     break;
-                                case Section.DirectionEnum.Assigned:
-                                case Section.DirectionEnum.Grid:
+                                case RENREDOR.TubePro.Classes.Section.DirectionEnum.Assigned:
+                                case RENREDOR.TubePro.Classes.Section.DirectionEnum.Grid:
                                     defects = this.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
                                     break;
                             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data;
 using System.IO;
-using ADODB;
 
 namespace RENREDOR.Classes.Objects.DataSources
 {

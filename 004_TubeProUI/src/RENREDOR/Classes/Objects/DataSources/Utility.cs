@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using RENREDOR.Classes.Static;
 using System.IO;
-using Manina.Windows.Forms;
 using TubeProUI;
 
 

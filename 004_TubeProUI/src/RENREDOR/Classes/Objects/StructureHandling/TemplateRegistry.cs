@@ -1,8 +1,6 @@
 namespace RENREDOR.Classes.Objects.StructureHandling
 {
-    using DevExpress.Office.History;
     using DevExpress.Spreadsheet;
-    using DevExpress.XtraRichEdit.Model;
     using RENREDOR.Classes;
     using RENREDOR.Classes.Objects.DocumentObjects;
     using GUI;
