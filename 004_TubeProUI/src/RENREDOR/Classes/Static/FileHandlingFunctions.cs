@@ -13,7 +13,7 @@ namespace RENREDOR.Classes.Static
     /// </summary>
     public static class FileHandlingFunctions
     {
-        public static void WriteString(BinaryWriter file, string value)
+        public static void WriteString(this BinaryWriter file, string value)
         {
             file.Write(value ?? "");
         }

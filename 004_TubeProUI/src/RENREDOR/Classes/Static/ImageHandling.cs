@@ -7,7 +7,7 @@ using WELRONEX.MetaDraw;
 namespace RENREDOR.Classes.Static
 {
     /// <summary>
-    /// Resizing of pictures before they are stored or shown, and copying of drawings.
+    /// Resizing and cutting of pictures before they are stored or shown, and copying of drawings.
     /// </summary>
     public class ImageHandling
     {
@@ -39,6 +39,31 @@ namespace RENREDOR.Classes.Static
                 g.DrawImage(image, 0, 0, size.Width, size.Height);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The part of the picture at (x, y) of the given size, in pixels.
+        /// </summary>
+        public Image CutImage(Image image, int x, int y, int width, int height)
+        {
+            Bitmap result = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.DrawImage(image, new Rectangle(0, 0, width, height), new Rectangle(x, y, width, height), GraphicsUnit.Pixel);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The screen's horizontal and vertical resolution, in dots per inch.
+        /// </summary>
+        public void GetScreenInfo(out double tpiResolution, out double ppiResolution)
+        {
+            using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                tpiResolution = g.DpiX;
+                ppiResolution = g.DpiY;
+            }
         }
 
         /// <summary>
