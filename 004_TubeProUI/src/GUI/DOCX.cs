@@ -297,9 +297,9 @@ namespace GUI
                 GUI.Reporting.DOCX_ReportGenerator generator = new GUI.Reporting.DOCX_ReportGenerator();
                 generator.Render(this, _project);
 
-                // Whole pages are rendered for the image-size crop mode and for the element at
+                // Whole pages are rendered when no cropping is set and for the element at
                 // Index 1. Every other element is rendered as one cropped image of its content.
-                if (this.CropMode == CropModes.ImageToImageSize || this.Index == 1)
+                if (this.CropMode == PageCropping.None || this.Index == 1)
                 {
                     GeneratePageImagesPLINK();
                 }
