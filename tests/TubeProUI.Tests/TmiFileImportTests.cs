@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Text;
+using TmiFileImport;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// Reads TMI project files that the tests write in the layout TMIProjectFile reads.
+    /// </summary>
+    public class TmiFileImportTests
+    {
+        private class Writer
+        {
+            public readonly MemoryStream Stream = new MemoryStream();
+            private readonly BinaryWriter bw;
+
+            public Writer() { bw = new BinaryWriter(Stream); }
+
+            public void F(float v) { bw.Write(v); }
+            public void I(params int[] values) { foreach (int v in values) bw.Write(v); }
+            public void H(short v) { bw.Write(v); }
+            public void S(string s) { bw.Write(Encoding.ASCII.GetBytes(s.PadRight(256))); }
+            public void Var(string name, string value)
+            {
+                I(name.Length, 0); bw.Write(Encoding.ASCII.GetBytes(name));
+                I(value.Length, 0); bw.Write(Encoding.ASCII.GetBytes(value));
+            }
+        }
+
+        private static void WriteTube(Writer w, int index, int row, int tube, float x, float y, bool visible, string code, params string[] variables)
+        {
+            w.F(0); w.I(index, row, row, tube, 0); w.F(x); w.F(y); w.I(0); w.H((short)(visible ? 1 : 0));
+            w.F(0.75f); w.I(0); w.S(code); w.S("a comment"); w.S("North");
+            w.F(42f); w.F(0.065f); w.F(0); w.F(0); w.I(0, 0, 0, 0); w.H(0);
+            w.I(variables.Length / 2);
+            for (int i = 0; i < variables.Length; i += 2)
+            {
+                w.Var(variables[i], variables[i + 1]);
+            }
+            w.I(0, 0, 7, 0, 0, 0, 0, 0, 0, 0);
+        }
+
+        private static byte[] MakeFile(float version, int rowNumberOrder)
+        {
+            Writer w = new Writer();
+            w.F(version);
+            w.I(1);
+            foreach (string s in new[] { "Job 17", "Client", "Location", "Area", "E-101", "Steel", "Size", "ET", "Analyst", "2020-01-01", "Company", "Address", "Phone" })
+            {
+                w.S(s);
+            }
+            w.F(10f); w.F(20f); w.S("");
+            if (version == 1.4755f)
+            {
+                w.H(1);
+            }
+            w.I(1);
+            // one section
+            w.F(0); w.S("description"); w.F(15f); w.S("#North"); w.I(0);
+            for (int i = 0; i < 7; i++) w.F(0);
+            w.I(3); w.F(1f); w.F(2f); w.F(0.75f); w.F(60f); w.F(1f); w.F(0.9f);
+            w.I(0, 0, 0); w.H(0);
+            w.I(0, 0, 0, 0, 0, 0, 0);
+            w.I(0, 1, 1, 0);
+            w.I(rowNumberOrder, 0, 1, 1, 0);
+            w.H(0); w.H(0); w.I(0); w.F(0); w.F(0.065f);
+            w.I((int)T45Layout.TubefieldType.Regular); w.S(""); w.F(0); w.H(0); w.H(1); w.I(2); w.H(0);
+            w.I(1);
+            // one row of two tubes
+            w.F(0); w.I(0, 5, 0, 0); w.F(1f); w.F(2f); w.F(0); w.F(0); w.I(0); w.I(2);
+            WriteTube(w, 0, 5, 1, 1f, 2f, true, "\"DNT\"", "Volts", "2.5", "OD", "X");
+            WriteTube(w, 1, 5, 2, 2f, 2f, false, "NDD");
+            w.I(0); w.I(0);
+            // job variables
+            w.I(1);
+            w.Var("Unit", "Unit 4");
+            return w.Stream.ToArray();
+        }
+
+        private static TMIProjectFile Read(byte[] data, out bool ok)
+        {
+            TMIProjectFile tmi = new TMIProjectFile();
+            using (BinaryReader br = new BinaryReader(new MemoryStream(data)))
+            {
+                ok = tmi.ReadBinaryFile_Num(br);
+            }
+            return tmi;
+        }
+
+        [Fact]
+        public void ReadBinaryFile_Num_ReadsJobLayoutTubesAndVariables()
+        {
+            TMIProjectFile tmi = Read(MakeFile(1.3f, 1), out bool ok);
+
+            Assert.True(ok);
+            Assert.Equal("Job 17", tmi.JobTitle);
+            Assert.Equal(20f, tmi.WallRedHighRange);
+            T45Layout.Section section = Assert.Single(tmi.Layout.Sections);
+            Assert.Equal("North", section.Name);
+            Assert.Equal(3, section.Index);
+            Assert.Equal(1, section.RowNumberOrder);
+            Assert.True(section.RowsAreVertical);
+            T45Layout.Row row = Assert.Single(section.Rows);
+            Assert.Equal(5, row.RowIndex);
+            Assert.Equal(2, row.Tubes.Count);
+            T45Layout.Tube tube = row.Tubes[0];
+            Assert.True(tube.Visible);
+            Assert.False(row.Tubes[1].Visible);
+            Assert.Equal("DNT", tube.Code);
+            Assert.Equal(7, tube.ColTubeIndex);
+            T45Layout.Defect defect = Assert.Single(tube.Defects);
+            Assert.Equal(2.5f, defect.Volts);
+            Assert.Equal(1, defect.Side);
+            Assert.Equal(5, defect.Row);
+            Assert.Equal(1, defect.Col);
+            Assert.Equal("Unit 4", tmi.Variables["Job Information.Unit"].Value);
+            Assert.Equal("Job 17", tmi.Variables["JOB INFORMATION.JOB TITLE"].Value);
+        }
+
+        [Fact]
+        public void ReadBinaryFile_Num_Version14755_ReadsTheConnectionFlag()
+        {
+            TMIProjectFile tmi = Read(MakeFile(1.4755f, 0), out bool ok);
+
+            Assert.True(ok);
+            Assert.True(tmi.UseConnectionString);
+            Assert.Equal("North", Assert.Single(tmi.Layout.Sections).Name);
+        }
+
+        [Fact]
+        public void ReadBinaryFile_Num_TruncatedFile_ReturnsFalse()
+        {
+            byte[] data = MakeFile(1.3f, 0);
+            Array.Resize(ref data, data.Length / 2);
+
+            Read(data, out bool ok);
+
+            Assert.False(ok);
+        }
+    }
+}
