@@ -4,6 +4,7 @@ using DevExpress.Spreadsheet.Functions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
+using TubeProUI;
 
 namespace SpreadsheetControl_API
 {

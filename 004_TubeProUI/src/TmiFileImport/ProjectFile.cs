@@ -240,9 +240,9 @@ namespace TmiFileImport
                                             txtMsg.Text = txtMsg.Text + "Converting project template!" + Environment.NewLine;
                                         }
                                         TubeProUI.frmMain.self.UpdateStatusLabel("Converting project template...");
-                                        Legend variableLegend = project.AddLegend(null, true);
+                                        GUI.Legend variableLegend = project.AddLegend((GUI.Legend)null, true);
                                         variableLegend.Name = "T45ProjectVariableLegend";
-                                        variableLegend.BaseItems = new List<Legend.BaseItem>();
+                                        variableLegend.BaseItems = new List<GUI.Legend.BaseItem>();
                                         variableLegend.DataChanged = true;
                                         GUI.CustomProperty inspectionProperty = variableLegend.BaseProperties.CustomProperty("Inspection", true);
                                         inspectionProperty.Value = "[Active]";

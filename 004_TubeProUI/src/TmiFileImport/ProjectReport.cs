@@ -200,7 +200,7 @@ namespace TmiFileImport
             // The workbook view's lock is held around the SpreadsheetGear workbook changes and the
             // save.
             workbookView.GetLock();
-            compressXlsImages(workbookView);
+            compressXlsImages(System.IO.Path.Combine(outpath, "projectreport.xls"));
             workbookView.ActiveWorkbook.SaveAs(System.IO.Path.Combine(outpath, "projectreport.xls"), SpreadsheetGear.FileFormat.Excel8);
             workbookView.ReleaseLock();
             DevExpress.XtraSpreadsheet.SpreadsheetControl Spreadsheet = new DevExpress.XtraSpreadsheet.SpreadsheetControl();

@@ -428,7 +428,7 @@ namespace NordeNix.Control
         private void addText(string s, int x, int y, float size, bool bold, bool italic)
         {
             try { 
-            md.AddObject(ObjectTypes.Text, new Point(x,y));
+            md.AddObject(ObjectTypes.Text, x, y, x, y);
             md.Text = s;
             md.FontSize = size;
             md.FontBold = bold;
