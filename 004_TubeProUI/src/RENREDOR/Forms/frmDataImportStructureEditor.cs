@@ -17,6 +17,7 @@ using GUI;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;
 using TubeProUI;
+using TubeProForms;
 using CustomProperty = GUI.CustomProperty;
 
 namespace RENREDOR.Forms

@@ -11,6 +11,7 @@ using RENREDOR.Classes.Objects.StructureHandling;
 using GUI;
 using RENREDOR.Forms.DataSources.SharedData;
 using TubeProUI;
+using TubeProForms;
 
 namespace RENREDOR.Forms.DataSources
 {

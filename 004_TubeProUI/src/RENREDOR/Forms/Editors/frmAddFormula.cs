@@ -487,7 +487,7 @@ namespace RENREDOR.Forms.Editors
                 {
                     foreach (GUI.Legend.BaseItem bi in _legend.BaseItems)
                     {
-                        if (bi.Item.BaseType == GUI.Legend.BaseItem.BaseTypes.Counter)
+                        if (bi.Item.BaseType == BaseVariable.BaseTypeEnum.Counter)
                             lvCounters.Items.Add(new ListViewItem(new string[] { bi.Item.Caption })).Tag = bi;
                     }
                 }

@@ -39,6 +39,7 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.DXErrorProvider;
 using TubeProUI;
+using TubeProForms;
 
 namespace RENREDOR.Forms.Editors
 {

@@ -108,13 +108,13 @@ namespace RENREDOR.Forms.Editors
                 // gets its handlers once even when the same data source is shown again.
                 if (!_dataSource.InitializedEvents)
                 {
-                    gridView1.CellValueChanged += new CellValueChangedEventHandler(gridView1_CellValueChanged);
+                    gridView1.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(gridView1_CellValueChanged);
                     gridView1.CustomDrawCell += new RowCellCustomDrawEventHandler(gridView1_CustomDrawCell);
                     gridView1.ColumnPositionChanged += new EventHandler(gridView1_ColumnPositionChanged);
                     gridView1.CustomRowCellEditForEditing += new CustomRowCellEditEventHandler(gridView1_CustomRowCellEditForEditing);
                     gridView1.DoubleClick += new EventHandler(gridView1_DoubleClick);
                     gridView1.FocusedColumnChanged += new FocusedColumnChangedEventHandler(gridView1_FocusedColumnChanged);
-                    gridView1.FocusedRowChanged += new FocusedRowChangedEventHandler(gridView1_FocusedRowChanged);
+                    gridView1.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(gridView1_FocusedRowChanged);
                     gridView1.KeyDown += new KeyEventHandler(gridView1_KeyDown);
                     gridView1.KeyUp += new KeyEventHandler(gridView1_KeyUp);
                     gridView1.RowUpdated += new RowObjectEventHandler(gridView1_RowUpdated);
@@ -523,7 +523,7 @@ namespace RENREDOR.Forms.Editors
 
                     bt.BaseProperties.CustomProperty("Data Filename", true).Value = cdlOpen.FileName;
 
-                    DataSource.ImportAndMergeDataFile(bt, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.AddAppendRows : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.ReplaceAllRows);
+                    DataSource.ImportAndMergeDataFile(bt, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
 
                     // The data source is detached and the columns cleared before rebinding so the
                     // grid regenerates its columns from the merged table, which may have gained or
@@ -571,7 +571,7 @@ namespace RENREDOR.Forms.Editors
                     }
 
                     ImportStructureHandling importStructureHandling = new ImportStructureHandling();
-                    DataSource.ImportAndMergeDataTable(tableImportForm.ConnectionString,tableImportForm.tableName, tableImportForm.selectString, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.AddAppendRows : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.ReplaceAllRows, tableImportForm.aliasColumns, null);
+                    DataSource.ImportAndMergeDataTable(tableImportForm.ConnectionString,tableImportForm.tableName, tableImportForm.selectString, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace, tableImportForm.aliasColumns, null);
 
                     grdData.DataSource = null;
                     gridView1.Columns.Clear();
@@ -626,7 +626,7 @@ namespace RENREDOR.Forms.Editors
                         if (importStructure != null)
                         {
                             importStructure.BaseProperties.CustomProperty("Data Filename", true).Value = cdlOpen.FileName;
-                            DataSource.ImportAndMergeDataFile(importStructure, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.AddAppendRows : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.ReplaceAllRows);
+                            DataSource.ImportAndMergeDataFile(importStructure, addAppendRows ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
 
                             grdData.DataSource = null;
                             gridView1.Columns.Clear();

@@ -497,7 +497,7 @@ namespace RENREDOR.Forms.Editors
                     if (!string.IsNullOrEmpty(cbx.SelectedText))
                     {
                         IO.PopulateXlsLinkedFields(vgrMain, cp);
-                        IO.UpdateScreenValues(vgrMain);
+                        IO.UpdateScreenValues(vgrMain, 0);
                     }
                 }
 

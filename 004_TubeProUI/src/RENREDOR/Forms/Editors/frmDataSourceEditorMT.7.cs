@@ -22,6 +22,7 @@ using DevExpress.Data;
 using DevExpress.XtraVerticalGrid.Events;
 using System.Runtime.CompilerServices;
 using TubeProUI;
+using TubeProForms;
 
 namespace RENREDOR.Forms.Editors
 {
@@ -801,7 +802,7 @@ namespace RENREDOR.Forms.Editors
                             obj.BaseProperties.AddCustomProperty(ncp);
                         }
 
-                        IO.LoadActiveScreen(obj.BaseProperties, grd);
+                        IO.LoadActiveScreen(obj.BaseProperties, grd, 0);
                         IO.pr_loadTreeNodes(tvFields, false, false);
                     }
                 }
@@ -914,7 +915,7 @@ namespace RENREDOR.Forms.Editors
                             item.Index = index;
                             obj.BaseProperties.AddCustomProperty(item);
 
-                            IO.LoadActiveScreen(obj.BaseProperties, grd);
+                            IO.LoadActiveScreen(obj.BaseProperties, grd, 0);
                             IO.pr_loadTreeNodes(tvFields, false, false);
                         }
                     }

@@ -74,7 +74,7 @@ namespace RENREDOR.Forms.Editors
                     {
                         // Pending grid edits are written into the property values first, so
                         // reloading the screen after the replacement does not lose them.
-                        IO.CollectActiveScreen(vg);
+                        IO.CollectActiveScreen(vg, 0);
                         // The old entry is removed before the edited copy is added, so the name
                         // can change without leaving a stale entry behind. The index and bound
                         // order list were saved beforehand because adding the copy does not keep
@@ -90,7 +90,7 @@ namespace RENREDOR.Forms.Editors
                             // The grid and the field tree are rebuilt only when AddCustomProperty
                             // returned a property. If it returned null, the old entry is already
                             // gone, and the screen keeps showing it until the next reload.
-                            IO.LoadActiveScreen(bo.BaseProperties, vg);
+                            IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
                             IO.pr_loadTreeNodes(tvFields);
                         }
                     }
@@ -130,7 +130,7 @@ namespace RENREDOR.Forms.Editors
                     // Removal is by the stored property name, not by the row caption shown to the
                     // user.
                     bo.BaseProperties.RemoveCustomProperty(cp.Name);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
                     IO.pr_loadTreeNodes(tvFields);
                 }
             }
@@ -156,7 +156,7 @@ namespace RENREDOR.Forms.Editors
                     bo = Globals.Project;
                 }
 
-                IO.CollectActiveScreen(vg);
+                IO.CollectActiveScreen(vg, 0);
                 DevExpress.XtraVerticalGrid.Rows.BaseRow br = vg.FocusedRow;
                 GUI.CustomProperty cp =  (GUI.CustomProperty)br.Tag;
                 bool isCategory = false;
@@ -190,7 +190,7 @@ namespace RENREDOR.Forms.Editors
                     // indexes stay unique.
                     bo.BaseProperties.ReindexProperties(cp);
                     IO.pr_loadTreeNodes(tvFields);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
                     // The refocus assumes the grid row at nextIndex corresponds to the moved
                     // property. The cast fails for a category row at that position, and the
                     // exception is caught, so focus is then not restored.
@@ -220,7 +220,7 @@ namespace RENREDOR.Forms.Editors
                     vg = this.vgrMain;
                     bo = Globals.Project;
                 }
-                IO.CollectActiveScreen(vg);
+                IO.CollectActiveScreen(vg, 0);
                 DevExpress.XtraVerticalGrid.Rows.BaseRow br = vg.FocusedRow;
                 int idx = br.Index;
 
@@ -252,7 +252,7 @@ namespace RENREDOR.Forms.Editors
                     // move-up handler.
                     bo.BaseProperties.ReindexProperties(cp, true);
                     IO.pr_loadTreeNodes(tvFields);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
                     br = (DevExpress.XtraVerticalGrid.Rows.EditorRow)vg.Rows[nextIndex];
                     if (br != null)
                         vg.FocusedRow = br;
@@ -274,7 +274,7 @@ namespace RENREDOR.Forms.Editors
             // programmatically do not start a Calculate pass for each cell.
             if (_cancelEvents==false)
             {
-                IO.CollectActiveScreen(vgrMain);
+                IO.CollectActiveScreen(vgrMain, 0);
                 DataSource.Calculate();
             }
         }
@@ -320,7 +320,7 @@ namespace RENREDOR.Forms.Editors
             {
                 // Values are collected before the editors are swapped, so an edit made in the old
                 // row's temporary editor is kept.
-                IO.CollectActiveScreen(this.vgrMain);
+                IO.CollectActiveScreen(this.vgrMain, 0);
 
                 if (this.pr_currentRow != null && this.pr_currentRow.Properties.RowEdit != null)
                 {

@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using TubeProUI;
+using TubeProForms;
 
 namespace RENREDOR.Forms.Editors
 {
@@ -19,7 +20,7 @@ namespace RENREDOR.Forms.Editors
 				DevExpress.XtraVerticalGrid.Rows.EditorRow currentRow = (DevExpress.XtraVerticalGrid.Rows.EditorRow)vgrMain.FocusedRow;
 				switch (((GUI.CustomProperty)currentRow.Tag).Type)
 				{
-				case GUI.CustomProperty.PropertyType.General:
+				case GUI.CustomProperty.PropertyType.Text:
 				{
 					frmText frmText = new frmText();
 					vgrMain.PostEditor();
@@ -152,14 +153,14 @@ namespace RENREDOR.Forms.Editors
 				{
 					// The property is created if missing, so the comparison never runs on a
 					// missing entry.
-					if (DataSource.BaseProperties.CustomProperty("Shared", bAdd: true).Value == "Yes")
+					if (DataSource.BaseProperties.CustomProperty("Shared", AddIfMissing: true).Value == "Yes")
 					{
 						// If a shared table with this name exists and the user declines, the flag
 						// goes back to "No". In every other case, including no existing table, the
 						// source is saved to shared data.
 						if (Globals.Project.SharedData.GetTableList().Contains(DataSource.dataTable.TableName) && MessageBox.Show("A Shared Data Source with the name: '" + DataSource.Name + "' Already Exists. Do you want to replace it?", "Replace Existing Data Source?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						{
-							DataSource.BaseProperties.CustomProperty("Shared", bAdd: true).Value = "No";
+							DataSource.BaseProperties.CustomProperty("Shared", AddIfMissing: true).Value = "No";
 						}
 						else
 						{
@@ -256,7 +257,7 @@ namespace RENREDOR.Forms.Editors
 
 		private void btnDataSourceDuplicateRow_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			AddNewRecord(DataSource, copyRow: true);
+			AddNewRecord(DataSource, duplicateCurrent: true);
 		}
 
 		private void btnDataSourceColumnCopy_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -361,7 +362,7 @@ namespace RENREDOR.Forms.Editors
 		{
 			try
 			{
-				((RENREDOR.Classes.Objects.DataSource)lstDS.Items[e.Index].Value).BaseProperties.CustomProperty("VisibleInList", bAdd: true).Value = ((e.State == CheckState.Checked) ? "Yes" : "No");
+				((RENREDOR.Classes.Objects.DataSource)lstDS.Items[e.Index].Value).BaseProperties.CustomProperty("VisibleInList", AddIfMissing: true).Value = ((e.State == CheckState.Checked) ? "Yes" : "No");
 				InitializeDataSources(Globals.Project);
 			}
 			catch
@@ -478,8 +479,7 @@ namespace RENREDOR.Forms.Editors
 				frmDSJoin frmDSJoin = new frmDSJoin();
 				if (frmDSJoin.ShowDialog() == DialogResult.OK)
 				{
-					// The joined table is added with frozen columns and hidden custom functions.
-					Classes.Objects.DataSource dataSource = Globals.Project.AddDataSource(new Utility().MergeDataSources(frmDSJoin.NewName, frmDSJoin.Merge, frmDSJoin.PrimarySource, frmDSJoin.SecondarySource, frmDSJoin.SkipExact, frmDSJoin.SkipSimilar), FreezeColumns: true, HideCustomFunctions: true);
+					Classes.Objects.DataSource dataSource = Globals.Project.AddDataSource(new Utility().MergeDataSources(frmDSJoin.NewName, frmDSJoin.Merge, frmDSJoin.PrimarySource, frmDSJoin.SecondarySource, frmDSJoin.SkipExact, frmDSJoin.SkipSimilar));
 					// An empty new name keeps whatever name the merge produced.
 					if (frmDSJoin.NewName != "")
 					{
@@ -543,7 +543,7 @@ namespace RENREDOR.Forms.Editors
 					Utility utility = new Utility();
 					// The similarity flag is the inverse of ExactMatch. The returned row handles
 					// are selected in the grid, replacing any earlier selection.
-					int[] array = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch);
+					int[] array = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch).ToArray();
 					foreach (int rowHandle in array)
 					{
 						gridView1.SelectRow(rowHandle);
@@ -567,7 +567,7 @@ namespace RENREDOR.Forms.Editors
 					Utility utility = new Utility();
 					// When DoReplace is set, the search also writes ReplaceString into matching
 					// records before they are selected.
-					int[] array = utility.ListSearchRecords(DataSource, frmSearch.SearchString, frmSearch.ReplaceString, frmSearch.IncludedColumns, !frmSearch.ExactMatch, frmSearch.DoReplace);
+					int[] array = utility.ListSearchRecords(DataSource, frmSearch.SearchString, frmSearch.ReplaceString, frmSearch.IncludedColumns, !frmSearch.ExactMatch, frmSearch.DoReplace).ToArray();
 					foreach (int rowHandle in array)
 					{
 						gridView1.SelectRow(rowHandle);
@@ -646,10 +646,9 @@ namespace RENREDOR.Forms.Editors
 		{
 			try
 			{
-				// Every import item except the REST one appends. Append maps to MergeFast and
-				// otherwise the data is replaced.
+				// Every import item except the REST one appends; otherwise the data is replaced.
 				bool append = e.Item != btnDataSourceImportREST;
-				InputBoxResult inputBoxResult = InputBox.Show("Enter URL:", "Load JSON Web Service", DataSource.BaseProperties.CustomProperty("JSON Request URL", bAdd: true).Value);
+				InputBoxResult inputBoxResult = InputBox.Show("Enter URL:", "Load JSON Web Service", DataSource.BaseProperties.CustomProperty("JSON Request URL", AddIfMissing: true).Value);
 				// A cancelled box or an empty URL imports nothing.
 				if (inputBoxResult.ReturnCode == DialogResult.OK && inputBoxResult.Text != "")
 				{
@@ -667,8 +666,8 @@ namespace RENREDOR.Forms.Editors
 			{
 				IO.CollectActiveScreen(vgrDoc, 0);
 				ImportStructure importStructure = new ImportStructure();
-				importStructure.BaseProperties.CustomProperty("Structure Type", bAdd: true).Value = "JSON";
-				DataSource.ImportAndMergeDataFile(importStructure, append ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.MergeFast : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
+				importStructure.BaseProperties.CustomProperty("Structure Type", AddIfMissing: true).Value = "JSON";
+				DataSource.ImportAndMergeDataFile(importStructure, append ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
 				grdData.DataSource = null;
 				gridView1.Columns.Clear();
 				grdData.MainView = gridView1;

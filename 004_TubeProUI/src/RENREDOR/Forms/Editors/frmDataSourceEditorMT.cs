@@ -137,7 +137,7 @@ namespace RENREDOR.Forms.Editors
         private DevExpress.XtraBars.BarButtonItem btnDataSourceImportFile;
         private DevExpress.XtraBars.BarButtonItem btnDataSourceImportTable;
         private DevExpress.XtraBars.BarButtonItem btnDataSourceImportXLS;
-        private DevExpress.XtraBars.BarButtonItem c;
+        private DevExpress.XtraBars.BarButtonItem barLargeButtonItem11;
         private DevExpress.XtraBars.BarButtonItem btnDataSourceRowRemove;
         private DevExpress.XtraBars.BarButtonItem btnDataSourceRowRemoveAll;
         /// <summary>

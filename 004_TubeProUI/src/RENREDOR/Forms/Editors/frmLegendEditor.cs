@@ -15,7 +15,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TubeProUI.DataSources;
+using TubeProUI.DataSources.Forms.LegendEditor;
 using TubeProUI;
+using RENREDOR.TubePro.Classes;
 
 namespace RENREDOR.Forms.Editors {
     public partial class frmLegendEditor : XtraForm {
@@ -150,7 +152,6 @@ namespace RENREDOR.Forms.Editors {
                             break;
                         }
                     case CustomProperty.PropertyType.Hyperlink:
-                    case CustomProperty.PropertyType.TextArchitecture:
                     case CustomProperty.PropertyType.Text: {
                             bool? nullable = pr.Properties.ReadOnly;
                             bool flag = true;
@@ -535,7 +536,7 @@ namespace RENREDOR.Forms.Editors {
                 newLegendAdded = true;
                 // Going through the Legend setter reloads the grid and all lists for the new
                 // table.
-                Legend = Globals.Project.AddLegend(null);
+                Legend = Globals.Project.AddLegend((GUI.Legend)null);
             } catch { }
         }
 
