@@ -11,13 +11,11 @@ using devDept.Eyeshot;
 using grControl = System.Windows.Forms.Control;
 
 using RENREDOR.TubePro.Classes;
-using ShapeLayout;
+using static TubeProUI.ShapeLayout;
 using TubeProUI.SDS.Grid;
-using RENREDOR.IGGUI;
 
-using GUI = RENREDOR.IGGUI;
-using TubePro4UI;
 using devDept.Eyeshot.Entities;
+using Point = System.Drawing.Point;
 
 
 namespace TubeProUI

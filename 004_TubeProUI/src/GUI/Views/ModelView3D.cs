@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using RENREDOR.Classes.Static;
 using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
-using RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
-using RENREDOR.Plugins.Utilities.Static;
+using static RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts;
 using RENREDOR.TubePro;
 using RENREDOR.TubePro.Classes;
-using RENREDOR.TubePro.Classes.TubingComponent;
-using RENREDOR.TubePro.TubePro;
-using RENREDOR.TubePro.TubePro.Helpers;
-using RENREDOR.TubePro.TubePro.RemoteControl;
+using static RENREDOR.TubePro.Classes.TubingComponent;
 using TubeProUI;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using RENREDOR.Plugins.Controls;
-using RENREDOR.Plugins.TubePro.Classes.Geometry;
 using RENREDOR.Plugins.TubePro.Classes.TubingComponent;
 using GUI.Views;
 using devDept.Eyeshot;
@@ -26,9 +21,6 @@ using devDept.Graphics;
 using Environment = System.Environment;
 using Entity = devDept.Eyeshot.Entities.Entity;
 using RENREDOR.Classes;
-using RENREDOR.Plugins.Geometry3D;
-using RENREDOR.TubePro.TubePro.Forms;
-using RENREDOR.TubePro.TubePro.Modules.Inspection;
 using System.Drawing.Printing;
 using devDept.Eyeshot.Translators;
 
@@ -149,8 +141,8 @@ namespace GUI.Views
             }
         }
         /// <summary>
-        /// The getter reads "Result Table Name", a property that is never added here; "Legend Name"
-        /// is added with that caption. The catch returns null if the lookup throws.
+        /// Kept in the "Legend Name" property, shown with the caption "Result Table Name". The
+        /// catch returns null if the lookup throws.
         /// </summary>
         public Legend Legend
         {
@@ -158,7 +150,7 @@ namespace GUI.Views
             {
                 try
                 {
-                    return _project.Legend(BaseProperties.CustomProperty("Result Table Name").Value);
+                    return _project.Legend(BaseProperties.CustomProperty("Legend Name").Value);
                 }
                 catch
                 {
@@ -171,11 +163,11 @@ namespace GUI.Views
                 {
                     if (value != null)
                     {
-                        BaseProperties.CustomProperty("Result Table Name").Value = value.Name;
+                        BaseProperties.CustomProperty("Legend Name").Value = value.Name;
                     }
                     else
                     {
-                        BaseProperties.CustomProperty("Result Table Name").Value = null;
+                        BaseProperties.CustomProperty("Legend Name").Value = null;
                     }
                 }
                 catch
