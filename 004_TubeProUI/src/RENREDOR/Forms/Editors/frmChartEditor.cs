@@ -14,7 +14,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid;
 using RENREDOR.Forms.DataSources;
 using DevExpress.XtraPdfViewer;
-using DevExpress.Pdf;
 using TubeProUI.Properties;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;

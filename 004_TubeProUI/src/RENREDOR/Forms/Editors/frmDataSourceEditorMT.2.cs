@@ -18,10 +18,8 @@ using RENREDOR.Forms.DataSources;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid;
-using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.ComponentModel.Design;
-using DevExpress.XtraGrid.Menu;
 
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Objects.StructureHandling;

@@ -25,12 +25,9 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TubeProUI;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraSpreadsheet;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors.Repository;
 
 namespace RENREDOR.Forms.Editors

@@ -1,17 +1,13 @@
 using DevExpress.Spreadsheet;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.DataProcessing;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.ViewInfo;
 using GUI;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Classes.Reporting;

@@ -153,14 +153,14 @@ namespace RENREDOR.Forms.Editors
 				{
 					// The property is created if missing, so the comparison never runs on a
 					// missing entry.
-					if (DataSource.BaseProperties.CustomProperty("Shared", AddIfMissing: true).Value == "Yes")
+					if (DataSource.BaseProperties.CustomProperty("Shared", bAdd: true).Value == "Yes")
 					{
 						// If a shared table with this name exists and the user declines, the flag
 						// goes back to "No". In every other case, including no existing table, the
 						// source is saved to shared data.
 						if (Globals.Project.SharedData.GetTableList().Contains(DataSource.dataTable.TableName) && MessageBox.Show("A Shared Data Source with the name: '" + DataSource.Name + "' Already Exists. Do you want to replace it?", "Replace Existing Data Source?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						{
-							DataSource.BaseProperties.CustomProperty("Shared", AddIfMissing: true).Value = "No";
+							DataSource.BaseProperties.CustomProperty("Shared", bAdd: true).Value = "No";
 						}
 						else
 						{
@@ -362,7 +362,7 @@ namespace RENREDOR.Forms.Editors
 		{
 			try
 			{
-				((RENREDOR.Classes.Objects.DataSource)lstDS.Items[e.Index].Value).BaseProperties.CustomProperty("VisibleInList", AddIfMissing: true).Value = ((e.State == CheckState.Checked) ? "Yes" : "No");
+				((RENREDOR.Classes.Objects.DataSource)lstDS.Items[e.Index].Value).BaseProperties.CustomProperty("VisibleInList", bAdd: true).Value = ((e.State == CheckState.Checked) ? "Yes" : "No");
 				InitializeDataSources(Globals.Project);
 			}
 			catch
@@ -648,7 +648,7 @@ namespace RENREDOR.Forms.Editors
 			{
 				// Every import item except the REST one appends; otherwise the data is replaced.
 				bool append = e.Item != btnDataSourceImportREST;
-				InputBoxResult inputBoxResult = InputBox.Show("Enter URL:", "Load JSON Web Service", DataSource.BaseProperties.CustomProperty("JSON Request URL", AddIfMissing: true).Value);
+				InputBoxResult inputBoxResult = InputBox.Show("Enter URL:", "Load JSON Web Service", DataSource.BaseProperties.CustomProperty("JSON Request URL", bAdd: true).Value);
 				// A cancelled box or an empty URL imports nothing.
 				if (inputBoxResult.ReturnCode == DialogResult.OK && inputBoxResult.Text != "")
 				{
@@ -666,7 +666,7 @@ namespace RENREDOR.Forms.Editors
 			{
 				IO.CollectActiveScreen(vgrDoc, 0);
 				ImportStructure importStructure = new ImportStructure();
-				importStructure.BaseProperties.CustomProperty("Structure Type", AddIfMissing: true).Value = "JSON";
+				importStructure.BaseProperties.CustomProperty("Structure Type", bAdd: true).Value = "JSON";
 				DataSource.ImportAndMergeDataFile(importStructure, append ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
 				grdData.DataSource = null;
 				gridView1.Columns.Clear();

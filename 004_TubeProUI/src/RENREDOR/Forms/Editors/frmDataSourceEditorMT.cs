@@ -4,7 +4,6 @@ namespace RENREDOR.Forms.Editors
     using System.ComponentModel;
     using DevExpress.XtraBars;
     using DevExpress.XtraBars.Ribbon;
-    using DevExpress.XtraNavBar;
     using System.Drawing;
     using System.Windows.Forms;
     using DevExpress.XtraBars.Docking;
@@ -17,8 +16,6 @@ namespace RENREDOR.Forms.Editors
     using DevExpress.XtraPdfViewer;
     using DevExpress.XtraPrinting;
     using DevExpress.XtraRichEdit.API.Native;
-    using DevExpress.XtraRichEdit.Layout;
-    using DevExpress.XtraRichEdit.Model;
     using DevExpress.XtraSpellChecker;
     using DevExpress.XtraTab;
     using DevExpress.XtraVerticalGrid;
@@ -27,21 +24,13 @@ namespace RENREDOR.Forms.Editors
     using RENREDOR.Classes.Objects;
     using GUI;
     using RENREDOR.Classes;
-    using DevExpress.Utils.Serializing;
-    using DevExpress.XtraCharts.Printing;
-    using DevExpress.XtraSpellChecker.Dialogs;
     using System.Net;
-    using DevExpress.XtraSpellChecker.Parser;
     using DevExpress.XtraSpellChecker.Native;
     using static System.Net.WebRequestMethods;
-    using DevExpress.XtraBars.Helpers;
     using DevExpress.XtraPrintingLinks;
-    using DevExpress.Data.ExpressionEditor;
     using static DevExpress.XtraEditors.Mask.MaskSettings;
     using Forms;
     using Image = System.Drawing.Image;
-    using DevExpress.XtraRichEdit.Import.Doc;
-    using DevExpress.XtraPrinting.Export.Pdf;
 
     public partial class frmDataSourceEditorMT : DevExpress.XtraEditors.XtraForm
     {
