@@ -27,6 +27,12 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
             return cylinderMesh(radius, length, Slices);
         }
 
+        /// <summary>Tube body for the shared tube blocks, with as few sides as the tube meshes.</summary>
+        public Mesh cylinder(double radius, double length)
+        {
+            return cylinderMesh(radius, length, 8);
+        }
+
         /// <summary>
         /// Closed cone frustum from radius r1 at y = 0 to radius r2 at y = length; the far end's
         /// centre is shifted by (dx, dz), which gives an eccentric reducer.
