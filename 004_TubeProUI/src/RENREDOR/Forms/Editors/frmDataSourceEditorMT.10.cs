@@ -8,10 +8,8 @@ using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars.Docking;
-using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraPrinting.BarCode;
 using DevExpress.Utils;
 using RENREDOR.Classes;
 using RENREDOR.Classes.Objects;
@@ -30,15 +28,11 @@ using DevExpress.XtraBars;
 using DevExpress.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using DevExpress.XtraEditors.Filtering;
-using DevExpress.Spreadsheet.Drawing;
 using System.IO;
 using NLog;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraGrid.Menu;
-using DevExpress.Utils.Menu;
-using DevExpress.XtraEditors.DXErrorProvider;
 using TubeProUI;
+using TubeProForms;
 
 namespace RENREDOR.Forms.Editors
 {
