@@ -105,8 +105,16 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A list of images; designers fill it from a serialized stream.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public ImageCollection()
         {
         }
@@ -116,7 +124,7 @@ namespace DevExpress.Utils
             _container?.Add(this);
         }
 
-        public List<Image> Images { get; } = new List<Image>();
+        public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
         public Color TransparentColor { get; set; }
 
@@ -129,6 +137,40 @@ namespace DevExpress.Utils
                 if (value != null)
                     Images.AddRange(value.Images);
             }
+        }
+    }
+
+    /// <summary>An image collection's images, each with an optional key.</summary>
+    public class ImageCollectionImages : List<Image>
+    {
+        private readonly Dictionary<int, string> m_Keys = new Dictionary<int, string>();
+
+        public void Add(string _key, Image _image)
+        {
+            Add(_image);
+            m_Keys[Count - 1] = _key;
+        }
+
+        public void SetKeyName(int _index, string _key)
+        {
+            m_Keys[_index] = _key;
+        }
+
+        public Image this[string _key]
+        {
+            get
+            {
+                foreach (var pair in m_Keys)
+                    if (pair.Value == _key && pair.Key < Count)
+                        return this[pair.Key];
+                return null;
+            }
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            m_Keys.Clear();
         }
     }
 
@@ -162,9 +204,16 @@ namespace DevExpress.Utils
             _info.AddValue("Images", blobs.ToArray());
         }
     }
-
-    public class SvgImageCollection : Component
+    public class SvgImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly Dictionary<string, string> m_Names = new Dictionary<string, string>();
         private readonly Dictionary<string, DevExpress.Utils.Svg.SvgImage> m_Images = new Dictionary<string, DevExpress.Utils.Svg.SvgImage>();
 

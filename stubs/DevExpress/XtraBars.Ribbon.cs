@@ -214,6 +214,12 @@ namespace DevExpress.XtraBars.Ribbon
 
         public event EventHandler SelectedPageChanged;
 
+        /// <summary>The ribbon is one menu line high, whatever height the designer gave it.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Math.Max(GetPreferredSize(Size.Empty).Height, 24), specified);
+        }
+
         public ViewInfo.RibbonHitInfo CalcHitInfo(Point _point)
         {
             return new ViewInfo.RibbonHitInfo();
@@ -481,8 +487,16 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>A gallery of items: a list view of the groups' items with their images; a click checks and raises the item's events.</summary>
-    public class GalleryControl : ListView
+    public class GalleryControl : ListView, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public GalleryControl()
         {
             View = View.LargeIcon;
@@ -558,9 +572,22 @@ namespace DevExpress.XtraBars.Ribbon
 
         public GalleryControl GalleryControl { get; set; }
     }
-
-    public class BackstageViewControl : Control
+    /// <summary>The backstage view: hidden (the ribbon's application menu is not shown).</summary>
+    public class BackstageViewControl : Control, ISupportInitialize
     {
+        public BackstageViewControl()
+        {
+            Visible = false;
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public RibbonControl Ribbon { get; set; }
         public Control OwnerControl { get; set; }
         public RibbonControlColorScheme ColorScheme { get; set; }

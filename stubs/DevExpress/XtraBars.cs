@@ -422,9 +422,16 @@ namespace DevExpress.XtraBars
                     List.Add(item);
         }
     }
-
-    public class BarManager : Component
+    public class BarManager : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public BarManager()
         {
         }
@@ -459,8 +466,16 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A popup menu of item links: a ContextMenuStrip.</summary>
-    public class PopupMenu : ContextMenuStrip
+    public class PopupMenu : ContextMenuStrip, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private bool m_Dirty = true;
 
         public PopupMenu()
@@ -517,14 +532,24 @@ namespace DevExpress.XtraBars
             m_Dirty = false;
         }
     }
-
-    public class PopupControlContainer : Panel
+    /// <summary>A popup panel: hidden until ShowPopup.</summary>
+    public class PopupControlContainer : Panel, ISupportInitialize
     {
-        public PopupControlContainer()
+        public void BeginInit()
         {
         }
 
+        public void EndInit()
+        {
+        }
+
+        public PopupControlContainer()
+        {
+            Visible = false;
+        }
+
         public PopupControlContainer(IContainer _container)
+            : this()
         {
             _container?.Add(this);
         }

@@ -1,5 +1,6 @@
-// Stand-in for DevExpress DevExpress.XtraCharts (chart series and points are kept and saved; nothing is drawn: an exported image is blank).
+// Stand-in for DevExpress DevExpress.XtraCharts (chart series, points and titles are kept and saved as XML; nothing is drawn: an exported image is a blank of the chart's size).
 using System;
+using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -12,7 +13,24 @@ namespace DevExpress.XtraCharts
 {
     public enum FillMode { Empty, Solid, Gradient, Hatch }
 
-    public enum ViewType { Bar, Line, Pie, Point, Area }
+    public enum ViewType { Bar, Line, Pie, Point, Area, Doughnut, Spline, StepLine, StepArea }
+
+    public enum ChartTitleDockStyle { Top, Bottom, Left, Right }
+
+    public class ChartTitle
+    {
+        public string Text { get; set; }
+        public Color TextColor { get; set; }
+        public Font Font { get; set; }
+        public ChartTitleDockStyle Dock { get; set; }
+        public StringAlignment Alignment { get; set; }
+    }
+
+    public class AxisTitle
+    {
+        public string Text { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
+    }
 
     public class SeriesPoint
     {
@@ -38,9 +56,16 @@ namespace DevExpress.XtraCharts
         public Color Color { get; set; }
         public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
     }
-
-    public class SeriesViewBase
+    public class SeriesViewBase : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public Color Color { get; set; }
         public FillStyle FillStyle { get; } = new FillStyle();
         public BorderOptions Border { get; } = new BorderOptions();
@@ -49,9 +74,16 @@ namespace DevExpress.XtraCharts
     public class SideBySideBarSeriesView : SeriesViewBase
     {
     }
-
-    public class Series
+    public class Series : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public Series()
         {
         }
@@ -59,10 +91,14 @@ namespace DevExpress.XtraCharts
         public Series(string _name, ViewType _viewType)
         {
             Name = _name;
+            ViewType = _viewType;
         }
 
         public string Name { get; set; }
+        public ViewType ViewType { get; set; }
         public List<SeriesPoint> Points { get; } = new List<SeriesPoint>();
+        public DevExpress.Utils.DefaultBoolean LabelsVisibility { get; set; }
+        public bool ShowInLegend { get; set; } = true;
         public SeriesViewBase View { get; set; } = new SideBySideBarSeriesView();
     }
 
@@ -74,11 +110,20 @@ namespace DevExpress.XtraCharts
     public class Axis
     {
         public string VisibleInPanesSerializable { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
+        public AxisTitle Title { get; } = new AxisTitle();
         public VisualRange VisualRange { get; } = new VisualRange();
     }
-
-    public class Diagram
+    public class Diagram : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
 
     public class XYDiagram : Diagram
@@ -106,13 +151,27 @@ namespace DevExpress.XtraCharts
     public class ChartLegend
     {
         public string Name { get; set; }
+        public DevExpress.Utils.DefaultBoolean Visibility { get; set; }
     }
-
-    public class ChartControl : Control
+    public class ChartControl : Control, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        public ChartControl()
+        {
+            BackColor = Color.White;
+        }
+
         public List<Series> Series { get; } = new List<Series>();
         public Diagram Diagram { get; set; } = new XYDiagram();
         public ChartLegend Legend { get; } = new ChartLegend();
+        public List<ChartTitle> Titles { get; } = new List<ChartTitle>();
         public object DataSource { get; set; }
 
         public Series[] SeriesSerializable
@@ -178,15 +237,9 @@ namespace DevExpress.XtraCharts
             using (var bitmap = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1)))
             {
                 using (var graphics = Graphics.FromImage(bitmap))
-                    graphics.Clear(Color.White);
+                    graphics.Clear(BackColor);
                 bitmap.Save(_stream, _format);
             }
-        }
-
-        public void ExportToImage(string _path, ImageFormat _format)
-        {
-            using (var stream = File.Create(_path))
-                ExportToImage(stream, _format);
         }
     }
 }

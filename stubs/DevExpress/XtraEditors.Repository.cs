@@ -11,9 +11,16 @@ using DevExpress.XtraEditors.Mask;
 namespace DevExpress.XtraEditors.Repository
 {
     public enum ZoomingOperationMode { Default, MouseWheel, ControlMouseWheel }
-
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public string Name { get; set; }
         public object Tag { get; set; }
         public bool ReadOnly { get; set; }
@@ -196,6 +203,13 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowSystemColors { get; set; } = true;
         public bool ShowWebColors { get; set; } = true;
         public bool ShowCustomColors { get; set; } = true;
+
+        public override string GetDisplayText(object _value)
+        {
+            if (_value is Color color)
+                return color.IsEmpty ? "" : color.IsNamedColor ? color.Name : ColorText == ColorText.Integer ? color.ToArgb().ToString() : "#" + color.ToArgb().ToString("X8");
+            return base.GetDisplayText(_value);
+        }
     }
 
     public class RepositoryItemColorPickEdit : RepositoryItemColorEdit

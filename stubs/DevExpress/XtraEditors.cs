@@ -46,6 +46,7 @@ namespace DevExpress.XtraEditors
         }
 
         public FormIconOptions IconOptions { get; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
 
@@ -153,25 +154,52 @@ namespace DevExpress.XtraEditors
         public string ToolTip { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
     }
-
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool ShowCaption { get; set; } = true;
         public BorderStyles BorderStyle { get; set; }
         public BaseButtonImageOptions CaptionImageOptions { get; } = new BaseButtonImageOptions();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
-
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public new BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeelSettings LookAndFeel { get; } = new LookAndFeelSettings();
     }
-
-    public class PopupContainerControl : Panel
+    /// <summary>A popup's content panel: hidden until an editor shows it.</summary>
+    public class PopupContainerControl : Panel, ISupportInitialize
     {
+        public PopupContainerControl()
+        {
+            Visible = false;
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
 
     public class ImageEdit : ButtonEdit
@@ -189,13 +217,27 @@ namespace DevExpress.XtraEditors
             set { EditValue = value; }
         }
     }
-
-    public class SplitGroupPanel : Panel
+    public class SplitGroupPanel : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
     }
-
-    public class SplitContainerControl : Panel
+    public class SplitContainerControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly SplitContainer m_Split = new SplitContainer();
 
         public SplitContainerControl()
@@ -217,16 +259,43 @@ namespace DevExpress.XtraEditors
             set { m_Split.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
+        private int m_Position = -1;
+
+        /// <summary>The size of the fixed panel (Panel2 when it is the fixed one, else Panel1).</summary>
         public int SplitterPosition
         {
-            get { return m_Split.SplitterDistance; }
-            set { if (value > 0) m_Split.SplitterDistance = value; }
+            get { return FixedPanel == SplitFixedPanel.Panel2 ? (Horizontal ? m_Split.Width : m_Split.Height) - m_Split.SplitterDistance - m_Split.SplitterWidth : m_Split.SplitterDistance; }
+            set
+            {
+                m_Position = value;
+                ApplyPosition();
+            }
         }
 
         public SplitFixedPanel FixedPanel
         {
             get { return (SplitFixedPanel)m_Split.FixedPanel; }
-            set { m_Split.FixedPanel = (FixedPanel)value; }
+            set
+            {
+                m_Split.FixedPanel = (FixedPanel)value;
+                ApplyPosition();
+            }
+        }
+
+        private void ApplyPosition()
+        {
+            if (m_Position < 0)
+                return;
+            int size = Horizontal ? m_Split.Width : m_Split.Height;
+            int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - m_Position - m_Split.SplitterWidth : m_Position;
+            if (distance > m_Split.Panel1MinSize && distance < size - m_Split.Panel2MinSize - m_Split.SplitterWidth)
+                m_Split.SplitterDistance = distance;
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            ApplyPosition();
         }
     }
 
@@ -696,9 +765,16 @@ namespace DevExpress.XtraEditors
             }
         }
     }
-
-    public class PictureEdit : PictureBox
+    public class PictureEdit : PictureBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly RepositoryItemPictureEdit m_Properties = new RepositoryItemPictureEdit();
 
         public RepositoryItemPictureEdit Properties => m_Properties;
@@ -722,9 +798,16 @@ namespace DevExpress.XtraEditors
             SizeMode = m_Properties.SizeMode == PictureSizeMode.Stretch ? PictureBoxSizeMode.StretchImage : m_Properties.SizeMode == PictureSizeMode.Clip ? PictureBoxSizeMode.Normal : PictureBoxSizeMode.Zoom;
         }
     }
-
-    public class SvgImageBox : Control
+    public class SvgImageBox : Control, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public SvgImageSizeMode SizeMode { get; set; }
     }
@@ -791,9 +874,16 @@ namespace DevExpress.XtraEditors
             m_List.Items.Remove(_item);
         }
     }
-
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public CheckedListBoxControl()
         {
             Items = new CheckedListBoxItemCollection(this);
