@@ -4007,10 +4007,10 @@ namespace TubeProUI
                 t = new BinaryWriter(File.Open(fileName, FileMode.Create));
 
                 t.Write((Double)AppFileVersion);
-                // Fixed marker written after the version. Readers skip it only for versions 6.00
-                // and above.
+                // Fixed marker after the version, in files of version 6.00 and above: readers
+                // skip it only there.
                 var signature = 1234;
-                t.Write(signature);
+                if (AppFileVersion >= 6.00) t.Write(signature);
                 this.BaseProperties.WriteToFile(t, false, false);
 
                 SectionUtilities.WriteString(t, this.CriticalDefectCodes);
