@@ -317,6 +317,22 @@ namespace DevExpress.XtraEditors
 
         internal RepositoryItem PropertiesBase => m_Properties ?? (m_Properties = CreateRepositoryItem());
 
+        /// <summary>The cell this editor edits in place, when a grid hosts it.</summary>
+        internal InPlaceEditor Host { get; set; }
+
+        /// <summary>Takes a grid column's or row's settings when the editor edits a cell in place.</summary>
+        internal virtual void UseProperties(RepositoryItem _item)
+        {
+            m_Properties = _item;
+        }
+
+        /// <summary>Takes back the value of the edited cell (or drops the typed text).</summary>
+        public void Reset()
+        {
+            if (Host != null)
+                EditValue = Host.ReadValue();
+        }
+
         public RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)PropertiesBase;
 
         public AppearanceObject Appearance => PropertiesBase.Appearance;
@@ -415,6 +431,36 @@ namespace DevExpress.XtraEditors
             remove { Properties.ButtonClick -= value; }
         }
 
+        internal override void UseProperties(RepositoryItem _item)
+        {
+            base.UseProperties(_item);
+            ShowButtons();
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            ShowButtons();
+        }
+
+        /// <summary>Shows the editor's visible buttons at its right edge; a click raises ButtonClick.</summary>
+        private void ShowButtons()
+        {
+            for (int i = Controls.Count - 1; i >= 0; i--)
+                if (Controls[i].Tag is EditorButton)
+                    Controls.RemoveAt(i);
+            ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
+            foreach (EditorButton button in Properties.Buttons)
+            {
+                if (!button.Visible)
+                    continue;
+                var shown = new Button { Tag = button, Dock = DockStyle.Right, Width = 22, Enabled = button.Enabled, Image = button.ImageOptions.Image, Cursor = Cursors.Default };
+                shown.Text = shown.Image != null ? "" : !string.IsNullOrEmpty(button.Caption) ? button.Caption : button.Kind == ButtonPredefines.Plus ? "+" : button.Kind == ButtonPredefines.Delete || button.Kind == ButtonPredefines.Close ? "x" : button.Kind == ButtonPredefines.Combo ? "v" : "...";
+                shown.Click += (s, e) => PerformClick(button);
+                Controls.Add(shown);
+            }
+        }
+
         public void PerformClick(EditorButton _button)
         {
             Properties.RaiseButtonClick(this, _button);
@@ -425,6 +471,80 @@ namespace DevExpress.XtraEditors
             base.OnDoubleClick(e);
             if (Properties.Buttons.Count > 0)
                 PerformClick(Properties.Buttons[0]);
+        }
+    }
+
+    /// <summary>Edits one cell of a grid in place: a button editor laid over the cell, with the column's or row's settings.</summary>
+    internal class InPlaceEditor
+    {
+        private readonly Control m_Grid;
+        private ButtonEdit m_Editor;
+        private Func<object> m_Read;
+        private Action<object> m_Write;
+
+        internal InPlaceEditor(Control _grid)
+        {
+            m_Grid = _grid;
+        }
+
+        internal TextEdit Editor => m_Editor != null && m_Editor.Visible ? m_Editor : null;
+
+        internal object ReadValue()
+        {
+            return m_Read?.Invoke();
+        }
+
+        private Point m_Cell;
+
+        /// <summary>Hides the editor when the grid's current cell is no longer the one it edits.</summary>
+        internal void HideUnless(DataGridViewCell _current)
+        {
+            if (_current == null || _current.RowIndex != m_Cell.Y || _current.ColumnIndex != m_Cell.X)
+                Hide();
+        }
+
+        internal void Show(RepositoryItemButtonEdit _item, DataGridViewCell _cell, Func<object> _read, Action<object> _write)
+        {
+            var grid = _cell.DataGridView;
+            m_Cell = new Point(_cell.ColumnIndex, _cell.RowIndex);
+            var _bounds = grid.GetCellDisplayRectangle(_cell.ColumnIndex, _cell.RowIndex, false);
+            if (m_Editor == null)
+            {
+                m_Editor = new ButtonEdit { Visible = false, Host = this };
+                m_Editor.Leave += (s, e) => Commit();
+                m_Editor.KeyDown += (s, e) =>
+                {
+                    if (e.KeyCode == Keys.Enter)
+                        Commit();
+                };
+                m_Grid.Controls.Add(m_Editor);
+            }
+            Commit();
+            m_Read = _read;
+            m_Write = _write;
+            m_Editor.UseProperties(_item);
+            m_Editor.EditValue = _read();
+            m_Editor.Bounds = _bounds;
+            m_Editor.Visible = true;
+            m_Editor.BringToFront();
+            m_Editor.Focus();
+        }
+
+        internal void Commit()
+        {
+            if (m_Editor == null || !m_Editor.Visible || m_Write == null || m_Editor.Properties.ReadOnly)
+                return;
+            object value = m_Editor.EditValue;
+            if (!Equals(value, m_Read()) && !Equals(value?.ToString() ?? "", m_Read()?.ToString() ?? ""))
+                m_Write(value);
+        }
+
+        internal void Hide()
+        {
+            if (m_Editor == null || !m_Editor.Visible)
+                return;
+            Commit();
+            m_Editor.Visible = false;
         }
     }
 

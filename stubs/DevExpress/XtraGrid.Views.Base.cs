@@ -253,12 +253,13 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseClick() { Click?.Invoke(this, EventArgs.Empty); }
         internal void RaisePrintInitialize(DevExpress.XtraPrinting.PrintingSystemBase _ps, DevExpress.XtraPrinting.LinkBase _link) { PrintInitialize?.Invoke(this, new PrintInitializeEventArgs(_ps, _link)); }
 
-        public Control ActiveEditor => GridControl?.EditingControl;
+        public DevExpress.XtraEditors.TextEdit ActiveEditor => GridControl?.InPlaceEditor;
 
         public virtual int RowCount => 0;
 
         public bool PostEditor()
         {
+            GridControl?.PostInPlaceEditor();
             GridControl?.EndEdit();
             return true;
         }

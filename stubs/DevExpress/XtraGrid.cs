@@ -135,6 +135,7 @@ namespace DevExpress.XtraGrid
     {
         private BaseView m_MainView;
         private bool m_Filling;
+        private readonly DevExpress.XtraEditors.InPlaceEditor m_InPlace;
 
         public GridControl()
         {
@@ -142,6 +143,7 @@ namespace DevExpress.XtraGrid
             AllowUserToAddRows = false;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             RowHeadersWidth = 24;
+            m_InPlace = new DevExpress.XtraEditors.InPlaceEditor(this);
             BackgroundColor = SystemColors.Window;
             DataBindingComplete += (s, e) => FillColumns();
         }
@@ -223,17 +225,34 @@ namespace DevExpress.XtraGrid
             {
                 if (view.Columns.Count == 0 && base.DataSource != null && view is Views.Grid.GridView grid && grid.OptionsBehavior.AutoPopulateColumns)
                     view.PopulateColumns();
-                Columns.Clear();
-                foreach (GridColumn column in view.Columns.VisibleColumns)
+                var visible = view.Columns.VisibleColumns;
+                bool same = visible.Count == Columns.Count;
+                for (int i = 0; same && i < visible.Count; i++)
+                    same = Columns[i].Tag == visible[i] && Columns[i].DataPropertyName == visible[i].FieldName && (Columns[i] is DataGridViewCheckBoxColumn) == (visible[i].ColumnEdit is RepositoryItemCheckEdit);
+                if (!same)
                 {
-                    DataGridViewColumn shown = column.ColumnEdit is RepositoryItemCheckEdit ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-                    shown.DataPropertyName = column.FieldName;
+                    Columns.Clear();
+                    foreach (GridColumn column in visible)
+                    {
+                        DataGridViewColumn shown = column.ColumnEdit is RepositoryItemCheckEdit ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                        shown.DataPropertyName = column.FieldName;
+                        shown.Name = column.Name ?? column.FieldName;
+                        shown.Tag = column;
+                        Columns.Add(shown);
+                    }
+                }
+                foreach (DataGridViewColumn shown in Columns)
+                {
+                    var column = (GridColumn)shown.Tag;
                     shown.HeaderText = column.Caption;
-                    shown.Name = column.Name ?? column.FieldName;
                     shown.Width = Math.Max(column.Width, 20);
                     shown.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit || (column.ColumnEdit?.ReadOnly ?? false);
-                    shown.Tag = column;
-                    Columns.Add(shown);
+                }
+                if (!same && base.DataSource != null && Columns.Count > 0 && Rows.Count != (view.DataList?.Count ?? 0))
+                {
+                    object source = base.DataSource;
+                    base.DataSource = null;
+                    base.DataSource = source;
                 }
             }
             finally
@@ -248,8 +267,35 @@ namespace DevExpress.XtraGrid
                 CurrentCell = Rows[_rowHandle].Cells[CurrentCell?.ColumnIndex ?? 0];
         }
 
+        internal DevExpress.XtraEditors.TextEdit InPlaceEditor => m_InPlace.Editor;
+
+        internal void PostInPlaceEditor()
+        {
+            m_InPlace.Commit();
+        }
+
+        /// <summary>A cell whose column edits with a button editor gets that editor laid over it.</summary>
+        protected override void OnCellEnter(DataGridViewCellEventArgs e)
+        {
+            base.OnCellEnter(e);
+            if (!(m_MainView is ColumnView view) || e.RowIndex < 0 || e.ColumnIndex < 0 || !(Columns[e.ColumnIndex].Tag is GridColumn column))
+                return;
+            if (view.GetEditorFor(e.RowIndex, column) is RepositoryItemButtonEdit buttons && !(buttons is RepositoryItemComboBox) && view.RaiseShowingEditor())
+            {
+                int row = e.RowIndex;
+                m_InPlace.Show(buttons, Rows[row].Cells[e.ColumnIndex], () => view.GetRowCellValue(row, column), value => view.SetRowCellValue(row, column, value));
+            }
+        }
+
+        protected override void OnScroll(ScrollEventArgs e)
+        {
+            base.OnScroll(e);
+            m_InPlace.Hide();
+        }
+
         protected override void OnCurrentCellChanged(EventArgs e)
         {
+            m_InPlace.HideUnless(CurrentCell);
             base.OnCurrentCellChanged(e);
             if (m_MainView is ColumnView view && CurrentCell != null)
             {
