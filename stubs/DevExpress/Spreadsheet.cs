@@ -684,8 +684,8 @@ namespace DevExpress.Spreadsheet
         internal List<CellRange> MergedRanges { get; } = new List<CellRange>();
         public WorksheetView ActiveView { get; } = new WorksheetView();
         public WorksheetPrintOptions PrintOptions { get; } = new WorksheetPrintOptions();
-        public double DefaultColumnWidth { get; set; } = 64;
-        public double DefaultRowHeight { get; set; } = 20;
+        private const double DefaultColumnWidth = 64;
+        private const double DefaultRowHeight = 20;
 
         public CellRange this[string _reference] => Range[_reference];
 
@@ -754,10 +754,6 @@ namespace DevExpress.Spreadsheet
 
         public CellRange this[string _reference] => m_Sheet.Workbook.RangeOfReference(_reference, m_Sheet);
 
-        public CellRange FromLTRB(int _left, int _top, int _right, int _bottom)
-        {
-            return new CellRange(m_Sheet, _top, _left, _bottom, _right);
-        }
     }
 
     public class WorksheetCollection : IEnumerable<Worksheet>

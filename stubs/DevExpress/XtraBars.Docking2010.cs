@@ -40,7 +40,6 @@ namespace DevExpress.XtraBars.Docking2010
             Style = _style;
             ToolTip = _toolTip;
             Enabled = _enabled;
-            UseCaption = _useCaption;
             Visible = _visible;
             Tag = _tag;
             GroupIndex = _groupIndex;
@@ -52,7 +51,6 @@ namespace DevExpress.XtraBars.Docking2010
         public ButtonStyle Style { get; set; }
         public string ToolTip { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool UseCaption { get; set; } = true;
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
         public int GroupIndex { get; set; } = -1;
@@ -137,8 +135,6 @@ namespace DevExpress.XtraBars.Docking2010
         }
 
         public event ButtonEventHandler ButtonClick;
-        public event ButtonEventHandler ButtonChecked;
-        public event ButtonEventHandler ButtonUnchecked;
 
         internal void Fill()
         {
@@ -151,10 +147,7 @@ namespace DevExpress.XtraBars.Docking2010
                 shown.Click += (s, e) =>
                 {
                     if (button.Style == ButtonStyle.CheckButton)
-                    {
                         button.Checked = !button.Checked;
-                        (button.Checked ? ButtonChecked : ButtonUnchecked)?.Invoke(this, new ButtonEventArgs(button));
-                    }
                     ButtonClick?.Invoke(this, new ButtonEventArgs(button));
                 };
                 Controls.Add(shown);

@@ -461,7 +461,7 @@ namespace DevExpress.XtraBars.Ribbon
         public event GalleryItemClickEventHandler ItemClick;
         public event GalleryItemClickEventHandler ItemDoubleClick;
 
-        public List<GalleryItem> GetAllItems()
+        internal List<GalleryItem> GetAllItems()
         {
             var items = new List<GalleryItem>();
             foreach (GalleryItemGroup group in Groups)
@@ -470,7 +470,7 @@ namespace DevExpress.XtraBars.Ribbon
             return items;
         }
 
-        public void SetItemCheck(GalleryItem _item, bool _checked)
+        internal void SetItemCheck(GalleryItem _item, bool _checked)
         {
             if (_checked && ItemCheckMode != Gallery.ItemCheckMode.Multiple && ItemCheckMode != Gallery.ItemCheckMode.None)
                 foreach (GalleryItem other in GetAllItems())

@@ -120,7 +120,6 @@ namespace DevExpress.XtraBars
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
 
         public bool Down
         {
@@ -142,7 +141,7 @@ namespace DevExpress.XtraBars
         internal override void OnClick(BarItemLink _link)
         {
             if (ButtonStyle == BarButtonStyle.Check)
-                Down = AllowAllUp || GroupIndex == 0 ? !Down : true;
+                Down = GroupIndex == 0 ? !Down : true;
             base.OnClick(_link);
         }
 
@@ -164,7 +163,6 @@ namespace DevExpress.XtraBars
         }
 
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
         public CheckBoxVisibility CheckBoxVisibility { get; set; }
 
         public bool Checked
@@ -188,7 +186,7 @@ namespace DevExpress.XtraBars
 
         internal override void OnClick(BarItemLink _link)
         {
-            Checked = GroupIndex == 0 || AllowAllUp ? !Checked : true;
+            Checked = GroupIndex == 0 ? !Checked : true;
             base.OnClick(_link);
         }
     }

@@ -240,7 +240,7 @@ namespace DevExpress.XtraEditors.Controls
                 List.Add(item);
         }
 
-        public ImageComboBoxItem GetItem(object _value)
+        internal ImageComboBoxItem GetItem(object _value)
         {
             foreach (ImageComboBoxItem item in List)
                 if (Equals(item.Value, _value))
@@ -300,7 +300,7 @@ namespace DevExpress.XtraEditors.Controls
                 List.Add(item);
         }
 
-        public int GetItemIndexByValue(object _value)
+        internal int GetItemIndexByValue(object _value)
         {
             for (int i = 0; i < List.Count; i++)
                 if (Equals(this[i].Value, _value))

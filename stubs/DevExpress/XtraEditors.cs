@@ -100,7 +100,6 @@ namespace DevExpress.XtraEditors
         private bool m_Checked;
 
         public int GroupIndex { get; set; } = -1;
-        public bool AllowAllUnchecked { get; set; }
 
         public bool Checked
         {
@@ -123,7 +122,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnClick(EventArgs e)
         {
-            if (!Checked || GroupIndex < 0 || AllowAllUnchecked)
+            if (!Checked || GroupIndex < 0)
                 Checked = !Checked;
             base.OnClick(e);
         }
@@ -461,7 +460,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public void PerformClick(EditorButton _button)
+        internal void PerformClick(EditorButton _button)
         {
             Properties.RaiseButtonClick(this, _button);
         }

@@ -10,7 +10,6 @@ namespace DevExpress.XtraPdfViewer
 
     public class PdfViewer : Control
     {
-        public string DocumentFilePath { get; private set; }
         public PdfNavigationPanePageVisibility NavigationPanePageVisibility { get; set; }
         public PdfNavigationPaneVisibility NavigationPaneInitialVisibility { get; set; }
         public bool AllowCommentReplies { get; set; } = true;
@@ -19,7 +18,6 @@ namespace DevExpress.XtraPdfViewer
 
         public void LoadDocument(string _path)
         {
-            DocumentFilePath = _path;
             PageCount = 1;
         }
 

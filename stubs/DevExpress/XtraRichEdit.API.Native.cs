@@ -28,7 +28,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal int Offset { get; set; }
         internal bool IsStart { get; set; }
 
-        public int ToInt()
+        internal int ToInt()
         {
             return Offset;
         }

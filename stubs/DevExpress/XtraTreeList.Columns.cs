@@ -7,7 +7,6 @@ namespace DevExpress.XtraTreeList.Columns
     public class TreeListOptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowMove { get; set; } = true;
     }
