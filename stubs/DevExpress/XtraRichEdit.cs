@@ -304,7 +304,16 @@ namespace DevExpress.XtraRichEdit
             if (m_Showing)
                 return;
             m_Showing = true;
-            m_Server.Document.Text = base.Text;
+            // Only the typed part changes, so fields and images before and after it keep their places.
+            string before = m_Server.Document.Text;
+            string after = base.Text.Replace("\r\n", "\n");
+            int start = 0;
+            while (start < before.Length && start < after.Length && before[start] == after[start])
+                start++;
+            int end = 0;
+            while (end < before.Length - start && end < after.Length - start && before[before.Length - 1 - end] == after[after.Length - 1 - end])
+                end++;
+            m_Server.Document.Replace(m_Server.Document.CreateRange(start, before.Length - start - end), after.Substring(start, after.Length - start - end));
             m_Showing = false;
         }
 
