@@ -409,6 +409,42 @@ namespace DevExpress.Spreadsheet
         }
     }
 
+    public class Column
+    {
+        private readonly Worksheet m_Sheet;
+        private readonly int m_Index;
+
+        internal Column(Worksheet _sheet, int _index)
+        {
+            m_Sheet = _sheet;
+            m_Index = _index;
+        }
+
+        public double Width
+        {
+            get { return m_Sheet.GetColumnWidth(m_Index); }
+            set { m_Sheet.SetColumnWidth(m_Index, value); }
+        }
+    }
+
+    public class Row
+    {
+        private readonly Worksheet m_Sheet;
+        private readonly int m_Index;
+
+        internal Row(Worksheet _sheet, int _index)
+        {
+            m_Sheet = _sheet;
+            m_Index = _index;
+        }
+
+        public double Height
+        {
+            get { return m_Sheet.GetRowHeight(m_Index); }
+            set { m_Sheet.SetRowHeight(m_Index, value); }
+        }
+    }
+
     public class ColumnCollection
     {
         private readonly Worksheet m_Sheet;
@@ -417,6 +453,8 @@ namespace DevExpress.Spreadsheet
         {
             m_Sheet = _sheet;
         }
+
+        public Column this[int _index] => new Column(m_Sheet, _index);
 
         public int LastUsedIndex => m_Sheet.UsedColumns - 1;
     }
@@ -429,6 +467,8 @@ namespace DevExpress.Spreadsheet
         {
             m_Sheet = _sheet;
         }
+
+        public Row this[int _index] => new Row(m_Sheet, _index);
 
         public int LastUsedIndex => m_Sheet.UsedRows - 1;
     }

@@ -241,5 +241,11 @@ namespace DevExpress.XtraCharts
                 bitmap.Save(_stream, _format);
             }
         }
+
+        public void ExportToImage(string _path, ImageFormat _format)
+        {
+            using (var stream = File.Create(_path))
+                ExportToImage(stream, _format);
+        }
     }
 }

@@ -963,7 +963,7 @@ namespace DevExpress.XtraEditors
         }
 
         public int Count => m_List.Items.Count;
-        public object this[int _index] => m_List.Items[_index];
+        public CheckedListBoxItem this[int _index] => (CheckedListBoxItem)m_List.Items[_index];
 
         public int Add(object _value, string _description, CheckState _checkState, bool _enabled)
         {
@@ -975,12 +975,12 @@ namespace DevExpress.XtraEditors
 
         public int Add(object _value)
         {
-            return m_List.Items.Add(_value);
+            return Add(_value, null, CheckState.Unchecked, true);
         }
 
         public int Add(object _value, bool _isChecked)
         {
-            return m_List.Items.Add(_value, _isChecked);
+            return Add(_value, null, _isChecked ? CheckState.Checked : CheckState.Unchecked, true);
         }
 
         public void Clear()

@@ -49,7 +49,18 @@ namespace DevExpress.XtraGrid.Columns
         public int GroupIndex { get; set; } = -1;
         public FixedStyle Fixed { get; set; }
         public ColumnView View { get; internal set; }
-        public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
+        /// <summary>The column's place in its view's columns; setting it moves the column there.</summary>
+        public int AbsoluteIndex
+        {
+            get { return View?.Columns.IndexOf(this) ?? -1; }
+            set
+            {
+                var columns = View?.Columns;
+                if (columns == null || value < 0 || value >= columns.Count || columns.IndexOf(this) == value)
+                    return;
+                columns.Move(this, value);
+            }
+        }
         public bool ReadOnly { get { return OptionsColumn.ReadOnly; } set { OptionsColumn.ReadOnly = value; } }
 
         public bool Visible
@@ -158,6 +169,12 @@ namespace DevExpress.XtraGrid.Columns
         public void Remove(GridColumn _column)
         {
             List.Remove(_column);
+        }
+
+        internal void Move(GridColumn _column, int _index)
+        {
+            InnerList.Remove(_column);
+            InnerList.Insert(_index, _column);
         }
 
         public bool Contains(GridColumn _column)

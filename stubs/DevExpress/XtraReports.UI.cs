@@ -69,7 +69,6 @@ namespace DevExpress.XtraReports.UI
         public int PageWidth { get; set; } = 850;
         public int PageHeight { get; set; } = 1100;
         public bool Landscape { get; set; }
-        public Watermark Watermark => PrintingSystem.Watermark;
         public object DataSource { get; set; }
         public Font Font { get; set; } = new Font("Times New Roman", 9.75f);
         public int Padding { get; set; }

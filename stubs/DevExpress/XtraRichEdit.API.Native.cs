@@ -825,7 +825,13 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal RichEditDocumentServer Server { get; }
         public SectionCollection Sections { get; }
         public DocumentVariableCollection Variables { get; } = new DocumentVariableCollection();
-        public DocumentPosition CaretPosition => Range.End;
+        private DocumentPosition m_Caret;
+
+        public DocumentPosition CaretPosition
+        {
+            get { return m_Caret != null && m_Caret.Offset <= Range.End.Offset ? m_Caret : Range.End; }
+            set { m_Caret = value; }
+        }
         public DocumentRange Selection { get; set; }
         public bool IsEmpty => Text.Length == 0;
 

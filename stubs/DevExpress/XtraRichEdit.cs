@@ -175,6 +175,17 @@ namespace DevExpress.XtraRichEdit
             return true;
         }
 
+        /// <summary>Loads a stream whose format is told by its first bytes: a zip package is DOCX, "{\rtf" is RTF, anything else plain text.</summary>
+        public bool LoadDocument(Stream _stream)
+        {
+            var copy = new MemoryStream();
+            _stream.CopyTo(copy);
+            byte[] head = copy.ToArray();
+            copy.Position = 0;
+            var format = head.Length > 1 && head[0] == 'P' && head[1] == 'K' ? DocumentFormat.OpenXml : head.Length > 4 && Encoding.ASCII.GetString(head, 0, 5) == "{\\rtf" ? DocumentFormat.Rtf : DocumentFormat.PlainText;
+            return LoadDocument(copy, format);
+        }
+
         public void SaveDocument(string _path, DocumentFormat _format)
         {
             Document.SaveDocument(_path, _format);
@@ -341,6 +352,11 @@ namespace DevExpress.XtraRichEdit
         public bool LoadDocument(Stream _stream, DocumentFormat _format)
         {
             return m_Server.LoadDocument(_stream, _format);
+        }
+
+        public bool LoadDocument(Stream _stream)
+        {
+            return m_Server.LoadDocument(_stream);
         }
 
         public void SaveDocument(string _path, DocumentFormat _format)
