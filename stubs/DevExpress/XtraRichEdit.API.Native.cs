@@ -28,7 +28,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal int Offset { get; set; }
         internal bool IsStart { get; set; }
 
-        public int ToInt()
+        internal int ToInt()
         {
             return Offset;
         }
@@ -825,7 +825,13 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal RichEditDocumentServer Server { get; }
         public SectionCollection Sections { get; }
         public DocumentVariableCollection Variables { get; } = new DocumentVariableCollection();
-        public DocumentPosition CaretPosition => Range.End;
+        private DocumentPosition m_Caret;
+
+        public DocumentPosition CaretPosition
+        {
+            get { return m_Caret != null && m_Caret.Offset <= Range.End.Offset ? m_Caret : Range.End; }
+            set { m_Caret = value; }
+        }
         public DocumentRange Selection { get; set; }
         public bool IsEmpty => Text.Length == 0;
 
