@@ -8,8 +8,14 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraRichEdit;
 using GUI;
+using GUI.Views;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Forms.Editors;
+using RENREDOR.Plugins.TubePro.Editors;
+using TubeProUI.DataSources;
+using TubeProUI.Forms;
+using TubeProUI.Forms.ReportTable;
+using TubeProUI.Forms.ViewEditors;
 using TubeProUI.Forms.Backstage.ProjectContents;
 using TubeProUI.Integration.Forms;
 using TubeProUI.TMI;
@@ -98,6 +104,7 @@ namespace TubeProUI
             ToolStripMenuItem mnuTools = new ToolStripMenuItem("&Tools");
             mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
             mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
+            mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes());
 
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
@@ -384,9 +391,41 @@ namespace TubeProUI
                     if (editor.ShowDialog(this) != DialogResult.OK && deleteIfCancel) Globals.Project.Charts.Remove(o);
                 }
             }
+            else if (o is PhotoGroup)
+            {
+                using (frmPhotoManager editor = new frmPhotoManager())
+                {
+                    editor.DataSource = (PhotoGroup)o;
+                    editor.ShowDialog(this);
+                }
+            }
             else if (o is DataSource)
             {
                 EditDataSource((DataSource)o, true);
+            }
+            else if (o is ResultTable)
+            {
+                using (frmResultTableEditor editor = new frmResultTableEditor())
+                {
+                    editor.ResultTable = (ResultTable)o;
+                    editor.ShowDialog(this);
+                }
+            }
+            else if (o is MultiView2D)
+            {
+                using (frmSectionMultiViewEditorEx editor = new frmSectionMultiViewEditorEx())
+                {
+                    editor.InitView((MultiView2D)o, Globals.Project.ClassifyingLegend);
+                    editor.ShowDialog(this);
+                }
+            }
+            else if (o is View2D)
+            {
+                using (frmSectionViewEditorEx editor = new frmSectionViewEditorEx())
+                {
+                    editor.InitView((View2D)o);
+                    editor.ShowDialog(this);
+                }
             }
             else if (o is CustomReport)
             {
@@ -441,6 +480,19 @@ namespace TubeProUI
                 f.Initialize(Globals.Project.originalImage, Globals.Project.SelectedSymbol);
                 if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.SelectedSymbol = f.Symbol;
             }
+        }
+
+        /// <summary>
+        /// Edits the boiler tube bends and lengths of the first section.
+        /// </summary>
+        private void editBoilerTubes()
+        {
+            using (frmBoilerTubeManager f = new frmBoilerTubeManager(this))
+            {
+                f.Section = Globals.Project.Layout.Sections[0];
+                f.ShowDialog(this);
+            }
+            UpdateModels();
         }
 
         private void magnifiSetup()
