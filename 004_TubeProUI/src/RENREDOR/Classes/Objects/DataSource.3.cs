@@ -416,9 +416,8 @@ namespace RENREDOR.Classes.Objects
                             }
 
                             string[] sarr = line.Split(delim);
-                            // A row is added only while more text follows the line just read, so
-                            // the final line of the file is read but never stored as a row.
-                            if (sr.EndOfStream == false)
+                            // Every line is stored as a row, except an empty last line.
+                            if (sr.EndOfStream == false || line != "")
                             {
                                 System.Data.DataRow drow = dataTable.Rows.Add();
                                 for (int i = 0; i < dataTable.Columns.Count; i++)

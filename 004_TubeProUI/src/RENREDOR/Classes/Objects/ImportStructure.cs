@@ -8,7 +8,7 @@ namespace RENREDOR.Classes.Objects
     using System.Data.OleDb;
     using System.IO;
     using System.Linq;
-    using System.Windows;
+    using System.Windows.Forms;
 
 
 #pragma warning disable 1591 // // Supress warning - XML Commenting -- non-API related - methods and properties are self explanatory
