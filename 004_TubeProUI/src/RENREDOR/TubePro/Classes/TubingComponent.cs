@@ -2245,7 +2245,7 @@ namespace RENREDOR.TubePro.Classes
 			catch{}
 		}
 
-		public LabelList Render3DPartNames(Model vpt)
+		public LabelList Render3DPartNames(ViewportLayout vpt)
 		{
 
 			// qc is always zero, so labels start at the bundle's base plane along the tube axis.
