@@ -175,6 +175,17 @@ namespace DevExpress.XtraRichEdit
             return true;
         }
 
+        /// <summary>Loads a stream whose format is told by its first bytes: a zip package is DOCX, "{\rtf" is RTF, anything else plain text.</summary>
+        public bool LoadDocument(Stream _stream)
+        {
+            var copy = new MemoryStream();
+            _stream.CopyTo(copy);
+            byte[] head = copy.ToArray();
+            copy.Position = 0;
+            var format = head.Length > 1 && head[0] == 'P' && head[1] == 'K' ? DocumentFormat.OpenXml : head.Length > 4 && Encoding.ASCII.GetString(head, 0, 5) == "{\\rtf" ? DocumentFormat.Rtf : DocumentFormat.PlainText;
+            return LoadDocument(copy, format);
+        }
+
         public void SaveDocument(string _path, DocumentFormat _format)
         {
             Document.SaveDocument(_path, _format);
@@ -304,7 +315,16 @@ namespace DevExpress.XtraRichEdit
             if (m_Showing)
                 return;
             m_Showing = true;
-            m_Server.Document.Text = base.Text;
+            // Only the typed part changes, so fields and images before and after it keep their places.
+            string before = m_Server.Document.Text;
+            string after = base.Text.Replace("\r\n", "\n");
+            int start = 0;
+            while (start < before.Length && start < after.Length && before[start] == after[start])
+                start++;
+            int end = 0;
+            while (end < before.Length - start && end < after.Length - start && before[before.Length - 1 - end] == after[after.Length - 1 - end])
+                end++;
+            m_Server.Document.Replace(m_Server.Document.CreateRange(start, before.Length - start - end), after.Substring(start, after.Length - start - end));
             m_Showing = false;
         }
 
@@ -332,6 +352,11 @@ namespace DevExpress.XtraRichEdit
         public bool LoadDocument(Stream _stream, DocumentFormat _format)
         {
             return m_Server.LoadDocument(_stream, _format);
+        }
+
+        public bool LoadDocument(Stream _stream)
+        {
+            return m_Server.LoadDocument(_stream);
         }
 
         public void SaveDocument(string _path, DocumentFormat _format)
