@@ -19,6 +19,8 @@ using GUI.DocumentObjects.Reporting;
 using System.Diagnostics;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraBars.Ribbon.Gallery;
+using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraLayout;
 using GUI.Views;
