@@ -101,6 +101,7 @@ namespace GUI
             InspectionTubesInspectedLength,
             DataRecord,
             VariableGroupEditor,
+            PassFail,
             Other=99,
 
             DataGroupSelector = 100,

@@ -1954,6 +1954,19 @@ namespace GUI.Views
             }
 
             private Image _thumbnail;
+
+            /// <summary>
+            /// The snapshot's bitmap scaled to fit a square of the given size, kept until the
+            /// bitmap is reset, the size changes or regenerate is set; null without a bitmap.
+            /// </summary>
+            public Image Thumbnail(int size, bool regenerate)
+            {
+                if (Bitmap == null) return null;
+                if (regenerate || _thumbnail == null || Math.Max(_thumbnail.Width, _thumbnail.Height) != size)
+                    _thumbnail = SectionUtilities.ResizeImage(Bitmap, new Size(size, size), true);
+                return _thumbnail;
+            }
+
             internal void ResetThumbnailAndBitmap()
             {
                 try {
