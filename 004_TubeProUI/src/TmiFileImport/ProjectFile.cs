@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TubeProUI;
 using static TubeProUI.ShapeLayout;
-using TubeProUI.TMI.Extraction;
 using DevExpress.XtraReports.UI;
 
 namespace TmiFileImport
