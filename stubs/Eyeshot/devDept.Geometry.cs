@@ -593,4 +593,17 @@ namespace devDept.Geometry
             base.Translation(dx, dy, dz);
         }
     }
+
+    public static class Utility
+    {
+        public static double DegToRad(double deg)
+        {
+            return deg * Math.PI / 180.0;
+        }
+
+        public static double RadToDeg(double rad)
+        {
+            return rad * 180.0 / Math.PI;
+        }
+    }
 }
