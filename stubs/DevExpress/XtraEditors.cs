@@ -1010,6 +1010,8 @@ namespace DevExpress.XtraEditors
 
         public new CheckedListBoxItemCollection Items { get; }
         public bool HotTrackItems { get; set; }
+        // DevExpress's checked list selects several items; a WinForms CheckedListBox selects one.
+        public new SelectionMode SelectionMode { get; set; }
         public new event Controls.ItemCheckEventHandler ItemCheck;
 
         protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
