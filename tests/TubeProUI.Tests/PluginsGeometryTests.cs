@@ -1,0 +1,30 @@
+using System.Linq;
+using RENREDOR.Plugins.TubePro.Classes.Geometry3D;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class PluginsGeometryTests
+    {
+        [Fact]
+        public void ComponentModelPutsTheShellAlongTheTubesAndItsNozzlesOnIt()
+        {
+            // The new project's exchanger: English units (model units = inches), shell nozzles S1
+            // at 0° and S2 at 180°, 6 in from the front.
+            var component = new Project(true).Layout.Component;
+            component.CenterBundle = false;
+
+            Assert.NotNull(new TubingComponentModel().BuildParts(component, 0));
+
+            var shell = component.Shell.Entities.SelectMany(e => e.Vertices).ToArray();
+            Assert.InRange(shell.Max(p => p.Y) - shell.Min(p => p.Y), component.Shell.Length - 1, component.Shell.Length + 1);
+
+            double shellRadius = component.Shell.MidShell.OD / 2;
+            var s1 = component.Nozzles.First(n => n.Name == "S1").Entities.SelectMany(e => e.Vertices).ToArray();
+            var s2 = component.Nozzles.First(n => n.Name == "S2").Entities.SelectMany(e => e.Vertices).ToArray();
+            Assert.Equal(shellRadius, s1.Min(p => p.Z), 3);
+            Assert.Equal(-shellRadius, s2.Max(p => p.Z), 3);
+            Assert.InRange((s1.Min(p => p.Y) + s1.Max(p => p.Y)) / 2, 5.5, 6.5);
+        }
+    }
+}
