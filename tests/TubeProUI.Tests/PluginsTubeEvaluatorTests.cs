@@ -1,3 +1,5 @@
+using System.Data;
+using RENREDOR.Classes.Objects;
 using RENREDOR.Plugins.TubePro.Classes;
 using Xunit;
 
@@ -26,6 +28,30 @@ namespace TubeProUI.Tests
             Assert.Equal(0, evaluator.DefectLocation(""), 6);
             Assert.Equal(0, evaluator.DefectLength("10", ""), 6);
             Assert.Equal(3, evaluator.DefectLength("10", "3"), 6);
+        }
+
+        [Fact]
+        public void DataRowTakesTheLegendItemWhoseConditionItMeets()
+        {
+            var legend = new GUI.Legend(new Project(true));
+            legend.BaseItems.Clear();
+            legend.AddCounter(new Counter { Name = "Over40", Conditions = "[Percent] > 40" }, true);
+            legend.AddCounter(new Counter { Name = "Under20", Conditions = "[Percent] < 20" }, true);
+            var table = new DataTable();
+            table.Columns.Add("Percent", typeof(double));
+            var evaluator = new TubeEvaluator("", legend, table);
+
+            Assert.Equal(0, evaluator.CategorizeDataRow(Row(table, 55), null));
+            Assert.Equal(1, evaluator.CategorizeDataRow(Row(table, 10), null));
+            Assert.Equal(-1, evaluator.CategorizeDataRow(Row(table, 30), null));
+        }
+
+        private static DataRow Row(DataTable table, double percent)
+        {
+            DataRow row = table.NewRow();
+            row["Percent"] = percent;
+            table.Rows.Add(row);
+            return row;
         }
 
         [Fact]
