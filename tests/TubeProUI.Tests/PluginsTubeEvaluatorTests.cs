@@ -1,0 +1,66 @@
+using System.Data;
+using RENREDOR.Classes.Objects;
+using RENREDOR.Plugins.TubePro.Classes;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class PluginsTubeEvaluatorTests
+    {
+        [Fact]
+        public void CursorTextGivesPositionAndCursorLength()
+        {
+            var evaluator = new TubeEvaluator("", null, null);
+            string cursor = "Position: 12.5 in. Cursor Length: 2.25 in.";
+
+            Assert.Equal(12.5, evaluator.DefectLocation(cursor), 6);
+            // In the cursor form the extent comes from the text, not from the extent passed in.
+            Assert.Equal(2.25, evaluator.DefectLength(cursor, "9"), 6);
+        }
+
+        [Fact]
+        public void TubeSheetReferencesAndPlainNumbersGiveTheirOffset()
+        {
+            var evaluator = new TubeEvaluator("", null, null);
+
+            Assert.Equal(30, evaluator.DefectLocation("TS1+30"), 6);
+            Assert.Equal(42.5, evaluator.DefectLocation("42.5"), 6);
+            Assert.Equal(0, evaluator.DefectLocation(""), 6);
+            Assert.Equal(0, evaluator.DefectLength("10", ""), 6);
+            Assert.Equal(3, evaluator.DefectLength("10", "3"), 6);
+        }
+
+        [Fact]
+        public void DataRowTakesTheLegendItemWhoseConditionItMeets()
+        {
+            var legend = new GUI.Legend(new Project(true));
+            legend.BaseItems.Clear();
+            legend.AddCounter(new Counter { Name = "Over40", Conditions = "[Percent] > 40" }, true);
+            legend.AddCounter(new Counter { Name = "Under20", Conditions = "[Percent] < 20" }, true);
+            var table = new DataTable();
+            table.Columns.Add("Percent", typeof(double));
+            var evaluator = new TubeEvaluator("", legend, table);
+
+            Assert.Equal(0, evaluator.CategorizeDataRow(Row(table, 55), null));
+            Assert.Equal(1, evaluator.CategorizeDataRow(Row(table, 10), null));
+            Assert.Equal(-1, evaluator.CategorizeDataRow(Row(table, 30), null));
+        }
+
+        private static DataRow Row(DataTable table, double percent)
+        {
+            DataRow row = table.NewRow();
+            row["Percent"] = percent;
+            table.Rows.Add(row);
+            return row;
+        }
+
+        [Fact]
+        public void OnlyListedDefectCodesAreCritical()
+        {
+            var evaluator = new TubeEvaluator("HOLE,CRK", null, null);
+
+            Assert.True(evaluator.IsCriticalCode("CRK"));
+            Assert.False(evaluator.IsCriticalCode("DNT"));
+        }
+    }
+}
