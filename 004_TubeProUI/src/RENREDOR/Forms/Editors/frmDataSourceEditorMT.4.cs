@@ -81,7 +81,7 @@ namespace RENREDOR.Forms.Editors
             _project = Globals.Project;
             IO.pr_loadTreeNodesMacros(tvFields);
 
-            IO.LoadActiveScreen(_dataSource.BaseProperties, vgrDoc, 0, false);
+            if (_dataSource != null) IO.LoadActiveScreen(_dataSource.BaseProperties, vgrDoc, 0, false);
             IO.LoadActiveScreen(Globals.Project.BaseProperties, vgrMain, 0, false);
 
             updateChartList();

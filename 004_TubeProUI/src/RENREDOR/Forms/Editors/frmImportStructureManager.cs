@@ -38,7 +38,7 @@ namespace RENREDOR.Forms.Editors
         private void listStructures()
         {
             lstStructures.Items.Clear();
-            foreach (TemplateRegistry.RegTemplateEntry entry in new TemplateRegistry().ListAllTemplates(TemplateRegistry.TemplateTypes.ImportStructure))
+            foreach (TemplateRegistry.RegTemplateEntry entry in new TemplateRegistry().ListAllTemplates(TemplateRegistry.TemplateTypes.ImportStructure) ?? new System.Collections.Generic.List<TemplateRegistry.RegTemplateEntry>())
             {
                 lstStructures.Items.Add(entry);
             }

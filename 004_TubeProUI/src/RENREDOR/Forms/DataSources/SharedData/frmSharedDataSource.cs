@@ -37,7 +37,7 @@ namespace RENREDOR.Forms.DataSources.SharedData
             this.InitializeComponent();
             // Shows the file currently set on the project; the table list below comes from that
             // same file.
-            this.tFile.Text = Globals.Project.SharedData.FileName;
+            this.tFile.Text = Globals.Project.SharedData?.FileName;
             this.loadDataSourceList();
         }
 

@@ -31,7 +31,7 @@ namespace RENREDOR.Forms.DataSources.SharedData
         public frmSharedSetFile()
         {
             this.InitializeComponent();
-            this.tFile.Text = Globals.Project.SharedData.FileName;
+            this.tFile.Text = Globals.Project.SharedData?.FileName;
         }
 
         private void btnAccessNew_Click(object sender, EventArgs e)
