@@ -1,0 +1,31 @@
+using GUI.LineNumbers;
+using GUI.Views;
+using RENREDOR.TubePro.Classes;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class GuiLineNumbersTests
+    {
+        [Fact]
+        public void RowLabelsFollowTheViewsStartNumbersAndPrefix()
+        {
+            var project = new TubeProUI.Project(false, true);
+            var section = new Section(project.Layout);
+            var view = new View2D(section);
+            view.RowStartNumber = 10;
+            view.TubeStartNumber = 1;
+            view.RowLeftTextPrefix = "R";
+            var row = new Row { Section = section };
+            var tube = new Tube { TubeIndex = 4, Row = row };
+            row.Tubes.Add(tube);
+            row.Tubes.Add(new Tube { TubeIndex = 5, Row = row });
+
+            var lines = new GridLines();
+            Assert.Equal("R12", lines.getRowText_Horz(3, row, tube, view, View2D.RowTextTypeEnum.Row));
+            Assert.Equal("R12, 4", lines.getRowText_Horz(3, row, tube, view, View2D.RowTextTypeEnum.RowTube));
+            Assert.Equal("2", lines.getRowText_Horz(3, row, tube, view, View2D.RowTextTypeEnum.TubeCount));
+            Assert.Equal("12", row.DisplayIndex);
+        }
+    }
+}
