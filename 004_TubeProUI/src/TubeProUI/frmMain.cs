@@ -104,7 +104,8 @@ namespace TubeProUI
             ToolStripMenuItem mnuTools = new ToolStripMenuItem("&Tools");
             mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
             mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
-            mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes());
+            // Drum boilers are a licensed unit type (Program.IsBoilerEnabled), and so is their editor.
+            mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes()).Enabled = Program.IsBoilerEnabled;
 
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
