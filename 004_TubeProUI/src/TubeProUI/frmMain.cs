@@ -318,14 +318,19 @@ namespace TubeProUI
         }
 
         /// <summary>
-        /// Opens the data source editor on the project's data sources, on the given one when
-        /// there is one.
+        /// Opens the data source editor on the project's data sources, on the given one or else
+        /// the first; a project without data sources has nothing to edit.
         /// </summary>
         public void EditDataSource(DataSource dataSource, bool showDialog)
         {
+            if (dataSource == null)
+            {
+                if (Globals.Project.DataSources.Count == 0) return;
+                dataSource = (DataSource)Globals.Project.DataSources[0];
+            }
             frmDataSourceEditorMT editor = Globals.DataSourceEditor;
             editor.InitializeDataSources(Globals.Project);
-            if (dataSource != null) editor.DataSource = dataSource;
+            editor.DataSource = dataSource;
             if (showDialog)
                 editor.ShowDialog(this);
             else
