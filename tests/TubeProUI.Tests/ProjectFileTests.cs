@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The project file job as the main window runs it: a new project saved and opened again.
+    /// </summary>
+    public class ProjectFileTests
+    {
+        private static string tempProjectFile()
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".T6PRJ");
+        }
+
+        [Fact]
+        public void SavedProjectOpensAgainWithItsLayout()
+        {
+            string file = tempProjectFile();
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.Layout.Sections[0].Name = "North Wall";
+                Globals.Project.CriticalDefectCodes = "PLG,RSTR";
+                main.SaveProject(file);
+
+                Project opened = new Project(true);
+                Assert.Null(opened.ReadFromFile(file, false));
+                Assert.Equal("North Wall", opened.Layout.Sections[0].Name);
+                Assert.Equal("PLG,RSTR", opened.CriticalDefectCodes);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void UnlicensedCopyWritesFilesAsVersion1106()
+        {
+            string file = tempProjectFile();
+            using (frmMain main = new frmMain())
+            {
+                main.SaveProject(file);
+            }
+            using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
+            {
+                Assert.Equal(1.106, r.ReadDouble());
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void FileOfALaterProgramVersionIsRefused()
+        {
+            string file = tempProjectFile();
+            using (BinaryWriter w = new BinaryWriter(File.Create(file)))
+            {
+                w.Write(6.004);
+                w.Write(1234);
+            }
+            Assert.Contains("later version", new Project(true).ReadFromFile(file, false));
+            File.Delete(file);
+        }
+    }
+}
