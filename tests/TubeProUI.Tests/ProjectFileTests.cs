@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using Xunit;
 
+// Windows and controls are made on one thread at a time: Mono's WinForms does not take them from
+// parallel test threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TubeProUI.Tests
 {
     /// <summary>
