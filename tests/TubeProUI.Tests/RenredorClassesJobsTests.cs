@@ -1,0 +1,91 @@
+using System.IO;
+using System.Linq;
+using devDept.Geometry;
+using RENREDOR.Classes.Objects;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class RenredorClassesJobsTests
+    {
+        // A text import structure (comma delimited, one header line) with a number and a text
+        // column, saved to a file the way the structure editor saves it.
+        private static string writeStructure(string dir)
+        {
+            string structureFile = Path.Combine(dir, "structure.txt");
+            var istruc = new ImportStructure(false);
+            istruc.BaseProperties.CustomProperty("Structure Type", true).Value = "TXT";
+            istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value = ",";
+            istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "1";
+            istruc.dataProperties.AddCustomProperty("Row", GUI.CustomProperty.PropertyType.Number);
+            istruc.dataProperties.AddCustomProperty("Code", GUI.CustomProperty.PropertyType.Text);
+            istruc.SaveStructureToFile(structureFile);
+            return structureFile;
+        }
+
+        private static DataSource importData(string data)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string dataFile = Path.Combine(dir, "data.csv");
+                File.WriteAllText(dataFile, data);
+                var ds = new DataSource(new TubeProUI.Project(true));
+                Assert.True(ds.LoadDataFromFile(dataFile, writeStructure(dir), DataSource.DataImportActionEnum.Replace));
+                return ds;
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void TextImportStoresEveryDataLineAsARow()
+        {
+            var ds = importData("Row,Code\n1,PLG\n2,OK\n3,CRK\n");
+
+            Assert.Equal(new[] { "1|PLG", "2|OK", "3|CRK" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+            Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
+        }
+
+        [Fact]
+        public void CounterCountsMatchingRowsAndMacroCalculatesFromIt()
+        {
+            var ds = importData("Row,Code\n1,PLG\n2,OK\n3,PLG\n");
+
+            var counter = new Counter();
+            counter.Name = "PLUGGED";
+            counter.Conditions = "Code = 'PLG'";
+            counter.Calculate(ds);
+            Assert.Equal("2", ds.GetCounterValue("PLUGGED"));
+
+            var macro = new Macro();
+            macro.Name = "TWICE";
+            macro.Script = "[PLUGGED] * 2";
+            macro.Calculate(ds);
+            Assert.Equal(4, macro.Result);
+            Assert.Equal("4", ds.GetMacroValue("TWICE"));
+        }
+
+        // The tube layout is built from the shape editor's shapes: a tube area of 3 rows of 4
+        // tubes, 1.5 apart, becomes one section of 3 rows of 4 tubes at the same spacing.
+        [Fact]
+        public void TubeAreaShapesBecomeRowsOfTubes()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+
+            project.Layout.Populate(project.ShapeLayout);
+
+            var section = Assert.Single(project.Layout.Sections);
+            Assert.Equal(3, section.Rows.Count);
+            Assert.All(section.Rows, r => Assert.Equal(4, r.Tubes.Count));
+            Assert.Equal(12, project.Layout.TubeCount);
+            Assert.Equal(new[] { 0.0, 1.5, 3.0, 4.5 }, section.Rows[0].Tubes.Select(t => System.Math.Round(t.X, 6)).ToArray());
+        }
+    }
+}
