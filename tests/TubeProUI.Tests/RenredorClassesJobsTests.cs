@@ -70,6 +70,23 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
+        // The data source editor's search: plain search finds the text, phonetic search also
+        // finds the spellings that sound alike, and replace rewrites the matching words.
+        [Fact]
+        public void SearchFindsTextAndWhatSoundsAlike()
+        {
+            var ds = importData("Row,Code\n1,Smith weld\n2,Smyth\n3,Jones\n");
+            var utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+            var columns = new System.Collections.Generic.List<string> { "Code" };
+
+            Assert.Equal(new[] { 0 }, utility.ListSearchRecords(ds, "smith", "", columns, false, false));
+            Assert.Equal(new[] { 0, 1 }, utility.ListSearchRecords(ds, "Smith", "", columns, true, false));
+
+            Assert.Equal(new[] { 0, 1 }, utility.ListSearchRecords(ds, "Smith", "Brown", columns, true, true));
+            Assert.Equal("Brown weld", ds.dataTable.Rows[0]["Code"]);
+            Assert.Equal("Jones", ds.dataTable.Rows[2]["Code"]);
+        }
+
         // The tube layout is built from the shape editor's shapes: a tube area of 3 rows of 4
         // tubes, 1.5 apart, becomes one section of 3 rows of 4 tubes at the same spacing.
         [Fact]
