@@ -87,6 +87,34 @@ namespace TubeProUI.Tests
             Assert.Equal("Jones", ds.dataTable.Rows[2]["Code"]);
         }
 
+        // A new bar chart of a column groups the column's values and counts them: one point a
+        // distinct value, in the order of first appearance.
+        [Fact]
+        public void BarChartOfAColumnCountsEachValue()
+        {
+            var ds = importData("Row,Code\n1,PLG\n2,OK\n3,PLG\n");
+            ds.Name = "Tubes";
+            var project = new TubeProUI.Project(true);
+            project.AddDataSource(ds);
+            var chart = new GUI.Chart(project);
+            new GUI.Elements.ChartSetup().NewBarChart(chart, ds, "Code");
+
+            // The chart finds its data source through the open project.
+            TubeProUI.Globals.Project = project;
+            try
+            {
+                new RENREDOR.Classes.Reporting.CRT_ReportGenerator().CreateChart(chart, chart.RenderControl);
+            }
+            finally
+            {
+                TubeProUI.Globals.Project = null;
+            }
+
+            var series = Assert.Single(chart.RenderControl.Series.Cast<DevExpress.XtraCharts.Series>());
+            Assert.Equal(new[] { "PLG (2)", "OK (1)" }, series.Points.Cast<DevExpress.XtraCharts.SeriesPoint>().Select(p => p.Argument).ToArray());
+            Assert.Equal(new[] { 2.0, 1.0 }, series.Points.Cast<DevExpress.XtraCharts.SeriesPoint>().Select(p => p.Values[0]).ToArray());
+        }
+
         // The tube layout is built from the shape editor's shapes: a tube area of 3 rows of 4
         // tubes, 1.5 apart, becomes one section of 3 rows of 4 tubes at the same spacing.
         [Fact]
