@@ -139,5 +139,27 @@ namespace TubeProUI.Tests
 
             Assert.False(ok);
         }
+
+        [Fact]
+        public void LoadCategoryFile_MakesCountersForCodesAndPercentBandsAndTheTotals()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[]
+            {
+                "2", "", "3", "1", "", "2",
+                "1", "", "PLG", "clrred", "Plugged", "0", "0", "P", "1", "1", "",
+                "2", "", "", "255", "20-40%", "20", "40", "", "0", "0", "",
+                "", "", "", "", "Tube Count", "Total Tested", ""
+            });
+
+            GUI.Legend legend = new Legend().LoadCategoryFile(file, new Project(true));
+
+            Assert.NotNull(legend);
+            Assert.Equal(3, legend.NumRows);
+            Assert.Equal(4, legend.BaseItems.Count);
+            Assert.Equal("[INSPECTED]-[Plugged]", ((RENREDOR.Classes.Objects.Macro)legend.BaseItems[1].Item).Script);
+            Assert.Equal("[Code] ='PLG'", legend.BaseItems[2].Item.Conditions);
+            Assert.StartsWith("([Percent] >= 20 And [Percent] < 40)", legend.BaseItems[3].Item.Conditions);
+        }
     }
 }

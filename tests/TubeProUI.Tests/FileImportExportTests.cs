@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using FileImportExport.Types;
+using Xunit;
+using static TubeProUI.ShapeLayout;
+
+namespace TubeProUI.Tests
+{
+    public class FileImportExportTests
+    {
+        [Fact]
+        public void LST_WriteONDTThenReadONDT_FindsTheListedTubesByTheirOwnDirection()
+        {
+            Shape byRow = new Shape { RowDirection = RowDirectionEnum.Horizontal, RowIndex = 3, RowTubeIndex = 7 };
+            Shape byColumn = new Shape { RowDirection = RowDirectionEnum.Vertical, ColIndex = 2, ColTubeIndex = 5 };
+            Shape assigned = new Shape { RowDirection = RowDirectionEnum.Assigned, AssignedRowIndex = 4, AssignedTubeIndex = 1 };
+            Shape notListed = new Shape { RowDirection = RowDirectionEnum.Horizontal, RowIndex = 3, RowTubeIndex = 8 };
+            string file = Path.GetTempFileName();
+
+            new LST().WriteONDT(file, new List<Shape> { byRow, byColumn, assigned }, true, false);
+            List<Shape> found = new LST().ReadONDT(file, new List<Shape> { notListed, assigned, byColumn, byRow });
+
+            Assert.Equal(new[] { byRow, byColumn, assigned }, found);
+        }
+
+        [Fact]
+        public void DXF_Write_PlacesOneCirclePerShapeWithOffsetThenScale()
+        {
+            string file = Path.GetTempFileName();
+
+            new DXF().Write(file, new List<Shape> { new Shape { X = 5, Y = 1, Radius = 1.5 } }, 2.0, 10, 20);
+
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("CIRCLE", lines[5]);
+            Assert.Equal(30.0, double.Parse(lines[9], CultureInfo.CurrentCulture));
+            Assert.Equal(42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
+            Assert.Equal(3.0, double.Parse(lines[15], CultureInfo.CurrentCulture));
+            Assert.Equal("ENDSEC", lines[lines.Length - 1]);
+        }
+    }
+}
