@@ -470,12 +470,61 @@ namespace MetaDrawEngine
             new BinaryFormatter().Serialize(stream, this);
         }
 
-        /// <summary>Reads a drawing file into this drawing, or null when the data is not one.</summary>
+        /// <summary>Writes the drawing as an enhanced metafile: a header, the drawing file in a
+        /// comment record (so LoadPicture reads it back), the picture as a bitmap record, the end.</summary>
+        public void SaveMetafile(Stream stream, int backColor)
+        {
+            var file = new MemoryStream();
+            Save(file);
+            byte[] data = file.ToArray();
+            int pad = (4 - data.Length % 4) % 4;
+            using (var bmp = Render(backColor))
+            {
+                int w = bmp.Width, h = bmp.Height, bits = w * h * 4;
+                int comment = 12 + data.Length + pad, dib = 80 + 40 + bits, total = 108 + comment + dib + 20;
+                var wr = new BinaryWriter(stream);
+                Action<int[]> put = v => { foreach (int x in v) wr.Write(x); };
+                put(new[] { 1, 108, 0, 0, w - 1, h - 1, 0, 0, w * 2540 / 96, h * 2540 / 96, 0x464D4520, 0x10000, total, 4, 1, 0, 0, 0, 1920, 1080, 508, 286, 0, 0, 0, 508000, 286000 });
+                put(new[] { 70, comment, data.Length });
+                wr.Write(data);
+                wr.Write(new byte[pad]);
+                put(new[] { 81, dib, 0, 0, w - 1, h - 1, 0, 0, 0, 0, w, h, 80, 40, 120, bits, 0, 0x00CC0020, w, h });
+                put(new[] { 40, w, h, 0x200001, 0, bits, 0, 0, 0, 0 });
+                for (int y = h - 1; y >= 0; y--)
+                {
+                    for (int x = 0; x < w; x++)
+                    {
+                        wr.Write(bmp.GetPixel(x, y).ToArgb());
+                    }
+                }
+                put(new[] { 14, 20, 0, 16, 20 });
+                wr.Flush();
+            }
+        }
+
+        /// <summary>Reads a drawing file (or a metafile that SaveMetafile wrote) into this drawing,
+        /// or null when the data is not one.</summary>
         public static Drawing Read(Stream stream)
         {
             long pos = stream.CanSeek ? stream.Position : 0;
             try
             {
+                var head = new BinaryReader(stream);
+                if (stream.CanSeek && stream.Length - pos > 120 && head.ReadInt32() == 1)
+                {
+                    int size = head.ReadInt32();
+                    stream.Position = pos + 40;
+                    if (head.ReadInt32() == 0x464D4520)
+                    {
+                        stream.Position = pos + size;
+                        if (head.ReadInt32() == 70)
+                        {
+                            head.ReadInt32();
+                            return new BinaryFormatter().Deserialize(new MemoryStream(head.ReadBytes(head.ReadInt32()))) as Drawing;
+                        }
+                    }
+                }
+                stream.Position = pos;
                 return new BinaryFormatter().Deserialize(stream) as Drawing;
             }
             catch (Exception)

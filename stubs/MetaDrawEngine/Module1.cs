@@ -924,8 +924,9 @@ public unsafe class Module1
         return drawing != null || image != null ? 1 : 0;
     }
 
-    /// <summary>Saves the main picture (src 0) as a drawing file, or as an image when the type is a
-    /// raster format; src 1 saves the temporary image, src 3 the Current object's picture.</summary>
+    /// <summary>Saves the main picture (src 0) as a drawing file, as a metafile (type 2 or 4), or
+    /// as an image when the type is a raster format; src 1 saves the temporary image, src 3 the
+    /// Current object's picture.</summary>
     public static void SavePicture(TMetaDraw* p, object dest, int src, int type)
     {
         var d = D(p);
@@ -946,6 +947,10 @@ public unsafe class Module1
             if (src == 1 || src == 3)
             {
                 image?.Save(stream, format ?? ImageFormat.Png);
+            }
+            else if (type == 2 || type == 4)
+            {
+                d.SaveMetafile(stream, W(p)->picback);
             }
             else if (format != null)
             {
