@@ -1,0 +1,41 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using TubeProUI.DataSources;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class DataSourcesPhotoGroupTests
+    {
+        private static string WritePhoto(int width, int height)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+            using (var bmp = new Bitmap(width, height)) bmp.Save(file, ImageFormat.Png);
+            return file;
+        }
+
+        [Fact]
+        public void BatchAddedPhotosBecomeOneRowEachWithTheirFiles()
+        {
+            // As the photo manager does: a new group, its table, then the chosen files into the
+            // Photo and Filename columns from the first row on.
+            PhotoGroup group = new Project(true).AddPhotoGroup(null, true);
+            group.InitializeTable();
+            string[] files = { WritePhoto(4, 3), WritePhoto(2, 5) };
+
+            group.SetMultipleRowValues(0, "Photo", files);
+            group.SetMultipleRowValues(0, "Filename", files);
+
+            Assert.Equal(2, group.dataTable.Rows.Count);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(files[i], group.GetColumnValue("Filename", i));
+                using (Image photo = RENREDOR.Classes.Static.FileHandlingFunctions.ByteArrayToImage((byte[])group.GetColumnValueB("Photo", i)))
+                {
+                    Assert.Equal(new Size(i == 0 ? 4 : 2, i == 0 ? 3 : 5), photo.Size);
+                }
+            }
+        }
+    }
+}
