@@ -37,5 +37,23 @@ namespace TubeProUI.Tests
                 }
             }
         }
+
+        [Fact]
+        public void DefaultCardTakesTheGroupsAlignmentAndCaptionFont()
+        {
+            PhotoGroup group = new Project(true).AddPhotoGroup(null, true);
+            group.InitializeTable();
+            group.BaseProperties.CustomProperty("Photo Alignment", false).Value = "Right";
+            var view = new DevExpress.XtraGrid.Views.Layout.LayoutView();
+            group.RenderControl.MainView = view; // as the page render does
+
+            group.CreateDefaultView(view);
+
+            foreach (string column in new[] { "Caption", "Photo", "Description" })
+            {
+                Assert.Equal(DevExpress.Utils.HorzAlignment.Far, view.Columns[column].AppearanceCell.TextOptions.HAlignment);
+            }
+            Assert.Same(group.BaseProperties.CustomProperty("Caption Font", false).Font, view.Columns["Caption"].AppearanceCell.Font);
+        }
     }
 }

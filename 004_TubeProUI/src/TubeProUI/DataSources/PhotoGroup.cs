@@ -402,7 +402,7 @@ namespace TubeProUI.DataSources
         {
             // If the alignment value matches none of the cases, it stays at Near (left).
             DevExpress.Utils.HorzAlignment hAlign = DevExpress.Utils.HorzAlignment.Near;
-            switch (BaseProperties.CustomProperties["Group Alignment".ToUpper()].Value)
+            switch (BaseProperties.CustomProperties["Photo Alignment".ToUpper()].Value)
             {
                 case "Left":
                     hAlign = DevExpress.Utils.HorzAlignment.Near;
@@ -481,8 +481,8 @@ namespace TubeProUI.DataSources
             fieldPhoto.AppearanceItemCaption.BackColor = Color.Transparent;
             fieldDescription.AppearanceItemCaption.BackColor = Color.Transparent;
 
-            colCaption.AppearanceHeader.Font = BaseProperties.CustomProperties["Header Font".ToUpper()].Font;
-            colCaption.AppearanceCell.Font = BaseProperties.CustomProperties["Header Font".ToUpper()].Font;
+            colCaption.AppearanceHeader.Font = BaseProperties.CustomProperties["Caption Font".ToUpper()].Font;
+            colCaption.AppearanceCell.Font = BaseProperties.CustomProperties["Caption Font".ToUpper()].Font;
 
             colDescription.AppearanceHeader.Font = BaseProperties.CustomProperties["Description Font".ToUpper()].Font;
             colDescription.AppearanceCell.Font = BaseProperties.CustomProperties["Description Font".ToUpper()].Font;
