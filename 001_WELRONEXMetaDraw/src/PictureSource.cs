@@ -20,7 +20,7 @@ namespace WELRONEX.MetaDraw
 		EmbeddedImage = Picture,
 		EnhancedMetafile = Picture,
 		ExportArea = Picture,
-		File = ByCurrent,
+		File = Picture,
 		FileDefault = Picture,
 		GDI = ByCurrent,
 		ImgSrcClipboard = PictureClip,
