@@ -184,7 +184,9 @@ namespace devDept.Eyeshot
             {
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
                     g.Clear(transparentBackground ? Color.Transparent : BackColor);
-                b.Save(fileName, format);
+                // Mono reads a BMP back without its resolution, which GDI+ then refuses to copy;
+                // a PNG keeps it, and the callers open the file by its content.
+                b.Save(fileName, format.Equals(ImageFormat.Bmp) ? ImageFormat.Png : format);
             }
         }
     }
