@@ -1,0 +1,86 @@
+using System.Drawing;
+using GUI;
+using GUI.Reporting;
+using RENREDOR.Classes.Objects;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class GuiReportingTests
+    {
+        private static Project ProjectWithClient()
+        {
+            var project = new Project(false, true);
+            project.BaseProperties.AddCustomProperty("Client", CustomProperty.PropertyType.Text).Value = "ACME Power";
+            return project;
+        }
+
+        [Fact]
+        public void ReportVariablesReadProjectPropertiesAndLegendCounts()
+        {
+            Project project = ProjectWithClient();
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.BaseProperties.CustomProperty("Name").Value = "Main";
+            var parsing = new Parsing();
+
+            Assert.Equal("ACME Power", parsing.parseProjectVariable(project, "DOCVARIABLE \\PRJ\\Project\\Client", null).Value);
+            Assert.Null(parsing.parseProjectVariable(project, "DOCVARIABLE \\PRJ\\Project\\Nothing", null));
+            Assert.Equal(project.Layout.TubeCount.ToString(),
+                parsing.parseProjectVariable(project, "{DOCVARIABLE \\LEGENDBASEITEM\\Main\\TUBE_COUNT}", null).Value);
+        }
+
+        [Fact]
+        public void NumbersAreFormattedAsFractionsPercentsAndLetters()
+        {
+            var parsing = new Parsing();
+            Assert.Equal("2 ¼", parsing.FormatNumber("1/8", "2.3"));
+            Assert.Equal("1 ½", parsing.FormatNumber("1/16", "1.5"));
+            Assert.Equal("3 0/1", parsing.FormatNumber("1/8", "2.99"));
+            Assert.Equal("12.5%", parsing.FormatNumber("1.0%", "0.125"));
+            Assert.Equal("AB", parsing.FormatNumber("AA, AB, AC...", "28"));
+            Assert.Equal("BB", parsing.FormatNumber("AA, BB, CC...", "28"));
+            Assert.Equal("MCMXCIV", parsing.FormatNumber("IVX (Roman)", "1994"));
+            Assert.Equal("x", parsing.FormatNumber("IVX (Roman)", "x"));
+        }
+
+        [Fact]
+        public void DocumentVariablesAreFilledFromTheProject()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            string rtf = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt old}}\par}";
+            var docx = new DOCX(project);
+            docx.RenderControl.RtfText = rtf;
+            new DOCX_ReportGenerator().Render(docx, project, true);
+            string filled = docx.RenderControl.RtfText;
+            Assert.True(filled.Contains("ACME Power"), filled);
+            Assert.DoesNotContain("old", filled);
+        }
+
+        [Fact]
+        public void LegendPictureGrowsWithItsItems()
+        {
+            Legend legend = new Project(false, true).AddLegend((Legend)null, false);
+            legend.Vertical = true;
+            legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
+            Image one = new LegendReportGenerator().GetImage(legend);
+            legend.AddCounter(new Counter { Name = "SHIELDED" }, true);
+            Image two = new LegendReportGenerator().GetImage(legend);
+
+            Assert.NotNull(one);
+            Assert.True(two.Height > one.Height);
+        }
+
+        [Fact]
+        public void ResultTableHasOnePageImageOfItsLegend()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
+            ResultTable table = project.AddResultTable((ResultTable)null);
+
+            Assert.Single(table.PageImages);
+            Assert.NotNull(table.PageImages[0].Image);
+        }
+    }
+}
