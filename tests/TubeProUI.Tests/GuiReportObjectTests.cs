@@ -56,5 +56,33 @@ namespace TubeProUI.Tests
             Assert.Equal(saved.Color.ToArgb(), loaded.Color.ToArgb());
             Assert.Equal(saved.Visible, loaded.Visible);
         }
+
+        [Fact]
+        public void LegendFileKeepsItsCountersAndMacros()
+        {
+            var project = new TubeProUI.Project(false, true);
+            Legend saved = project.AddLegend((Legend)null, false);
+            saved.Name = "Plugs";
+            saved.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" }, true);
+            saved.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "TWICE", Script = "[PLUGGED] * 2" }, false);
+            string file = Path.GetTempFileName();
+            try
+            {
+                saved.WriteToFile(file);
+                var loaded = new Legend(project);
+                loaded.ReadFromFile(file);
+
+                Assert.Equal("Plugs", loaded.Name);
+                Assert.Equal(new[] { "PLUGGED", "TWICE" }, loaded.BaseItems.ConvertAll(b => b.Item.Name));
+                Assert.Equal("Code = 'PLG'", ((RENREDOR.Classes.Objects.Counter)loaded.BaseItems[0].Item).Conditions);
+                Assert.Equal("[PLUGGED] * 2", ((RENREDOR.Classes.Objects.Macro)loaded.BaseItems[1].Item).Script);
+                Assert.True(loaded.BaseItems[0].Visible);
+                Assert.False(loaded.BaseItems[1].Visible);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -72,15 +72,40 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
-        public void ResultTableHasOnePageImageOfItsLegend()
+        public void ResultTablePictureLeavesOutUncountedItemsWhenAsked()
         {
             Project project = new Project(false, true);
             Legend legend = project.AddLegend((Legend)null, false);
             legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
-            ResultTable table = project.AddResultTable((ResultTable)null);
-
+            legend.AddCounter(new Counter { Name = "SHIELDED" }, true);
+            ResultTable table = project.AddResultTable(new ResultTable(project, legend));
+            table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "No";
+            table.ReportImageUpToDate = false;
+            table.GeneratePageImages();
+            Image all = table.PageImages[0].Image;
+            table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "Yes";
+            table.ReportImageUpToDate = false;
+            table.GeneratePageImages();
+            Image counted = table.PageImages[0].Image;
             Assert.Single(table.PageImages);
-            Assert.NotNull(table.PageImages[0].Image);
+            Assert.True(all.Width > counted.Width);
+        }
+
+        [Fact]
+        public void ResultTableCopyKeepsItsLegendAndSettings()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.Name = "Tubes";
+            ResultTable table = project.AddResultTable(new ResultTable(project, legend));
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "3";
+            table.BaseProperties.CustomProperty("QTY Color").Color = Color.Red;
+
+            ResultTable copy = table.Clone();
+
+            Assert.Same(legend, copy.Legend);
+            Assert.Equal("3", copy.BaseProperties.CustomProperty("Number of Blocks").Value);
+            Assert.Equal(Color.Red.ToArgb(), copy.BaseProperties.CustomProperty("QTY Color").Color.ToArgb());
         }
     }
 }
