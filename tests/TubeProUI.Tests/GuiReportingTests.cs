@@ -107,5 +107,36 @@ namespace TubeProUI.Tests
             Assert.Equal("3", copy.BaseProperties.CustomProperty("Number of Blocks").Value);
             Assert.Equal(Color.Red.ToArgb(), copy.BaseProperties.CustomProperty("QTY Color").Color.ToArgb());
         }
+
+        [Fact]
+        public void DrawingTextTagsAreFilledFromTheProjectAndLegend()
+        {
+            Project project = ProjectWithClient();
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.Name = "Main";
+            var dwg = new DWG(project);
+            WELRONEX.MetaDraw.MetaDraw md = dwg.RenderControl;
+            var plain = md.AddObject(WELRONEX.MetaDraw.ObjectTypes.aText, 0, 0, 1000, 200);
+            md.set_ObjTags("DOCVARIABLE", "Client");
+            md.set_ObjTags("OWNERTYPE", "PRJ");
+            md.set_ObjTags("OWNERNAME", "Project");
+            var placeholder = md.AddObject(WELRONEX.MetaDraw.ObjectTypes.aText, 0, 300, 1000, 500);
+            md.set_ObjTags("DOCVARIABLE", "Site of [Client]");
+            md.set_ObjTags("OWNERTYPE", "");
+            md.set_ObjTags("OWNERNAME", "");
+            var count = md.AddObject(WELRONEX.MetaDraw.ObjectTypes.aText, 0, 600, 1000, 800);
+            md.set_ObjTags("DOCVARIABLE", "TUBE_COUNT");
+            md.set_ObjTags("COUNTER", "1");
+            md.set_ObjTags("LEGEND_NAME", "Main");
+
+            new MD_ReportGenerator().Render(dwg, project, null, true);
+
+            md.Current = plain;
+            Assert.Equal("ACME Power", md.Text);
+            md.Current = placeholder;
+            Assert.Equal("Site of ACME Power", md.Text);
+            md.Current = count;
+            Assert.Equal(project.Layout.TubeCount.ToString(), md.Text);
+        }
     }
 }
