@@ -71,6 +71,23 @@ namespace TubeProUI.Tests
             Assert.True(two.Height > one.Height);
         }
 
+        // A horizontal legend starts a new column after NumRows + 1 items; the picture must hold
+        // every column, not the first one alone.
+        [Fact]
+        public void HorizontalLegendPictureHoldsAllItsColumns()
+        {
+            Legend legend = new Project(false, true).AddLegend((Legend)null, false);
+            legend.Vertical = false;
+            legend.NumRows = 1;
+            legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
+            Image oneColumn = new LegendReportGenerator().GetImage(legend);
+            legend.AddCounter(new Counter { Name = "SHIELDED" }, true);
+            legend.AddCounter(new Counter { Name = "CRACKED" }, true);
+            Image twoColumns = new LegendReportGenerator().GetImage(legend);
+
+            Assert.True(twoColumns.Width > oneColumn.Width * 3 / 2, oneColumn.Width + " " + twoColumns.Width);
+        }
+
         [Fact]
         public void ResultTablePictureLeavesOutUncountedItemsWhenAsked()
         {

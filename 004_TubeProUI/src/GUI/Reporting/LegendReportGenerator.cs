@@ -141,15 +141,15 @@ namespace GUI.Reporting
             // PicWidth and PicHeight take the final w and H.
             md.PicWidth = 0;
             md.OrigHeight = H;
-            md.OrigWidth = w;
-            md.PicXSize = w;
+            md.OrigWidth = w * columns;
+            md.PicXSize = w * columns;
             md.PicYSize = H;
-            md.PicWidth = w;
+            md.PicWidth = w * columns;
             md.PicHeight = H;
 
             //draw a box
             md.Current = ObjHandle.Element;
-            md.AddObject(ObjectTypes.otBox, 0, 0, w, H);
+            md.AddObject(ObjectTypes.otBox, 0, 0, w * columns, H);
             // In counted-only mode the outer box gets a solid white border; otherwise its border
             // is clear.
             if (legend.DisplayCountedItemsOnly)
@@ -168,8 +168,7 @@ namespace GUI.Reporting
                 }
             }
 
-            // The header rule spans all columns (w * columns), though the picture width is set to
-            // a single column w.
+            // The header rule spans all columns (w * columns).
             md.AddObject(ObjectTypes.otLine, 150, 320, w * columns - 150, 320);
 
             // Walks BaseItems across all columns. Each row slot uses one entry even when that
