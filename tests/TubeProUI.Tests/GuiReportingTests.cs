@@ -88,6 +88,8 @@ namespace TubeProUI.Tests
             Assert.True(twoColumns.Width > oneColumn.Width * 3 / 2, oneColumn.Width + " " + twoColumns.Width);
         }
 
+        // Nothing is counted in an empty project, so "Display Only Counted Items" leaves every
+        // block empty; the auto-sized picture is still drawn, only narrower.
         [Fact]
         public void ResultTablePictureLeavesOutUncountedItemsWhenAsked()
         {
@@ -96,6 +98,7 @@ namespace TubeProUI.Tests
             legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
             legend.AddCounter(new Counter { Name = "SHIELDED" }, true);
             ResultTable table = project.AddResultTable(new ResultTable(project, legend));
+            table.BaseProperties.CustomProperty("Column Sizing").Value = "Auto";
             table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "No";
             table.ReportImageUpToDate = false;
             table.GeneratePageImages();
@@ -106,6 +109,26 @@ namespace TubeProUI.Tests
             Image counted = table.PageImages[0].Image;
             Assert.Single(table.PageImages);
             Assert.True(all.Width > counted.Width);
+        }
+
+        // With fixed column sizing each block is "Column Width" inches wide, and the picture holds
+        // every block.
+        [Fact]
+        public void FixedWidthResultTablePictureHoldsAllItsBlocks()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
+            legend.AddCounter(new Counter { Name = "SHIELDED" }, true);
+            var table = new ResultTable(project, legend);
+            table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "No";
+            table.BaseProperties.CustomProperty("Column Sizing").Value = "Fixed";
+            table.BaseProperties.CustomProperty("Column Width").Value = "3";
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "2";
+
+            Image image = new ResultTableReportGenerator().GetImage(table);
+
+            Assert.True(image.Width >= 2 * 3 * 96, image.Width.ToString());
         }
 
         [Fact]

@@ -160,11 +160,12 @@ namespace GUI.Reporting
 			int PicWidth = (int)(((double)sum / 96) * INCH + 300);
 			int PicHeight = (h * perBlock);
 
-			// Fixed width is given in inches, so it is converted straight to twips. Auto uses the
-			// widest measured block.
+			// Fixed width is given in inches, so it is converted straight to twips, and the picture
+			// holds every block at that width. Auto uses the widest measured block.
 			if (table.BaseProperties.CustomProperty("Column Sizing").Value == "Fixed")
 			{
 				max = (int)(Convert.ToDouble(table.BaseProperties.CustomProperty("Column Width").Value) * 1440);
+				PicWidth = blocks * (max + 300);
 			}
 			else
 			{
@@ -358,7 +359,7 @@ namespace GUI.Reporting
 					}
 				}
 
-				if (colWdiths.Count < blocks)
+				while (colWdiths.Count < blocks)
 				{
 					colWdiths.Add(width * 2);
 				}
