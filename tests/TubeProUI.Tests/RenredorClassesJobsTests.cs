@@ -10,7 +10,7 @@ namespace TubeProUI.Tests
     {
         // A text import structure (comma delimited, one header line) with a number and a text
         // column, saved to a file the way the structure editor saves it.
-        private static string writeStructure(string dir)
+        private static string writeStructure(string dir, bool withTube = false)
         {
             string structureFile = Path.Combine(dir, "structure.txt");
             var istruc = new ImportStructure(false);
@@ -18,6 +18,10 @@ namespace TubeProUI.Tests
             istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value = ",";
             istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "1";
             istruc.dataProperties.AddCustomProperty("Row", GUI.CustomProperty.PropertyType.Number);
+            if (withTube)
+            {
+                istruc.dataProperties.AddCustomProperty("Tube", GUI.CustomProperty.PropertyType.Number);
+            }
             istruc.dataProperties.AddCustomProperty("Code", GUI.CustomProperty.PropertyType.Text);
             istruc.SaveStructureToFile(structureFile);
             return structureFile;
@@ -49,6 +53,35 @@ namespace TubeProUI.Tests
             Assert.Equal(new[] { "1|PLG", "2|OK", "3|CRK" },
                 ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
             Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
+        }
+
+        // The editor's Import button: a source built from an import structure lists the structure
+        // templates, and the chosen file's rows replace the source's rows.
+        [Fact]
+        public void ImportIntoAnExistingSourceReadsTheChosenFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = writeStructure(dir, true);
+                File.WriteAllText(Path.Combine(dir, "a.csv"), "Row,Tube,Code\n1,1,PLG\n");
+                File.WriteAllText(Path.Combine(dir, "b.csv"), "Row,Tube,Code\n2,5,CRK\n1,3,OK\n");
+                var ds = new DataSource(new TubeProUI.Project(true));
+                ds.LoadDataFromFile(Path.Combine(dir, "a.csv"), structureFile, DataSource.DataImportActionEnum.Replace);
+                Assert.Equal(DataSource.DataSourceTypeConstants.ImportStructure, ds.DataSourceType);
+
+                var bt = new ImportStructure(structureFile);
+                bt.BaseProperties.CustomProperty("Data Filename", true).Value = Path.Combine(dir, "b.csv");
+                Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
+
+                Assert.Equal(new[] { "1|3|OK", "2|5|CRK" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Tube"] + "|" + r["Code"]).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

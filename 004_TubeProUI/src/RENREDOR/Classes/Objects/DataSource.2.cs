@@ -559,6 +559,8 @@ namespace RENREDOR.Classes.Objects
                 this.dataStructure.BaseProperties.Owner = this;
                 this.dataStructure.DataProperties.Owner = this;
                 istruc.DataFilename = dataFilename;
+                this.DataSourceType = DataSourceTypeConstants.ImportStructure;
+                this.BaseProperties.CustomProperty("datasourceType", true).Value = this.DataSourceType.ToString();
                 this.ReportImageUpToDate = false;
                 this.DataChanged = true;
                 if ((istruc.BaseProperties.CustomProperty("Structure Type", true).Value == "XLS"))
@@ -664,10 +666,10 @@ namespace RENREDOR.Classes.Objects
                 }
 
                 DataTable dt = new DataTable();
-                // Only the Outside source type reads from files. For other types the method just
+                // Every source type but Outside reads from files; an Outside source just
                 // recalculates. Note that with action Replace, the existing rows have already been
                 // cleared by this point.
-                if (((((int)(this.DataSourceType)) == (int)DataSource.DataSourceTypeConstants.Outside)))
+                if (((((int)(this.DataSourceType)) != (int)DataSource.DataSourceTypeConstants.Outside)))
                 {
                     if ((istruc.BaseProperties.CustomProperty("Structure Type", true).Value == "XLS"))
                     {

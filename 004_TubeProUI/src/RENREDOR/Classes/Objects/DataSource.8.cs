@@ -415,6 +415,7 @@ namespace RENREDOR.Classes.Objects
             p.Reserved = true;
             p.Hidden = false;
             ViewIndex = BaseProperties.CustomProperty("ViewIndex", true).IValue;
+            Enum.TryParse(BaseProperties.CustomProperty("datasourceType", true).Value, out DataSourceType);
             if (!BaseProperties.CustomPropertyExists("Show Name in Report Header"))
             {
                 var cp = BaseProperties.AddCustomProperty("Show Name in Report Header",
