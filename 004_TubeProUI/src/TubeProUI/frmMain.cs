@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -18,7 +19,12 @@ using TubeProUI.Forms.ReportTable;
 using TubeProUI.Forms.ViewEditors;
 using TubeProUI.Forms.Backstage.ProjectContents;
 using TubeProUI.Integration.Forms;
+using TubeProUI.SDS.DetectionCorrection;
+using TubeProUI.SDS.Grid.Forms;
 using TubeProUI.TMI;
+using devDept.Eyeshot.Entities;
+using devDept.Geometry;
+using RENREDOR.TubePro.Classes;
 
 namespace TubeProUI
 {
@@ -35,6 +41,7 @@ namespace TubeProUI
         public RichEditControl reTemp;
         public LayoutView lvDetail;
         public TubeEditorViewport vptTemp;
+        public TubeEditorViewport vptMap;
         public ImageList imlStock32;
         public Color TubeColor = Color.Lime;
 
@@ -62,6 +69,7 @@ namespace TubeProUI
             reTemp = new RichEditControl();
             lvDetail = new LayoutView();
             vptTemp = new TubeEditorViewport();
+            vptMap = new TubeEditorViewport();
             imlStock32 = new ImageList();
             mnuMain = new MenuStrip();
             stsMain = new StatusStrip();
@@ -107,10 +115,23 @@ namespace TubeProUI
             // Drum boilers are a licensed unit type (Program.IsBoilerEnabled), and so is their editor.
             mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes()).Enabled = Program.IsBoilerEnabled;
 
+            // The 2D tube map editor's tools work on the selected shapes, or on all of them, and
+            // each ends by building the tube layout from the shapes again.
+            ToolStripMenuItem mnuMap = new ToolStripMenuItem("&Map");
+            mnuMap.DropDownItems.Add("Import &PDF Tube Map...", null, (s, e) => importPdfMap());
+            mnuMap.DropDownItems.Add("&Align Tubes to Grid", null, (s, e) => AlignMap());
+            mnuMap.DropDownItems.Add("Mirror &Vertical", null, (s, e) => MirrorMap(true));
+            mnuMap.DropDownItems.Add("Mirror &Horizontal", null, (s, e) => MirrorMap(false));
+            mnuMap.DropDownItems.Add("&Grid Settings...", null, (s, e) => gridSettings());
+            mnuMap.DropDownItems.Add("Assign &Section...", null, (s, e) => assignSection());
+            mnuMap.DropDownItems.Add(new ToolStripSeparator());
+            mnuMap.DropDownItems.Add("&Build Tube Layout", null, (s, e) => ApplyShapeLayout());
+
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
             mnuMain.Items.Add(mnuReports);
             mnuMain.Items.Add(mnuTools);
+            mnuMain.Items.Add(mnuMap);
 
             stsMain.Items.Add(lblStatus);
 
@@ -123,6 +144,10 @@ namespace TubeProUI
             tpMap.Controls.Add(picMap);
             tbMain.TabPages.Add(tpReport);
             tbMain.TabPages.Add(tpMap);
+            vptMap.Dock = DockStyle.Fill;
+            TabPage tpMapEditor = new TabPage("Map Editor");
+            tpMapEditor.Controls.Add(vptMap);
+            tbMain.TabPages.Add(tpMapEditor);
             tbMain.Dock = DockStyle.Fill;
 
             // reTemp and vptTemp are scratch controls for report and drawing work; they are never
@@ -146,6 +171,8 @@ namespace TubeProUI
             Globals.Project = p;
             p.RestoreAutomationDocSettings();
             vptTemp._project = p;
+            vptMap._project = p;
+            drawShapes();
             projectFileName = fileName;
             Text = Program.VersionTitle + (Program.IsTrial ? " TRIAL VERSION" : "") + (fileName == "" ? "" : " - " + Path.GetFileName(fileName));
             UpdateDefectOnScreen2dMap();
@@ -441,6 +468,113 @@ namespace TubeProUI
             {
                 LaunchFileAttachment((FileAttachment)o, false);
             }
+        }
+
+        #endregion
+
+        #region 2D tube map editor
+
+        /// <summary>
+        /// The shapes a map tool works on: the selected ones, or all when none is selected.
+        /// </summary>
+        private List<ShapeLayout.Shape> mapShapes()
+        {
+            List<ShapeLayout.Shape> selected = Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes);
+            return selected.Count > 0 ? selected : Globals.Project.ShapeLayout.Shapes;
+        }
+
+        /// <summary>
+        /// Shows the project's shapes as circles in the map editor; the drawing's Y axis points
+        /// opposite to the image rows.
+        /// </summary>
+        private void drawShapes()
+        {
+            vptMap.Entities.Clear();
+            foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes)
+            {
+                s.Entity = new Circle(new Point3D(s.X, -s.Y, 0), s.Radius);
+                vptMap.Entities.Add(s.Entity);
+            }
+            vptMap.Invalidate();
+        }
+
+        /// <summary>
+        /// Organizes the shapes into sections and rows and builds the tube layout's sections,
+        /// rows and tubes from them.
+        /// </summary>
+        public void ApplyShapeLayout()
+        {
+            Globals.Project.ShapeLayout.Organize();
+            Globals.Project.Layout.Populate(Globals.Project.ShapeLayout);
+            drawShapes();
+            Calculate(false, false, true, Globals.Project.Layout.TubeCount + " tubes in the layout");
+        }
+
+        private void importPdfMap()
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog { Filter = "PDF Files (*.pdf)|*.pdf" })
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                string dxf = Path.GetTempFileName() + ".dxf";
+                if (!new FileExport.PdfExtraction().PdfToDxf(dlg.FileName, dxf, 1, "1", "0", "0", "0")) return;
+                List<ShapeLayout.Shape> shapes = Globals.Project.ShapeLayout.Shapes;
+                double tubeOD = 0;
+                new DataSources.FileImport.DXF().Read(dxf, Globals.Project.ShapeLayout, 1, 0, 0, ref shapes, ref tubeOD, true);
+            }
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// Moves the shapes onto the row and column grid the map alignment finds in them.
+        /// </summary>
+        public void AlignMap()
+        {
+            ShapeLayout layout = Globals.Project.ShapeLayout;
+            List<ShapeLayout.Shape> shapes = mapShapes();
+            if (shapes.Count == 0) return;
+            new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, layout.radiusVertToleranceFactor,
+                layout.radiusHorzToleranceFactor, layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(shapes));
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// Adds the mirrored copy of the shapes below them (vertical) or to their left.
+        /// </summary>
+        public void MirrorMap(bool vertical)
+        {
+            ShapeLayout layout = Globals.Project.ShapeLayout;
+            List<ShapeLayout.Shape> shapes = mapShapes();
+            if (shapes.Count == 0) return;
+            layout.Shapes.AddRange(vertical ? new Mirror().MirrorVert(layout, shapes, true, layout.GetRowStep(shapes))
+                : new Mirror().MirrorHorz(layout, shapes, true, layout.GetColStep(shapes)));
+            ApplyShapeLayout();
+        }
+
+        private void gridSettings()
+        {
+            List<ShapeLayout.Shape> shapes = mapShapes();
+            if (shapes.Count == 0) return;
+            using (frmGridSettings f = new frmGridSettings())
+            {
+                f.SIUnits = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI;
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                vptMap.UpdateSelectedTubesWithNewGridSettings(shapes, f.Pattern, f.Pitch, f.VertDist, Globals.Project.Layout.UnitSet);
+            }
+            ApplyShapeLayout();
+        }
+
+        private void assignSection()
+        {
+            List<ShapeLayout.Shape> shapes = mapShapes();
+            if (shapes.Count == 0) return;
+            using (frmAddToSection f = new frmAddToSection())
+            {
+                f.SetSelectedShapes(shapes);
+                f.LoadSectionNames(Globals.Project.ShapeLayout.SectionNames);
+                if (f.ShowDialog(this) != DialogResult.OK || f.SectionName == "") return;
+                Globals.Project.ShapeLayout.RenameShapeSection(shapes, f.SectionName);
+            }
+            ApplyShapeLayout();
         }
 
         #endregion

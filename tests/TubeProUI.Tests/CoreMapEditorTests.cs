@@ -1,0 +1,44 @@
+using System.Linq;
+using devDept.Geometry;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The main window's tube map tools: each changes the shapes and builds the tube layout from
+    /// them again.
+    /// </summary>
+    public class CoreMapEditorTests
+    {
+        [Fact]
+        public void MirroredMapIsBuiltIntoTheLayout()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+
+                main.MirrorMap(true);
+
+                var section = Assert.Single(Globals.Project.Layout.Sections);
+                Assert.Equal(7, section.Rows.Count);
+                Assert.All(section.Rows, r => Assert.Equal(4, r.Tubes.Count));
+                Assert.Equal(28, main.vptMap.Entities.Count);
+            }
+        }
+
+        [Fact]
+        public void AlignedMapPutsJitteredTubesOnTheirRows()
+        {
+            using (frmMain main = new frmMain())
+            {
+                var shapes = Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                for (int i = 0; i < shapes.Count; i++) shapes[i].Y += i % 2 == 0 ? 2 : -2;
+
+                main.AlignMap();
+
+                Assert.Equal(3, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().Count());
+                Assert.Equal(12, Globals.Project.Layout.TubeCount);
+            }
+        }
+    }
+}
