@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using devDept.Geometry;
 using Xunit;
@@ -39,6 +41,30 @@ namespace TubeProUI.Tests
                 Assert.Equal(3, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().Count());
                 Assert.Equal(12, Globals.Project.Layout.TubeCount);
             }
+        }
+
+        [Fact]
+        public void TubesDetectedInAnImageAreBuiltIntoTheLayout()
+        {
+            string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".png");
+            using (Bitmap bmp = new Bitmap(200, 120))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.Black);
+                    g.FillEllipse(Brushes.White, 30, 30, 40, 40);
+                    g.FillEllipse(Brushes.White, 120, 30, 40, 40);
+                }
+                bmp.Save(file);
+            }
+            using (frmMain main = new frmMain())
+            {
+                main.DetectShapes(file);
+
+                Assert.Equal(2, Globals.Project.Layout.TubeCount);
+                Assert.Equal(new[] { 50.0, 140.0 }, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.X)).OrderBy(x => x).ToArray());
+            }
+            File.Delete(file);
         }
     }
 }

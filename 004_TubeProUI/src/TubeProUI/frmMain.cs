@@ -118,6 +118,7 @@ namespace TubeProUI
             // The 2D tube map editor's tools work on the selected shapes, or on all of them, and
             // each ends by building the tube layout from the shapes again.
             ToolStripMenuItem mnuMap = new ToolStripMenuItem("&Map");
+            mnuMap.DropDownItems.Add("&Detect Tubes in Image...", null, (s, e) => detectShapes());
             mnuMap.DropDownItems.Add("Import &PDF Tube Map...", null, (s, e) => importPdfMap());
             mnuMap.DropDownItems.Add("&Align Tubes to Grid", null, (s, e) => AlignMap());
             mnuMap.DropDownItems.Add("Mirror &Vertical", null, (s, e) => MirrorMap(true));
@@ -508,6 +509,33 @@ namespace TubeProUI
             Globals.Project.Layout.Populate(Globals.Project.ShapeLayout);
             drawShapes();
             Calculate(false, false, true, Globals.Project.Layout.TubeCount + " tubes in the layout");
+        }
+
+        private void detectShapes()
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog { Filter = "All supported image files|*.BMP;*.JPG;*.PNG" })
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK) DetectShapes(dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Makes the image the project's image and adds a shape for each opening of the detection
+        /// symbol's shape found in it.
+        /// </summary>
+        public void DetectShapes(string imageFile)
+        {
+            Globals.Project.originalImage = new Bitmap(imageFile);
+            using (PictureModificator pm = new PictureModificator(Globals.Project))
+            {
+                pm.currentImage = new Bitmap(Globals.Project.originalImage);
+                if (!pm.markKnownForms(Globals.Project.SelectedSymbol.Shape)) return;
+                foreach (PictureModificator.Circle c in pm.Circles)
+                {
+                    Globals.Project.ShapeLayout.Shapes.Add(new ShapeLayout.Shape { X = c.X, Y = c.Y, Radius = c.R, DetectedRadius = c.R });
+                }
+            }
+            ApplyShapeLayout();
         }
 
         private void importPdfMap()
