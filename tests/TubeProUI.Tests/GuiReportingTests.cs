@@ -131,6 +131,22 @@ namespace TubeProUI.Tests
             Assert.True(image.Width >= 2 * 3 * 96, image.Width.ToString());
         }
 
+        // A legend column width of 0 sizes a vertical table to its widest caption.
+        [Fact]
+        public void VerticalResultTableWithAutoWidthFitsItsCaptions()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED" }, true);
+            var table = new ResultTable(project, legend);
+            legend.Vertical = true;
+            legend.ColumnWidth = 0;
+
+            Image image = new ResultTableReportGenerator().GetImage(table);
+
+            Assert.InRange(image.Width, 1, 4 * 96);
+        }
+
         [Fact]
         public void ResultTableCopyKeepsItsLegendAndSettings()
         {

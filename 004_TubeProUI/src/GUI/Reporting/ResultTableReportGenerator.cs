@@ -425,9 +425,9 @@ namespace GUI.Reporting
 					}
 				}
 
-				// A 300 margin is added to the measured width, and the result is then scaled by
-				// INCH like the fixed width, which is in inches.
-				colWidth = colWidth0 + 300;
+				// The measured width (96 DPI pixels) plus a 300-twip margin, in inches like the fixed
+				// width.
+				colWidth = colWidth0 / 96 + 300 / INCH;
 
 				lx1 = (int)(0);
 				lx2 = (int)(colWidth * (float)INCH / 2);
