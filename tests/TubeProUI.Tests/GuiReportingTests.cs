@@ -29,6 +29,25 @@ namespace TubeProUI.Tests
                 parsing.parseProjectVariable(project, "{DOCVARIABLE \\LEGENDBASEITEM\\Main\\TUBE_COUNT}", null).Value);
         }
 
+        // {DAS\source\Column[n]} reads record n, [MAX] the last record; underscores in the
+        // path stand for spaces.
+        [Fact]
+        public void DataSourceVariablesReadTheIndexedRecord()
+        {
+            Project project = new Project(false, true);
+            RENREDOR.Classes.Objects.DataSource ds = project.AddDataSource();
+            ds.BaseProperties.CustomProperties["NAME"].Value = "Tube Data";
+            ds.dataTable.Columns.Add("Code", typeof(string));
+            ds.dataTable.Rows.Add("PLG");
+            ds.dataTable.Rows.Add("OK");
+            ds.dataTable.Rows.Add("CRK");
+            var parsing = new Parsing();
+
+            Assert.Equal("OK", parsing.parseProjectVariable(project, "DOCVARIABLE \\DAS\\Tube_Data\\Code[1]", null).Value);
+            Assert.Equal("CRK", parsing.parseProjectVariable(project, "DOCVARIABLE \\DAS\\Tube_Data\\Code[MAX]", null).Value);
+            Assert.Null(parsing.parseProjectVariable(project, "DOCVARIABLE \\DAS\\Nothing\\Code[1]", null));
+        }
+
         [Fact]
         public void NumbersAreFormattedAsFractionsPercentsAndLetters()
         {
