@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Imaging;
 using GUI;
 using GUI.Reporting;
 using RENREDOR.Classes.Objects;
@@ -74,6 +75,23 @@ namespace TubeProUI.Tests
             string filled = docx.RenderControl.RtfText;
             Assert.True(filled.Contains("ACME Power"), filled);
             Assert.DoesNotContain("old", filled);
+        }
+
+        [Fact]
+        public void DocumentReportGetsOnePageImagePerPage()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            var docx = new DOCX(project);
+            // The printing stand-in breaks pages every 60 lines.
+            var rtf = new System.Text.StringBuilder(@"{\rtf1 ");
+            for (int i = 1; i <= 70; i++) rtf.Append("Line " + i + @"\par ");
+            docx.RenderControl.RtfText = rtf.Append("}").ToString();
+
+            docx.GeneratePageImages();
+
+            Assert.Equal(2, docx.PageImages.Count);
+            Assert.All(docx.PageImages, page => Assert.IsType<Metafile>(page.Image));
         }
 
         [Fact]
