@@ -84,5 +84,34 @@ namespace TubeProUI.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void AttachedFileIsSavedAndLoadedWithItsContents()
+        {
+            string original = Path.GetTempFileName();
+            string exported = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(original, "inspection notes");
+                var project = new TubeProUI.Project(false, true);
+                TubeProUI.Globals.Project = project;
+                var saved = new FileAttachment(project);
+                saved.LoadOriginalFile(original);
+                var stream = new MemoryStream();
+                saved.WriteToFile(new BinaryWriter(stream));
+                stream.Position = 0;
+                var loaded = new FileAttachment(project);
+                loaded.ReadFromFile(new BinaryReader(stream));
+                loaded.ExportFile(exported);
+
+                Assert.Equal(Path.GetFileName(original), loaded.Name);
+                Assert.Equal("inspection notes", File.ReadAllText(exported));
+            }
+            finally
+            {
+                File.Delete(original);
+                File.Delete(exported);
+            }
+        }
     }
 }
