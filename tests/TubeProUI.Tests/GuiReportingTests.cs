@@ -68,12 +68,15 @@ namespace TubeProUI.Tests
         {
             Project project = ProjectWithClient();
             Globals.Project = project;
-            string rtf = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt old}}\par}";
+            project.AddLegend((Legend)null, false).Name = "Main";
+            string rtf = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt old}}\par "
+                + @"Tubes: {\field{\*\fldinst DOCVARIABLE BASEITEM Active Main!TUBE_COUNT}{\fldrslt old}}\par}";
             var docx = new DOCX(project);
             docx.RenderControl.RtfText = rtf;
             new DOCX_ReportGenerator().Render(docx, project, true);
             string filled = docx.RenderControl.RtfText;
-            Assert.True(filled.Contains("ACME Power"), filled);
+            Assert.True(filled.Contains(@"Project!Client}{\fldrslt ACME Power}"), filled);
+            Assert.True(filled.Contains(@"Main!TUBE_COUNT}{\fldrslt " + project.Layout.TubeCount + "}"), filled);
             Assert.DoesNotContain("old", filled);
         }
 
