@@ -50,6 +50,22 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void SpreadsheetNamedCellsAreReportVariables()
+        {
+            Project project = new Project(false, true);
+            XLS xls = project.AddXLS();
+            var book = xls.RenderControl.Document;
+            book.Worksheets[0].Cells["B2"].Value = 42;
+            book.Worksheets[0].Cells["B3"].Value = true;
+            book.DefinedNames.Add("Total", book.Worksheets[0].Name + "!$B$2");
+            book.DefinedNames.Add("Passed", book.Worksheets[0].Name + "!$B$3");
+            var parsing = new Parsing();
+
+            Assert.Equal("42", parsing.parseProjectVariable(project, "DOCVARIABLE \\DEFNAME\\" + xls.Name + "\\TOTAL", null).Value);
+            Assert.Equal("Yes", parsing.parseProjectVariable(project, "DOCVARIABLE \\DEFNAME\\" + xls.Name + "\\Passed", null).Value);
+        }
+
+        [Fact]
         public void NumbersAreFormattedAsFractionsPercentsAndLetters()
         {
             var parsing = new Parsing();
