@@ -221,6 +221,20 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void DrawingReportGetsItsPageImage()
+        {
+            Project project = ProjectWithClient();
+            var dwg = new DWG(project);
+            dwg.RenderControl.AddObject(WELRONEX.MetaDraw.ObjectTypes.aText, 0, 0, 1000, 200);
+            dwg.RenderControl.set_ObjTags("DOCVARIABLE", "Client");
+
+            dwg.GeneratePageImages(true);
+
+            Assert.Single(dwg.PageImages);
+            Assert.NotNull(dwg.PageImages[0].Image);
+        }
+
+        [Fact]
         public void DrawingTextTagsAreFilledFromTheProjectAndLegend()
         {
             Project project = ProjectWithClient();
