@@ -94,6 +94,20 @@ namespace TubeProUI
             mnuFile.DropDownItems.Add("&Save Project", null, (s, e) => SaveProject(projectFileName));
             mnuFile.DropDownItems.Add("Save Project &As...", null, (s, e) => SaveProject(""));
             mnuFile.DropDownItems.Add(new ToolStripSeparator());
+            ToolStripMenuItem mnuImport = new ToolStripMenuItem("&Import");
+            mnuImport.DropDownItems.Add("&DXF Tube Layout...", null, (s, e) => importFile("DXF Files (*.dxf)|*.dxf", ImportDxf));
+            mnuImport.DropDownItems.Add("&MAP Tube Layout...", null, (s, e) => importFile("MAP Files (*.map)|*.map", ImportMap));
+            mnuImport.DropDownItems.Add("&TMI Project...", null, (s, e) => importFile("TMI Files (*.tmi)|*.tmi|All Files (*.*)|*.*", ImportTmi));
+            mnuImport.DropDownItems.Add("M&DB Tube Layout...", null, (s, e) => importFile("MDB Files (*.mdb)|*.mdb", importMdb));
+            mnuFile.DropDownItems.Add(mnuImport);
+            ToolStripMenuItem mnuExport = new ToolStripMenuItem("&Export");
+            mnuExport.DropDownItems.Add("&DXF Tube Layout...", null, (s, e) => exportFile("DXF Files (*.dxf)|*.dxf", ExportDxf));
+            mnuExport.DropDownItems.Add("&LST Tube List...", null, (s, e) => exportFile("LST Files (*.lst)|*.lst", ExportLst));
+            mnuExport.DropDownItems.Add("&MAP Tube Layout...", null, (s, e) => exportFile("MAP Files (*.map)|*.map", ExportMap));
+            mnuExport.DropDownItems.Add("M&DB Tube Layout...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMdb));
+            mnuExport.DropDownItems.Add("Mail Merge &Database...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMailMerge));
+            mnuFile.DropDownItems.Add(mnuExport);
+            mnuFile.DropDownItems.Add(new ToolStripSeparator());
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
 
             ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
@@ -102,6 +116,8 @@ namespace TubeProUI
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
             mnuEdit.DropDownItems.Add("New C&hart...", null, (s, e) => newChart());
             mnuEdit.DropDownItems.Add("New Custom &Report...", null, (s, e) => EditCustomReport(AddCustomReport()));
+            mnuEdit.DropDownItems.Add("Data &Report Editor...", null, (s, e) => editDataReport());
+            mnuEdit.DropDownItems.Add("&Search and Replace...", null, (s, e) => searchReplace());
             mnuEdit.DropDownItems.Add(new ToolStripSeparator());
             mnuEdit.DropDownItems.Add("&Calculate", null, (s, e) => Calculate(false, true, true, "Calculated"));
 
@@ -552,6 +568,105 @@ namespace TubeProUI
             ApplyShapeLayout();
         }
 
+        #region layout import and export
+
+        private void importFile(string filter, Action<string> import)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog { Filter = filter })
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK) import(dlg.FileName);
+            }
+        }
+
+        private void exportFile(string filter, Action<string> export)
+        {
+            using (SaveFileDialog dlg = new SaveFileDialog { Filter = filter })
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                export(dlg.FileName);
+                UpdateStatusLabel("Exported " + dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Adds the circles of a DXF drawing to the shapes, the same way the PDF import reads the
+        /// DXF it makes.
+        /// </summary>
+        public void ImportDxf(string fileName)
+        {
+            List<ShapeLayout.Shape> shapes = Globals.Project.ShapeLayout.Shapes;
+            double tubeOD = 0;
+            new DataSources.FileImport.DXF().Read(fileName, Globals.Project.ShapeLayout, 1, 0, 0, ref shapes, ref tubeOD, true);
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// The MAP reader adds the file's tubes to the shapes itself.
+        /// </summary>
+        public void ImportMap(string fileName)
+        {
+            new DataSources.FileImport.MAPTubes().Read(fileName, Globals.Project.ShapeLayout, 0, 0);
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// The TMI case file fills the project's sections and shapes itself; its extracted files go
+        /// to a new temporary folder.
+        /// </summary>
+        public void ImportTmi(string fileName)
+        {
+            string outPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(outPath);
+            if (!new TmiFileImport.ProjectFile().ReadCaseFile(fileName, outPath, Globals.Project)) return;
+            drawShapes();
+            Calculate(false, false, true, Globals.Project.Layout.TubeCount + " tubes in the layout");
+        }
+
+        private void importMdb(string fileName)
+        {
+            using (DataSources.FileImport.frmMDBListSections f = new DataSources.FileImport.frmMDBListSections())
+            {
+                if (!f.LoadMDBFile(fileName) || f.ShowDialog(this) != DialogResult.OK) return;
+                List<ShapeLayout.Shape> shapes = new DataSources.FileImport.MDBImport().Read(fileName, f.SectionIndex, Globals.Project, mdbTableName, 1, 0, 0);
+                if (shapes == null) return;
+                Globals.Project.ShapeLayout.Shapes.AddRange(shapes);
+            }
+            ApplyShapeLayout();
+        }
+
+        private const string mdbTableName = "tubes";
+
+        public void ExportDxf(string fileName)
+        {
+            new FileImportExport.Types.DXF().Write(fileName, Globals.Project.ShapeLayout.Shapes, 1, 0, 0);
+        }
+
+        public void ExportLst(string fileName)
+        {
+            new FileImportExport.Types.LST().WriteONDT(fileName, Globals.Project.ShapeLayout.Shapes, true, false);
+        }
+
+        /// <summary>
+        /// Writes every row of the layout (selection type 2).
+        /// </summary>
+        public void ExportMap(string fileName)
+        {
+            new FileImportExport.Types.MAP().Write(fileName, Globals.Project, "", false, 2);
+        }
+
+        public void ExportMdb(string fileName)
+        {
+            new FileImportExport.Types.MDB.CoreStarCompatible().Write(fileName, Globals.Project, Globals.Project.ShapeLayout.Shapes, mdbTableName, 1,
+                Globals.Project.Layout.UnitSet.ToString(), 0, 0);
+        }
+
+        public void ExportMailMerge(string fileName)
+        {
+            new DataSources.Export.MailMergeDataBase().ExportProjectToDataBase(Globals.Project, fileName);
+        }
+
+        #endregion
+
         /// <summary>
         /// Moves the shapes onto the row and column grid the map alignment finds in them.
         /// </summary>
@@ -651,13 +766,38 @@ namespace TubeProUI
         }
 
         /// <summary>
-        /// Edits the boiler tube bends and lengths of the first section.
+        /// Edits the report views of the data source open in the data source editor.
+        /// </summary>
+        private void editDataReport()
+        {
+            DataSource ds = Globals.DataSourceEditor.DataSource;
+            if (ds == null) return;
+            using (DataSources.Forms.frmDataReportViewEditor f = new DataSources.Forms.frmDataReportViewEditor())
+            {
+                f.rptDataSource = ds;
+                f.ShowDialog(this);
+            }
+        }
+
+        private void searchReplace()
+        {
+            if (ActiveDataSourceGridView == null) return;
+            using (DataSources.Forms.DataReportEditor.frmGcSearchReplace f = new DataSources.Forms.DataReportEditor.frmGcSearchReplace("All Columns"))
+            {
+                f.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Edits the boiler tube bends and lengths of the first section that has rows.
         /// </summary>
         private void editBoilerTubes()
         {
+            RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections.Find(x => x.Rows.Count > 0);
+            if (section == null) return;
             using (frmBoilerTubeManager f = new frmBoilerTubeManager(this))
             {
-                f.Section = Globals.Project.Layout.Sections[0];
+                f.Section = section;
                 f.ShowDialog(this);
             }
             UpdateModels();
