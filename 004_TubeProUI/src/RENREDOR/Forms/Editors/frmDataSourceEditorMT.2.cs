@@ -465,7 +465,7 @@ namespace RENREDOR.Forms.Editors
                 List<TemplateRegistry.RegTemplateEntry> templateEntries = new List<TemplateRegistry.RegTemplateEntry>();
                 string filterString = "";
 
-                if (DataSource.DataSourceType == RENREDOR.Classes.Objects.DataSource.DataSourceTypeConstants.ImportStructure)
+                if (DataSource.DataSourceType != RENREDOR.Classes.Objects.DataSource.DataSourceTypeConstants.Outside)
                 {
                     templateEntries = tr.ListAllTemplates(TemplateRegistry.TemplateTypes.ImportStructure);
                     cdlOpen.Filter = "";
@@ -514,9 +514,9 @@ namespace RENREDOR.Forms.Editors
 
                     // The file dialog's FilterIndex is 1-based and each filter entry was built
                     // from templateEntries in the same order, so FilterIndex - 1 picks the
-                    // template matching the chosen file type. For non-ImportStructure sources
-                    // templateEntries stays empty, so this indexing throws and the catch below
-                    // ends the import.
+                    // template matching the chosen file type. For Outside sources, which read no
+                    // file, templateEntries stays empty, so this indexing throws and the catch
+                    // below ends the import.
                     ImportStructure bt = new ImportStructure(templateEntries[cdlOpen.FilterIndex - 1].Filename);
 
                     bt.BaseProperties.CustomProperty("Data Filename", true).Value = cdlOpen.FileName;
