@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using FileImportExport.Types;
 using Xunit;
 using static TubeProUI.ShapeLayout;
@@ -37,6 +38,25 @@ namespace TubeProUI.Tests
             Assert.Equal(42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
             Assert.Equal(3.0, double.Parse(lines[15], CultureInfo.CurrentCulture));
             Assert.Equal("ENDSEC", lines[lines.Length - 1]);
+        }
+
+        [Fact]
+        public void MAP_WrittenByTheWriter_ReadsBackTheSameTubes()
+        {
+            Project project = new Project(true);
+            for (int r = 1; r <= 3; r++)
+            {
+                for (int t = 1; t <= 4; t++)
+                {
+                    project.ShapeLayout.Shapes.Add(new Shape { RowIndex = r, RowTubeIndex = t, ColIndex = t, X = t * 10, Y = r * 10, Radius = 2, SectionName = "" });
+                }
+            }
+            string file = Path.GetTempFileName();
+
+            new MAP().Write(file, project, "", false, 2);
+            List<Shape> read = new DataSources.FileImport.MAPTubes().Read(file, new Project(true).ShapeLayout, 0, 0);
+
+            Assert.Equal(project.ShapeLayout.Shapes.Select(s => s.RowIndex * 100 + s.ColIndex), read.Select(s => s.RowIndex * 100 + s.ColIndex));
         }
     }
 }

@@ -99,7 +99,6 @@ namespace FileImportExport.Types
                 bw.Write(i_temp);
                 bw.Write(i_temp);
                 bw.Write(i_temp);
-                bw.Write(i_temp);
                 bw.Write(si_temp);
                 bw.Write(si_temp);
                 bw.Write(i_temp);
@@ -316,7 +315,6 @@ namespace FileImportExport.Types
             tr.Write(i);
 
             tr.Write(i); 
-            tr.Write(i);
             tr.Write(i);
             tr.Write(i);
             tr.Write(i);
