@@ -50,30 +50,14 @@ namespace RENREDOR.Forms.DataSources
             SetTypeList(Enum.GetNames(typeof(CustomProperty.PropertyType)));
             tabs.TabPages.Add(page("Property", new Control[] { txtName, txtCaption, cboType, txtValue, txtListValues }, new[] { "Name", "Caption", "Type", "Value", "List values" }));
             tabs.TabPages.Add(page("Binding", new Control[] { cboBoundColumn, chkAddFileName }, new[] { "Bound column", "" }));
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(tabs);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
             CustomProperty = new CustomProperty();
         }
 
         private static TabPage page(string caption, Control[] fields, string[] captions)
         {
-            TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100));
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            for (int i = 0; i < fields.Length; i++)
-            {
-                fields[i].Dock = DockStyle.Fill;
-                tbl.Controls.Add(new Label { Text = captions[i], AutoSize = true, Anchor = AnchorStyles.Left });
-                tbl.Controls.Add(fields[i]);
-            }
+            TableLayoutPanel tbl = DialogLayout.FieldTable(100, fields, captions);
             TabPage p = new TabPage(caption);
             p.Controls.Add(tbl);
             return p;

@@ -39,27 +39,11 @@ namespace RENREDOR.Forms.DataSources
                 cboPrimary.Items.Add(ds);
                 cboSecondary.Items.Add(ds);
             }
-            TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             Control[] fields = { cboPrimary, cboSecondary, txtName, chkMerge, chkSkipExact, chkSkipSimilar };
             string[] captions = { "First source", "Second source", "New name", "", "", "" };
-            for (int i = 0; i < fields.Length; i++)
-            {
-                fields[i].Dock = DockStyle.Fill;
-                tbl.Controls.Add(new Label { Text = captions[i], AutoSize = true, Anchor = AnchorStyles.Left });
-                tbl.Controls.Add(fields[i]);
-            }
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
+            TableLayoutPanel tbl = DialogLayout.FieldTable(110, fields, captions);
             Controls.Add(tbl);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
         }
 
         private void btnOK_Click(object sender, EventArgs e)

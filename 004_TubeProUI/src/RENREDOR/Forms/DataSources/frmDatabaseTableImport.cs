@@ -32,30 +32,14 @@ namespace RENREDOR.Forms.DataSources
             MinimizeBox = false;
             MaximizeBox = false;
             ClientSize = new System.Drawing.Size(460, 330);
-            TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             Button btnList = new Button { Text = "List tables" };
             btnList.Click += btnList_Click;
             lstTables.DoubleClick += lstTables_DoubleClick;
             Control[] fields = { txtConnection, btnList, lstTables, txtTables, txtFilter, txtAliases };
             string[] captions = { "Connection string", "", "Tables (double-click)", "Import tables", "Filter (WHERE)", "Column aliases" };
-            for (int i = 0; i < fields.Length; i++)
-            {
-                fields[i].Dock = DockStyle.Fill;
-                tbl.Controls.Add(new Label { Text = captions[i], AutoSize = true, Anchor = AnchorStyles.Left });
-                tbl.Controls.Add(fields[i]);
-            }
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
+            TableLayoutPanel tbl = DialogLayout.FieldTable(110, fields, captions);
             Controls.Add(tbl);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
         }
 
         /// <summary>Starts from the table the data source was loaded from.</summary>

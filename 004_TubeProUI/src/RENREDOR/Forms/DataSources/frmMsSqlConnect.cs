@@ -36,23 +36,13 @@ namespace RENREDOR.Forms.DataSources
             AddField("Password", txtPassword);
             AddField("AIM server name", txtAimName);
 
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(tblFields);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
         }
 
         protected void AddField(string caption, Control control)
         {
-            control.Dock = DockStyle.Fill;
-            tblFields.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            tblFields.Controls.Add(control);
+            DialogLayout.AddField(tblFields, caption, control);
         }
 
         public string Server { get { return txtServer.Text; } set { txtServer.Text = value; } }

@@ -40,34 +40,17 @@ namespace RENREDOR.Forms.Editors
             txtConditions.Multiline = true;
             txtConditions.Height = 60;
 
-            TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            addRow(tbl, "Name", txtName);
-            addRow(tbl, "Caption", txtCaption);
-            addRow(tbl, "Conditions", txtConditions);
-            addRow(tbl, "Returns", cboReturnType);
-            addRow(tbl, "Return column", cboReturnColumn);
+            TableLayoutPanel tbl = DialogLayout.FieldTable(110);
+            DialogLayout.AddField(tbl, "Name", txtName);
+            DialogLayout.AddField(tbl, "Caption", txtCaption);
+            DialogLayout.AddField(tbl, "Conditions", txtConditions);
+            DialogLayout.AddField(tbl, "Returns", cboReturnType);
+            DialogLayout.AddField(tbl, "Return column", cboReturnColumn);
 
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(tbl);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
 
             Counter = new Counter();
-        }
-
-        private static void addRow(TableLayoutPanel tbl, string caption, Control control)
-        {
-            control.Dock = DockStyle.Fill;
-            tbl.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            tbl.Controls.Add(control);
         }
 
         public Counter Counter

@@ -24,17 +24,9 @@ namespace RENREDOR.Forms.Editors.DataSourceEdit
             MinimizeBox = false;
             MaximizeBox = false;
             ClientSize = new System.Drawing.Size(300, 340);
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            btnOK.Click += btnOK_Click;
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
             Controls.Add(lstColumns);
             Controls.Add(chkExact);
-            Controls.Add(buttons);
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            DialogLayout.AddOkCancel(this, btnOK_Click);
         }
 
         /// <summary>Lists the data source's columns, all ticked.</summary>
