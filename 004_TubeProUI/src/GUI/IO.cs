@@ -1298,7 +1298,7 @@ namespace GUI {
 			catch { }
 		}
 
-		public void LoadActiveScreen(BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.VGridControl vgrActive, int groupIndex, bool bypassDataSourceTypeCheck = false) {
+		public void LoadActiveScreen(BaseProperties BaseProperties, DevExpress.XtraVerticalGrid.VGridControl vgrActive, int groupIndex = 0, bool bypassDataSourceTypeCheck = false) {
 			try {
 				this.loadActiveScreenNest(BaseProperties, vgrActive, groupIndex, bypassDataSourceTypeCheck);
 			}
@@ -1373,7 +1373,7 @@ namespace GUI {
 			}
 		}
 
-		public void CollectActiveScreen(DevExpress.XtraVerticalGrid.VGridControl vgrActive, int groupIndex) {
+		public void CollectActiveScreen(DevExpress.XtraVerticalGrid.VGridControl vgrActive, int groupIndex = 0) {
 			try {
 				// The open editor is posted first, so a value still being edited is included in
 				// what is collected.

@@ -802,7 +802,7 @@ namespace RENREDOR.Forms.Editors
                             obj.BaseProperties.AddCustomProperty(ncp);
                         }
 
-                        IO.LoadActiveScreen(obj.BaseProperties, grd, 0);
+                        IO.LoadActiveScreen(obj.BaseProperties, grd);
                         IO.pr_loadTreeNodes(tvFields, false, false);
                     }
                 }
@@ -915,7 +915,7 @@ namespace RENREDOR.Forms.Editors
                             item.Index = index;
                             obj.BaseProperties.AddCustomProperty(item);
 
-                            IO.LoadActiveScreen(obj.BaseProperties, grd, 0);
+                            IO.LoadActiveScreen(obj.BaseProperties, grd);
                             IO.pr_loadTreeNodes(tvFields, false, false);
                         }
                     }

@@ -70,7 +70,7 @@ namespace RENREDOR.Forms.Editors
                     {
                         // Pending grid edits are written into the property values first, so
                         // reloading the screen after the replacement does not lose them.
-                        IO.CollectActiveScreen(vg, 0);
+                        IO.CollectActiveScreen(vg);
                         // The old entry is removed before the edited copy is added, so the name
                         // can change without leaving a stale entry behind. The index and bound
                         // order list were saved beforehand because adding the copy does not keep
@@ -86,7 +86,7 @@ namespace RENREDOR.Forms.Editors
                             // The grid and the field tree are rebuilt only when AddCustomProperty
                             // returned a property. If it returned null, the old entry is already
                             // gone, and the screen keeps showing it until the next reload.
-                            IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
+                            IO.LoadActiveScreen(bo.BaseProperties, vg);
                             IO.pr_loadTreeNodes(tvFields);
                         }
                     }
@@ -126,7 +126,7 @@ namespace RENREDOR.Forms.Editors
                     // Removal is by the stored property name, not by the row caption shown to the
                     // user.
                     bo.BaseProperties.RemoveCustomProperty(cp.Name);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg);
                     IO.pr_loadTreeNodes(tvFields);
                 }
             }
@@ -152,7 +152,7 @@ namespace RENREDOR.Forms.Editors
                     bo = Globals.Project;
                 }
 
-                IO.CollectActiveScreen(vg, 0);
+                IO.CollectActiveScreen(vg);
                 DevExpress.XtraVerticalGrid.Rows.BaseRow br = vg.FocusedRow;
                 GUI.CustomProperty cp =  (GUI.CustomProperty)br.Tag;
                 bool isCategory = false;
@@ -186,7 +186,7 @@ namespace RENREDOR.Forms.Editors
                     // indexes stay unique.
                     bo.BaseProperties.ReindexProperties(cp);
                     IO.pr_loadTreeNodes(tvFields);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg);
                     // The refocus assumes the grid row at nextIndex corresponds to the moved
                     // property. The cast fails for a category row at that position, and the
                     // exception is caught, so focus is then not restored.
@@ -216,7 +216,7 @@ namespace RENREDOR.Forms.Editors
                     vg = this.vgrMain;
                     bo = Globals.Project;
                 }
-                IO.CollectActiveScreen(vg, 0);
+                IO.CollectActiveScreen(vg);
                 DevExpress.XtraVerticalGrid.Rows.BaseRow br = vg.FocusedRow;
                 int idx = br.Index;
 
@@ -248,7 +248,7 @@ namespace RENREDOR.Forms.Editors
                     // move-up handler.
                     bo.BaseProperties.ReindexProperties(cp, true);
                     IO.pr_loadTreeNodes(tvFields);
-                    IO.LoadActiveScreen(bo.BaseProperties, vg, 0);
+                    IO.LoadActiveScreen(bo.BaseProperties, vg);
                     br = (DevExpress.XtraVerticalGrid.Rows.EditorRow)vg.Rows[nextIndex];
                     if (br != null)
                         vg.FocusedRow = br;
@@ -270,7 +270,7 @@ namespace RENREDOR.Forms.Editors
             // programmatically do not start a Calculate pass for each cell.
             if (_cancelEvents==false)
             {
-                IO.CollectActiveScreen(vgrMain, 0);
+                IO.CollectActiveScreen(vgrMain);
                 DataSource.Calculate();
             }
         }
@@ -316,7 +316,7 @@ namespace RENREDOR.Forms.Editors
             {
                 // Values are collected before the editors are swapped, so an edit made in the old
                 // row's temporary editor is kept.
-                IO.CollectActiveScreen(this.vgrMain, 0);
+                IO.CollectActiveScreen(this.vgrMain);
 
                 if (this.pr_currentRow != null && this.pr_currentRow.Properties.RowEdit != null)
                 {

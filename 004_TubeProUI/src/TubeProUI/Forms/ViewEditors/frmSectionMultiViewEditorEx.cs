@@ -157,7 +157,7 @@ namespace TubeProUI.Forms.ViewEditors
                 _sv = sv;
 
                 createScreenProperties(sv);
-                IO.LoadActiveScreen(this.bpGeneral, this.vgGeneral, 0);
+                IO.LoadActiveScreen(this.bpGeneral, this.vgGeneral);
 
                 this.tbxGeneral.Tag = this.vgGeneral;
                 this.tbxLeft.Tag = this.vgLeft;
@@ -176,17 +176,17 @@ namespace TubeProUI.Forms.ViewEditors
                     case Section.DirectionEnum.Assigned:
                     case Section.DirectionEnum.Horizontal:
 
-                        IO.LoadActiveScreen(this.bpColStart, this.vgTop, 0);
-                        IO.LoadActiveScreen(this.bpColEnd, this.vgBottom, 0);
-                        IO.LoadActiveScreen(this.bpRowEnd, this.vgRight, 0);
-                        IO.LoadActiveScreen(this.bpRowStart, this.vgLeft, 0);
+                        IO.LoadActiveScreen(this.bpColStart, this.vgTop);
+                        IO.LoadActiveScreen(this.bpColEnd, this.vgBottom);
+                        IO.LoadActiveScreen(this.bpRowEnd, this.vgRight);
+                        IO.LoadActiveScreen(this.bpRowStart, this.vgLeft);
                         break;
 
                     case Section.DirectionEnum.Vertical:
-                        IO.LoadActiveScreen(this.bpColStart, this.vgLeft, 0);
-                        IO.LoadActiveScreen(this.bpColEnd, this.vgRight, 0);
-                        IO.LoadActiveScreen(this.bpRowEnd, this.vgBottom, 0);
-                        IO.LoadActiveScreen(this.bpRowStart, this.vgTop, 0);
+                        IO.LoadActiveScreen(this.bpColStart, this.vgLeft);
+                        IO.LoadActiveScreen(this.bpColEnd, this.vgRight);
+                        IO.LoadActiveScreen(this.bpRowEnd, this.vgBottom);
+                        IO.LoadActiveScreen(this.bpRowStart, this.vgTop);
                         break;
                 }
 
@@ -204,7 +204,7 @@ namespace TubeProUI.Forms.ViewEditors
         {
             // Only the grid on the selected tab is collected, so edits in other tabs reach their
             // property sets only after those tabs are visited.
-            IO.CollectActiveScreen(this.vgrActive, 0);
+            IO.CollectActiveScreen(this.vgrActive);
             mapAllProperties(bpAll);
             if (_sv != null)
             {
@@ -520,7 +520,7 @@ namespace TubeProUI.Forms.ViewEditors
             {
                 if (pr != null)
                 {
-                    this.IO.CollectActiveScreen(this.vgrActive, 0);
+                    this.IO.CollectActiveScreen(this.vgrActive);
                     // The combo and button handlers read the property from this field rather than
                     // from the sender, so it must point to the focused row before any editor event
                     // fires.
@@ -737,7 +737,7 @@ namespace TubeProUI.Forms.ViewEditors
                         break;
                     case "All Legend":
                         {
-                            IO.CollectActiveScreen(this.vgrActive, 0);
+                            IO.CollectActiveScreen(this.vgrActive);
                             // A legend name that does not resolve leaves _vm.Legend null. In that
                             // case every view gets a null legend and the general Legend value is
                             // cleared to "".
@@ -755,7 +755,7 @@ namespace TubeProUI.Forms.ViewEditors
                         break;
                     case "All Database":
                         {
-                            IO.CollectActiveScreen(this.vgrActive, 0);
+                            IO.CollectActiveScreen(this.vgrActive);
                             string dbs = this.bpAll.CustomProperty("All Database", true).Value;
                             // The chosen inspection is pushed to every view as "Inspection Name",
                             // while the multi-view keeps it as "Data Source" through
@@ -986,7 +986,7 @@ namespace TubeProUI.Forms.ViewEditors
 
                 if (index == 0)  // All Index == 0
                 {
-                    IO.LoadActiveScreen(this.bpAll, this.vgrAll, 0);
+                    IO.LoadActiveScreen(this.bpAll, this.vgrAll);
                 }
                 else
                 {
