@@ -860,8 +860,16 @@ namespace DevExpress.XtraEditors
         public object EditValue
         {
             get { return m_SelectedIndex >= 0 && m_SelectedIndex < m_Properties.Items.Count ? m_Properties.Items[m_SelectedIndex].Value : null; }
-            set { SelectedIndex = m_Properties.Items.GetItemIndexByValue(value); }
+            set
+            {
+                // A value set before its item is added (the designer sets EditValue first) is
+                // selected once the items come.
+                m_EditValue = value;
+                SelectedIndex = m_Properties.Items.GetItemIndexByValue(value);
+            }
         }
+
+        private object m_EditValue;
 
         public event EventHandler SelectedIndexChanged;
         public event EventHandler EditValueChanged;
@@ -870,6 +878,8 @@ namespace DevExpress.XtraEditors
         {
             Controls.Clear();
             int count = m_Properties.Items.Count;
+            if (m_SelectedIndex < 0 && m_EditValue != null)
+                m_SelectedIndex = m_Properties.Items.GetItemIndexByValue(m_EditValue);
             for (int i = 0; i < count; i++)
             {
                 int index = i;

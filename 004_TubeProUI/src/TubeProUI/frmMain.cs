@@ -17,7 +17,12 @@ using TubeProUI.DataSources;
 using TubeProUI.Forms;
 using TubeProUI.Forms.ReportTable;
 using TubeProUI.Forms.ViewEditors;
+using TubeProUI.Forms.Backstage;
 using TubeProUI.Forms.Backstage.ProjectContents;
+using TubeProUI.Forms.DrawingUI.Forms;
+using TubeProUI.Forms.Numbering;
+using TubeProUI.Forms.SectionNumbering;
+using TubeProUI.Forms.SelrodexFolderDialog;
 using TubeProUI.Integration.Forms;
 using TubeProUI.SDS.DetectionCorrection;
 using TubeProUI.SDS.Grid.Forms;
@@ -50,6 +55,8 @@ namespace TubeProUI
         private ToolStripStatusLabel lblStatus;
         private TabControl tbMain;
         private PictureBox picMap;
+        private LegendEditorControl legendEditor;
+        private ReportVariablesControl reportVariables;
         private OpenFileDialog cdlOpen;
         private SaveFileDialog cdlSave;
         private string projectFileName = "";
@@ -76,6 +83,8 @@ namespace TubeProUI
             lblStatus = new ToolStripStatusLabel();
             tbMain = new TabControl();
             picMap = new PictureBox();
+            legendEditor = new LegendEditorControl();
+            reportVariables = new ReportVariablesControl();
             cdlOpen = new OpenFileDialog();
             cdlSave = new SaveFileDialog();
 
@@ -102,8 +111,8 @@ namespace TubeProUI
             mnuFile.DropDownItems.Add(mnuImport);
             ToolStripMenuItem mnuExport = new ToolStripMenuItem("&Export");
             mnuExport.DropDownItems.Add("&DXF Tube Layout...", null, (s, e) => exportFile("DXF Files (*.dxf)|*.dxf", ExportDxf));
-            mnuExport.DropDownItems.Add("&LST Tube List...", null, (s, e) => exportFile("LST Files (*.lst)|*.lst", ExportLst));
-            mnuExport.DropDownItems.Add("&MAP Tube Layout...", null, (s, e) => exportFile("MAP Files (*.map)|*.map", ExportMap));
+            mnuExport.DropDownItems.Add("&LST Tube List...", null, (s, e) => exportToFolder(frmSelrodexFolderDialog.DialogModeEnum.Lst));
+            mnuExport.DropDownItems.Add("&MAP Tube Layout...", null, (s, e) => exportToFolder(frmSelrodexFolderDialog.DialogModeEnum.Map));
             mnuExport.DropDownItems.Add("M&DB Tube Layout...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMdb));
             mnuExport.DropDownItems.Add("Mail Merge &Database...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMailMerge));
             mnuFile.DropDownItems.Add(mnuExport);
@@ -114,10 +123,12 @@ namespace TubeProUI
             mnuEdit.DropDownItems.Add("Project &Contents...", null, (s, e) => new frmProjectContents(Globals.Project).ShowDialog(this));
             mnuEdit.DropDownItems.Add("&Data Sources...", null, (s, e) => EditDataSource(null, true));
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
-            mnuEdit.DropDownItems.Add("New C&hart...", null, (s, e) => newChart());
+            mnuEdit.DropDownItems.Add("C&harts...", null, (s, e) => selectView(frmSelectView.Mode.Chart));
+            mnuEdit.DropDownItems.Add("Result &Tables...", null, (s, e) => selectView(frmSelectView.Mode.ResultTable));
             mnuEdit.DropDownItems.Add("New Custom &Report...", null, (s, e) => EditCustomReport(AddCustomReport()));
             mnuEdit.DropDownItems.Add("Data &Report Editor...", null, (s, e) => editDataReport());
             mnuEdit.DropDownItems.Add("&Search and Replace...", null, (s, e) => searchReplace());
+            mnuEdit.DropDownItems.Add("R&un SQL on Data Source...", null, (s, e) => runSql());
             mnuEdit.DropDownItems.Add(new ToolStripSeparator());
             mnuEdit.DropDownItems.Add("&Calculate", null, (s, e) => Calculate(false, true, true, "Calculated"));
 
@@ -141,6 +152,11 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("Mirror &Horizontal", null, (s, e) => MirrorMap(false));
             mnuMap.DropDownItems.Add("&Grid Settings...", null, (s, e) => gridSettings());
             mnuMap.DropDownItems.Add("Assign &Section...", null, (s, e) => assignSection());
+            mnuMap.DropDownItems.Add("Add &Circular Section...", null, (s, e) => addCircularSection());
+            mnuMap.DropDownItems.Add("&Tubes per Row...", null, (s, e) => tubesPerRow());
+            mnuMap.DropDownItems.Add("&Wall Thickness...", null, (s, e) => tubeThickness());
+            mnuMap.DropDownItems.Add("&Numbering Offset...", null, (s, e) => numberingOffset());
+            mnuMap.DropDownItems.Add("&Radial Alignment...", null, (s, e) => radialAlignment());
             mnuMap.DropDownItems.Add(new ToolStripSeparator());
             mnuMap.DropDownItems.Add("&Build Tube Layout", null, (s, e) => ApplyShapeLayout());
 
@@ -165,6 +181,18 @@ namespace TubeProUI
             TabPage tpMapEditor = new TabPage("Map Editor");
             tpMapEditor.Controls.Add(vptMap);
             tbMain.TabPages.Add(tpMapEditor);
+            // The backstage pages: the project's legends and its report variables.
+            legendEditor.Dock = DockStyle.Fill;
+            TabPage tpLegends = new TabPage("Legends");
+            tpLegends.Controls.Add(legendEditor);
+            tbMain.TabPages.Add(tpLegends);
+            reportVariables.Dock = DockStyle.Fill;
+            TabPage tpVariables = new TabPage("Report Variables");
+            tpVariables.Controls.Add(reportVariables);
+            tbMain.TabPages.Add(tpVariables);
+            // Legend edits are applied to the legend when its page is left.
+            tbMain.Deselecting += (s, e) => { if (e.TabPage == tpLegends && legendEditor.PendingChanges) legendEditor.ApplyLegendItems(); };
+            vptMap.MouseUp += vptMap_MouseUp;
             tbMain.Dock = DockStyle.Fill;
 
             // reTemp and vptTemp are scratch controls for report and drawing work; they are never
@@ -189,6 +217,9 @@ namespace TubeProUI
             p.RestoreAutomationDocSettings();
             vptTemp._project = p;
             vptMap._project = p;
+            legendEditor.Project = p;
+            reportVariables.Project = p;
+            reportVariables.BaseProperties = p.BaseProperties;
             drawShapes();
             projectFileName = fileName;
             Text = Program.VersionTitle + (Program.IsTrial ? " TRIAL VERSION" : "") + (fileName == "" ? "" : " - " + Path.GetFileName(fileName));
@@ -641,17 +672,52 @@ namespace TubeProUI
             new FileImportExport.Types.DXF().Write(fileName, Globals.Project.ShapeLayout.Shapes, 1, 0, 0);
         }
 
-        public void ExportLst(string fileName)
+        /// <summary>
+        /// Writes the map tools' shapes as the LST type of the export dialog: 0 Selrodex without
+        /// zone data, 1 Selrodex with zone data, 2 CoreStar.
+        /// </summary>
+        public void ExportLst(string fileName, int lstType)
         {
-            new FileImportExport.Types.LST().WriteONDT(fileName, Globals.Project.ShapeLayout.Shapes, true, false);
+            if (lstType == 2)
+                new FileImportExport.Types.LST().WriteCS(fileName, mapShapes(), false);
+            else
+                new FileImportExport.Types.LST().WriteONDT(fileName, mapShapes(), lstType == 1, false);
         }
 
         /// <summary>
-        /// Writes every row of the layout (selection type 2).
+        /// Writes the selected tubes, the active section or every row, as the export dialog's
+        /// selection type says.
         /// </summary>
-        public void ExportMap(string fileName)
+        public void ExportMap(string fileName, frmSelrodexFolderDialog.TubeSelectionTypeEnum selection)
         {
-            new FileImportExport.Types.MAP().Write(fileName, Globals.Project, "", false, 2);
+            string section = selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.ActiveSection ? Globals.Project.ShapeLayout.ActiveSection.Name : "";
+            new FileImportExport.Types.MAP().Write(fileName, Globals.Project, section, selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.Selected, (int)selection);
+        }
+
+        /// <summary>
+        /// Asks for the file in the project folder, its type and (for a MAP) which tubes, and
+        /// writes it.
+        /// </summary>
+        private void exportToFolder(frmSelrodexFolderDialog.DialogModeEnum mode)
+        {
+            using (frmSelrodexFolderDialog f = new frmSelrodexFolderDialog(mode, true))
+            {
+                f.ProjectFolder = projectFileName == "" ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : Path.GetDirectoryName(projectFileName);
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                switch (f.FileExtension)
+                {
+                    case "LST": ExportLst(f.FullFileName, f.FilterIndex - 1); break;
+                    case "MAP": ExportMap(f.FullFileName, f.SelectionType); break;
+                    case "DXF": ExportDxf(f.FullFileName); break;
+                    case "PNG":
+                        if (picMap.Image != null) picMap.Image.Save(f.FullFileName, ImageFormat.Png);
+                        break;
+                    default:
+                        MessageBox.Show(this, f.FileExtension + " files cannot be written.", Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                }
+                UpdateStatusLabel("Exported " + f.FullFileName);
+            }
         }
 
         public void ExportMdb(string fileName)
@@ -720,6 +786,137 @@ namespace TubeProUI
             ApplyShapeLayout();
         }
 
+        /// <summary>
+        /// Adds a section of concentric tube rings at the given centre, with the rows, numbering
+        /// order, tube size and wall thickness the dialog holds.
+        /// </summary>
+        private void addCircularSection()
+        {
+            using (frmAddCircularSectionPerRow f = new frmAddCircularSectionPerRow())
+            {
+                f.SIUnits = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI;
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                Globals.Project.ShapeLayout.AddCircularTubeArea(new Point3D(f.Xpos, f.Ypos, 0), f.SectionName, f.TubeOD, f.Thickness, f.Rows,
+                    f.RowNumberOrder == frmAddCircularSectionPerRow.RowOrder.OutCenter, f.TubeNumberOrder == frmAddCircularSectionPerRow.TubeOrder.CCW,
+                    Globals.Project.SelectedSymbol, 1, f.TubeOD);
+            }
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// The dialog adds or removes tubes in the active section's rows itself.
+        /// </summary>
+        private void tubesPerRow()
+        {
+            if (Globals.Project.Layout.Sections.Count == 0) return;
+            using (frmTubesPerRow f = new frmTubesPerRow())
+            {
+                f.Section = Globals.Project.ShapeLayout.ActiveSection;
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+            }
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// Sets the wall thickness of the active section's tubes or of the selected ones.
+        /// </summary>
+        private void tubeThickness()
+        {
+            if (Globals.Project.Layout.Sections.Count == 0) return;
+            ShapeLayout layout = Globals.Project.ShapeLayout;
+            using (frmTubeThickness f = new frmTubeThickness())
+            {
+                f.SectionName = layout.ActiveSection.Name;
+                f.Unit = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI ? "mm" : "in.";
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                foreach (ShapeLayout.Shape s in f.ApplyToAll ? layout.GetShapesInSection(layout.ActiveSection.Name) : layout.GetSelectedShapes(layout.Shapes))
+                    s.Thickness = f.ObjectThickness;
+            }
+            ApplyShapeLayout();
+        }
+
+        /// <summary>
+        /// Sets where the active section's row and tube numbers start, or renumbers the selected
+        /// tubes' rows and tubes from the given numbers.
+        /// </summary>
+        private void numberingOffset()
+        {
+            if (Globals.Project.Layout.Sections.Count == 0) return;
+            using (frmAssignNumberingOffset f = new frmAssignNumberingOffset())
+            {
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                AssignNumberingOffset(f);
+            }
+        }
+
+        public void AssignNumberingOffset(frmAssignNumberingOffset f)
+        {
+            ShapeLayout layout = Globals.Project.ShapeLayout;
+            if (f.AssignToSection)
+            {
+                foreach (View2D v in Globals.Project.Layout.ActiveSection.Views)
+                {
+                    v.RowStartNumber = f.SectionRowNumber;
+                    v.TubeStartNumber = f.SectionColNumber;
+                }
+            }
+            else if (f.AssignToSelectionAsRows)
+            {
+                List<ShapeLayout.ShapeRow> rows = f.RowsAreVertical ? layout.GetVerticalRows(layout.GetSelectedShapes(layout.Shapes)) : layout.GetHorizontalRows(layout.GetSelectedShapes(layout.Shapes));
+                if (f.RowsBottomToTop) rows.Reverse();
+                int rowNumber = f.SelectedRowNumber;
+                foreach (ShapeLayout.ShapeRow row in rows)
+                {
+                    List<ShapeLayout.Shape> tubes = new List<ShapeLayout.Shape>(row.Shapes);
+                    if (f.TubesRightToLeft) tubes.Reverse();
+                    int tubeNumber = f.SelectedColStartNumber;
+                    foreach (ShapeLayout.Shape s in tubes)
+                    {
+                        s.RowDirection = ShapeLayout.RowDirectionEnum.Assigned;
+                        if (rowNumber != -1) s.AssignedRowIndex = rowNumber;
+                        if (tubeNumber != -1) s.AssignedTubeIndex = f.IncrementTubes ? tubeNumber++ : tubeNumber;
+                    }
+                    if (rowNumber != -1 && f.IncrementRows) rowNumber++;
+                }
+            }
+            Calculate(false, false, true, "Numbering assigned");
+        }
+
+        /// <summary>
+        /// After the notice, the next click in the map editor gives the centre the tubes are
+        /// aligned around.
+        /// </summary>
+        private void radialAlignment()
+        {
+            using (frmRadialAlignment f = new frmRadialAlignment())
+            {
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+            }
+            tbMain.SelectedIndex = 2;
+            vptMap.EditMode = TubeEditorViewport.EditModeEnum.RadialAlignment;
+        }
+
+        private void vptMap_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (vptMap.EditMode != TubeEditorViewport.EditModeEnum.RadialAlignment || e.Button != MouseButtons.Left) return;
+            vptMap.EditMode = TubeEditorViewport.EditModeEnum.Select;
+            // The drawing's Y axis points opposite to the shapes' Y.
+            AlignRadial(new Point2D(vptMap.MouseCurrent3D.X, -vptMap.MouseCurrent3D.Y));
+        }
+
+        /// <summary>
+        /// Numbers the map tools' shapes in rings around the centre: each ring a row.
+        /// </summary>
+        public void AlignRadial(Point2D center)
+        {
+            List<ShapeLayout.Shape> shapes = mapShapes();
+            if (shapes.Count == 0) return;
+            foreach (ShapeLayout.Shape s in shapes) s.ReferencePoint = center;
+            Globals.Project.ShapeLayout.RowDirection(shapes, ShapeLayout.RowDirectionEnum.Radial);
+            Globals.Project.ShapeLayout.AlignRadial(shapes, center);
+            Calculate(false, false, true, "Tubes aligned radially");
+        }
+
         #endregion
 
         private void newLegend()
@@ -728,9 +925,37 @@ namespace TubeProUI
             if (!EditLegend(l)) Globals.Project.Legends.Remove(l);
         }
 
-        private void newChart()
+        /// <summary>
+        /// Lists the project's charts or result tables: Add New makes one and edits it, OK or
+        /// Edit edits the chosen one.
+        /// </summary>
+        private void selectView(frmSelectView.Mode mode)
         {
-            LaunchGalleryEditor(AddNewChart(), true);
+            using (frmSelectView f = new frmSelectView(mode))
+            {
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                if (mode == frmSelectView.Mode.Chart)
+                    LaunchGalleryEditor(f.AddNew ? AddNewChart() : f.Chart, f.AddNew);
+                else
+                    LaunchGalleryEditor(f.AddNew ? Globals.Project.AddResultTable() : f.ResultTable, f.AddNew);
+            }
+        }
+
+        /// <summary>
+        /// Runs an SQL row filter on the table of the data source open in the data source editor;
+        /// the source keeps the rows it returns.
+        /// </summary>
+        private void runSql()
+        {
+            DataSource ds = Globals.DataSourceEditor.DataSource;
+            if (ds == null) return;
+            using (DataSources.Forms.frmRunSql f = new DataSources.Forms.frmRunSql())
+            {
+                f.DataTable = ds.dataTable;
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                ds.dataTable = f.DataTable;
+            }
+            Calculate(true, false, true, ds.dataTable.Rows.Count + " rows in " + ds.Name);
         }
 
         private void assembleReport()

@@ -25,8 +25,25 @@ namespace TubeProUI.DataSources.Forms
 		#endregion
 
 		#region Control Event Handlers
+		/// <summary>
+		/// Runs the statement, a row filter (the WHERE part of a select), on DataTable: DataTable
+		/// then holds only the matching rows and the dialog closes with OK. A statement the table
+		/// cannot run is shown and the dialog stays open.
+		/// </summary>
 		private void btnRun_Click(object sender, EventArgs e)
 		{
+			try
+			{
+				System.Data.DataTable result = this.DataTable.Clone();
+				foreach (System.Data.DataRow r in this.DataTable.Select(this.txtSql.Text))
+					result.ImportRow(r);
+				this.DataTable = result;
+				this.DialogResult = System.Windows.Forms.DialogResult.OK;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
 		}
 		private void btnClose_Click(object sender, EventArgs e)
 		{

@@ -1,0 +1,213 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using devDept.Geometry;
+using TubeProUI.DataSources.Forms;
+using TubeProUI.Forms;
+using TubeProUI.Forms.DrawingUI.Forms;
+using TubeProUI.Forms.Numbering;
+using TubeProUI.Forms.SectionNumbering;
+using TubeProUI.Forms.SelrodexFolderDialog;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The main window's dialog commands, run from its menu: each dialog is answered once it is
+    /// shown, as a user would, and the command's result is read from the project.
+    /// </summary>
+    public class FormsCommandsTests
+    {
+        /// <summary>
+        /// Runs answer on the first shown form of type T, once.
+        /// </summary>
+        private static void whenShown<T>(Action<T> answer) where T : Form
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void click(Form f, string button)
+        {
+            field<Button>(f, button).PerformClick();
+        }
+
+        private static void menu(frmMain main, string top, string item)
+        {
+            ToolStripMenuItem m = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == top);
+            m.DropDownItems.OfType<ToolStripMenuItem>().First(x => x.Text == item).PerformClick();
+        }
+
+        private static frmMain mainWithGrid()
+        {
+            frmMain main = new frmMain();
+            Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            main.ApplyShapeLayout();
+            return main;
+        }
+
+        [Fact]
+        public void RunSqlKeepsTheRowsTheFilterSelects()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("Depth", typeof(double));
+            foreach (double d in new[] { 10.0, 55.0, 80.0 }) t.Rows.Add(d);
+            using (frmRunSql f = new frmRunSql())
+            {
+                f.DataTable = t;
+                whenShown<frmRunSql>(x => { field<Control>(x, "txtSql").Text = "Depth > 50"; click(x, "btnRun"); });
+                Assert.Equal(DialogResult.OK, f.ShowDialog());
+                Assert.Equal(new[] { 55.0, 80.0 }, f.DataTable.Rows.Cast<DataRow>().Select(r => (double)r["Depth"]));
+            }
+        }
+
+        [Fact]
+        public void AddCircularSectionAddsItsRings()
+        {
+            using (frmMain main = new frmMain())
+            {
+                whenShown<frmAddCircularSectionPerRow>(f => { f.SectionName = "Ring"; click(f, "btkOK"); });
+                menu(main, "&Map", "Add &Circular Section...");
+
+                // The dialog's default rows: the centre tube and a ring of five.
+                Assert.Equal(6, Globals.Project.Layout.TubeCount);
+                Assert.NotNull(Globals.Project.ShapeLayout.Section("Ring"));
+            }
+        }
+
+        [Fact]
+        public void TubesPerRowAddsTubesToARow()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                whenShown<frmTubesPerRow>(f =>
+                {
+                    field<DataTable>(f, "_dataTable").Rows[0]["count"] = 6;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Tubes per Row...");
+
+                Assert.Equal(14, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        [Fact]
+        public void WallThicknessSetsTheSectionsTubes()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                whenShown<frmTubeThickness>(f =>
+                {
+                    f.ObjectThickness = 0.25;
+                    field<DevExpress.XtraEditors.RadioGroup>(f, "optApply").SelectedIndex = 0;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Wall Thickness...");
+
+                Assert.All(Globals.Project.ShapeLayout.Shapes, s => Assert.Equal(0.25, s.Thickness));
+            }
+        }
+
+        [Fact]
+        public void NumberingOffsetRenumbersTheSelectedRows()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = true;
+                whenShown<frmAssignNumberingOffset>(f =>
+                {
+                    f.AssignToSelectionAsRows = true;
+                    f.ChangeRowNumbers = true;
+                    f.ChangeTubeNumbers = true;
+                    f.IncrementRows = true;
+                    f.IncrementTubes = true;
+                    f.RowsAreVertical = false;
+                    f.SelectedRowNumber = 10;
+                    f.SelectedColStartNumber = 5;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Numbering Offset...");
+
+                var shapes = Globals.Project.ShapeLayout.Shapes;
+                Assert.Equal(Enumerable.Range(10, 3), shapes.Select(s => s.AssignedRowIndex).Distinct().OrderBy(i => i));
+                Assert.Equal(Enumerable.Range(5, 4), shapes.Select(s => s.AssignedTubeIndex).Distinct().OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void RadialAlignmentNumbersRingsAroundTheClickedCentre()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                whenShown<frmRadialAlignment>(f => click(f, "btnOK"));
+                menu(main, "&Map", "&Radial Alignment...");
+                Assert.Equal(TubeEditorViewport.EditModeEnum.RadialAlignment, main.vptMap.EditMode);
+
+                var shapes = Globals.Project.ShapeLayout.Shapes;
+                ShapeLayout.Shape middle = shapes.OrderBy(s => s.X).ThenBy(s => s.Y).ElementAt(4);
+                main.AlignRadial(new Point2D(middle.X, middle.Y));
+
+                // The centre tube, the four beside it and the four corners.
+                Assert.Equal(3, shapes.Select(s => s.AssignedRowIndex).Distinct().Count());
+            }
+        }
+
+        [Fact]
+        public void ChartsAddNewMakesAChart()
+        {
+            using (frmMain main = new frmMain())
+            {
+                int count = Globals.Project.Charts.Count;
+                whenShown<frmSelectView>(f =>
+                {
+                    whenShown<RENREDOR.Forms.Editors.frmChartEditor>(e => e.DialogResult = DialogResult.OK);
+                    click(f, "btnAddNew");
+                });
+                menu(main, "&Edit", "C&harts...");
+
+                Assert.Equal(count + 1, Globals.Project.Charts.Count);
+            }
+        }
+
+        [Fact]
+        public void MapExportFromTheFolderDialogReadsBack()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            using (frmMain main = mainWithGrid())
+            {
+                whenShown<frmSelrodexFolderDialog>(f =>
+                {
+                    f.ProjectFolder = folder;
+                    f.FileName = "layout";
+                    field<DevExpress.XtraEditors.RadioGroup>(f, "optSelection").SelectedIndex = 2;
+                    click(f, "btnOK");
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&File").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "&Export").DropDownItems.OfType<ToolStripMenuItem>().First(x => x.Text == "&MAP Tube Layout...").PerformClick();
+
+                main.NewProject();
+                main.ImportMap(Path.Combine(folder, "layout.MAP"));
+                Assert.Equal(12, Globals.Project.Layout.TubeCount);
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
