@@ -665,7 +665,7 @@ namespace TubeProUI
             ApplyShapeLayout();
         }
 
-        private const string mdbTableName = "tubes";
+        private const string mdbTableName = "Section";
 
         public void ExportDxf(string fileName)
         {
@@ -808,10 +808,11 @@ namespace TubeProUI
         /// </summary>
         private void tubesPerRow()
         {
-            if (Globals.Project.Layout.Sections.Count == 0) return;
+            ShapeLayout.ShapeSection section = Globals.Project.ShapeLayout.ActiveSection;
+            if (section == null) return;
             using (frmTubesPerRow f = new frmTubesPerRow())
             {
-                f.Section = Globals.Project.ShapeLayout.ActiveSection;
+                f.Section = section;
                 if (f.ShowDialog(this) != DialogResult.OK) return;
             }
             ApplyShapeLayout();
@@ -822,14 +823,15 @@ namespace TubeProUI
         /// </summary>
         private void tubeThickness()
         {
-            if (Globals.Project.Layout.Sections.Count == 0) return;
             ShapeLayout layout = Globals.Project.ShapeLayout;
+            ShapeLayout.ShapeSection section = layout.ActiveSection;
+            if (section == null) return;
             using (frmTubeThickness f = new frmTubeThickness())
             {
-                f.SectionName = layout.ActiveSection.Name;
+                f.SectionName = section.Name;
                 f.Unit = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI ? "mm" : "in.";
                 if (f.ShowDialog(this) != DialogResult.OK) return;
-                foreach (ShapeLayout.Shape s in f.ApplyToAll ? layout.GetShapesInSection(layout.ActiveSection.Name) : layout.GetSelectedShapes(layout.Shapes))
+                foreach (ShapeLayout.Shape s in f.ApplyToAll ? layout.GetShapesInSection(section.Name) : layout.GetSelectedShapes(layout.Shapes))
                     s.Thickness = f.ObjectThickness;
             }
             ApplyShapeLayout();
