@@ -218,6 +218,8 @@ namespace TubeProUI
             vptTemp._project = p;
             vptMap._project = p;
             legendEditor.Project = p;
+            // The page opens on the project's first legend.
+            legendEditor.Legend = p.Legends.Count > 0 ? (Legend)p.Legends[0] : null;
             reportVariables.Project = p;
             reportVariables.BaseProperties = p.BaseProperties;
             drawShapes();
