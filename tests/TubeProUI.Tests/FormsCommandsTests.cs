@@ -11,6 +11,7 @@ using TubeProUI.Forms.DrawingUI.Forms;
 using TubeProUI.Forms.Numbering;
 using TubeProUI.Forms.SectionNumbering;
 using TubeProUI.Forms.SelrodexFolderDialog;
+using TubeProUI.Forms.SpreadsheetEditor;
 using Xunit;
 
 namespace TubeProUI.Tests
@@ -183,6 +184,28 @@ namespace TubeProUI.Tests
                 menu(main, "&Edit", "C&harts...");
 
                 Assert.Equal(count + 1, Globals.Project.Charts.Count);
+            }
+        }
+
+        [Fact]
+        public void LinkedCellVariableReadsTheCell()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.XLS xls = Globals.Project.XLS("Main");
+                DevExpress.Spreadsheet.Cell cell = xls.RenderControl.ActiveWorksheet.Cells["B2"];
+                cell.Value = "Pilger";
+                whenShown<frmXlsLinkProperty>(f =>
+                {
+                    field<RadioButton>(f, "optNewProperty").Checked = true;
+                    field<TextBox>(f, "txtName").Text = "Plant";
+                    f.ListType = GUI.CustomProperty.PropertyType.XlsLinkedText;
+                    click(f, "btnOK");
+                });
+                main.LinkXlsCell(xls, cell);
+
+                string formula = Globals.Project.BaseProperties.CustomProperty("Plant", true).Formula;
+                Assert.Equal("Pilger", GUI.DocumentObjects.Reporting.XlsProjectProperties.GetLinkedCellValues(formula));
             }
         }
 

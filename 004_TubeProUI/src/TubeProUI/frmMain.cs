@@ -518,6 +518,52 @@ namespace TubeProUI
             {
                 LaunchFileAttachment((FileAttachment)o, false);
             }
+            else if (o is XLS)
+            {
+                EditSpreadsheet((XLS)o);
+            }
+        }
+
+        /// <summary>
+        /// Shows the spreadsheet's cells for editing; Link Cell to Variable links the selected
+        /// cell to a project variable.
+        /// </summary>
+        public void EditSpreadsheet(XLS xls)
+        {
+            using (Form f = new Form())
+            {
+                MenuStrip m = new MenuStrip();
+                m.Items.Add("&Link Cell to Variable...", null, (s, e) => LinkXlsCell(xls, xls.RenderControl.SelectedCell));
+                xls.RenderControl.Dock = DockStyle.Fill;
+                f.Controls.Add(xls.RenderControl);
+                f.Controls.Add(m);
+                f.Text = xls.Name;
+                f.ClientSize = new Size(800, 600);
+                f.StartPosition = FormStartPosition.CenterParent;
+                f.ShowDialog(this);
+                // The spreadsheet keeps its control when the window closes.
+                f.Controls.Remove(xls.RenderControl);
+            }
+            xls.GeneratePageImages();
+        }
+
+        /// <summary>
+        /// Links a new or an existing project variable to the cell ("spreadsheet:sheet!cell"): as
+        /// the cell's text, or as a list or a field of the column below it, chosen by another
+        /// variable.
+        /// </summary>
+        public void LinkXlsCell(XLS xls, DevExpress.Spreadsheet.Cell cell)
+        {
+            using (Forms.SpreadsheetEditor.frmXlsLinkProperty f = new Forms.SpreadsheetEditor.frmXlsLinkProperty())
+            {
+                if (f.ShowDialog(this) != DialogResult.OK) return;
+                BaseProperties bp = Globals.Project.BaseProperties;
+                CustomProperty c = bp.CustomPropertyExists(f.LinkedProperty) ? bp.CustomProperty(f.LinkedProperty, true) : bp.AddCustomProperty(f.LinkedProperty, f.ListType);
+                c.Type = f.ListType;
+                c.Formula = xls.Name + ":" + cell.Worksheet.Name + "!" + cell.GetReferenceA1();
+                if (c.Type != CustomProperty.PropertyType.XlsLinkedText && f.SelectionProperty != null)
+                    c.BoundColumns = new List<CustomProperty> { bp.CustomProperty(f.SelectionProperty, true) };
+            }
         }
 
         #endregion
