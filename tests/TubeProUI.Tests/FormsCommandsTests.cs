@@ -210,6 +210,20 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void BackstagePagesShowTheOpenProject()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.NewProject();
+                Assert.Same(Globals.Project.Legends[0], field<Forms.Backstage.LegendEditorControl>(main, "legendEditor").Legend);
+                DevExpress.XtraTreeList.TreeList tree = field<DevExpress.XtraTreeList.TreeList>(field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables"), "tvl");
+
+                Assert.NotEqual(0, tree.Nodes.Count);
+                Assert.All(tree.Nodes, n => Assert.Same(Globals.Project.BaseProperties, ((GUI.CustomProperty)n.Tag).BaseProperties));
+            }
+        }
+
+        [Fact]
         public void MapExportFromTheFolderDialogReadsBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
