@@ -96,6 +96,19 @@ namespace TubeProUI.Tests
             Assert.DoesNotContain("old", filled);
         }
 
+        // A data report's header and footer are RTF whose variables are filled as it prints.
+        [Fact]
+        public void DataReportHeaderVariablesAreFilledFromTheProject()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            string rtf = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt old}}\par}";
+
+            string filled = new DOCX_ReportGenerator().ParseRTF(project, rtf);
+
+            Assert.True(filled.Contains(@"Project!Client}{\fldrslt ACME Power}"), filled);
+        }
+
         [Fact]
         public void DocumentReportGetsOnePageImagePerPage()
         {

@@ -786,14 +786,15 @@ namespace GUI.Reporting
 
 
         /// <summary>
-        /// Runs the variable handler over an RTF string by loading it into a throwaway control. The
-        /// handler is attached before RtfText is set so variables are resolved during loading.
+        /// Runs the variable handler over an RTF string by loading it into a throwaway control and
+        /// updating its fields, which raises the variable events.
         /// </summary>
         public string ParseRTF(TubeProUI.Project p, string rtfString)
         {
             var re = new RichEditControl();
             re.CalculateDocumentVariable += rc_CalculateDocumentVariable;
             re.RtfText = rtfString;
+            re.Document.Fields.Update();
             List<string> customersList = new List<string>();
             // An empty list is assigned as the mail-merge source, so merge fields have no records
             // to draw from.
