@@ -1,7 +1,10 @@
+using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using GUI;
 using GUI.Elements;
+using GUI.Views;
 using Xunit;
 
 namespace TubeProUI.Tests
@@ -112,6 +115,72 @@ namespace TubeProUI.Tests
                 File.Delete(original);
                 File.Delete(exported);
             }
+        }
+
+        // The report objects of a project come back from its file: charts, custom reports,
+        // drawings, documents, spreadsheets and the layout's views. (Result tables are in the
+        // file only from version 2.002, which the unlicensed copy does not write.)
+        [Fact]
+        public void ReportObjectsComeBackFromTheProjectFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".T6PRJ");
+            using (TubeProUI.frmMain main = new TubeProUI.frmMain())
+            {
+                TubeProUI.Project saved = TubeProUI.Globals.Project;
+                main.AddNewChart().Name = "Plugs by row";
+                CustomReport report = main.AddCustomReport();
+                report.Name = "Summary";
+                report.RenderControl.Landscape = true;
+                WELRONEX.MetaDraw.MetaDraw md = ((DWG)saved.Drawings[0]).RenderControl;
+                md.AddObject(WELRONEX.MetaDraw.ObjectTypes.aText, 0, 0, 1000, 200);
+                md.Text = "Cover";
+                DOCX doc = saved.AddDocX();
+                doc.Name = "Findings";
+                doc.RenderControl.RtfText = @"{\rtf1 Tube 4 is cracked\par}";
+                ((XLS)saved.Spreadsheets[0]).RenderControl.Document.Worksheets[0].Cells["B2"].Value = 42;
+                saved.Layout.Sections[0].Views[0].BaseProperties.CustomProperty("Left Text Prefix").Value = "R";
+                ((MultiView2D)saved.Layout.MultiView2Ds[0]).ViewName = "Overview";
+                ((ModelView3D)saved.ModelView3Ds[0]).AddSnapshot();
+                main.SaveProject(file);
+
+                var opened = new TubeProUI.Project(true);
+                Assert.Null(opened.ReadFromFile(file, false));
+
+                Assert.Equal("Plugs by row", Assert.Single(opened.Charts).Name);
+                var openedReport = (CustomReport)Assert.Single(opened.CustomReports);
+                Assert.Equal("Summary", openedReport.Name);
+                Assert.True(openedReport.RenderControl.Landscape);
+                WELRONEX.MetaDraw.MetaDraw openedMd = ((DWG)opened.Drawings[0]).RenderControl;
+                openedMd.Current = WELRONEX.MetaDraw.ObjHandle.ObjAllFirst;
+                openedMd.ObjMove(WELRONEX.MetaDraw.ObjMove.ObjMoveFirstAll);
+                Assert.Equal("Cover", openedMd.Text);
+                Assert.Equal(new[] { "Main", "Findings" }, opened.Documents.Select(d => d.Name).ToArray());
+                Assert.Contains("Tube 4 is cracked", ((DOCX)opened.Documents[1]).RenderControl.RtfText);
+                Assert.Equal("42", ((XLS)opened.Spreadsheets[0]).RenderControl.Document.Worksheets[0].Cells["B2"].Value.ToString());
+                Assert.Equal("R", opened.Layout.Sections[0].Views[0].BaseProperties.CustomProperty("Left Text Prefix").Value);
+                Assert.Equal("Overview", ((MultiView2D)opened.Layout.MultiView2Ds[0]).ViewName);
+                Assert.Equal(2, ((ModelView3D)opened.ModelView3Ds[0]).Snapshots.Count);
+            }
+            File.Delete(file);
+        }
+
+        // The editors show an object's properties in a grid and take the edited values back.
+        [Fact]
+        public void ValueEditedInThePropertyGridIsCollectedBack()
+        {
+            Legend legend = new TubeProUI.Project(false, true).AddLegend((Legend)null, false);
+            var grid = new DevExpress.XtraVerticalGrid.VGridControl();
+            var io = new GUI.IO();
+            io.LoadActiveScreen(legend.BaseProperties, grid);
+            DevExpress.XtraVerticalGrid.Rows.BaseRow row = grid.Rows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>()
+                .SelectMany(r => r.ChildRows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>())
+                .Single(r => ((CustomProperty)r.Tag).Name == "Number of Rows");
+            Assert.Equal("5", row.Properties.Value);
+
+            row.Properties.Value = "7";
+            io.CollectActiveScreen(grid);
+
+            Assert.Equal("7", legend.BaseProperties.CustomProperty("Number of Rows").Value);
         }
     }
 }

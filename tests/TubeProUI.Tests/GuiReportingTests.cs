@@ -126,6 +126,38 @@ namespace TubeProUI.Tests
             Assert.All(docx.PageImages, page => Assert.IsType<Metafile>(page.Image));
         }
 
+        // A spreadsheet report's PRLX cells show the project's values once its pages are made.
+        [Fact]
+        public void SpreadsheetReportCellsShowProjectValues()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            XLS xls = project.AddXLS();
+            var sheet = xls.RenderControl.Document.Worksheets[0];
+            sheet.Cells["C3"].Formula = "=PRLX(\"PRJ,Project!Client\")";
+
+            xls.GeneratePageImages(false);
+
+            Assert.Equal("ACME Power", sheet.Cells["C3"].DisplayText);
+            Assert.Single(xls.PageImages);
+        }
+
+        [Fact]
+        public void CustomReportPagesFollowTheLandscapeSetting()
+        {
+            Globals.Project = new Project(false, true);
+            CustomReport report = Globals.Project.AddCustomReport();
+            report.GeneratePageImages();
+            Image portrait = Assert.Single(report.PageImages).Image;
+            Assert.True(portrait.Height > portrait.Width);
+
+            report.BaseProperties.CustomProperty("Page Landscape", true).Value = "Yes";
+            report.ReportImageUpToDate = false;
+            report.GeneratePageImages();
+            Image landscape = Assert.Single(report.PageImages).Image;
+            Assert.True(landscape.Width > landscape.Height);
+        }
+
         [Fact]
         public void LegendPictureGrowsWithItsItems()
         {
