@@ -182,5 +182,30 @@ namespace TubeProUI.Tests
 
             Assert.Equal("7", legend.BaseProperties.CustomProperty("Number of Rows").Value);
         }
+
+        // A table dropped from the drawing toolbox is a group of bordered cells at the drop point.
+        [Fact]
+        public void ToolboxTableIsAGroupOfBorderedCells()
+        {
+            var md = new WELRONEX.MetaDraw.MetaDraw();
+            md.CreateControl();
+
+            WELRONEX.MetaDraw.ObjHandle table = new MDTable().GenerateMDTableFromCoords(md, 300, 200, 1.0, 1.0, 2, 3);
+
+            md.Current = table;
+            Assert.Equal(true, md.get_ObjTags("TABLE"));
+            Rectangle bounds = md.ObjGetBounds(WELRONEX.MetaDraw.CoordType.ctLogical);
+            Assert.Equal(new Point(200, 300), bounds.Location);
+            int cells = 0, lines = 0;
+            md.ObjMove(WELRONEX.MetaDraw.ObjMove.ObjMoveChild);
+            while (md.Current > WELRONEX.MetaDraw.ObjHandle.ObjAllNull)
+            {
+                if (md.ObjType == WELRONEX.MetaDraw.ObjectTypes.otString) cells++;
+                if (md.ObjType == WELRONEX.MetaDraw.ObjectTypes.otLine) lines++;
+                md.ObjMove(WELRONEX.MetaDraw.ObjMove.ObjMoveNext);
+            }
+            Assert.Equal(6, cells);
+            Assert.Equal(6 * 4, lines);
+        }
     }
 }
