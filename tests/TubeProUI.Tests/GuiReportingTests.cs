@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Drawing.Imaging;
 using GUI;
 using GUI.Reporting;
@@ -156,6 +157,35 @@ namespace TubeProUI.Tests
             report.GeneratePageImages();
             Image landscape = Assert.Single(report.PageImages).Image;
             Assert.True(landscape.Width > landscape.Height);
+        }
+
+        // The legend classifies each tube of a section by the inspection findings at its row and
+        // tube number, and counts the tubes of each item.
+        [Fact]
+        public void LegendClassifiesTheTubesOfTheInspection()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                System.Data.DataTable findings = section.DataSource.dataTable;
+                foreach (object[] finding in new[] { new object[] { 1, 2, "PLG" }, new object[] { 2, 3, "PLG" }, new object[] { 3, 1, "DNT" } })
+                {
+                    System.Data.DataRow row = findings.NewRow();
+                    row["Row"] = finding[0];
+                    row["Tube"] = finding[1];
+                    row["Code"] = finding[2];
+                    findings.Rows.Add(row);
+                }
+                Legend legend = Globals.Project.AddLegend((Legend)null, false);
+                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+
+                legend.Calculate(section.GetAllTubes());
+
+                Assert.Equal("2", legend.GetCounterValue("PLUGGED", false));
+                Assert.Equal(new[] { "1,2", "2,3" }, section.GetAllTubes().Where(t => t.Classification == 0).Select(t => t.RowIndex + "," + t.TubeIndex).ToArray());
+            }
         }
 
         [Fact]
