@@ -159,6 +159,29 @@ namespace TubeProUI.Tests
             Assert.True(landscape.Width > landscape.Height);
         }
 
+        // A picture placeholder in the main report ("TYPE|name|first|last") is replaced by the
+        // object's pages; every page after the first is marked temporary ("TMP:").
+        [Fact]
+        public void MainReportPutsTheObjectsPagesAtItsPlaceholder()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            var rtf = new System.Text.StringBuilder(@"{\rtf1 ");
+            for (int i = 1; i <= 70; i++) rtf.Append("Line " + i + @"\par ");
+            appendix.RenderControl.RtfText = rtf.Append("}").ToString();
+            var main = new DOCX(project);
+            main.RenderControl.RtfText = @"{\rtf1 See below\par}";
+            var document = main.RenderControl.Document;
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|-1|0";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            Assert.Equal(new[] { "DOC|Appendix|-1|0", "TMP:DOC|Appendix|-1|0" },
+                document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
+        }
+
         // The legend classifies each tube of a section by the inspection findings at its row and
         // tube number, and counts the tubes of each item.
         [Fact]
