@@ -27,8 +27,10 @@ namespace TubeProUI.Tests
             using (frmMain main = new frmMain())
             {
                 addTubeArea("Section 1", 0, 3);
+                addTubeArea("Section 2", 10, 2);
                 main.ApplyShapeLayout();
-                var section = Globals.Project.Layout.Sections[0];
+                var section = Globals.Project.Layout.Sections[1];
+                Assert.True(section.LeftMostTube.X >= 1);
                 double[] xs = section.GetAllTubes().Select(t => t.X).ToArray();
                 View2D view = section.Views[0];
 
