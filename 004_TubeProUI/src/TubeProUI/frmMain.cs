@@ -199,6 +199,8 @@ namespace TubeProUI
             // shown.
             reTemp.Visible = false;
             vptTemp.Visible = false;
+            // The default 3D snapshot takes this viewport's size.
+            vptTemp.Size = new Size(768, 576);
 
             Controls.Add(tbMain);
             Controls.Add(stsMain);
