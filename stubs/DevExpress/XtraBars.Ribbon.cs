@@ -486,7 +486,7 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    /// <summary>A gallery of items: a list view of the groups' items with their images; a click checks and raises the item's events.</summary>
+    /// <summary>A gallery of items: a list view of the groups' items with their images, caption and description; a click checks and raises the item's events.</summary>
     public class GalleryControl : ListView, ISupportInitialize
     {
         public void BeginInit()
@@ -525,7 +525,7 @@ namespace DevExpress.XtraBars.Ribbon
                 {
                     if (!item.Visible)
                         continue;
-                    var shown = new ListViewItem(Gallery.ShowItemText ? item.Caption ?? "" : "", shownGroup) { Tag = item, ToolTipText = item.Hint ?? item.Description };
+                    var shown = new ListViewItem(Gallery.ShowItemText ? ((item.Caption ?? "") + " " + (item.Description ?? "")).Trim() : "", shownGroup) { Tag = item, ToolTipText = item.Hint ?? item.Description };
                     if (item.Image != null)
                     {
                         images.Images.Add(item.Image);

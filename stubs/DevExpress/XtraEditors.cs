@@ -979,7 +979,10 @@ namespace DevExpress.XtraEditors
         {
             var item = new CheckedListBoxItem(_value, _description, _checkState, _enabled);
             int index = m_List.Items.Add(item);
+            // An added item comes with its state: no ItemCheck for it.
+            ((CheckedListBoxControl)m_List).m_Adding = true;
             m_List.SetItemCheckState(index, _checkState);
+            ((CheckedListBoxControl)m_List).m_Adding = false;
             return index;
         }
 
@@ -1023,11 +1026,13 @@ namespace DevExpress.XtraEditors
         // DevExpress's checked list selects several items; a WinForms CheckedListBox selects one.
         public new SelectionMode SelectionMode { get; set; }
         public new event Controls.ItemCheckEventHandler ItemCheck;
+        internal bool m_Adding;
 
         protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
         {
             base.OnItemCheck(ice);
-            ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
+            if (!m_Adding)
+                ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
         }
     }
 

@@ -122,6 +122,7 @@ namespace TubeProUI
             ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
             mnuEdit.DropDownItems.Add("Project &Contents...", null, (s, e) => new frmProjectContents(Globals.Project).ShowDialog(this));
             mnuEdit.DropDownItems.Add("&Data Sources...", null, (s, e) => EditDataSource(null, true));
+            mnuEdit.DropDownItems.Add("&Photo Manager...", null, (s, e) => editPhotos());
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
             mnuEdit.DropDownItems.Add("C&harts...", null, (s, e) => selectView(frmSelectView.Mode.Chart));
             mnuEdit.DropDownItems.Add("Result &Tables...", null, (s, e) => selectView(frmSelectView.Mode.ResultTable));
@@ -398,13 +399,19 @@ namespace TubeProUI
 
         /// <summary>
         /// Opens the data source editor on the project's data sources, on the given one or else
-        /// the first; a project without data sources has nothing to edit.
+        /// the first.
         /// </summary>
         public void EditDataSource(DataSource dataSource, bool showDialog)
         {
             if (dataSource == null)
             {
-                if (Globals.Project.DataSources.Count == 0) return;
+                // A project without data sources gets its first one from the new data source
+                // dialog, as the editor's New does.
+                if (Globals.Project.DataSources.Count == 0)
+                {
+                    RENREDOR.Forms.DataSources.frmNewDataSource f = new RENREDOR.Forms.DataSources.frmNewDataSource();
+                    if (f.ShowDialog(this) != DialogResult.OK || f.DataSources.Count == 0) return;
+                }
                 dataSource = (DataSource)Globals.Project.DataSources[0];
             }
             frmDataSourceEditorMT editor = Globals.DataSourceEditor;
@@ -478,11 +485,10 @@ namespace TubeProUI
             }
             else if (o is PhotoGroup)
             {
-                using (frmPhotoManager editor = new frmPhotoManager())
-                {
-                    editor.DataSource = (PhotoGroup)o;
-                    editor.ShowDialog(this);
-                }
+                // The manager keeps the groups' grids in its page, so it is not disposed with them.
+                frmPhotoManager editor = new frmPhotoManager();
+                editor.DataSource = (PhotoGroup)o;
+                editor.ShowDialog(this);
             }
             else if (o is DataSource)
             {
@@ -778,6 +784,9 @@ namespace TubeProUI
 
         public void ExportMailMerge(string fileName)
         {
+            // The database holds each drawing's and 3D view's first page picture.
+            foreach (DWG d in Globals.Project.Drawings) d.GeneratePageImages();
+            foreach (ModelView3D m in Globals.Project.ModelView3Ds) m.GeneratePageImages();
             new DataSources.Export.MailMergeDataBase().ExportProjectToDataBase(Globals.Project, fileName);
         }
 
@@ -970,6 +979,22 @@ namespace TubeProUI
         }
 
         #endregion
+
+        /// <summary>
+        /// Opens the photo manager on the first photo group, or on a new one as its New does.
+        /// </summary>
+        private void editPhotos()
+        {
+            PhotoGroup g;
+            if (Globals.Project.PhotoGroups.Count > 0)
+                g = (PhotoGroup)Globals.Project.PhotoGroups[0];
+            else
+            {
+                g = Globals.Project.AddPhotoGroup(null, true);
+                g.InitializeTable();
+            }
+            LaunchGalleryEditor(g, false);
+        }
 
         private void newLegend()
         {

@@ -69,6 +69,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
             this.btnClose.Size = new System.Drawing.Size(74, 23);
             this.btnClose.TabIndex = 0;
             this.btnClose.Text = "Close";
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // bsgGrpProjectContents
             // 
@@ -139,6 +140,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
             this.wuiProjectContents.TabIndex = 54;
             this.wuiProjectContents.Text = "windowsUIButtonPanel1";
             this.wuiProjectContents.UseButtonBackgroundImages = false;
+            this.wuiProjectContents.ButtonClick += new DevExpress.XtraBars.Docking2010.ButtonEventHandler(this.wuiProjectContents_ButtonClick);
             // 
             // frmProjectContents
             // 
