@@ -504,6 +504,8 @@ namespace TubeProUI
             }
             else if (o is MultiView2D)
             {
+                // The editor starts from the view's rendered page.
+                if (o.PageImages.Count == 0) o.GeneratePageImages(false);
                 using (frmSectionMultiViewEditorEx editor = new frmSectionMultiViewEditorEx())
                 {
                     editor.InitView((MultiView2D)o, Globals.Project.ClassifyingLegend);
