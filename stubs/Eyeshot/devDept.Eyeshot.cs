@@ -164,7 +164,13 @@ namespace devDept.Eyeshot
         {
         }
 
+        /// <summary>Draws the frame: the stand-in has no scene to draw, so only the overlay hook runs.</summary>
         public void PaintBackBuffer()
+        {
+            DrawOverlay(new Environment.DrawSceneParams());
+        }
+
+        protected virtual void DrawOverlay(Environment.DrawSceneParams data)
         {
         }
 

@@ -761,6 +761,26 @@ namespace TubeProUI
         }
 
         /// <summary>
+        /// Drawn over every frame. With the tube grid in use the grid overlay previews the mode;
+        /// otherwise the cursor mark and the line, polygon or rectangle being drawn do. Either way
+        /// MarkedEntities then holds the tubes the next click applies the mode to.
+        /// </summary>
+        protected override void DrawOverlay(devDept.Eyeshot.Environment.DrawSceneParams myParams)
+        {
+            if (GridIsUsed)
+            {
+                grid_DrawOverlay(myParams);
+                return;
+            }
+            ScreenToPlane(MouseLocation, plane, out current);
+            DrawPositionMark(current);
+            if (drawingRect && points.Count > 0)
+                DrawInteractiveRect();
+            else if ((drawingLine || drawingPolyLine) && points.Count > 0)
+                DrawInteractiveLines();
+        }
+
+        /// <summary>
         /// Writes the edit mode beside the cursor, so the user sees what the next click does.
         /// </summary>
         private void drawEditModeHint()

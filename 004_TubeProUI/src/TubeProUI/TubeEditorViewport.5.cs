@@ -142,6 +142,7 @@ namespace TubeProUI
                     ForceDrawGrid = false;
                     ActionMode = actionType.None;
                     mousePoints = new List<Point>();
+                    MarkedEntities = new EntityList();
                     // SelectMultiTube keeps the accumulated world points, so the multi-tube picks
                     // made so far survive re-entering the mode.
                     if (value != EditModeEnum.SelectMultiTube)
@@ -551,13 +552,103 @@ namespace TubeProUI
             if (_project != null) _project.ShapeLayout.ClearSelection(keepSectionSelected);
         }
 
+        /// <summary>
+        /// The click that completes the mode's line, rectangle, polygon or move applies the mode
+        /// to the tubes its preview marked; a tube, row or column mode applies on every click.
+        /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
             try
             {
+                if (ActionMode == actionType.None && e.Button == MouseButtons.Left && _project != null && shapeIsComplete())
+                {
+                    applyEditMode();
+                }
                 base.OnMouseUp(e);
             }
             catch { }
+        }
+
+        /// <summary>
+        /// A polygon is closed by a click back on its first corner, within polyCloseRange pixels.
+        /// </summary>
+        private bool shapeIsComplete()
+        {
+            List<Point3D> clicks = GridIsUsed ? PointsDown3D : points;
+            switch (_EditMode)
+            {
+                case EditModeEnum.Select:
+                case EditModeEnum.SelectMultiTube:
+                case EditModeEnum.DeleteTube:
+                case EditModeEnum.AddTube:
+                case EditModeEnum.SelectHorzLine:
+                case EditModeEnum.SelectVertLine:
+                case EditModeEnum.DeleteHorzLine:
+                case EditModeEnum.DeleteVertLine:
+                    return true;
+                case EditModeEnum.SelectLine:
+                case EditModeEnum.DeleteLine:
+                case EditModeEnum.AddLine:
+                case EditModeEnum.SelectInsideRect:
+                case EditModeEnum.DeleteInsideRect:
+                case EditModeEnum.AddInsideRect:
+                case EditModeEnum.MoveSelection:
+                    return clicks.Count == 2;
+                case EditModeEnum.SelectInsidePoly:
+                case EditModeEnum.DeleteInsidePoly:
+                case EditModeEnum.DeleteOutsidePoly:
+                case EditModeEnum.AddInsidePoly:
+                    return clicks.Count > 3 && WorldToScreen(clicks[0]).DistanceTo(WorldToScreen(clicks[clicks.Count - 1])) < polyCloseRange;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Selects, deletes or adds the marked tubes (added ones come from the grid preview), or
+        /// moves the selected shapes by the two clicks, then starts the mode's next shape. A change
+        /// to the shapes builds the tube layout again.
+        /// </summary>
+        private void applyEditMode()
+        {
+            ShapeLayout layout = _project.ShapeLayout;
+            List<Point3D> clicks = GridIsUsed ? PointsDown3D : points;
+            switch (_EditMode)
+            {
+                case EditModeEnum.MoveSelection:
+                    foreach (ShapeLayout.Shape s in layout.GetSelectedShapes(layout.Shapes))
+                    {
+                        // Shapes store Y negated.
+                        s.X += clicks[1].X - clicks[0].X;
+                        s.Y -= clicks[1].Y - clicks[0].Y;
+                    }
+                    break;
+                case EditModeEnum.AddTube:
+                case EditModeEnum.AddLine:
+                case EditModeEnum.AddInsideRect:
+                case EditModeEnum.AddInsidePoly:
+                    if (GridIsUsed) layout.AddMarkedEntitiesToShapes(MarkedEntities, GridTubeThk, GridTubeOD);
+                    break;
+                case EditModeEnum.DeleteTube:
+                case EditModeEnum.DeleteLine:
+                case EditModeEnum.DeleteInsideRect:
+                case EditModeEnum.DeleteInsidePoly:
+                case EditModeEnum.DeleteOutsidePoly:
+                case EditModeEnum.DeleteHorzLine:
+                case EditModeEnum.DeleteVertLine:
+                    layout.DeleteMarkedEntitiesFromShapes(MarkedEntities);
+                    break;
+                default:
+                    if (_EditMode == EditModeEnum.Select) ClearSelection();
+                    foreach (ShapeLayout.Shape s in layout.GetShapesFromMarkedEntities(MarkedEntities))
+                    {
+                        s.Selected = true;
+                        if (s.Entity != null) s.Entity.Selected = true;
+                    }
+                    EditMode = _EditMode;
+                    return;
+            }
+            EditMode = _EditMode;
+            frmMain.self.ApplyShapeLayout();
         }
 
         /// <summary>

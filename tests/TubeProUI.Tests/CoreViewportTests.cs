@@ -1,0 +1,171 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using devDept.Geometry;
+using Xunit;
+using Mode = TubeProUI.TubeEditorViewport.EditModeEnum;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The Map Editor tab's viewport: each edit mode's clicks, as the mouse events deliver them,
+    /// change the project's shapes and tube layout.
+    /// </summary>
+    public class CoreViewportTests
+    {
+        /// <summary>3 rows of 4 tubes, 30 drawing units apart, shown in the map editor at 2 pixels a unit.</summary>
+        private static TubeEditorViewport editor(frmMain main, Mode mode)
+        {
+            Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            main.ApplyShapeLayout();
+            TubeEditorViewport v = main.vptMap;
+            v.Size = new Size(400, 300);
+            v.Camera.ZoomFactor = 2;
+            v.Camera.Target = Centre(Globals.Project.ShapeLayout.Shapes);
+            v.EditMode = mode;
+            return v;
+        }
+
+        internal static Point3D Centre(System.Collections.Generic.List<ShapeLayout.Shape> shapes)
+        {
+            return new Point3D(shapes.Average(s => s.X), -shapes.Average(s => s.Y), 0);
+        }
+
+        /// <summary>Moves the mouse to the drawing point and clicks there.</summary>
+        private static void click(TubeEditorViewport v, double x, double y)
+        {
+            Point3D p = v.WorldToScreen(new Point3D(x, y, 0));
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(p.X), v.Height - (int)System.Math.Round(p.Y), 0);
+            foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { e });
+            }
+        }
+
+        private static ShapeLayout.Shape shape(int index)
+        {
+            return Globals.Project.ShapeLayout.Shapes.OrderBy(s => s.Y).ThenBy(s => s.X).ElementAt(index);
+        }
+
+        [Fact]
+        public void ClickSelectsTheTubeUnderIt()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.Select);
+                ShapeLayout.Shape first = shape(0), other = shape(5);
+
+                click(v, first.X, -first.Y);
+                click(v, other.X, -other.Y);
+
+                Assert.Equal(new[] { other }, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes));
+            }
+        }
+
+        [Fact]
+        public void DeleteTubeClickRemovesItFromTheLayout()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.DeleteTube);
+                ShapeLayout.Shape gone = shape(5);
+
+                click(v, gone.X, -gone.Y);
+
+                Assert.DoesNotContain(gone, Globals.Project.ShapeLayout.Shapes);
+                Assert.Equal(11, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        [Fact]
+        public void RectangleSelectsTheTubesInsideItOnTheSecondClick()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.SelectInsideRect);
+                ShapeLayout.Shape a = shape(0), b = shape(5);
+
+                click(v, a.X - 5, -a.Y + 5);
+                Assert.Empty(Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes));
+                click(v, b.X + 5, -b.Y - 5);
+
+                Assert.Equal(4, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes).Count);
+            }
+        }
+
+        [Fact]
+        public void LineDeletesTheTubesItCrosses()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.DeleteLine);
+                ShapeLayout.Shape a = shape(4), b = shape(7);
+
+                click(v, a.X, -a.Y);
+                click(v, b.X, -b.Y);
+
+                Assert.Equal(8, Globals.Project.Layout.TubeCount);
+                Assert.DoesNotContain(Globals.Project.ShapeLayout.Shapes, s => System.Math.Abs(s.Y - a.Y) < 0.01);
+            }
+        }
+
+        [Fact]
+        public void PolygonDeletesTheTubesInsideWhenClosedOnItsFirstCorner()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.DeleteInsidePoly);
+                ShapeLayout.Shape a = shape(0);
+
+                click(v, a.X - 8, -a.Y + 8);
+                click(v, a.X + 38, -a.Y + 8);
+                click(v, a.X + 38, -a.Y - 38);
+                click(v, a.X - 8, -a.Y - 38);
+                Assert.Equal(12, Globals.Project.Layout.TubeCount);
+                click(v, a.X - 8, -a.Y + 8);
+
+                Assert.Equal(8, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        [Fact]
+        public void MoveSelectionShiftsTheSelectedTubesByTheTwoClicks()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.Select);
+                ShapeLayout.Shape moved = shape(0);
+                double x = moved.X, y = moved.Y;
+                click(v, x, -y);
+                v.EditMode = Mode.MoveSelection;
+
+                click(v, x, -y);
+                click(v, x - 40, -y);
+
+                Assert.Equal(x - 40, moved.X, 6);
+                Assert.Equal(y, moved.Y, 6);
+                Assert.Equal(12, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        [Fact]
+        public void AddTubeOnTheSectionGridAddsOneTube()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.View);
+                v.GridIsUsed = true;
+                v.ActiveSection = Globals.Project.ShapeLayout.Sections[0];
+                v.EditMode = Mode.AddTube;
+                ShapeLayout.Shape first = shape(0);
+                Point3D gridPoint = new Point3D(first.X + v.GridXSize + v.GridRowOffset, -first.Y - v.GridYSize);
+
+                click(v, gridPoint.X, gridPoint.Y);
+
+                Assert.Equal(13, Globals.Project.Layout.TubeCount);
+                Assert.Contains(Globals.Project.ShapeLayout.Shapes, s => new Point3D(s.X, -s.Y).DistanceTo(gridPoint) < 0.001);
+            }
+        }
+    }
+}
