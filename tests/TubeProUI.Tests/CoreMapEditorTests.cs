@@ -38,7 +38,10 @@ namespace TubeProUI.Tests
 
                 main.AlignMap();
 
-                Assert.Equal(3, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().Count());
+                double[] rows = Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().OrderBy(y => y).ToArray();
+                Assert.Equal(3, rows.Length);
+                Assert.Equal(30, rows[1] - rows[0], 6);
+                Assert.Equal(new[] { 0.0, 30.0, 60.0, 90.0 }, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.X, 6)).Distinct().OrderBy(x => x).ToArray());
                 Assert.Equal(12, Globals.Project.Layout.TubeCount);
             }
         }
