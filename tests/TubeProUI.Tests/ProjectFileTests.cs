@@ -63,5 +63,24 @@ namespace TubeProUI.Tests
             Assert.Contains("later version", new Project(true).ReadFromFile(file, false));
             File.Delete(file);
         }
+
+        [Fact]
+        public void DmsConnectionSettingsAreKeptEncryptedForTheNextProject()
+        {
+            string kept = RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server");
+            try
+            {
+                Project p = new Project(true);
+                p.DmsProperties.CustomProperty("Connection Server", true).Value = "inspection-dms";
+                p.StoreDmsProperties();
+
+                Assert.NotEqual("inspection-dms", RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server"));
+                Assert.Equal("inspection-dms", new Project(true).ConnectionStringBuilder.DataSource);
+            }
+            finally
+            {
+                RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("server", kept);
+            }
+        }
     }
 }

@@ -284,6 +284,9 @@ namespace TubeProUI
             // Child property editors reach the project through this owner link, so it is set
             // before any default property or object is added.
             BaseProperties.Owner = this;
+            // The DMS connection settings belong to this machine, not to the file, so every
+            // project takes them from the registry.
+            InitDmsProperties();
 
             if (!bypassInit)
             {
