@@ -14,8 +14,11 @@ namespace TubeProUI.Tests
     /// </summary>
     public class CoreViewportTests
     {
-        /// <summary>3 rows of 4 tubes, 30 drawing units apart, shown in the map editor at 2 pixels a unit.</summary>
-        private static TubeEditorViewport editor(frmMain main, Mode mode)
+        /// <summary>
+        /// 3 rows of 4 tubes, 30 drawing units apart, shown in the map editor at 2 pixels a unit, with
+        /// the layout's active section (and, with grid, its tube grid) set as the main window sets it.
+        /// </summary>
+        private static TubeEditorViewport editor(frmMain main, Mode mode, bool grid = false)
         {
             Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
             main.ApplyShapeLayout();
@@ -23,11 +26,13 @@ namespace TubeProUI.Tests
             v.Size = new Size(400, 300);
             v.Camera.ZoomFactor = 2;
             v.Camera.Target = Centre(Globals.Project.ShapeLayout.Shapes);
+            v.GridIsUsed = grid;
+            v.ActiveSection = Globals.Project.ShapeLayout.ActiveSection;
             v.EditMode = mode;
             return v;
         }
 
-        internal static Point3D Centre(System.Collections.Generic.List<ShapeLayout.Shape> shapes)
+        private static Point3D Centre(System.Collections.Generic.List<ShapeLayout.Shape> shapes)
         {
             return new Point3D(shapes.Average(s => s.X), -shapes.Average(s => s.Y), 0);
         }
@@ -154,10 +159,7 @@ namespace TubeProUI.Tests
         {
             using (frmMain main = new frmMain())
             {
-                TubeEditorViewport v = editor(main, Mode.View);
-                v.GridIsUsed = true;
-                v.ActiveSection = Globals.Project.ShapeLayout.Sections[0];
-                v.EditMode = Mode.AddTube;
+                TubeEditorViewport v = editor(main, Mode.AddTube, true);
                 ShapeLayout.Shape first = shape(0);
                 Point3D gridPoint = new Point3D(first.X + v.GridXSize + v.GridRowOffset, -first.Y - v.GridYSize);
 
