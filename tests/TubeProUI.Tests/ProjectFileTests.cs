@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Windows and controls are made on one thread at a time: Mono's WinForms does not take them from
@@ -32,6 +33,24 @@ namespace TubeProUI.Tests
                 Assert.Null(opened.ReadFromFile(file, false));
                 Assert.Equal("North Wall", opened.Layout.Sections[0].Name);
                 Assert.Equal("PLG,RSTR", opened.CriticalDefectCodes);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SavedProjectKeepsItsMapShapes()
+        {
+            string file = tempProjectFile();
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                Globals.Project.ShapeLayout.Shapes[5].X += 7;
+                main.SaveProject(file);
+
+                Project opened = new Project(true);
+                Assert.Null(opened.ReadFromFile(file, false));
+                Assert.Equal(Globals.Project.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y), opened.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y));
             }
             File.Delete(file);
         }
