@@ -37,12 +37,12 @@ namespace TubeProUI.Tests
             return new Point3D(shapes.Average(s => s.X), -shapes.Average(s => s.Y), 0);
         }
 
-        /// <summary>Moves the mouse to the drawing point and clicks there.</summary>
-        private static void click(TubeEditorViewport v, double x, double y)
+        /// <summary>Moves the mouse to the drawing point and clicks there (or only moves).</summary>
+        private static void click(TubeEditorViewport v, double x, double y, bool moveOnly = false)
         {
             Point3D p = v.WorldToScreen(new Point3D(x, y, 0));
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(p.X), v.Height - (int)System.Math.Round(p.Y), 0);
-            foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+            foreach (string handler in moveOnly ? new[] { "OnMouseMove" } : new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
             {
                 typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { e });
             }
@@ -116,7 +116,7 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
-        public void PolygonDeletesTheTubesInsideWhenClosedOnItsFirstCorner()
+        public void PolygonDeletesTheTubesInsideItWhenClosedOnItsFirstCorner()
         {
             using (frmMain main = new frmMain())
             {
@@ -125,6 +125,7 @@ namespace TubeProUI.Tests
 
                 click(v, a.X - 8, -a.Y + 8);
                 click(v, a.X + 38, -a.Y + 8);
+                click(v, a.X + 98, -a.Y - 68, true);
                 click(v, a.X + 38, -a.Y - 38);
                 click(v, a.X - 8, -a.Y - 38);
                 Assert.Equal(12, Globals.Project.Layout.TubeCount);

@@ -266,6 +266,9 @@ namespace TubeProUI
         /// <param name="poly3D"></param>
         private void markTubesInsidePoly(List<Point3D> poly3D, Point3D current, bool markoutside)
         {
+            // The marked set follows the outline as it is now, so tubes the cursor passed over
+            // earlier drop out again.
+            MarkedEntities = new EntityList();
             // evaluate tubes to see which tubes are being selected.
             shapeType shapeType = shapeType.Circle;
             // The Point-marker threshold here counts every entity in the viewport, not only the
