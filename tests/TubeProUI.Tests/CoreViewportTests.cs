@@ -69,6 +69,22 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void DeleteKeyRemovesTheSelectedTubes()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.Select);
+                ShapeLayout.Shape gone = shape(5);
+                click(v, gone.X, -gone.Y);
+
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { new KeyEventArgs(Keys.Delete) });
+
+                Assert.DoesNotContain(gone, Globals.Project.ShapeLayout.Shapes);
+                Assert.Equal(11, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        [Fact]
         public void DeleteTubeClickRemovesItFromTheLayout()
         {
             using (frmMain main = new frmMain())

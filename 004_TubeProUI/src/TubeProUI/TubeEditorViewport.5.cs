@@ -652,6 +652,42 @@ namespace TubeProUI
         }
 
         /// <summary>
+        /// A key of the shortcut table zooms, clears or deletes the selection, or switches to its
+        /// edit mode.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            try
+            {
+                Shortcut sc = CurrentShortcuts().Find(s => s.KeyString == e.KeyCode.ToString());
+                switch (sc == null ? EditModeEnum.None : sc.EditMode)
+                {
+                    case EditModeEnum.None:
+                        break;
+                    case EditModeEnum.ZoomInKeyboard:
+                        Camera.ZoomFactor *= 1.25;
+                        break;
+                    case EditModeEnum.ZoomOutKeyboard:
+                        Camera.ZoomFactor /= 1.25;
+                        break;
+                    case EditModeEnum.SelectNone:
+                        ClearSelection();
+                        break;
+                    case EditModeEnum.DeleteSelected:
+                        _project.ShapeLayout.Shapes.RemoveAll(s => s.Selected);
+                        frmMain.self.ApplyShapeLayout();
+                        break;
+                    default:
+                        EditMode = sc.EditMode;
+                        break;
+                }
+                Invalidate();
+                base.OnKeyDown(e);
+            }
+            catch { }
+        }
+
+        /// <summary>
         /// With the grid on, moves over the toolbar are ignored in every mode except View, so hover
         /// marks and repaints stop there.
         /// </summary>
