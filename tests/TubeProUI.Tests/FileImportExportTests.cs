@@ -58,5 +58,22 @@ namespace TubeProUI.Tests
 
             Assert.Equal(project.ShapeLayout.Shapes.Select(s => s.RowIndex * 100 + s.ColIndex), read.Select(s => s.RowIndex * 100 + s.ColIndex));
         }
+
+        [Fact]
+        public void LST_WriteCS_ListsEntrySectionRowAndTubeInFixedColumns()
+        {
+            string file = Path.GetTempFileName();
+
+            new LST().WriteCS(file, new List<Shape>
+            {
+                new Shape { SectionName = "A", RowDirection = RowDirectionEnum.Horizontal, RowIndex = 3, RowTubeIndex = 7 },
+                new Shape { SectionName = "B", RowDirection = RowDirectionEnum.Vertical, ColIndex = 12, ColTubeIndex = 4 }
+            }, false);
+
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("# ENTRY  SEC  ROW  COL", lines[3]);
+            Assert.Equal("1      A    3    7    ", lines[4]);
+            Assert.Equal("2      B    12   4    ", lines[5]);
+        }
     }
 }

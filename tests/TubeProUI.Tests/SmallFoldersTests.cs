@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TubeProForms;
 using Xunit;
 
 namespace TubeProUI.Tests
@@ -22,6 +25,40 @@ namespace TubeProUI.Tests
             ranking.setSearchStringAndCandidates("Filip", new List<string> { "Fxlxp", "Philip", "Filips" });
 
             Assert.Equal(new[] { "Filips", "Fxlxp", "Philip" }, ranking.getRankedResultList());
+        }
+
+        [Fact]
+        public void SpreadsheetPrlxFunction_ReadsProjectPropertiesAndGivesEmptyTextForUnknownOnes()
+        {
+            Project project = new Project(false, true);
+            project.BaseProperties.AddCustomProperty("Client", GUI.CustomProperty.PropertyType.Text).Value = "ACME Power";
+            Globals.Project = project;
+            GUI.XLS xls = project.AddXLS();
+            var cells = xls.RenderControl.Document.Worksheets[0].Cells;
+
+            cells["A1"].Formula = "=PRLX(\"PRJ,Project!Client\")";
+            cells["A2"].Formula = "=PRLX(\"PRJ,Project!Nothing\")";
+
+            Assert.Equal("ACME Power", cells["A1"].Value.TextValue);
+            Assert.Equal("", cells["A2"].Value.TextValue);
+        }
+
+        [Fact]
+        public void ListViewColumnSorter_SortsByTheChosenColumnIgnoringCaseAndReversesWhenDescending()
+        {
+            using (ListView list = new ListView())
+            {
+                foreach (string[] row in new[] { new[] { "1", "beta" }, new[] { "2", "Alpha" }, new[] { "3", "gamma" } })
+                {
+                    list.Items.Add(new ListViewItem(row));
+                }
+                ListViewColumnSorter sorter = new ListViewColumnSorter { SortColumn = 1, Order = SortOrder.Descending };
+                List<ListViewItem> items = list.Items.Cast<ListViewItem>().ToList();
+
+                items.Sort(sorter.Compare);
+
+                Assert.Equal(new[] { "3", "1", "2" }, items.Select(i => i.Text));
+            }
         }
     }
 }

@@ -161,5 +161,53 @@ namespace TubeProUI.Tests
             Assert.Equal("[Code] ='PLG'", legend.BaseItems[2].Item.Conditions);
             Assert.StartsWith("([Percent] >= 20 And [Percent] < 40)", legend.BaseItems[3].Item.Conditions);
         }
+
+        [Fact]
+        public void ProcessDocxProjectReport_TurnsBracketedNamesIntoProjectOrLegendFields()
+        {
+            Project project = new Project(true);
+            Globals.Project = project;
+            GUI.Legend legend = project.AddLegend((GUI.Legend)null, true);
+            legend.Name = "T45ProjectVariableLegend";
+            legend.AddCodeCounter("Hot Tubes", "PLG");
+            string rtf = Path.GetTempFileName();
+            File.WriteAllText(rtf, @"{\rtf1 Unit: [Job Information.Unit Name]\par Hot: [Hot Tubes]\par Kept: [#Note]\par}");
+
+            Assert.True(new ProjectReport().ProcessDocxProjectReport("", rtf));
+
+            string text = File.ReadAllText(rtf);
+            Assert.Contains("DOCVARIABLE CALC PRJ Project!Unit_Name", text);
+            Assert.Contains("DOCVARIABLE CALC LEGENDBASEITEM T45PROJECTVARIABLELEGEND!Hot_Tubes", text);
+            Assert.DoesNotContain("[", text.Replace("\\[", ""));
+        }
+
+        [Fact]
+        public void ReadBinaryFile_Num2_Version14751_ReadsTheBundleAndItsWholeBlock()
+        {
+            byte[] head = MakeFile(1.4751f, 0);
+            Writer w = new Writer();
+            w.Stream.Write(head, 0, head.Length);
+            w.H(0); w.H(0); w.H(0); w.H(0);
+            // bundle: U-tube flag, shell, tube length, tubesheet, baffles, nozzles, view
+            w.F(0); w.H(1); w.F(30f); w.F(240f); w.F(2f); w.F(32f);
+            w.I(1, 6); w.F(0.5f); w.F(10f); w.F(36f); w.F(10f); w.F(29f);
+            w.I(1, 0); w.F(0.25f); w.F(0.25f);
+            w.I(2, 1); w.F(8f); w.F(6f); w.I(0, 0, 1); w.F(5f); w.F(5f);
+            w.F(0); w.F(0); w.F(0); w.F(0);
+            w.I(2); w.F(1f); w.F(2f);
+            w.I(0);
+            TMIProjectFile tmi = new TMIProjectFile();
+            using (BinaryReader br = new BinaryReader(new MemoryStream(w.Stream.ToArray())))
+            {
+                Assert.True(tmi.ReadBinaryFile_Num(br));
+                tmi.ReadBinaryFile_Num2(br);
+
+                Assert.Equal(br.BaseStream.Length, br.BaseStream.Position);
+            }
+            Assert.True(tmi.Layout.TubeBundle.IsUtube);
+            Assert.Equal(240f, tmi.Layout.TubeBundle.TubeLength);
+            Assert.Equal(6, tmi.Layout.TubeBundle.BaffleNumBaffles);
+            Assert.Equal(-1, tmi.CustomerIndex);
+        }
     }
 }
