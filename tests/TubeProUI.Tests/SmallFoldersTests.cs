@@ -60,5 +60,28 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { "3", "1", "2" }, items.Select(i => i.Text));
             }
         }
+
+        [Fact]
+        public void DrawingProperties_PullADraggedEndOfAVerticalLineBackInLine()
+        {
+            using (WELRONEX.MetaDraw.MetaDraw md = new WELRONEX.MetaDraw.MetaDraw())
+            using (NordeNix.Control.LorleVoProperties properties = new NordeNix.Control.LorleVoProperties())
+            {
+                md.CreateControl();
+                properties.MD = md;
+                md.AddObject(WELRONEX.MetaDraw.ObjectTypes.Line, 100, 100, 100, 300);
+                md.set_ObjTags("linedirection", 1);
+                properties.NotifyChange(new WELRONEX.MetaDraw.ChangeEventArgs(WELRONEX.MetaDraw.ChangeType.SelectionChanged));
+                System.Drawing.Point[] pts = (System.Drawing.Point[])md.ObjGetParams(0, 2, WELRONEX.MetaDraw.CoordType.PaperCoord);
+                pts[1].X += 500;
+                md.ObjSetParams(0, 2, pts, 0);
+
+                properties.NotifyChange(new WELRONEX.MetaDraw.ChangeEventArgs(WELRONEX.MetaDraw.ChangeType.ChangeBounds));
+
+                pts = (System.Drawing.Point[])md.ObjGetParams(0, 2, WELRONEX.MetaDraw.CoordType.PaperCoord);
+                Assert.Equal(pts[0].X, pts[1].X);
+                Assert.NotEqual(pts[0].Y, pts[1].Y);
+            }
+        }
     }
 }
