@@ -84,6 +84,31 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's JSON web service import: the URL goes in as the structure's data file and
+        // each object of the answer becomes a row, its keys the columns (existing ones keep their type).
+        [Fact]
+        public void JsonImportAppendsOneRowPerObject()
+        {
+            var ds = importData("Row,Code\n1,PLG\n");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
+            File.WriteAllText(file, "[{\"Row\":2,\"Code\":\"OK\",\"Tube No\":\"7\"},{\"Row\":3.5,\"Code\":null}]");
+            try
+            {
+                var istruc = new ImportStructure();
+                istruc.BaseProperties.CustomProperty("Structure Type", true).Value = "JSON";
+                istruc.DataFilename = new System.Uri(file).AbsoluteUri;
+                Assert.True(ds.ImportAndMergeDataFile(istruc, DataSource.DataImportActionEnum.Append));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal(new[] { "1|PLG|", "2|OK|7", "3.5||" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}", r["Row"], r["Code"], r["Tube No"])).ToArray());
+            Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
+        }
+
         [Fact]
         public void CounterCountsMatchingRowsAndMacroCalculatesFromIt()
         {

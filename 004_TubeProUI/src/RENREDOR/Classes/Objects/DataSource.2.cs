@@ -681,6 +681,33 @@ namespace RENREDOR.Classes.Objects
                         // structure's own file as the structure file.
                         return this.LoadDataFromFile(istruc.BaseProperties.CustomProperty("Data Filename", true).Value, istruc.Filename, action);
                     }
+                    else if ((istruc.BaseProperties.CustomProperty("Structure Type", true).Value == "JSON"))
+                    {
+                        // The data file is a URL answering a JSON array of objects: each object
+                        // is a row, each key a column (a new key becomes a text column).
+                        this.BaseProperties.CustomProperty("Data Filename", true).Value = istruc.DataFilename;
+                        using (System.Net.WebResponse response = System.Net.WebRequest.Create(istruc.DataFilename).GetResponse())
+                        using (System.Xml.XmlDictionaryReader reader = System.Runtime.Serialization.Json.JsonReaderWriterFactory.CreateJsonReader(response.GetResponseStream(), System.Xml.XmlDictionaryReaderQuotas.Max))
+                        {
+                            foreach (System.Xml.Linq.XElement item in System.Xml.Linq.XElement.Load(reader).Elements())
+                            {
+                                DataRow row = this.dataTable.Rows.Add();
+                                foreach (System.Xml.Linq.XElement field in item.Elements())
+                                {
+                                    // A key that is no XML name is read as <item item="key">.
+                                    string name = (string)field.Attribute("item") ?? field.Name.LocalName;
+                                    if (!this.dataTable.Columns.Contains(name))
+                                    {
+                                        this.dataStructure.DataProperties.AddCustomProperty(name, global::GUI.CustomProperty.PropertyType.Text);
+                                        this.dataTable.Columns.Add(name, typeof(string));
+                                    }
+                                    row[name] = field.Value == "" ? (object)DBNull.Value : Convert.ChangeType(field.Value, this.dataTable.Columns[name].DataType, System.Globalization.CultureInfo.InvariantCulture);
+                                }
+                            }
+                        }
+                        this.Calculate();
+                        return true;
+                    }
                     else
                     {
                         DataStructureHandling structurehandler = new DataStructureHandling();

@@ -667,6 +667,8 @@ namespace RENREDOR.Forms.Editors
 				IO.CollectActiveScreen(vgrDoc, 0);
 				ImportStructure importStructure = new ImportStructure();
 				importStructure.BaseProperties.CustomProperty("Structure Type", bAdd: true).Value = "JSON";
+				importStructure.DataFilename = url;
+				DataSource.BaseProperties.CustomProperty("JSON Request URL", bAdd: true).Value = url;
 				DataSource.ImportAndMergeDataFile(importStructure, append ? RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Append : RENREDOR.Classes.Objects.DataSource.DataImportActionEnum.Replace);
 				grdData.DataSource = null;
 				gridView1.Columns.Clear();
