@@ -1,0 +1,97 @@
+using System.Drawing;
+using System.Linq;
+using DevExpress.Spreadsheet;
+using GUI;
+using GUI.Elements;
+using RENREDOR.Classes.Objects;
+using RENREDOR.Classes.Reporting;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    public class RenredorReportingTests
+    {
+        private static DataSource tubeData(Project project)
+        {
+            DataSource ds = project.AddDataSource();
+            ds.BaseProperties.CustomProperties["NAME"].Value = "Tubes";
+            ds.dataTable.Columns.Add("Row", typeof(double));
+            ds.dataTable.Columns.Add("Depth", typeof(double));
+            ds.dataTable.Columns.Add("Code", typeof(string));
+            ds.dataTable.Rows.Add(1.0, 40.0, "PLG");
+            ds.dataTable.Rows.Add(2.0, 10.0, "OK");
+            ds.dataTable.Rows.Add(3.0, 55.0, "PLG");
+            return ds;
+        }
+
+        // A project spreadsheet as the reports render it: PRLX cells take the project's values and
+        // a picture named "CRT,...!Chart_Name" is replaced by that chart's image in its place.
+        [Fact]
+        public void SpreadsheetReportFillsPropertyCellsAndSwapsChartPictures()
+        {
+            var project = new Project(false, true);
+            project.BaseProperties.AddCustomProperty("Client", CustomProperty.PropertyType.Text).Value = "ACME Power";
+            Chart chart = project.AddChart();
+            new ChartSetup().NewBarChart(chart, tubeData(project), "Code");
+            chart.BaseProperties.CustomProperties["NAME"].Value = "Tube Chart";
+            XLS xls = project.AddXLS();
+            Worksheet ws = xls.RenderControl.Document.Worksheets[0];
+            ws.Cells["A1"].Formula = "=PRLX(\"PRJ,Project!Client\")";
+            Picture placeholder = ws.Pictures.AddPicture(new Bitmap(4, 4), ws.Cells["B2"]);
+            placeholder.Name = "CRT,x!Tube_Chart";
+            placeholder.Left = 20;
+            placeholder.Width = 300;
+
+            Globals.Project = project;
+            try
+            {
+                new XLS_ReportGenerator().Render(xls, project, 0);
+            }
+            finally
+            {
+                Globals.Project = null;
+            }
+
+            Assert.Equal("ACME Power", ws.Cells["A1"].Value.ToString());
+            Picture picture = Assert.Single(ws.Pictures);
+            Assert.Equal("CRT,x!Tube_Chart", picture.Name);
+            Assert.Equal(new[] { 20f, 300f }, new[] { picture.Left, picture.Width });
+            Assert.Equal(chart.PageImages[0].Image.Size, picture.Image.NativeImage.Size);
+        }
+
+        // A series not grouped takes each filtered value with the argument column's value of the
+        // same row; a counter series with user specified arguments is one point named by the counter.
+        [Fact]
+        public void ChartPairsFilteredValuesWithTheirArgumentsAndShowsCounters()
+        {
+            var project = new Project(false, true);
+            DataSource ds = tubeData(project);
+            new Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" }.Calculate(ds);
+            Chart chart = project.AddChart();
+            new ChartSetup().NewPointChart(chart, ds, "Depth", "Row - [column]");
+            BaseProperties s = chart.dataProperties[0];
+            s.CustomProperty("Group and Count Unique Values").Value = "No";
+            s.CustomProperty("Values Filter").Value = "Code = 'PLG'";
+            s.CustomProperty("Arguments Filter").Value = "Code = 'PLG'";
+            new ChartSetup().AddBarSeries(chart, ds, "x");
+            BaseProperties counters = chart.dataProperties[1];
+            counters.CustomProperty("Group and Count Unique Values").Value = "No";
+            counters.CustomProperty("Get Values from").Value = "PLUGGED - [counter]";
+            counters.CustomProperty("Get Arguments from").Value = "[User Specified Values]";
+
+            Globals.Project = project;
+            try
+            {
+                new CRT_ReportGenerator().CreateChart(chart, chart.RenderControl);
+            }
+            finally
+            {
+                Globals.Project = null;
+            }
+
+            var series = chart.RenderControl.Series.Cast<DevExpress.XtraCharts.Series>().ToArray();
+            Assert.Equal(new[] { "1|40", "3|55" }, series[0].Points.Cast<DevExpress.XtraCharts.SeriesPoint>().Select(p => p.Argument + "|" + p.Values[0]).ToArray());
+            Assert.Equal(new[] { "PLUGGED|2" }, series[1].Points.Cast<DevExpress.XtraCharts.SeriesPoint>().Select(p => p.Argument + "|" + p.Values[0]).ToArray());
+        }
+    }
+}
