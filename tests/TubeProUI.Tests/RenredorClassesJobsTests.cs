@@ -128,6 +128,41 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
+        // Macros saved to the registry are what every new project lists, per data structure
+        // when asked; an unregistered one is gone, and a registry saved empty lists none.
+        [Fact]
+        public void RegisteredMacrosAreListedByNewProjectsUntilUnregistered()
+        {
+            string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, "Macros.XINI");
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                var registry = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                registry.RegisterAllStructures(new System.Collections.Generic.List<Macro>());
+                Assert.Empty(new TubeProUI.Project(false).Macros);
+
+                var half = new Macro { Name = "HALF", Script = "[PLUGGED] / 2", dataStructureName = "Other" };
+                registry.RegisterStructure(new Macro { Name = "TWICE", Script = "[PLUGGED] * 2" });
+                registry.RegisterStructure(half);
+                Assert.Equal(new[] { "HALF", "TWICE" }, new TubeProUI.Project(false).Macros.Select(m => m.Name).ToArray());
+                Assert.Equal("[PLUGGED] / 2", Assert.Single(registry.ListAllMacros("Other")).Script);
+
+                registry.UnregisterStructure(half);
+                Assert.Equal(new[] { "TWICE" }, registry.ListAllMacros().Select(m => m.Name).ToArray());
+            }
+            finally
+            {
+                if (saved == null)
+                {
+                    File.Delete(file);
+                }
+                else
+                {
+                    File.WriteAllText(file, saved);
+                }
+            }
+        }
+
         // The data source editor's search: plain search finds the text, phonetic search also
         // finds the spellings that sound alike, and replace rewrites the matching words.
         [Fact]

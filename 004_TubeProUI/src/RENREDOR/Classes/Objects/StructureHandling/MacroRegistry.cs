@@ -227,7 +227,9 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     using (StreamReader rw = File.OpenText(Path.Combine(Globals.APP_SETTINGS_PATH, "Macros.XINI")))
                     {
                         string header = rw.ReadLine();
-                        do
+                        // A file with only its header (as an empty registry is saved) holds no
+                        // record, so nothing is read past it.
+                        while (!rw.EndOfStream)
                         {
                             Macro nmac = new Macro();
                             nmac.Index = Convert.ToInt32(rw.ReadLine());
@@ -286,7 +288,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                     }
                                 }
                             }
-                        } while (!rw.EndOfStream);
+                        }
                     }
                 }
                 catch { }
