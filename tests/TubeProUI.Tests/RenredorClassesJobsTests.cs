@@ -180,6 +180,66 @@ namespace TubeProUI.Tests
             Assert.Equal("Jones", ds.dataTable.Rows[2]["Code"]);
         }
 
+        // The editor's Excel import: the heading row names the columns (spaces dropped) and the
+        // rows under it fill them up to the first empty row.
+        [Fact]
+        public void SpreadsheetImportReadsTheRowsUnderItsHeading()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var book = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+            string[,] cells = { { "Row", "Tube No", "Code" }, { "1", "3", "PLG" }, { "2", "5", "OK" } };
+            for (int r = 0; r < 3; r++)
+                for (int c = 0; c < 3; c++)
+                    book.Document.Worksheets[0].Cells[r, c].SetValue(cells[r, c]);
+            book.SaveDocument(file, DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                var columns = new System.Collections.Generic.List<int> { 1, 2, 3 };
+                var heading = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 0, Columns = columns };
+                var data = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 1, Columns = columns };
+                ImportStructure istruc = new RENREDOR.Classes.Objects.StructureHandling.XLSImportHandling().CreateImportStructure(file, heading, data, "book", file);
+
+                Assert.True(ds.ImportAndMergeDataFile(istruc, DataSource.DataImportActionEnum.Replace));
+                Assert.Equal(new[] { "1|3|PLG", "2|5|OK" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["TubeNo"] + "|" + r["Code"]).ToArray());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // The editor's join: the new source holds the columns of both and, with exact duplicates
+        // skipped, each row once; side by side, the second source's rows fill the same rows.
+        [Fact]
+        public void JoinedSourceHoldsTheRowsOfBoth()
+        {
+            var first = importData("Row,Code\n1,PLG\n2,OK\n");
+            var second = importData("Row,Code\n2,OK\n3,CRK\n");
+            var utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+
+            DataSource joined = utility.MergeDataSources("All", false, first, second, true, false);
+            Assert.Equal(new[] { "1|PLG", "2|OK", "3|CRK" },
+                joined.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+            DataSource sideBySide = utility.MergeDataSources("All", true, first, second, false, false);
+            Assert.Equal(new[] { "2|OK", "3|CRK" },
+                sideBySide.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+        }
+
+        // Find Duplicates marks the rows whose chosen columns match another row, exactly or by
+        // sound.
+        [Fact]
+        public void DuplicatesAreFoundExactlyOrBySound()
+        {
+            var ds = importData("Row,Code\n1,Smith\n2,Jones\n3,Smyth\n");
+            var utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+            var columns = new System.Collections.Generic.List<string> { "Code" };
+
+            Assert.Empty(utility.ListDuplicateRecords(ds, columns, false));
+            Assert.Equal(new[] { 2, 0 }, utility.ListDuplicateRecords(ds, columns, true));
+        }
+
         // A new bar chart of a column groups the column's values and counts them: one point a
         // distinct value, in the order of first appearance.
         [Fact]
@@ -224,6 +284,40 @@ namespace TubeProUI.Tests
             Assert.All(section.Rows, r => Assert.Equal(4, r.Tubes.Count));
             Assert.Equal(12, project.Layout.TubeCount);
             Assert.Equal(new[] { 0.0, 1.5, 3.0, 4.5 }, section.Rows[0].Tubes.Select(t => System.Math.Round(t.X, 6)).ToArray());
+        }
+
+        // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and
+        // Load read back what Save (or opening the manager) wrote.
+        [Fact]
+        public void BoilerFileRestoresTheRowsTubeEnds()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var section = project.Layout.Sections[0];
+            var row = section.Rows[1];
+            row.SteamSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Steam;
+            row.SteamSide_TubeEnd.BendRadius = 4.5;
+            row.MudSide_TubeEnd.AngleB = 30;
+            string file = Path.GetTempFileName();
+            try
+            {
+                section.WriteBoilerFile(file);
+                row.SteamSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.StraightOneBend_Steam;
+                row.SteamSide_TubeEnd.BendRadius = 1;
+                row.MudSide_TubeEnd.AngleB = 0;
+
+                section.ReadBoilerFile(file);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal(RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Steam, row.SteamSide_TubeEnd.TubeEndType);
+            Assert.Equal(4.5, row.SteamSide_TubeEnd.BendRadius);
+            Assert.Equal(30, row.MudSide_TubeEnd.AngleB);
         }
     }
 }

@@ -123,6 +123,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         // so rows keep being read until a blank one.
                         for (int i = 0; i < ds.dataStructure.DataProperties.CustomProperties.Count; i++)
                         {
+                            // Each row starts as empty, so an empty row ends the read.
+                            RunLoop = false;
                             DataRow dataRow = ds.dataTable.Rows.Add();
                             for (int j = 0; j < istruc.dataProperties.CustomProperties.Count; j++)
                             {
@@ -286,6 +288,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     RunLoop = false;
                     for (int i = 0; i < ds.dataStructure.DataProperties.CustomProperties.Count; i++)
                     {
+                        RunLoop = false;
                         DataRow dataRow = ds.dataTable.Rows.Add();
                         for (int j = 0; j < istruc.dataProperties.CustomProperties.Count; j++)
                         {
