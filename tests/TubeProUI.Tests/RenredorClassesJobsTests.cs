@@ -210,6 +210,30 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's Save and Open: a data source file brings the source back with its rows.
+        [Fact]
+        public void SavedDataSourceOpensWithItsRows()
+        {
+            var ds = importData("Row,Code\n1,PLG\n2,OK\n");
+            // The editor showing the source has made its grid views.
+            ds.GridView("Editor");
+            string file = Path.GetTempFileName();
+            try
+            {
+                ds.WriteToFile(file, false);
+                DataSource opened = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                opened.ReadFromFile(file, false);
+
+                Assert.Equal(new[] { "1|PLG", "2|OK" },
+                    opened.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+                Assert.Equal(GUI.CustomProperty.PropertyType.Number, opened.dataStructure.DataProperties.CustomProperty("Row", false).Type);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // The editor's join: the new source holds the columns of both and, with exact duplicates
         // skipped, each row once; side by side, the second source's rows fill the same rows.
         [Fact]
