@@ -163,6 +163,41 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A saved import structure, once registered, is what the editor's Import lists; the
+        // Import Manager's Remove takes it off the list again.
+        [Fact]
+        public void RegisteredImportStructureIsListedUntilRemoved()
+        {
+            string file = TubeProUI.Globals.APP_SETTINGS_PATH + "Templates.XINI";
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = writeStructure(dir);
+                var registry = new RENREDOR.Classes.Objects.StructureHandling.TemplateRegistry();
+                var type = RENREDOR.Classes.Objects.StructureHandling.TemplateRegistry.TemplateTypes.ImportStructure;
+                Assert.True(new ImportStructure(structureFile).RegisterStructure());
+
+                var entry = registry.ListAllTemplates(type).Single(t => t.Filename == structureFile);
+                Assert.Equal("TXT", entry.FileExt);
+                Assert.True(registry.UnregisterStructure(entry));
+                Assert.DoesNotContain(registry.ListAllTemplates(type), t => t.Filename == structureFile);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                if (saved == null)
+                {
+                    File.Delete(file);
+                }
+                else
+                {
+                    File.WriteAllText(file, saved);
+                }
+            }
+        }
+
         // The data source editor's search: plain search finds the text, phonetic search also
         // finds the spellings that sound alike, and replace rewrites the matching words.
         [Fact]
