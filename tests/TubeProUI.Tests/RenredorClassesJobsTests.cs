@@ -345,6 +345,42 @@ namespace TubeProUI.Tests
             Assert.Equal(new[] { 0.0, 1.5, 3.0, 4.5 }, section.Rows[0].Tubes.Select(t => System.Math.Round(t.X, 6)).ToArray());
         }
 
+        // Inspection results imported into a section (MultiView TXT columns) go onto its tubes in
+        // row and tube order, with the wall loss worked out from the percent; a result for a tube
+        // the section lacks is left out.
+        [Fact]
+        public void InspectionImportPutsResultsOnTheSectionsTubes()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var istruc = new ImportStructure(true);
+                istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "0";
+                istruc.SaveStructureToFile(Path.Combine(dir, "mv.txt"));
+                File.WriteAllText(Path.Combine(dir, "results.txt"),
+                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,\n" +
+                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n" +
+                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n");
+                var bt = new ImportStructure(Path.Combine(dir, "mv.txt"));
+                bt.DataFilename = Path.Combine(dir, "results.txt");
+
+                Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+
+            Assert.Equal(new[] { "1|1|DNT|0.02", "2|3|PLG|0.045" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"])).ToArray());
+        }
+
         // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and
         // Load read back what Save (or opening the manager) wrote.
         [Fact]
