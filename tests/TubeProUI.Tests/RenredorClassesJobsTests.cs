@@ -128,23 +128,29 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
-        // Macros saved to the registry are what every new project lists, per data structure
-        // when asked; an unregistered one is gone, and a registry saved empty lists none.
+        // Counters and macros saved to their registries are what every new project lists (macros
+        // per data structure when asked); an unregistered one is gone, and a registry saved
+        // empty lists none.
         [Fact]
-        public void RegisteredMacrosAreListedByNewProjectsUntilUnregistered()
+        public void RegisteredCountersAndMacrosAreListedByNewProjects()
         {
-            string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, "Macros.XINI");
-            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            string[] files = { "Macros.XINI", "Counters.XINI" };
+            string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
             try
             {
                 var registry = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
                 registry.RegisterAllStructures(new System.Collections.Generic.List<Macro>());
+                counters.RegisterAllStructures(new System.Collections.Generic.List<Counter>());
                 Assert.Empty(new TubeProUI.Project(false).Macros);
 
                 var half = new Macro { Name = "HALF", Script = "[PLUGGED] / 2", dataStructureName = "Other" };
                 registry.RegisterStructure(new Macro { Name = "TWICE", Script = "[PLUGGED] * 2" });
                 registry.RegisterStructure(half);
-                Assert.Equal(new[] { "HALF", "TWICE" }, new TubeProUI.Project(false).Macros.Select(m => m.Name).ToArray());
+                counters.RegisterStructure(new Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" });
+                var project = new TubeProUI.Project(false);
+                Assert.Equal(new[] { "HALF", "TWICE" }, project.Macros.Select(m => m.Name).ToArray());
+                Assert.Equal("Code = 'PLG'", Assert.Single(project.Counters, c => c.Name == "PLUGGED").Conditions);
                 Assert.Equal("[PLUGGED] / 2", Assert.Single(registry.ListAllMacros("Other")).Script);
 
                 registry.UnregisterStructure(half);
@@ -152,13 +158,17 @@ namespace TubeProUI.Tests
             }
             finally
             {
-                if (saved == null)
+                for (int i = 0; i < files.Length; i++)
                 {
-                    File.Delete(file);
-                }
-                else
-                {
-                    File.WriteAllText(file, saved);
+                    string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[i]);
+                    if (saved[i] == null)
+                    {
+                        File.Delete(file);
+                    }
+                    else
+                    {
+                        File.WriteAllText(file, saved[i]);
+                    }
                 }
             }
         }
