@@ -26,5 +26,26 @@ namespace TubeProUI.Tests
             Assert.Equal(-shellRadius, s2.Max(p => p.Z), 3);
             Assert.InRange((s1.Min(p => p.Y) + s1.Max(p => p.Y)) / 2, 5.5, 6.5);
         }
+
+        [Fact]
+        public void BoilerModelHangsTheMudDrumBelowTheSteamDrum()
+        {
+            // A drum boiler (a licensed unit type) of the new project's layout, in model units.
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var component = project.Layout.Component;
+            component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
+            double m = 1 / component.TubeLayout.lengthMult;
+
+            Assert.NotNull(new TubingComponentModel().BuildParts(component, 0));
+
+            var steam = component.SteamDrum.Entities.SelectMany(e => e.Vertices).ToArray();
+            var mud = component.MudDrum.Entities.SelectMany(e => e.Vertices).ToArray();
+            Assert.Equal(0, (steam.Max(p => p.Z) + steam.Min(p => p.Z)) / 2, 3);
+            Assert.Equal(-component.MudSteamDrumDistance * m, (mud.Max(p => p.Z) + mud.Min(p => p.Z)) / 2, 3);
+            Assert.Equal(component.SteamDrum.DrumShell.OD * m, steam.Max(p => p.Z) - steam.Min(p => p.Z), 3);
+        }
     }
 }
