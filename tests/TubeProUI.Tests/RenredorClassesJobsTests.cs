@@ -225,8 +225,9 @@ namespace TubeProUI.Tests
             Assert.Equal("Jones", ds.dataTable.Rows[2]["Code"]);
         }
 
-        // The editor's Excel import: the heading row names the columns (spaces dropped) and the
-        // rows under it fill them up to the first empty row.
+        // The Excel import, into an existing source (the editor) or a new one (New Data Source):
+        // the heading row names the columns (spaces dropped) and the rows under it fill them up
+        // to the first empty row.
         [Fact]
         public void SpreadsheetImportReadsTheRowsUnderItsHeading()
         {
@@ -248,6 +249,11 @@ namespace TubeProUI.Tests
                 Assert.True(ds.ImportAndMergeDataFile(istruc, DataSource.DataImportActionEnum.Replace));
                 Assert.Equal(new[] { "1|3|PLG", "2|5|OK" },
                     ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["TubeNo"] + "|" + r["Code"]).ToArray());
+
+                DataSource created = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                Assert.True(created.LoadDataFromImportStructure(istruc));
+                Assert.Equal(new[] { "1|3|PLG", "2|5|OK" },
+                    created.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["TubeNo"] + "|" + r["Code"]).ToArray());
             }
             finally
             {
