@@ -285,6 +285,21 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A spreadsheet's data source lookup (PRLX "DS"): the value of the row that matches, the
+        // nearest row below (MIN) or above (MAX), or the straight line between the two (LINEAR).
+        [Fact]
+        public void LookupFindsMatchingNearestOrInterpolatedValues()
+        {
+            var ds = importData("Row,Code\n2,10\n3,20\n5,60\n");
+            var pair = new System.Collections.Generic.List<ColumnPair> { new ColumnPair { colName = "Row", colValue = "4" } };
+
+            Assert.Equal("40", ds.GetColumnValue("Code", "LINEAR", pair));
+            Assert.Equal("20", ds.GetColumnValue("Code", "MIN", pair));
+            Assert.Equal("60", ds.GetColumnValue("Code", "MAX", pair));
+            pair[0].colValue = "3";
+            Assert.Equal("20", ds.GetColumnValue("Code", "VALUE", pair));
+        }
+
         // The editor's join: the new source holds the columns of both and, with exact duplicates
         // skipped, each row once; side by side, the second source's rows fill the same rows.
         [Fact]

@@ -952,12 +952,12 @@ namespace RENREDOR.Classes.Objects
 
                     case "MIN":
                         //find lowest match
-                        double minVal = Convert.ToDouble(dataTable.Select(columns[0].colName + " < " + columns[0].colValue, columns[0].colValue + " DESC")[0][columnToReturn], CultureInfo.InvariantCulture);
+                        double minVal = Convert.ToDouble(dataTable.Select(columns[0].colName + " < " + columns[0].colValue, columns[0].colName + " DESC")[0][columnToReturn], CultureInfo.InvariantCulture);
                         return minVal.ToString();
 
                     case "MAX":
                         //find highest match
-                        string maxact = Convert.ToDouble(dataTable.Select(columns[0].colName + " > " + columns[0].colValue, columns[0].colValue + " ASC")[0][columnToReturn], CultureInfo.InvariantCulture).ToString();
+                        string maxact = Convert.ToDouble(dataTable.Select(columns[0].colName + " > " + columns[0].colValue, columns[0].colName + " ASC")[0][columnToReturn], CultureInfo.InvariantCulture).ToString();
                         return maxact;
 
                     case "LINEAR":
