@@ -261,9 +261,10 @@ namespace TubeProUI.Tests
             }
         }
 
-        // The editor's Save and Open: a data source file brings the source back with its rows.
+        // The editor's Save and Open: a data source file brings the source back with its rows; a
+        // template (opened by New Data Source) brings its columns only.
         [Fact]
-        public void SavedDataSourceOpensWithItsRows()
+        public void SavedDataSourceOpensWithItsRowsAndATemplateWithItsColumns()
         {
             var ds = importData("Row,Code\n1,PLG\n2,OK\n");
             // The editor showing the source has made its grid views.
@@ -278,6 +279,13 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { "1|PLG", "2|OK" },
                     opened.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
                 Assert.Equal(GUI.CustomProperty.PropertyType.Number, opened.dataStructure.DataProperties.CustomProperty("Row", false).Type);
+
+                ds.WriteToFile(file, true);
+                DataSource template = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                template.ReadFromFile(file, true);
+                Assert.Empty(template.dataTable.Rows);
+                Assert.Equal(typeof(double), template.dataTable.Columns["Row"].DataType);
+                Assert.True(template.dataTable.Columns.Contains("Code"));
             }
             finally
             {
