@@ -420,6 +420,32 @@ namespace TubeProUI.Tests
                 ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"])).ToArray());
         }
 
+        // Switching the unit set (boiler tube manager, component settings) scales the section,
+        // nozzle and boiler tube-end lengths from inches to millimetres and back.
+        [Fact]
+        public void UnitSwitchScalesLengthsToMillimetresAndBack()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var component = project.Layout.Component;
+            var section = project.Layout.Sections[0];
+            section.Rows[0].SteamSide_TubeEnd.BendRadius = 2;
+            double od = section.TubeOD, nozzle = component.Nozzles[0].ID;
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
+            component.ConvertUnits(project.Layout.UnitSet);
+            Assert.Equal(od * 25.4, section.TubeOD, 6);
+            Assert.Equal(nozzle * 25.4, component.Nozzles[0].ID, 6);
+            Assert.Equal(50.8, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.English;
+            component.ConvertUnits(project.Layout.UnitSet);
+            Assert.Equal(od, section.TubeOD, 6);
+            Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+        }
+
         // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and
         // Load read back what Save (or opening the manager) wrote.
         [Fact]
