@@ -146,7 +146,7 @@ namespace RENREDOR.Forms.Editors
                         // The data source is added to the project first and then filled from the
                         // file, so the tab rebuild below finds it.
                         var ds = Globals.Project.AddDataSource(null, true, true);
-                        ds.ReadFromFile(cdlOpen.FileName, (cdlSave.FilterIndex == 2));
+                        ds.ReadFromFile(cdlOpen.FileName, (cdlOpen.FilterIndex == 2));
                         ds.SetupView();
                         InitializeDataSources(Globals.Project);
                         DataSource = ds;
