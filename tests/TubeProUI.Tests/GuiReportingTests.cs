@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Drawing.Imaging;
 using GUI;
 using GUI.Reporting;
@@ -96,6 +97,19 @@ namespace TubeProUI.Tests
             Assert.DoesNotContain("old", filled);
         }
 
+        // A data report's header and footer are RTF whose variables are filled as it prints.
+        [Fact]
+        public void DataReportHeaderVariablesAreFilledFromTheProject()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            string rtf = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt old}}\par}";
+
+            string filled = new DOCX_ReportGenerator().ParseRTF(project, rtf);
+
+            Assert.True(filled.Contains(@"Project!Client}{\fldrslt ACME Power}"), filled);
+        }
+
         [Fact]
         public void DocumentReportGetsOnePageImagePerPage()
         {
@@ -111,6 +125,90 @@ namespace TubeProUI.Tests
 
             Assert.Equal(2, docx.PageImages.Count);
             Assert.All(docx.PageImages, page => Assert.IsType<Metafile>(page.Image));
+        }
+
+        // A spreadsheet report's PRLX cells show the project's values once its pages are made.
+        [Fact]
+        public void SpreadsheetReportCellsShowProjectValues()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            XLS xls = project.AddXLS();
+            var sheet = xls.RenderControl.Document.Worksheets[0];
+            sheet.Cells["C3"].Formula = "=PRLX(\"PRJ,Project!Client\")";
+
+            xls.GeneratePageImages(false);
+
+            Assert.Equal("ACME Power", sheet.Cells["C3"].DisplayText);
+            Assert.Single(xls.PageImages);
+        }
+
+        [Fact]
+        public void CustomReportPagesFollowTheLandscapeSetting()
+        {
+            Globals.Project = new Project(false, true);
+            CustomReport report = Globals.Project.AddCustomReport();
+            report.GeneratePageImages();
+            Image portrait = Assert.Single(report.PageImages).Image;
+            Assert.True(portrait.Height > portrait.Width);
+
+            report.BaseProperties.CustomProperty("Page Landscape", true).Value = "Yes";
+            report.ReportImageUpToDate = false;
+            report.GeneratePageImages();
+            Image landscape = Assert.Single(report.PageImages).Image;
+            Assert.True(landscape.Width > landscape.Height);
+        }
+
+        // A picture placeholder in the main report ("TYPE|name|first|last") is replaced by the
+        // object's pages; every page after the first is marked temporary ("TMP:").
+        [Fact]
+        public void MainReportPutsTheObjectsPagesAtItsPlaceholder()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            var rtf = new System.Text.StringBuilder(@"{\rtf1 ");
+            for (int i = 1; i <= 70; i++) rtf.Append("Line " + i + @"\par ");
+            appendix.RenderControl.RtfText = rtf.Append("}").ToString();
+            var main = new DOCX(project);
+            main.RenderControl.RtfText = @"{\rtf1 See below\par}";
+            var document = main.RenderControl.Document;
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|-1|0";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            Assert.Equal(new[] { "DOC|Appendix|-1|0", "TMP:DOC|Appendix|-1|0" },
+                document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
+        }
+
+        // The legend classifies each tube of a section by the inspection findings at its row and
+        // tube number, and counts the tubes of each item.
+        [Fact]
+        public void LegendClassifiesTheTubesOfTheInspection()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                System.Data.DataTable findings = section.DataSource.dataTable;
+                foreach (object[] finding in new[] { new object[] { 1, 2, "PLG" }, new object[] { 2, 3, "PLG" }, new object[] { 3, 1, "DNT" } })
+                {
+                    System.Data.DataRow row = findings.NewRow();
+                    row["Row"] = finding[0];
+                    row["Tube"] = finding[1];
+                    row["Code"] = finding[2];
+                    findings.Rows.Add(row);
+                }
+                Legend legend = Globals.Project.AddLegend((Legend)null, false);
+                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+
+                legend.Calculate(section.GetAllTubes());
+
+                Assert.Equal("2", legend.GetCounterValue("PLUGGED", false));
+                Assert.Equal(new[] { "1,2", "2,3" }, section.GetAllTubes().Where(t => t.Classification == 0).Select(t => t.RowIndex + "," + t.TubeIndex).ToArray());
+            }
         }
 
         [Fact]
