@@ -16,6 +16,11 @@ namespace TubeProUI.Tests
             return Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.X, 3)).OrderBy(x => x).ToArray();
         }
 
+        private static double[] ys()
+        {
+            return Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 3)).OrderBy(y => y).ToArray();
+        }
+
         [Fact]
         public void ExportedDxfImportsIntoANewProject()
         {
@@ -25,6 +30,7 @@ namespace TubeProUI.Tests
                 Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
                 main.ApplyShapeLayout();
                 double[] written = xs();
+                double[] writtenY = ys();
                 main.ExportDxf(file);
 
                 main.NewProject();
@@ -32,6 +38,7 @@ namespace TubeProUI.Tests
 
                 Assert.Equal(12, Globals.Project.Layout.TubeCount);
                 Assert.Equal(written, xs());
+                Assert.Equal(writtenY, ys());
             }
             File.Delete(file);
         }

@@ -35,7 +35,7 @@ namespace TubeProUI.Tests
             string[] lines = File.ReadAllLines(file);
             Assert.Equal("CIRCLE", lines[5]);
             Assert.Equal(30.0, double.Parse(lines[9], CultureInfo.CurrentCulture));
-            Assert.Equal(42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
+            Assert.Equal(-42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
             Assert.Equal(3.0, double.Parse(lines[15], CultureInfo.CurrentCulture));
             Assert.Equal("ENDSEC", lines[lines.Length - 1]);
         }

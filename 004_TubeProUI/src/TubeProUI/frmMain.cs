@@ -125,6 +125,7 @@ namespace TubeProUI
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
             mnuEdit.DropDownItems.Add("C&harts...", null, (s, e) => selectView(frmSelectView.Mode.Chart));
             mnuEdit.DropDownItems.Add("Result &Tables...", null, (s, e) => selectView(frmSelectView.Mode.ResultTable));
+            mnuEdit.DropDownItems.Add("Dra&wings...", null, (s, e) => selectView(frmSelectView.Mode.Drawing));
             mnuEdit.DropDownItems.Add("New Custom &Report...", null, (s, e) => EditCustomReport(AddCustomReport()));
             mnuEdit.DropDownItems.Add("Data &Report Editor...", null, (s, e) => editDataReport());
             mnuEdit.DropDownItems.Add("&Search and Replace...", null, (s, e) => searchReplace());
@@ -139,6 +140,7 @@ namespace TubeProUI
             ToolStripMenuItem mnuTools = new ToolStripMenuItem("&Tools");
             mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
             mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
+            mnuTools.DropDownItems.Add("Show Ma&gnifi", null, (s, e) => { Globals.Project.MagnifiConnectionLoaded = true; Globals.Project.MagnifiShowUI(); });
             // Drum boilers are a licensed unit type (Program.IsBoilerEnabled), and so is their editor.
             mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes()).Enabled = Program.IsBoilerEnabled;
 
@@ -152,6 +154,7 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("Mirror &Horizontal", null, (s, e) => MirrorMap(false));
             mnuMap.DropDownItems.Add("&Grid Settings...", null, (s, e) => gridSettings());
             mnuMap.DropDownItems.Add("Assign &Section...", null, (s, e) => assignSection());
+            mnuMap.DropDownItems.Add("Select Tubes in &List...", null, (s, e) => importFile("LST Files (*.lst)|*.lst", SelectListedTubes));
             mnuMap.DropDownItems.Add("Add &Circular Section...", null, (s, e) => addCircularSection());
             mnuMap.DropDownItems.Add("&Tubes per Row...", null, (s, e) => tubesPerRow());
             mnuMap.DropDownItems.Add("&Wall Thickness...", null, (s, e) => tubeThickness());
@@ -516,6 +519,13 @@ namespace TubeProUI
             {
                 EditCustomReport((CustomReport)o);
             }
+            else if (o is DWG)
+            {
+                using (NordeNix.Control.frmDrawingEditor editor = new NordeNix.Control.frmDrawingEditor(((DWG)o).RenderControl, true))
+                {
+                    editor.ShowDialog(this);
+                }
+            }
             else if (o is FileAttachment)
             {
                 LaunchFileAttachment((FileAttachment)o, false);
@@ -716,6 +726,15 @@ namespace TubeProUI
         }
 
         private const string mdbTableName = "Section";
+
+        /// <summary>
+        /// Selects the shapes a tube list (LST) names, and only those.
+        /// </summary>
+        public void SelectListedTubes(string fileName)
+        {
+            List<ShapeLayout.Shape> listed = new FileImportExport.Types.LST().ReadONDT(fileName, Globals.Project.ShapeLayout.Shapes);
+            foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
+        }
 
         public void ExportDxf(string fileName)
         {
@@ -988,6 +1007,8 @@ namespace TubeProUI
                 if (f.ShowDialog(this) != DialogResult.OK) return;
                 if (mode == frmSelectView.Mode.Chart)
                     LaunchGalleryEditor(f.AddNew ? AddNewChart() : f.Chart, f.AddNew);
+                else if (mode == frmSelectView.Mode.Drawing)
+                    LaunchGalleryEditor(f.AddNew ? Globals.Project.AddDrawing() : f.Drawing, false);
                 else
                     LaunchGalleryEditor(f.AddNew ? Globals.Project.AddResultTable() : f.ResultTable, f.AddNew);
             }
@@ -1085,7 +1106,8 @@ namespace TubeProUI
             using (frmMagnifiSetup f = new frmMagnifiSetup())
             {
                 f.ProjectFolder = Globals.Project.MagnifiFolder;
-                if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.MagnifiSetupProject(f.ProjectFolder);
+                if (f.ShowDialog(this) == DialogResult.OK && Globals.Project.MagnifiSetupProject(f.ProjectFolder))
+                    Globals.Project.MagnifiUpdateGeometry(Globals.Project.ShapeLayout.Shapes);
             }
         }
     }

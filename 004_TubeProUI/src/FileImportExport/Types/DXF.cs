@@ -22,7 +22,7 @@ namespace FileImportExport.Types
                sw.WriteLine("CIRCLE");
                sw.WriteLine("8");sw.WriteLine("0");
                sw.WriteLine("10");sw.WriteLine((xoffset + shape.X) * scale);
-               sw.WriteLine("20");sw.WriteLine((yoffset + shape.Y) * scale);
+               sw.WriteLine("20");sw.WriteLine(-(yoffset + shape.Y) * scale);
                sw.WriteLine("30"); sw.WriteLine(0);
                sw.WriteLine("40"); sw.WriteLine(shape.Radius * scale);
            }

@@ -126,7 +126,7 @@ namespace FileImportExport.Types
                 List<ShapeRow> shapeRows;
                 // 0 takes the selected tubes grouped by row, 1 takes the rows of sectionName, and
                 // any other value takes every row.
-                if (selectionType == 0)
+                if (selectionType == 0 && project.ShapeLayout.GetSelectedShapes(project.ShapeLayout.Shapes).Count > 0)
                 {
                     shapeRows = project.ShapeLayout.SelectedTubesInRows();
                 }
