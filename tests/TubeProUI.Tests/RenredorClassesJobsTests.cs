@@ -84,6 +84,31 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's JSON web service import: the URL goes in as the structure's data file and
+        // each object of the answer becomes a row, its keys the columns (existing ones keep their type).
+        [Fact]
+        public void JsonImportAppendsOneRowPerObject()
+        {
+            var ds = importData("Row,Code\n1,PLG\n");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
+            File.WriteAllText(file, "[{\"Row\":2,\"Code\":\"OK\",\"Tube No\":\"7\"},{\"Row\":3.5,\"Code\":null}]");
+            try
+            {
+                var istruc = new ImportStructure();
+                istruc.BaseProperties.CustomProperty("Structure Type", true).Value = "JSON";
+                istruc.DataFilename = new System.Uri(file).AbsoluteUri;
+                Assert.True(ds.ImportAndMergeDataFile(istruc, DataSource.DataImportActionEnum.Append));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal(new[] { "1|PLG|", "2|OK|7", "3.5||" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}", r["Row"], r["Code"], r["Tube No"])).ToArray());
+            Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
+        }
+
         [Fact]
         public void CounterCountsMatchingRowsAndMacroCalculatesFromIt()
         {
@@ -103,6 +128,86 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
+        // Counters and macros saved to their registries are what every new project lists (macros
+        // per data structure when asked); an unregistered one is gone, and a registry saved
+        // empty lists none.
+        [Fact]
+        public void RegisteredCountersAndMacrosAreListedByNewProjects()
+        {
+            string[] files = { "Macros.XINI", "Counters.XINI" };
+            string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
+            try
+            {
+                var registry = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
+                registry.RegisterAllStructures(new System.Collections.Generic.List<Macro>());
+                counters.RegisterAllStructures(new System.Collections.Generic.List<Counter>());
+                Assert.Empty(new TubeProUI.Project(false).Macros);
+
+                var half = new Macro { Name = "HALF", Script = "[PLUGGED] / 2", dataStructureName = "Other" };
+                registry.RegisterStructure(new Macro { Name = "TWICE", Script = "[PLUGGED] * 2" });
+                registry.RegisterStructure(half);
+                counters.RegisterStructure(new Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" });
+                var project = new TubeProUI.Project(false);
+                Assert.Equal(new[] { "HALF", "TWICE" }, project.Macros.Select(m => m.Name).ToArray());
+                Assert.Equal("Code = 'PLG'", Assert.Single(project.Counters, c => c.Name == "PLUGGED").Conditions);
+                Assert.Equal("[PLUGGED] / 2", Assert.Single(registry.ListAllMacros("Other")).Script);
+
+                registry.UnregisterStructure(half);
+                Assert.Equal(new[] { "TWICE" }, registry.ListAllMacros().Select(m => m.Name).ToArray());
+            }
+            finally
+            {
+                for (int i = 0; i < files.Length; i++)
+                {
+                    string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[i]);
+                    if (saved[i] == null)
+                    {
+                        File.Delete(file);
+                    }
+                    else
+                    {
+                        File.WriteAllText(file, saved[i]);
+                    }
+                }
+            }
+        }
+
+        // A saved import structure, once registered, is what the editor's Import lists; the
+        // Import Manager's Remove takes it off the list again.
+        [Fact]
+        public void RegisteredImportStructureIsListedUntilRemoved()
+        {
+            string file = TubeProUI.Globals.APP_SETTINGS_PATH + "Templates.XINI";
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = writeStructure(dir);
+                var registry = new RENREDOR.Classes.Objects.StructureHandling.TemplateRegistry();
+                var type = RENREDOR.Classes.Objects.StructureHandling.TemplateRegistry.TemplateTypes.ImportStructure;
+                Assert.True(new ImportStructure(structureFile).RegisterStructure());
+
+                var entry = registry.ListAllTemplates(type).Single(t => t.Filename == structureFile);
+                Assert.Equal("TXT", entry.FileExt);
+                Assert.True(registry.UnregisterStructure(entry));
+                Assert.DoesNotContain(registry.ListAllTemplates(type), t => t.Filename == structureFile);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                if (saved == null)
+                {
+                    File.Delete(file);
+                }
+                else
+                {
+                    File.WriteAllText(file, saved);
+                }
+            }
+        }
+
         // The data source editor's search: plain search finds the text, phonetic search also
         // finds the spellings that sound alike, and replace rewrites the matching words.
         [Fact]
@@ -118,6 +223,119 @@ namespace TubeProUI.Tests
             Assert.Equal(new[] { 0, 1 }, utility.ListSearchRecords(ds, "Smith", "Brown", columns, true, true));
             Assert.Equal("Brown weld", ds.dataTable.Rows[0]["Code"]);
             Assert.Equal("Jones", ds.dataTable.Rows[2]["Code"]);
+        }
+
+        // The Excel import, into an existing source (the editor) or a new one (New Data Source):
+        // the heading row names the columns (spaces dropped) and the rows under it fill them up
+        // to the first empty row.
+        [Fact]
+        public void SpreadsheetImportReadsTheRowsUnderItsHeading()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var book = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+            string[,] cells = { { "Row", "Tube No", "Code" }, { "1", "3", "PLG" }, { "2", "5", "OK" } };
+            for (int r = 0; r < 3; r++)
+                for (int c = 0; c < 3; c++)
+                    book.Document.Worksheets[0].Cells[r, c].SetValue(cells[r, c]);
+            book.SaveDocument(file, DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                var columns = new System.Collections.Generic.List<int> { 1, 2, 3 };
+                var heading = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 0, Columns = columns };
+                var data = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 1, Columns = columns };
+                ImportStructure istruc = new RENREDOR.Classes.Objects.StructureHandling.XLSImportHandling().CreateImportStructure(file, heading, data, "book", file);
+
+                Assert.True(ds.ImportAndMergeDataFile(istruc, DataSource.DataImportActionEnum.Replace));
+                Assert.Equal(new[] { "1|3|PLG", "2|5|OK" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["TubeNo"] + "|" + r["Code"]).ToArray());
+
+                DataSource created = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                Assert.True(created.LoadDataFromImportStructure(istruc));
+                Assert.Equal(new[] { "1|3|PLG", "2|5|OK" },
+                    created.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["TubeNo"] + "|" + r["Code"]).ToArray());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // The editor's Save and Open: a data source file brings the source back with its rows; a
+        // template (opened by New Data Source) brings its columns only.
+        [Fact]
+        public void SavedDataSourceOpensWithItsRowsAndATemplateWithItsColumns()
+        {
+            var ds = importData("Row,Code\n1,PLG\n2,OK\n");
+            // The editor showing the source has made its grid views.
+            ds.GridView("Editor");
+            string file = Path.GetTempFileName();
+            try
+            {
+                ds.WriteToFile(file, false);
+                DataSource opened = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                opened.ReadFromFile(file, false);
+
+                Assert.Equal(new[] { "1|PLG", "2|OK" },
+                    opened.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+                Assert.Equal(GUI.CustomProperty.PropertyType.Number, opened.dataStructure.DataProperties.CustomProperty("Row", false).Type);
+
+                ds.WriteToFile(file, true);
+                DataSource template = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                template.ReadFromFile(file, true);
+                Assert.Empty(template.dataTable.Rows);
+                Assert.Equal(typeof(double), template.dataTable.Columns["Row"].DataType);
+                Assert.True(template.dataTable.Columns.Contains("Code"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // A spreadsheet's data source lookup (PRLX "DS"): the value of the row that matches, the
+        // nearest row below (MIN) or above (MAX), or the straight line between the two (LINEAR).
+        [Fact]
+        public void LookupFindsMatchingNearestOrInterpolatedValues()
+        {
+            var ds = importData("Row,Code\n2,10\n3,20\n5,60\n");
+            var pair = new System.Collections.Generic.List<ColumnPair> { new ColumnPair { colName = "Row", colValue = "4" } };
+
+            Assert.Equal("40", ds.GetColumnValue("Code", "LINEAR", pair));
+            Assert.Equal("20", ds.GetColumnValue("Code", "MIN", pair));
+            Assert.Equal("60", ds.GetColumnValue("Code", "MAX", pair));
+            pair[0].colValue = "3";
+            Assert.Equal("20", ds.GetColumnValue("Code", "VALUE", pair));
+        }
+
+        // The editor's join: the new source holds the columns of both and, with exact duplicates
+        // skipped, each row once; side by side, the second source's rows fill the same rows.
+        [Fact]
+        public void JoinedSourceHoldsTheRowsOfBoth()
+        {
+            var first = importData("Row,Code\n1,PLG\n2,OK\n");
+            var second = importData("Row,Code\n2,OK\n3,CRK\n");
+            var utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+
+            DataSource joined = utility.MergeDataSources("All", false, first, second, true, false);
+            Assert.Equal(new[] { "1|PLG", "2|OK", "3|CRK" },
+                joined.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+            DataSource sideBySide = utility.MergeDataSources("All", true, first, second, false, false);
+            Assert.Equal(new[] { "2|OK", "3|CRK" },
+                sideBySide.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+        }
+
+        // Find Duplicates marks the rows whose chosen columns match another row, exactly or by
+        // sound.
+        [Fact]
+        public void DuplicatesAreFoundExactlyOrBySound()
+        {
+            var ds = importData("Row,Code\n1,Smith\n2,Jones\n3,Smyth\n");
+            var utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+            var columns = new System.Collections.Generic.List<string> { "Code" };
+
+            Assert.Empty(utility.ListDuplicateRecords(ds, columns, false));
+            Assert.Equal(new[] { 2, 0 }, utility.ListDuplicateRecords(ds, columns, true));
         }
 
         // A new bar chart of a column groups the column's values and counts them: one point a
@@ -164,6 +382,102 @@ namespace TubeProUI.Tests
             Assert.All(section.Rows, r => Assert.Equal(4, r.Tubes.Count));
             Assert.Equal(12, project.Layout.TubeCount);
             Assert.Equal(new[] { 0.0, 1.5, 3.0, 4.5 }, section.Rows[0].Tubes.Select(t => System.Math.Round(t.X, 6)).ToArray());
+        }
+
+        // Inspection results imported into a section (MultiView TXT columns) go onto its tubes in
+        // row and tube order, with the wall loss worked out from the percent; a result for a tube
+        // the section lacks is left out.
+        [Fact]
+        public void InspectionImportPutsResultsOnTheSectionsTubes()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var istruc = new ImportStructure(true);
+                istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "0";
+                istruc.SaveStructureToFile(Path.Combine(dir, "mv.txt"));
+                File.WriteAllText(Path.Combine(dir, "results.txt"),
+                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,\n" +
+                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n" +
+                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n");
+                var bt = new ImportStructure(Path.Combine(dir, "mv.txt"));
+                bt.DataFilename = Path.Combine(dir, "results.txt");
+
+                Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+
+            Assert.Equal(new[] { "1|1|DNT|0.02", "2|3|PLG|0.045" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"])).ToArray());
+        }
+
+        // Switching the unit set (boiler tube manager, component settings) scales the section,
+        // nozzle and boiler tube-end lengths from inches to millimetres and back.
+        [Fact]
+        public void UnitSwitchScalesLengthsToMillimetresAndBack()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var component = project.Layout.Component;
+            var section = project.Layout.Sections[0];
+            section.Rows[0].SteamSide_TubeEnd.BendRadius = 2;
+            double od = section.TubeOD, nozzle = component.Nozzles[0].ID;
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
+            component.ConvertUnits(project.Layout.UnitSet);
+            Assert.Equal(od * 25.4, section.TubeOD, 6);
+            Assert.Equal(nozzle * 25.4, component.Nozzles[0].ID, 6);
+            Assert.Equal(50.8, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.English;
+            component.ConvertUnits(project.Layout.UnitSet);
+            Assert.Equal(od, section.TubeOD, 6);
+            Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+        }
+
+        // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and
+        // Load read back what Save (or opening the manager) wrote.
+        [Fact]
+        public void BoilerFileRestoresTheRowsTubeEnds()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var section = project.Layout.Sections[0];
+            var row = section.Rows[1];
+            row.SteamSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Steam;
+            row.SteamSide_TubeEnd.BendRadius = 4.5;
+            row.MudSide_TubeEnd.AngleB = 30;
+            string file = Path.GetTempFileName();
+            try
+            {
+                section.WriteBoilerFile(file);
+                row.SteamSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.StraightOneBend_Steam;
+                row.SteamSide_TubeEnd.BendRadius = 1;
+                row.MudSide_TubeEnd.AngleB = 0;
+
+                section.ReadBoilerFile(file);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal(RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Steam, row.SteamSide_TubeEnd.TubeEndType);
+            Assert.Equal(4.5, row.SteamSide_TubeEnd.BendRadius);
+            Assert.Equal(30, row.MudSide_TubeEnd.AngleB);
         }
     }
 }
