@@ -69,6 +69,8 @@ namespace TubeProUI
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Number properties are shown with this machine's decimal separator.
+            Globals.NumberDecimalSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             Application.Run(new frmMain());
         }
     }

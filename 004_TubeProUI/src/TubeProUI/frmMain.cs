@@ -160,6 +160,14 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("&Wall Thickness...", null, (s, e) => tubeThickness());
             mnuMap.DropDownItems.Add("&Numbering Offset...", null, (s, e) => numberingOffset());
             mnuMap.DropDownItems.Add("&Radial Alignment...", null, (s, e) => radialAlignment());
+            // The map editor's mouse modes: the Map Editor tab's clicks select, move, add or delete
+            // tubes of the active section; with Section Grid on, tubes are added on its tube grid.
+            mnuMap.DropDownItems.Add(new ToolStripSeparator());
+            foreach (TubeEditorViewport.EditModeEnum mode in new[] { TubeEditorViewport.EditModeEnum.Select, TubeEditorViewport.EditModeEnum.SelectMultiTube, TubeEditorViewport.EditModeEnum.SelectLine, TubeEditorViewport.EditModeEnum.SelectInsideRect, TubeEditorViewport.EditModeEnum.SelectInsidePoly, TubeEditorViewport.EditModeEnum.SelectHorzLine, TubeEditorViewport.EditModeEnum.SelectVertLine, TubeEditorViewport.EditModeEnum.MoveSelection, TubeEditorViewport.EditModeEnum.AddTube, TubeEditorViewport.EditModeEnum.AddLine, TubeEditorViewport.EditModeEnum.AddInsideRect, TubeEditorViewport.EditModeEnum.DeleteTube, TubeEditorViewport.EditModeEnum.DeleteLine, TubeEditorViewport.EditModeEnum.DeleteInsideRect, TubeEditorViewport.EditModeEnum.DeleteInsidePoly, TubeEditorViewport.EditModeEnum.DeleteOutsidePoly, TubeEditorViewport.EditModeEnum.DeleteHorzLine, TubeEditorViewport.EditModeEnum.DeleteVertLine })
+            {
+                mnuMap.DropDownItems.Add(System.Text.RegularExpressions.Regex.Replace(mode.ToString(), "(\\B[A-Z])", " $1"), null, (s, e) => setMapEditMode(mode));
+            }
+            mnuMap.DropDownItems.Add("Section &Grid", null, (s, e) => { vptMap.GridIsUsed = !vptMap.GridIsUsed; setMapEditMode(vptMap.EditMode); });
             mnuMap.DropDownItems.Add(new ToolStripSeparator());
             mnuMap.DropDownItems.Add("&Build Tube Layout", null, (s, e) => ApplyShapeLayout());
 
@@ -601,6 +609,7 @@ namespace TubeProUI
             foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes)
             {
                 s.Entity = new Circle(new Point3D(s.X, -s.Y, 0), s.Radius);
+                s.Entity.EntityData = s;
                 vptMap.Entities.Add(s.Entity);
             }
             vptMap.Invalidate();
@@ -810,8 +819,10 @@ namespace TubeProUI
             ShapeLayout layout = Globals.Project.ShapeLayout;
             List<ShapeLayout.Shape> shapes = mapShapes();
             if (shapes.Count == 0) return;
-            new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, layout.radiusVertToleranceFactor,
-                layout.radiusHorzToleranceFactor, layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(shapes));
+            // The channel tolerances are TubeMap's own (2 grid steps): a gap wider than that is a
+            // missing column.
+            new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, 2, 2,
+                layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(shapes));
             ApplyShapeLayout();
         }
 
@@ -967,12 +978,24 @@ namespace TubeProUI
             vptMap.EditMode = TubeEditorViewport.EditModeEnum.RadialAlignment;
         }
 
+        /// <summary>
+        /// Shows the map editor in the mode, working on the layout's active section.
+        /// </summary>
+        private void setMapEditMode(TubeEditorViewport.EditModeEnum mode)
+        {
+            tbMain.SelectedIndex = 2;
+            vptMap.ActiveSection = Globals.Project.ShapeLayout.ActiveSection;
+            vptMap.EditMode = mode;
+        }
+
         private void vptMap_MouseUp(object sender, MouseEventArgs e)
         {
             if (vptMap.EditMode != TubeEditorViewport.EditModeEnum.RadialAlignment || e.Button != MouseButtons.Left) return;
             vptMap.EditMode = TubeEditorViewport.EditModeEnum.Select;
+            Point3D p;
+            vptMap.ScreenToPlane(e.Location, Plane.XY, out p);
             // The drawing's Y axis points opposite to the shapes' Y.
-            AlignRadial(new Point2D(vptMap.MouseCurrent3D.X, -vptMap.MouseCurrent3D.Y));
+            AlignRadial(new Point2D(p.X, -p.Y));
         }
 
         /// <summary>
