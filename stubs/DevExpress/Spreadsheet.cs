@@ -1,4 +1,4 @@
-// Stand-in for DevExpress DevExpress.Spreadsheet (a workbook of sheets, cells with values and formula text, defined names and pictures; XLSX through DocumentFormat.OpenXml).
+// Stand-in for DevExpress DevExpress.Spreadsheet (a workbook of sheets, cells with values and formula text, defined names and pictures; XLSX through DocumentFormat.OpenXml, Excel 97 XLS read through NPOI).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -932,7 +932,7 @@ namespace DevExpress.Spreadsheet
 
         public bool LoadDocument(string _path)
         {
-            return LoadDocument(_path, DocumentFormat.Xlsx);
+            return LoadDocument(_path, DocumentFormat.Undefined);
         }
 
         public bool LoadDocument(string _path, DocumentFormat _format)
@@ -941,11 +941,18 @@ namespace DevExpress.Spreadsheet
                 return LoadDocument(stream, _format);
         }
 
+        /// <summary>Reads by content: an Excel 97 file (an OLE2 compound file) as XLS, any other as XLSX (the stand-in saves every format as XLSX).</summary>
         public bool LoadDocument(Stream _stream, DocumentFormat _format)
         {
+            var copy = new MemoryStream();
+            _stream.CopyTo(copy);
+            copy.Position = 0;
             Worksheets.Clear();
             DefinedNames.Clear();
-            XlsxFile.Read(this, _stream);
+            if (copy.Length >= 8 && BitConverter.ToUInt64(copy.GetBuffer(), 0) == 0xE11AB1A1E011CFD0)
+                XlsFile.Read(this, copy);
+            else
+                XlsxFile.Read(this, copy);
             if (Worksheets.Count == 0)
                 Worksheets.Add("Sheet1");
             return true;
@@ -1082,6 +1089,48 @@ namespace DevExpress.Spreadsheet
             if (parts.Length > 1 && !Cell.TryParse(parts[1], out bottom, out right))
                 return null;
             return new CellRange(sheet, Math.Min(top, bottom), Math.Min(left, right), Math.Max(top, bottom), Math.Max(left, right));
+        }
+    }
+
+    /// <summary>Excel 97 (BIFF) through NPOI's HSSF: sheets, cell values and formulas, merged cells, defined names.</summary>
+    internal static class XlsFile
+    {
+        public static void Read(Workbook _workbook, Stream _stream)
+        {
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook(_stream);
+            for (int s = 0; s < book.NumberOfSheets; s++)
+            {
+                var from = book.GetSheetAt(s);
+                var sheet = _workbook.Worksheets.Add(from.SheetName);
+                foreach (var merge in from.MergedRegions)
+                    sheet.MergedRanges.Add(new CellRange(sheet, merge.FirstRow, merge.FirstColumn, merge.LastRow, merge.LastColumn));
+                foreach (NPOI.SS.UserModel.IRow row in from)
+                    foreach (var cell in row.Cells)
+                    {
+                        bool formula = cell.CellType == NPOI.SS.UserModel.CellType.Formula;
+                        var type = formula ? cell.CachedFormulaResultType : cell.CellType;
+                        if (type == NPOI.SS.UserModel.CellType.Numeric)
+                            sheet.Data(cell.RowIndex, cell.ColumnIndex, true).Value = cell.NumericCellValue;
+                        else if (type == NPOI.SS.UserModel.CellType.String)
+                            sheet.Data(cell.RowIndex, cell.ColumnIndex, true).Value = cell.StringCellValue;
+                        else if (type == NPOI.SS.UserModel.CellType.Boolean)
+                            sheet.Data(cell.RowIndex, cell.ColumnIndex, true).Value = cell.BooleanCellValue;
+                        if (formula)
+                            sheet.Data(cell.RowIndex, cell.ColumnIndex, true).Formula = "=" + cell.CellFormula;
+                    }
+            }
+            for (int i = 0; i < book.NumberOfNames; i++)
+            {
+                var name = book.GetNameAt(i);
+                if (name.IsFunctionName)
+                    continue;
+                // The built-in print area keeps the name an XLSX file gives it.
+                string text = name.NameName == "Print_Area" ? "_xlnm.Print_Area" : name.NameName;
+                if (name.SheetIndex >= 0 && name.SheetIndex < _workbook.Worksheets.Count)
+                    _workbook.Worksheets[name.SheetIndex].DefinedNames.Add(text, name.RefersToFormula);
+                else
+                    _workbook.DefinedNames.Add(text, name.RefersToFormula);
+            }
         }
     }
 
