@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Windows and controls are made on one thread at a time: Mono's WinForms does not take them from
@@ -37,6 +38,24 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void SavedProjectKeepsItsMapShapes()
+        {
+            string file = tempProjectFile();
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                Globals.Project.ShapeLayout.Shapes[5].X += 7;
+                main.SaveProject(file);
+
+                Project opened = new Project(true);
+                Assert.Null(opened.ReadFromFile(file, false));
+                Assert.Equal(Globals.Project.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y), opened.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y));
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void UnlicensedCopyWritesFilesAsVersion1106()
         {
             string file = tempProjectFile();
@@ -62,6 +81,25 @@ namespace TubeProUI.Tests
             }
             Assert.Contains("later version", new Project(true).ReadFromFile(file, false));
             File.Delete(file);
+        }
+
+        [Fact]
+        public void DmsConnectionSettingsAreKeptEncryptedForTheNextProject()
+        {
+            string kept = RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server");
+            try
+            {
+                Project p = new Project(true);
+                p.DmsProperties.CustomProperty("Connection Server", true).Value = "inspection-dms";
+                p.StoreDmsProperties();
+
+                Assert.NotEqual("inspection-dms", RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server"));
+                Assert.Equal("inspection-dms", new Project(true).ConnectionStringBuilder.DataSource);
+            }
+            finally
+            {
+                RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("server", kept);
+            }
         }
     }
 }
