@@ -6358,6 +6358,9 @@ namespace TubeProUI
                             rn = s.OrderedRowIndex; tn = s.OrderedShapeIndex;
                             break;
 
+                        // Grid tubes are numbered by their assigned row and tube, as Magnifi's folder
+                        // description writes them.
+                        case ShapeLayout.RowDirectionEnum.Grid:
                         case ShapeLayout.RowDirectionEnum.Assigned:
                             rn = s.AssignedRowIndex; tn = s.AssignedTubeIndex;
                             break;
@@ -6814,6 +6817,7 @@ namespace TubeProUI
                     rn = st.OrderedRowIndex; tn = st.OrderedShapeIndex;
                     break;
 
+                case ShapeLayout.RowDirectionEnum.Grid:
                 case ShapeLayout.RowDirectionEnum.Assigned:
                     rn = st.AssignedRowIndex; tn = st.AssignedTubeIndex;
                     break;
@@ -6851,6 +6855,7 @@ namespace TubeProUI
                     rn = st.OrderedRowIndex; tn = st.OrderedShapeIndex;
                     break;
 
+                case ShapeLayout.RowDirectionEnum.Grid:
                 case ShapeLayout.RowDirectionEnum.Assigned:
                     rn = st.AssignedRowIndex; tn = st.AssignedTubeIndex;
                     break;

@@ -615,6 +615,7 @@ namespace TubeProUI
             switch (_EditMode)
             {
                 case EditModeEnum.MoveSelection:
+                    SaveUndo();
                     foreach (ShapeLayout.Shape s in layout.GetSelectedShapes(layout.Shapes))
                     {
                         // Shapes store Y negated.
@@ -626,6 +627,7 @@ namespace TubeProUI
                 case EditModeEnum.AddLine:
                 case EditModeEnum.AddInsideRect:
                 case EditModeEnum.AddInsidePoly:
+                    SaveUndo();
                     if (GridIsUsed) layout.AddMarkedEntitiesToShapes(MarkedEntities, GridTubeThk, GridTubeOD);
                     break;
                 case EditModeEnum.DeleteTube:
@@ -635,6 +637,7 @@ namespace TubeProUI
                 case EditModeEnum.DeleteOutsidePoly:
                 case EditModeEnum.DeleteHorzLine:
                 case EditModeEnum.DeleteVertLine:
+                    SaveUndo();
                     layout.DeleteMarkedEntitiesFromShapes(MarkedEntities);
                     break;
                 default:
@@ -650,6 +653,39 @@ namespace TubeProUI
             EditMode = _EditMode;
             frmMain.self.ApplyShapeLayout();
         }
+
+        /// <summary>
+        /// Keeps the map as it is now (the project's shapes, sections and grid settings and this
+        /// editor's grid), so that Undo can put it back. Another project starts a new history.
+        /// </summary>
+        public void SaveUndo()
+        {
+            if (undoProject != _project) undoSnapshots.Clear();
+            undoProject = _project;
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(ms))
+            {
+                new FileIO.SDS().WriteUndo(bw, _project, this);
+                undoSnapshots.Push(ms.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Puts the map back as it was before the last change and builds the tube layout from it.
+        /// </summary>
+        public void Undo()
+        {
+            if (undoProject != _project || undoSnapshots.Count == 0) return;
+            using (System.IO.BinaryReader br = new System.IO.BinaryReader(new System.IO.MemoryStream(undoSnapshots.Pop())))
+            {
+                new FileIO.SDS().ReadUndo(br, _project, this);
+            }
+            EditMode = _EditMode;
+            frmMain.self.ApplyShapeLayout();
+        }
+
+        private Stack<byte[]> undoSnapshots = new Stack<byte[]>();
+        private Project undoProject;
 
         /// <summary>
         /// A key of the shortcut table zooms, clears or deletes the selection, or switches to its
@@ -674,6 +710,7 @@ namespace TubeProUI
                         ClearSelection();
                         break;
                     case EditModeEnum.DeleteSelected:
+                        SaveUndo();
                         _project.ShapeLayout.Shapes.RemoveAll(s => s.Selected);
                         frmMain.self.ApplyShapeLayout();
                         break;

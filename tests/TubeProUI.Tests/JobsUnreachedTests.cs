@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using devDept.Geometry;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// Jobs whose code stood in the first commit with nothing starting it: the map editor's undo
+    /// and the selection of the tubes a Magnifi inspection folder lists.
+    /// </summary>
+    public class JobsUnreachedTests
+    {
+        [Fact]
+        public void UndoBringsBackTheTubesTheDeleteKeyRemoved()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                Globals.Project.ShapeLayout.Shapes[5].Selected = true;
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.vptMap, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.Equal(11, Globals.Project.Layout.TubeCount);
+
+                main.vptMap.Undo();
+
+                Assert.Equal(12, Globals.Project.Layout.TubeCount);
+                Assert.Equal(12, main.vptMap.Entities.Count);
+            }
+        }
+
+        [Fact]
+        public void MagnifiListedTubesAreTheOnesItsFolderDescriptionNames()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString());
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                ShapeLayout.Shape[] scanned = { Globals.Project.ShapeLayout.Shapes[1], Globals.Project.ShapeLayout.Shapes[6] };
+                // A tube numbered on the section grid goes by its assigned row and tube.
+                scanned[1].RowDirection = ShapeLayout.RowDirectionEnum.Grid;
+                scanned[1].AssignedRowIndex = 9;
+                scanned[1].AssignedTubeIndex = 9;
+                Globals.Project.MagnifiSetupProject(folder);
+                Globals.Project.MagnifiConnectionLoaded = true;
+                new Integration.Magnifi().UpdateGeometry(folder, Globals.Project, scanned.ToList(), false);
+
+                Assert.Equal(scanned, Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes));
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
