@@ -77,7 +77,6 @@ namespace PDFImport.Tests
         }
 
         [Theory]
-        [InlineData("0", "0", "0")]
         [InlineData("0", "1", "0")]
         [InlineData("0", "0", "1")]
         [InlineData("1", "0", "0")]

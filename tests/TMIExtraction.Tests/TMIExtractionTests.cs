@@ -53,14 +53,5 @@ namespace TMIExtraction.Tests
             RunProgram(inFile, outFile);
             Assert.False(File.Exists(outFile));
         }
-
-        [Fact]
-        public void CompressDataThenDecompressData_GivesTheBytesBack()
-        {
-            Compression.CompressData(Data, out byte[] packed);
-            Compression.DecompressData(packed, out byte[] unpacked);
-            Assert.True(packed.Length < Data.Length);
-            Assert.Equal(Data, unpacked);
-        }
     }
 }

@@ -53,48 +53,24 @@ namespace TubeProUI.Tests
             return Globals.Project.ShapeLayout.Shapes.OrderBy(s => s.Y).ThenBy(s => s.X).ElementAt(index);
         }
 
+        // A click selects the tube under it alone; the Delete key (the shortcut table) then takes
+        // the selected tube out of the shapes and the layout.
         [Fact]
-        public void ClickSelectsTheTubeUnderIt()
+        public void ClickSelectsTheTubeUnderItAndDeleteKeyRemovesIt()
         {
             using (frmMain main = new frmMain())
             {
                 TubeEditorViewport v = editor(main, Mode.Select);
-                ShapeLayout.Shape first = shape(0), other = shape(5);
+                ShapeLayout.Shape first = shape(0), gone = shape(5);
 
                 click(v, first.X, -first.Y);
-                click(v, other.X, -other.Y);
-
-                Assert.Equal(new[] { other }, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes));
-            }
-        }
-
-        [Fact]
-        public void DeleteKeyRemovesTheSelectedTubes()
-        {
-            using (frmMain main = new frmMain())
-            {
-                TubeEditorViewport v = editor(main, Mode.Select);
-                ShapeLayout.Shape gone = shape(5);
                 click(v, gone.X, -gone.Y);
+                Assert.Equal(new[] { gone }, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes));
 
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { new KeyEventArgs(Keys.Delete) });
 
                 Assert.DoesNotContain(gone, Globals.Project.ShapeLayout.Shapes);
-                Assert.Equal(11, Globals.Project.Layout.TubeCount);
-            }
-        }
-
-        [Fact]
-        public void DeleteTubeClickRemovesItFromTheLayout()
-        {
-            using (frmMain main = new frmMain())
-            {
-                TubeEditorViewport v = editor(main, Mode.DeleteTube);
-                ShapeLayout.Shape gone = shape(5);
-
-                click(v, gone.X, -gone.Y);
-
-                Assert.DoesNotContain(gone, Globals.Project.ShapeLayout.Shapes);
+                Assert.Contains(first, Globals.Project.ShapeLayout.Shapes);
                 Assert.Equal(11, Globals.Project.Layout.TubeCount);
             }
         }

@@ -7,22 +7,16 @@ namespace TubeProUI.Tests
 {
     public class PluginsTubeEvaluatorTests
     {
+        // A finding's location and extent: from the cursor text (the extent passed in is then not
+        // used), a tube sheet reference, a plain number, or nothing.
         [Fact]
-        public void CursorTextGivesPositionAndCursorLength()
+        public void DefectLocationAndLengthReadCursorTextReferencesAndNumbers()
         {
             var evaluator = new TubeEvaluator("", null, null);
             string cursor = "Position: 12.5 in. Cursor Length: 2.25 in.";
 
             Assert.Equal(12.5, evaluator.DefectLocation(cursor), 6);
-            // In the cursor form the extent comes from the text, not from the extent passed in.
             Assert.Equal(2.25, evaluator.DefectLength(cursor, "9"), 6);
-        }
-
-        [Fact]
-        public void TubeSheetReferencesAndPlainNumbersGiveTheirOffset()
-        {
-            var evaluator = new TubeEvaluator("", null, null);
-
             Assert.Equal(30, evaluator.DefectLocation("TS1+30"), 6);
             Assert.Equal(42.5, evaluator.DefectLocation("42.5"), 6);
             Assert.Equal(0, evaluator.DefectLocation(""), 6);

@@ -19,26 +19,10 @@ namespace TubeProUI.Tests
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".T6PRJ");
         }
 
+        // The unlicensed copy stamps what it writes as version 1.106; the file opens again with
+        // its sections' names, its settings and its map shapes (the SDS block).
         [Fact]
-        public void SavedProjectOpensAgainWithItsLayout()
-        {
-            string file = tempProjectFile();
-            using (frmMain main = new frmMain())
-            {
-                Globals.Project.Layout.Sections[0].Name = "North Wall";
-                Globals.Project.CriticalDefectCodes = "PLG,RSTR";
-                main.SaveProject(file);
-
-                Project opened = new Project(true);
-                Assert.Null(opened.ReadFromFile(file, false));
-                Assert.Equal("North Wall", opened.Layout.Sections[0].Name);
-                Assert.Equal("PLG,RSTR", opened.CriticalDefectCodes);
-            }
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void SavedProjectKeepsItsMapShapes()
+        public void SavedProjectOpensAgainWithItsLayoutAndMapShapes()
         {
             string file = tempProjectFile();
             using (frmMain main = new frmMain())
@@ -46,26 +30,19 @@ namespace TubeProUI.Tests
                 Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
                 main.ApplyShapeLayout();
                 Globals.Project.ShapeLayout.Shapes[5].X += 7;
+                Globals.Project.Layout.Sections[0].Name = "North Wall";
+                Globals.Project.CriticalDefectCodes = "PLG,RSTR";
                 main.SaveProject(file);
 
+                using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
+                {
+                    Assert.Equal(1.106, r.ReadDouble());
+                }
                 Project opened = new Project(true);
                 Assert.Null(opened.ReadFromFile(file, false));
+                Assert.Equal("North Wall", opened.Layout.Sections[0].Name);
+                Assert.Equal("PLG,RSTR", opened.CriticalDefectCodes);
                 Assert.Equal(Globals.Project.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y), opened.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y));
-            }
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void UnlicensedCopyWritesFilesAsVersion1106()
-        {
-            string file = tempProjectFile();
-            using (frmMain main = new frmMain())
-            {
-                main.SaveProject(file);
-            }
-            using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
-            {
-                Assert.Equal(1.106, r.ReadDouble());
             }
             File.Delete(file);
         }

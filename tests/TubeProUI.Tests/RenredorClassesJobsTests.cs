@@ -45,18 +45,9 @@ namespace TubeProUI.Tests
             }
         }
 
-        [Fact]
-        public void TextImportStoresEveryDataLineAsARow()
-        {
-            var ds = importData("Row,Code\n1,PLG\n2,OK\n3,CRK\n");
-
-            Assert.Equal(new[] { "1|PLG", "2|OK", "3|CRK" },
-                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
-            Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
-        }
-
-        // The editor's Import button: a source built from an import structure lists the structure
-        // templates, and the chosen file's rows replace the source's rows.
+        // The text import, and the editor's Import button: a source built from an import structure
+        // (its Number columns typed as numbers) lists the structure templates, and the chosen
+        // file's rows replace the source's rows.
         [Fact]
         public void ImportIntoAnExistingSourceReadsTheChosenFile()
         {
@@ -70,6 +61,7 @@ namespace TubeProUI.Tests
                 var ds = new DataSource(new TubeProUI.Project(true));
                 ds.LoadDataFromFile(Path.Combine(dir, "a.csv"), structureFile, DataSource.DataImportActionEnum.Replace);
                 Assert.Equal(DataSource.DataSourceTypeConstants.ImportStructure, ds.DataSourceType);
+                Assert.Equal(typeof(double), ds.dataTable.Columns["Row"].DataType);
 
                 var bt = new ImportStructure(structureFile);
                 bt.BaseProperties.CustomProperty("Data Filename", true).Value = Path.Combine(dir, "b.csv");

@@ -24,8 +24,9 @@ namespace TubeProUI.Tests
             return ds;
         }
 
-        // A project spreadsheet as the reports render it: PRLX cells take the project's values and
-        // a picture named "CRT,...!Chart_Name" is replaced by that chart's image in its place.
+        // A project spreadsheet as the reports render it: PRLX cells take the project's values (an
+        // unknown one gives empty text) and a picture named "CRT,...!Chart_Name" is replaced by
+        // that chart's image in its place.
         [Fact]
         public void SpreadsheetReportFillsPropertyCellsAndSwapsChartPictures()
         {
@@ -37,6 +38,7 @@ namespace TubeProUI.Tests
             XLS xls = project.AddXLS();
             Worksheet ws = xls.RenderControl.Document.Worksheets[0];
             ws.Cells["A1"].Formula = "=PRLX(\"PRJ,Project!Client\")";
+            ws.Cells["A2"].Formula = "=PRLX(\"PRJ,Project!Nothing\")";
             Picture placeholder = ws.Pictures.AddPicture(new Bitmap(4, 4), ws.Cells["B2"]);
             placeholder.Name = "CRT,x!Tube_Chart";
             placeholder.Left = 20;
@@ -53,6 +55,7 @@ namespace TubeProUI.Tests
             }
 
             Assert.Equal("ACME Power", ws.Cells["A1"].Value.ToString());
+            Assert.Equal("", ws.Cells["A2"].Value.TextValue);
             Picture picture = Assert.Single(ws.Pictures);
             Assert.Equal("CRT,x!Tube_Chart", picture.Name);
             Assert.Equal(new[] { 20f, 300f }, new[] { picture.Left, picture.Width });

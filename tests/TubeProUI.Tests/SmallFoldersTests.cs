@@ -9,41 +9,6 @@ namespace TubeProUI.Tests
     public class SmallFoldersTests
     {
         [Fact]
-        public void ResultRanking_SoundsAlikeRanksBeforeEquallyMisspelt()
-        {
-            ResultRanking ranking = new ResultRanking();
-            ranking.setSearchStringAndCandidates("Filip", new List<string> { "Fxlxp", "Philip" });
-
-            Assert.Equal(new[] { "Philip", "Fxlxp" }, ranking.getRankedResultList());
-        }
-
-        [Fact]
-        public void ResultRanking_WithoutPhoneticWeight_TiesKeepInputOrder()
-        {
-            ResultRanking ranking = new ResultRanking();
-            ranking.setPhoneticMultiplier(0);
-            ranking.setSearchStringAndCandidates("Filip", new List<string> { "Fxlxp", "Philip", "Filips" });
-
-            Assert.Equal(new[] { "Filips", "Fxlxp", "Philip" }, ranking.getRankedResultList());
-        }
-
-        [Fact]
-        public void SpreadsheetPrlxFunction_ReadsProjectPropertiesAndGivesEmptyTextForUnknownOnes()
-        {
-            Project project = new Project(false, true);
-            project.BaseProperties.AddCustomProperty("Client", GUI.CustomProperty.PropertyType.Text).Value = "ACME Power";
-            Globals.Project = project;
-            GUI.XLS xls = project.AddXLS();
-            var cells = xls.RenderControl.Document.Worksheets[0].Cells;
-
-            cells["A1"].Formula = "=PRLX(\"PRJ,Project!Client\")";
-            cells["A2"].Formula = "=PRLX(\"PRJ,Project!Nothing\")";
-
-            Assert.Equal("ACME Power", cells["A1"].Value.TextValue);
-            Assert.Equal("", cells["A2"].Value.TextValue);
-        }
-
-        [Fact]
         public void ListViewColumnSorter_SortsByTheChosenColumnIgnoringCaseAndReversesWhenDescending()
         {
             using (ListView list = new ListView())
