@@ -373,10 +373,9 @@ namespace TubeProUI
 
                     ColorFiltering filter = new ColorFiltering();
 
-                    // With FillOutsideRange false the pixels inside the ranges, those dark in
-                    // every channel (0–64), are filled with black and everything else is kept. The
-                    // blob counter takes black as background, so it picks out the bright areas: the
-                    // openings themselves, or the insides of dark drawn outlines.
+                    // Channels 0–64 count as foreground. With FillOutsideRange false, only those
+                    // dark pixels are filled with black and everything else is kept, so the blob
+                    // counter picks out the dark openings.
                     filter.Red = new IntRange(0, 64);
                     filter.Green = new IntRange(0, 64);
                     filter.Blue = new IntRange(0, 64);

@@ -124,7 +124,8 @@ namespace FileImportExport.Types
                 /// if there is no selection, write out everything, otherwise write out the selected tube rows.
                 /// 
                 List<ShapeRow> shapeRows;
-                // 0 takes the selected tubes grouped by row, 1 takes the rows of sectionName, and
+                // 0 takes the selected tubes grouped by row (every row when none is selected), 1
+                // takes the rows of sectionName, and
                 // any other value takes every row.
                 if (selectionType == 0 && project.ShapeLayout.GetSelectedShapes(project.ShapeLayout.Shapes).Count > 0)
                 {
