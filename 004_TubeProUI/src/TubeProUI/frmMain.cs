@@ -141,6 +141,7 @@ namespace TubeProUI
             mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
             mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
             mnuTools.DropDownItems.Add("Show Ma&gnifi", null, (s, e) => { Globals.Project.MagnifiConnectionLoaded = true; Globals.Project.MagnifiShowUI(); });
+            mnuTools.DropDownItems.Add("Select Magnifi &Listed Tubes", null, (s, e) => SelectMagnifiListedTubes());
             // Drum boilers are a licensed unit type (Program.IsBoilerEnabled), and so is their editor.
             mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes()).Enabled = Program.IsBoilerEnabled;
 
@@ -170,6 +171,7 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("Section &Grid", null, (s, e) => { vptMap.GridIsUsed = !vptMap.GridIsUsed; setMapEditMode(vptMap.EditMode); });
             mnuMap.DropDownItems.Add(new ToolStripSeparator());
             mnuMap.DropDownItems.Add("&Build Tube Layout", null, (s, e) => ApplyShapeLayout());
+            mnuMap.DropDownItems.Add(new ToolStripMenuItem("&Undo", null, (s, e) => vptMap.Undo(), Keys.Control | Keys.Z));
 
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
@@ -737,6 +739,16 @@ namespace TubeProUI
         private const string mdbTableName = "Section";
 
         /// <summary>
+        /// Selects the shapes the Magnifi inspection folder lists as scanned, and only those.
+        /// </summary>
+        public void SelectMagnifiListedTubes()
+        {
+            Globals.Project.MagnifiConnectionLoaded = true;
+            List<ShapeLayout.Shape> listed = Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes);
+            foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
+        }
+
+        /// <summary>
         /// Selects the shapes a tube list (LST) names, and only those.
         /// </summary>
         public void SelectListedTubes(string fileName)
@@ -819,6 +831,7 @@ namespace TubeProUI
             ShapeLayout layout = Globals.Project.ShapeLayout;
             List<ShapeLayout.Shape> shapes = mapShapes();
             if (shapes.Count == 0) return;
+            vptMap.SaveUndo();
             // The channel tolerances are TubeMap's own (2 grid steps): a gap wider than that is a
             // missing column.
             new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, 2, 2,
@@ -834,6 +847,7 @@ namespace TubeProUI
             ShapeLayout layout = Globals.Project.ShapeLayout;
             List<ShapeLayout.Shape> shapes = mapShapes();
             if (shapes.Count == 0) return;
+            vptMap.SaveUndo();
             layout.Shapes.AddRange(vertical ? new Mirror().MirrorVert(layout, shapes, true, layout.GetRowStep(shapes))
                 : new Mirror().MirrorHorz(layout, shapes, true, layout.GetColStep(shapes)));
             ApplyShapeLayout();
@@ -847,6 +861,7 @@ namespace TubeProUI
             {
                 f.SIUnits = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI;
                 if (f.ShowDialog(this) != DialogResult.OK) return;
+                vptMap.SaveUndo();
                 vptMap.UpdateSelectedTubesWithNewGridSettings(shapes, f.Pattern, f.Pitch, f.VertDist, Globals.Project.Layout.UnitSet);
             }
             ApplyShapeLayout();
@@ -861,6 +876,7 @@ namespace TubeProUI
                 f.SetSelectedShapes(shapes);
                 f.LoadSectionNames(Globals.Project.ShapeLayout.SectionNames);
                 if (f.ShowDialog(this) != DialogResult.OK || f.SectionName == "") return;
+                vptMap.SaveUndo();
                 Globals.Project.ShapeLayout.RenameShapeSection(shapes, f.SectionName);
             }
             ApplyShapeLayout();
