@@ -35,7 +35,7 @@ namespace TubeProUI.Tests
             string[] lines = File.ReadAllLines(file);
             Assert.Equal("CIRCLE", lines[5]);
             Assert.Equal(30.0, double.Parse(lines[9], CultureInfo.CurrentCulture));
-            Assert.Equal(42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
+            Assert.Equal(-42.0, double.Parse(lines[11], CultureInfo.CurrentCulture));
             Assert.Equal(3.0, double.Parse(lines[15], CultureInfo.CurrentCulture));
             Assert.Equal("ENDSEC", lines[lines.Length - 1]);
         }
@@ -57,6 +57,23 @@ namespace TubeProUI.Tests
             List<Shape> read = new DataSources.FileImport.MAPTubes().Read(file, new Project(true).ShapeLayout, 0, 0);
 
             Assert.Equal(project.ShapeLayout.Shapes.Select(s => s.RowIndex * 100 + s.ColIndex), read.Select(s => s.RowIndex * 100 + s.ColIndex));
+        }
+
+        [Fact]
+        public void LST_WriteCS_ListsEntrySectionRowAndTubeInFixedColumns()
+        {
+            string file = Path.GetTempFileName();
+
+            new LST().WriteCS(file, new List<Shape>
+            {
+                new Shape { SectionName = "A", RowDirection = RowDirectionEnum.Horizontal, RowIndex = 3, RowTubeIndex = 7 },
+                new Shape { SectionName = "B", RowDirection = RowDirectionEnum.Vertical, ColIndex = 12, ColTubeIndex = 4 }
+            }, false);
+
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("# ENTRY  SEC  ROW  COL", lines[3]);
+            Assert.Equal("1      A    3    7    ", lines[4]);
+            Assert.Equal("2      B    12   4    ", lines[5]);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Windows and controls are made on one thread at a time: Mono's WinForms does not take them from
@@ -18,35 +19,30 @@ namespace TubeProUI.Tests
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".T6PRJ");
         }
 
+        // The unlicensed copy stamps what it writes as version 1.106; the file opens again with
+        // its sections' names, its settings and its map shapes (the SDS block).
         [Fact]
-        public void SavedProjectOpensAgainWithItsLayout()
+        public void SavedProjectOpensAgainWithItsLayoutAndMapShapes()
         {
             string file = tempProjectFile();
             using (frmMain main = new frmMain())
             {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                Globals.Project.ShapeLayout.Shapes[5].X += 7;
                 Globals.Project.Layout.Sections[0].Name = "North Wall";
                 Globals.Project.CriticalDefectCodes = "PLG,RSTR";
                 main.SaveProject(file);
 
+                using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
+                {
+                    Assert.Equal(1.106, r.ReadDouble());
+                }
                 Project opened = new Project(true);
                 Assert.Null(opened.ReadFromFile(file, false));
                 Assert.Equal("North Wall", opened.Layout.Sections[0].Name);
                 Assert.Equal("PLG,RSTR", opened.CriticalDefectCodes);
-            }
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void UnlicensedCopyWritesFilesAsVersion1106()
-        {
-            string file = tempProjectFile();
-            using (frmMain main = new frmMain())
-            {
-                main.SaveProject(file);
-            }
-            using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
-            {
-                Assert.Equal(1.106, r.ReadDouble());
+                Assert.Equal(Globals.Project.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y), opened.ShapeLayout.Shapes.Select(s => s.X + "," + s.Y));
             }
             File.Delete(file);
         }
@@ -62,6 +58,25 @@ namespace TubeProUI.Tests
             }
             Assert.Contains("later version", new Project(true).ReadFromFile(file, false));
             File.Delete(file);
+        }
+
+        [Fact]
+        public void DmsConnectionSettingsAreKeptEncryptedForTheNextProject()
+        {
+            string kept = RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server");
+            try
+            {
+                Project p = new Project(true);
+                p.DmsProperties.CustomProperty("Connection Server", true).Value = "inspection-dms";
+                p.StoreDmsProperties();
+
+                Assert.NotEqual("inspection-dms", RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("server"));
+                Assert.Equal("inspection-dms", new Project(true).ConnectionStringBuilder.DataSource);
+            }
+            finally
+            {
+                RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("server", kept);
+            }
         }
     }
 }

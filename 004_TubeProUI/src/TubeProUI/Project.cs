@@ -284,6 +284,9 @@ namespace TubeProUI
             // Child property editors reach the project through this owner link, so it is set
             // before any default property or object is added.
             BaseProperties.Owner = this;
+            // The DMS connection settings belong to this machine, not to the file, so every
+            // project takes them from the registry.
+            InitDmsProperties();
 
             if (!bypassInit)
             {
@@ -6355,6 +6358,9 @@ namespace TubeProUI
                             rn = s.OrderedRowIndex; tn = s.OrderedShapeIndex;
                             break;
 
+                        // Grid tubes are numbered by their assigned row and tube, as Magnifi's folder
+                        // description writes them.
+                        case ShapeLayout.RowDirectionEnum.Grid:
                         case ShapeLayout.RowDirectionEnum.Assigned:
                             rn = s.AssignedRowIndex; tn = s.AssignedTubeIndex;
                             break;
@@ -6811,6 +6817,7 @@ namespace TubeProUI
                     rn = st.OrderedRowIndex; tn = st.OrderedShapeIndex;
                     break;
 
+                case ShapeLayout.RowDirectionEnum.Grid:
                 case ShapeLayout.RowDirectionEnum.Assigned:
                     rn = st.AssignedRowIndex; tn = st.AssignedTubeIndex;
                     break;
@@ -6848,6 +6855,7 @@ namespace TubeProUI
                     rn = st.OrderedRowIndex; tn = st.OrderedShapeIndex;
                     break;
 
+                case ShapeLayout.RowDirectionEnum.Grid:
                 case ShapeLayout.RowDirectionEnum.Assigned:
                     rn = st.AssignedRowIndex; tn = st.AssignedTubeIndex;
                     break;

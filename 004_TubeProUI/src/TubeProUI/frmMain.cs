@@ -126,6 +126,7 @@ namespace TubeProUI
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
             mnuEdit.DropDownItems.Add("C&harts...", null, (s, e) => selectView(frmSelectView.Mode.Chart));
             mnuEdit.DropDownItems.Add("Result &Tables...", null, (s, e) => selectView(frmSelectView.Mode.ResultTable));
+            mnuEdit.DropDownItems.Add("Dra&wings...", null, (s, e) => selectView(frmSelectView.Mode.Drawing));
             mnuEdit.DropDownItems.Add("New Custom &Report...", null, (s, e) => EditCustomReport(AddCustomReport()));
             mnuEdit.DropDownItems.Add("Data &Report Editor...", null, (s, e) => editDataReport());
             mnuEdit.DropDownItems.Add("&Search and Replace...", null, (s, e) => searchReplace());
@@ -140,6 +141,8 @@ namespace TubeProUI
             ToolStripMenuItem mnuTools = new ToolStripMenuItem("&Tools");
             mnuTools.DropDownItems.Add("Detection &Symbol...", null, (s, e) => editSymbol());
             mnuTools.DropDownItems.Add("&Magnifi Setup...", null, (s, e) => magnifiSetup());
+            mnuTools.DropDownItems.Add("Show Ma&gnifi", null, (s, e) => { Globals.Project.MagnifiConnectionLoaded = true; Globals.Project.MagnifiShowUI(); });
+            mnuTools.DropDownItems.Add("Select Magnifi &Listed Tubes", null, (s, e) => SelectMagnifiListedTubes());
             // Drum boilers are a licensed unit type (Program.IsBoilerEnabled), and so is their editor.
             mnuTools.DropDownItems.Add("&Boiler Tubes...", null, (s, e) => editBoilerTubes()).Enabled = Program.IsBoilerEnabled;
 
@@ -153,13 +156,23 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("Mirror &Horizontal", null, (s, e) => MirrorMap(false));
             mnuMap.DropDownItems.Add("&Grid Settings...", null, (s, e) => gridSettings());
             mnuMap.DropDownItems.Add("Assign &Section...", null, (s, e) => assignSection());
+            mnuMap.DropDownItems.Add("Select Tubes in &List...", null, (s, e) => importFile("LST Files (*.lst)|*.lst", SelectListedTubes));
             mnuMap.DropDownItems.Add("Add &Circular Section...", null, (s, e) => addCircularSection());
             mnuMap.DropDownItems.Add("&Tubes per Row...", null, (s, e) => tubesPerRow());
             mnuMap.DropDownItems.Add("&Wall Thickness...", null, (s, e) => tubeThickness());
             mnuMap.DropDownItems.Add("&Numbering Offset...", null, (s, e) => numberingOffset());
             mnuMap.DropDownItems.Add("&Radial Alignment...", null, (s, e) => radialAlignment());
+            // The map editor's mouse modes: the Map Editor tab's clicks select, move, add or delete
+            // tubes of the active section; with Section Grid on, tubes are added on its tube grid.
+            mnuMap.DropDownItems.Add(new ToolStripSeparator());
+            foreach (TubeEditorViewport.EditModeEnum mode in new[] { TubeEditorViewport.EditModeEnum.Select, TubeEditorViewport.EditModeEnum.SelectMultiTube, TubeEditorViewport.EditModeEnum.SelectLine, TubeEditorViewport.EditModeEnum.SelectInsideRect, TubeEditorViewport.EditModeEnum.SelectInsidePoly, TubeEditorViewport.EditModeEnum.SelectHorzLine, TubeEditorViewport.EditModeEnum.SelectVertLine, TubeEditorViewport.EditModeEnum.MoveSelection, TubeEditorViewport.EditModeEnum.AddTube, TubeEditorViewport.EditModeEnum.AddLine, TubeEditorViewport.EditModeEnum.AddInsideRect, TubeEditorViewport.EditModeEnum.DeleteTube, TubeEditorViewport.EditModeEnum.DeleteLine, TubeEditorViewport.EditModeEnum.DeleteInsideRect, TubeEditorViewport.EditModeEnum.DeleteInsidePoly, TubeEditorViewport.EditModeEnum.DeleteOutsidePoly, TubeEditorViewport.EditModeEnum.DeleteHorzLine, TubeEditorViewport.EditModeEnum.DeleteVertLine })
+            {
+                mnuMap.DropDownItems.Add(System.Text.RegularExpressions.Regex.Replace(mode.ToString(), "(\\B[A-Z])", " $1"), null, (s, e) => setMapEditMode(mode));
+            }
+            mnuMap.DropDownItems.Add("Section &Grid", null, (s, e) => { vptMap.GridIsUsed = !vptMap.GridIsUsed; setMapEditMode(vptMap.EditMode); });
             mnuMap.DropDownItems.Add(new ToolStripSeparator());
             mnuMap.DropDownItems.Add("&Build Tube Layout", null, (s, e) => ApplyShapeLayout());
+            mnuMap.DropDownItems.Add(new ToolStripMenuItem("&Undo", null, (s, e) => vptMap.Undo(), Keys.Control | Keys.Z));
 
             mnuMain.Items.Add(mnuFile);
             mnuMain.Items.Add(mnuEdit);
@@ -524,6 +537,13 @@ namespace TubeProUI
             {
                 EditCustomReport((CustomReport)o);
             }
+            else if (o is DWG)
+            {
+                using (NordeNix.Control.frmDrawingEditor editor = new NordeNix.Control.frmDrawingEditor(((DWG)o).RenderControl, true))
+                {
+                    editor.ShowDialog(this);
+                }
+            }
             else if (o is FileAttachment)
             {
                 LaunchFileAttachment((FileAttachment)o, false);
@@ -599,6 +619,7 @@ namespace TubeProUI
             foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes)
             {
                 s.Entity = new Circle(new Point3D(s.X, -s.Y, 0), s.Radius);
+                s.Entity.EntityData = s;
                 vptMap.Entities.Add(s.Entity);
             }
             vptMap.Invalidate();
@@ -725,6 +746,25 @@ namespace TubeProUI
 
         private const string mdbTableName = "Section";
 
+        /// <summary>
+        /// Selects the shapes the Magnifi inspection folder lists as scanned, and only those.
+        /// </summary>
+        public void SelectMagnifiListedTubes()
+        {
+            Globals.Project.MagnifiConnectionLoaded = true;
+            List<ShapeLayout.Shape> listed = Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes);
+            foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
+        }
+
+        /// <summary>
+        /// Selects the shapes a tube list (LST) names, and only those.
+        /// </summary>
+        public void SelectListedTubes(string fileName)
+        {
+            List<ShapeLayout.Shape> listed = new FileImportExport.Types.LST().ReadONDT(fileName, Globals.Project.ShapeLayout.Shapes);
+            foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
+        }
+
         public void ExportDxf(string fileName)
         {
             new FileImportExport.Types.DXF().Write(fileName, Globals.Project.ShapeLayout.Shapes, 1, 0, 0);
@@ -802,8 +842,11 @@ namespace TubeProUI
             ShapeLayout layout = Globals.Project.ShapeLayout;
             List<ShapeLayout.Shape> shapes = mapShapes();
             if (shapes.Count == 0) return;
-            new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, layout.radiusVertToleranceFactor,
-                layout.radiusHorzToleranceFactor, layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(shapes));
+            vptMap.SaveUndo();
+            // The channel tolerances are TubeMap's own (2 grid steps): a gap wider than that is a
+            // missing column.
+            new MapAdjustments().ProcessShapes(shapes, 0, 1, Globals.Project.ImageScale, true, 2, 2,
+                layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(shapes));
             ApplyShapeLayout();
         }
 
@@ -815,6 +858,7 @@ namespace TubeProUI
             ShapeLayout layout = Globals.Project.ShapeLayout;
             List<ShapeLayout.Shape> shapes = mapShapes();
             if (shapes.Count == 0) return;
+            vptMap.SaveUndo();
             layout.Shapes.AddRange(vertical ? new Mirror().MirrorVert(layout, shapes, true, layout.GetRowStep(shapes))
                 : new Mirror().MirrorHorz(layout, shapes, true, layout.GetColStep(shapes)));
             ApplyShapeLayout();
@@ -828,6 +872,7 @@ namespace TubeProUI
             {
                 f.SIUnits = Globals.Project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI;
                 if (f.ShowDialog(this) != DialogResult.OK) return;
+                vptMap.SaveUndo();
                 vptMap.UpdateSelectedTubesWithNewGridSettings(shapes, f.Pattern, f.Pitch, f.VertDist, Globals.Project.Layout.UnitSet);
             }
             ApplyShapeLayout();
@@ -842,6 +887,7 @@ namespace TubeProUI
                 f.SetSelectedShapes(shapes);
                 f.LoadSectionNames(Globals.Project.ShapeLayout.SectionNames);
                 if (f.ShowDialog(this) != DialogResult.OK || f.SectionName == "") return;
+                vptMap.SaveUndo();
                 Globals.Project.ShapeLayout.RenameShapeSection(shapes, f.SectionName);
             }
             ApplyShapeLayout();
@@ -959,12 +1005,24 @@ namespace TubeProUI
             vptMap.EditMode = TubeEditorViewport.EditModeEnum.RadialAlignment;
         }
 
+        /// <summary>
+        /// Shows the map editor in the mode, working on the layout's active section.
+        /// </summary>
+        private void setMapEditMode(TubeEditorViewport.EditModeEnum mode)
+        {
+            tbMain.SelectedIndex = 2;
+            vptMap.ActiveSection = Globals.Project.ShapeLayout.ActiveSection;
+            vptMap.EditMode = mode;
+        }
+
         private void vptMap_MouseUp(object sender, MouseEventArgs e)
         {
             if (vptMap.EditMode != TubeEditorViewport.EditModeEnum.RadialAlignment || e.Button != MouseButtons.Left) return;
             vptMap.EditMode = TubeEditorViewport.EditModeEnum.Select;
+            Point3D p;
+            vptMap.ScreenToPlane(e.Location, Plane.XY, out p);
             // The drawing's Y axis points opposite to the shapes' Y.
-            AlignRadial(new Point2D(vptMap.MouseCurrent3D.X, -vptMap.MouseCurrent3D.Y));
+            AlignRadial(new Point2D(p.X, -p.Y));
         }
 
         /// <summary>
@@ -1015,6 +1073,8 @@ namespace TubeProUI
                 if (f.ShowDialog(this) != DialogResult.OK) return;
                 if (mode == frmSelectView.Mode.Chart)
                     LaunchGalleryEditor(f.AddNew ? AddNewChart() : f.Chart, f.AddNew);
+                else if (mode == frmSelectView.Mode.Drawing)
+                    LaunchGalleryEditor(f.AddNew ? Globals.Project.AddDrawing() : f.Drawing, false);
                 else
                     LaunchGalleryEditor(f.AddNew ? Globals.Project.AddResultTable() : f.ResultTable, f.AddNew);
             }
@@ -1112,7 +1172,8 @@ namespace TubeProUI
             using (frmMagnifiSetup f = new frmMagnifiSetup())
             {
                 f.ProjectFolder = Globals.Project.MagnifiFolder;
-                if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.MagnifiSetupProject(f.ProjectFolder);
+                if (f.ShowDialog(this) == DialogResult.OK && Globals.Project.MagnifiSetupProject(f.ProjectFolder))
+                    Globals.Project.MagnifiUpdateGeometry(Globals.Project.ShapeLayout.Shapes);
             }
         }
     }
