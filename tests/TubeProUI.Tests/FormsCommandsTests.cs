@@ -246,5 +246,74 @@ namespace TubeProUI.Tests
             }
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void DataSourceEditorOfANewProjectStartsWithItsFirstDataSource()
+        {
+            using (frmMain main = new frmMain())
+            {
+                bool shown = false;
+                whenShown<RENREDOR.Forms.DataSources.frmNewDataSource>(f =>
+                {
+                    // The name prompt is a plain form; its OK button is the accept button.
+                    Application.Idle += namePrompt;
+                    field<ListView>(f, "lv").Items.Cast<ListViewItem>().First(x => (string)x.Tag == "EMPTY").Selected = true;
+                    click(f, "btnOK");
+                });
+                whenShown<RENREDOR.Forms.Editors.frmDataSourceEditorMT>(f => { shown = true; f.Close(); });
+                // From the Project Contents' Data Source Editor button, as a user reaches it.
+                whenShown<Forms.Backstage.ProjectContents.frmProjectContents>(f =>
+                {
+                    field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>().First(b => b.Text == "Data Source Editor").PerformClick();
+                    f.Close();
+                });
+                menu(main, "&Edit", "Project &Contents...");
+
+                Assert.Single(Globals.Project.DataSources);
+                Assert.True(shown);
+            }
+        }
+
+        private static void namePrompt(object sender, EventArgs e)
+        {
+            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType() == typeof(Form));
+            if (f == null) return;
+            Application.Idle -= namePrompt;
+            ((Button)f.AcceptButton).PerformClick();
+        }
+
+        [Fact]
+        public void PhotoManagerOpensTheSameGroupAgain()
+        {
+            using (frmMain main = new frmMain())
+            {
+                int rows = -1;
+                whenShown<frmPhotoManager>(f => f.Close());
+                menu(main, "&Edit", "&Photo Manager...");
+                whenShown<frmPhotoManager>(f => { rows = f.DataSource.RenderControl.IsDisposed ? -1 : f.DataSource.dataTable.Rows.Count; f.Close(); });
+                menu(main, "&Edit", "&Photo Manager...");
+
+                Assert.Single(Globals.Project.PhotoGroups);
+                Assert.Equal(0, rows);
+            }
+        }
+
+        [Fact]
+        public void MultiViewEditorLoadsTheViews()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                int items = 0;
+                whenShown<Forms.ViewEditors.frmSectionMultiViewEditorEx>(f =>
+                {
+                    items = field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbSection").Properties.Items.Count;
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(Globals.Project.Layout.MultiView2Ds[0], false);
+
+                // All Sections and the section's view.
+                Assert.Equal(2, items);
+            }
+        }
     }
 }
