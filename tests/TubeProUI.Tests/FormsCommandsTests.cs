@@ -315,5 +315,18 @@ namespace TubeProUI.Tests
                 Assert.Equal(2, items);
             }
         }
+
+        [Fact]
+        public void DrawingsListsTheNewProjectsDrawing()
+        {
+            using (frmMain main = new frmMain())
+            {
+                int items = 0;
+                whenShown<frmSelectView>(f => { items = field<ListView>(f, "lvItems").Items.Count; click(f, "btnCancel"); });
+                menu(main, "&Edit", "Dra&wings...");
+
+                Assert.Equal(1, items);
+            }
+        }
     }
 }

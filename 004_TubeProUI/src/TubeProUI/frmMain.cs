@@ -1068,6 +1068,9 @@ namespace TubeProUI
         /// </summary>
         private void selectView(frmSelectView.Mode mode)
         {
+            // The list shows each drawing's first page.
+            if (mode == frmSelectView.Mode.Drawing)
+                foreach (DWG d in Globals.Project.Drawings) d.GeneratePageImages();
             using (frmSelectView f = new frmSelectView(mode))
             {
                 if (f.ShowDialog(this) != DialogResult.OK) return;
