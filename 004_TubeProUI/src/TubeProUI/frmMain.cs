@@ -1175,8 +1175,7 @@ namespace TubeProUI
             using (frmMagnifiSetup f = new frmMagnifiSetup())
             {
                 f.ProjectFolder = Globals.Project.MagnifiFolder;
-                if (f.ShowDialog(this) == DialogResult.OK && Globals.Project.MagnifiSetupProject(f.ProjectFolder))
-                    Globals.Project.MagnifiUpdateGeometry(Globals.Project.ShapeLayout.Shapes);
+                if (f.ShowDialog(this) == DialogResult.OK) Globals.Project.MagnifiSetupProject(f.ProjectFolder);
             }
         }
     }
