@@ -922,8 +922,12 @@ namespace RENREDOR.Classes.Objects
                         {
                             // With a Section, the rows go into the tube table through
                             // ImportStructureHandling. Without one, the parsed table replaces
-                            // dataTable outright.
+                            // dataTable, or with Append its rows are added to dataTable's.
                             new ImportStructureHandling().CopyDataToTubeProTable(istruc, this.Section, dt, action);
+                        }
+                        else if (action == DataSource.DataImportActionEnum.Append)
+                        {
+                            this.dataTable.Merge(dt);
                         }
                         else
                         {
