@@ -30,7 +30,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
         /// </summary>
         GUI.IO IO = new GUI.IO();
         /// <summary>
-        /// Set only by a double click, so edit, duplicate and remove act on the last double-clicked
+        /// Set by a click or a double click, so edit, duplicate and remove act on the last clicked
         /// item. Until then it is null and those actions end in the empty catch without any
         /// message.
         /// </summary>
@@ -108,7 +108,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
 
         /// <summary>
         /// Every branch reads selectedGalleryItem.Tag, so this needs an item to have been
-        /// double-clicked first. After a confirmed removal the whole gallery is rebuilt.
+        /// clicked first. After a confirmed removal the whole gallery is rebuilt.
         /// </summary>
         private void tsbRemoveSelected_Click(object sender, EventArgs e)
         {
@@ -417,7 +417,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
 
         private void gcIMG_Gallery_ItemClick(object sender, GalleryItemClickEventArgs e)
         {
-
+            selectedGalleryItem = e.Item;
         }
 
 

@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The report side's editors, walked from the main window as a user does: each dialog is
+    /// answered once it is shown.
+    /// </summary>
+    public class WalkReportTests
+    {
+        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void ProjectContentsDeleteRemovesTheClickedItem()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.BaseObject blank = Globals.Project.Legends.Cast<GUI.BaseObject>().First(r => r.Name == "Blank");
+                whenShown(f => f is Forms.Backstage.ProjectContents.frmProjectContents, f =>
+                {
+                    GalleryControl gallery = field<GalleryControl>(f, "gcElements");
+                    ListViewItem shown = gallery.Items.Cast<ListViewItem>().First(i => ((GalleryItem)i.Tag).Tag == blank);
+                    System.Drawing.Point p = new System.Drawing.Point(shown.Bounds.X + 2, shown.Bounds.Y + 2);
+                    typeof(GalleryControl).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gallery, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+                    whenShown(m => m.Text == "Remove?", m => m.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick());
+                    field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>()
+                        .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "delete").PerformClick();
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "Project &Contents...").PerformClick();
+
+                Assert.DoesNotContain(blank, Globals.Project.Legends.Cast<GUI.BaseObject>());
+            }
+        }
+    }
+}
