@@ -17,7 +17,23 @@ namespace DevExpress.XtraTab
         {
         }
 
-        public bool PageVisible { get; set; } = true;
+        private bool m_PageVisible = true;
+        private XtraTabControl m_Owner;
+
+        /// <summary>A hidden page leaves its control's tabs (the selection goes to a shown page) and
+        /// comes back at its own place when shown again.</summary>
+        public bool PageVisible
+        {
+            get { return m_PageVisible; }
+            set
+            {
+                if (m_PageVisible == value)
+                    return;
+                m_PageVisible = value;
+                m_Owner = Parent as XtraTabControl ?? m_Owner;
+                m_Owner?.ShowPage(this, value);
+            }
+        }
         public DevExpress.XtraEditors.BaseButtonImageOptions ImageOptions { get; } = new DevExpress.XtraEditors.BaseButtonImageOptions();
     }
 
@@ -45,6 +61,28 @@ namespace DevExpress.XtraTab
         }
 
         private XtraTabPage m_Previous;
+        private readonly System.Collections.Generic.List<XtraTabPage> m_Pages = new System.Collections.Generic.List<XtraTabPage>();
+
+        internal void ShowPage(XtraTabPage _page, bool _show)
+        {
+            foreach (TabPage page in TabPages)
+                if (page is XtraTabPage shown && !m_Pages.Contains(shown))
+                    m_Pages.Add(shown);
+            if (!_show)
+            {
+                TabPages.Remove(_page);
+                return;
+            }
+            int index = 0;
+            foreach (XtraTabPage page in m_Pages)
+            {
+                if (page == _page)
+                    break;
+                if (TabPages.Contains(page))
+                    index++;
+            }
+            TabPages.Insert(index, _page);
+        }
 
         public XtraTabPage SelectedTabPage
         {

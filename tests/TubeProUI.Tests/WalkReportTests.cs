@@ -54,5 +54,35 @@ namespace TubeProUI.Tests
                 Assert.DoesNotContain(blank, Globals.Project.Legends.Cast<GUI.BaseObject>());
             }
         }
+    
+        /// <summary>
+        /// The multi-view editor opens on its All Sections page: an edit there reaches the view on
+        /// OK, and Cancel reads the view back as it was.
+        /// </summary>
+        [Fact]
+        public void MultiViewEditorAppliesOnOkAndRestoresOnCancel()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                GUI.Views.MultiView2D mv = (GUI.Views.MultiView2D)Globals.Project.Layout.MultiView2Ds[0];
+                foreach (string button in new[] { "btnCancel", "btnOK" })
+                {
+                    whenShown(f => f is Forms.ViewEditors.frmSectionMultiViewEditorEx, f =>
+                    {
+                        DevExpress.XtraVerticalGrid.VGridControl grid = field<DevExpress.XtraTab.XtraTabControl>(f, "tbMain").SelectedTabPage.Tag as DevExpress.XtraVerticalGrid.VGridControl;
+                        grid.Rows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().SelectMany(r => r.ChildRows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().Prepend(r))
+                            .First(r => ((GUI.CustomProperty)r.Tag).Name == "Highlight Selected Tubes").Properties.Value = "Yes";
+                        f.GetType().GetMethod("vgMain_CellValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { grid, null });
+                        field<DevExpress.XtraEditors.SimpleButton>(f, button).PerformClick();
+                    });
+                    main.LaunchGalleryEditor(mv, false);
+
+                    Assert.Equal(button == "btnOK" ? "Yes" : "No", mv.BaseProperties.CustomProperty("Highlight Selected Tubes").Value);
+                    Assert.Single(mv.Views);
+                }
+            }
+        }
     }
 }

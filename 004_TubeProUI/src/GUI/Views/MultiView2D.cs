@@ -666,6 +666,11 @@ namespace GUI.Views
             }
         }
 
+        public override void ReadFromFile(BinaryReader file)
+        {
+            ReadFromFile(file, false, false);
+        }
+
         public void ReadFromFile(BinaryReader file, bool skipAddingViews = false, bool calledFromDwg = false)
         {
             try
