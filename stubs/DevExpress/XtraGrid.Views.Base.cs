@@ -229,7 +229,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
         public string Name { get; set; }
-        public string ViewCaption { get; set; }
+        public string ViewCaption { get; set; } = "";
         public object Tag { get; set; }
         public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
         public ViewAppearances Appearance { get; } = new ViewAppearances();
@@ -726,9 +726,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 column.VisibleIndex = int.Parse(element.GetAttribute("VisibleIndex"));
                 column.SortOrder = (Data.ColumnSortOrder)Enum.Parse(typeof(Data.ColumnSortOrder), element.GetAttribute("SortOrder"));
             }
-            string filter = document.DocumentElement.GetAttribute("Filter");
-            if (filter.Length > 0)
-                ActiveFilterString = filter;
+            if (document.DocumentElement.HasAttribute("Filter"))
+                ActiveFilterString = document.DocumentElement.GetAttribute("Filter");
             RefreshData();
         }
 
