@@ -709,7 +709,7 @@ namespace TmiFileImport
                             shape.Radius2 = shape.Radius;
                             shape.Similarity = 1.0;
                             shape.Visible = true;
-                            shape.RowTubeIndex = newTube.RowIndex;
+                            shape.RowTubeIndex = newTube.TubeIndex;
                             shape.ColTubeIndex = newTube.ColRowIndex;
                             shape.RowIndex = newTube.RowIndex;
                             shape.ColIndex = newTube.ColRowIndex;
