@@ -254,17 +254,24 @@ namespace TubeProUI
 
         public void OpenProject()
         {
-            if (cdlOpen.ShowDialog(this) != DialogResult.OK) return;
+            if (cdlOpen.ShowDialog(this) == DialogResult.OK) OpenProject(cdlOpen.FileName);
+        }
 
+        public void OpenProject(string fileName)
+        {
             Project old = Globals.Project;
             Project p = new Project(true);
             // ReadFromFile returns null on success; on a failure the old project stays open.
-            string result = p.ReadFromFile(cdlOpen.FileName, false);
+            string result = p.ReadFromFile(fileName, false);
             if (result == null)
             {
-                setProject(p, cdlOpen.FileName);
+                // The map's sections come from its read shapes, and then take the grid sizes the
+                // file kept for them.
+                p.ShapeLayout.CollectSections();
+                p.RestorePostReadGridSizes();
+                setProject(p, fileName);
                 if (old != null) old.Dispose();
-                UpdateStatusLabel("Opened " + cdlOpen.FileName);
+                UpdateStatusLabel("Opened " + fileName);
             }
             else
             {
