@@ -1,4 +1,8 @@
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using devDept.Geometry;
 using Xunit;
 
@@ -29,6 +33,35 @@ namespace TubeProUI.Tests
                 Assert.Equal(2.25, section.OriginalGridXSize);
             }
             File.Delete(file);
+        }
+    
+        // Select Multi Tube adds each clicked tube to the selection.
+        [Fact]
+        public void SelectMultiTubeAddsEachClickedTube()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                TubeEditorViewport v = main.vptMap;
+                v.Size = new Size(400, 300);
+                v.Camera.ZoomFactor = 2;
+                v.Camera.Target = new Point3D(45, -30, 0);
+                v.ActiveSection = Globals.Project.ShapeLayout.ActiveSection;
+                v.EditMode = TubeEditorViewport.EditModeEnum.SelectMultiTube;
+
+                ShapeLayout.Shape[] clicked = Globals.Project.ShapeLayout.Shapes.Where(s => s.X == 30 || s.Y == 60).Take(2).ToArray();
+                foreach (ShapeLayout.Shape s in clicked)
+                {
+                    // A move, press and release over the tube (the drawing's Y is the shape's -Y).
+                    Point3D p = v.WorldToScreen(new Point3D(s.X, -s.Y, 0));
+                    MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(p.X), v.Height - (int)System.Math.Round(p.Y), 0);
+                    foreach (string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, new object[] { e });
+                }
+
+                Assert.Equal(clicked, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes).ToArray());
+            }
         }
     }
 }

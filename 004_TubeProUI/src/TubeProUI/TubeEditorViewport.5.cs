@@ -816,6 +816,7 @@ namespace TubeProUI
                     OpenGL.gl.Color3f(1f, 0.1f, 0.1f);
                     break;
                 case EditModeEnum.Select:
+                case EditModeEnum.SelectMultiTube:
                     drawGridHoverBox = true;
                     OpenGL.gl.Color3f(1f, 1f, 0f);
                     break;
