@@ -143,6 +143,12 @@ namespace MetaDrawEngine
         public Image BackPicture, ImagePicture;
         [NonSerialized] public Control Control;
         [NonSerialized] public PaintEventHandler PaintHandler;
+        [NonSerialized] public MouseEventHandler MouseDownHandler, MouseMoveHandler, MouseUpHandler;
+        // The object a press in select mode picked, the logical point it was picked at, and
+        // whether the drag has moved it.
+        [NonSerialized] public DrawObject Grabbed;
+        [NonSerialized] public Point GrabAt;
+        [NonSerialized] public bool Dragged;
 
         public static int Add(Drawing d)
         {

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -104,13 +105,90 @@ public unsafe class Module1
         if (d.Control != null && d.PaintHandler != null)
         {
             d.Control.Paint -= d.PaintHandler;
+            d.Control.MouseDown -= d.MouseDownHandler;
+            d.Control.MouseMove -= d.MouseMoveHandler;
+            d.Control.MouseUp -= d.MouseUpHandler;
         }
         d.Control = control as Control;
         if (d.Control != null)
         {
             var ip = (IntPtr)w;
             d.PaintHandler = (s, e) => PaintWindow((CMDrawWrapper*)ip, e.Graphics);
+            d.MouseDownHandler = (s, e) => SelectMouse((CMDrawWrapper*)ip, e, 0);
+            d.MouseMoveHandler = (s, e) => SelectMouse((CMDrawWrapper*)ip, e, 1);
+            d.MouseUpHandler = (s, e) => SelectMouse((CMDrawWrapper*)ip, e, 2);
             d.Control.Paint += d.PaintHandler;
+            d.Control.MouseDown += d.MouseDownHandler;
+            d.Control.MouseMove += d.MouseMoveHandler;
+            d.Control.MouseUp += d.MouseUpHandler;
+        }
+    }
+
+    /// <summary>
+    /// Select mode (edit mode 11) with the left button: a press picks the topmost visible object
+    /// under the cursor as the only selected and current one (or clears the selection), a drag
+    /// moves it, and the control's Change event tells of the new selection (1) and the move (3).
+    /// </summary>
+    static void SelectMouse(CMDrawWrapper* w, MouseEventArgs e, int step)
+    {
+        var d = Drawing.Get(w->ObjectData);
+        if (d == null || w->editflags != 11 || e.Button != MouseButtons.Left)
+        {
+            return;
+        }
+        var at = new Point(d.ToLogic(false, e.X), d.ToLogic(true, e.Y));
+        if (step == 0)
+        {
+            d.Grabbed = d.Objects.FindLast(o => o.Visible && HitBox(d, o).Contains(e.Location));
+            d.Objects.ForEach(o => o.Selected = o == d.Grabbed);
+            d.Current = d.Grabbed == null ? 0 : d.Grabbed.Handle;
+            d.GrabAt = at;
+            d.Dragged = false;
+            d.Invalidate();
+            RaiseChange(d, 1);
+        }
+        else if (d.Grabbed != null && at != d.GrabAt)
+        {
+            var o = d.Grabbed;
+            o.Points = o.Points.ConvertAll(q => new Point(q.X + at.X - d.GrabAt.X, q.Y + at.Y - d.GrabAt.Y));
+            o.SetBounds(o.Left + at.X - d.GrabAt.X, o.Top + at.Y - d.GrabAt.Y, o.Right + at.X - d.GrabAt.X, o.Bottom + at.Y - d.GrabAt.Y, false);
+            d.GrabAt = at;
+            d.Dragged = true;
+            d.Invalidate();
+        }
+        if (step == 2)
+        {
+            if (d.Dragged)
+            {
+                RaiseChange(d, 3);
+            }
+            d.Grabbed = null;
+        }
+    }
+
+    /// <summary>The object's box in the window; a text placed at a point covers its text, as
+    /// PaintText draws it (left and top aligned).</summary>
+    static Rectangle HitBox(Drawing d, DrawObject o)
+    {
+        var r = Rectangle.FromLTRB(d.ToClient(false, o.Left), d.ToClient(true, o.Top), d.ToClient(false, o.Right), d.ToClient(true, o.Bottom));
+        if (o.Type == 10 && r.Width < 1 && r.Height < 1 && !string.IsNullOrEmpty(o.Text))
+        {
+            float px = o.FontSize * 96f / 72f * d.ViewScale().Height * d.PicHeight * 15f / Math.Max(1, d.OrigHeight);
+            using (var font = new Font(o.FontName ?? "Arial", Math.Max(1, px), GraphicsUnit.Pixel))
+            {
+                r.Size = TextRenderer.MeasureText(o.Text, font);
+            }
+        }
+        r.Inflate(3, 3);
+        return r;
+    }
+
+    static void RaiseChange(Drawing d, int changeType)
+    {
+        var change = d.Control.GetType().GetMethod("_Change");
+        if (change != null)
+        {
+            change.Invoke(d.Control, new[] { Enum.ToObject(change.GetParameters()[0].ParameterType, changeType) });
         }
     }
 
@@ -126,6 +204,14 @@ public unsafe class Module1
         {
             var s = d.ViewScale();
             d.Paint(g, s.Width, s.Height, d.PicLeft * s.Width + d.PicXOfs / 15f, d.PicTop * s.Height + d.PicYOfs / 15f, w->showhidden != 0);
+            // Selected objects are outlined with a dotted box.
+            using (var pen = new Pen(Color.Blue) { DashStyle = DashStyle.Dot })
+            {
+                foreach (var o in d.Objects.FindAll(o => o.Selected))
+                {
+                    g.DrawRectangle(pen, d.ToClient(false, o.Left) - 2, d.ToClient(true, o.Top) - 2, d.ToClient(false, o.Right) - d.ToClient(false, o.Left) + 4, d.ToClient(true, o.Bottom) - d.ToClient(true, o.Top) + 4);
+                }
+            }
         }
     }
 

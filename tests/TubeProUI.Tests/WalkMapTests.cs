@@ -63,5 +63,36 @@ namespace TubeProUI.Tests
                 Assert.Equal(clicked, Globals.Project.ShapeLayout.GetSelectedShapes(Globals.Project.ShapeLayout.Shapes).ToArray());
             }
         }
+    
+        // Edit > Drawings > Edit: a press on a drawing's object selects it, the properties panel
+        // shows its style, and a drag moves it.
+        [Fact]
+        public void DrawingEditorPicksAndMovesTheClickedObject()
+        {
+            using (frmMain main = new frmMain())
+            {
+                WELRONEX.MetaDraw.MetaDraw md = ((GUI.DWG)Globals.Project.Drawings[0]).RenderControl;
+                md.AddObject(WELRONEX.MetaDraw.ObjectTypes.Rectangle, 1000, 1000, 4000, 3000);
+                using (NordeNix.Control.frmDrawingEditor editor = new NordeNix.Control.frmDrawingEditor(md, true))
+                {
+                    editor.Show();
+                    Application.DoEvents();
+                    int x = md.LogicToClientX(2000), y = md.LogicToClientY(2000);
+                    mouse(md, "OnMouseDown", x, y);
+                    mouse(md, "OnMouseMove", x + 20, y + 10);
+                    mouse(md, "OnMouseUp", x + 20, y + 10);
+
+                    object properties = typeof(NordeNix.Control.frmDrawingEditor).GetField("properties", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                    Assert.True(((Control)properties.GetType().GetField("styleShape1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(properties)).Visible);
+                    md.Current = WELRONEX.MetaDraw.ObjHandle.Selected;
+                    Assert.Equal(1000 + md.ClientToLogicX(x + 20) - md.ClientToLogicX(x), md.ObjGetBounds(WELRONEX.MetaDraw.CoordType.Logical).Left);
+                }
+            }
+        }
+
+        private static void mouse(Control c, string handler, int x, int y)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
     }
 }

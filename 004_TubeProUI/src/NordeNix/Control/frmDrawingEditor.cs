@@ -35,6 +35,9 @@ namespace NordeNix.Control
             properties.MD = md;
             toolbox.DrawingProperties = properties;
             toolbox.LimitShapesAvailable(showAllShapes);
+            // The drawing's objects are picked and moved while the editor is open.
+            EditMode mode = md.EditMode;
+            md.EditMode = EditMode.Selecting;
             md.Change += md_Change;
             md.DragEnter += md_DragEnter;
             md.DragDrop += md_DragDrop;
@@ -46,6 +49,7 @@ namespace NordeNix.Control
                 md.Change -= md_Change;
                 md.DragEnter -= md_DragEnter;
                 md.DragDrop -= md_DragDrop;
+                md.EditMode = mode;
                 Controls.Remove(md);
             };
         }
