@@ -759,6 +759,12 @@ namespace TubeProUI
         public void SelectMagnifiListedTubes()
         {
             Globals.Project.MagnifiConnectionLoaded = true;
+            // Magnifi lists the tubes it scanned in the folder's FolderDescription.xml.
+            if (!File.Exists(Path.Combine(Globals.Project.MagnifiFolder, "FolderDescription.xml")))
+            {
+                MessageBox.Show(this, "The Magnifi folder lists no scanned tubes (no FolderDescription.xml).", Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             List<ShapeLayout.Shape> listed = Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes);
             foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
         }
@@ -795,6 +801,8 @@ namespace TubeProUI
         /// </summary>
         public void ExportMap(string fileName, frmSelrodexFolderDialog.TubeSelectionTypeEnum selection)
         {
+            // A MAP file holds at least one row of tubes.
+            if (Globals.Project.ShapeLayout.Shapes.Count == 0) return;
             string section = selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.ActiveSection ? Globals.Project.ShapeLayout.ActiveSection.Name : "";
             new FileImportExport.Types.MAP().Write(fileName, Globals.Project, section, selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.Selected, (int)selection);
         }
