@@ -254,17 +254,24 @@ namespace TubeProUI
 
         public void OpenProject()
         {
-            if (cdlOpen.ShowDialog(this) != DialogResult.OK) return;
+            if (cdlOpen.ShowDialog(this) == DialogResult.OK) OpenProject(cdlOpen.FileName);
+        }
 
+        public void OpenProject(string fileName)
+        {
             Project old = Globals.Project;
             Project p = new Project(true);
             // ReadFromFile returns null on success; on a failure the old project stays open.
-            string result = p.ReadFromFile(cdlOpen.FileName, false);
+            string result = p.ReadFromFile(fileName, false);
             if (result == null)
             {
-                setProject(p, cdlOpen.FileName);
+                // The map's sections come from its read shapes, and then take the grid sizes the
+                // file kept for them.
+                p.ShapeLayout.CollectSections();
+                p.RestorePostReadGridSizes();
+                setProject(p, fileName);
                 if (old != null) old.Dispose();
-                UpdateStatusLabel("Opened " + cdlOpen.FileName);
+                UpdateStatusLabel("Opened " + fileName);
             }
             else
             {
@@ -752,6 +759,12 @@ namespace TubeProUI
         public void SelectMagnifiListedTubes()
         {
             Globals.Project.MagnifiConnectionLoaded = true;
+            // Magnifi lists the tubes it scanned in the folder's FolderDescription.xml.
+            if (!File.Exists(Path.Combine(Globals.Project.MagnifiFolder, "FolderDescription.xml")))
+            {
+                MessageBox.Show(this, "The Magnifi folder lists no scanned tubes (no FolderDescription.xml).", Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             List<ShapeLayout.Shape> listed = Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes);
             foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = listed.Contains(s);
         }
@@ -788,6 +801,8 @@ namespace TubeProUI
         /// </summary>
         public void ExportMap(string fileName, frmSelrodexFolderDialog.TubeSelectionTypeEnum selection)
         {
+            // A MAP file holds at least one row of tubes.
+            if (Globals.Project.ShapeLayout.Shapes.Count == 0) return;
             string section = selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.ActiveSection ? Globals.Project.ShapeLayout.ActiveSection.Name : "";
             new FileImportExport.Types.MAP().Write(fileName, Globals.Project, section, selection == frmSelrodexFolderDialog.TubeSelectionTypeEnum.Selected, (int)selection);
         }
