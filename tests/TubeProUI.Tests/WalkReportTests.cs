@@ -111,5 +111,27 @@ namespace TubeProUI.Tests
                 Assert.Equal("", ds.GridViews[1].ActiveFilterString);
             }
         }
+    
+        [Fact]
+        public void PhotoManagerDownMovesTheFocusedPhotoOneDown()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                string[] files = { "a.png", "b.png", "c.png" };
+                group.SetMultipleRowValues(0, "Filename", files);
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1").FocusedRowHandle = 0;
+                    f.GetType().GetMethod("btnImageDown_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, null });
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "&Photo Manager...").PerformClick();
+
+                Assert.Equal(new[] { "b.png", "a.png", "c.png" }, group.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Filename"]));
+            }
+        }
     }
 }

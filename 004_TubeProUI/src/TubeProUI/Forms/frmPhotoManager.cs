@@ -1058,9 +1058,10 @@ namespace TubeProUI.Forms
 			{
 				if (_dataSource.ActiveRecordIndex < _dataSource.dataTable.Rows.Count - 1)
 				{
-					// The row is moved in the underlying table. RefreshData is needed because the
-					// grid does not re-sort on its own.
-					_dataSource.DataTableMoveRow(_dataSource.dataTable, _dataSource.ActiveRecordIndex, _dataSource.ActiveRecordIndex + 1);
+					// The row is moved in the underlying table; its copy goes in before the target
+					// index and the original is then removed, so one row down is two on. RefreshData
+					// is needed because the grid does not re-sort on its own.
+					_dataSource.DataTableMoveRow(_dataSource.dataTable, _dataSource.ActiveRecordIndex, _dataSource.ActiveRecordIndex + 2);
 					((BaseView)gridView1).RefreshData();
 				}
 			}
