@@ -136,6 +136,8 @@ namespace DevExpress.XtraBars.Docking2010
 
         public event ButtonEventHandler ButtonClick;
 
+        private readonly ToolTip m_ToolTips = new ToolTip();
+
         internal void Fill()
         {
             Controls.Clear();
@@ -144,6 +146,7 @@ namespace DevExpress.XtraBars.Docking2010
                 if (!(item is WindowsUIButton button) || !button.Visible)
                     continue;
                 var shown = new Button { Text = System.Text.RegularExpressions.Regex.Replace(button.Caption ?? "", "<[^>]+>", " ").Trim(), AutoSize = true, Enabled = button.Enabled, Image = button.ImageOptions.Image, Tag = button };
+                m_ToolTips.SetToolTip(shown, button.ToolTip);
                 shown.Click += (s, e) =>
                 {
                     if (button.Style == ButtonStyle.CheckButton)
