@@ -675,7 +675,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal bool HasCustomSort => CustomColumnSort != null;
         internal void RaiseDataSourceChanged() { DataSourceChanged?.Invoke(this, EventArgs.Empty); }
 
-        /// <summary>The layout stream: one XML element per column with its field, caption, width, visible index and sort order.</summary>
+        /// <summary>The layout stream: one XML element per column with its field, caption, width, visible index, sort order and whether it prints.</summary>
         public override void SaveLayoutToStream(Stream _stream)
         {
             var document = new XmlDocument();
@@ -691,6 +691,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 element.SetAttribute("Width", column.Width.ToString());
                 element.SetAttribute("VisibleIndex", column.VisibleIndex.ToString());
                 element.SetAttribute("SortOrder", column.SortOrder.ToString());
+                element.SetAttribute("Printable", column.OptionsColumn.Printable.ToString());
                 root.AppendChild(element);
             }
             document.Save(_stream);
@@ -725,6 +726,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 column.Width = int.Parse(element.GetAttribute("Width"));
                 column.VisibleIndex = int.Parse(element.GetAttribute("VisibleIndex"));
                 column.SortOrder = (Data.ColumnSortOrder)Enum.Parse(typeof(Data.ColumnSortOrder), element.GetAttribute("SortOrder"));
+                if (element.HasAttribute("Printable"))
+                    column.OptionsColumn.Printable = (DefaultBoolean)Enum.Parse(typeof(DefaultBoolean), element.GetAttribute("Printable"));
             }
             if (document.DocumentElement.HasAttribute("Filter"))
                 ActiveFilterString = document.DocumentElement.GetAttribute("Filter");

@@ -86,8 +86,9 @@ namespace TubeProUI.Tests
         }
     
         /// <summary>
-        /// The Data Report Editor's OK hands its layout (here Show All Rows' empty filter) to the
-        /// section's report, also when its heading was left empty.
+        /// The Data Report Editor shows the report's printed columns, and its OK hands its layout
+        /// (here Show All Rows' empty filter) to the section's report, also when its heading was
+        /// left empty.
         /// </summary>
         [Fact]
         public void DataReportEditorOkAppliesShowAllRowsToTheReport()
@@ -97,17 +98,21 @@ namespace TubeProUI.Tests
                 Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
                 main.ApplyShapeLayout();
                 RENREDOR.Classes.Objects.DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
+                bool shown = true;
                 using (DataSources.Forms.frmDataReportViewEditor f = new DataSources.Forms.frmDataReportViewEditor())
                 {
                     f.rptDataSource = ds;
                     whenShown(x => x == f, x =>
                     {
+                        // The report's helper columns are set not to print, so the editor hides them.
+                        shown = field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridViewRpt").Columns.ColumnByFieldName("Offset Y pos").Visible;
                         field<DevExpress.XtraBars.BarCheckItem>(f, "chkShowAllRows").Checked = true;
                         field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
                     });
                     f.ShowDialog(main);
                 }
 
+                Assert.False(shown);
                 Assert.Equal("", ds.GridViews[1].ActiveFilterString);
             }
         }
