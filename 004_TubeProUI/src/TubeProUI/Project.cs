@@ -3174,6 +3174,7 @@ namespace TubeProUI
                 else if (o is FileAttachment) { Globals.Project.Attachments.Remove(o); }
                 else if (o is Legend) { Globals.Project.Legends.Remove(o); }
                 else if (o is CustomReport) { this.CustomReports.Remove(o); }
+                else if (o is ResultTable) { Globals.Project.ResultTables.Remove(o); }
                 else if (o is View2D)
                 {
                     Section s = ((View2D)o).Section;

@@ -1152,8 +1152,9 @@ namespace TubeProUI
         /// </summary>
         private void editDataReport()
         {
-            DataSource ds = Globals.DataSourceEditor.DataSource;
-            if (ds == null) return;
+            // The data reports are the sections' inspection data.
+            if (Globals.Project.Layout.Sections.Count == 0) return;
+            DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
             using (DataSources.Forms.frmDataReportViewEditor f = new DataSources.Forms.frmDataReportViewEditor())
             {
                 f.rptDataSource = ds;
