@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The report side's editors, walked from the main window as a user does: each dialog is
+    /// answered once it is shown.
+    /// </summary>
+    public class WalkReportTests
+    {
+        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void ProjectContentsDeleteRemovesTheClickedItem()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.BaseObject blank = Globals.Project.Legends.Cast<GUI.BaseObject>().First(r => r.Name == "Blank");
+                whenShown(f => f is Forms.Backstage.ProjectContents.frmProjectContents, f =>
+                {
+                    GalleryControl gallery = field<GalleryControl>(f, "gcElements");
+                    ListViewItem shown = gallery.Items.Cast<ListViewItem>().First(i => ((GalleryItem)i.Tag).Tag == blank);
+                    System.Drawing.Point p = new System.Drawing.Point(shown.Bounds.X + 2, shown.Bounds.Y + 2);
+                    typeof(GalleryControl).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gallery, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+                    whenShown(m => m.Text == "Remove?", m => m.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick());
+                    field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>()
+                        .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "delete").PerformClick();
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "Project &Contents...").PerformClick();
+
+                Assert.DoesNotContain(blank, Globals.Project.Legends.Cast<GUI.BaseObject>());
+            }
+        }
+    
+        /// <summary>
+        /// The multi-view editor opens on its All Sections page: an edit there reaches the view on
+        /// OK, and Cancel reads the view back as it was.
+        /// </summary>
+        [Fact]
+        public void MultiViewEditorAppliesOnOkAndRestoresOnCancel()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                GUI.Views.MultiView2D mv = (GUI.Views.MultiView2D)Globals.Project.Layout.MultiView2Ds[0];
+                foreach (string button in new[] { "btnCancel", "btnOK" })
+                {
+                    whenShown(f => f is Forms.ViewEditors.frmSectionMultiViewEditorEx, f =>
+                    {
+                        DevExpress.XtraVerticalGrid.VGridControl grid = field<DevExpress.XtraTab.XtraTabControl>(f, "tbMain").SelectedTabPage.Tag as DevExpress.XtraVerticalGrid.VGridControl;
+                        grid.Rows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().SelectMany(r => r.ChildRows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().Prepend(r))
+                            .First(r => ((GUI.CustomProperty)r.Tag).Name == "Highlight Selected Tubes").Properties.Value = "Yes";
+                        f.GetType().GetMethod("vgMain_CellValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { grid, null });
+                        field<DevExpress.XtraEditors.SimpleButton>(f, button).PerformClick();
+                    });
+                    main.LaunchGalleryEditor(mv, false);
+
+                    Assert.Equal(button == "btnOK" ? "Yes" : "No", mv.BaseProperties.CustomProperty("Highlight Selected Tubes").Value);
+                    Assert.Single(mv.Views);
+                }
+            }
+        }
+    
+        /// <summary>
+        /// The Data Report Editor shows the report's printed columns, and its OK hands its layout
+        /// (here Show All Rows' empty filter) to the section's report, also when its heading was
+        /// left empty.
+        /// </summary>
+        [Fact]
+        public void DataReportEditorOkAppliesShowAllRowsToTheReport()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                RENREDOR.Classes.Objects.DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
+                bool shown = true;
+                using (DataSources.Forms.frmDataReportViewEditor f = new DataSources.Forms.frmDataReportViewEditor())
+                {
+                    f.rptDataSource = ds;
+                    whenShown(x => x == f, x =>
+                    {
+                        // The report's helper columns are set not to print, so the editor hides them.
+                        shown = field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridViewRpt").Columns.ColumnByFieldName("Offset Y pos").Visible;
+                        field<DevExpress.XtraBars.BarCheckItem>(f, "chkShowAllRows").Checked = true;
+                        field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                    });
+                    f.ShowDialog(main);
+                }
+
+                Assert.False(shown);
+                Assert.Equal("", ds.GridViews[1].ActiveFilterString);
+            }
+        }
+    
+        [Fact]
+        public void PhotoManagerDownMovesTheFocusedPhotoOneDown()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                string[] files = { "a.png", "b.png", "c.png" };
+                group.SetMultipleRowValues(0, "Filename", files);
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1").FocusedRowHandle = 0;
+                    f.GetType().GetMethod("btnImageDown_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, null });
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "&Photo Manager...").PerformClick();
+
+                Assert.Equal(new[] { "b.png", "a.png", "c.png" }, group.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Filename"]));
+            }
+        }
+    }
+}
