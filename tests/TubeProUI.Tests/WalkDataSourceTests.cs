@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using RENREDOR.Classes.Objects;
 using Xunit;
 
@@ -40,6 +43,40 @@ namespace TubeProUI.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        // The editor's Project Browser > New Counter: the counter named in the dialog joins the
+        // project's counters.
+        [Fact]
+        public void NewCounterFromTheEditorJoinsTheProject()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSource ds = Globals.Project.AddDataSource();
+                EventHandler answer = null;
+                answer = (s, e) =>
+                {
+                    var f = Application.OpenForms.OfType<RENREDOR.Forms.Editors.frmAddCounter>().FirstOrDefault(x => x.Visible);
+                    if (f == null) return;
+                    Application.Idle -= answer;
+                    ((TextBox)typeof(RENREDOR.Forms.Editors.frmAddCounter).GetField("txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Plugged";
+                    ((Button)f.AcceptButton).PerformClick();
+                };
+                EventHandler click = null;
+                click = (s, e) =>
+                {
+                    RENREDOR.Forms.Editors.frmDataSourceEditorMT editor = Globals.DataSourceEditor;
+                    if (!editor.Visible) return;
+                    Application.Idle -= click;
+                    Application.Idle += answer;
+                    ((ToolStripItem)editor.GetType().GetField("newCounterToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).PerformClick();
+                    editor.Close();
+                };
+                Application.Idle += click;
+                main.EditDataSource(ds, true);
+
+                Assert.Contains(Globals.Project.Counters, c => c.Name == "Plugged");
             }
         }
     }

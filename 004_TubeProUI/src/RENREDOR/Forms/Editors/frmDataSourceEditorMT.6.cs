@@ -521,11 +521,12 @@ namespace RENREDOR.Forms.Editors
         {
             try
             {
-                // The counter dialog is expected to register the new counter itself. Only the
-                // field tree is reloaded afterwards.
+                // The counter is added to the project before the tree is reloaded, so the new
+                // node appears straight away.
                 frmAddCounter f = new frmAddCounter();
                 if (f.ShowDialog() == DialogResult.OK)
                 {
+                    Globals.Project.AddCounter(f.Counter, false);
                     this.IO.pr_loadTreeNodes(this.tvFields, false, false);
                 }
             }
