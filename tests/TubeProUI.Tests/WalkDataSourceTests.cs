@@ -46,6 +46,41 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Duplicate (Project Contents, the data source editor): the copy holds the source's rows
+        // under a new name.
+        [Fact]
+        public void DuplicatedDataSourceKeepsItsRows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = Path.Combine(dir, "structure.txt");
+                var istruc = new ImportStructure(false);
+                istruc.BaseProperties.CustomProperty("Structure Type", true).Value = "TXT";
+                istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value = ",";
+                istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "1";
+                istruc.dataProperties.AddCustomProperty("Code", GUI.CustomProperty.PropertyType.Text);
+                istruc.SaveStructureToFile(structureFile);
+                File.WriteAllText(Path.Combine(dir, "a.csv"), "Code\nPLG\n");
+                var project = new TubeProUI.Project(false, true);
+                Globals.Project = project;
+                DataSource ds = project.AddDataSource();
+                ds.LoadDataFromFile(Path.Combine(dir, "a.csv"), structureFile, DataSource.DataImportActionEnum.Replace);
+                // The editor makes the views the first time it shows the source.
+                ds.InitGridViews();
+
+                var copy = Assert.IsType<DataSource>(project.Duplicate(ds));
+
+                Assert.NotEqual(ds.Name, copy.Name);
+                Assert.Equal("PLG", copy.dataTable.Rows[0]["Code"]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The editor's Project Browser > New Counter: the counter named in the dialog joins the
         // project's counters.
         [Fact]

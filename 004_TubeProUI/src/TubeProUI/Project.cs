@@ -2407,7 +2407,11 @@ namespace TubeProUI
                     ms.Position = 0;
                     BinaryReader f = new BinaryReader(ms);
                     string newName = o.Name;
+                    // The copy was written by this program, so it is read in the current format.
+                    double versionRead = VersionOfFileBeingRead;
+                    VersionOfFileBeingRead = AppFileVersion;
                     o.ReadFromFile(f);
+                    VersionOfFileBeingRead = versionRead;
                     o.Name = newName;
                     t.Close();
                     f.Close();
