@@ -1,4 +1,4 @@
-// Stand-in for DevExpress DevExpress.Spreadsheet (a workbook of sheets, cells with values and formula text, defined names and pictures; XLSX through DocumentFormat.OpenXml, Excel 97 XLS read through NPOI).
+// Stand-in for DevExpress DevExpress.Spreadsheet (a workbook of sheets, cells with values and formula text, defined names and pictures; XLSX through DocumentFormat.OpenXml, Excel 97 XLS read through NPOI, CSV text read).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -951,8 +951,10 @@ namespace DevExpress.Spreadsheet
             DefinedNames.Clear();
             if (copy.Length >= 8 && BitConverter.ToUInt64(copy.GetBuffer(), 0) == 0xE11AB1A1E011CFD0)
                 XlsFile.Read(this, copy);
-            else
+            else if (copy.Length >= 2 && copy.GetBuffer()[0] == 'P' && copy.GetBuffer()[1] == 'K')
                 XlsxFile.Read(this, copy);
+            else
+                CsvFile.Read(this, copy);
             if (Worksheets.Count == 0)
                 Worksheets.Add("Sheet1");
             return true;
@@ -1089,6 +1091,31 @@ namespace DevExpress.Spreadsheet
             if (parts.Length > 1 && !Cell.TryParse(parts[1], out bottom, out right))
                 return null;
             return new CellRange(sheet, Math.Min(top, bottom), Math.Min(left, right), Math.Max(top, bottom), Math.Max(left, right));
+        }
+    }
+
+    /// <summary>Comma-separated text: one row per line, numbers as numbers, quotes around a field dropped.</summary>
+    internal static class CsvFile
+    {
+        public static void Read(Workbook _workbook, Stream _stream)
+        {
+            var sheet = _workbook.Worksheets.Add("Sheet1");
+            string[] lines = new StreamReader(_stream).ReadToEnd().Replace("\r\n", "\n").Split('\n');
+            for (int row = 0; row < lines.Length; row++)
+            {
+                string[] fields = lines[row].Split(',');
+                for (int column = 0; column < fields.Length; column++)
+                {
+                    string field = fields[column].Trim().Trim('"');
+                    if (field == "")
+                        continue;
+                    double number;
+                    if (double.TryParse(field, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                        sheet.Data(row, column, true).Value = number;
+                    else
+                        sheet.Data(row, column, true).Value = field;
+                }
+            }
         }
     }
 
