@@ -317,10 +317,12 @@ namespace RENREDOR.Classes.Objects
                 GridViews.Add(new GridView());
                 try
                 {
-                    // The stored user layout is loaded first. The name, options and filter set
-                    // after it override whatever the layout contained. A failure is written to a
-                    // crash report file and setup goes on with defaults.
-                    GridViews[1].RestoreLayoutFromXml(RegistryFunctions.GetValue("TubePro5TubeSection2:TubeInspectionReport56"), DevExpress.Utils.OptionsLayoutBase.FullLayout);
+                    // The stored user layout is loaded first; without one, the default layout
+                    // shipped beside the program. The name, options and filter set after it
+                    // override whatever the layout contained. A failure is written to a crash
+                    // report file and setup goes on with defaults.
+                    string layout = RegistryFunctions.GetValue("TubePro5TubeSection2:TubeInspectionReport56");
+                    GridViews[1].RestoreLayoutFromXml(layout != "" ? layout : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TubeInspectionReport56.T5IRT"), DevExpress.Utils.OptionsLayoutBase.FullLayout);
                 }
                 catch (Exception ex)
                 {
