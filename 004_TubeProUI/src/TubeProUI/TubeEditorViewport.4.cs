@@ -750,12 +750,10 @@ namespace TubeProUI
                 double RowStep = _project.ShapeLayout.GetRowStep(pattern, pitch, pitchLong) / _project.ImageScale;
                 double ColStep = _project.ShapeLayout.GetColStep(pattern, pitch) / _project.ImageScale;
                 double left = _project.ShapeLayout.LeftMostShape(shapes).X;
-                double right = _project.ShapeLayout.RightMostShape(shapes).X;
                 double top = _project.ShapeLayout.TopMostShape(shapes).Y;
-                int rows = (int)((_project.ShapeLayout.BottomMostShape(shapes).Y - top) / RowStep) + 1;
-                // Columns are counted in half steps. A width of 4 with ColStep 2 gives 4/1·2 + 1 =
-                // 9 slots.
-                int cols = (int)((right - left) / (ColStep / 2.0) * 2 + 1);
+                // One slot for each grid index; columns lie half a ColStep apart.
+                int rows = shapes.Max(s => s.GridYIndex);
+                int cols = shapes.Max(s => s.GridXIndex);
 
                 Point3D[,] arr = new Point3D[cols, rows];
                 for (var row = 0; row < rows; row++)
@@ -790,11 +788,10 @@ namespace TubeProUI
                     row.Shapes.Sort(objShape);
                     foreach (var s in row.Shapes)
                     {
-                        // Each shape moves to the slot given by its stored grid indices. The index
-                        // must lie inside arr, or the exception is swallowed and later shapes are
-                        // left unmoved.
-                        s.X = arr[s.GridXIndex,s.GridYIndex].X;
-                        s.Y = arr[s.GridXIndex, s.GridYIndex].Y;
+                        // Each shape moves to the slot given by its stored grid indices, which
+                        // are 1-based.
+                        s.X = arr[s.GridXIndex - 1, s.GridYIndex - 1].X;
+                        s.Y = arr[s.GridXIndex - 1, s.GridYIndex - 1].Y;
                     }
                 }
 
