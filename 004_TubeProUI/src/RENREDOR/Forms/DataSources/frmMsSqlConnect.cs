@@ -16,7 +16,7 @@ namespace RENREDOR.Forms.DataSources
         private TextBox txtUser = new TextBox();
         private TextBox txtPassword = new TextBox { UseSystemPasswordChar = true };
         private TextBox txtAimName = new TextBox();
-        protected TableLayoutPanel tblFields = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8), AutoScroll = true };
+        protected TableLayoutPanel tblFields = DialogLayout.FieldTable(110);
 
         public SqlConnectionStringBuilder ConnectionStringBuilder = new SqlConnectionStringBuilder();
 
@@ -28,8 +28,7 @@ namespace RENREDOR.Forms.DataSources
             MinimizeBox = false;
             MaximizeBox = false;
             ClientSize = new System.Drawing.Size(400, 210);
-            tblFields.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
-            tblFields.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            tblFields.AutoScroll = true;
             AddField("Server", txtServer);
             AddField("Database", txtDatabase);
             AddField("User", txtUser);

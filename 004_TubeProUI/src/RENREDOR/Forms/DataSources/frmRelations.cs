@@ -33,17 +33,11 @@ namespace RENREDOR.Forms.DataSources
             cboParent.SelectedIndexChanged += (s, e) => listColumns(cboParent, cboParentColumn);
             cboChild.SelectedIndexChanged += (s, e) => listColumns(cboChild, cboChildColumn);
 
-            TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Bottom, ColumnCount = 2, Height = 170, Padding = new Padding(8) };
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
-            tbl.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             Control[] fields = { txtName, cboParent, cboParentColumn, cboChild, cboChildColumn };
             string[] captions = { "Name", "Parent table", "Parent column", "Child table", "Child column" };
-            for (int i = 0; i < fields.Length; i++)
-            {
-                fields[i].Dock = DockStyle.Fill;
-                tbl.Controls.Add(new Label { Text = captions[i], AutoSize = true, Anchor = AnchorStyles.Left });
-                tbl.Controls.Add(fields[i]);
-            }
+            TableLayoutPanel tbl = DialogLayout.FieldTable(110, fields, captions);
+            tbl.Dock = DockStyle.Bottom;
+            tbl.Height = 170;
             Button btnAdd = new Button { Text = "Add" };
             Button btnRemove = new Button { Text = "Remove" };
             Button btnClose = new Button { Text = "Close", DialogResult = DialogResult.OK };
