@@ -10,7 +10,7 @@ namespace TubeProUI.Tests
     {
         // A text import structure (comma delimited, one header line) with a number and a text
         // column, saved to a file the way the structure editor saves it.
-        private static string writeStructure(string dir, bool withTube = false)
+        internal static string writeStructure(string dir, bool withTube = false)
         {
             string structureFile = Path.Combine(dir, "structure.txt");
             var istruc = new ImportStructure(false);
@@ -47,7 +47,7 @@ namespace TubeProUI.Tests
 
         // The text import, and the editor's Import button: a source built from an import structure
         // (its Number columns typed as numbers) lists the structure templates, and the chosen
-        // file's rows replace the source's rows.
+        // file's rows replace the source's rows; Add & Append File keeps them and adds the file's.
         [Fact]
         public void ImportIntoAnExistingSourceReadsTheChosenFile()
         {
@@ -68,6 +68,12 @@ namespace TubeProUI.Tests
                 Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
 
                 Assert.Equal(new[] { "1|3|OK", "2|5|CRK" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Tube"] + "|" + r["Code"]).ToArray());
+
+                bt.BaseProperties.CustomProperty("Data Filename", true).Value = Path.Combine(dir, "a.csv");
+                Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Append));
+
+                Assert.Equal(new[] { "1|1|PLG", "1|3|OK", "2|5|CRK" },
                     ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Tube"] + "|" + r["Code"]).ToArray());
             }
             finally
