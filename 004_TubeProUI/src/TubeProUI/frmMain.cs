@@ -667,6 +667,10 @@ namespace TubeProUI
                 {
                     Globals.Project.ShapeLayout.Shapes.Add(new ShapeLayout.Shape { X = c.X, Y = c.Y, Radius = c.R, DetectedRadius = c.R });
                 }
+                foreach (PictureModificator.Polygon p in pm.Polygons)
+                {
+                    Globals.Project.ShapeLayout.Shapes.Add(new ShapeLayout.Shape { X = p.X, Y = p.Y, Radius = p.R, Radius2 = p.R2, DetectedRadius = p.R });
+                }
             }
             ApplyShapeLayout();
         }
