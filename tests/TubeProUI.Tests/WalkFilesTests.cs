@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using TmiFileImport;
@@ -7,7 +8,8 @@ namespace TubeProUI.Tests
 {
     /// <summary>
     /// The file formats walked as a user feeds them: what a TMI project's layout becomes in the
-    /// project (the TMI import's extraction step needs WPF, so its layout step is run directly).
+    /// project (the TMI import's extraction step needs WPF, so its layout step is run directly),
+    /// and a DXF drawing's tube sizes through the layout import and export.
     /// </summary>
     public class WalkFilesTests
     {
@@ -29,6 +31,27 @@ namespace TubeProUI.Tests
                 .Invoke(new ProjectFile(), new object[] { project, tmi, "" });
 
             Assert.Equal(new[] { "5.1", "5.2", "5.3" }, project.ShapeLayout.Shapes.Select(s => s.RowIndex + "." + s.RowTubeIndex));
+        }
+
+        [Fact]
+        public void DxfLayoutKeepsTheDrawingsTubeSizes()
+        {
+            string drawing = Path.GetTempFileName(), exported = Path.GetTempFileName();
+            string circles = string.Concat(Enumerable.Range(0, 3).Select(i => "0\nCIRCLE\n8\n0\n10\n" + (i * 1.181) + "\n20\n2\n40\n0.375\n"));
+            File.WriteAllText(drawing, "0\nSECTION\n2\nHEADER\n9\n$INSUNITS\n70\n1\n0\nENDSEC\n0\nSECTION\n2\nENTITIES\n" + circles + "0\nENDSEC\n0\nEOF\n");
+            using (frmMain main = new frmMain())
+            {
+                main.ImportDxf(drawing);
+                string[] tubes = Globals.Project.Layout.Tubes.Select(t => t.OD.ToString("0.###") + "@" + t.X.ToString("0.###")).OrderBy(t => t).ToArray();
+                Assert.Equal(new[] { "0.75@0", "0.75@1.181", "0.75@2.362" }, tubes);
+
+                main.ExportDxf(exported);
+                main.NewProject();
+                main.ImportDxf(exported);
+                Assert.Equal(tubes, Globals.Project.Layout.Tubes.Select(t => t.OD.ToString("0.###") + "@" + t.X.ToString("0.###")).OrderBy(t => t));
+            }
+            File.Delete(drawing);
+            File.Delete(exported);
         }
     }
 }

@@ -680,7 +680,7 @@ namespace TubeProUI
                 if (!new FileExport.PdfExtraction().PdfToDxf(dlg.FileName, dxf, 1, "1", "0", "0", "0")) return;
                 List<ShapeLayout.Shape> shapes = Globals.Project.ShapeLayout.Shapes;
                 double tubeOD = 0;
-                new DataSources.FileImport.DXF().Read(dxf, Globals.Project.ShapeLayout, 1, 0, 0, ref shapes, ref tubeOD, true);
+                new DataSources.FileImport.DXF().Read(dxf, Globals.Project.ShapeLayout, 1 / Globals.Project.ImageScale, 0, 0, ref shapes, ref tubeOD, true);
             }
             ApplyShapeLayout();
         }
@@ -713,7 +713,7 @@ namespace TubeProUI
         {
             List<ShapeLayout.Shape> shapes = Globals.Project.ShapeLayout.Shapes;
             double tubeOD = 0;
-            new DataSources.FileImport.DXF().Read(fileName, Globals.Project.ShapeLayout, 1, 0, 0, ref shapes, ref tubeOD, true);
+            new DataSources.FileImport.DXF().Read(fileName, Globals.Project.ShapeLayout, 1 / Globals.Project.ImageScale, 0, 0, ref shapes, ref tubeOD, true);
             ApplyShapeLayout();
         }
 
@@ -744,7 +744,7 @@ namespace TubeProUI
             using (DataSources.FileImport.frmMDBListSections f = new DataSources.FileImport.frmMDBListSections())
             {
                 if (!f.LoadMDBFile(fileName) || f.ShowDialog(this) != DialogResult.OK) return;
-                List<ShapeLayout.Shape> shapes = new DataSources.FileImport.MDBImport().Read(fileName, f.SectionIndex, Globals.Project, mdbTableName, 1, 0, 0);
+                List<ShapeLayout.Shape> shapes = new DataSources.FileImport.MDBImport().Read(fileName, f.SectionIndex, Globals.Project, mdbTableName, 1 / Globals.Project.ImageScale, 0, 0);
                 if (shapes == null) return;
                 Globals.Project.ShapeLayout.Shapes.AddRange(shapes);
             }
@@ -780,7 +780,7 @@ namespace TubeProUI
 
         public void ExportDxf(string fileName)
         {
-            new FileImportExport.Types.DXF().Write(fileName, Globals.Project.ShapeLayout.Shapes, 1, 0, 0);
+            new FileImportExport.Types.DXF().Write(fileName, Globals.Project.ShapeLayout.Shapes, Globals.Project.ImageScale, 0, 0);
         }
 
         /// <summary>
@@ -835,7 +835,7 @@ namespace TubeProUI
 
         public void ExportMdb(string fileName)
         {
-            new FileImportExport.Types.MDB.CoreStarCompatible().Write(fileName, Globals.Project, Globals.Project.ShapeLayout.Shapes, mdbTableName, 1,
+            new FileImportExport.Types.MDB.CoreStarCompatible().Write(fileName, Globals.Project, Globals.Project.ShapeLayout.Shapes, mdbTableName, Globals.Project.ImageScale,
                 Globals.Project.Layout.UnitSet.ToString(), 0, 0);
         }
 
