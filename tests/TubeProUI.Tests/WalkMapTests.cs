@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using devDept.Geometry;
+using TubeProUI.Forms.SectionNumbering;
 using Xunit;
 
 namespace TubeProUI.Tests
@@ -35,6 +37,55 @@ namespace TubeProUI.Tests
             File.Delete(file);
         }
     
+        // Map > Add Circular Section: the layout's section has a row per ring (the centre tube,
+        // five at radius 20, five at radius 40), not one row of every tube.
+        [Fact]
+        public void CircularSectionsLayoutHasARowPerRing()
+        {
+            using (frmMain main = new frmMain())
+            {
+                var rings = new List<ShapeLayout.CircularRow> { new ShapeLayout.CircularRow { NumTubes = 1 }, new ShapeLayout.CircularRow { NumTubes = 5, Diameter = 40 }, new ShapeLayout.CircularRow { NumTubes = 5, Diameter = 80 } };
+                Globals.Project.ShapeLayout.AddCircularTubeArea(new Point3D(100, 100, 0), "Ring", 1.0, 0.1, rings, false, false, new GUI.Elements.Symbol(), 1, 1.0);
+                main.ApplyShapeLayout();
+
+                Assert.Equal(new[] { 1, 5, 5 }, Globals.Project.Layout.Section("Ring").Rows.Select(r => r.Tubes.Count));
+            }
+        }
+
+        // Map > Numbering Offset on the selected middle row: the layout's tubes get 7-3 ... 7-6
+        // straight away, without Build Tube Layout, and stay numbered as assigned.
+        [Fact]
+        public void NumberingOffsetNumbersTheLayoutsTubes()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = s.Y == 30;
+                using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToSelectionAsRows = true, ChangeRowNumbers = true, ChangeTubeNumbers = true, IncrementTubes = true, SelectedRowNumber = 7, SelectedColStartNumber = 3 })
+                    main.AssignNumberingOffset(f);
+
+                Assert.Equal(new[] { "7-3", "7-4", "7-5", "7-6" }, Globals.Project.Layout.Sections[0].GetAllTubes()
+                    .Where(t => t.RowDirection == ShapeLayout.RowDirectionEnum.Assigned).Select(t => t.AssignedRowIndex + "-" + t.AssignedTubeIndex).OrderBy(n => n));
+            }
+        }
+
+        // Map > Radial Alignment: the layout's tubes are numbered in rings around the clicked
+        // centre tube straight away.
+        [Fact]
+        public void RadialAlignmentNumbersTheLayoutsTubes()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                main.AlignRadial(new Point2D(30, 30));
+
+                Assert.Equal(new[] { "1-1", "2-1", "2-2", "2-3", "2-4", "3-1", "3-2", "3-3", "3-4" },
+                    Globals.Project.Layout.Sections[0].GetAllTubes().Select(t => t.AssignedRowIndex + "-" + t.AssignedTubeIndex).OrderBy(n => n));
+            }
+        }
+
         // Select Multi Tube adds each clicked tube to the selection.
         [Fact]
         public void SelectMultiTubeAddsEachClickedTube()

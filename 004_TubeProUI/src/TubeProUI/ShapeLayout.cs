@@ -483,9 +483,10 @@ namespace TubeProUI
             double prevY = 0;
             // RowIndex must be cleared before assignment. The "already assigned" test below reads
             // a nonzero RowIndex, and a stale value from an earlier call would index into rows
-            // that do not exist.
+            // that do not exist. Circular shapes keep theirs: it is their ring number.
             foreach (var s in shapes)
-                s.RowIndex = 0;
+                if (s.RowDirection != RowDirectionEnum.Circular)
+                    s.RowIndex = 0;
             foreach (var y in ys)
             {
                 var rowAssigned = false;
@@ -3987,6 +3988,8 @@ namespace TubeProUI
                 cs.SortBy = SectionUtilities.CompareShape.SortByEnum.X;
 
                 var row = new ShapeRow();
+                // The ring number, which Populate orders the layout's rows by.
+                row.RowIndex = index;
                 foreach (var s in shapes)
                 {
                     if (s.RowDirection == RowDirectionEnum.Circular && s.RowIndex == index)
@@ -4364,7 +4367,10 @@ namespace TubeProUI
         {
             foreach (var s in shapes)
             {
-                s.RowDirection = direction;
+                // Shapes numbered by hand (Assigned) keep their numbering, as the cases below
+                // expect; a Grid section takes them back, since its rows hold Grid shapes only.
+                if (s.RowDirection != RowDirectionEnum.Assigned || direction == RowDirectionEnum.Grid)
+                    s.RowDirection = direction;
             }
 
             // Angled rows are rotated level before numbering and rotated back afterwards, so row

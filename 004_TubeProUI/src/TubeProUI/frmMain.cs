@@ -1003,7 +1003,7 @@ namespace TubeProUI
                     if (rowNumber != -1 && f.IncrementRows) rowNumber++;
                 }
             }
-            Calculate(false, false, true, "Numbering assigned");
+            ApplyShapeLayout();
         }
 
         /// <summary>
@@ -1050,7 +1050,7 @@ namespace TubeProUI
             foreach (ShapeLayout.Shape s in shapes) s.ReferencePoint = center;
             Globals.Project.ShapeLayout.RowDirection(shapes, ShapeLayout.RowDirectionEnum.Radial);
             Globals.Project.ShapeLayout.AlignRadial(shapes, center);
-            Calculate(false, false, true, "Tubes aligned radially");
+            ApplyShapeLayout();
         }
 
         #endregion
