@@ -3050,8 +3050,25 @@ namespace TubeProUI
             return point;
         }
 
+        /// <summary>
+        /// Numbers the section's selected tubes as one directional row: the row number is 1 plus
+        /// the section's row offset, and the tubes count up from 1 plus its tube offset in order
+        /// along their row angle (rotated level, as renumberAssignedIndicies does, and back).
+        /// </summary>
         public void AssignNumberingByRowAngle(ShapeSection section)
         {
+            var shapes = rotateShapes(GetSelectedShapes(section.Shapes), false);
+            var row = new List<Shape>(shapes);
+            row.Sort(new SectionUtilities.CompareShape());
+            var cnt = section.ColIndexOffset + 1;
+            foreach (var s in row)
+            {
+                s.RowDirection = RowDirectionEnum.ByDirection;
+                s.DirectedRowIndex = section.RowIndexOffset + 1;
+                s.DirectedTubeIndex = cnt++;
+            }
+
+            rotateShapes(shapes, true);
         }
         
         public void CategorizeShapes()

@@ -961,7 +961,7 @@ namespace TubeProUI
 
         /// <summary>
         /// Sets where the active section's row and tube numbers start, or renumbers the selected
-        /// tubes' rows and tubes from the given numbers.
+        /// tubes' rows and tubes from the given numbers, or as one directional row.
         /// </summary>
         private void numberingOffset()
         {
@@ -1002,6 +1002,13 @@ namespace TubeProUI
                     }
                     if (rowNumber != -1 && f.IncrementRows) rowNumber++;
                 }
+            }
+            else if (f.AssignToDirectionalRow && layout.GetSelectedSection() != null)
+            {
+                ShapeLayout.ShapeSection section = layout.GetSelectedSection();
+                section.RowIndexOffset = f.DirectionalRowNumber - 1;
+                section.ColIndexOffset = f.DirectionalTubeNumber - 1;
+                layout.AssignNumberingByRowAngle(section);
             }
             Calculate(false, false, true, "Numbering assigned");
         }
