@@ -70,6 +70,26 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Apply to Selected Tubes in Directional Row: three tubes of the middle row become row 7
+        // from tube 3, left to right.
+        [Fact]
+        public void DirectionalRowNumbersTheSelectedTubes()
+        {
+            using (frmMain main = new frmMain())
+            {
+                ShapeLayout layout = Globals.Project.ShapeLayout;
+                layout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                var row = layout.Shapes.Where(s => s.Y == 30 && s.X > 0).OrderBy(s => s.X).ToList();
+                foreach (ShapeLayout.Shape s in row) s.Selected = true;
+                using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToDirectionalRow = true, DirectionalRowNumber = 7, DirectionalTubeNumber = 3 })
+                    main.AssignNumberingOffset(f);
+
+                Assert.All(row, s => Assert.Equal(ShapeLayout.RowDirectionEnum.ByDirection, s.RowDirection));
+                Assert.Equal(new[] { "7:3", "7:4", "7:5" }, row.Select(s => s.Tube.AssignedRowIndex + ":" + s.Tube.AssignedTubeIndex));
+            }
+        }
+
         // Map > Radial Alignment: the layout's tubes are numbered in rings around the clicked
         // centre tube straight away.
         [Fact]

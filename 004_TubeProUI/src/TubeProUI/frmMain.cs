@@ -965,7 +965,7 @@ namespace TubeProUI
 
         /// <summary>
         /// Sets where the active section's row and tube numbers start, or renumbers the selected
-        /// tubes' rows and tubes from the given numbers.
+        /// tubes' rows and tubes from the given numbers, or as one directional row.
         /// </summary>
         private void numberingOffset()
         {
@@ -1006,6 +1006,13 @@ namespace TubeProUI
                     }
                     if (rowNumber != -1 && f.IncrementRows) rowNumber++;
                 }
+            }
+            else if (f.AssignToDirectionalRow && layout.GetSelectedSection() != null)
+            {
+                ShapeLayout.ShapeSection section = layout.GetSelectedSection();
+                section.RowIndexOffset = f.DirectionalRowNumber - 1;
+                section.ColIndexOffset = f.DirectionalTubeNumber - 1;
+                layout.AssignNumberingByRowAngle(section);
             }
             ApplyShapeLayout();
         }
