@@ -751,7 +751,8 @@ namespace TubeProUI
                 double ColStep = _project.ShapeLayout.GetColStep(pattern, pitch) / _project.ImageScale;
                 double left = _project.ShapeLayout.LeftMostShape(shapes).X;
                 double top = _project.ShapeLayout.TopMostShape(shapes).Y;
-                // One slot for each grid index; columns lie half a ColStep apart.
+                // One slot for each grid index; columns of a staggered pattern lie half a ColStep
+                // apart, those of the square patterns (90, 1002) a full ColStep.
                 int rows = shapes.Max(s => s.GridYIndex);
                 int cols = shapes.Max(s => s.GridXIndex);
 
@@ -763,7 +764,7 @@ namespace TubeProUI
                     {
                         var rowOffsetUsed = 0.0;
 
-                        double xposition = left + col * ColStep / 2 + rowOffsetUsed;
+                        double xposition = left + col * (pattern == 90 || pattern == 1002 ? ColStep : ColStep / 2) + rowOffsetUsed;
                         double yposition = top + RowStep * row;
                         arr[col, row] = new Point3D(xposition, yposition);
                     }

@@ -889,8 +889,16 @@ namespace TubeProUI
                 if (f.ShowDialog(this) != DialogResult.OK) return;
                 vptMap.SaveUndo();
                 vptMap.UpdateSelectedTubesWithNewGridSettings(shapes, f.Pattern, f.Pitch, f.VertDist, Globals.Project.Layout.UnitSet);
+                // The active section keeps the settings: the editor's grid and the mirror read them.
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Section(Globals.Project.ShapeLayout.ActiveSection.Name);
+                section.TubePattern = f.Pattern;
+                section.TubePitch = f.Pitch;
+                section.TubePitchLong = f.VertDist;
+                section.TubeOD = f.TubeOD;
+                section.NominalWallThickness = f.WallThickness;
             }
             ApplyShapeLayout();
+            vptMap.ActiveSection = Globals.Project.ShapeLayout.ActiveSection;
         }
 
         private void assignSection()
