@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using TmiFileImport;
 using Xunit;
@@ -208,6 +210,46 @@ namespace TubeProUI.Tests
             Assert.Equal(240f, tmi.Layout.TubeBundle.TubeLength);
             Assert.Equal(6, tmi.Layout.TubeBundle.BaffleNumBaffles);
             Assert.Equal(-1, tmi.CustomerIndex);
+        }
+
+        [Fact]
+        public void PopulateProject_CaseFileWithoutReportTemplate_LoadsLayoutAndData()
+        {
+            TMIProjectFile tmi = Read(MakeFile(1.3f, 1), out _);
+            string outPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            using (frmMain main = new frmMain())
+            {
+                typeof(ProjectFile).GetMethod("populateProject", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new ProjectFile(), new object[] { Globals.Project, tmi, outPath });
+
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Section("North");
+                Assert.Equal(1, section.TubeCount);
+                Assert.Equal(new[] { "DNT", "NDD" }, section.DataSource.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
+            }
+        }
+
+        [Fact]
+        public void ProcessXlsProjectReport_CompressesTheImagesOfTheSavedReport()
+        {
+            Project project = new Project(true);
+            Globals.Project = project;
+            GUI.Legend legend = project.AddLegend((GUI.Legend)null, true);
+            string outPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string xls = Path.Combine(outPath, "template.xls");
+            SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Add().SaveAs(xls, SpreadsheetGear.FileFormat.Excel8);
+            byte[] workbook = File.ReadAllBytes(xls);
+            Writer w = new Writer();
+            w.F(1f); w.I(0, workbook.Length); w.Stream.Write(workbook, 0, workbook.Length);
+            string prt = Path.Combine(outPath, "ImportedProjectReport.prt");
+            File.WriteAllBytes(prt, w.Stream.ToArray());
+            TMIProjectFile tmi = new TMIProjectFile();
+
+            Assert.True(new ProjectReport().ProcessXlsProjectReport(outPath, prt, ref tmi, ref tmi.Variables, ref legend));
+
+            // compressXlsImages writes the workbook back as XLSX (a zip package, "PK")
+            byte[] saved = File.ReadAllBytes(Path.Combine(outPath, "projectreport.xls"));
+            Assert.Equal("PK", Encoding.ASCII.GetString(saved, 0, 2));
+            Assert.True(File.Exists(Path.Combine(outPath, "projectreport.xlsx")));
         }
     }
 }

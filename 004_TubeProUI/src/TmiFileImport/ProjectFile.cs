@@ -566,15 +566,18 @@ namespace TmiFileImport
                 tubeCountProperty.DValue = Globals.Project.Layout.TubeCount;
             }
             XLS xls = project.AddXLS(Path.Combine(outPath, "projectreport.xlsx"), null, null);
-            xls.Name = "Imported - TubePro 4.5";
-            GUI.CustomProperty importedProperty = xls.BaseProperties.AddCustomProperty("Imported from TubePro 4.5", CustomProperty.PropertyType.YesNo);
-            importedProperty.Reserved = true;
-            importedProperty.Hidden = true;
-            importedProperty.BoolValue = true;
-            GUI.CustomProperty mainReportProperty = xls.BaseProperties.AddCustomProperty("Is Main Report", CustomProperty.PropertyType.YesNo);
-            mainReportProperty.Reserved = true;
-            mainReportProperty.Hidden = true;
-            mainReportProperty.BoolValue = true;
+            if (xls != null)
+            {
+                xls.Name = "Imported - TubePro 4.5";
+                GUI.CustomProperty importedProperty = xls.BaseProperties.AddCustomProperty("Imported from TubePro 4.5", CustomProperty.PropertyType.YesNo);
+                importedProperty.Reserved = true;
+                importedProperty.Hidden = true;
+                importedProperty.BoolValue = true;
+                GUI.CustomProperty mainReportProperty = xls.BaseProperties.AddCustomProperty("Is Main Report", CustomProperty.PropertyType.YesNo);
+                mainReportProperty.Reserved = true;
+                mainReportProperty.Hidden = true;
+                mainReportProperty.BoolValue = true;
+            }
             try
             {
                 if (reports.Count > 0)

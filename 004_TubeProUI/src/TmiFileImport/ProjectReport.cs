@@ -193,15 +193,15 @@ namespace TmiFileImport
 
             SpreadsheetGear.Windows.Forms.WorkbookView workbookView = new SpreadsheetGear.Windows.Forms.WorkbookView();
 
-            // The .xls written by readProjectReport is compressed and saved back in Excel 97
-            // format before DevExpress reloads it for the formula pass.
+            // The .xls written by readProjectReport is saved back in Excel 97 format, then its
+            // images are compressed before DevExpress reloads it for the formula pass.
             workbookView.ActiveWorkbook = SpreadsheetGear.Factory.GetWorkbook(System.IO.Path.Combine(outpath, "projectreport.xls"), System.Globalization.CultureInfo.CurrentCulture);
 
             // The workbook view's lock is held around the SpreadsheetGear workbook changes and the
             // save.
             workbookView.GetLock();
-            compressXlsImages(System.IO.Path.Combine(outpath, "projectreport.xls"));
             workbookView.ActiveWorkbook.SaveAs(System.IO.Path.Combine(outpath, "projectreport.xls"), SpreadsheetGear.FileFormat.Excel8);
+            compressXlsImages(System.IO.Path.Combine(outpath, "projectreport.xls"));
             workbookView.ReleaseLock();
             DevExpress.XtraSpreadsheet.SpreadsheetControl Spreadsheet = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
             Spreadsheet.Document.LoadDocument(System.IO.Path.Combine(outpath, "projectreport.xls"));
