@@ -54,6 +54,53 @@ namespace TubeProUI.Tests
                 Assert.DoesNotContain(blank, Globals.Project.Legends.Cast<GUI.BaseObject>());
             }
         }
+
+        [Fact]
+        public void ProjectContentsDuplicateCopiesTheClickedItem()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.Chart chart = main.AddNewChart();
+                whenShown(f => f is Forms.Backstage.ProjectContents.frmProjectContents, f =>
+                {
+                    GalleryControl gallery = field<GalleryControl>(f, "gcElements");
+                    ListViewItem shown = gallery.Items.Cast<ListViewItem>().First(i => ((GalleryItem)i.Tag).Tag == chart);
+                    typeof(GalleryControl).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gallery, new object[] { new MouseEventArgs(MouseButtons.Left, 1, shown.Bounds.X + 2, shown.Bounds.Y + 2, 0) });
+                    whenShown(m => m.Text == "Duplicate", m => m.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick());
+                    field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>()
+                        .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "duplicate").PerformClick();
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "Project &Contents...").PerformClick();
+
+                Assert.Equal(2, Globals.Project.Charts.Count);
+            }
+        }
+
+        /// <summary>
+        /// The chart editor's Chart Properties tab: its update button redraws the preview from the
+        /// tab's values, as the Series tab's does.
+        /// </summary>
+        [Fact]
+        public void ChartPropertiesUpdateRedrawsThePreview()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DevExpress.Utils.DefaultBoolean legend = DevExpress.Utils.DefaultBoolean.Default;
+                whenShown(f => f is RENREDOR.Forms.Editors.frmChartEditor, f =>
+                {
+                    field<DevExpress.XtraVerticalGrid.VGridControl>(f, "vgrActive").Rows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().SelectMany(r => r.ChildRows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().Prepend(r))
+                        .First(r => ((GUI.CustomProperty)r.Tag).Name == "Legend Visible").Properties.Value = "No";
+                    field<ToolStripButton>(f, "btnUpdateActive").PerformClick();
+                    legend = ((RENREDOR.Forms.Editors.frmChartEditor)f).ct.Legend.Visibility;
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(main.AddNewChart(), false);
+
+                Assert.Equal(DevExpress.Utils.DefaultBoolean.False, legend);
+            }
+        }
     
         /// <summary>
         /// The multi-view editor opens on its All Sections page: an edit there reaches the view on

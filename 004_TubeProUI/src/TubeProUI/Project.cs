@@ -309,7 +309,7 @@ namespace TubeProUI
                 // The first legend is loaded from the file path stored in the registry and becomes
                 // the classifying legend. ClassifyingLegend stores a clone whose name starts with
                 // "classify_", not this instance.
-                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection2:Legend"), (Legend)null);
+                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), (Legend)null);
                 l.BaseProperties.CustomProperty("Data Source", true).Value = "[All on the page]";
                 l.Name = "Default";
                 this.ClassifyingLegend = l;
@@ -6925,7 +6925,7 @@ namespace TubeProUI
             s.Color = this.DefaultShapeColor;
             this.SelectedSymbol = s;
 
-            Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection2:Legend"), (Legend)null);
+            Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), (Legend)null);
             l.BaseProperties.CustomProperty("Data Source", true).Value = "[All on the page]";
             l.Name = "Default";
 

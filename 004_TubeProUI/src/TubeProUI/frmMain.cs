@@ -1094,6 +1094,7 @@ namespace TubeProUI
         {
             Legend l = Globals.Project.AddLegend((Legend)null, true);
             if (!EditLegend(l)) Globals.Project.Legends.Remove(l);
+            legendEditor.LoadLegendList();
         }
 
         /// <summary>

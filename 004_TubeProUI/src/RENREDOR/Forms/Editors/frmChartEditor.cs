@@ -183,9 +183,7 @@ namespace RENREDOR.Forms.Editors
       new CRT_ReportGenerator().CreateChart(this._chart, this.ct);
     }
 
-    private void btnUpdateActive_Click(object sender, EventArgs e)
-    {
-    }
+    private void btnUpdateActive_Click(object sender, EventArgs e) => this.updateChart();
 
     /// <summary>
     /// The series tab button redraws on demand. This is needed when edits are made while

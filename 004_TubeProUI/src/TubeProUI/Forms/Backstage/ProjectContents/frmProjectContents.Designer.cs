@@ -33,6 +33,7 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmProjectContents));
             DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions windowsUIButtonImageOptions3 = new DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions();
             DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions windowsUIButtonImageOptions4 = new DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions();
+            DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions windowsUIButtonImageOptions5 = new DevExpress.XtraBars.Docking2010.WindowsUIButtonImageOptions();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.btnClose = new DevExpress.XtraEditors.SimpleButton();
             this.bsgGrpProjectContents = new DevExpress.XtraEditors.GroupControl();
@@ -125,8 +126,11 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
             windowsUIButtonImageOptions3.SvgImageSize = new System.Drawing.Size(16, 16);
             windowsUIButtonImageOptions4.SvgImage = ((DevExpress.Utils.Svg.SvgImage)(resources.GetObject("windowsUIButtonImageOptions4.SvgImage")));
             windowsUIButtonImageOptions4.SvgImageSize = new System.Drawing.Size(16, 16);
+            windowsUIButtonImageOptions5.SvgImage = global::TubeProUI.Properties.Resources.copy;
+            windowsUIButtonImageOptions5.SvgImageSize = new System.Drawing.Size(16, 16);
             this.wuiProjectContents.Buttons.AddRange(new DevExpress.XtraEditors.ButtonPanel.IBaseButton[] {
             new DevExpress.XtraBars.Docking2010.WindowsUIButton("Button", false, windowsUIButtonImageOptions1, DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, "Edit selected item", -1, true, null, true, false, true, "edit", -1, false),
+            new DevExpress.XtraBars.Docking2010.WindowsUIButton("Button", false, windowsUIButtonImageOptions5, DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, "Duplicate selected item", -1, true, null, true, false, true, "duplicate", -1, false),
             new DevExpress.XtraBars.Docking2010.WindowsUIButton("Button", false, windowsUIButtonImageOptions2, DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, "Remove selected item from the project.", -1, true, null, true, false, true, "delete", -1, false),
             new DevExpress.XtraBars.Docking2010.WindowsUISeparator(),
             new DevExpress.XtraBars.Docking2010.WindowsUIButton("Button", false, windowsUIButtonImageOptions3, DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, "Export selected item", -1, true, null, true, false, true, "export", -1, false),

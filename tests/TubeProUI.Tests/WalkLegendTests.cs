@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GUI;
+using Microsoft.Win32;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The project's legends walked from the main window: Edit > New Legend and the Legends tab's
+    /// import, each dialog answered once it is shown.
+    /// </summary>
+    public class WalkLegendTests
+    {
+        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void NewLegendIsListedOnTheLegendsTab()
+        {
+            using (frmMain main = new frmMain())
+            {
+                whenShown(f => f is RENREDOR.Forms.Editors.frmLegendEditor, f => field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick());
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "New &Legend...").PerformClick();
+
+                DevExpress.XtraEditors.ComboBoxEdit list = field<DevExpress.XtraEditors.ComboBoxEdit>(field<Forms.Backstage.LegendEditorControl>(main, "legendEditor"), "cmbLegends");
+                Assert.Equal(Globals.Project.Legends.Select(l => l.Name), list.Properties.Items.Cast<object>().Select(x => x.ToString()));
+                Assert.Equal(3, Globals.Project.Legends.Count);
+            }
+        }
+
+        /// <summary>
+        /// A legend imported on the Legends tab is the one a new project starts its Default legend
+        /// from.
+        /// </summary>
+        [Fact]
+        public void ImportedLegendBecomesANewProjectsDefault()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSLEG");
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    Globals.Project.Legends.Cast<Legend>().First(l => l.Name == "Blank").WriteToFile(file);
+                    whenShown(f => f.Text == "Open", f =>
+                    {
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    });
+                    // The tab's Import button (the main window is not shown, so its buttons take no clicks).
+                    typeof(Forms.Backstage.LegendEditorControl).GetMethod("btnOpen_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(field<Forms.Backstage.LegendEditorControl>(main, "legendEditor"), new object[] { null, null });
+                    main.NewProject();
+
+                    Legend l = (Legend)Globals.Project.Legends[0];
+                    Assert.Equal("Default", l.Name);
+                    Assert.Equal(file, l.BaseProperties.CustomProperty("Filename").Value);
+                }
+            }
+            finally
+            {
+                // The import keeps the file in the registry; later tests' projects start without it.
+                Registry.CurrentUser.OpenSubKey(@"Software\TubePro", true)?.DeleteValue("TubePro5TubeSection:Legend", false);
+                File.Delete(file);
+            }
+        }
+    }
+}
