@@ -20,6 +20,7 @@ using TubeProUI.Forms.ViewEditors;
 using TubeProUI.Forms.Backstage;
 using TubeProUI.Forms.Backstage.ProjectContents;
 using TubeProUI.Forms.DrawingUI.Forms;
+using TubeProUI.Forms.MapUI;
 using TubeProUI.Forms.Numbering;
 using TubeProUI.Forms.SectionNumbering;
 using TubeProUI.Forms.SelrodexFolderDialog;
@@ -162,6 +163,7 @@ namespace TubeProUI
             mnuMap.DropDownItems.Add("&Wall Thickness...", null, (s, e) => tubeThickness());
             mnuMap.DropDownItems.Add("&Numbering Offset...", null, (s, e) => numberingOffset());
             mnuMap.DropDownItems.Add("&Radial Alignment...", null, (s, e) => radialAlignment());
+            mnuMap.DropDownItems.Add("Advanced S&election...", null, (s, e) => advancedSelection());
             // The map editor's mouse modes: the Map Editor tab's clicks select, move, add or delete
             // tubes of the active section; with Section Grid on, tubes are added on its tube grid.
             mnuMap.DropDownItems.Add(new ToolStripSeparator());
@@ -1037,6 +1039,36 @@ namespace TubeProUI
             }
             tbMain.SelectedIndex = 2;
             vptMap.EditMode = TubeEditorViewport.EditModeEnum.RadialAlignment;
+        }
+
+        /// <summary>
+        /// Shows the Select By Increments and Select Minimum Percentage Tubes panels in a tool window
+        /// over the map editor; each Select adds its tubes to the editor's selection.
+        /// </summary>
+        private void advancedSelection()
+        {
+            RowColSelectionControl rowCol = new RowColSelectionControl { Dock = DockStyle.Top };
+            PercentSelectionControl percent = new PercentSelectionControl { Dock = DockStyle.Top };
+            rowCol.ApplyClick += (s, e) =>
+            {
+                new AdvancedSelection().SelectInterval(vptMap, Globals.Project.ShapeLayout, rowCol.NumRows, rowCol.NumCols, true, false);
+                vptMap.Invalidate();
+            };
+            // The outer and first/last tubes are taken first and count toward the percentage.
+            percent.ApplyClick += (s, e) =>
+            {
+                AdvancedSelection a = new AdvancedSelection();
+                if (percent.SelectOuter) a.SelectAllOutside(vptMap, Globals.Project.ShapeLayout, percent.ExcludePlugged);
+                if (percent.SelectFirstLastRow) a.SelectRowStartEnd(vptMap, Globals.Project.ShapeLayout, percent.ExcludePlugged);
+                if (percent.SelectFirstLastColumn) a.SelectColumnStartEnd(vptMap, Globals.Project.ShapeLayout, percent.ExcludePlugged);
+                a.SelectPercentage(vptMap, Globals.Project.ShapeLayout, percent.Percentage, percent.ExcludePlugged);
+                vptMap.Invalidate();
+            };
+            Form f = new Form { Text = "Advanced Selection", FormBorderStyle = FormBorderStyle.FixedToolWindow, ClientSize = new Size(347, 339) };
+            f.Controls.Add(percent);
+            f.Controls.Add(rowCol);
+            tbMain.SelectedIndex = 2;
+            f.Show(this);
         }
 
         /// <summary>

@@ -31,6 +31,21 @@ namespace TubeProUI.Forms.MapUI
         public bool SelectFirstLastColumn { get { return this.chkFirstLastTubeInColumn.Checked; } }
         public bool SelectFirstLastRow { get { return this.chkFirstLastTubeInRow.Checked; } }
         public bool ExcludePlugged { get { return this.chkExcludePlg.Checked; } }
+
+        public double Percentage
+        {
+            get
+            {
+                try
+                {
+                    return Convert.ToDouble(this.txtPercentage.Text);
+                }
+                catch
+                {
+                    return (0);
+                }
+            }
+        }
         
     }
 }
