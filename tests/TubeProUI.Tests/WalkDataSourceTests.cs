@@ -39,37 +39,134 @@ namespace TubeProUI.Tests
             }
         }
 
+        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void click(object editor, string handler)
+        {
+            editor.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { editor, null });
+        }
+
+        private static DataSource loadCsv(string dir, string csv)
+        {
+            File.WriteAllText(Path.Combine(dir, "a.csv"), csv);
+            DataSource ds = Globals.Project.AddDataSource();
+            ds.LoadDataFromFile(Path.Combine(dir, "a.csv"), RenredorClassesJobsTests.writeStructure(dir), DataSource.DataImportActionEnum.Replace);
+            return ds;
+        }
+
         // The editor's Project Browser > New Counter: the counter named in the dialog joins the
-        // project's counters.
+        // project's counters on the source's structure, so Edit > Calculate counts its rows.
         [Fact]
-        public void NewCounterFromTheEditorJoinsTheProject()
+        public void NewCounterFromTheEditorCountsTheSourcesRows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n2,OK\n");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddCounter, f =>
+                        {
+                            field<TextBox>(f, "txtName").Text = "Plugged";
+                            ((Button)f.AcceptButton).PerformClick();
+                        });
+                        field<ToolStripItem>(editor, "newCounterToolStripMenuItem").PerformClick();
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+                    main.Calculate(false, true, true, "Calculated");
+
+                    Assert.Equal(ds.dataStructure.Name, Globals.Project.Counters.Single(c => c.Name == "Plugged").dataStructureName);
+                    Assert.Equal("2", ds.GetCounterValue("Plugged"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // The editor's Insert Column with a Formula column, then Edit > Calculate: the section's
+        // rows hold the formula's result.
+        [Fact]
+        public void InsertedFormulaColumnIsCalculatedOnSectionData()
         {
             using (frmMain main = new frmMain())
             {
-                DataSource ds = Globals.Project.AddDataSource();
-                EventHandler answer = null;
-                answer = (s, e) =>
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
+                System.Data.DataRow row = ds.dataTable.Rows.Add();
+                row["Percent"] = 20;
+                // The section's grid, bound as the editor binds the project's sources.
+                ds.RenderControl.DataSource = ds.dataTable;
+                ds.RenderControl.MainView = ds.GridViews[0];
+                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
                 {
-                    var f = Application.OpenForms.OfType<RENREDOR.Forms.Editors.frmAddCounter>().FirstOrDefault(x => x.Visible);
-                    if (f == null) return;
-                    Application.Idle -= answer;
-                    ((TextBox)typeof(RENREDOR.Forms.Editors.frmAddCounter).GetField("txtName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Plugged";
-                    ((Button)f.AcceptButton).PerformClick();
-                };
-                EventHandler click = null;
-                click = (s, e) =>
-                {
-                    RENREDOR.Forms.Editors.frmDataSourceEditorMT editor = Globals.DataSourceEditor;
-                    if (!editor.Visible) return;
-                    Application.Idle -= click;
-                    Application.Idle += answer;
-                    ((ToolStripItem)editor.GetType().GetField("newCounterToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).PerformClick();
+                    whenShown(f => f is RENREDOR.Forms.DataSources.frmCustomProperty, f =>
+                    {
+                        field<TextBox>(f, "txtName").Text = "Depth";
+                        field<ComboBox>(f, "cboType").SelectedItem = "Formula";
+                        field<TextBox>(f, "txtValue").Text = "=[Percent]";
+                        ((Button)f.AcceptButton).PerformClick();
+                    });
+                    // The new column goes after the column clicked.
+                    ds.GridViews[0].FocusedColumn = ds.GridViews[0].Columns.ColumnByFieldName("Percent");
+                    click(editor, "btnDataSourceColumnInsert_ItemClick");
                     editor.Close();
-                };
-                Application.Idle += click;
+                });
                 main.EditDataSource(ds, true);
+                main.Calculate(false, true, true, "Calculated");
 
-                Assert.Contains(Globals.Project.Counters, c => c.Name == "Plugged");
+                Assert.Equal("20", row["Depth"].ToString());
+            }
+        }
+
+        // The editor's Rows > Remove Duplicates, with the Find Duplicates dialog's columns: each
+        // set of equal rows keeps its first row.
+        [Fact]
+        public void RemoveDuplicatesKeepsOneRowOfEach()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n1,PLG\n2,OK\n1,PLG\n2,OK\n");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f is RENREDOR.Forms.Editors.DataSourceEdit.frmFindDuplicates, f => ((Button)f.AcceptButton).PerformClick());
+                        click(editor, "btnRemoveDuplicates_ItemClick");
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(new[] { "PLG", "OK" }, ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
     }

@@ -166,7 +166,7 @@ namespace RENREDOR.Forms.DataSources
                 _customProperty = value ?? new CustomProperty();
                 txtName.Text = _customProperty.Name;
                 txtCaption.Text = _customProperty.Caption;
-                txtValue.Text = _customProperty.Value;
+                txtValue.Text = _customProperty.Type == CustomProperty.PropertyType.Formula ? _customProperty.Formula : _customProperty.Value;
                 txtListValues.Text = (_customProperty.ListValues ?? "").Replace(";", Environment.NewLine);
                 if (_customProperty.BoundColumnName != null)
                 {
@@ -193,6 +193,10 @@ namespace RENREDOR.Forms.DataSources
             _customProperty.Caption = txtCaption.Text.Trim() == "" ? _customProperty.Name : txtCaption.Text.Trim();
             _customProperty.Type = PropertyType;
             _customProperty.Value = txtValue.Text;
+            if (PropertyType == CustomProperty.PropertyType.Formula)
+            {
+                _customProperty.Formula = txtValue.Text;
+            }
             _customProperty.ListValues = string.Join(";", txtListValues.Lines);
             if (cboBoundColumn.Text != "")
             {

@@ -6,8 +6,9 @@ namespace RENREDOR.Forms.Editors
 {
     /// <summary>
     /// Edits a counter: its name, caption, the row conditions it counts and what it returns. With
-    /// a data source given, the return column is picked from that source's columns. Counter holds
-    /// the counter shown (a new one when none was set) and gets the edits on OK.
+    /// a data source given, the return column is picked from that source's columns and a new
+    /// counter counts that source's structure. Counter holds the counter shown (a new one when none
+    /// was set) and gets the edits on OK.
     /// </summary>
     public class frmAddCounter : Form
     {
@@ -51,6 +52,10 @@ namespace RENREDOR.Forms.Editors
             DialogLayout.AddOkCancel(this, btnOK_Click);
 
             Counter = new Counter();
+            if (dataSource != null)
+            {
+                _counter.dataStructureName = dataSource.dataStructure.Name;
+            }
         }
 
         public Counter Counter

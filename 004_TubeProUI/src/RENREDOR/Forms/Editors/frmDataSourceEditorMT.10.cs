@@ -537,6 +537,32 @@ namespace RENREDOR.Forms.Editors
 
         private void btnRemoveDuplicates_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            try
+            {
+                RENREDOR.Forms.Editors.DataSourceEdit.frmFindDuplicates frmFindDuplicates = new RENREDOR.Forms.Editors.DataSourceEdit.frmFindDuplicates();
+                frmFindDuplicates.Initialize(DataSource);
+                if (frmFindDuplicates.ShowDialog() == DialogResult.OK)
+                {
+                    RENREDOR.Classes.Objects.DataSources.Utility utility = new RENREDOR.Classes.Objects.DataSources.Utility();
+                    // Each row with a duplicate lists the index of its first match, so the highest
+                    // index listed is always a later copy; removing one a pass keeps the first row
+                    // of each set.
+                    List<int> rows;
+                    while ((rows = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch)).Count > 0)
+                    {
+                        _dataSource.dataTable.Rows.RemoveAt(rows.Max());
+                    }
+                    _dataSource.DataChanged = true;
+                    _dataSource.ReportImageUpToDate = false;
+                    if (_project != null)
+                    {
+                        _project.UpdateDataSourceConnection(_dataSource);
+                    }
+                }
+            }
+            catch
+            {
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -523,7 +523,7 @@ namespace RENREDOR.Forms.Editors
             {
                 // The counter is added to the project before the tree is reloaded, so the new
                 // node appears straight away.
-                frmAddCounter f = new frmAddCounter();
+                frmAddCounter f = new frmAddCounter(DataSource);
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     Globals.Project.AddCounter(f.Counter, false);
