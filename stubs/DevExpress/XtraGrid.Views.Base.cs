@@ -594,7 +594,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var list = DataList;
             if (list is IBindingList binding && binding.AllowNew)
-                binding.AddNew();
+                (binding.AddNew() as IEditableObject)?.EndEdit();
             RefreshData();
             FocusedRowHandle = RowCount - 1;
         }

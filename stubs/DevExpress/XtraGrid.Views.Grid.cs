@@ -149,8 +149,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
         }
 
+        /// <summary>Shows the view's columns in a dialog list, checked while shown; a check shows or hides its column.</summary>
         public void ShowCustomization()
         {
+            var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+            foreach (GridColumn column in Columns)
+                list.Items.Add(column, column.Visible);
+            list.ItemCheck += (s, e) => ((GridColumn)list.Items[e.Index]).Visible = e.NewValue == CheckState.Checked;
+            using (var form = new Form { Text = "Customization", FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, Size = new Size(266, 300) })
+            {
+                form.Controls.Add(list);
+                form.ShowDialog(GridControl?.FindForm());
+            }
         }
 
         public void ShowFilterEditor(GridColumn _column)

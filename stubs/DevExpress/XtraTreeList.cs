@@ -350,6 +350,7 @@ namespace DevExpress.XtraTreeList
 
         public void ClearNodes()
         {
+            PostEditor();
             base.Nodes.Clear();
         }
 
@@ -376,14 +377,52 @@ namespace DevExpress.XtraTreeList
             SelectedNode = _node;
         }
 
+        private DevExpress.XtraEditors.TextEdit m_Editor;
+        private TreeListNode m_EditNode;
+        private TreeListColumn m_EditColumn;
+
+        /// <summary>Lays a text editor over the focused node holding the focused column's value, unless ShowingEditor cancels.</summary>
         public void ShowEditor()
         {
+            PostEditor();
             var e = new CancelEventArgs();
             ShowingEditor?.Invoke(this, e);
+            if (e.Cancel || FocusedNode == null || FocusedColumn == null)
+                return;
+            if (m_Editor == null)
+            {
+                m_Editor = new DevExpress.XtraEditors.TextEdit { Visible = false };
+                m_Editor.Leave += (s, a) => PostEditor();
+                m_Editor.KeyDown += (s, a) => { if (a.KeyCode == Keys.Enter) PostEditor(); };
+                Controls.Add(m_Editor);
+            }
+            m_EditNode = FocusedNode;
+            m_EditColumn = FocusedColumn;
+            m_Editor.Text = m_EditNode.GetDisplayText(m_EditColumn.AbsoluteIndex);
+            m_Editor.SetBounds(m_EditNode.Bounds.X, m_EditNode.Bounds.Y, Math.Max(ClientSize.Width - m_EditNode.Bounds.X, 100), m_Editor.Height);
+            m_Editor.Visible = true;
+            m_Editor.Focus();
         }
 
+        /// <summary>Closes the editor; typed text goes into the edited cell and raises CellValueChanged as the user's change.</summary>
         public void PostEditor()
         {
+            TreeListNode node = m_EditNode;
+            m_EditNode = null;
+            if (node == null)
+                return;
+            m_Editor.Visible = false;
+            if (m_Editor.Text != node.GetDisplayText(m_EditColumn.AbsoluteIndex))
+            {
+                node.SetValue(m_EditColumn, m_Editor.Text);
+                RaiseCellValueChanged(node, m_EditColumn, m_Editor.Text);
+            }
+        }
+
+        protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
+        {
+            PostEditor();
+            base.OnBeforeSelect(e);
         }
 
         public int GetNodeIndex(TreeListNode _node)
@@ -432,7 +471,7 @@ namespace DevExpress.XtraTreeList
 
         internal void RaiseCellValueChanged(TreeListNode _node, TreeListColumn _column, object _value)
         {
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_column, _node, _value));
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_column, _node, _value) { ChangedByUser = true });
         }
     }
 }

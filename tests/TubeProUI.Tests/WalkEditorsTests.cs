@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Xunit;
+
+namespace TubeProUI.Tests
+{
+    /// <summary>
+    /// The photo manager and the Report Variables tab, used from the main window as a user does:
+    /// each dialog is answered once it is shown.
+    /// </summary>
+    public class WalkEditorsTests
+    {
+        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
+        {
+            EventHandler h = null;
+            h = (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (f == null) return;
+                Application.Idle -= h;
+                answer(f);
+            };
+            Application.Idle += h;
+        }
+
+        private static T field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void ribbon(Form f, string item)
+        {
+            f.Controls.OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>()
+                .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Text == item).PerformClick();
+        }
+
+        /// <summary>
+        /// Edit > Photo Manager, Add New twice, each time picking a PNG in the file dialog: each
+        /// photo is a row with its picture (resized to 800) and file name, and Move Down on the
+        /// first puts it after the second.
+        /// </summary>
+        [Fact]
+        public void PhotoManagerAddsEachPhotoAsARowThatMovesDown()
+        {
+            string[] files = new[] { "a.png", "b.png" }.Select(n => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + n)).ToArray();
+            foreach (string file in files)
+                using (Bitmap b = new Bitmap(40, 30)) b.Save(file, ImageFormat.Png);
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = null;
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    group = ((Forms.frmPhotoManager)f).DataSource;
+                    foreach (string file in files)
+                    {
+                        whenShown(d => d.Text == "Select File", d =>
+                        {
+                            d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            d.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        });
+                        ribbon(f, "Add New");
+                    }
+                    field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1").FocusedRowHandle = 0;
+                    ribbon(f, "Move Down");
+                    f.Close();
+                });
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(x => x.Text == "&Photo Manager...").PerformClick();
+
+                System.Data.DataRow[] rows = group.dataTable.Rows.Cast<System.Data.DataRow>().ToArray();
+                Assert.Equal(new[] { files[1], files[0] }, rows.Select(r => r["Filename"]));
+                Assert.All(rows, r => Assert.Equal(800, RENREDOR.Classes.Static.FileHandlingFunctions.ByteArrayToImage((byte[])r["Photo"]).Width));
+            }
+        }
+
+        private static IEnumerable<TreeListNode> all(TreeListNodes nodes)
+        {
+            return nodes.SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+        }
+
+        /// <summary>
+        /// The Report Variables tab: a value typed into a text variable's Value cell reaches the
+        /// project's variable once the edit is left for another node.
+        /// </summary>
+        [Fact]
+        public void ReportVariablesValueTypedInTheTreeReachesTheVariable()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                TabControl tabs = main.Controls.OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
+                TreeList tree = field<TreeList>(field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables"), "tvl");
+                TreeListNode node = all(tree.Nodes).First(n => n.Tag is GUI.CustomProperty c && c.Type == GUI.CustomProperty.PropertyType.Text);
+
+                tree.FocusedColumn = tree.Columns["colValue"];
+                tree.FocusedNode = node;
+                tree.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Pilger Plant";
+                tree.FocusedNode = tree.Nodes[0];
+
+                Assert.Equal("Pilger Plant", Globals.Project.BaseProperties.CustomProperty(((GUI.CustomProperty)node.Tag).Name, true).Value);
+            }
+        }
+    }
+}
