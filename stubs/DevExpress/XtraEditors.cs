@@ -611,6 +611,7 @@ namespace DevExpress.XtraEditors
         private RepositoryItemComboBox m_Properties;
         private object m_EditValue;
         private bool m_Setting;
+        private bool m_Filling;
 
         protected virtual RepositoryItemComboBox CreateRepositoryItem()
         {
@@ -688,13 +689,17 @@ namespace DevExpress.XtraEditors
             return _item;
         }
 
+        /// <summary>Rebuilds the list; the edit value stays shown, with no selection events, as the real editor keeps its EditValue.</summary>
         private void FillItems()
         {
+            m_Filling = true;
             BeginUpdate();
             Items.Clear();
             foreach (object item in ItemsOf(PropertiesBase))
                 Items.Add(item);
+            SelectedIndex = IndexOfValue(m_EditValue);
             EndUpdate();
+            m_Filling = false;
             DropDownStyle = PropertiesBase.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
         }
 
@@ -713,6 +718,8 @@ namespace DevExpress.XtraEditors
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
+            if (m_Filling)
+                return;
             base.OnSelectedIndexChanged(e);
             if (!m_Setting)
             {

@@ -101,8 +101,11 @@ namespace TubeProUI.Tests
                 TreeList tree = field<TreeList>(field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables"), "tvl");
                 TreeListNode node = all(tree.Nodes).First(n => n.Tag is GUI.CustomProperty c && c.Type == GUI.CustomProperty.PropertyType.Text);
 
-                tree.FocusedColumn = tree.Columns["colValue"];
-                tree.FocusedNode = node;
+                node.EnsureVisible();
+                // A click right of the variable's name, on its (empty) value.
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.Right + 10, node.Bounds.Y + 2, 0);
+                foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { click });
                 tree.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Pilger Plant";
                 tree.FocusedNode = tree.Nodes[0];
 

@@ -42,8 +42,10 @@ namespace TubeProUI.Tests
                 main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
                     .First(x => x.Text == "New &Legend...").PerformClick();
 
-                DevExpress.XtraEditors.ComboBoxEdit list = field<DevExpress.XtraEditors.ComboBoxEdit>(field<Forms.Backstage.LegendEditorControl>(main, "legendEditor"), "cmbLegends");
+                Forms.Backstage.LegendEditorControl editor = field<Forms.Backstage.LegendEditorControl>(main, "legendEditor");
+                DevExpress.XtraEditors.ComboBoxEdit list = field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "cmbLegends");
                 Assert.Equal(Globals.Project.Legends.Select(l => l.Name), list.Properties.Items.Cast<object>().Select(x => x.ToString()));
+                Assert.Equal(editor.Legend.Name, list.Text);
                 Assert.Equal(3, Globals.Project.Legends.Count);
             }
         }
