@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using devDept.Geometry;
 using TubeProUI.DataSources.Forms;
@@ -13,6 +12,7 @@ using TubeProUI.Forms.SectionNumbering;
 using TubeProUI.Forms.SelrodexFolderDialog;
 using TubeProUI.Forms.SpreadsheetEditor;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -27,39 +27,12 @@ namespace TubeProUI.Tests
         /// </summary>
         private static void whenShown<T>(Action<T> answer) where T : Form
         {
-            EventHandler h = null;
-            h = (s, e) =>
-            {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-                if (f == null) return;
-                Application.Idle -= h;
-                answer(f);
-            };
-            Application.Idle += h;
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            Walk.whenShown(f => f is T, f => answer((T)f));
         }
 
         private static void click(Form f, string button)
         {
             field<Button>(f, button).PerformClick();
-        }
-
-        private static void menu(frmMain main, string top, string item)
-        {
-            ToolStripMenuItem m = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == top);
-            m.DropDownItems.OfType<ToolStripMenuItem>().First(x => x.Text == item).PerformClick();
-        }
-
-        private static frmMain mainWithGrid()
-        {
-            frmMain main = new frmMain();
-            Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-            main.ApplyShapeLayout();
-            return main;
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using RENREDOR.Classes.Objects;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -37,24 +38,6 @@ namespace TubeProUI.Tests
             {
                 Directory.Delete(dir, true);
             }
-        }
-
-        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
-        {
-            EventHandler h = null;
-            h = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= h;
-                answer(f);
-            };
-            Application.Idle += h;
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         private static void click(object editor, string handler)
@@ -110,10 +93,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void InsertedFormulaColumnIsCalculatedOnSectionData()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
                 System.Data.DataRow row = ds.dataTable.Rows.Add();
                 row["Percent"] = 20;

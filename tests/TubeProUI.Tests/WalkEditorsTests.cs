@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -18,30 +19,6 @@ namespace TubeProUI.Tests
     /// </summary>
     public class WalkEditorsTests
     {
-        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
-        {
-            EventHandler h = null;
-            h = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= h;
-                answer(f);
-            };
-            Application.Idle += h;
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void ribbon(Form f, string item)
-        {
-            f.Controls.OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>()
-                .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Text == item).PerformClick();
-        }
-
         /// <summary>
         /// Edit > Photo Manager, Add New twice, each time picking a PNG in the file dialog: each
         /// photo is a row with its picture (resized to 800) and file name, and Move Down on the
@@ -72,8 +49,7 @@ namespace TubeProUI.Tests
                     ribbon(f, "Move Down");
                     f.Close();
                 });
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
-                    .First(x => x.Text == "&Photo Manager...").PerformClick();
+                menu(main, "&Edit", "&Photo Manager...");
 
                 System.Data.DataRow[] rows = group.dataTable.Rows.Cast<System.Data.DataRow>().ToArray();
                 Assert.Equal(new[] { files[1], files[0] }, rows.Select(r => r["Filename"]));

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using devDept.Geometry;
 using TubeProUI.SDS.Grid.Forms;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -42,11 +43,9 @@ namespace TubeProUI.Tests
         [Fact]
         public void GridSettingsStayInTheSectionForTheSectionGridAndMirror()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
                 ShapeLayout layout = Globals.Project.ShapeLayout;
-                layout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 EventHandler answer = null;
                 answer = (s, e) =>
                 {
@@ -59,7 +58,7 @@ namespace TubeProUI.Tests
                     ((Button)typeof(frmGridSettings).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
                 };
                 Application.Idle += answer;
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Map").DropDownItems.OfType<ToolStripItem>().First(x => x.Text == "&Grid Settings...").PerformClick();
+                menu(main, "&Map", "&Grid Settings...");
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
                 Assert.Equal(new object[] { 90, 3.0, 2.4, 0.2 }, new object[] { section.TubePattern, section.TubePitch, section.TubeOD, section.NominalWallThickness });

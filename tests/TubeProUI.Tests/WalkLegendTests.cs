@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GUI;
 using Microsoft.Win32;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -15,32 +16,13 @@ namespace TubeProUI.Tests
     /// </summary>
     public class WalkLegendTests
     {
-        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
-        {
-            EventHandler h = null;
-            h = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= h;
-                answer(f);
-            };
-            Application.Idle += h;
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         [Fact]
         public void NewLegendIsListedOnTheLegendsTab()
         {
             using (frmMain main = new frmMain())
             {
                 whenShown(f => f is RENREDOR.Forms.Editors.frmLegendEditor, f => field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick());
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
-                    .First(x => x.Text == "New &Legend...").PerformClick();
+                menu(main, "&Edit", "New &Legend...");
 
                 Forms.Backstage.LegendEditorControl editor = field<Forms.Backstage.LegendEditorControl>(main, "legendEditor");
                 DevExpress.XtraEditors.ComboBoxEdit list = field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "cmbLegends");

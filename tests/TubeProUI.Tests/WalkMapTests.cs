@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using devDept.Geometry;
 using TubeProUI.Forms.SectionNumbering;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -21,10 +22,8 @@ namespace TubeProUI.Tests
         public void OpenedProjectsMapHasItsSectionsAndTheirGridSizes()
         {
             string file = Path.Combine(Path.GetTempPath(), "walkmap-open.tpr");
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 Globals.Project.ShapeLayout.Sections[0].OriginalGridXSize = 2.25;
                 main.SaveProject(file);
 
@@ -57,10 +56,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void NumberingOffsetNumbersTheLayoutsTubes()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = s.Y == 30;
                 using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToSelectionAsRows = true, ChangeRowNumbers = true, ChangeTubeNumbers = true, IncrementTubes = true, SelectedRowNumber = 7, SelectedColStartNumber = 3 })
                     main.AssignNumberingOffset(f);
@@ -75,11 +72,9 @@ namespace TubeProUI.Tests
         [Fact]
         public void DirectionalRowNumbersTheSelectedTubes()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
                 ShapeLayout layout = Globals.Project.ShapeLayout;
-                layout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 var row = layout.Shapes.Where(s => s.Y == 30 && s.X > 0).OrderBy(s => s.X).ToList();
                 foreach (ShapeLayout.Shape s in row) s.Selected = true;
                 using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToDirectionalRow = true, DirectionalRowNumber = 7, DirectionalTubeNumber = 3 })
@@ -110,10 +105,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void SelectMultiTubeAddsEachClickedTube()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 TubeEditorViewport v = main.vptMap;
                 v.Size = new Size(400, 300);
                 v.Camera.ZoomFactor = 2;

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -13,24 +14,6 @@ namespace TubeProUI.Tests
     /// </summary>
     public class WalkReportTests
     {
-        private static void whenShown(Func<Form, bool> which, Action<Form> answer)
-        {
-            EventHandler h = null;
-            h = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (f == null) return;
-                Application.Idle -= h;
-                answer(f);
-            };
-            Application.Idle += h;
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         [Fact]
         public void ProjectContentsDeleteRemovesTheClickedItem()
         {
@@ -48,8 +31,7 @@ namespace TubeProUI.Tests
                         .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "delete").PerformClick();
                     f.Close();
                 });
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
-                    .First(x => x.Text == "Project &Contents...").PerformClick();
+                menu(main, "&Edit", "Project &Contents...");
 
                 Assert.DoesNotContain(blank, Globals.Project.Legends.Cast<GUI.BaseObject>());
             }
@@ -71,8 +53,7 @@ namespace TubeProUI.Tests
                         .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "duplicate").PerformClick();
                     f.Close();
                 });
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
-                    .First(x => x.Text == "Project &Contents...").PerformClick();
+                menu(main, "&Edit", "Project &Contents...");
 
                 Assert.Equal(2, Globals.Project.Charts.Count);
             }
@@ -109,10 +90,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void MultiViewEditorAppliesOnOkAndRestoresOnCancel()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 GUI.Views.MultiView2D mv = (GUI.Views.MultiView2D)Globals.Project.Layout.MultiView2Ds[0];
                 foreach (string button in new[] { "btnCancel", "btnOK" })
                 {
@@ -140,10 +119,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void DataReportEditorOkAppliesShowAllRowsToTheReport()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 RENREDOR.Classes.Objects.DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
                 bool shown = true;
                 using (DataSources.Forms.frmDataReportViewEditor f = new DataSources.Forms.frmDataReportViewEditor())
@@ -179,8 +156,7 @@ namespace TubeProUI.Tests
                     f.GetType().GetMethod("btnImageDown_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, null });
                     f.Close();
                 });
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Edit").DropDownItems.OfType<ToolStripMenuItem>()
-                    .First(x => x.Text == "&Photo Manager...").PerformClick();
+                menu(main, "&Edit", "&Photo Manager...");
 
                 Assert.Equal(new[] { "b.png", "a.png", "c.png" }, group.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Filename"]));
             }

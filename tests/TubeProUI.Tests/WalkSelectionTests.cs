@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using devDept.Geometry;
 using Xunit;
+using static TubeProUI.Tests.Walk;
 
 namespace TubeProUI.Tests
 {
@@ -14,8 +15,7 @@ namespace TubeProUI.Tests
         {
             Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), rows, tubes, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
             main.ApplyShapeLayout();
-            main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(x => x.Text == "&Map").DropDownItems.OfType<ToolStripMenuItem>()
-                .First(x => x.Text == "Advanced S&election...").PerformClick();
+            menu(main, "&Map", "Advanced S&election...");
             return Application.OpenForms.Cast<Form>().First(x => x.Text == "Advanced Selection");
         }
 
