@@ -46,18 +46,14 @@ namespace TubeProUI.Tests
             using (frmMain main = mainWithGrid())
             {
                 ShapeLayout layout = Globals.Project.ShapeLayout;
-                EventHandler answer = null;
-                answer = (s, e) =>
+                whenShown(f => f is frmGridSettings, f =>
                 {
-                    frmGridSettings f = Application.OpenForms.OfType<frmGridSettings>().FirstOrDefault(x => x.Visible);
-                    if (f == null) return;
-                    Application.Idle -= answer;
-                    f.TubeOD = 2.4;
-                    f.WallThickness = 0.2;
-                    f.Pattern = 90;
-                    ((Button)typeof(frmGridSettings).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
-                };
-                Application.Idle += answer;
+                    frmGridSettings settings = (frmGridSettings)f;
+                    settings.TubeOD = 2.4;
+                    settings.WallThickness = 0.2;
+                    settings.Pattern = 90;
+                    field<Button>(settings, "btnOK").PerformClick();
+                });
                 menu(main, "&Map", "&Grid Settings...");
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
