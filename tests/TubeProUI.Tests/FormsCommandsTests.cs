@@ -229,7 +229,7 @@ namespace TubeProUI.Tests
                 whenShown<RENREDOR.Forms.DataSources.frmNewDataSource>(f =>
                 {
                     // The name prompt is a plain form; its OK button is the accept button.
-                    Application.Idle += namePrompt;
+                    Walk.whenShown(x => x.GetType() == typeof(Form), x => ((Button)x.AcceptButton).PerformClick());
                     field<ListView>(f, "lv").Items.Cast<ListViewItem>().First(x => (string)x.Tag == "EMPTY").Selected = true;
                     click(f, "btnOK");
                 });
@@ -245,14 +245,6 @@ namespace TubeProUI.Tests
                 Assert.Single(Globals.Project.DataSources);
                 Assert.True(shown);
             }
-        }
-
-        private static void namePrompt(object sender, EventArgs e)
-        {
-            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType() == typeof(Form));
-            if (f == null) return;
-            Application.Idle -= namePrompt;
-            ((Button)f.AcceptButton).PerformClick();
         }
 
         [Fact]
