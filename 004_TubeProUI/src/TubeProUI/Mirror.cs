@@ -192,10 +192,10 @@ namespace TubeProUI
 
                 //add the right most tube
                 var lastNotMirrorIndex = 2;
-                // For a 90 pattern the extra half-step column is skipped, since its columns line
-                // up without an offset. The section is looked up from the first shape only, so a
-                // group is treated as one section.
-                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && cols.Count > 1)
+                // For a square pattern (90, 1002) the extra half-step column is skipped, since its
+                // columns line up without an offset. The section is looked up from the first shape
+                // only, so a group is treated as one section.
+                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && s.Project.Section(shapes[0].SectionName).TubePattern != 1002 && cols.Count > 1)
                 {
                     foreach (var sh in cols[cols.Count - lastNotMirrorIndex].Shapes)
                     {
@@ -252,7 +252,7 @@ namespace TubeProUI
 
                 //add the left most tube
                 var cols = s.GetVerticalRows(shapes);
-                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && cols.Count > 1)
+                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && s.Project.Section(shapes[0].SectionName).TubePattern != 1002 && cols.Count > 1)
                 {
                     foreach (var sh in cols[1].Shapes)
                     {
