@@ -51,14 +51,15 @@ namespace TubeProUI.Tests
             }
         }
 
-        // Map > Numbering Offset on the selected middle row: the layout's tubes get 7-3 ... 7-6
-        // straight away, without Build Tube Layout, and stay numbered as assigned.
+        // Map > Numbering Offset on the selected top row, the one that holds the section's first
+        // tube: those tubes get 7-3 ... 7-6 straight away, without Build Tube Layout, and only
+        // they are numbered as assigned.
         [Fact]
         public void NumberingOffsetNumbersTheLayoutsTubes()
         {
             using (frmMain main = mainWithGrid())
             {
-                foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = s.Y == 30;
+                foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes) s.Selected = s.Y == 0;
                 using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToSelectionAsRows = true, ChangeRowNumbers = true, ChangeTubeNumbers = true, IncrementTubes = true, SelectedRowNumber = 7, SelectedColStartNumber = 3 })
                     main.AssignNumberingOffset(f);
 
@@ -67,15 +68,15 @@ namespace TubeProUI.Tests
             }
         }
 
-        // Apply to Selected Tubes in Directional Row: three tubes of the middle row become row 7
-        // from tube 3, left to right.
+        // Apply to Selected Tubes in Directional Row: the first three tubes of the top row (the
+        // section's first tube among them) become row 7 from tube 3, left to right.
         [Fact]
         public void DirectionalRowNumbersTheSelectedTubes()
         {
             using (frmMain main = mainWithGrid())
             {
                 ShapeLayout layout = Globals.Project.ShapeLayout;
-                var row = layout.Shapes.Where(s => s.Y == 30 && s.X > 0).OrderBy(s => s.X).ToList();
+                var row = layout.Shapes.Where(s => s.Y == 0 && s.X < 90).OrderBy(s => s.X).ToList();
                 foreach (ShapeLayout.Shape s in row) s.Selected = true;
                 using (frmAssignNumberingOffset f = new frmAssignNumberingOffset { AssignToDirectionalRow = true, DirectionalRowNumber = 7, DirectionalTubeNumber = 3 })
                     main.AssignNumberingOffset(f);

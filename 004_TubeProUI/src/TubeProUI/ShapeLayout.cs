@@ -1834,14 +1834,15 @@ namespace TubeProUI
             CollectSections();
             foreach (var sec in Sections)
             {
-                // Uses the first shape's direction and orders for the whole section, so a section
-                // must have at least one shape. CollectSections removes empty sections, which
-                // keeps this true.
+                // Uses the direction and orders of the first shape not numbered by hand for the
+                // whole section (the first shape where all are), so a section must have at least
+                // one shape. CollectSections removes empty sections, which keeps this true.
+                var first = sec.Shapes.FirstOrDefault(x => x.RowDirection != RowDirectionEnum.Assigned && x.RowDirection != RowDirectionEnum.ByDirection) ?? sec.Shapes[0];
                 renumberAssignedIndicies(
                     sec.Shapes,
-                    sec.Shapes[0].RowDirection,
-                    sec.Shapes[0].RowNumberOrder,
-                    sec.Shapes[0].ShapeNumberOrder);
+                    first.RowDirection,
+                    first.RowNumberOrder,
+                    first.ShapeNumberOrder);
             }
         }
 
