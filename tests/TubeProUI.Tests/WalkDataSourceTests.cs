@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using RENREDOR.Classes.Objects;
 using Xunit;
@@ -38,11 +37,6 @@ namespace TubeProUI.Tests
             {
                 Directory.Delete(dir, true);
             }
-        }
-
-        private static void click(object editor, string handler)
-        {
-            editor.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { editor, null });
         }
 
         private static DataSource loadCsv(string dir, string csv)
@@ -112,7 +106,7 @@ namespace TubeProUI.Tests
                     });
                     // The new column goes after the column clicked.
                     ds.GridViews[0].FocusedColumn = ds.GridViews[0].Columns.ColumnByFieldName("Percent");
-                    click(editor, "btnDataSourceColumnInsert_ItemClick");
+                    ribbon(editor, "Insert");
                     editor.Close();
                 });
                 main.EditDataSource(ds, true);
@@ -137,7 +131,7 @@ namespace TubeProUI.Tests
                     whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
                     {
                         whenShown(f => f is RENREDOR.Forms.Editors.DataSourceEdit.frmFindDuplicates, f => ((Button)f.AcceptButton).PerformClick());
-                        click(editor, "btnRemoveDuplicates_ItemClick");
+                        ribbon(editor, "Remove Duplicates");
                         editor.Close();
                     });
                     main.EditDataSource(ds, true);
