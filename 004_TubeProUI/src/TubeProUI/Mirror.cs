@@ -180,6 +180,9 @@ namespace TubeProUI
         {
             // Unlike MirrorVert, this copies AlignedtoGrid as well.
             List<Shape> newShapes = new List<Shape>();
+            // The section is looked up from the first shape only, so a group is treated as one
+            // section; an empty list throws.
+            int pattern = s.Project.Section(shapes[0].SectionName).TubePattern;
             if (!copyRightToLeft)
             {
                 // GetVerticalRows returns the columns of the group. shapes[0] is read below, so an
@@ -193,9 +196,8 @@ namespace TubeProUI
                 //add the right most tube
                 var lastNotMirrorIndex = 2;
                 // For a square pattern (90, 1002) the extra half-step column is skipped, since its
-                // columns line up without an offset. The section is looked up from the first shape
-                // only, so a group is treated as one section.
-                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && s.Project.Section(shapes[0].SectionName).TubePattern != 1002 && cols.Count > 1)
+                // columns line up without an offset.
+                if (pattern != 90 && pattern != 1002 && cols.Count > 1)
                 {
                     foreach (var sh in cols[cols.Count - lastNotMirrorIndex].Shapes)
                     {
@@ -252,7 +254,7 @@ namespace TubeProUI
 
                 //add the left most tube
                 var cols = s.GetVerticalRows(shapes);
-                if (s.Project.Section(shapes[0].SectionName).TubePattern != 90 && s.Project.Section(shapes[0].SectionName).TubePattern != 1002 && cols.Count > 1)
+                if (pattern != 90 && pattern != 1002 && cols.Count > 1)
                 {
                     foreach (var sh in cols[1].Shapes)
                     {

@@ -1837,7 +1837,7 @@ namespace TubeProUI
                 // Uses the direction and orders of the first shape not numbered by hand for the
                 // whole section (the first shape where all are), so a section must have at least
                 // one shape. CollectSections removes empty sections, which keeps this true.
-                var first = sec.Shapes.FirstOrDefault(x => x.RowDirection != RowDirectionEnum.Assigned && x.RowDirection != RowDirectionEnum.ByDirection) ?? sec.Shapes[0];
+                var first = sec.Shapes.FirstOrDefault(x => !numberedByHand(x)) ?? sec.Shapes[0];
                 renumberAssignedIndicies(
                     sec.Shapes,
                     first.RowDirection,
@@ -4380,15 +4380,20 @@ namespace TubeProUI
             }
         }
 
+        // Assigned through Numbering Offset, or ByDirection as a directional row.
+        private static bool numberedByHand(Shape s)
+        {
+            return s.RowDirection == RowDirectionEnum.Assigned || s.RowDirection == RowDirectionEnum.ByDirection;
+        }
+
         private void renumberAssignedIndicies(List<Shape> shapes, RowDirectionEnum direction,
             RowShapeOrderEnum rowOrder, RowShapeOrderEnum tubeOrder)
         {
             foreach (var s in shapes)
             {
-                // Shapes numbered by hand (Assigned, or ByDirection as a directional row) keep their
-                // numbering, as the cases below expect; a Grid section takes them back, since its
-                // rows hold Grid shapes only.
-                if (s.RowDirection != RowDirectionEnum.Assigned && s.RowDirection != RowDirectionEnum.ByDirection || direction == RowDirectionEnum.Grid)
+                // Shapes numbered by hand keep their numbering, as the cases below expect; a Grid
+                // section takes them back, since its rows hold Grid shapes only.
+                if (!numberedByHand(s) || direction == RowDirectionEnum.Grid)
                     s.RowDirection = direction;
             }
 
