@@ -27,6 +27,22 @@ namespace TubeProUI.Tests
             Application.Idle += h;
         }
 
+        /// <summary>
+        /// Answers a file dialog with a file as a user types it. The dialog may start in a folder
+        /// that no longer exists (Mono's dialog then stops Open with a message box), so the test's
+        /// own folder is opened first.
+        /// </summary>
+        public static void pickFile(Form dialog, string file)
+        {
+            ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            Button open = dialog.Controls.OfType<Button>().First(b => b.Text == "Open");
+            foreach (string path in new[] { AppDomain.CurrentDomain.BaseDirectory, file })
+            {
+                name.Text = path;
+                open.PerformClick();
+            }
+        }
+
         public static T field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);

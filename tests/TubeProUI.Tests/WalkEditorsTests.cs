@@ -38,11 +38,7 @@ namespace TubeProUI.Tests
                     group = ((Forms.frmPhotoManager)f).DataSource;
                     foreach (string file in files)
                     {
-                        whenShown(d => d.Text == "Select File", d =>
-                        {
-                            d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                            d.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                        });
+                        whenShown(d => d.Text == "Select File", d => pickFile(d, file));
                         ribbon(f, "Add New");
                     }
                     field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1").FocusedRowHandle = 0;

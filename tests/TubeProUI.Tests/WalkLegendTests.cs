@@ -45,11 +45,7 @@ namespace TubeProUI.Tests
                 using (frmMain main = new frmMain())
                 {
                     Globals.Project.Legends.Cast<Legend>().First(l => l.Name == "Blank").WriteToFile(file);
-                    whenShown(f => f.Text == "Open", f =>
-                    {
-                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                    });
+                    whenShown(f => f.Text == "Open", f => pickFile(f, file));
                     // The tab's Import button (the main window is not shown, so its buttons take no clicks).
                     typeof(Forms.Backstage.LegendEditorControl).GetMethod("btnOpen_Click", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(field<Forms.Backstage.LegendEditorControl>(main, "legendEditor"), new object[] { null, null });
