@@ -1016,7 +1016,7 @@ namespace DevExpress.Spreadsheet
         {
         }
 
-        /// <summary>A formula that is a number, a text, a cell reference, a defined name or a call of a custom function with such arguments gets its value; any other keeps its text and an empty value.</summary>
+        /// <summary>A formula that is a number, a text, a cell reference, a defined name or a call of a custom function with such arguments gets its value here; any other (operators, Excel's own functions) is worked out by NPOI's formula evaluator. One neither works out, or whose result is an error, keeps its text and an empty value.</summary>
         internal CellValue EvaluateFormula(Worksheet _sheet, string _formula, int _row, int _column)
         {
             string body = (_formula ?? "").TrimStart('=').Trim();
@@ -1027,18 +1027,60 @@ namespace DevExpress.Spreadsheet
             if (body.Length >= 2 && body.StartsWith("\"") && body.EndsWith("\"") && !body.Substring(1, body.Length - 2).Replace("\"\"", "").Contains("\""))
                 return body.Substring(1, body.Length - 2).Replace("\"\"", "\"");
             int open = body.IndexOf('(');
-            if (open > 0 && body.EndsWith(")"))
+            var function = open > 0 && body.EndsWith(")") ? CustomFunctions.Find(body.Substring(0, open).Trim()) : null;
+            if (function != null)
             {
-                var function = CustomFunctions.Find(body.Substring(0, open).Trim());
-                if (function == null)
-                    return CellValue.Empty;
                 var arguments = new List<Functions.ParameterValue>();
                 foreach (string argument in SplitArguments(body.Substring(open + 1, body.Length - open - 2)))
                     arguments.Add(EvaluateFormula(_sheet, argument, _row, _column));
                 return function.Evaluate(arguments, new Functions.EvaluationContext(_sheet, _row, _column)).ToCellValue();
             }
             var range = RangeOfReference(body, _sheet);
-            return range != null ? range.TopLeftCell.Value : CellValue.Empty;
+            return range != null ? range.TopLeftCell.Value : EvaluateInNpoi(_sheet, body, _row, _column);
+        }
+
+        /// <summary>Puts the formula in its cell of a scratch NPOI workbook that holds the sheets' cell values, and hands it to NPOI's evaluator.</summary>
+        private CellValue EvaluateInNpoi(Worksheet _sheet, string _body, int _row, int _column)
+        {
+            try
+            {
+                var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+                foreach (Worksheet sheet in Worksheets)
+                {
+                    var to = book.CreateSheet(sheet.Name);
+                    foreach (var cell in sheet.AllCells)
+                    {
+                        var value = cell.Value.Value;
+                        var target = (to.GetRow((int)(cell.Key >> 20)) ?? to.CreateRow((int)(cell.Key >> 20))).CreateCell((int)(cell.Key & 0xFFFFF));
+                        if (value.IsText)
+                            target.SetCellValue(value.TextValue);
+                        else if (value.IsBoolean)
+                            target.SetCellValue(value.BooleanValue);
+                        else if (!value.IsEmpty)
+                            target.SetCellValue(value.NumericValue);
+                    }
+                }
+                var scratch = book.GetSheetAt(_sheet.Index);
+                var formula = (scratch.GetRow(_row) ?? scratch.CreateRow(_row)).CreateCell(_column);
+                formula.SetCellFormula(_body);
+                var result = book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(formula);
+                switch (result.CellType)
+                {
+                    case NPOI.SS.UserModel.CellType.Numeric:
+                        return result.NumberValue;
+                    case NPOI.SS.UserModel.CellType.String:
+                        return result.StringValue;
+                    case NPOI.SS.UserModel.CellType.Boolean:
+                        return result.BooleanValue;
+                    default:
+                        return CellValue.Empty;
+                }
+            }
+            catch (Exception)
+            {
+                // NPOI can't parse the formula or lacks a function it calls.
+                return CellValue.Empty;
+            }
         }
 
         private static List<string> SplitArguments(string _text)

@@ -390,7 +390,7 @@ namespace DevExpress.XtraTreeList
         private TreeListNode m_EditNode;
         private TreeListColumn m_EditColumn;
 
-        /// <summary>Lays a text editor over the focused node holding the focused column's value, unless ShowingEditor cancels.</summary>
+        /// <summary>Lays a text editor over the focused node's focused column cell, holding its value, unless ShowingEditor cancels; the cell is measured along the label as a click measures it, the last column's reaching the tree's right edge.</summary>
         public void ShowEditor()
         {
             PostEditor();
@@ -408,7 +408,11 @@ namespace DevExpress.XtraTreeList
             m_EditNode = FocusedNode;
             m_EditColumn = FocusedColumn;
             m_Editor.Text = m_EditNode.GetDisplayText(m_EditColumn.AbsoluteIndex);
-            m_Editor.SetBounds(m_EditNode.Bounds.X, m_EditNode.Bounds.Y, Math.Max(ClientSize.Width - m_EditNode.Bounds.X, 100), m_Editor.Height);
+            int x = m_EditNode.Bounds.X, i = 0;
+            for (; i < m_EditColumn.AbsoluteIndex; i++)
+                x += TextRenderer.MeasureText(m_EditNode.GetDisplayText(i) + "  ", Font).Width;
+            int width = i < Columns.Count - 1 ? TextRenderer.MeasureText(m_EditNode.GetDisplayText(i) + "  ", Font).Width : Math.Max(ClientSize.Width - x, 100);
+            m_Editor.SetBounds(x, m_EditNode.Bounds.Y, width, m_Editor.Height);
             m_Editor.Visible = true;
             m_Editor.Focus();
         }

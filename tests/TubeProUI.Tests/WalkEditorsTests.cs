@@ -84,5 +84,75 @@ namespace TubeProUI.Tests
                 Assert.Equal("Pilger Plant", Globals.Project.BaseProperties.CustomProperty(((GUI.CustomProperty)node.Tag).Name, true).Value);
             }
         }
+
+        /// <summary>
+        /// The Report Variables tab: right after Add the new variable's name editor is open; a click
+        /// on its value, landing on whatever lies under the mouse, moves the editor there, so the
+        /// typed text is the value and the name stays.
+        /// </summary>
+        [Fact]
+        public void ReportVariablesValueClickedAfterAddReachesTheNewVariable()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                TabControl tabs = main.Controls.OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
+                Forms.Backstage.ReportVariablesControl variables = field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables");
+                TreeList tree = field<TreeList>(variables, "tvl");
+                whenShown(f => f is Forms.Backstage.ReportVariables.frmAddVariable, f =>
+                {
+                    field<DevExpress.XtraEditors.TextEdit>(f, "txtName").Text = "Unit";
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+                field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(variables, "wuiRight").Controls.OfType<Button>()
+                    .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
+                TreeListNode node = tree.FocusedNode;
+
+                Point at = new Point(node.Bounds.Right + 10, node.Bounds.Y + 2);
+                Control under = tree.GetChildAtPoint(at) ?? tree;
+                at = under.PointToClient(tree.PointToScreen(at));
+                foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(under, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+                tree.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Unit 3 North";
+                tree.FocusedNode = tree.Nodes[0];
+
+                GUI.CustomProperty variable = (GUI.CustomProperty)node.Tag;
+                Assert.Equal(new[] { "Unit", "Unit 3 North" }, new[] { variable.Caption, variable.Value });
+            }
+        }
+
+        /// <summary>
+        /// The Report Variables tab: a Formula variable added there (Add, type Other, then Formula)
+        /// works out its operators as a spreadsheet does.
+        /// </summary>
+        [Fact]
+        public void ReportVariablesFormulaVariableWorksOutItsOperators()
+        {
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                TabControl tabs = main.Controls.OfType<TabControl>().Single();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
+                Forms.Backstage.ReportVariablesControl variables = field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables");
+                whenShown(f => f is Forms.Backstage.ReportVariables.frmAddVariable, f =>
+                {
+                    whenShown(p => p is RENREDOR.Forms.DataSources.frmCustomProperty, p =>
+                    {
+                        field<TextBox>(p, "txtName").Text = "Wall Loss";
+                        field<ComboBox>(p, "cboType").SelectedItem = "Formula";
+                        field<TextBox>(p, "txtValue").Text = "=0.28*55/100";
+                        ((Button)p.AcceptButton).PerformClick();
+                    });
+                    field<DevExpress.XtraEditors.TextEdit>(f, "txtName").Text = "Wall Loss";
+                    field<DevExpress.XtraEditors.RadioGroup>(f, "rgType").EditValue = 99;
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+                field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(variables, "wuiRight").Controls.OfType<Button>()
+                    .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
+
+                Assert.Equal("0.154", Globals.Project.BaseProperties.CustomProperty("Wall Loss", false).Value);
+            }
+        }
     }
 }

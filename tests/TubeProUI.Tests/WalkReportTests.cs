@@ -82,6 +82,34 @@ namespace TubeProUI.Tests
                 Assert.Equal(DevExpress.Utils.DefaultBoolean.False, legend);
             }
         }
+
+        /// <summary>
+        /// A title typed into the Chart Properties tab's Text cell is posted once by the update
+        /// button, and the preview shows it.
+        /// </summary>
+        [Fact]
+        public void ChartPropertiesTypedTitleIsShown()
+        {
+            using (frmMain main = new frmMain())
+            {
+                string title = null;
+                whenShown(f => f is RENREDOR.Forms.Editors.frmChartEditor, f =>
+                {
+                    DataGridView grid = field<DevExpress.XtraVerticalGrid.VGridControl>(f, "vgrActive");
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((GUI.CustomProperty)((DevExpress.XtraVerticalGrid.Rows.BaseRow)r.Tag).Tag).Name == "Title Text").Cells[1];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "Boiler 3 wall loss";
+                    field<ToolStripButton>(f, "btnUpdateActive").PerformClick();
+                    title = ((RENREDOR.Forms.Editors.frmChartEditor)f).ct.Titles[0].Text;
+                    f.Close();
+                });
+                GUI.Chart chart = main.AddNewChart();
+                chart.BaseProperties.CustomProperty("Title Visible").Value = "Yes";
+                main.LaunchGalleryEditor(chart, false);
+
+                Assert.Equal("Boiler 3 wall loss", title);
+            }
+        }
     
         /// <summary>
         /// The multi-view editor opens on its All Sections page: an edit there reaches the view on
