@@ -82,37 +82,41 @@ namespace TubeProUI.Tests
             }
         }
 
-        // The editor's Insert Column with a Formula column, then Edit > Calculate: the section's
-        // rows hold the formula's result.
+        // Edit > Section Data shows the active section's rows in the editor: a code typed into a
+        // row reaches the section's data, Insert Column adds a Formula column after the cell
+        // clicked, and Edit > Calculate fills it.
         [Fact]
         public void InsertedFormulaColumnIsCalculatedOnSectionData()
         {
             using (frmMain main = mainWithGrid())
             {
-                DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
-                System.Data.DataRow row = ds.dataTable.Rows.Add();
-                row["Percent"] = 20;
-                // The section's grid, bound as the editor binds the project's sources.
-                ds.RenderControl.DataSource = ds.dataTable;
-                ds.RenderControl.MainView = ds.GridViews[0];
+                // The project's own source is listed first; the section's page is the one shown.
+                Globals.Project.AddDataSource();
+                System.Data.DataRow row = Globals.Project.Layout.Sections[0].DataSource.dataTable.Rows.Add();
+                row["Nominal Wall"] = 0.28;
+                row["Percent"] = 55;
                 whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
                 {
                     whenShown(f => f is RENREDOR.Forms.DataSources.frmCustomProperty, f =>
                     {
                         field<TextBox>(f, "txtName").Text = "Depth";
                         field<ComboBox>(f, "cboType").SelectedItem = "Formula";
-                        field<TextBox>(f, "txtValue").Text = "=[Percent]";
+                        field<TextBox>(f, "txtValue").Text = "=[Nominal Wall]*[Percent]/100";
                         ((Button)f.AcceptButton).PerformClick();
                     });
-                    // The new column goes after the column clicked.
-                    ds.GridViews[0].FocusedColumn = ds.GridViews[0].Columns.ColumnByFieldName("Percent");
+                    DataGridView grid = (DataGridView)field<TabControl>(editor, "tbMain").SelectedTab.Controls[0];
+                    Func<string, DataGridViewCell> cell = name => grid.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == name);
+                    grid.CurrentCell = cell("Code");
+                    grid.Controls.OfType<DevExpress.XtraEditors.ButtonEdit>().Single(c => c.Visible).Text = "PLG";
+                    grid.CurrentCell = cell("Percent");
                     ribbon(editor, "Insert");
                     editor.Close();
                 });
-                main.EditDataSource(ds, true);
-                main.Calculate(false, true, true, "Calculated");
+                menu(main, "&Edit", "S&ection Data...");
+                menu(main, "&Edit", "&Calculate");
 
-                Assert.Equal("20", row["Depth"].ToString());
+                Assert.Equal("PLG", row["Code"]);
+                Assert.Equal("0.154", row["Depth"].ToString());
             }
         }
 

@@ -123,6 +123,7 @@ namespace TubeProUI
             ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
             mnuEdit.DropDownItems.Add("Project &Contents...", null, (s, e) => new frmProjectContents(Globals.Project).ShowDialog(this));
             mnuEdit.DropDownItems.Add("&Data Sources...", null, (s, e) => EditDataSource(null, true));
+            mnuEdit.DropDownItems.Add("S&ection Data...", null, (s, e) => editSectionData());
             mnuEdit.DropDownItems.Add("&Photo Manager...", null, (s, e) => editPhotos());
             mnuEdit.DropDownItems.Add("New &Legend...", null, (s, e) => newLegend());
             mnuEdit.DropDownItems.Add("C&harts...", null, (s, e) => selectView(frmSelectView.Mode.Chart));
@@ -420,8 +421,8 @@ namespace TubeProUI
         }
 
         /// <summary>
-        /// Opens the data source editor on the project's data sources, on the given one or else
-        /// the first.
+        /// Opens the data source editor on the project's data sources, on the given one (a section's
+        /// too) or else the first.
         /// </summary>
         public void EditDataSource(DataSource dataSource, bool showDialog)
         {
@@ -438,11 +439,24 @@ namespace TubeProUI
             }
             frmDataSourceEditorMT editor = Globals.DataSourceEditor;
             editor.InitializeDataSources(Globals.Project);
+            // A section's data is not among the project's sources: it gets a page of its own.
+            if (!Globals.Project.DataSources.Contains(dataSource)) editor.InitDataSourceView(dataSource);
             editor.DataSource = dataSource;
             if (showDialog)
                 editor.ShowDialog(this);
             else
                 editor.Show(this);
+        }
+
+        /// <summary>
+        /// The active section's inspection data in the data source editor, where its formula
+        /// columns are added.
+        /// </summary>
+        private void editSectionData()
+        {
+            ShapeLayout.ShapeSection section = Globals.Project.ShapeLayout.ActiveSection;
+            if (section == null) return;
+            EditDataSource(Globals.Project.Layout.Section(section.Name).DataSource, true);
         }
 
         /// <summary>

@@ -388,8 +388,10 @@ namespace RENREDOR.Forms.Editors
                 TabPage t = new TabPage(ds.Name);
                 tbMain.TabPages.Add(t);
                 t.Controls.Add(ds.RenderControl);
+                t.Tag = ds;
 
                 ds.ActiveSubReport = "Editor";
+                ds.RenderControl.Dock = DockStyle.Fill;
                 ds.RenderControl.DataSource = ds.dataTable;
                 ds.RenderControl.MainView = ds.GridView();
 
