@@ -257,10 +257,23 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual int RowCount => 0;
 
+        private bool m_Posting;
+
+        /// <summary>Posts the open edit once: the grid raises CellValueChanged while the cell is still in edit, so a call from that handler does nothing.</summary>
         public bool PostEditor()
         {
-            GridControl?.PostInPlaceEditor();
-            GridControl?.EndEdit();
+            if (m_Posting)
+                return true;
+            m_Posting = true;
+            try
+            {
+                GridControl?.PostInPlaceEditor();
+                GridControl?.EndEdit();
+            }
+            finally
+            {
+                m_Posting = false;
+            }
             return true;
         }
 

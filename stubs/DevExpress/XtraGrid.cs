@@ -231,6 +231,7 @@ namespace DevExpress.XtraGrid
                     same = Columns[i].Tag == visible[i] && Columns[i].DataPropertyName == visible[i].FieldName && (Columns[i] is DataGridViewCheckBoxColumn) == (visible[i].ColumnEdit is RepositoryItemCheckEdit);
                 if (!same)
                 {
+                    m_InPlace.Hide();
                     Columns.Clear();
                     foreach (GridColumn column in visible)
                     {

@@ -82,9 +82,9 @@ namespace TubeProUI.Tests
             }
         }
 
-        // Edit > Section Data shows the active section's rows in the editor: a code typed into a
-        // row reaches the section's data, Insert Column adds a Formula column after the cell
-        // clicked, and Edit > Calculate fills it.
+        // Edit > Section Data shows the active section's rows in the editor: a number and a code
+        // typed into a row reach the section's data, Insert Column adds a Formula column after
+        // the cell clicked, and Edit > Calculate fills it.
         [Fact]
         public void InsertedFormulaColumnIsCalculatedOnSectionData()
         {
@@ -94,7 +94,6 @@ namespace TubeProUI.Tests
                 Globals.Project.AddDataSource();
                 System.Data.DataRow row = Globals.Project.Layout.Sections[0].DataSource.dataTable.Rows.Add();
                 row["Nominal Wall"] = 0.28;
-                row["Percent"] = 55;
                 whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
                 {
                     whenShown(f => f is RENREDOR.Forms.DataSources.frmCustomProperty, f =>
@@ -106,6 +105,9 @@ namespace TubeProUI.Tests
                     });
                     DataGridView grid = (DataGridView)field<TabControl>(editor, "tbMain").SelectedTab.Controls[0];
                     Func<string, DataGridViewCell> cell = name => grid.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == name);
+                    grid.CurrentCell = cell("Percent");
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "55";
                     grid.CurrentCell = cell("Code");
                     grid.Controls.OfType<DevExpress.XtraEditors.ButtonEdit>().Single(c => c.Visible).Text = "PLG";
                     grid.CurrentCell = cell("Percent");
