@@ -257,9 +257,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual int RowCount => 0;
 
-        private bool m_Posting;
+        internal bool m_Posting;
 
-        /// <summary>Posts the open edit once: the grid raises CellValueChanged while the cell is still in edit, so a call from that handler does nothing.</summary>
+        /// <summary>Posts the open edit once: the grid raises CellValueChanged while the cell is still in edit, so a call from that handler (whoever ended the edit) does nothing.</summary>
         public bool PostEditor()
         {
             if (m_Posting)
@@ -566,7 +566,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void RaiseCellValueChanged(int _rowHandle, GridColumn _column, object _value)
         {
+            bool posting = m_Posting;
+            m_Posting = true;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_rowHandle, _column, _value));
+            m_Posting = posting;
         }
 
         internal RepositoryItem GetEditorFor(int _rowHandle, GridColumn _column)

@@ -249,7 +249,7 @@ namespace DevExpress.XtraGrid
                     shown.Width = Math.Max(column.Width, 20);
                     shown.ReadOnly = column.OptionsColumn.ReadOnly || !column.OptionsColumn.AllowEdit || (column.ColumnEdit?.ReadOnly ?? false);
                 }
-                if (!same && base.DataSource != null && Columns.Count > 0 && Rows.Count != (view.DataList?.Count ?? 0))
+                if (base.DataSource != null && Columns.Count > 0 && Rows.Count != (view.DataList?.Count ?? 0))
                 {
                     object source = base.DataSource;
                     base.DataSource = null;

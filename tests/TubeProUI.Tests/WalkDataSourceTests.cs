@@ -122,6 +122,44 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Insert Column on a project's source: the grid is bound again with the new column and
+        // still shows the source's rows.
+        [Fact]
+        public void InsertedColumnKeepsTheRowsShown()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n2,OK\n");
+                    int rowsShown = 0;
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f is RENREDOR.Forms.DataSources.frmCustomProperty, f =>
+                        {
+                            field<TextBox>(f, "txtName").Text = "Depth";
+                            field<ComboBox>(f, "cboType").SelectedItem = "Number";
+                            ((Button)f.AcceptButton).PerformClick();
+                        });
+                        DataGridView grid = (DataGridView)field<TabControl>(editor, "tbMain").SelectedTab.Controls[0];
+                        grid.CurrentCell = grid.Rows[0].Cells[0];
+                        ribbon(editor, "Insert");
+                        rowsShown = grid.Rows.Count;
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(2, rowsShown);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The editor's Rows > Remove Duplicates, with the Find Duplicates dialog's columns: each
         // set of equal rows keeps its first row.
         [Fact]

@@ -109,11 +109,12 @@ namespace TubeProUI.Tests
                     .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
                 TreeListNode node = tree.FocusedNode;
 
+                // The button's down and up messages, as the window gets them (a mouse-down moves the focus first).
                 Point at = new Point(node.Bounds.Right + 10, node.Bounds.Y + 2);
                 Control under = tree.GetChildAtPoint(at) ?? tree;
                 at = under.PointToClient(tree.PointToScreen(at));
-                foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
-                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(under, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+                foreach (int message in new[] { 0x201, 0x202 })
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(under, new object[] { Message.Create(under.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)((at.Y << 16) | at.X)) });
                 tree.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Unit 3 North";
                 tree.FocusedNode = tree.Nodes[0];
 
