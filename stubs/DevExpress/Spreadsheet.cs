@@ -898,7 +898,7 @@ namespace DevExpress.Spreadsheet
         void EndUpdate();
     }
 
-    /// <summary>The workbook: sheets, names and the formulas' text; a formula's value is worked out only for a plain reference or number.</summary>
+    /// <summary>The workbook: sheets, names and the formulas' text and values (see EvaluateFormula).</summary>
     public class Workbook : IWorkbook
     {
         public Workbook()
@@ -976,18 +976,41 @@ namespace DevExpress.Spreadsheet
             XlsxFile.Write(this, _stream);
         }
 
-        /// <summary>Works out every formula again.</summary>
+        // The scratch NPOI workbook and its evaluator of the CalculateFull pass under way (null outside one).
+        private NPOI.XSSF.UserModel.XSSFWorkbook m_Scratch;
+        private NPOI.SS.UserModel.IFormulaEvaluator m_Evaluator;
+
+        /// <summary>Works out every formula again, against one scratch NPOI workbook for the pass: first the custom function calls and formulas NPOI can't read, whose values then go into the scratch, then the rest, where NPOI follows chains of formulas itself.</summary>
         public void CalculateFull()
         {
-            foreach (Worksheet sheet in Worksheets)
-                foreach (var cell in sheet.AllCells.ToArray())
-                    if (cell.Value.Formula != null)
-                    {
-                        var value = EvaluateFormula(sheet, cell.Value.Formula, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
-                        if (!Equals(value.ToObject(), cell.Value.Value.ToObject()))
-                            Modified = true;
-                        cell.Value.Value = value;
-                    }
+            m_Scratch = Scratch();
+            m_Evaluator = m_Scratch.GetCreationHelper().CreateFormulaEvaluator();
+            try
+            {
+                foreach (bool npoi in new[] { false, true })
+                    foreach (Worksheet sheet in Worksheets)
+                        foreach (var cell in sheet.AllCells.ToArray())
+                        {
+                            var scratch = ScratchCell(m_Scratch, sheet, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
+                            if (cell.Value.Formula != null && (scratch.CellType == NPOI.SS.UserModel.CellType.Formula) == npoi)
+                            {
+                                var value = EvaluateFormula(sheet, cell.Value.Formula, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
+                                if (!Equals(value.ToObject(), cell.Value.Value.ToObject()))
+                                    Modified = true;
+                                cell.Value.Value = value;
+                                if (!npoi)
+                                {
+                                    SetScratchValue(scratch, value);
+                                    m_Evaluator.NotifyUpdateCell(scratch);
+                                }
+                            }
+                        }
+            }
+            finally
+            {
+                m_Scratch = null;
+                m_Evaluator = null;
+            }
         }
 
         public void Calculate()
@@ -995,9 +1018,10 @@ namespace DevExpress.Spreadsheet
             CalculateFull();
         }
 
+        /// <summary>Works the formula out at the active sheet's last cell, which no formula reads.</summary>
         public CellValue Evaluate(string _formula)
         {
-            return EvaluateFormula(Worksheets.ActiveWorksheet, _formula, 0, 0);
+            return EvaluateFormula(Worksheets.ActiveWorksheet, _formula, 1048575, 16383);
         }
 
         public void ExportToPdf(string _path)
@@ -1027,7 +1051,7 @@ namespace DevExpress.Spreadsheet
             if (body.Length >= 2 && body.StartsWith("\"") && body.EndsWith("\"") && !body.Substring(1, body.Length - 2).Replace("\"\"", "").Contains("\""))
                 return body.Substring(1, body.Length - 2).Replace("\"\"", "\"");
             int open = body.IndexOf('(');
-            var function = open > 0 && body.EndsWith(")") ? CustomFunctions.Find(body.Substring(0, open).Trim()) : null;
+            var function = CustomFunctionOf(body);
             if (function != null)
             {
                 var arguments = new List<Functions.ParameterValue>();
@@ -1039,31 +1063,27 @@ namespace DevExpress.Spreadsheet
             return range != null ? range.TopLeftCell.Value : EvaluateInNpoi(_sheet, body, _row, _column);
         }
 
-        /// <summary>Puts the formula in its cell of a scratch NPOI workbook that holds the sheets' cell values, and hands it to NPOI's evaluator.</summary>
+        private Functions.ICustomFunction CustomFunctionOf(string _body)
+        {
+            int open = _body.IndexOf('(');
+            return open > 0 && _body.EndsWith(")") ? CustomFunctions.Find(_body.Substring(0, open).Trim()) : null;
+        }
+
+        /// <summary>Hands the formula to NPOI's evaluator in the pass's scratch workbook, or outside a pass in one made for the call: a cell's own formula in its cell, any other (an argument of a custom function, a formula of Evaluate) in the sheet's last cell, which no formula reads.</summary>
         private CellValue EvaluateInNpoi(Worksheet _sheet, string _body, int _row, int _column)
         {
             try
             {
-                var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
-                foreach (Worksheet sheet in Worksheets)
+                var book = m_Scratch ?? Scratch();
+                var evaluator = m_Evaluator ?? book.GetCreationHelper().CreateFormulaEvaluator();
+                bool own = _body == (_sheet.Data(_row, _column, false)?.Formula ?? "").TrimStart('=').Trim();
+                var formula = ScratchCell(book, _sheet, own ? _row : 1048575, own ? _column : 16383);
+                if (!own)
                 {
-                    var to = book.CreateSheet(sheet.Name);
-                    foreach (var cell in sheet.AllCells)
-                    {
-                        var value = cell.Value.Value;
-                        var target = (to.GetRow((int)(cell.Key >> 20)) ?? to.CreateRow((int)(cell.Key >> 20))).CreateCell((int)(cell.Key & 0xFFFFF));
-                        if (value.IsText)
-                            target.SetCellValue(value.TextValue);
-                        else if (value.IsBoolean)
-                            target.SetCellValue(value.BooleanValue);
-                        else if (!value.IsEmpty)
-                            target.SetCellValue(value.NumericValue);
-                    }
+                    formula.SetCellFormula(_body);
+                    evaluator.NotifySetFormula(formula);
                 }
-                var scratch = book.GetSheetAt(_sheet.Index);
-                var formula = (scratch.GetRow(_row) ?? scratch.CreateRow(_row)).CreateCell(_column);
-                formula.SetCellFormula(_body);
-                var result = book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(formula);
+                var result = evaluator.Evaluate(formula);
                 switch (result.CellType)
                 {
                     case NPOI.SS.UserModel.CellType.Numeric:
@@ -1081,6 +1101,63 @@ namespace DevExpress.Spreadsheet
                 // NPOI can't parse the formula or lacks a function it calls.
                 return CellValue.Empty;
             }
+        }
+
+        /// <summary>A scratch NPOI workbook holding the sheets, their defined names and the workbook's, and every cell: a formula NPOI can read and that calls no custom function as that formula, any other cell as its value.</summary>
+        private NPOI.XSSF.UserModel.XSSFWorkbook Scratch()
+        {
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            foreach (Worksheet sheet in Worksheets)
+                book.CreateSheet(sheet.Name);
+            foreach (Worksheet sheet in Worksheets.Concat(new Worksheet[] { null }))
+                foreach (DefinedName name in sheet?.DefinedNames ?? DefinedNames)
+                    try
+                    {
+                        var copy = book.CreateName();
+                        copy.NameName = name.Name;
+                        copy.SheetIndex = sheet?.Index ?? -1;
+                        copy.RefersToFormula = name.RefersTo;
+                    }
+                    catch (Exception)
+                    {
+                        // NPOI can't read the name; formulas using it are left empty.
+                    }
+            foreach (Worksheet sheet in Worksheets)
+                foreach (var cell in sheet.AllCells)
+                {
+                    var target = ScratchCell(book, sheet, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
+                    if (cell.Value.Formula != null && CustomFunctionOf(cell.Value.Formula.Substring(1).Trim()) == null)
+                        try
+                        {
+                            target.SetCellFormula(cell.Value.Formula.Substring(1));
+                            continue;
+                        }
+                        catch (Exception)
+                        {
+                            // NPOI can't read the formula: the scratch holds its value, as for a custom function's.
+                        }
+                    SetScratchValue(target, cell.Value.Value);
+                }
+            return book;
+        }
+
+        private static NPOI.SS.UserModel.ICell ScratchCell(NPOI.XSSF.UserModel.XSSFWorkbook _book, Worksheet _sheet, int _row, int _column)
+        {
+            var sheet = _book.GetSheetAt(_sheet.Index);
+            var row = sheet.GetRow(_row) ?? sheet.CreateRow(_row);
+            return row.GetCell(_column) ?? row.CreateCell(_column);
+        }
+
+        private static void SetScratchValue(NPOI.SS.UserModel.ICell _cell, CellValue _value)
+        {
+            if (_value.IsText)
+                _cell.SetCellValue(_value.TextValue);
+            else if (_value.IsBoolean)
+                _cell.SetCellValue(_value.BooleanValue);
+            else if (!_value.IsEmpty)
+                _cell.SetCellValue(_value.NumericValue);
+            else
+                _cell.SetBlank();
         }
 
         private static List<string> SplitArguments(string _text)

@@ -155,5 +155,36 @@ namespace TubeProUI.Tests
                 Assert.Equal("0.154", Globals.Project.BaseProperties.CustomProperty("Wall Loss", false).Value);
             }
         }
+
+        /// <summary>
+        /// Project Contents, Edit on the main spreadsheet: closing its window works the report out
+        /// once, and a formula reading a formula that reads a project variable (PRLX) shows that
+        /// variable's worth, whatever order the cells were entered in.
+        /// </summary>
+        [Fact]
+        public void SpreadsheetClosedWorksOutFormulasReadingFormulas()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.BaseProperties.AddCustomProperty("Tubes", GUI.CustomProperty.PropertyType.Number).Value = "40";
+                GUI.XLS xls = Globals.Project.Spreadsheets.Cast<GUI.XLS>().First(x => x.Name == "Main");
+                DevExpress.Spreadsheet.Worksheet sheet = xls.RenderControl.Document.Worksheets[0];
+                sheet.Cells["C1"].Formula = "=B1*2";
+                sheet.Cells["B1"].Formula = "=A1+1";
+                sheet.Cells["A1"].Formula = "=PRLX(\"PRJ,Project!Tubes\")";
+                whenShown(f => f is Forms.Backstage.ProjectContents.frmProjectContents, f =>
+                {
+                    DevExpress.XtraBars.Ribbon.GalleryControl gallery = field<DevExpress.XtraBars.Ribbon.GalleryControl>(f, "gcElements");
+                    ListViewItem shown = gallery.Items.Cast<ListViewItem>().First(i => ((DevExpress.XtraBars.Ribbon.GalleryItem)i.Tag).Tag == xls);
+                    typeof(DevExpress.XtraBars.Ribbon.GalleryControl).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gallery, new object[] { new MouseEventArgs(MouseButtons.Left, 1, shown.Bounds.X + 2, shown.Bounds.Y + 2, 0) });
+                    whenShown(e => e.Controls.Contains(xls.RenderControl), e => e.Close());
+                    field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>()
+                        .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "edit").PerformClick();
+                });
+                menu(main, "&Edit", "Project &Contents...");
+
+                Assert.Equal(82.0, sheet.Cells["C1"].Value.NumericValue);
+            }
+        }
     }
 }
