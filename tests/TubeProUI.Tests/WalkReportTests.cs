@@ -84,8 +84,8 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
-        /// A title typed into the Chart Properties tab's Text cell is posted once by the update
-        /// button, and the preview shows it.
+        /// Chart Properties: Title Visible picked Yes in its list, a title typed into the Text cell
+        /// is posted once by the update button, and the preview shows it.
         /// </summary>
         [Fact]
         public void ChartPropertiesTypedTitleIsShown()
@@ -96,16 +96,17 @@ namespace TubeProUI.Tests
                 whenShown(f => f is RENREDOR.Forms.Editors.frmChartEditor, f =>
                 {
                     DataGridView grid = field<DevExpress.XtraVerticalGrid.VGridControl>(f, "vgrActive");
-                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((GUI.CustomProperty)((DevExpress.XtraVerticalGrid.Rows.BaseRow)r.Tag).Tag).Name == "Title Text").Cells[1];
+                    Func<string, DataGridViewRow> row = name => grid.Rows.Cast<DataGridViewRow>().First(r => ((GUI.CustomProperty)((DevExpress.XtraVerticalGrid.Rows.BaseRow)r.Tag).Tag)?.Name == name);
+                    grid.CurrentCell = row("Title Visible").Cells[1];
+                    ((DataGridViewComboBoxCell)row("Title Visible").Cells[1]).Value = "Yes";
+                    grid.CurrentCell = row("Title Text").Cells[1];
                     grid.BeginEdit(true);
                     grid.EditingControl.Text = "Boiler 3 wall loss";
                     field<ToolStripButton>(f, "btnUpdateActive").PerformClick();
                     title = ((RENREDOR.Forms.Editors.frmChartEditor)f).ct.Titles[0].Text;
                     f.Close();
                 });
-                GUI.Chart chart = main.AddNewChart();
-                chart.BaseProperties.CustomProperty("Title Visible").Value = "Yes";
-                main.LaunchGalleryEditor(chart, false);
+                main.LaunchGalleryEditor(main.AddNewChart(), false);
 
                 Assert.Equal("Boiler 3 wall loss", title);
             }
