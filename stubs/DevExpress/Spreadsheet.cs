@@ -980,7 +980,7 @@ namespace DevExpress.Spreadsheet
         private NPOI.XSSF.UserModel.XSSFWorkbook m_Scratch;
         private NPOI.SS.UserModel.IFormulaEvaluator m_Evaluator;
 
-        /// <summary>Works out every formula again, against one scratch NPOI workbook for the pass: first the custom function calls and formulas NPOI can't read, whose values then go into the scratch, then the rest, where NPOI follows chains of formulas itself.</summary>
+        /// <summary>Works out every formula again, against one scratch NPOI workbook for the pass: first the custom function calls and formulas NPOI can't read, whose values then go into the scratch, then the rest, all by NPOI, which follows chains of formulas itself.</summary>
         public void CalculateFull()
         {
             m_Scratch = Scratch();
@@ -994,7 +994,7 @@ namespace DevExpress.Spreadsheet
                             var scratch = ScratchCell(m_Scratch, sheet, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
                             if (cell.Value.Formula != null && (scratch.CellType == NPOI.SS.UserModel.CellType.Formula) == npoi)
                             {
-                                var value = EvaluateFormula(sheet, cell.Value.Formula, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
+                                var value = npoi ? EvaluateInNpoi(sheet, cell.Value.Formula.Substring(1).Trim(), (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF)) : EvaluateFormula(sheet, cell.Value.Formula, (int)(cell.Key >> 20), (int)(cell.Key & 0xFFFFF));
                                 if (!Equals(value.ToObject(), cell.Value.Value.ToObject()))
                                     Modified = true;
                                 cell.Value.Value = value;
@@ -1069,7 +1069,7 @@ namespace DevExpress.Spreadsheet
             return open > 0 && _body.EndsWith(")") ? CustomFunctions.Find(_body.Substring(0, open).Trim()) : null;
         }
 
-        /// <summary>Hands the formula to NPOI's evaluator in the pass's scratch workbook, or outside a pass in one made for the call: a cell's own formula in its cell, any other (an argument of a custom function, a formula of Evaluate) in the sheet's last cell, which no formula reads.</summary>
+        /// <summary>Hands the formula to NPOI's evaluator in the pass's scratch workbook, or outside a pass in one made for the call: a cell's own formula in its cell (empty where NPOI can't read it), any other (an argument of a custom function, a formula of Evaluate) in the sheet's last cell, which no formula reads.</summary>
         private CellValue EvaluateInNpoi(Worksheet _sheet, string _body, int _row, int _column)
         {
             try
@@ -1078,6 +1078,8 @@ namespace DevExpress.Spreadsheet
                 var evaluator = m_Evaluator ?? book.GetCreationHelper().CreateFormulaEvaluator();
                 bool own = _body == (_sheet.Data(_row, _column, false)?.Formula ?? "").TrimStart('=').Trim();
                 var formula = ScratchCell(book, _sheet, own ? _row : 1048575, own ? _column : 16383);
+                if (own && formula.CellType != NPOI.SS.UserModel.CellType.Formula)
+                    return CellValue.Empty;
                 if (!own)
                 {
                     formula.SetCellFormula(_body);

@@ -257,7 +257,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual int RowCount => 0;
 
-        internal bool m_Posting;
+        private protected bool m_Posting;
 
         /// <summary>Posts the open edit once: the grid raises CellValueChanged while the cell is still in edit, so a call from that handler (whoever ended the edit) does nothing.</summary>
         public bool PostEditor()
@@ -568,8 +568,14 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             bool posting = m_Posting;
             m_Posting = true;
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_rowHandle, _column, _value));
-            m_Posting = posting;
+            try
+            {
+                CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(_rowHandle, _column, _value));
+            }
+            finally
+            {
+                m_Posting = posting;
+            }
         }
 
         internal RepositoryItem GetEditorFor(int _rowHandle, GridColumn _column)

@@ -317,7 +317,7 @@ namespace DevExpress.XtraTreeList
             m_Previous = node;
         }
 
-        /// <summary>A click anywhere on a node's row (FullRowSelect) focuses the node and the column whose text (in the label, values joined by two spaces) lies under the mouse, or the last one right of the label; a click on the focused node opens its editor on that column (a mouse-down has already closed one open there).</summary>
+        /// <summary>A click anywhere on a node's row (FullRowSelect) focuses the node and the column whose text (in the label, values joined by two spaces) lies under the mouse, or the last one right of the label; a left click on the focused node, right of its indent, opens its editor on that column (a mouse-down has already closed one open there).</summary>
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
         {
             for (int i = 0, x = e.Node.Bounds.X; i < Columns.Count && e.X >= x; i++)
@@ -325,7 +325,7 @@ namespace DevExpress.XtraTreeList
                 FocusedColumn = Columns[i];
                 x += TextRenderer.MeasureText(((TreeListNode)e.Node).GetDisplayText(i) + "  ", Font).Width;
             }
-            if (e.Node == FocusedNode && (m_EditNode != e.Node || m_EditColumn != FocusedColumn))
+            if (e.Button == MouseButtons.Left && e.X >= e.Node.Bounds.X && e.Node == FocusedNode && (m_EditNode != e.Node || m_EditColumn != FocusedColumn))
                 ShowEditor();
             base.OnNodeMouseClick(e);
             RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0), e.Node as TreeListNode));

@@ -169,6 +169,7 @@ namespace TubeProUI.Tests
                 Globals.Project.BaseProperties.AddCustomProperty("Tubes", GUI.CustomProperty.PropertyType.Number).Value = "40";
                 GUI.XLS xls = Globals.Project.Spreadsheets.Cast<GUI.XLS>().First(x => x.Name == "Main");
                 DevExpress.Spreadsheet.Worksheet sheet = xls.RenderControl.Document.Worksheets[0];
+                sheet.Cells["D1"].Formula = "=C1";
                 sheet.Cells["C1"].Formula = "=B1*2";
                 sheet.Cells["B1"].Formula = "=A1+1";
                 sheet.Cells["A1"].Formula = "=PRLX(\"PRJ,Project!Tubes\")";
@@ -183,7 +184,7 @@ namespace TubeProUI.Tests
                 });
                 menu(main, "&Edit", "Project &Contents...");
 
-                Assert.Equal(82.0, sheet.Cells["C1"].Value.NumericValue);
+                Assert.Equal(82.0, sheet.Cells["D1"].Value.NumericValue);
             }
         }
     }
