@@ -59,6 +59,26 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
+        /// The main window shown on its Report Variables tab.
+        /// </summary>
+        private static Forms.Backstage.ReportVariablesControl reportVariables(frmMain main)
+        {
+            main.Show();
+            TabControl tabs = main.Controls.OfType<TabControl>().Single();
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
+            return field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables");
+        }
+
+        /// <summary>
+        /// The tab's Add button.
+        /// </summary>
+        private static void add(Forms.Backstage.ReportVariablesControl variables)
+        {
+            field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(variables, "wuiRight").Controls.OfType<Button>()
+                .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
+        }
+
+        /// <summary>
         /// The Report Variables tab: a value typed into a text variable's Value cell reaches the
         /// project's variable once the edit is left for another node.
         /// </summary>
@@ -67,10 +87,7 @@ namespace TubeProUI.Tests
         {
             using (frmMain main = new frmMain())
             {
-                main.Show();
-                TabControl tabs = main.Controls.OfType<TabControl>().Single();
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
-                TreeList tree = field<TreeList>(field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables"), "tvl");
+                TreeList tree = field<TreeList>(reportVariables(main), "tvl");
                 TreeListNode node = all(tree.Nodes).First(n => n.Tag is GUI.CustomProperty c && c.Type == GUI.CustomProperty.PropertyType.Text);
 
                 node.EnsureVisible();
@@ -95,18 +112,14 @@ namespace TubeProUI.Tests
         {
             using (frmMain main = new frmMain())
             {
-                main.Show();
-                TabControl tabs = main.Controls.OfType<TabControl>().Single();
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
-                Forms.Backstage.ReportVariablesControl variables = field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables");
+                Forms.Backstage.ReportVariablesControl variables = reportVariables(main);
                 TreeList tree = field<TreeList>(variables, "tvl");
                 whenShown(f => f is Forms.Backstage.ReportVariables.frmAddVariable, f =>
                 {
                     field<DevExpress.XtraEditors.TextEdit>(f, "txtName").Text = "Unit";
                     field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
                 });
-                field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(variables, "wuiRight").Controls.OfType<Button>()
-                    .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
+                add(variables);
                 TreeListNode node = tree.FocusedNode;
 
                 // The button's down and up messages, as the window gets them (a mouse-down moves the focus first).
@@ -132,10 +145,7 @@ namespace TubeProUI.Tests
         {
             using (frmMain main = new frmMain())
             {
-                main.Show();
-                TabControl tabs = main.Controls.OfType<TabControl>().Single();
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Report Variables");
-                Forms.Backstage.ReportVariablesControl variables = field<Forms.Backstage.ReportVariablesControl>(main, "reportVariables");
+                Forms.Backstage.ReportVariablesControl variables = reportVariables(main);
                 whenShown(f => f is Forms.Backstage.ReportVariables.frmAddVariable, f =>
                 {
                     whenShown(p => p is RENREDOR.Forms.DataSources.frmCustomProperty, p =>
@@ -149,8 +159,7 @@ namespace TubeProUI.Tests
                     field<DevExpress.XtraEditors.RadioGroup>(f, "rgType").EditValue = 99;
                     field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
                 });
-                field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(variables, "wuiRight").Controls.OfType<Button>()
-                    .First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == "addtext").PerformClick();
+                add(variables);
 
                 Assert.Equal("0.154", Globals.Project.BaseProperties.CustomProperty("Wall Loss", false).Value);
             }
