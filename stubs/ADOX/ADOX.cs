@@ -1,4 +1,4 @@
-// Stand-in for the ADOX COM library (Jet catalog): the Jet database engine behind it is not on this machine. The Columns interface stands in 004_TubeProUI/src/ADOX/Columns.cs.
+// Stand-in for the ADOX COM library (Jet catalog): the Jet database engine behind it is not on this machine. The Columns interface stands in TubeProUI/src/ADOX/Columns.cs.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
@@ -26,7 +26,7 @@ namespace ADOX
     }
 
     /// <summary>
-    /// A table definition. Columns is the Columns collection of 004_TubeProUI/src/ADOX/Columns.cs as
+    /// A table definition. Columns is the Columns collection of TubeProUI/src/ADOX/Columns.cs as
     /// its callers use it; it keeps the appended columns.
     /// </summary>
     public class Table
