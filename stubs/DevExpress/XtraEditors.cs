@@ -506,7 +506,7 @@ namespace DevExpress.XtraEditors
         {
             var grid = _cell.DataGridView;
             m_Cell = new Point(_cell.ColumnIndex, _cell.RowIndex);
-            var _bounds = grid.GetCellDisplayRectangle(_cell.ColumnIndex, _cell.RowIndex, false);
+            var bounds = grid.GetCellDisplayRectangle(_cell.ColumnIndex, _cell.RowIndex, false);
             if (m_Editor == null)
             {
                 m_Editor = new ButtonEdit { Visible = false, Host = this };
@@ -523,7 +523,7 @@ namespace DevExpress.XtraEditors
             m_Write = _write;
             m_Editor.UseProperties(_item);
             m_Editor.EditValue = _read();
-            m_Editor.Bounds = _bounds;
+            m_Editor.Bounds = bounds;
             m_Editor.Visible = true;
             m_Editor.BringToFront();
             m_Editor.Focus();
