@@ -180,7 +180,7 @@ namespace DevExpress.Spreadsheet
     {
         public Comment Add(CellRange _cell, string _author, string _text)
         {
-            var comment = new Comment(((Cell)_cell.TopLeftCell).GetReferenceA1(ReferenceElement.ColumnAbsolute | ReferenceElement.RowAbsolute), _author, _text);
+            var comment = new Comment(_cell.TopLeftCell.GetReferenceA1(ReferenceElement.ColumnAbsolute | ReferenceElement.RowAbsolute), _author, _text);
             Add(comment);
             return comment;
         }
