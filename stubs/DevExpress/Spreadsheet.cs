@@ -400,10 +400,7 @@ namespace DevExpress.Spreadsheet
             get
             {
                 if (!Cell.TryParse(_reference, out int row, out int column))
-                {
-                    var range = m_Sheet.Workbook.RangeOfName(_reference, m_Sheet);
-                    return range?.TopLeftCell;
-                }
+                    return m_Sheet.Workbook.RangeOfName(_reference, m_Sheet)?.TopLeftCell;
                 return new Cell(m_Sheet, row, column);
             }
         }

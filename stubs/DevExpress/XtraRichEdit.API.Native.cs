@@ -537,8 +537,7 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public DocumentPosition CreatePosition(int _offset)
         {
-            var range = CreateRange(_offset, 0);
-            return range.Start;
+            return CreateRange(_offset, 0).Start;
         }
 
         public DocumentRange CreateRange(int _start, int _length)
