@@ -118,7 +118,7 @@ namespace RENREDOR.Classes.Objects
                             _sngValue += Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture);
                         // With no matching rows this divides 0 by 0 and stores NaN. For example,
                         // the values 2, 4 and 9 give 15 / 3 = 5.
-                        dataSource.SetCounterValue(Name, (double)_sngValue / (double)_rows.Length);
+                        dataSource.SetCounterValue(Name, _sngValue / _rows.Length);
                         break;
                     case ReturnTypeConstants.MIN:
                         // With no matching rows _rows[0] throws, the exception is caught and
@@ -126,22 +126,22 @@ namespace RENREDOR.Classes.Objects
                         _sngValue = Convert.ToDouble(_rows[0][ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture);
                         foreach (DataRow r in _rows)
                             {
-                            _sngValue = Math.Min((double)_sngValue, Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture));
+                            _sngValue = Math.Min(_sngValue, Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture));
                         }
-                        dataSource.SetCounterValue(Name, (double)_sngValue);
+                        dataSource.SetCounterValue(Name, _sngValue);
                         break;
                     case ReturnTypeConstants.MAX:
                         _sngValue = Convert.ToDouble(_rows[0][ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture);
                         foreach (DataRow r in _rows)
                             {
-                            _sngValue = Math.Max((double)_sngValue, Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture));
+                            _sngValue = Math.Max(_sngValue, Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture));
                         }
-                        dataSource.SetCounterValue(Name, (double)_sngValue);
+                        dataSource.SetCounterValue(Name, _sngValue);
                         break;
                     case ReturnTypeConstants.TOTAL:
                         foreach (DataRow r in _rows)
                             _sngValue += Convert.ToDouble(r[ReturnColumnName], System.Globalization.CultureInfo.InvariantCulture);
-                        dataSource.SetCounterValue(Name, (double)_sngValue);
+                        dataSource.SetCounterValue(Name, _sngValue);
                         break;
                 }
             }

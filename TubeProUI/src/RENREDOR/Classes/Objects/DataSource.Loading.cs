@@ -669,7 +669,7 @@ namespace RENREDOR.Classes.Objects
                 // Every source type but Outside reads from files; an Outside source just
                 // recalculates. Note that with action Replace, the existing rows have already been
                 // cleared by this point.
-                if (((((int)(this.DataSourceType)) != (int)DataSource.DataSourceTypeConstants.Outside)))
+                if (this.DataSourceType != DataSource.DataSourceTypeConstants.Outside)
                 {
                     if ((istruc.BaseProperties.CustomProperty("Structure Type", true).Value == "XLS"))
                     {

@@ -106,7 +106,7 @@ namespace RENREDOR.Forms.Editors
                 _macro.Script = rtfEx.Text;
                 // "(No Format)" is the display text for an empty FormatString; the Macro setter
                 // maps it back the same way.
-                if ((string)cmbFormat.Text == "(No Format)")
+                if (cmbFormat.Text == "(No Format)")
                 {
                     _macro.FormatString = "";
                 }
@@ -159,7 +159,7 @@ namespace RENREDOR.Forms.Editors
 
                 new MacroRegistry().UnregisterStructure(_macro);
 
-                if ((string)cmbFormat.Text == "(No Format)")
+                if (cmbFormat.Text == "(No Format)")
                 {
                     _macro.FormatString = "";
                 }
@@ -181,7 +181,7 @@ namespace RENREDOR.Forms.Editors
                 // UpdateShape runs before Filled is assigned.
                 _macro.Symbol.UpdateShape();
                 _macro.Symbol.Filled = chkFilled.Checked;
-                _macro.NonClassifying = (bool)chkNonClass.Checked;
+                _macro.NonClassifying = chkNonClass.Checked;
                 _macro.TextColor = clrValue.Color;
 
                 new MacroRegistry().RegisterStructure(_macro);
@@ -326,7 +326,7 @@ namespace RENREDOR.Forms.Editors
             try
             {
                 // check for special variables here, if not, do normal counter insertion
-                switch ((string)itm.Text)
+                switch (itm.Text)
                 {
                     // The special variable names currently take the same insertion as ordinary
                     // counters.

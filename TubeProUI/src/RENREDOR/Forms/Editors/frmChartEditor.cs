@@ -31,7 +31,7 @@ namespace RENREDOR.Forms.Editors
     /// Set through the Chart property. Every handler here reads it without a null check, so it must
     /// be assigned before the form is shown.
     /// </summary>
-    private GUI.Chart _chart = (GUI.Chart) null;
+    private GUI.Chart _chart = null;
     /// <summary>
     /// While true, grid cell edits do not trigger a redraw. This lets code fill the grids without
     /// one updateChart call per row.
@@ -41,7 +41,7 @@ namespace RENREDOR.Forms.Editors
     /// The editor row that the ellipsis button and the filter popup write back into. It must point
     /// at the focused row before either of them runs.
     /// </summary>
-    private DevExpress.XtraVerticalGrid.Rows.EditorRow pr_currentRow = (DevExpress.XtraVerticalGrid.Rows.EditorRow) null;
+    private DevExpress.XtraVerticalGrid.Rows.EditorRow pr_currentRow = null;
     private GUI.IO IO = new GUI.IO();
     /// <summary>
     /// When false, updateChart forces one plot type across all series and applies the per-type
@@ -225,7 +225,7 @@ namespace RENREDOR.Forms.Editors
     {
       try
       {
-        this.pr_currentRow.Properties.Value = (object) this.fcDataSource.FilterString;
+        this.pr_currentRow.Properties.Value = this.fcDataSource.FilterString;
       }
       catch
       {

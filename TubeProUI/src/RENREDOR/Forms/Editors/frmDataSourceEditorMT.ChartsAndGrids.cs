@@ -707,7 +707,7 @@ namespace RENREDOR.Forms.Editors
                 {
                     // In the data-source grid, fields load for the data source's active record,
                     // not for the clicked row handle.
-                    IO.LoadBoundFields(this.DataSource, prop, (int)this.DataSource.ActiveRecordIndex, gridView1);
+                    IO.LoadBoundFields(this.DataSource, prop, this.DataSource.ActiveRecordIndex, gridView1);
 
                     this._dataSource.DataChanged = true;
                     IO.LoadActiveScreen(Globals.Project.BaseProperties, vgrMain, 0, false);
@@ -766,7 +766,7 @@ namespace RENREDOR.Forms.Editors
                         // for the parent's own selected record.
                         CustomProperty p = ds.dataStructure.DataProperties.CustomProperty(prop.BoundMappedColumn, false);
                         p.BoundRecordIndex = prop.BoundRecordIndex;
-                        IO.LoadBoundFields(ds, p, (int)prop.BoundParentProperty.BoundRecordIndex, null);
+                        IO.LoadBoundFields(ds, p, prop.BoundParentProperty.BoundRecordIndex, null);
 
                         this._dataSource.DataChanged = true;
                         IO.LoadActiveScreen(Globals.Project.BaseProperties, vgrMain, 0, false);

@@ -212,7 +212,7 @@ namespace RENREDOR.Forms.Editors
                                             // cp is put in the Tag for the change handler. That
                                             // handler itself reads the property from
                                             // pr_currentRow.
-                                            rep.Tag = (object)cp;
+                                            rep.Tag = cp;
                                             break;
                                         }
 
@@ -221,7 +221,7 @@ namespace RENREDOR.Forms.Editors
                                             DevExpress.XtraEditors.Repository.RepositoryItemComboBox rep2 = IO.loadRowListItems(cp, pr);
                                             rep2.KeyDown += new System.Windows.Forms.KeyEventHandler(pr_ActiveEditKeyDown);
                                             rep2.SelectedIndexChanged += cbx_SelectedIndexChanged;
-                                            rep2.Tag = (object)cp;
+                                            rep2.Tag = cp;
                                             break;
                                         }
 
@@ -246,7 +246,7 @@ namespace RENREDOR.Forms.Editors
 
                                             rep2.KeyDown += new System.Windows.Forms.KeyEventHandler(pr_ActiveEditKeyDown);
                                             rep2.SelectedIndexChanged += cbx_SelectedIndexChanged;
-                                            rep2.Tag = (object)cp;
+                                            rep2.Tag = cp;
                                             DevExpress.XtraEditors.Controls.EditorButton button = new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis, "...", -1, true, true, false, DevExpress.Utils.HorzAlignment.Far, null, null, null, null);
                                             button.ToolTip = "Show Custom Report Editor";
                                             rep2.ButtonClick += cbx_DSEditButtonClick;
@@ -259,7 +259,7 @@ namespace RENREDOR.Forms.Editors
                                             DevExpress.XtraEditors.Repository.RepositoryItemComboBox rep2 = IO.loadRowListItems(cp, pr);
                                             rep2.KeyDown += new System.Windows.Forms.KeyEventHandler(pr_ActiveEditKeyDown);
                                             rep2.SelectedIndexChanged += cbx_SelectedIndexChanged;
-                                            rep2.Tag = (object)cp;
+                                            rep2.Tag = cp;
                                             break;
                                         }
                                 }
@@ -275,7 +275,7 @@ namespace RENREDOR.Forms.Editors
                                 // linear, so the work grows with the square of the row count.
                                 DevExpress.XtraEditors.Repository.RepositoryItemComboBox rep = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
                                 rep.KeyDown += new System.Windows.Forms.KeyEventHandler(pr_ActiveEditKeyDown);
-                                rep.Tag = (object)cp;
+                                rep.Tag = cp;
                                 List<string> vals = new List<string>();
                                 foreach (string val in this.DataSource.GetColumnValues(cp.Name))
                                 {

@@ -64,11 +64,11 @@ namespace RENREDOR.Forms.Editors
                     vgrDS.CustomRecordCellEditForEditing += new DevExpress.XtraVerticalGrid.Events.GetCustomRowCellEditEventHandler(vgrDS_CustomRecordCellEditForEditing);
 
 
-                    ((System.Windows.Forms.Control)vgrDS).Parent = (System.Windows.Forms.Control)this.xtRow;
-                    ((System.Windows.Forms.Control)vgrDS).Dock = DockStyle.Fill;
+                    vgrDS.Parent = this.xtRow;
+                    vgrDS.Dock = DockStyle.Fill;
                     vgrDS.LayoutStyle = DevExpress.XtraVerticalGrid.LayoutViewStyle.SingleRecordView;
-                    ((DevExpress.XtraVerticalGrid.VGridControlBase)vgrDS).CustomDrawRowValueCell += new DevExpress.XtraVerticalGrid.Events.CustomDrawRowValueCellEventHandler(vgrMain_CustomDrawRowValueCell);
-                    ((System.Windows.Forms.Control)vgrDS).Enter += new EventHandler(vgrDS_Enter);
+                    vgrDS.CustomDrawRowValueCell += new DevExpress.XtraVerticalGrid.Events.CustomDrawRowValueCellEventHandler(vgrMain_CustomDrawRowValueCell);
+                    vgrDS.Enter += new EventHandler(vgrDS_Enter);
 
                 }
 

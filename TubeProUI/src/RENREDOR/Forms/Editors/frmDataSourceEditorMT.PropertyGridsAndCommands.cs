@@ -376,7 +376,7 @@ namespace RENREDOR.Forms.Editors
 			{
 				// This handler must be wired to a button-press event. Any other EventArgs fails
 				// the cast and is swallowed by the catch.
-				DevExpress.XtraEditors.Controls.ButtonPressedEventArgs buttonPressedEventArgs = (DevExpress.XtraEditors.Controls.ButtonPressedEventArgs)(object)e;
+				DevExpress.XtraEditors.Controls.ButtonPressedEventArgs buttonPressedEventArgs = (DevExpress.XtraEditors.Controls.ButtonPressedEventArgs)e;
 				if (buttonPressedEventArgs.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Plus)
 				{
 					cdlOpen.Filter = "All files (*.*)|*.*";
@@ -439,7 +439,7 @@ namespace RENREDOR.Forms.Editors
 				// The attachment is stored on the property row that last took focus in the
 				// document grid, not on a table cell.
 				GUI.CustomProperty customProperty = (GUI.CustomProperty)pr_currentRow.Tag;
-				DevExpress.XtraEditors.Controls.ButtonPressedEventArgs buttonPressedEventArgs = (DevExpress.XtraEditors.Controls.ButtonPressedEventArgs)(object)e;
+				DevExpress.XtraEditors.Controls.ButtonPressedEventArgs buttonPressedEventArgs = (DevExpress.XtraEditors.Controls.ButtonPressedEventArgs)e;
 				if (buttonPressedEventArgs.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Plus)
 				{
 					cdlOpen.Filter = "All files (*.*)|*.*";

@@ -1241,7 +1241,7 @@ namespace RENREDOR.TubePro.Classes
                         centerX += tube.X;
                         count++;
                     }
-                    return centerX / (double)count;
+                    return centerX / count;
                 }
                 catch { }
                 return 0;
@@ -1260,7 +1260,7 @@ namespace RENREDOR.TubePro.Classes
                         centerY += tube.Y;
                         count++;
                     }
-                    return centerY / (double)count;
+                    return centerY / count;
                 }
                 catch { }
                 return 0;

@@ -1731,7 +1731,7 @@ namespace RENREDOR.TubePro.Classes
         public void WriteInspections(BinaryWriter file)
         {
             file.Write(inspectionKey);
-            file.Write((int)this.Inspections.Count);
+            file.Write(this.Inspections.Count);
             foreach (Inspection i in this.Inspections)
             {
                 i.WriteToFile(file);

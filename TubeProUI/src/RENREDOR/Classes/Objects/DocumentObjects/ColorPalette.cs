@@ -95,10 +95,10 @@ namespace RENREDOR.Classes.Objects.DocumentObjects
         public void GetGradientColors(Color start, Color end, int steps, int firstStep, int lastStep)
         {
             Ranges = new List<ColorRange>();
-            double dA = (double)((double)(end.A - start.A) / (double)steps);
-            double dR = (double)((double)(end.R - start.R) / (double)steps);
-            double dG = (double)((double)(end.G - start.G) / (double)steps);
-            double dB = (double)((double)(end.B - start.B) / (double)steps);
+            double dA = (double)(end.A - start.A) / steps;
+            double dR = (double)(end.R - start.R) / steps;
+            double dG = (double)(end.G - start.G) / steps;
+            double dB = (double)(end.B - start.B) / steps;
 
             for (int i = firstStep; i < lastStep; i++)
             {
