@@ -957,8 +957,7 @@ namespace RENREDOR.Classes.Objects
 
                     case "MAX":
                         //find highest match
-                        string maxact = Convert.ToDouble(dataTable.Select(columns[0].colName + " > " + columns[0].colValue, columns[0].colName + " ASC")[0][columnToReturn], CultureInfo.InvariantCulture).ToString();
-                        return maxact;
+                        return Convert.ToDouble(dataTable.Select(columns[0].colName + " > " + columns[0].colValue, columns[0].colName + " ASC")[0][columnToReturn], CultureInfo.InvariantCulture).ToString();
 
                     case "LINEAR":
                     case "LIN":

@@ -45,10 +45,7 @@ namespace RENREDOR.Forms.Editors
                 }
 
                 string rowname = "";
-                {
-                    var withBlock = vg;
-                    rowname = withBlock.FocusedRow.Name;
-                }
+                rowname = vg.FocusedRow.Name;
                 GUI.CustomProperty cp = bo.BaseProperties.CustomProperty(rowname.ToUpper(), false);
                 // A category row has no property name of its own and its Tag is null. Its first
                 // child's property stands for the category, so the category must have at least one

@@ -134,8 +134,7 @@ namespace RENREDOR.Forms.Editors {
                             if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue)) {
                                 RepositoryItemTextEdit repositoryItemTextEdit1 = new RepositoryItemTextEdit();
                                 repositoryItemTextEdit1.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
-                                RepositoryItemTextEdit repositoryItemTextEdit2 = repositoryItemTextEdit1;
-                                pr.Properties.RowEdit = repositoryItemTextEdit2;
+                                pr.Properties.RowEdit = repositoryItemTextEdit1;
                                 break;
                             }
                             break;

@@ -139,8 +139,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                 MemoryStream ms = new MemoryStream();
                 ms.Write(data, 0, data.Length);
                 ms.Position = 0;
-               Dictionary<String, System.Data.DataTable> output = (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
-                return output;
+                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
             }
             catch
             {
@@ -155,8 +154,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                 MemoryStream ms = new MemoryStream();
                 ms.Write(data, 0, data.Length);
                 ms.Position = 0;
-                Dictionary<String,System.Data.DataTable> output = (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
-                return output;
+                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
             }
             catch
             {
