@@ -638,7 +638,7 @@ namespace RENREDOR.Forms.Editors
             // btnDrawRightEndArrow
             // 
             this.btnDrawRightEndArrow.Caption = "Arrow";
-            this.btnDrawRightEndArrow.Id = GridMinHeight;
+            this.btnDrawRightEndArrow.Id = 200;
             this.btnDrawRightEndArrow.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("btnDrawRightEndArrow.ImageOptions.Image")));
             this.btnDrawRightEndArrow.Name = "btnDrawRightEndArrow";
             // 
@@ -2107,7 +2107,7 @@ namespace RENREDOR.Forms.Editors
             this.dpPreview.ID = new System.Guid("90321f57-f6e7-409b-9f7c-ac7f042382f2");
             this.dpPreview.Location = new System.Drawing.Point(-32768, -32768);
             this.dpPreview.Name = "dpPreview";
-            this.dpPreview.OriginalSize = new System.Drawing.Size(GridMinHeight, GridMinHeight);
+            this.dpPreview.OriginalSize = new System.Drawing.Size(200, 200);
             this.dpPreview.SavedIndex = 2;
             this.dpPreview.Size = new System.Drawing.Size(315, 342);
             this.dpPreview.Text = "Preview";
@@ -2141,8 +2141,8 @@ namespace RENREDOR.Forms.Editors
             this.panelContainer1.ID = new System.Guid("776c9dd4-71e0-4c02-bef8-956a8b7a7434");
             this.panelContainer1.Location = new System.Drawing.Point(950, 158);
             this.panelContainer1.Name = "panelContainer1";
-            this.panelContainer1.OriginalSize = new System.Drawing.Size(GridMinHeight, GridMinHeight);
-            this.panelContainer1.Size = new System.Drawing.Size(GridMinHeight, 481);
+            this.panelContainer1.OriginalSize = new System.Drawing.Size(200, 200);
+            this.panelContainer1.Size = new System.Drawing.Size(200, 481);
             this.panelContainer1.Text = "panelContainer1";
             // 
             // dpChart
@@ -2152,8 +2152,8 @@ namespace RENREDOR.Forms.Editors
             this.dpChart.ID = new System.Guid("8b560676-bea1-43e3-9004-6730b7446ba5");
             this.dpChart.Location = new System.Drawing.Point(0, 0);
             this.dpChart.Name = "dpChart";
-            this.dpChart.OriginalSize = new System.Drawing.Size(GridMinHeight, 242);
-            this.dpChart.Size = new System.Drawing.Size(GridMinHeight, 242);
+            this.dpChart.OriginalSize = new System.Drawing.Size(200, 242);
+            this.dpChart.Size = new System.Drawing.Size(200, 242);
             this.dpChart.Text = "Charts & Legends";
             // 
             // dockPanel1_Container
@@ -2382,8 +2382,8 @@ namespace RENREDOR.Forms.Editors
             this.dpMacro.ID = new System.Guid("c82d3248-63b0-411b-bdfc-c02bfb2a6d68");
             this.dpMacro.Location = new System.Drawing.Point(0, 242);
             this.dpMacro.Name = "dpMacro";
-            this.dpMacro.OriginalSize = new System.Drawing.Size(GridMinHeight, 239);
-            this.dpMacro.Size = new System.Drawing.Size(GridMinHeight, 239);
+            this.dpMacro.OriginalSize = new System.Drawing.Size(200, 239);
+            this.dpMacro.Size = new System.Drawing.Size(200, 239);
             this.dpMacro.Text = "Project Browser";
             // 
             // dockPanel2_Container
@@ -2564,7 +2564,7 @@ namespace RENREDOR.Forms.Editors
             this.dpRow.ID = new System.Guid("1274fa54-6504-41e4-98e0-bb41ff1b46b2");
             this.dpRow.Location = new System.Drawing.Point(0, 158);
             this.dpRow.Name = "dpRow";
-            this.dpRow.OriginalSize = new System.Drawing.Size(260, GridMinHeight);
+            this.dpRow.OriginalSize = new System.Drawing.Size(260, 200);
             this.dpRow.Size = new System.Drawing.Size(260, 481);
             this.dpRow.Text = "Properties";
             // 
