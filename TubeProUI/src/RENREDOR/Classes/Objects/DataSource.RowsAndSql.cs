@@ -18,7 +18,7 @@ namespace RENREDOR.Classes.Objects
     public partial class DataSource : GUI.ChartSource
     {
 
-        #region 第 Methods
+        #region Methods
 
         /// <summary>
         /// Restores a saved layout into both grid views from one byte array. An empty array changes
@@ -819,7 +819,7 @@ namespace RENREDOR.Classes.Objects
             { }
         }
 
-        #region 第 SQL
+        #region SQL
 
         /// <summary>
         /// Creates the SQL Server table from the current table's columns. Returns false on any
@@ -1035,7 +1035,7 @@ namespace RENREDOR.Classes.Objects
                 dataTable.TableName = this.Name.Replace("/", "_").Replace("\\", "_").Replace("(", "_").Replace(")", "_").Replace(" ", "_").Replace("#", "_").Replace("+", "_").Replace("-", "_").Replace("@", "_").Replace(".", "_");
         }
 
-        #region 第 Functions
+        #region Functions
 
         /// <summary>
         /// Returns true only when sid is an integer and a record with that ID exists in the table.
@@ -1068,8 +1068,8 @@ namespace RENREDOR.Classes.Objects
             }
         }
 
-        #endregion 第 END Functions
+        #endregion END Functions
 
-        #endregion 第 END Methods
+        #endregion END Methods
     }
 }
