@@ -80,10 +80,10 @@ namespace RENREDOR.Forms.Editors
         // These are the size differences between the stored chart and the current preview. For
         // example, a render width of 800 and a preview width of 600 make the form 200 pixels
         // wider.
-        int num1 = this._chart.RenderControl.Width - this.ct.Width;
-        int num2 = this._chart.RenderControl.Height - this.ct.Height;
-        this.Width += num1;
-        this.Height += num2;
+        int widthDifference = this._chart.RenderControl.Width - this.ct.Width;
+        int heightDifference = this._chart.RenderControl.Height - this.ct.Height;
+        this.Width += widthDifference;
+        this.Height += heightDifference;
         // Load the grids and preview after the form has grown and before the panel is sized, so
         // the panel size is the last one applied.
         this.initChartData(value);

@@ -53,18 +53,18 @@ namespace RENREDOR.Plugins.TubePro.Classes
 			dataSource.CancelEvents = true;
 			// Factor applied to Tube.OD when writing rows: with an SI layout, 1.0 becomes 25.4, so
 			// an OD of 0.75 is stored as 19.05.
-			double num = 1.0;
+			double odFactor = 1.0;
 			if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
 			{
-				num = 25.4;
+				odFactor = 25.4;
 			}
-			bool flag = false;
+			bool tableChanged = false;
 			List<DataRow> list = new List<DataRow>();
 			foreach (Tube allTube in section.GetAllTubes())
 			{
 				DataRow[] array = null;
-				int num2 = 0;
-				int num3 = 0;
+				int rowNumber = 0;
+				int tubeNumber = 0;
 				switch (section.RowDirection)
 				{
 				case Section.DirectionEnum.Horizontal:
@@ -73,34 +73,34 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					// column types coercing the text; the section's row and column offsets are
 					// added in every direction except Assigned.
 					array = dataSource.dataTable.Select("Row='" + (allTube.RowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.TubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
-					num2 = allTube.RowIndex + allTube.Row.Section.RowIndexOffset;
-					num3 = allTube.TubeIndex + allTube.Row.Section.ColIndexOffset;
+					rowNumber = allTube.RowIndex + allTube.Row.Section.RowIndexOffset;
+					tubeNumber = allTube.TubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Vertical:
 					array = dataSource.dataTable.Select("Row='" + (allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
-					num2 = allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset;
-					num3 = allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset;
+					rowNumber = allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset;
+					tubeNumber = allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Grid:
 					array = dataSource.dataTable.Select("Row='" + (allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
-					num2 = allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset;
-					num3 = allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset;
+					rowNumber = allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset;
+					tubeNumber = allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Assigned:
 					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
-					num2 = allTube.AssignedRowIndex;
-					num3 = allTube.AssignedTubeIndex;
+					rowNumber = allTube.AssignedRowIndex;
+					tubeNumber = allTube.AssignedTubeIndex;
 					break;
 				}
 				// Non-short-circuit OR: with doFullReset a new row is queued even when rows
 				// already exist for the tube, so existing rows are kept and a duplicate is added.
 				if (array.Length == 0 | doFullReset)
 				{
-					flag = true;
+					tableChanged = true;
 					DataRow dataRow = dataSource.dataTable.NewRow();
 					dataRow.BeginEdit();
-					dataRow["Row"] = num2;
-					dataRow["Tube"] = num3;
+					dataRow["Row"] = rowNumber;
+					dataRow["Tube"] = tubeNumber;
 					try
 					{
 						// Each optional column is written in its own try so that a table lacking
@@ -112,7 +112,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					}
 					try
 					{
-						dataRow["Tube O.D."] = allTube.OD * num;
+						dataRow["Tube O.D."] = allTube.OD * odFactor;
 					}
 					catch
 					{
@@ -140,7 +140,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					foreach (DataRow dataRow2 in array2)
 					{
 						dataRow2.BeginEdit();
-						dataRow2["Tube O.D."] = allTube.OD * num;
+						dataRow2["Tube O.D."] = allTube.OD * odFactor;
 						dataRow2["Nominal Wall"] = allTube.Thickness;
 						dataRow2.EndEdit();
 					}
@@ -168,7 +168,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 			{
 				for (int k = 0; k < list2.Count; k++)
 				{
-					flag = true;
+					tableChanged = true;
 					dataSource.dataTable.Rows.Remove(list2[k]);
 				}
 			}
@@ -176,7 +176,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 			{
 				dataSource.dataTable.Rows.Add(item);
 			}
-			if (flag)
+			if (tableChanged)
 			{
 				// Sorting through a DataView and ToTable replaces dataSource.dataTable with a new
 				// table; any reference to the old table held elsewhere no longer sees later
@@ -195,45 +195,45 @@ namespace RENREDOR.Plugins.TubePro.Classes
 		public void EnsureAllTubesHasDataRow_NoOffset(Section section, DataSource dataSource, bool doFullReset)
 		{
 			dataSource.CancelEvents = true;
-			double num = 1.0;
+			double odFactor = 1.0;
 			if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
 			{
-				num = 25.4;
+				odFactor = 25.4;
 			}
-			bool flag = false;
+			bool tableChanged = false;
 			List<DataRow> list = new List<DataRow>();
 			foreach (Tube allTube in section.GetAllTubes())
 			{
 				DataRow[] array = null;
-				int num2 = 0;
-				int num3 = 0;
+				int rowNumber = 0;
+				int tubeNumber = 0;
 				switch (section.RowDirection)
 				{
 				case Section.DirectionEnum.Horizontal:
 				case Section.DirectionEnum.ByDirection:
 					array = dataSource.dataTable.Select("Row='" + allTube.RowIndex + "' AND Tube='" + allTube.TubeIndex + "'");
-					num2 = allTube.RowIndex;
-					num3 = allTube.TubeIndex;
+					rowNumber = allTube.RowIndex;
+					tubeNumber = allTube.TubeIndex;
 					break;
 				case Section.DirectionEnum.Vertical:
 					array = dataSource.dataTable.Select("Row='" + allTube.ColRowIndex + "' AND Tube='" + allTube.ColTubeIndex + "'");
-					num2 = allTube.ColRowIndex;
-					num3 = allTube.ColTubeIndex;
+					rowNumber = allTube.ColRowIndex;
+					tubeNumber = allTube.ColTubeIndex;
 					break;
 				case Section.DirectionEnum.Grid:
 				case Section.DirectionEnum.Assigned:
 					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
-					num2 = allTube.AssignedRowIndex;
-					num3 = allTube.AssignedTubeIndex;
+					rowNumber = allTube.AssignedRowIndex;
+					tubeNumber = allTube.AssignedTubeIndex;
 					break;
 				}
 				if (array.Length == 0 | doFullReset)
 				{
-					flag = true;
+					tableChanged = true;
 					DataRow dataRow = dataSource.dataTable.NewRow();
 					dataRow.BeginEdit();
-					dataRow["Row"] = num2;
-					dataRow["Tube"] = num3;
+					dataRow["Row"] = rowNumber;
+					dataRow["Tube"] = tubeNumber;
 					try
 					{
 						dataRow["Percent"] = DBNull.Value;
@@ -243,7 +243,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					}
 					try
 					{
-						dataRow["Tube O.D."] = allTube.OD * num;
+						dataRow["Tube O.D."] = allTube.OD * odFactor;
 					}
 					catch
 					{
@@ -269,7 +269,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					foreach (DataRow dataRow2 in array2)
 					{
 						dataRow2.BeginEdit();
-						dataRow2["Tube O.D."] = allTube.OD * num;
+						dataRow2["Tube O.D."] = allTube.OD * odFactor;
 						dataRow2["Nominal Wall"] = allTube.Thickness;
 						dataRow2.EndEdit();
 					}
@@ -286,14 +286,14 @@ namespace RENREDOR.Plugins.TubePro.Classes
 			}
 			for (int k = 0; k < list2.Count; k++)
 			{
-				flag = true;
+				tableChanged = true;
 				dataSource.dataTable.Rows.Remove(list2[k]);
 			}
 			foreach (DataRow item in list)
 			{
 				dataSource.dataTable.Rows.Add(item);
 			}
-			if (flag)
+			if (tableChanged)
 			{
 				DataView val = new DataView(dataSource.dataTable);
 				val.Sort = "Row,Tube";
@@ -315,12 +315,12 @@ namespace RENREDOR.Plugins.TubePro.Classes
 		{
 			try
 			{
-				double num = 1.0;
+				double odFactor = 1.0;
 				if (t.Row.Section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
 				{
 					// Inverse of 25.4, so stored SI diameters are turned back into inches: 19.05
 					// becomes 0.75.
-					num = 0.03937007874015748;
+					odFactor = 0.03937007874015748;
 				}
 				t.Inspected = false;
 				List<DataRow> list = null;
@@ -340,13 +340,13 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					list = dataSource.GetTubeDefects(t.AssignedRowIndex, t.AssignedTubeIndex);
 					break;
 				}
-				double num2 = -1.0;
+				double maxPercent = -1.0;
 				if (list.Count > 0)
 				{
-					int num3 = 0;
+					int defectIndex = 0;
 					using (List<DataRow>.Enumerator enumerator = list.GetEnumerator())
 					{
-						for (; enumerator.MoveNext(); num3++)
+						for (; enumerator.MoveNext(); defectIndex++)
 						{
 							DataRow current = enumerator.Current;
 							current["IsMaxDefect"] = "No";
@@ -361,7 +361,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 								if (!moreSevereDefectExists(dataSource, t, current))
 								{
 									resetMaxDefects(dataSource, t);
-									t.maxDefect = num3;
+									t.maxDefect = defectIndex;
 									list[t.maxDefect]["IsMaxDefect"] = "Yes";
 									if (!BypassEnyityBaseProperties)
 									{
@@ -371,11 +371,11 @@ namespace RENREDOR.Plugins.TubePro.Classes
 										}
 										if (current["Tube O.D."] != DBNull.Value)
 										{
-											t.OD = Convert.ToDouble(current["Tube O.D."]) * num;
+											t.OD = Convert.ToDouble(current["Tube O.D."]) * odFactor;
 										}
 										else
 										{
-											t.OD = t.Row.Section.TubeOD * num;
+											t.OD = t.Row.Section.TubeOD * odFactor;
 										}
 									}
 									t.Code = current["Code"].ToString();
@@ -435,33 +435,33 @@ namespace RENREDOR.Plugins.TubePro.Classes
 									}
 									if (current["Tube O.D."] != DBNull.Value)
 									{
-										t.OD = Convert.ToDouble(current["Tube O.D."]) * num;
+										t.OD = Convert.ToDouble(current["Tube O.D."]) * odFactor;
 									}
 									else
 									{
-										t.OD = t.Row.Section.TubeOD * num;
+										t.OD = t.Row.Section.TubeOD * odFactor;
 									}
 								}
 								// Rows with an empty Percent are skipped for ranking but still
 								// update tube thickness and OD above.
-								if (!(list[num3]["Percent"].ToString() != ""))
+								if (!(list[defectIndex]["Percent"].ToString() != ""))
 								{
 									continue;
 								}
-								double num4 = Convert.ToDouble(list[num3]["Percent"], CultureInfo.CurrentCulture);
+								double percent = Convert.ToDouble(list[defectIndex]["Percent"], CultureInfo.CurrentCulture);
 								// A 0% row with no code counts the tube as inspected and unmarks
 								// the current max row without choosing a new one.
-								if (num4 == 0.0 && string.IsNullOrWhiteSpace(list[num3]["Code"].ToString()))
+								if (percent == 0.0 && string.IsNullOrWhiteSpace(list[defectIndex]["Code"].ToString()))
 								{
 									list[t.maxDefect]["IsMaxDefect"] = "No";
 									t.Inspected = true;
 								}
-								else if (num4 > num2)
+								else if (percent > maxPercent)
 								{
 									resetMaxDefects(dataSource, t);
-									num2 = num4;
+									maxPercent = percent;
 									t.Inspected = true;
-									t.maxDefect = num3;
+									t.maxDefect = defectIndex;
 									list[t.maxDefect]["IsMaxDefect"] = "Yes";
 								}
 							}
@@ -599,27 +599,27 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				t.Defects = new List<Tube.Defect>();
 				if (list.Count > 0)
 				{
-					double num = -1.0;
-					int num2 = 0;
+					double maxPercent = -1.0;
+					int defectIndex = 0;
 					foreach (DataRow item in list)
 					{
 						// A critical code sets maxDefect without stopping; the last critical row
 						// in the list wins, and a later higher percent can still take over.
 						if (IsCriticalCode(item["Code"].ToString().ToUpper()))
 						{
-							t.maxDefect = num2;
+							t.maxDefect = defectIndex;
 						}
 						else if (!string.IsNullOrEmpty(item["Percent"].ToString()))
 						{
-							double num3 = Convert.ToDouble(item["Percent"].ToString(), CultureInfo.CurrentCulture);
-							if (num3 > num)
+							double percent = Convert.ToDouble(item["Percent"].ToString(), CultureInfo.CurrentCulture);
+							if (percent > maxPercent)
 							{
-								num = num3;
-								t.maxDefect = num2;
+								maxPercent = percent;
+								t.maxDefect = defectIndex;
 							}
 						}
 						Tube.Defect defect = new Tube.Defect();
-						defect.DataRowIndex = num2;
+						defect.DataRowIndex = defectIndex;
 						try
 						{
 							if (item.Table.Columns.Contains("Landmark"))
@@ -629,14 +629,14 @@ namespace RENREDOR.Plugins.TubePro.Classes
 									// With a landmark, Location is an offset from that support;
 									// TestFrom 0 adds it, otherwise subtracts it. Landmark 100
 									// with Location 5 gives 105 or 95.
-									double num4 = t.Row.Section.Layout.Component.Shell.SupportLocation3D(item["Landmark"].ToString());
+									double landmarkLocation = t.Row.Section.Layout.Component.Shell.SupportLocation3D(item["Landmark"].ToString());
 									if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
 									{
-										defect.Location = Convert.ToDouble(item["Location"]) + num4;
+										defect.Location = Convert.ToDouble(item["Location"]) + landmarkLocation;
 									}
 									else
 									{
-										defect.Location = num4 - Convert.ToDouble(item["Location"]);
+										defect.Location = landmarkLocation - Convert.ToDouble(item["Location"]);
 									}
 								}
 								else if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
@@ -682,7 +682,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 						}
 						t.Defects.Add(defect);
 						defect.Tube = t;
-						num2++;
+						defectIndex++;
 					}
 					{
 						foreach (Tube.Defect defect2 in t.Defects)
