@@ -31,7 +31,7 @@ namespace RENREDOR.Forms.Editors
     /// Set through the Chart property. Every handler here reads it without a null check, so it must
     /// be assigned before the form is shown.
     /// </summary>
-    private GUI.Chart _chart = (GUI.Chart) null;
+    private GUI.Chart _chart = null;
     /// <summary>
     /// While true, grid cell edits do not trigger a redraw. This lets code fill the grids without
     /// one updateChart call per row.
@@ -41,7 +41,7 @@ namespace RENREDOR.Forms.Editors
     /// The editor row that the ellipsis button and the filter popup write back into. It must point
     /// at the focused row before either of them runs.
     /// </summary>
-    private DevExpress.XtraVerticalGrid.Rows.EditorRow pr_currentRow = (DevExpress.XtraVerticalGrid.Rows.EditorRow) null;
+    private DevExpress.XtraVerticalGrid.Rows.EditorRow pr_currentRow = null;
     private GUI.IO IO = new GUI.IO();
     /// <summary>
     /// When false, updateChart forces one plot type across all series and applies the per-type
@@ -80,10 +80,10 @@ namespace RENREDOR.Forms.Editors
         // These are the size differences between the stored chart and the current preview. For
         // example, a render width of 800 and a preview width of 600 make the form 200 pixels
         // wider.
-        int num1 = this._chart.RenderControl.Width - this.ct.Width;
-        int num2 = this._chart.RenderControl.Height - this.ct.Height;
-        this.Width += num1;
-        this.Height += num2;
+        int widthDifference = this._chart.RenderControl.Width - this.ct.Width;
+        int heightDifference = this._chart.RenderControl.Height - this.ct.Height;
+        this.Width += widthDifference;
+        this.Height += heightDifference;
         // Load the grids and preview after the form has grown and before the panel is sized, so
         // the panel size is the last one applied.
         this.initChartData(value);
@@ -225,7 +225,7 @@ namespace RENREDOR.Forms.Editors
     {
       try
       {
-        this.pr_currentRow.Properties.Value = (object) this.fcDataSource.FilterString;
+        this.pr_currentRow.Properties.Value = this.fcDataSource.FilterString;
       }
       catch
       {
