@@ -119,8 +119,8 @@ namespace TubeProUI
             // drawn.
             if (PointsDownRaw3D.Count == 0)
             {
-                // The raw GL capability value is switched off before the prompt text is drawn.
-                OpenGL.gl.Disable(0x0BF2);
+                // Colour logic operations are switched off before the prompt text is drawn.
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 // The prompt is placed 10 pixels from the cursor, with cursor Y flipped against
                 // Height for the text coordinate system.
                 DrawText(mouseCurrent2D.X, Height - mouseCurrent2D.Y + 10, "Select reference location point.", new Font("Segoe UI", 8.25f), TextColor, ContentAlignment.BottomLeft);
@@ -128,7 +128,7 @@ namespace TubeProUI
             }
             if (PointsDownRaw3D.Count == 1)
             {
-                OpenGL.gl.Disable(0x0BF2);
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 DrawText(mouseCurrent2D.X, Height - mouseCurrent2D.Y + 10, "Select final location point.", new Font("Segoe UI", 8.25f), TextColor, ContentAlignment.BottomLeft);
             }
             OpenGL.gl.Color3f(1f, 0.5f, 0.5f);

@@ -30,7 +30,7 @@ namespace TubeProUI
                 maxChar = System.Math.Max(itm.Item.Caption.Length, maxChar);
             }
 
-            OpenGL.gl.Disable(3058); // color logic op
+            OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
             // This fills in a placeholder when the description is empty. It stops the later
             // division by DescriptionText.Length from dividing by zero, and it changes the legend
             // object itself.
@@ -356,7 +356,7 @@ namespace TubeProUI
                 // a height of 600, the header is drawn at y 575.
                 int y = this.Height - 25;
 
-                OpenGL.gl.Disable(3058); // color logic op
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 OpenGL.gl.Disable(OpenGL.gl.DEPTH_TEST);
                 OpenGL.gl.Color3f(0.7f, 0.7f, 0.7f);
 
