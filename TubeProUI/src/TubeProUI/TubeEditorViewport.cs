@@ -58,7 +58,7 @@ namespace TubeProUI
 
         public bool ForceDrawGrid;
         #endregion
-        #region dfgdf
+        #region view and drawing state
 
         public bool ShowLegendInMap;
         public GUI.Views.ModelView3D ActiveView;
