@@ -1860,7 +1860,7 @@ namespace TubeProUI
                 }
             }
 
-            t.Write((int)cntrs.Count);
+            t.Write(cntrs.Count);
             foreach (Counter c in cntrs)
             {
                 c.WriteToFile(t);
@@ -1875,7 +1875,7 @@ namespace TubeProUI
                 }
             }
 
-            t.Write((int)mcs.Count);
+            t.Write(mcs.Count);
             foreach (Macro m in mcs)
             {
                 m.WriteToFile(t);
@@ -4254,7 +4254,7 @@ namespace TubeProUI
                     t.Write((double)s.GridXSpacing);
                     t.Write((double)s.GridYSpacing);
                 }
-                t.Write((int)this.ShapeLayout.Sections.Count);
+                t.Write(this.ShapeLayout.Sections.Count);
                 foreach (TubeProUI.ShapeLayout.ShapeSection sss in this.ShapeLayout.Sections)
                 {
                     t.Write((double)sss.OriginalGridXSize);

@@ -584,7 +584,7 @@ namespace TubeProUI
 
                         OpenGL.gl.Color3f(LineColor.R, LineColor.G, LineColor.B);
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(new devDept.Geometry.Point3D[] { p11, p3 });
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -612,7 +612,7 @@ namespace TubeProUI
                         }
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.DrawRect(new devDept.Geometry.Point3D(this.mouseDownSnapped2D.X, this.mouseDownSnapped2D.Y), new devDept.Geometry.Point3D(this.mouseCurrent2D.X, this.Height - this.mouseCurrent2D.Y), true);
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -642,7 +642,7 @@ namespace TubeProUI
                         this.markTubesInsidePoly(poly, this.current, true);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 
@@ -695,7 +695,7 @@ namespace TubeProUI
                         this.drawGhostPolyLineGridTubes(poly, ghostShape, markOnlyExisting);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 

@@ -124,8 +124,8 @@ namespace TubeProUI.DataSources.FileImport
 					{
 						// The offset is added before scaling, and Y subtracts its offset: X 10,
 						// xOffset 5, scale 2 gives 30.
-						shp.X = (((xOffset + ((Convert.ToDouble(Convert.ToDouble(r["X"]))))) * scale));
-						shp.Y = ((-yOffset + (Convert.ToDouble(Convert.ToDouble(r["Y"])))) * scale);
+						shp.X = (((xOffset + ((Convert.ToDouble(r["X"])))) * scale));
+						shp.Y = ((-yOffset + (Convert.ToDouble(r["Y"]))) * scale);
 						shp.Radius = (((project.Layout.Sections[0].TubeOD / 2)) * scale);
 						shp.Radius2 = shp.Radius;
 						shp.RowDirection = ShapeLayout.RowDirectionEnum.Assigned;

@@ -958,7 +958,7 @@ namespace TubeProUI.Forms.Backstage
                 // The button Tags set in InitializeComponent are "add", "duplicate", "up", "down",
                 // "edit", "remove" and "manager". Any other tag does nothing apart from setting
                 // PendingChanges.
-                switch ((string)e.Button.Properties.Tag.ToString())
+                switch (e.Button.Properties.Tag.ToString())
                 {
                     case "add":
                         addCounter();
