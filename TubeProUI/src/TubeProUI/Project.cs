@@ -1768,8 +1768,7 @@ namespace TubeProUI
                 string sectionName = a[1];
                 string viewName = a[2];
                 Section s = this.Layout.Section(sectionName);
-                View2D v = s.View(viewName);
-                return v;
+                return s.View(viewName);
             }
             catch
             {

@@ -26,8 +26,7 @@ namespace TubeProUI.Integration
         {
             get
             {
-                List<string> result = new List<string>();
-                return result;
+                return new List<string>();
             }
         }
 
