@@ -188,7 +188,7 @@ namespace TubeProUI
             foreach (Circle c in foundEntities)
             {
                 Point3D c3d = new Point3D(c.Center.X, c.Center.Y);
-                if (IsPointInPolygon4(ppoly2D, c3d, (GridTubeOD / 2)))
+                if (IsPointInPolygon(ppoly2D, c3d, (GridTubeOD / 2)))
                 {
                     if (shapeType == shapeType.Point)
                     {
@@ -203,7 +203,7 @@ namespace TubeProUI
                 }
             }
         }
-        public static bool IsPointInPolygon4(List<Point3D> polygon, Point3D testPoint, double radius)
+        public static bool IsPointInPolygon(List<Point3D> polygon, Point3D testPoint, double radius)
         {
             bool result = false;
             int j = polygon.Count - 1;
@@ -295,7 +295,7 @@ namespace TubeProUI
                         // SectionID access throws.
                         if ((c.EntityData as Shape).SectionID != activeSection.ID)
                         { }
-                        else if (!IsPointInPolygon4(newPoly, c.Center, (GridTubeOD / 2)))
+                        else if (!IsPointInPolygon(newPoly, c.Center, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -311,7 +311,7 @@ namespace TubeProUI
                     }
                     else
                     {
-                        if (IsPointInPolygon4(newPoly, c.Center, (GridTubeOD / 2)))
+                        if (IsPointInPolygon(newPoly, c.Center, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -333,7 +333,7 @@ namespace TubeProUI
                     {
                         if ((br.EntityData as Shape).SectionID != activeSection.ID)
                         { }
-                        else if (!IsPointInPolygon4(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
+                        else if (!IsPointInPolygon(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -349,7 +349,7 @@ namespace TubeProUI
                     }
                     else
                     {
-                        if (IsPointInPolygon4(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
+                        if (IsPointInPolygon(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
