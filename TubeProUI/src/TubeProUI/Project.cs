@@ -1768,8 +1768,7 @@ namespace TubeProUI
                 string sectionName = a[1];
                 string viewName = a[2];
                 Section s = this.Layout.Section(sectionName);
-                View2D v = s.View(viewName);
-                return v;
+                return s.View(viewName);
             }
             catch
             {
@@ -1860,7 +1859,7 @@ namespace TubeProUI
                 }
             }
 
-            t.Write((int)cntrs.Count);
+            t.Write(cntrs.Count);
             foreach (Counter c in cntrs)
             {
                 c.WriteToFile(t);
@@ -1875,7 +1874,7 @@ namespace TubeProUI
                 }
             }
 
-            t.Write((int)mcs.Count);
+            t.Write(mcs.Count);
             foreach (Macro m in mcs)
             {
                 m.WriteToFile(t);
@@ -4254,7 +4253,7 @@ namespace TubeProUI
                     t.Write((double)s.GridXSpacing);
                     t.Write((double)s.GridYSpacing);
                 }
-                t.Write((int)this.ShapeLayout.Sections.Count);
+                t.Write(this.ShapeLayout.Sections.Count);
                 foreach (TubeProUI.ShapeLayout.ShapeSection sss in this.ShapeLayout.Sections)
                 {
                     t.Write((double)sss.OriginalGridXSize);

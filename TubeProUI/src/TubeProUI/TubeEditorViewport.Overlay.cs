@@ -30,7 +30,7 @@ namespace TubeProUI
                 maxChar = System.Math.Max(itm.Item.Caption.Length, maxChar);
             }
 
-            OpenGL.gl.Disable(3058); // color logic op
+            OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
             // This fills in a placeholder when the description is empty. It stops the later
             // division by DescriptionText.Length from dividing by zero, and it changes the legend
             // object itself.
@@ -356,7 +356,7 @@ namespace TubeProUI
                 // a height of 600, the header is drawn at y 575.
                 int y = this.Height - 25;
 
-                OpenGL.gl.Disable(3058); // color logic op
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 OpenGL.gl.Disable(OpenGL.gl.DEPTH_TEST);
                 OpenGL.gl.Color3f(0.7f, 0.7f, 0.7f);
 
@@ -584,7 +584,7 @@ namespace TubeProUI
 
                         OpenGL.gl.Color3f(LineColor.R, LineColor.G, LineColor.B);
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(new devDept.Geometry.Point3D[] { p11, p3 });
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -612,7 +612,7 @@ namespace TubeProUI
                         }
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.DrawRect(new devDept.Geometry.Point3D(this.mouseDownSnapped2D.X, this.mouseDownSnapped2D.Y), new devDept.Geometry.Point3D(this.mouseCurrent2D.X, this.Height - this.mouseCurrent2D.Y), true);
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -642,7 +642,7 @@ namespace TubeProUI
                         this.markTubesInsidePoly(poly, this.current, true);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 
@@ -695,7 +695,7 @@ namespace TubeProUI
                         this.drawGhostPolyLineGridTubes(poly, ghostShape, markOnlyExisting);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple((int)1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 

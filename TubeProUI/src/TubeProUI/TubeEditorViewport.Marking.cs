@@ -119,8 +119,8 @@ namespace TubeProUI
             // drawn.
             if (PointsDownRaw3D.Count == 0)
             {
-                // The raw GL capability value is switched off before the prompt text is drawn.
-                OpenGL.gl.Disable(0x0BF2);
+                // Colour logic operations are switched off before the prompt text is drawn.
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 // The prompt is placed 10 pixels from the cursor, with cursor Y flipped against
                 // Height for the text coordinate system.
                 DrawText(mouseCurrent2D.X, Height - mouseCurrent2D.Y + 10, "Select reference location point.", new Font("Segoe UI", 8.25f), TextColor, ContentAlignment.BottomLeft);
@@ -128,7 +128,7 @@ namespace TubeProUI
             }
             if (PointsDownRaw3D.Count == 1)
             {
-                OpenGL.gl.Disable(0x0BF2);
+                OpenGL.gl.Disable(OpenGL.gl.COLOR_LOGIC_OP);
                 DrawText(mouseCurrent2D.X, Height - mouseCurrent2D.Y + 10, "Select final location point.", new Font("Segoe UI", 8.25f), TextColor, ContentAlignment.BottomLeft);
             }
             OpenGL.gl.Color3f(1f, 0.5f, 0.5f);
@@ -188,7 +188,7 @@ namespace TubeProUI
             foreach (Circle c in foundEntities)
             {
                 Point3D c3d = new Point3D(c.Center.X, c.Center.Y);
-                if (IsPointInPolygon4(ppoly2D, c3d, (GridTubeOD / 2)))
+                if (IsPointInPolygon(ppoly2D, c3d, (GridTubeOD / 2)))
                 {
                     if (shapeType == shapeType.Point)
                     {
@@ -203,7 +203,7 @@ namespace TubeProUI
                 }
             }
         }
-        public static bool IsPointInPolygon4(List<Point3D> polygon, Point3D testPoint, double radius)
+        public static bool IsPointInPolygon(List<Point3D> polygon, Point3D testPoint, double radius)
         {
             bool result = false;
             int j = polygon.Count - 1;
@@ -295,7 +295,7 @@ namespace TubeProUI
                         // SectionID access throws.
                         if ((c.EntityData as Shape).SectionID != activeSection.ID)
                         { }
-                        else if (!IsPointInPolygon4(newPoly, c.Center, (GridTubeOD / 2)))
+                        else if (!IsPointInPolygon(newPoly, c.Center, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -311,7 +311,7 @@ namespace TubeProUI
                     }
                     else
                     {
-                        if (IsPointInPolygon4(newPoly, c.Center, (GridTubeOD / 2)))
+                        if (IsPointInPolygon(newPoly, c.Center, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -333,7 +333,7 @@ namespace TubeProUI
                     {
                         if ((br.EntityData as Shape).SectionID != activeSection.ID)
                         { }
-                        else if (!IsPointInPolygon4(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
+                        else if (!IsPointInPolygon(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
@@ -349,7 +349,7 @@ namespace TubeProUI
                     }
                     else
                     {
-                        if (IsPointInPolygon4(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
+                        if (IsPointInPolygon(newPoly, br.InsertionPoint, (GridTubeOD / 2)))
                         {
                             if (shapeType == shapeType.Point)
                             {
