@@ -190,7 +190,6 @@ namespace AForge.Imaging.Filters
         internal override void Process(Pixels image)
         {
             image.RequireGray();
-            int w = image.Width, h = image.Height;
             int[] magnitude = SobelMagnitude(image, out _, out _);
             int max = 0;
             foreach (int m in magnitude)

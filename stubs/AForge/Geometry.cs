@@ -232,8 +232,7 @@ namespace AForge.Math.Geometry
                 }
                 hull[k++] = sorted[i];
             }
-            List<IntPoint> result = new List<IntPoint>(hull);
-            return result.GetRange(0, k - 1);
+            return new List<IntPoint>(hull).GetRange(0, k - 1);
         }
 
         private bool PointsFitShape(List<IntPoint> edgePoints, List<IntPoint> corners)

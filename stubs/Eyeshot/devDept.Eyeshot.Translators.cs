@@ -222,11 +222,9 @@ namespace devDept.Eyeshot.Translators
                         e = new BlockReference(Point(g, 10), g.ContainsKey(2) ? g[2] : "", Dbl(g, 41, 1), Dbl(g, 42, 1), Dbl(g, 43, 1), Dbl(g, 50, 0) * Math.PI / 180);
                         break;
                     case "LWPOLYLINE":
-                        g = null;
                         e = ReadLwPolyline(out g);
                         break;
                     case "POLYLINE":
-                        g = null;
                         e = ReadPolyline(out g);
                         break;
                     default:
