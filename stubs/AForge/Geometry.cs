@@ -255,8 +255,8 @@ namespace AForge.Math.Geometry
         private static double DistanceToSegment(IntPoint p, IntPoint a, IntPoint b)
         {
             double dx = b.X - a.X, dy = b.Y - a.Y;
-            double length = dx * dx + dy * dy;
-            double t = length == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / length));
+            double lengthSquared = dx * dx + dy * dy;
+            double t = lengthSquared == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / lengthSquared));
             double x = a.X + t * dx - p.X, y = a.Y + t * dy - p.Y;
             return System.Math.Sqrt(x * x + y * y);
         }
