@@ -43,12 +43,11 @@ namespace PDFImport.Tests
             PdfDocumentBuilder builder = new PdfDocumentBuilder();
             PdfPageBuilder page = builder.AddPage(595, 842);
             List<IGraphicsStateOperation> ops = page.CurrentStream.Operations;
-            double k = r * 0.5523;
             foreach (PdfPoint c in centres)
             {
                 if (lastR > 0 && c.Equals(centres[centres.Length - 1]))
                     r = lastR;
-                k = r * 0.5523;
+                double k = r * 0.5523;
                 ops.Add(new BeginNewSubpath(c.X + r, c.Y));
                 ops.Add(new AppendDualControlPointBezierCurve(c.X + r, c.Y + k, c.X + k, c.Y + r, c.X, c.Y + r));
                 ops.Add(new AppendDualControlPointBezierCurve(c.X - k, c.Y + r, c.X - r, c.Y + k, c.X - r, c.Y));
