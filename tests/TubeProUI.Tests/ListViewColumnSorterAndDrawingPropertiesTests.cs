@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TubeProUI.Tests
 {
-    public class SmallFoldersTests
+    public class ListViewColumnSorterAndDrawingPropertiesTests
     {
         [Fact]
         public void ListViewColumnSorter_SortsByTheChosenColumnIgnoringCaseAndReversesWhenDescending()

@@ -8,10 +8,9 @@ using Xunit;
 namespace TubeProUI.Tests
 {
     /// <summary>
-    /// Jobs whose code stood in the first commit with nothing starting it: the map editor's undo
-    /// and the selection of the tubes a Magnifi inspection folder lists.
+    /// The map editor's undo and the selection of the tubes a Magnifi inspection folder lists.
     /// </summary>
-    public class JobsUnreachedTests
+    public class MapUndoAndMagnifiSelectionTests
     {
         [Fact]
         public void UndoBringsBackTheTubesTheDeleteKeyRemoved()
