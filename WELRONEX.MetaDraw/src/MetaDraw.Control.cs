@@ -145,7 +145,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (m_pMDraw != null)
         {
             // A repeat count of 1 is always passed, and Modifiers is passed as its raw bit value.
-            Module1.ahb((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)(int)e.Modifiers);
+            Module1.ahb((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)e.Modifiers);
         }
         base.OnKeyDown(e);
     }
@@ -154,7 +154,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         if (m_pMDraw != null)
         {
-            Module1.aha((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)(int)e.Modifiers);
+            Module1.aha((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)e.Modifiers);
         }
         base.OnKeyUp(e);
     }
@@ -295,7 +295,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = 0;
             }
-            return (byte)num != 0;
+            return num != 0;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -395,7 +395,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -559,7 +559,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -626,7 +626,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -693,7 +693,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 // ScrollCheck does the same.
                 num = true;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -758,7 +758,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1392,7 +1392,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1458,7 +1458,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = true;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1494,7 +1494,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 // Only the low 16 bits of the enum value are kept.
-                pDraw->grid = (short)(int)value;
+                pDraw->grid = (short)value;
                 Module1.agt((TMetaDraw*)pDraw, 10, 0);
             }
         }
@@ -1522,7 +1522,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                pDraw->gridstyle = (short)(int)value;
+                pDraw->gridstyle = (short)value;
                 Module1.agt((TMetaDraw*)pDraw, 10, 0);
             }
         }
@@ -1584,7 +1584,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2378,7 +2378,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2416,7 +2416,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2454,7 +2454,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2492,7 +2492,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2820,7 +2820,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2885,7 +2885,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2923,7 +2923,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3236,7 +3236,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (pDraw != null)
         {
             // Style and flags are narrowed to short before they are stored.
-            Module1.yv((TMetaDraw*)pDraw, (int)idx, (short)(int)style);
+            Module1.yv((TMetaDraw*)pDraw, (int)idx, (short)style);
         }
     }
 
@@ -3308,7 +3308,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            Module1.yy((TMetaDraw*)pDraw, (int)idx, (short)(int)flags);
+            Module1.yy((TMetaDraw*)pDraw, (int)idx, (short)flags);
         }
     }
 
@@ -3585,7 +3585,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3713,7 +3713,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         // The picture is serialized only when its container reports more than zero entries from
         // adn with 0, 1.
-        if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn((TMContainer*)Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
+        if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn(Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
         {
             num = 1;
         }
@@ -3721,7 +3721,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             num = 0;
         }
-        return (byte)num != 0;
+        return num != 0;
     }
 
     public void ResetPictureImage()
@@ -3752,7 +3752,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             num = 1;
         }
-        return (byte)num != 0;
+        return num != 0;
     }
 
     [Description("Import/Export a picture to/from the MetaDraw control"), Category("Pictures")]
@@ -3979,7 +3979,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            Module1.acj((TMetaDraw*)pDraw, (short)(int)type);
+            Module1.acj((TMetaDraw*)pDraw, (short)type);
         }
     }
 
@@ -4060,7 +4060,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         int num;
         if (pDraw != null)
         {
-            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)(int)options);
+            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
         }
         else
         {
@@ -4199,7 +4199,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = (byte)num != 0;
+                flag = num != 0;
             }
             else
             {
@@ -4237,7 +4237,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = (byte)num != 0;
+                flag = num != 0;
             }
             else
             {
