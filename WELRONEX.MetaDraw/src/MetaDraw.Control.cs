@@ -41,18 +41,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             uint wparam;
             var msgId = msg.Msg;
-            var wparamtmp = msg.WParam;
-            wparam = (uint)wparamtmp.ToInt32();
-            var lparamtmp = msg.LParam;
-            var lparam = lparamtmp.ToInt32();
+            wparam = (uint)msg.WParam.ToInt32();
+            var lparam = msg.LParam.ToInt32();
             // The lParam is cut to its low 16 bits before the check. For example, an lParam of
             // 0x00120034 is passed as 0x0034.
             if (Module1.ut(m_pMDraw, msgId, (ushort)lparam))
             {
                 // A handled message gets a Result of 1 and never reaches base.WndProc. Removing
                 // the early return would let the base class process the message a second time.
-                var ptrToReturn = new IntPtr(1);
-                msg.Result = ptrToReturn;
+                msg.Result = new IntPtr(1);
                 return;
             }
             else if (Module1.ur(m_pMDraw, msgId, (ushort)wparam, (ushort)(wparam >> 16)) || Module1.us(m_pMDraw, msgId, wparam)) return;
@@ -201,17 +198,14 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (msgId == 0x100/*WM_KEYDOWN*/ || msgId == 0x101/*WM_KEYUP*/)
             {
                 uint key;
-                var wparamtmp = msg.WParam;
-                key = (uint)wparamtmp.ToInt32();
+                key = (uint)msg.WParam.ToInt32();
                 // Windows Forms normally uses arrow keys for focus navigation. They are sent
                 // straight to this window and reported as handled, so the drawing receives them
                 // instead.
                 if (key == 38/*VK_UP*/ || key == 40/*VK_DOWN*/ || key == 37/*VK_LEFT*/ || key == 39/*VK_RIGHT*/)
                 {
-                    var lParamtmp = msg.LParam;
-                    var hwndtmp = msg.HWnd;
-                    var lParam = lParamtmp.ToInt32();
-                    var hwnd = hwndtmp.ToInt32();
+                    var lParam = msg.LParam.ToInt32();
+                    var hwnd = msg.HWnd.ToInt32();
                     // SendMessageW is synchronous, so the key has already been handled when true
                     // is returned.
                     Module1.SendMessageW(hwnd, msgId, key, lParam);
@@ -1787,10 +1781,9 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.to(pDraw, value);
-                var pDraw2 = m_pMDraw;
                 // The clip fields are written directly, with no redraw. They take effect on the
                 // next export or print.
-                pDraw2->clippings = num;
+                m_pMDraw->clippings = num;
             }
         }
     }
@@ -1819,8 +1812,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.tq(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingt = num;
+                m_pMDraw->clippingt = num;
             }
         }
     }
@@ -1850,8 +1842,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.to(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingx = num;
+                m_pMDraw->clippingx = num;
             }
         }
     }
@@ -1880,8 +1871,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.tq(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingy = num;
+                m_pMDraw->clippingy = num;
             }
         }
     }
@@ -3108,12 +3098,10 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [Description("Convert logical picture coordinates to the window client area coordinates"), Category("Object")]
     public unsafe System.Drawing.Point LogicToClient(System.Drawing.Point crd)
     {
-        System.Drawing.Point point;
         // Without native state both coordinate conversions return (0, 0).
         if (m_pMDraw == null)
         {
-            var point2 = new System.Drawing.Point(0, 0);
-            return point2;
+            return new System.Drawing.Point(0, 0);
         }
         var y = crd.Y;
         // ago modes: 2 and 3 convert logic X and Y to client coordinates, 0 and 1 convert client X
@@ -3121,8 +3109,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var num = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
         var x = crd.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        point = new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
-        return point;
+        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
     }
 
     [Category("Object"), Description("Convert a logical picture X-coordinate to the window client area coordinate")]
@@ -3160,18 +3147,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [Category("Object"), Description("Convert a window client area coordinates to logical picture coordinates")]
     public unsafe System.Drawing.Point ClientToLogic(System.Drawing.Point pt)
     {
-        System.Drawing.Point point;
         if (m_pMDraw == null)
         {
-            var point2 = new System.Drawing.Point(0, 0);
-            return point2;
+            return new System.Drawing.Point(0, 0);
         }
         var y = pt.Y;
         var num = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
         var x = pt.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        point = new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
-        return point;
+        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture X-coordinate")]
