@@ -328,7 +328,7 @@ namespace Selrodex.Core
         // An IConnected adds its own connections into this same list; null adds nothing.
         return _connected != null
            ? _connected.CreateConnections(this)
-           : (IConnectionListBuilder)this;
+           : this;
       }
       public IConnectionListBuilder AddConnected(IPublicContainerRoot _connected)
       {
