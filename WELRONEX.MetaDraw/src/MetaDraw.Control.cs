@@ -4167,7 +4167,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (objSource != null)
         {
             System.IO.Stream? stream;
-            var flag = false;
+            var openedHere = false;
             // Only an exact string type is treated as a path. Any other object must be a Stream,
             // otherwise nothing happens.
             if (objSource.GetType() == typeof(string))
@@ -4183,7 +4183,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = num != 0;
+                openedHere = num != 0;
             }
             else
             {
@@ -4194,7 +4194,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (stream != null)
             {
                 LoadProperties(stream);
-                if (flag)
+                if (openedHere)
                 {
                     stream.Close();
                 }
@@ -4207,7 +4207,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (objDest != null)
         {
             System.IO.Stream? stream;
-            var flag = false;
+            var openedHere = false;
             if (objDest.GetType() == typeof(string))
             {
                 // FileMode.Create truncates an existing file before anything is written.
@@ -4221,7 +4221,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = num != 0;
+                openedHere = num != 0;
             }
             else
             {
@@ -4231,7 +4231,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (stream != null)
             {
                 SaveProperties(stream);
-                if (flag)
+                if (openedHere)
                 {
                     stream.Close();
                 }
