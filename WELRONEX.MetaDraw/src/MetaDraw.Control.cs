@@ -41,18 +41,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             uint wparam;
             var msgId = msg.Msg;
-            var wparamtmp = msg.WParam;
-            wparam = (uint)wparamtmp.ToInt32();
-            var lparamtmp = msg.LParam;
-            var lparam = lparamtmp.ToInt32();
+            wparam = (uint)msg.WParam.ToInt32();
+            var lparam = msg.LParam.ToInt32();
             // The lParam is cut to its low 16 bits before the check. For example, an lParam of
             // 0x00120034 is passed as 0x0034.
             if (Module1.ut(m_pMDraw, msgId, (ushort)lparam))
             {
                 // A handled message gets a Result of 1 and never reaches base.WndProc. Removing
                 // the early return would let the base class process the message a second time.
-                var ptrToReturn = new IntPtr(1);
-                msg.Result = ptrToReturn;
+                msg.Result = new IntPtr(1);
                 return;
             }
             else if (Module1.ur(m_pMDraw, msgId, (ushort)wparam, (ushort)(wparam >> 16)) || Module1.us(m_pMDraw, msgId, wparam)) return;
@@ -145,7 +142,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (m_pMDraw != null)
         {
             // A repeat count of 1 is always passed, and Modifiers is passed as its raw bit value.
-            Module1.ahb((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)(int)e.Modifiers);
+            Module1.ahb((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)e.Modifiers);
         }
         base.OnKeyDown(e);
     }
@@ -154,7 +151,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         if (m_pMDraw != null)
         {
-            Module1.aha((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)(int)e.Modifiers);
+            Module1.aha((TMetaDraw*)m_pMDraw, (uint)e.KeyValue, 1, (uint)e.Modifiers);
         }
         base.OnKeyUp(e);
     }
@@ -201,17 +198,14 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (msgId == 0x100/*WM_KEYDOWN*/ || msgId == 0x101/*WM_KEYUP*/)
             {
                 uint key;
-                var wparamtmp = msg.WParam;
-                key = (uint)wparamtmp.ToInt32();
+                key = (uint)msg.WParam.ToInt32();
                 // Windows Forms normally uses arrow keys for focus navigation. They are sent
                 // straight to this window and reported as handled, so the drawing receives them
                 // instead.
                 if (key == 38/*VK_UP*/ || key == 40/*VK_DOWN*/ || key == 37/*VK_LEFT*/ || key == 39/*VK_RIGHT*/)
                 {
-                    var lParamtmp = msg.LParam;
-                    var hwndtmp = msg.HWnd;
-                    var lParam = lParamtmp.ToInt32();
-                    var hwnd = hwndtmp.ToInt32();
+                    var lParam = msg.LParam.ToInt32();
+                    var hwnd = msg.HWnd.ToInt32();
                     // SendMessageW is synchronous, so the key has already been handled when true
                     // is returned.
                     Module1.SendMessageW(hwnd, msgId, key, lParam);
@@ -295,7 +289,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = 0;
             }
-            return (byte)num != 0;
+            return num != 0;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -395,7 +389,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -559,7 +553,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -626,7 +620,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -693,7 +687,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 // ScrollCheck does the same.
                 num = true;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -758,7 +752,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1392,7 +1386,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1458,7 +1452,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = true;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1494,7 +1488,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 // Only the low 16 bits of the enum value are kept.
-                pDraw->grid = (short)(int)value;
+                pDraw->grid = (short)value;
                 Module1.agt((TMetaDraw*)pDraw, 10, 0);
             }
         }
@@ -1522,7 +1516,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                pDraw->gridstyle = (short)(int)value;
+                pDraw->gridstyle = (short)value;
                 Module1.agt((TMetaDraw*)pDraw, 10, 0);
             }
         }
@@ -1584,7 +1578,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1787,10 +1781,9 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.to(pDraw, value);
-                var pDraw2 = m_pMDraw;
                 // The clip fields are written directly, with no redraw. They take effect on the
                 // next export or print.
-                pDraw2->clippings = num;
+                m_pMDraw->clippings = num;
             }
         }
     }
@@ -1819,8 +1812,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.tq(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingt = num;
+                m_pMDraw->clippingt = num;
             }
         }
     }
@@ -1850,8 +1842,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.to(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingx = num;
+                m_pMDraw->clippingx = num;
             }
         }
     }
@@ -1880,8 +1871,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (pDraw != null)
             {
                 var num = Module1.tq(pDraw, value);
-                var pDraw2 = m_pMDraw;
-                pDraw2->clippingy = num;
+                m_pMDraw->clippingy = num;
             }
         }
     }
@@ -2378,7 +2368,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2416,7 +2406,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2454,7 +2444,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2492,7 +2482,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2820,7 +2810,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2885,7 +2875,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2923,7 +2913,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3108,12 +3098,10 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [Description("Convert logical picture coordinates to the window client area coordinates"), Category("Object")]
     public unsafe System.Drawing.Point LogicToClient(System.Drawing.Point crd)
     {
-        System.Drawing.Point point;
         // Without native state both coordinate conversions return (0, 0).
         if (m_pMDraw == null)
         {
-            var point2 = new System.Drawing.Point(0, 0);
-            return point2;
+            return new System.Drawing.Point(0, 0);
         }
         var y = crd.Y;
         // ago modes: 2 and 3 convert logic X and Y to client coordinates, 0 and 1 convert client X
@@ -3121,8 +3109,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var num = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
         var x = crd.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        point = new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
-        return point;
+        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
     }
 
     [Category("Object"), Description("Convert a logical picture X-coordinate to the window client area coordinate")]
@@ -3160,18 +3147,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [Category("Object"), Description("Convert a window client area coordinates to logical picture coordinates")]
     public unsafe System.Drawing.Point ClientToLogic(System.Drawing.Point pt)
     {
-        System.Drawing.Point point;
         if (m_pMDraw == null)
         {
-            var point2 = new System.Drawing.Point(0, 0);
-            return point2;
+            return new System.Drawing.Point(0, 0);
         }
         var y = pt.Y;
         var num = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
         var x = pt.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        point = new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
-        return point;
+        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture X-coordinate")]
@@ -3236,7 +3220,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (pDraw != null)
         {
             // Style and flags are narrowed to short before they are stored.
-            Module1.yv((TMetaDraw*)pDraw, (int)idx, (short)(int)style);
+            Module1.yv((TMetaDraw*)pDraw, (int)idx, (short)style);
         }
     }
 
@@ -3308,7 +3292,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            Module1.yy((TMetaDraw*)pDraw, (int)idx, (short)(int)flags);
+            Module1.yy((TMetaDraw*)pDraw, (int)idx, (short)flags);
         }
     }
 
@@ -3585,7 +3569,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 num = false;
             }
-            return (byte)(num ? 1 : 0) != 0;
+            return num;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3713,7 +3697,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         // The picture is serialized only when its container reports more than zero entries from
         // adn with 0, 1.
-        if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn((TMContainer*)Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
+        if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn(Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
         {
             num = 1;
         }
@@ -3721,7 +3705,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             num = 0;
         }
-        return (byte)num != 0;
+        return num != 0;
     }
 
     public void ResetPictureImage()
@@ -3752,7 +3736,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             num = 1;
         }
-        return (byte)num != 0;
+        return num != 0;
     }
 
     [Description("Import/Export a picture to/from the MetaDraw control"), Category("Pictures")]
@@ -3979,7 +3963,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            Module1.acj((TMetaDraw*)pDraw, (short)(int)type);
+            Module1.acj((TMetaDraw*)pDraw, (short)type);
         }
     }
 
@@ -4060,7 +4044,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         int num;
         if (pDraw != null)
         {
-            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)(int)options);
+            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
         }
         else
         {
@@ -4183,7 +4167,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (objSource != null)
         {
             System.IO.Stream? stream;
-            var flag = false;
+            var openedHere = false;
             // Only an exact string type is treated as a path. Any other object must be a Stream,
             // otherwise nothing happens.
             if (objSource.GetType() == typeof(string))
@@ -4199,7 +4183,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = (byte)num != 0;
+                openedHere = num != 0;
             }
             else
             {
@@ -4210,7 +4194,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (stream != null)
             {
                 LoadProperties(stream);
-                if (flag)
+                if (openedHere)
                 {
                     stream.Close();
                 }
@@ -4223,7 +4207,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         if (objDest != null)
         {
             System.IO.Stream? stream;
-            var flag = false;
+            var openedHere = false;
             if (objDest.GetType() == typeof(string))
             {
                 // FileMode.Create truncates an existing file before anything is written.
@@ -4237,7 +4221,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
                 {
                     num = 1;
                 }
-                flag = (byte)num != 0;
+                openedHere = num != 0;
             }
             else
             {
@@ -4247,7 +4231,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             if (stream != null)
             {
                 SaveProperties(stream);
-                if (flag)
+                if (openedHere)
                 {
                     stream.Close();
                 }
