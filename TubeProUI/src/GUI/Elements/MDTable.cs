@@ -91,7 +91,7 @@ namespace GUI.Elements
                 // that each added object does not fire handlers. Every exit path, including the
                 // catch, restores emAll.
                 md.EventMask = MetaDraw.EventMasks.emAll ^ (MetaDraw.EventMasks.empreDrawObj | MetaDraw.EventMasks.empostDrawObj | MetaDraw.EventMasks.empostCopySelection | MetaDraw.EventMasks.empreCopySelection | MetaDraw.EventMasks.empostPasteClipboard | MetaDraw.EventMasks.emobjChanged | MetaDraw.EventMasks.enableChangeSetting);
-                md.Current = (ObjHandle)5;
+                md.Current = ObjHandle.MainContainer;
                 md.ObjOpened = true;
                 md.AddObject(MetaDraw.ObjectTypes.otGroup, top, left, 10, 10);
                 ObjHandle group = md.Current;
@@ -322,7 +322,7 @@ namespace GUI.Elements
         private void createXLSTableFromMD(MetaDraw.MetaDraw md, SpreadsheetControl sc, int top, int left)
         {
             ObjHandle temp = md.Current;
-            md.Current = (ObjHandle)5;
+            md.Current = ObjHandle.MainContainer;
             md.Current = temp;
             int numHeaders = System.Convert.ToInt32(md.get_ObjTags("numHeaders"));
             int maxCol = System.Convert.ToInt32(md.get_ObjTags("MaxCol"));
@@ -333,7 +333,7 @@ namespace GUI.Elements
                 md.ObjOpened = true;
                 md.ObjMove(MetaDraw.ObjMove.omFirstChild);
                 // The walk over the group's children stops when Current drops to 10 or below.
-                while ((int)md.Current > 10)
+                while (md.Current > ObjHandle.Valid)
                 {
                     switch (md.ObjType)
                     {
@@ -429,7 +429,7 @@ namespace GUI.Elements
                 left = 0;
                 // A Current of 0 means nothing is selected. In that case the result is 0 and top
                 // and left stay 0.
-                if (md.Current != 0)
+                if (md.Current != ObjHandle.Null)
                 {
                     // A stored workbook takes precedence. The table is rebuilt from the drawn
                     // objects only when no XLSDATA tag exists.
@@ -584,7 +584,7 @@ namespace GUI.Elements
             try
             {
                 md.FindObjectTags("TABLE_IMG", "", MetaDraw.FindTagsFlags.ftNameMatch | MetaDraw.FindTagsFlags.ftFindAll);
-                while ((int)md.Current > 10)
+                while (md.Current > ObjHandle.Valid)
                 {
                     double x = (double)md.get_ObjTags("x");
                     double y = (double)md.get_ObjTags("y");

@@ -73,7 +73,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("#TAG", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     try
                     {
@@ -295,7 +295,7 @@ namespace GUI.Reporting
 
                 md.ObjOpened = true;
                 md.ObjMove(ObjMove.aGoDown);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     switch (md.ObjType)
                     {
@@ -345,7 +345,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TABLE_LABEL", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     if (md.get_ObjTags("CATEGORY") != null)
                     {
@@ -433,7 +433,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("DOCVARIABLE", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     string docVariable = md.get_ObjTags("DOCVARIABLE").ToString();
 
@@ -799,7 +799,7 @@ namespace GUI.Reporting
                     List<ObjHandle> chartImageList = new List<ObjHandle>();
 
                     md.FindObjectTags("CHART", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                    while (md.Current != 0)
+                    while (md.Current != ObjHandle.Null)
                     {
                         chartImageList.Add(md.Current);
 
@@ -837,7 +837,7 @@ namespace GUI.Reporting
                     hltList = new List<ObjHandle>();
 
                     md.FindObjectTags("HLT", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                    while (md.Current != 0)
+                    while (md.Current != ObjHandle.Null)
                     {
                         hltList.Add(md.Current);
 
@@ -873,7 +873,7 @@ namespace GUI.Reporting
                     List<ObjHandle> snaphotList = new List<ObjHandle>();
 
                     md.FindObjectTags("SNP", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                    while (md.Current != 0)
+                    while (md.Current != ObjHandle.Null)
                     {
                         snaphotList.Add(md.Current);
 
@@ -929,7 +929,7 @@ namespace GUI.Reporting
                 List<ObjHandle> xlsList = new List<ObjHandle>();
 
                 md.FindObjectTags("XLS", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     xlsList.Add(md.Current);
 
@@ -1009,7 +1009,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     if (md.get_ObjTags("SECTION_NAME").ToString() == origSectionName && md.get_ObjTags("VIEW_NAME").ToString() == origViewName)
                     {
@@ -1031,7 +1031,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags(tag, "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     if (md.get_ObjTags("VIEW_NAME").ToString() == origViewName)
                     {
@@ -1057,7 +1057,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags(tag, "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     // Prefix match, so a view whose name starts with origViewName is also matched.
                     if (md.get_ObjTags("SNP").ToString().StartsWith(origViewName))
@@ -1088,7 +1088,7 @@ namespace GUI.Reporting
                     List<ObjHandle> T45List = new List<ObjHandle>();
 
                     md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                    while (md.Current != 0)
+                    while (md.Current != ObjHandle.Null)
                     {
                         T45List.Add(md.Current);
                         md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
@@ -1128,7 +1128,7 @@ namespace GUI.Reporting
                     List<ObjHandle> T45List = new List<ObjHandle>();
 
                     md.FindObjectTags(viewType, "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                    while (md.Current != 0)
+                    while (md.Current != ObjHandle.Null)
                     {
                         T45List.Add(md.Current);
                         md.FindObjectTags(viewType, "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
@@ -1169,7 +1169,7 @@ namespace GUI.Reporting
                 List<ObjHandle> drawingList = new List<ObjHandle>();
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     drawingList.Add(md.Current);
 
@@ -1270,7 +1270,7 @@ namespace GUI.Reporting
                 List<ObjHandle> vm3List = new List<ObjHandle>();
 
                 md.FindObjectTags("VM3", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     vm3List.Add(md.Current);
 
@@ -1328,7 +1328,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
 
 
@@ -1364,7 +1364,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM2", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     GUI.Views.MultiView2D v = Globals.Project.MultiView2D(md.get_ObjTags("VIEW_NAME").ToString());
                     if (v == null)
@@ -1394,7 +1394,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("SNP", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     string snp = md.get_ObjTags("SNP").ToString();
                     GUI.Views.ModelView3D v = Globals.Project.ModelView3D(snp.Split('|')[0]);
@@ -1407,7 +1407,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM3", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     GUI.Views.ModelView3D v = Globals.Project.ModelView3D(md.get_ObjTags("VIEW_NAME").ToString());
                     if (v == null)
@@ -1434,7 +1434,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("HLT", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     string name = md.get_ObjTags("HLT").ToString();
                     HealthDiagram hd = Globals.Project.HealthDiagram(name);
@@ -1468,7 +1468,7 @@ namespace GUI.Reporting
                 List<ObjHandle> vm2List = new List<ObjHandle>();
 
                 md.FindObjectTags("VM2", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     vm2List.Add(md.Current);
 
@@ -1606,7 +1606,7 @@ namespace GUI.Reporting
                 List<ObjHandle> legendList = new List<ObjHandle>();
 
                 md.FindObjectTags("LEGEND", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     legendList.Add(md.Current);
 
@@ -1903,7 +1903,7 @@ namespace GUI.Reporting
                 List<string> sectionNames = new List<string>();
 
                 md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     string name = md.get_ObjTags("SECTION_NAME").ToString();
                     if (!sectionNames.Contains(name))
@@ -1916,7 +1916,7 @@ namespace GUI.Reporting
                 md.Current = ObjHandle.MainContainer;
 
                 md.FindObjectTags("VM2", "", FindTagsFlags.mmTag | FindTagsFlags.tvString);
-                while (md.Current != 0)
+                while (md.Current != ObjHandle.Null)
                 {
                     GUI.Views.MultiView2D v = project.MultiView2D(md.get_ObjTags("VIEW_NAME").ToString());
                     if (v == null)

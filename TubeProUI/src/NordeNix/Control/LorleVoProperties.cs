@@ -269,7 +269,7 @@ namespace NordeNix.Control
                 }
                 // This runs after the switch so the next ChangeBounds compares against the points
                 // as they stand now, including any correction made above.
-                if ((int)md.Current > 0)
+                if (md.Current > ObjHandle.Null)
                 {
                     if (md.ObjType == ObjectTypes.LineObject || md.ObjType == ObjectTypes.PolyLineObject)
                         lastLinePoints = (Point[])md.ObjGetParams(0, 2, CoordType.PaperCoord);
@@ -612,7 +612,7 @@ namespace NordeNix.Control
                 md.ObjMove(ObjMove.WhiteList);
                 // Handles at or below 10 are treated as pseudo-handles, so the walk ends when
                 // ObjMove no longer yields a real object.
-                while ((int)md.Current > 10)
+                while (md.Current > ObjHandle.Valid)
                 {
                     mitem = md.ObjGetBounds(CoordType.PaperCoord);
                     int left = mitem.Left;
@@ -716,7 +716,7 @@ namespace NordeNix.Control
                 md.ObjMove(ObjMove.Next);
                 // This loop stops at handle 0, which differs from the align loop's threshold of
                 // 10.
-                while ((int)md.Current > 0)
+                while (md.Current > ObjHandle.Null)
                 {
                     mitem = md.ObjGetBounds(CoordType.PaperCoord);
                     left = mitem.Left;
@@ -783,7 +783,7 @@ namespace NordeNix.Control
                 width = mitem.Right - mitem.Left;
                 height = mitem.Bottom - mitem.Top;
                 md.ObjMove(ObjMove.Next);
-                while ((int)md.Current > 0)
+                while (md.Current > ObjHandle.Null)
                 {
                     mitem = md.ObjGetBounds(CoordType.PaperCoord);
                     newleft = mitem.Left;

@@ -90,7 +90,7 @@ namespace NordeNix.Control
             // dropped item's comparable type. For example, a selected 80-wide rectangle makes a
             // dropped square 80 wide. The handle must be above 10 before a selection counts. Types
             // that map to None never match a real object, so they keep the passed size.
-            if ((int)md.Current > 10 && md.ObjType == getComparableObjectType(type))
+            if (md.Current > ObjHandle.Valid && md.ObjType == getComparableObjectType(type))
             {
                 // Only the width is taken. Non-square shapes derive their other side from it, so a
                 // tall selected rectangle still gives a half-height new one.
