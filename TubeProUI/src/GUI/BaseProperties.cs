@@ -2100,8 +2100,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                var k = l[indexProp.BoundIndexInGroup];
-                return k;
+                return l[indexProp.BoundIndexInGroup];
             }
             catch
             {
@@ -2114,8 +2113,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                var k = l[indexProp.BoundIndexInGroup - 2];
-                return k;
+                return l[indexProp.BoundIndexInGroup - 2];
             }
             catch
             {

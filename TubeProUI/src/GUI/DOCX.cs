@@ -538,8 +538,7 @@ namespace GUI
                 // only receives a string.
                 RenderControl.Modified = false;
 
-                string s = RENREDOR.Classes.Objects.DataSources.Utility.StringHandling.GetString(RENREDOR.Classes.Static.FileHandlingFunctions.Compress(File.ReadAllBytes(tempFile)));
-                return s;
+                return RENREDOR.Classes.Objects.DataSources.Utility.StringHandling.GetString(RENREDOR.Classes.Static.FileHandlingFunctions.Compress(File.ReadAllBytes(tempFile)));
             }
             catch
             {

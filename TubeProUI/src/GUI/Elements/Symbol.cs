@@ -152,8 +152,7 @@ namespace GUI.Elements
             {
                 // An unfilled shape is stored with 21 added, matching the NF entries of the enum,
                 // e.g. Square (2) is written as 23; ReadFromFile subtracts 21 again.
-                var tmp = 21 + (int)Shape;
-                file.Write(tmp);
+                file.Write(21 + (int)Shape);
             }
 
             FileHandlingFunctions.WriteString(file, Text);

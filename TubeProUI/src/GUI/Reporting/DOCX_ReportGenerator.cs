@@ -54,8 +54,7 @@ namespace GUI.Reporting
                 c.CalculateDocumentVariable += rc_CalculateDocumentVariable;
 
                 c.Document.Fields.Update();
-                var rtfString = c.RtfText;
-                return rtfString;
+                return c.RtfText;
             }
             catch
             {

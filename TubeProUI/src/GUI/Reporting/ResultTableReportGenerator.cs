@@ -234,17 +234,17 @@ namespace GUI.Reporting
 				md.Current = ObjHandle.mdCurObjNew;
 				mSetFont(md, table.BaseProperties.CustomProperty("Font").Font, table.BaseProperties.CustomProperty("Font Color").Color);
 				md.Current = ObjHandle.mdCurObjParent;
-				md.AddObject(ObjectTypes.mdText, (int)(150 + lx1), (int)300, (int)(150 + lx1), (int)300);
+				md.AddObject(ObjectTypes.mdText, 150 + lx1, 300, 150 + lx1, 300);
 				md.Text = table.BaseProperties.CustomProperty("Description Text").Value;
 				md.FontBold = true;
 				md.set_ObjTags("HEAD_DESC_TEXT", true);
 
-				md.AddObject(ObjectTypes.mdText, (int)(150 + lx2), (int)300, (int)(150 + lx2), (int)300);
+				md.AddObject(ObjectTypes.mdText, 150 + lx2, 300, 150 + lx2, 300);
 				md.Text = table.BaseProperties.CustomProperty("Symbol Text").Value;
 				md.FontBold = true;
 				md.set_ObjTags("HEAD_SYMBOL_TEXT", true);
 
-				md.AddObject(ObjectTypes.mdText, (int)(150 + lx3), (int)300, (int)(150 + lx3), (int)300);
+				md.AddObject(ObjectTypes.mdText, 150 + lx3, 300, 150 + lx3, 300);
 				md.Text = table.BaseProperties.CustomProperty("Quantity Text").Value;
 				md.FontBold = true;
 				md.set_ObjTags("HEAD_QTY_TEXT", true);
@@ -485,12 +485,12 @@ namespace GUI.Reporting
 			md.FontBold = true;
 			md.set_ObjTags("HEAD_DESC_TEXT", true);
 
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx2), (int)300, (int)(150 + lx2), (int)300);
+			md.AddObject(ObjectTypes.mdText, 150 + lx2, 300, 150 + lx2, 300);
 			md.Text = table.BaseProperties.CustomProperty("Symbol Text").Value;
 			md.FontBold = true;
 			md.set_ObjTags("HEAD_SYMBOL_TEXT", true);
 
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx3), (int)300, (int)(150 + lx3), (int)300);
+			md.AddObject(ObjectTypes.mdText, 150 + lx3, 300, 150 + lx3, 300);
 			md.Text = table.BaseProperties.CustomProperty("Quantity Text").Value;
 			md.FontBold = true;
 			md.set_ObjTags("HEAD_QTY_TEXT", true);

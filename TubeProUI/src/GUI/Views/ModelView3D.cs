@@ -2330,8 +2330,7 @@ namespace GUI.Views
 
         private Quaternion readQuarternion(BinaryReader f)
         {
-            Quaternion p = new Quaternion(f.ReadDouble(), f.ReadDouble(), f.ReadDouble(), f.ReadDouble());
-            return p;
+            return new Quaternion(f.ReadDouble(), f.ReadDouble(), f.ReadDouble(), f.ReadDouble());
         }
 
         /// <summary>
