@@ -1106,9 +1106,9 @@ namespace GUI
                             ds.ReadFromFile(file);
 
                             // Delete existing datasource
-                            DataSource tmp = Globals.Project.DataSource(ds.Name);
-                            if (tmp != null)
-                                Globals.Project.RemoveDataSource(tmp);
+                            DataSource existing = Globals.Project.DataSource(ds.Name);
+                            if (existing != null)
+                                Globals.Project.RemoveDataSource(existing);
                             string tmpName = ds.Name;
                             Globals.Project.DataSources.Add(ds);
                             ds.Name = tmpName;

@@ -142,18 +142,18 @@ namespace GUI
                         {
                             if (val.BaseProperties.OwnerType() == "PRJ")
                             {
-                                string bbbb = val.Value;
-                                if (HelperFunctions.IsNumeric(bbbb))
+                                string text = val.Value;
+                                if (HelperFunctions.IsNumeric(text))
                                 {
                                     // The value is parsed with the invariant culture, so '.' is
                                     // the decimal separator. ToString() then formats it with the
                                     // current thread culture. For example, "1.50" becomes "1.5"
                                     // under an English culture.
-                                    result.Text = double.Parse(bbbb, System.Globalization.CultureInfo.InvariantCulture).ToString();
+                                    result.Text = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture).ToString();
                                 }
                                 else
                                 {
-                                    result.Text = bbbb;
+                                    result.Text = text;
                                 }
                             }
                             else
@@ -161,40 +161,40 @@ namespace GUI
                                 DataSource _ds = Globals.Project.DataSource(val.BoundDataSourceName);
                                 if (val.BoundRecordIndex == -1)
                                 {
-                                    string bbbb = _ds.GetColumnValue(val.BoundColumnName);
-                                    if (HelperFunctions.IsNumeric(bbbb))
+                                    string text = _ds.GetColumnValue(val.BoundColumnName);
+                                    if (HelperFunctions.IsNumeric(text))
                                     {
-                                        result.Text = double.Parse(bbbb, System.Globalization.CultureInfo.InvariantCulture).ToString();
+                                        result.Text = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture).ToString();
                                     }
                                     else
                                     {
-                                        result.Text = bbbb;
+                                        result.Text = text;
                                     }
                                 }
                                 else
                                 {
-                                    string bbbb = _ds.GetColumnValue(val.BoundColumnName, val.BoundRecordIndex);
-                                    if (HelperFunctions.IsNumeric(bbbb))
+                                    string text = _ds.GetColumnValue(val.BoundColumnName, val.BoundRecordIndex);
+                                    if (HelperFunctions.IsNumeric(text))
                                     {
-                                        result.Text = double.Parse(bbbb, System.Globalization.CultureInfo.InvariantCulture).ToString();
+                                        result.Text = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture).ToString();
                                     }
                                     else
                                     {
-                                        result.Text = bbbb;
+                                        result.Text = text;
                                     }
                                 }
                             }
                         }
                         else
                         {
-                            string bbbb = val.Value;
-                            if (HelperFunctions.IsNumeric(bbbb))
+                            string text = val.Value;
+                            if (HelperFunctions.IsNumeric(text))
                             {
-                                result.Text = double.Parse(bbbb, System.Globalization.CultureInfo.InvariantCulture).ToString();
+                                result.Text = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture).ToString();
                             }
                             else
                             {
-                                result.Text = bbbb;
+                                result.Text = text;
                             }
                         }
 

@@ -59,15 +59,15 @@ namespace GUI
             {
                 if (p_Val.Trim() == "")
                     return 0;
-                char[] foo = p_Val.ToCharArray();
+                char[] chars = p_Val.ToCharArray();
                 string num = "";
                 string dlmtr = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                for (int i = 0; i < foo.Length; i++)
+                for (int i = 0; i < chars.Length; i++)
                 {
-                    if (char.IsNumber(foo[i]) || foo[i].ToString() == dlmtr)
+                    if (char.IsNumber(chars[i]) || chars[i].ToString() == dlmtr)
                     {
-                        num = num + foo[i].ToString();
+                        num = num + chars[i].ToString();
                     }
                     else
                     {

@@ -403,10 +403,10 @@ namespace TmiFileImport
                     strlen = fs.ReadInt32();
                     fs.ReadInt32();
                     mychar = new char[checkedLength(fs, strlen)];
-                    byte[] tempvar = fs.ReadBytes(strlen);
+                    byte[] valueBytes = fs.ReadBytes(strlen);
                     // Only the value is decoded with the system ANSI code page; the other strings
                     // use the reader's ASCII encoding.
-                    string testadd = System.Text.Encoding.Default.GetString(tempvar);
+                    string testadd = System.Text.Encoding.Default.GetString(valueBytes);
                     Variable.Value = testadd;
 
 

@@ -1068,12 +1068,12 @@ namespace GUI.Views
             properties.CustomProperty("Bottom Tube Numbers as Letters?").Value = TubeBottomTubeNumbersAsLetters ? "Yes" : "No";
 
 
-            CustomProperty x3333 = properties.CustomProperty("Hightlight Tubes?");
-            x3333.Value = TubeHighlight ? "Yes" : "No";
+            CustomProperty highlightTubes = properties.CustomProperty("Hightlight Tubes?");
+            highlightTubes.Value = TubeHighlight ? "Yes" : "No";
 
 
-            CustomProperty x33337 = properties.CustomProperty("Hightlight Color");
-            x33337.Color = HighLightColor;
+            CustomProperty highlightColor = properties.CustomProperty("Hightlight Color");
+            highlightColor.Color = HighLightColor;
 
 
             properties.CustomProperty("Top Line Length").DValue = TubeTopLineLength;
