@@ -1468,12 +1468,12 @@ namespace GUI
                                         System.Globalization.NumberFormatInfo provider =
                                             new System.Globalization.NumberFormatInfo();
                                         provider.NumberDecimalSeparator = ".";
-                                        return ((double)DValue).ToString(provider);
+                                        return DValue.ToString(provider);
                                     case TubeProUI.Project.NumberFormattingSystemEnum.SI:
                                         System.Globalization.NumberFormatInfo provider2 =
                                             new System.Globalization.NumberFormatInfo();
                                         provider2.NumberDecimalSeparator = ",";
-                                        return ((double)DValue).ToString(provider2);
+                                        return DValue.ToString(provider2);
                                     default:
                                         string fmt = NumberFormat.Replace(",", ".");
                                         var tempValue = DValue;

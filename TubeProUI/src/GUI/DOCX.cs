@@ -250,7 +250,7 @@ namespace GUI
 
 
                 data.Position = 0;
-                byte[] bytes = ((MemoryStream)data).ToArray();
+                byte[] bytes = data.ToArray();
                 file.Write(bytes.Length);
                 file.Write(bytes, 0, bytes.Length);
                 data.Dispose();

@@ -352,14 +352,14 @@ namespace GUI {
                         catch {
                         }
                         if (v == null) {
-                            v = (View2D)s.AddView();
+                            v = s.AddView();
                         }
                     }
                     else {
                         // Sections[0] fails when the layout has no sections, and the outer caller
                         // then gets the exception.
                         s = _project.Layout.Sections[0];
-                        v = (View2D)s.AddView();
+                        v = s.AddView();
                     }
                     // The name given by the project is saved before ReadFromFile overwrites it.
                     // Outside a project file it is put back, and the drawing's tags are renamed
@@ -690,7 +690,7 @@ namespace GUI {
                             ModelView3D.Snapshot v2 = V1.GetSnapshot(t[1]);
 
                             if (v2 != null) {
-                                ModelView3D.Snapshot v1 = (ModelView3D.Snapshot)V1.DuplicateSnapshot(v2);
+                                ModelView3D.Snapshot v1 = V1.DuplicateSnapshot(v2);
                                 m.ObjTags["SNP"] = v1.Owner.Name + "|" + v1.Name;
                             }
                         }
@@ -788,7 +788,7 @@ namespace GUI {
                             ModelView3D.Snapshot v2 = V1.GetSnapshot(t[1]);
 
                             if (v2 != null) {
-                                ModelView3D.Snapshot v1 = (ModelView3D.Snapshot)V1.DuplicateSnapshot(v2);
+                                ModelView3D.Snapshot v1 = V1.DuplicateSnapshot(v2);
                                 m.ObjTags["SNP"] = v1.Owner.Name + "|" + v1.Name;
                             }
                         }

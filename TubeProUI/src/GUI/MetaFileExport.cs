@@ -1224,8 +1224,8 @@ namespace GUI
 									// wide, moved right by 4 and down by 6 (40/6 truncated).
 									int inset2 = (int)(width - (width * 0.2));
 
-									int left = rect.X + (int)(inset2 / 10);
-									int top = rect.Y + (int)(inset2 / 6);
+									int left = rect.X + inset2 / 10;
+									int top = rect.Y + inset2 / 6;
 
 									Rectangle trect = new Rectangle(left, top, inset2, inset2);
 
@@ -1263,8 +1263,8 @@ namespace GUI
 
 								int inset2 = (int)(width - (width * 0.2));
 
-								int left = rect.X + (int)(inset2 / 10);
-								int top = rect.Y + (int)(inset2 / 6);
+								int left = rect.X + inset2 / 10;
+								int top = rect.Y + inset2 / 6;
 
 								Rectangle trect = new Rectangle(left, top, inset2, inset2);
 
@@ -1441,8 +1441,8 @@ namespace GUI
 
 							int inset2 = (int)(width - (width * 0.2));
 
-							int left = rect.X + (int)(inset2 / 10);
-							int top = rect.Y + (int)(inset2 / 6);
+							int left = rect.X + inset2 / 10;
+							int top = rect.Y + inset2 / 6;
 
 							Rectangle trect = new Rectangle(left, top, inset2, inset2);
 							md.AddObject(WELRONEX.MetaDraw.ObjectTypes.MD_OBJ_SCALABLE_TEXT, trect);
@@ -1518,8 +1518,8 @@ namespace GUI
 
 							int inset2 = (int)(width - (width * 0.2));
 
-							int left = rect.X + (int)(inset2 / 10);
-							int top = rect.Y + (int)(inset2 / 6);
+							int left = rect.X + inset2 / 10;
+							int top = rect.Y + inset2 / 6;
 
 							Rectangle trect = new Rectangle(left, top, inset2, inset2);
 							md.AddObject(WELRONEX.MetaDraw.ObjectTypes.MD_OBJ_SCALABLE_TEXT, trect);
@@ -1556,8 +1556,8 @@ namespace GUI
 
 							int inset2 = (int)(width - (width * 0.2));
 
-							int left = rect.X + (int)(inset2 / 10);
-							int top = rect.Y + (int)(inset2 / 6);
+							int left = rect.X + inset2 / 10;
+							int top = rect.Y + inset2 / 6;
 
 							Rectangle trect = new Rectangle(left, top, inset2, inset2);
 							md.AddObject(WELRONEX.MetaDraw.ObjectTypes.MD_OBJ_SCALABLE_TEXT, trect);

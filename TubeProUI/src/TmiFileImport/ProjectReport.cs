@@ -406,8 +406,7 @@ namespace TmiFileImport
                     byte[] valueBytes = fs.ReadBytes(strlen);
                     // Only the value is decoded with the system ANSI code page; the other strings
                     // use the reader's ASCII encoding.
-                    string testadd = System.Text.Encoding.Default.GetString(valueBytes);
-                    Variable.Value = testadd;
+                    Variable.Value = System.Text.Encoding.Default.GetString(valueBytes);
 
 
                     strlen = fs.ReadInt32();

@@ -675,7 +675,7 @@ namespace GUI.LineNumbers
 
 					// Mirror in rear view, offset by one tube OD so tube columns stay aligned with
 					// the mirrored drawing.
-					X = (int)layout.plotAreaWidth - X + (int)tOD;
+					X = (int)layout.plotAreaWidth - X + tOD;
 				}
 
 				#region draws lines

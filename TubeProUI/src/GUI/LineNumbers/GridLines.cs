@@ -740,7 +740,7 @@ namespace GUI.LineNumbers
                 {
                     if (layout.TubeBottomLineType == GUI.Views.View2D.TubeLineTypeEnum.Bottom || layout.TubeBottomLineType == GUI.Views.View2D.TubeLineTypeEnum.TopBottom)
                     {
-                        md.AddObject(ObjectTypes.TwoPointLine, x1, (int)(y1 + odt / 2), x1, (int)(y3 + lineLengthBottom));
+                        md.AddObject(ObjectTypes.TwoPointLine, x1, y1 + odt / 2, x1, (int)(y3 + lineLengthBottom));
                         md.LineStyle = LineStyle.SOLID;
                     }
                     #region Doing Bottom Text

@@ -229,7 +229,7 @@ namespace GUI.Reporting
                                     currView.CalculateDScale();
 
                                     int h = 0;
-                                    md.ObjSetBounds(new Rectangle(r.X, r.Y - (int)h, r.Width, r.Height + (int)h), CoordType.pixels);
+                                    md.ObjSetBounds(new Rectangle(r.X, r.Y - h, r.Width, r.Height + h), CoordType.pixels);
 
                                     md.ObjSelected = false;
 
@@ -1194,7 +1194,7 @@ namespace GUI.Reporting
                             if (project.Layout.Sections.Count == 1 && sectionIndex == 1)
                                 sectionIndex = 0;
 
-                            s = (Section)project.Layout.Sections[sectionIndex];
+                            s = project.Layout.Sections[sectionIndex];
                         }
 
                         GUI.Views.View2D v = null;
@@ -1202,7 +1202,7 @@ namespace GUI.Reporting
                         {
                             v = s.View(md.get_ObjTags("VIEW_NAME").ToString());
                             if (v == null)
-                                v = (GUI.Views.View2D)s.Views[Convert.ToInt32(md.get_ObjTags("VIEW_INDEX").ToString())];
+                                v = s.Views[Convert.ToInt32(md.get_ObjTags("VIEW_INDEX").ToString())];
                         }
 
 
@@ -1334,7 +1334,7 @@ namespace GUI.Reporting
 
                     Section s = Globals.Project.Section(md.get_ObjTags("SECTION_NAME").ToString());
                     if (s == null)
-                        s = (Section)Globals.Project.Layout.Sections[Convert.ToInt32(md.get_ObjTags("SECTION_INDEX").ToString())];
+                        s = Globals.Project.Layout.Sections[Convert.ToInt32(md.get_ObjTags("SECTION_INDEX").ToString())];
 
                     if (s != null)
                     {

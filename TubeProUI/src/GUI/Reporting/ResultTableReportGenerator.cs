@@ -284,11 +284,11 @@ namespace GUI.Reporting
 				}
 				else
 				{
-					x += (int)(max + 300);
+					x += max + 300;
 				}
 			}
 
-			md.AddObject(ObjectTypes.mdLineTo, 150, 320, (int)(x - 300), 320);
+			md.AddObject(ObjectTypes.mdLineTo, 150, 320, x - 300, 320);
 			md.Current = ObjHandle.mdCurObjParent;
 			md.set_ObjTags("LEGEND", table.Name);
 
@@ -429,19 +429,19 @@ namespace GUI.Reporting
 				// width.
 				colWidth = colWidth0 / 96 + 300 / INCH;
 
-				lx1 = (int)(0);
-				lx2 = (int)(colWidth * (float)INCH / 2);
-				lx3 = (int)(colWidth * (float)INCH * 0.7f);
+				lx1 = 0;
+				lx2 = (int)(colWidth * INCH / 2);
+				lx3 = (int)(colWidth * INCH * 0.7f);
 			}
 			else //Fixed column width
 			{
-				lx1 = (int)(0);
-				lx2 = (int)(colWidth * (float)INCH / 2);
-				lx3 = (int)(colWidth * (float)INCH * 0.7f);
+				lx1 = 0;
+				lx2 = (int)(colWidth * INCH / 2);
+				lx3 = (int)(colWidth * INCH * 0.7f);
 			}
 
-			int PicWidth = (int)(colWidth * (float)INCH + 300);
-			int PicHeight = (int)(h * counter + 900);
+			int PicWidth = (int)(colWidth * INCH + 300);
+			int PicHeight = h * counter + 900;
 
 			md.Clear();
 			md.PicWidth = 0;
@@ -473,7 +473,7 @@ namespace GUI.Reporting
 			}
 
 			//DRAW LINE
-			md.AddObject(ObjectTypes.mdLineTo, 150, 320, (int)PicWidth - 150, 320);
+			md.AddObject(ObjectTypes.mdLineTo, 150, 320, PicWidth - 150, 320);
 
 			//HEADERS
 
@@ -536,7 +536,7 @@ namespace GUI.Reporting
 		private void insertCounterRow(MetaDraw md, int t, ResultTable table, Counter counter)
 		{
 			//Name
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx1), (int)(t + 210), (int)(150 + lx1), (int)(t + 210));
+			md.AddObject(ObjectTypes.mdText, 150 + lx1, t + 210, 150 + lx1, t + 210);
 			md.TextVAlign = TextVAlign.mdAlignVTop;
 			if (!string.IsNullOrEmpty(counter.Caption))
 			{
@@ -554,11 +554,11 @@ namespace GUI.Reporting
 				md.LoadPicture(counter.Symbol.Image, PictureSource.mdLoadFromObject);
 				// The symbol box runs from t+10 to t+210, so its bottom lines up with the row
 				// text, which is placed at t+210.
-				md.AddObject(ObjectTypes.mdPicture, (int)(150 + lx2), (int)(t + 10), (int)(150 + lx2 + 200), (int)(t + 210));
+				md.AddObject(ObjectTypes.mdPicture, 150 + lx2, t + 10, 150 + lx2 + 200, t + 210);
 			}
 
 			//Qty
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx3), (int)(t + 210), (int)(150 + lx3), (int)(t + 210));
+			md.AddObject(ObjectTypes.mdText, 150 + lx3, t + 210, 150 + lx3, t + 210);
 			md.TextHAlign = TextHAlign.mdAlignHLeft;
 			if (table.BaseProperties.CustomPropertyExists("Display QTY Percentage".ToUpper()))
 			{
@@ -599,7 +599,7 @@ namespace GUI.Reporting
 		private void insertMacroRow(MetaDraw md, int t, ResultTable table, Macro macro)
 		{
 			//Name
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx1), (int)(t + 210), (int)(150 + lx1), (int)(t + 210));
+			md.AddObject(ObjectTypes.mdText, 150 + lx1, t + 210, 150 + lx1, t + 210);
 
 			if (!string.IsNullOrEmpty(macro.Caption))
 			{
@@ -616,11 +616,11 @@ namespace GUI.Reporting
 			if (macro.Symbol.Image != null)
 			{
 				md.LoadPicture(macro.Symbol.Image, PictureSource.mdLoadFromObject);
-				md.AddObject(ObjectTypes.mdPicture, (int)(150 + lx2), (int)(t + 10), (int)(150 + lx2 + 200), (int)(t + 210));
+				md.AddObject(ObjectTypes.mdPicture, 150 + lx2, t + 10, 150 + lx2 + 200, t + 210);
 			}
 
 			//Qty
-			md.AddObject(ObjectTypes.mdText, (int)(150 + lx3), (int)(t + 210), (int)(150 + lx3), (int)(t + 210));
+			md.AddObject(ObjectTypes.mdText, 150 + lx3, t + 210, 150 + lx3, t + 210);
 			md.TextHAlign = TextHAlign.mdAlignHLeft;
 			if (table.BaseProperties.CustomPropertyExists("Display QTY Percentage".ToUpper()))
 			{

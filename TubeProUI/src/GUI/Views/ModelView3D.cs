@@ -837,8 +837,8 @@ namespace GUI.Views
             #region checks for scaling
             // Block lengths are divided by the layout's length multiplier. With a multiplier of
             // 1000 and a tube length of 6000, the block is 6 long.
-            double scale = (double)(1.0) / (double)(b.TubeLayout.lengthMult);
-            int totalTubes = (int)(b.TubeLayout.TubeCount);
+            double scale = 1.0 / b.TubeLayout.lengthMult;
+            int totalTubes = b.TubeLayout.TubeCount;
             #endregion
             var unique = b.TubeLayout.UniqueTubeDiaThkNames(false, false);
             b.TubeBlocks3D = new List<Block>();

@@ -205,7 +205,7 @@ namespace NordeNix.Control
                     // The oval is inset from the top by a quarter of the size. Its second corner
                     // is hwSize minus that quarter. With a size of 80 on a grid of 10, the quarter
                     // is 20, so the oval runs from (0, 20) to (80, 60) and is 40 high.
-                    md.AddObject(ObjectTypes.Oval, 0, (int)this.snapNumber(hwSize / 4, md.GridWidth), hwSize, (int)hwSize - (int)this.snapNumber(hwSize / 4, md.GridWidth));
+                    md.AddObject(ObjectTypes.Oval, 0, (int)this.snapNumber(hwSize / 4, md.GridWidth), hwSize, hwSize - (int)this.snapNumber(hwSize / 4, md.GridWidth));
                     break;
                 case ObjTypeEnum.Chord:
                     // These three use half the size, snapped, with fixed angles of 0 and 90.

@@ -56,7 +56,7 @@ namespace emgutest.Classes
             {
                 if (t2.Equals(t) == false && t2.Flagged == false)
                 {
-                    double l = Math.Sqrt((Math.Pow(((double)t.X) - ((double)t2.X), 2.0)) + (Math.Pow(((double)t.Y) - ((double)t2.Y), 2.0)));
+                    double l = Math.Sqrt((Math.Pow(t.X - t2.X, 2.0)) + (Math.Pow(t.Y - t2.Y, 2.0)));
                     if (l < t.Radius * 6 && Math.Abs(t.Y - t2.Y) < t.Radius / 2)
                     {
                         double distanceX = t2.X - t.X;
