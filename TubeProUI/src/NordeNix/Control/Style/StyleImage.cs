@@ -22,11 +22,11 @@ namespace NordeNix.Control.Style
             md = _md;
             // Drawing events are muted while the boxes are filled and the saved mask is restored
             // afterwards; -1 is only kept when md is null.
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -77,11 +77,11 @@ namespace NordeNix.Control.Style
         /// </summary>
         private void btnLoadImage_Click(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -108,11 +108,11 @@ namespace NordeNix.Control.Style
         /// </summary>
         private void udTop_ValueChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -138,11 +138,11 @@ namespace NordeNix.Control.Style
         /// </summary>
         private void udLeft_ValueChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -163,11 +163,11 @@ namespace NordeNix.Control.Style
 
         private void udHeight_ValueChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -189,11 +189,11 @@ namespace NordeNix.Control.Style
 
         private void upWidth_ValueChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -215,11 +215,11 @@ namespace NordeNix.Control.Style
 
         private void chkLocked_CheckedChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {
@@ -250,11 +250,11 @@ namespace NordeNix.Control.Style
         /// </summary>
         private void udRotation_ValueChanged(object sender, EventArgs e)
         {
-            EventMasks mask = unchecked((EventMasks)(-1));
+            EventMasks mask = EventMasks.All;
             if (md != null)
             {
                 mask = md.EventMask;
-                md.EventMask = (EventMasks)0;
+                md.EventMask = EventMasks.None;
             }
             try
             {

@@ -69,7 +69,7 @@ namespace NordeNix.Control.Style
             md = _md;
 
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             // The mask is saved and cleared so MetaDraw raises no events while the panel is
             // loading. If md is null, the saved value stays -1, and the first md access below
             // throws into the catch.
@@ -213,7 +213,7 @@ namespace NordeNix.Control.Style
         private void udTop_ValueChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -245,7 +245,7 @@ namespace NordeNix.Control.Style
         private void udLeft_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -274,7 +274,7 @@ namespace NordeNix.Control.Style
         private void udHeight_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -306,7 +306,7 @@ namespace NordeNix.Control.Style
         private void upWidth_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -335,7 +335,7 @@ namespace NordeNix.Control.Style
         private void cmbWeight_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -366,7 +366,7 @@ namespace NordeNix.Control.Style
 		private void cmbLineType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -420,7 +420,7 @@ namespace NordeNix.Control.Style
         private void clrBorder_ColorChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -447,7 +447,7 @@ namespace NordeNix.Control.Style
         private void cmbPattern_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -506,7 +506,7 @@ namespace NordeNix.Control.Style
         private void clrFill_ColorChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -533,7 +533,7 @@ namespace NordeNix.Control.Style
         private void chkLocked_CheckedChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -571,7 +571,7 @@ namespace NordeNix.Control.Style
         private void cmbShadow_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -604,7 +604,7 @@ namespace NordeNix.Control.Style
 		private void udShadow_ValueChanged(object sender, System.EventArgs e)
 		{
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -633,7 +633,7 @@ namespace NordeNix.Control.Style
         private void udRotation_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
