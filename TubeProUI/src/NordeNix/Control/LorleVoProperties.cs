@@ -100,8 +100,8 @@ namespace NordeNix.Control
                 styleText1.Visible = (style == StyleEnum.Text);
                 styleShape1.Visible =(style == StyleEnum.Shape);
                 styleLine1.Visible = (style == StyleEnum.Line);
-                // StyleEnum.None is 0, so this branch is the nothing-selected case.
-                if ((int)style == 0)
+                // StyleEnum.None is the nothing-selected case.
+                if (style == StyleEnum.None)
                 {
                     lblNoSelection.Visible = true;
                     lblNoSelection.Text = "No Properties to Display - Nothing Selected.";
@@ -377,7 +377,7 @@ namespace NordeNix.Control
                                 {
                                     SelectedStyle(StyleEnum.None);
                                 }
-                                else if ((int)md.ObjType == 0)
+                                else if (md.ObjType == ObjectTypes.None)
                                 {
                                     SelectedStyle(StyleEnum.None);
                                 }
