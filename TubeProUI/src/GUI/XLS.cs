@@ -1134,9 +1134,9 @@ public class XLS : BaseObject
           (picture.ImageFormat == DevExpress.Office.Utils.OfficeImageFormat.Jpeg))
         {
           System.Drawing.Image im = (System.Drawing.Bitmap)(object)picture.Image.NativeImage;
-          // Only pictures whose pixel format differs from the one this check compares against are
-          // converted and replaced, so pictures that already match stay untouched.
-          if ((int)picture.Image.PixelFormat != 137224)
+          // Only pictures not already in 24 bpp RGB are converted and replaced, so pictures that
+          // already match stay untouched.
+          if (picture.Image.PixelFormat != System.Drawing.Imaging.PixelFormat.Format24bppRgb)
           {
             im = SectionUtilities.ConvertBitmapFormat((System.Drawing.Bitmap)(object)picture.Image.NativeImage, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             // ChangeImage is given the default replacement mode, so the new bitmap takes the place
