@@ -37,7 +37,7 @@ namespace NordeNix.Control.Style
                 chkLocked.Checked = isLocked;
                 // Reset to all flags first so each subtraction below removes its flag exactly
                 // once; subtracting a flag that is already clear would alter other bits.
-                md.EditFlags = unchecked((EditFlags)(-1));
+                md.EditFlags = EditFlags.All;
                 if (chkLocked.Checked)
                 {
                     md.EditFlags -= (int)EditFlags.ResizeObjects;
@@ -228,7 +228,7 @@ namespace NordeNix.Control.Style
                     // The tag lets isLocked restore this state the next time the panel is filled.
                     md.set_ObjTags("locked", chkLocked.Checked);
                     // Same reset as in InitAllProperties; unlocking simply leaves every flag on.
-                    md.EditFlags = unchecked((EditFlags)(-1));
+                    md.EditFlags = EditFlags.All;
                     if (chkLocked.Checked)
                     {
                         md.EditFlags -= (int)EditFlags.ResizeObjects;

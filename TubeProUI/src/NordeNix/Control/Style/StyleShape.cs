@@ -174,7 +174,7 @@ namespace NordeNix.Control.Style
                 // Casting -1 sets every flag. Subtracting three of them is valid only because each
                 // bit is known to be set at this point. Subtracting a flag that is already clear
                 // would borrow into other bits.
-                md.EditFlags = (EditFlags) (-1);
+                md.EditFlags = EditFlags.All;
                 if (chkLocked.Checked)
                 {
                     md.EditFlags -= (int) EditFlags.efGrabRotate;
@@ -550,7 +550,7 @@ namespace NordeNix.Control.Style
  
                     // Each change resets the edit flags to all set. The three grab and shape flags
                     // are removed only when the box is checked, so unchecking restores them.
-                    md.EditFlags = (EditFlags)(-1);
+                    md.EditFlags = EditFlags.All;
                     if (chkLocked.Checked)
                     {
                         md.EditFlags -= (int) EditFlags.efGrabRotate;
