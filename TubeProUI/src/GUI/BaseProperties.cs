@@ -1106,9 +1106,9 @@ namespace GUI
                             ds.ReadFromFile(file);
 
                             // Delete existing datasource
-                            DataSource tmp = Globals.Project.DataSource(ds.Name);
-                            if (tmp != null)
-                                Globals.Project.RemoveDataSource(tmp);
+                            DataSource existing = Globals.Project.DataSource(ds.Name);
+                            if (existing != null)
+                                Globals.Project.RemoveDataSource(existing);
                             string tmpName = ds.Name;
                             Globals.Project.DataSources.Add(ds);
                             ds.Name = tmpName;
@@ -2100,8 +2100,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                var k = l[indexProp.BoundIndexInGroup];
-                return k;
+                return l[indexProp.BoundIndexInGroup];
             }
             catch
             {
@@ -2114,8 +2113,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                var k = l[indexProp.BoundIndexInGroup - 2];
-                return k;
+                return l[indexProp.BoundIndexInGroup - 2];
             }
             catch
             {

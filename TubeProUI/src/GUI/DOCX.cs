@@ -250,7 +250,7 @@ namespace GUI
 
 
                 data.Position = 0;
-                byte[] bytes = ((MemoryStream)data).ToArray();
+                byte[] bytes = data.ToArray();
                 file.Write(bytes.Length);
                 file.Write(bytes, 0, bytes.Length);
                 data.Dispose();
@@ -538,8 +538,7 @@ namespace GUI
                 // only receives a string.
                 RenderControl.Modified = false;
 
-                string s = RENREDOR.Classes.Objects.DataSources.Utility.StringHandling.GetString(RENREDOR.Classes.Static.FileHandlingFunctions.Compress(File.ReadAllBytes(tempFile)));
-                return s;
+                return RENREDOR.Classes.Objects.DataSources.Utility.StringHandling.GetString(RENREDOR.Classes.Static.FileHandlingFunctions.Compress(File.ReadAllBytes(tempFile)));
             }
             catch
             {

@@ -69,7 +69,7 @@ namespace NordeNix.Control.Style
             md = _md;
 
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             // The mask is saved and cleared so MetaDraw raises no events while the panel is
             // loading. If md is null, the saved value stays -1, and the first md access below
             // throws into the catch.
@@ -174,7 +174,7 @@ namespace NordeNix.Control.Style
                 // Casting -1 sets every flag. Subtracting three of them is valid only because each
                 // bit is known to be set at this point. Subtracting a flag that is already clear
                 // would borrow into other bits.
-                md.EditFlags = (EditFlags) (-1);
+                md.EditFlags = EditFlags.All;
                 if (chkLocked.Checked)
                 {
                     md.EditFlags -= (int) EditFlags.efGrabRotate;
@@ -213,7 +213,7 @@ namespace NordeNix.Control.Style
         private void udTop_ValueChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -245,7 +245,7 @@ namespace NordeNix.Control.Style
         private void udLeft_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -274,7 +274,7 @@ namespace NordeNix.Control.Style
         private void udHeight_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -306,7 +306,7 @@ namespace NordeNix.Control.Style
         private void upWidth_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -335,7 +335,7 @@ namespace NordeNix.Control.Style
         private void cmbWeight_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -366,7 +366,7 @@ namespace NordeNix.Control.Style
 		private void cmbLineType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -420,7 +420,7 @@ namespace NordeNix.Control.Style
         private void clrBorder_ColorChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -447,7 +447,7 @@ namespace NordeNix.Control.Style
         private void cmbPattern_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -506,7 +506,7 @@ namespace NordeNix.Control.Style
         private void clrFill_ColorChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -533,7 +533,7 @@ namespace NordeNix.Control.Style
         private void chkLocked_CheckedChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -550,7 +550,7 @@ namespace NordeNix.Control.Style
  
                     // Each change resets the edit flags to all set. The three grab and shape flags
                     // are removed only when the box is checked, so unchecking restores them.
-                    md.EditFlags = (EditFlags)(-1);
+                    md.EditFlags = EditFlags.All;
                     if (chkLocked.Checked)
                     {
                         md.EditFlags -= (int) EditFlags.efGrabRotate;
@@ -571,7 +571,7 @@ namespace NordeNix.Control.Style
         private void cmbShadow_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -604,7 +604,7 @@ namespace NordeNix.Control.Style
 		private void udShadow_ValueChanged(object sender, System.EventArgs e)
 		{
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
@@ -633,7 +633,7 @@ namespace NordeNix.Control.Style
         private void udRotation_ValueChanged(object sender, EventArgs e)
         {
             // temporarily disable MetaDraw events so we won't be trying to update this while we're loading it!
-            EventMasks eventMask = (EventMasks)(-1);
+            EventMasks eventMask = EventMasks.All;
             if (md != null)
             {
                 eventMask = md.EventMask;
