@@ -451,7 +451,7 @@ namespace TubeProUI.Forms.ReportTable
         {
             md.Current = WELRONEX.MetaDraw.ObjHandle.ObjStartTag;
             md.FindObjectTags(tag, (object)"", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindFirst));
-            while ((int)md.Current > 10)
+            while (md.Current > WELRONEX.MetaDraw.ObjHandle.Valid)
             {
                 md.Text = text;
                 md.FindObjectTags((object)tag, (object)"", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindNext));

@@ -878,7 +878,7 @@ namespace TubeProUI.Forms.ViewEditors
 
                 // The search loop ends when Current drops to 10 or below, which is the point where
                 // no further tagged object is found.
-                while ((int)md.Current > 10)
+                while (md.Current > ObjHandle.Valid)
                 {
                     string v = md.get_ObjTags("VIEW").ToString();
                     string sec = md.get_ObjTags("SECTION").ToString();
