@@ -140,7 +140,7 @@ namespace GUI
         public string Formula { get; set; }
         public byte[] BinaryData { get; set; }
         public byte[] LongBinaryData { get; set; }
-        public Font Font = new Font("Arial", (float)(8));
+        public Font Font = new Font("Arial", 8);
         public int RecordIndex = -1;
         public bool Hidden { get; set; }
         public string VisibleEvaluationProperty { get; set; }

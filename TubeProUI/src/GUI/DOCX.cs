@@ -434,8 +434,8 @@ namespace GUI
             DevExpress.XtraReports.UI.PrintableComponentContainer printableComponentContainer = new DevExpress.XtraReports.UI.PrintableComponentContainer();
             detailBand.Controls.Add(printableComponentContainer);
 
-            printableComponentContainer.WidthF = (float)Report.PageWidth;
-            printableComponentContainer.HeightF = (float)Report.PageHeight;
+            printableComponentContainer.WidthF = Report.PageWidth;
+            printableComponentContainer.HeightF = Report.PageHeight;
             // The container prints RenderControl itself, not the scratch renderer. ClipContent
             // limits output to the content-sized page.
             printableComponentContainer.PrintableComponent = RenderControl;

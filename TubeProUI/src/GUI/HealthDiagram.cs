@@ -72,7 +72,7 @@ namespace GUI
                     // The ratio is plugged tubes per tenth of the tube count, so it equals ten
                     // times the plugged fraction. For example, 100 tubes with 6 plugged gives 6 /
                     // 10 = 0.6.
-                    double ratio = (double)(Convert.ToInt32(this._project.ClassifyingLegend.GetCounterValue("Plugged", false))) / temp;
+                    double ratio = Convert.ToInt32(this._project.ClassifyingLegend.GetCounterValue("Plugged", false)) / temp;
                     
                     // The old images are released before a single page-one image is added, so the
                     // diagram never holds more than one page image.

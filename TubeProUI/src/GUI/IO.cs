@@ -1694,7 +1694,7 @@ namespace GUI {
 
 		public void LoadReportBrowser(TubeProUI.Project project, DevExpress.XtraRichEdit.RichEditControl re, DevExpress.XtraBars.Ribbon.GalleryControl gc) {
 			try {
-				ReadOnlyDocumentImageCollection imgList = ((SubDocument)re.Document).Images.Get(((SubDocument)re.Document).Range);
+				ReadOnlyDocumentImageCollection imgList = re.Document.Images.Get(re.Document.Range);
 				gc.Gallery.Groups.Clear();
 				gc.Gallery.ShowItemText = true;
 				gc.Gallery.ItemAutoSizeMode = GalleryItemAutoSizeMode.None;

@@ -262,7 +262,7 @@ namespace GUI
 
 			md.Current = WELRONEX.MetaDraw.ObjHandle.ObjDefault;
 			md.FontName = mv.ViewList[0].Font.Name;
-			md.FontSize = (float)((mv.ViewList[0].Font.Size * ((float)md.PicWidth / mv.ViewList[0].FontScaleWidth)) * 1);
+			md.FontSize = (float)((mv.ViewList[0].Font.Size * (md.PicWidth / mv.ViewList[0].FontScaleWidth)) * 1);
 
 			double visLeft = (float)((mv.VisibleWidth) * mv.dscale);
 			md.FontItalic = mv.ViewList[0].Font.Italic;
@@ -438,7 +438,7 @@ namespace GUI
 						md.Current = WELRONEX.MetaDraw.ObjHandle.ObjDefault;
 						md.Font = mv.ViewList[0].Font;
 						md.FontName = mv.ViewList[0].Font.Name;
-						md.FontSize = (float)((mv.ViewList[0].Font.Size * ((float)md.PicWidth / mv.ViewList[0].FontScaleWidth)) * 2);
+						md.FontSize = (float)((mv.ViewList[0].Font.Size * (md.PicWidth / mv.ViewList[0].FontScaleWidth)) * 2);
 						md.TextVAlign = WELRONEX.MetaDraw.TextVAlign.MD_TEXT_VALIGNBOTTOM;
 						md.TextStyle = WELRONEX.MetaDraw.TextStyle.MD_TEXT3D_NONE;
 						md.FillStyle = WELRONEX.MetaDraw.FillStyle.MD_FILLTRANSPARENT;
@@ -806,7 +806,7 @@ namespace GUI
 				md.Current = WELRONEX.MetaDraw.ObjHandle.ObjDefault;
 				md.Font = sv.Font;
 				md.FontName = sv.Font.Name;
-				md.FontSize = (float)((sv.Font.Size * ((float)md.PicWidth / sv.FontScaleWidth)) * 1);
+				md.FontSize = (float)((sv.Font.Size * (md.PicWidth / sv.FontScaleWidth)) * 1);
 				md.TextVAlign = WELRONEX.MetaDraw.TextVAlign.MD_TEXT_VALIGNBOTTOM;
 				md.TextStyle = WELRONEX.MetaDraw.TextStyle.MD_TEXT3D_NONE;
 				md.FillStyle = WELRONEX.MetaDraw.FillStyle.MD_FILLTRANSPARENT;

@@ -605,7 +605,7 @@ namespace GUI
         {
             try
             {
-                double dblAccuracy = (double)accuracy;
+                double dblAccuracy = accuracy;
                 // Truncation keeps the sign on the whole part only, because the fraction is taken
                 // as an absolute value. So -1.5 shows as "-1 ½", and -0.5 shows as "0 ½" because
                 // the sign is lost.
@@ -624,7 +624,7 @@ namespace GUI
                 // steps down one if the lower neighbour is strictly closer, so ties round up. For
                 // example, 0.3 in 1/8 steps: 3/8=0.375 wins over 2/8=0.25, giving "0 3/8".
                 int clstFrac = Enumerable.Range(0, accuracy + 1).SkipWhile(e => ((e / dblAccuracy) < fraction)).First();
-                double up = ((double)clstFrac) / dblAccuracy;
+                double up = clstFrac / dblAccuracy;
                 double down = ((double)clstFrac - 1) / dblAccuracy;
                 if ((fraction - down) < (up - fraction))
                 {

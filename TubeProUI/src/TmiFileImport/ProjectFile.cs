@@ -659,12 +659,12 @@ namespace TmiFileImport
                             RENREDOR.TubePro.Classes.Tube newTube = new RENREDOR.TubePro.Classes.Tube();
                             newRow.Tubes.Add(newTube);
                             newTube.Row = newRow;
-                            newTube.OD = (double)tube.Diameter;
-                            newTube.X = (double)tube.X;
-                            newTube.Y = (double)tube.Y;
+                            newTube.OD = tube.Diameter;
+                            newTube.X = tube.X;
+                            newTube.Y = tube.Y;
                             newTube.TubeIndex = tube.TubeIndex;
                             newTube.RowIndex = tube.RowIndex;
-                            newTube.Thickness = (double)tube.NominalWall;
+                            newTube.Thickness = tube.NominalWall;
                             if (newSection.LayoutType == RENREDOR.TubePro.Classes.Section.LayoutTypeEnum.Circular)
                             {
                                 if (tube.AssignedTubeIndex == 0)
@@ -705,8 +705,8 @@ namespace TmiFileImport
                             }
                             TubeProUI.ShapeLayout.Shape shape = new TubeProUI.ShapeLayout.Shape();
                             project.ShapeLayout.Shapes.Add(shape);
-                            shape.X = (double)newTube.X / project.ImageScale;
-                            shape.Y = (double)newTube.Y / project.ImageScale;
+                            shape.X = newTube.X / project.ImageScale;
+                            shape.Y = newTube.Y / project.ImageScale;
                             shape.Z = 0.0;
                             shape.Radius = (double)(tube.Diameter / 2f) / project.ImageScale;
                             shape.Radius2 = shape.Radius;
@@ -778,7 +778,7 @@ namespace TmiFileImport
                                 tubeRow["Section"] = targetSection.Name;
                                 tubeRow["Row"] = tube.RowIndex;
                                 tubeRow["Tube"] = tube.TubeIndex;
-                                if ((double)tube.PercentLoss > -1.0)
+                                if (tube.PercentLoss > -1.0)
                                 {
                                     tubeRow["Percent"] = tube.PercentLoss;
                                 }
@@ -801,7 +801,7 @@ namespace TmiFileImport
                                 defectRow["Section"] = targetSection.Name;
                                 defectRow["Row"] = defect.Row;
                                 defectRow["Tube"] = defect.Col;
-                                if ((double)defect.Percent > -1.0)
+                                if (defect.Percent > -1.0)
                                 {
                                     defectRow["Percent"] = defect.Percent;
                                 }

@@ -106,7 +106,7 @@ namespace TubeProUI
 
         //details will be filed and user will see dms data source
         private DataSource dmsInspectionDatasource;
-        public BaseProperties DmsProperties = new BaseProperties((BaseObject)null);
+        public BaseProperties DmsProperties = new BaseProperties(null);
         private bool _cancelEvents = false;
         public string DMSErrorMessage = "";
         public string connectionInfoMessage = "";
@@ -309,7 +309,7 @@ namespace TubeProUI
                 // The first legend is loaded from the file path stored in the registry and becomes
                 // the classifying legend. ClassifyingLegend stores a clone whose name starts with
                 // "classify_", not this instance.
-                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), (Legend)null);
+                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), null);
                 l.BaseProperties.CustomProperty("Data Source", true).Value = "[All on the page]";
                 l.Name = "Default";
                 this.ClassifyingLegend = l;
@@ -562,11 +562,11 @@ namespace TubeProUI
                         int maxDisplaySize = 1600;
                         if (value.Width > value.Height)
                         {
-                            displayRatio = (double)maxDisplaySize / (double)value.Width;
+                            displayRatio = maxDisplaySize / (double)value.Width;
                         }
                         else
                         {
-                            displayRatio = (double)maxDisplaySize / (double)value.Height;
+                            displayRatio = maxDisplaySize / (double)value.Height;
                         }
 
                         // The old display image is disposed before a new one is built; the
@@ -3613,7 +3613,7 @@ namespace TubeProUI
             {
                 using (BinaryWriter t = new BinaryWriter(File.Open(fileName, FileMode.Create)))
                 {
-                    t.Write((double)RMSFileVersion);
+                    t.Write(RMSFileVersion);
 
                     t.Write(DataSources.Count);
                     foreach (DataSource d in DataSources)
@@ -3648,7 +3648,7 @@ namespace TubeProUI
                     for (int i = 0; i < iLen; i++)
                     {
                         DataSource d = new DataSource(this);
-                        ((BaseObject)d).ReadFromFile(t);
+                        d.ReadFromFile(t);
                         var name = d.Name;
                         var old = this.DataSource(name);
                         // A source with the same name is replaced. AddDataSource renames the new
@@ -4013,7 +4013,7 @@ namespace TubeProUI
                 // now write for local
                 t = new BinaryWriter(File.Open(fileName, FileMode.Create));
 
-                t.Write((Double)AppFileVersion);
+                t.Write(AppFileVersion);
                 // Fixed marker after the version, in files of version 6.00 and above: readers
                 // skip it only there.
                 var signature = 1234;
@@ -4036,9 +4036,9 @@ namespace TubeProUI
 
                 SectionUtilities.WriteString(t, Project.ImageUnit);
 
-                t.Write((double)ImageScale);
+                t.Write(ImageScale);
                 // ver 2.0
-                t.Write((int)idxModelView3D);
+                t.Write(idxModelView3D);
 
                 if (ModelView3Ds != null)
                 {
@@ -4051,7 +4051,7 @@ namespace TubeProUI
 
                 foreach (BaseObject o in ModelView3Ds) { ((ModelView3D)o).WriteToFile(t, tplCreate); }
 
-                t.Write((int)idxDrawingKey);
+                t.Write(idxDrawingKey);
 
                 if (Drawings != null)
                 {
@@ -4064,7 +4064,7 @@ namespace TubeProUI
 
                 foreach (BaseObject o in Drawings) { ((DWG)o).WriteToFile(t,false);  }
 
-                t.Write((int)idxChartKey);
+                t.Write(idxChartKey);
 
                 if (Charts != null)
                 {
@@ -4077,7 +4077,7 @@ namespace TubeProUI
 
                 foreach (BaseObject o in Charts) { ((Chart)o).WriteToFile(t); }
 
-                t.Write((int)idxDocumentKey);
+                t.Write(idxDocumentKey);
 
                 // The count includes the main document, but the loop starts at 1; the reader also
                 // skips index 0 and gets the main document from the 1.04 block further down.
@@ -4087,7 +4087,7 @@ namespace TubeProUI
                     this.Documents[i].WriteToFile(t);
                 }
 
-                t.Write((int)idxSpreadsheetKey);
+                t.Write(idxSpreadsheetKey);
 
                 if (Spreadsheets != null)
                 {
@@ -4101,7 +4101,7 @@ namespace TubeProUI
 
                 foreach (BaseObject o in Spreadsheets) { ((XLS)o).WriteToFile(t); }
 
-                t.Write((int)idxDataSourceKey);
+                t.Write(idxDataSourceKey);
 
                 if (this.DataSources != null)
                 {
@@ -4124,7 +4124,7 @@ namespace TubeProUI
                     ds.IsDmsTable = isTable;
                 }
 
-                t.Write((int)idxCounter);
+                t.Write(idxCounter);
 
                 if (Counters != null)
                 {
@@ -4136,7 +4136,7 @@ namespace TubeProUI
                 }
                 foreach (Counter c in Counters) { c.WriteToFile(t); }
 
-                t.Write((int)idxMacro);
+                t.Write(idxMacro);
 
                 if (Macros != null)
                 {
@@ -4148,7 +4148,7 @@ namespace TubeProUI
                 }
                 foreach (Macro c in Macros) { c.WriteToFile(t); }
 
-                t.Write((int)idxStructure);
+                t.Write(idxStructure);
 
                 if (DataStructures != null)
                 {
@@ -4162,7 +4162,7 @@ namespace TubeProUI
 
                 // page setups - ver 0.2
 
-                t.Write((int)idxPageSetup);
+                t.Write(idxPageSetup);
 
                 if (PageSetups != null)
                 {
@@ -4177,7 +4177,7 @@ namespace TubeProUI
 
                 // attachments - ver 0.6
 
-                t.Write((int)idxAttachmentKey);
+                t.Write(idxAttachmentKey);
 
                 if (Attachments != null)
                 {
@@ -4190,18 +4190,18 @@ namespace TubeProUI
                 foreach (BaseObject c in Attachments) { ((FileAttachment)c).WriteToFile(t); }
 
                 // legends - ver 0.8
-                t.Write((int)idxLegendKey);
+                t.Write(idxLegendKey);
                 t.Write(Legends.Count);
                 foreach (BaseObject c in Legends) { ((Legend)c).WriteToFile(t); }
 
-                t.Write((int)idxCustomReport);
+                t.Write(idxCustomReport);
                 t.Write(CustomReports.Count);
                 foreach (BaseObject c in CustomReports) { ((CustomReport)c).WriteToFile(t); }
 
                 // into ver 1.02
-                t.Write((int)idxPhotoGroupKey);
+                t.Write(idxPhotoGroupKey);
                 t.Write(PhotoGroups.Count);
-                foreach (PhotoGroup c in PhotoGroups) { ((PhotoGroup)c).WriteToFile(t); }
+                foreach (PhotoGroup c in PhotoGroups) { c.WriteToFile(t); }
 
                 // only write relations which will be stored in the database.
                 this.writeRelations(t);
@@ -4222,7 +4222,7 @@ namespace TubeProUI
                 // version 1.091
                 this.Layout.Component.WriteExtraDataToFile(t, 0);
 
-                t.Write((int)idxModelView3D);
+                t.Write(idxModelView3D);
                 if (ModelView3Ds != null)
                 {
                     t.Write(ModelView3Ds.Count);
@@ -4250,14 +4250,14 @@ namespace TubeProUI
                 // layout's sections, which must have the same count.
                 foreach (Section s in this.Layout.Sections)
                 {
-                    t.Write((double)s.GridXSpacing);
-                    t.Write((double)s.GridYSpacing);
+                    t.Write(s.GridXSpacing);
+                    t.Write(s.GridYSpacing);
                 }
                 t.Write(this.ShapeLayout.Sections.Count);
                 foreach (TubeProUI.ShapeLayout.ShapeSection sss in this.ShapeLayout.Sections)
                 {
-                    t.Write((double)sss.OriginalGridXSize);
-                    t.Write((double)sss.OriginalGridYSize);
+                    t.Write(sss.OriginalGridXSize);
+                    t.Write(sss.OriginalGridYSize);
                 }
 
                 // 1.095
@@ -4724,7 +4724,7 @@ namespace TubeProUI
                     // Each list is recreated and then filled through its Add method, which
                     // renumbers keys. The saved key counters read just before are overwritten by
                     // those increments.
-                    for (int i = 0; i < iLen; i++) { ((ModelView3D)this.AddModelView3D()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddModelView3D().ReadFromFile(t); }
                 }
 
                 idxDrawingKey = t.ReadInt32();
@@ -4735,7 +4735,7 @@ namespace TubeProUI
                     for (int i = 0; i < iLen; i++)
                     {
                         // redundant list for speed -- no need to add as this is automatically done inside the read
-                        DWG dd = ((DWG)this.AddDrawing());
+                        DWG dd = this.AddDrawing();
                         dd.ReadFromFile(t, false, false, true);
                         // add a flag to legacy files which had larger line and text scales to a new setup to preserve quality of display
                         if (this.VersionOfFileBeingRead < 1.1)
@@ -4750,13 +4750,13 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.Charts = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((Chart)this.AddChart()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddChart().ReadFromFile(t); }
                 }
 
                 // created by default
                 if (this.Documents.Count == 0)
                 {
-                    DOCX doc = (DOCX)this.AddDocX();
+                    DOCX doc = this.AddDocX();
                     doc.Name = "Main";
                 }
 
@@ -4767,7 +4767,7 @@ namespace TubeProUI
                     int iLen = t.ReadInt32();
                     for (int i = 1; i < iLen; i++)
                     {
-                        ((DOCX)this.AddDocX()).ReadFromFile(t);
+                        this.AddDocX().ReadFromFile(t);
                     }
                 }
 
@@ -4776,7 +4776,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.Spreadsheets = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((XLS)this.AddXLS()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddXLS().ReadFromFile(t); }
                 }
 
                 idxDataSourceKey = t.ReadInt32();
@@ -4784,7 +4784,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.DataSources = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((DataSource)this.AddDataSource(null, false)).ReadFromFile(t, false); }
+                    for (int i = 0; i < iLen; i++) { this.AddDataSource(null, false).ReadFromFile(t, false); }
                 }
 
                 idxCounter = t.ReadInt32();
@@ -4809,7 +4809,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.DataStructures = new List<DataStructure>();
-                    for (int i = 0; i < iLen; i++) { ((DataStructure)this.AddDataStructure()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddDataStructure().ReadFromFile(t); }
                 }
 
                 // page setup added later with ver 0.220
@@ -4817,7 +4817,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.PageSetups = new List<PageSetup>();
-                    for (int i = 0; i < iLen; i++) { ((PageSetup)this.AddPageSetup()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddPageSetup().ReadFromFile(t); }
                 }
 
                 // attachments - added later with ver 0.6
@@ -4825,7 +4825,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.Attachments = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((FileAttachment)this.AddAttachment("", null, false)).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddAttachment("", null, false).ReadFromFile(t); }
                 }
 
 
@@ -4834,14 +4834,14 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     Legends = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((Legend)this.AddLegend((Legend)null, false)).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddLegend((Legend)null, false).ReadFromFile(t); }
                 }
 
                 idxCustomReport = t.ReadInt32();
                 {
                     int iLen = t.ReadInt32();
                     CustomReports = new List<BaseObject>();
-                    for (int i = 0; i < iLen; i++) { ((CustomReport)this.AddCustomReport()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddCustomReport().ReadFromFile(t); }
                 }
 
                 // Photo groups exist only from file version 1.03.
@@ -4852,7 +4852,7 @@ namespace TubeProUI
                     {
                         int iLen = t.ReadInt32();
                         PhotoGroups = new List<BaseObject>();
-                        for (int i = 0; i < iLen; i++) { ((BaseObject)this.AddPhotoGroup()).ReadFromFile(t); }
+                        for (int i = 0; i < iLen; i++) { this.AddPhotoGroup().ReadFromFile(t); }
                     }
                 }
 
@@ -5454,26 +5454,26 @@ namespace TubeProUI
         {
             long iLen = 0;
             BinaryWriter t = new BinaryWriter(File.Open(fileName, FileMode.Create));
-            t.Write((Double)AppFileVersion);
+            t.Write(AppFileVersion);
             BaseProperties.WriteToFile(t, false, false);
 
-            t.Write((int)idxDataSourceKey);
+            t.Write(idxDataSourceKey);
             t.Write(this.DataSources.Count);
             foreach (DataSource ds in DataSources) { ds.WriteToFileConnection(t); }
 
-            t.Write((int)idxCounter);
+            t.Write(idxCounter);
             t.Write(Counters.Count);
             foreach (Counter c in Counters) { c.WriteToFile(t); }
 
-            t.Write((int)idxMacro);
+            t.Write(idxMacro);
             t.Write(Macros.Count);
             foreach (Macro c in Macros) { c.WriteToFile(t); }
 
-            t.Write((int)idxStructure);
+            t.Write(idxStructure);
             t.Write(DataStructures.Count);
             foreach (DataStructure c in DataStructures) { c.WriteToFile(t); }
 
-            t.Write((int)idxPageSetup);
+            t.Write(idxPageSetup);
             t.Write(PageSetups.Count);
             foreach (PageSetup c in PageSetups) { c.WriteToFile(t); }
 
@@ -5586,7 +5586,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.DataStructures = new List<DataStructure>();
-                    for (int i = 0; i < iLen; i++) { ((DataStructure)this.AddDataStructure()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddDataStructure().ReadFromFile(t); }
                 }
 
                 // page setup added later with ver 0.220
@@ -5594,7 +5594,7 @@ namespace TubeProUI
                 {
                     int iLen = t.ReadInt32();
                     this.PageSetups = new List<PageSetup>();
-                    for (int i = 0; i < iLen; i++) { ((PageSetup)this.AddPageSetup()).ReadFromFile(t); }
+                    for (int i = 0; i < iLen; i++) { this.AddPageSetup().ReadFromFile(t); }
                 }
 
                 this.readRelations(t);
@@ -6040,7 +6040,7 @@ namespace TubeProUI
             {
                 using (BinaryWriter t = new BinaryWriter(File.Open(fileName, FileMode.Create)))
                 {
-                    t.Write((Double)AppFileVersion);
+                    t.Write(AppFileVersion);
 
                     this.BaseProperties.WriteToFile(t, true, true);
 
@@ -6258,7 +6258,7 @@ namespace TubeProUI
                     // The local auto-increment seed then follows the server's next id, so new
                     // local rows do not reuse server ids.
                     ds.BaseProperties.CustomProperty("LAST_DMS_ID", true).Value = v5h.GetSqlNextID(cn, ds.Name).ToString();
-                    ds.dataTable.Columns["ID"].AutoIncrementSeed = (long)ds.BaseProperties.CustomProperty("LAST_DMS_ID", true).IValue;
+                    ds.dataTable.Columns["ID"].AutoIncrementSeed = ds.BaseProperties.CustomProperty("LAST_DMS_ID", true).IValue;
                     // and read back the data from DMS as there may have been some new calulcated fields 
                     ds.LoadDataFromConnection(cn);
 
@@ -6321,7 +6321,7 @@ namespace TubeProUI
                 // The name is replaced before the read; the file's own name is expected to
                 // overwrite it.
                 ds.Name = "temp";
-                ((BaseObject)ds).ReadFromFile(tempFile);
+                ds.ReadFromFile(tempFile);
                 return true;
             }
             catch
@@ -6924,7 +6924,7 @@ namespace TubeProUI
             s.Color = this.DefaultShapeColor;
             this.SelectedSymbol = s;
 
-            Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), (Legend)null);
+            Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), null);
             l.BaseProperties.CustomProperty("Data Source", true).Value = "[All on the page]";
             l.Name = "Default";
 

@@ -559,7 +559,7 @@ namespace TubeProUI
                     {
 
                         mouseUp2D = e.Location;
-                        this.PointsDownRaw2D.Add(new Point3D((double)mouseUp2D.X, (double)mouseUp2D.Y));
+                        this.PointsDownRaw2D.Add(new Point3D(mouseUp2D.X, mouseUp2D.Y));
                         Point3D pt;
                         this.ScreenToPlane(e.Location, devDept.Geometry.Plane.XY, out pt);
                         this.PointsDownRaw3D.Add(pt);

@@ -43,13 +43,13 @@ namespace TubeProUI
             // Multiplied by the longest caption length it gives an estimate of the caption column
             // width. Example: 80 px over 4 characters is 20 px per character, and 12 characters
             // give a 240 px column.
-            double p = ((double)txtSize.Width / (double)legend.DescriptionText.Length);
+            double p = (txtSize.Width / (double)legend.DescriptionText.Length);
             // p is truncated to an int before the multiply, so fractional character widths shorten
             // the column. When there are no items, or every caption is empty, the width is 0 and
             // the fallback below takes over.
             int col1Width = maxChar * (int)p;
 
-            int rowHeight = (int)((float)txtSize.Height * 1.25f);
+            int rowHeight = (int)(txtSize.Height * 1.25f);
             if (col1Width == 0) col1Width = 100;
             // The quantity column starts one and a quarter caption widths from x. drawLegendItem
             // uses the same col1Width / 4 gap for its counter column, so the header lines up above
@@ -127,7 +127,7 @@ namespace TubeProUI
             // by zero and formats as infinity or NaN.
             if (NumberSelected > 1)
             {
-                var pct = string.Format("{0:0}", (((float)NumberSelected / (float)NumberTubes) * 100)) + "%";
+                var pct = string.Format("{0:0}", ((NumberSelected / (float)NumberTubes) * 100)) + "%";
                 text = "Selection: [" + NumberSelected + " (" + pct + ") of " + NumberTubes + " tubes]";
             }
             else
@@ -206,7 +206,7 @@ namespace TubeProUI
                 // shifted as they are.
                 foreach (devDept.Geometry.Point3D p in PointsDown2D)
                 {
-                    devDept.Geometry.Point2D p2 = (devDept.Geometry.Point2D)p;
+                    devDept.Geometry.Point2D p2 = p;
                     p2.X = p2.X - (pDown.X - location.X);
                     // X and Y change in opposite senses because the screen y grows downward and
                     // the stored points are bottom-up.
@@ -361,7 +361,7 @@ namespace TubeProUI
                 OpenGL.gl.Color3f(0.7f, 0.7f, 0.7f);
 
                 System.Drawing.Size txtSize = this.DrawText(this.Width - 120, y, "O.D.", OverlayFont, this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
-                int rowHeight = (int)((float)txtSize.Height * 1.25f);
+                int rowHeight = (int)(txtSize.Height * 1.25f);
 
                 this.DrawText(this.Width - 60, y, "Thk.", OverlayFont, this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
 
@@ -584,7 +584,7 @@ namespace TubeProUI
 
                         OpenGL.gl.Color3f(LineColor.R, LineColor.G, LineColor.B);
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, 0xF0F0);
                         this.renderContext.DrawLineLoop(new devDept.Geometry.Point3D[] { p11, p3 });
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -612,7 +612,7 @@ namespace TubeProUI
                         }
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, 0xF0F0);
                         this.DrawRect(new devDept.Geometry.Point3D(this.mouseDownSnapped2D.X, this.mouseDownSnapped2D.Y), new devDept.Geometry.Point3D(this.mouseCurrent2D.X, this.Height - this.mouseCurrent2D.Y), true);
 
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
@@ -634,15 +634,15 @@ namespace TubeProUI
                         devDept.Geometry.Point3D[] poly = new devDept.Geometry.Point3D[this.PointsDown2D.Count + 1];
                         for (int i = 0; i < PointsDown2D.Count; i++)
                         {
-                            poly[i] = new devDept.Geometry.Point3D(((devDept.Geometry.Point2D)PointsDown2D[i]).X, ((devDept.Geometry.Point2D)PointsDown2D[i]).Y);
+                            poly[i] = new devDept.Geometry.Point3D(PointsDown2D[i].X, PointsDown2D[i].Y);
                         }
                         devDept.Geometry.Point3D p = this.WorldToScreen(MouseCurrent3D);
-                        poly[PointsDown2D.Count] = new devDept.Geometry.Point3D(((devDept.Geometry.Point2D)p).X, ((devDept.Geometry.Point2D)p).Y);
+                        poly[PointsDown2D.Count] = new devDept.Geometry.Point3D(p.X, p.Y);
 
                         this.markTubesInsidePoly(poly, this.current, true);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, 0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 
@@ -652,7 +652,7 @@ namespace TubeProUI
                             devDept.Geometry.Point3D p2;
                             // Stored screen points are bottom-up, so y is flipped back before
                             // ScreenToPlane.
-                            this.ScreenToPlane(new System.Drawing.Point((int)((devDept.Geometry.Point2D)PointsDown2D[i]).X, this.Height - (int)((devDept.Geometry.Point2D)PointsDown2D[i]).Y), devDept.Geometry.Plane.XY, out p2);
+                            this.ScreenToPlane(new System.Drawing.Point((int)PointsDown2D[i].X, this.Height - (int)PointsDown2D[i].Y), devDept.Geometry.Plane.XY, out p2);
 
                             devDept.Eyeshot.Entities.Circle c = new devDept.Eyeshot.Entities.Circle(p2, this.GridTubeOD / 2);
                             this.Draw(c);
@@ -661,8 +661,8 @@ namespace TubeProUI
                             {
                                 this.DrawCross(c);
 
-                                OpenGL.gl.Color3f((float)this.TextColor.R, (float)this.TextColor.G, (float)this.TextColor.B);
-                                this.DrawText((int)((devDept.Geometry.Point2D)poly[0]).X, (int)((devDept.Geometry.Point2D)poly[0]).Y + (int)(this.GridTubeOD), "Click here again to add: " + this.MarkedEntities.Count + " tubes total.", new System.Drawing.Font("Segoe UI", 12f, System.Drawing.FontStyle.Bold), this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
+                                OpenGL.gl.Color3f(TextColor.R, TextColor.G, TextColor.B);
+                                this.DrawText((int)poly[0].X, (int)poly[0].Y + (int)(this.GridTubeOD), "Click here again to add: " + this.MarkedEntities.Count + " tubes total.", new System.Drawing.Font("Segoe UI", 12f, System.Drawing.FontStyle.Bold), this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
                             }
                         }
 
@@ -685,17 +685,17 @@ namespace TubeProUI
                         devDept.Geometry.Point3D[] poly = new devDept.Geometry.Point3D[this.PointsDown2D.Count + 1];
                         for (int i = 0; i < PointsDown2D.Count; i++)
                         {
-                            poly[i] = new devDept.Geometry.Point3D(((devDept.Geometry.Point2D)PointsDown2D[i]).X, ((devDept.Geometry.Point2D)PointsDown2D[i]).Y);
+                            poly[i] = new devDept.Geometry.Point3D(PointsDown2D[i].X, PointsDown2D[i].Y);
                         }
                         devDept.Geometry.Point3D p = this.WorldToScreen(MouseCurrent3D);
 
 
-						poly[PointsDown2D.Count] = new devDept.Geometry.Point3D(((devDept.Geometry.Point2D)p).X, ((devDept.Geometry.Point2D)p).Y);
+						poly[PointsDown2D.Count] = new devDept.Geometry.Point3D(p.X, p.Y);
 
                         this.drawGhostPolyLineGridTubes(poly, ghostShape, markOnlyExisting);
 
                         OpenGL.gl.Enable(OpenGL.gl.LINE_STIPPLE);
-                        OpenGL.gl.LineStipple(1, (ushort)0xF0F0);
+                        OpenGL.gl.LineStipple(1, 0xF0F0);
                         this.renderContext.DrawLineLoop(poly);
                         OpenGL.gl.Disable(OpenGL.gl.LINE_STIPPLE);
 
@@ -716,20 +716,20 @@ namespace TubeProUI
                         for (int i = 0; i < this.PointsDown2D.Count; i++)
                         {
                             devDept.Geometry.Point3D p2;
-                            this.ScreenToPlane(new System.Drawing.Point((int)((devDept.Geometry.Point2D)PointsDown2D[i]).X, this.Height - (int)((devDept.Geometry.Point2D)PointsDown2D[i]).Y), devDept.Geometry.Plane.XY, out p2);
+                            this.ScreenToPlane(new System.Drawing.Point((int)PointsDown2D[i].X, this.Height - (int)PointsDown2D[i].Y), devDept.Geometry.Plane.XY, out p2);
 
                             OpenGL.gl.Color3f(LineColor.R, LineColor.G, LineColor.B);
                             devDept.Eyeshot.Entities.Circle c = new devDept.Eyeshot.Entities.Circle(p2, this.GridTubeOD / 2);
 
                             OpenGL.gl.Color3f(1f, 0f, 0f);
 
-                            OpenGL.gl.Color3f((float)this.TextColor.R, (float)this.TextColor.G, (float)this.TextColor.B);
+                            OpenGL.gl.Color3f(TextColor.R, TextColor.G, TextColor.B);
                             this.DrawCross(c);
 
                             if (i == 0)
                             {
-                                OpenGL.gl.Color3f((float)this.TextColor.R, (float)this.TextColor.G, (float)this.TextColor.B);
-                                this.DrawText((int)((devDept.Geometry.Point2D)poly[0]).X, (int)((devDept.Geometry.Point2D)poly[0]).Y + (int)(this.GridTubeOD), "Click here again to " + mode + ": " + this.MarkedEntities.Count + " tubes total.", this.OverlayFont, this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
+                                OpenGL.gl.Color3f(TextColor.R, TextColor.G, TextColor.B);
+                                this.DrawText((int)poly[0].X, (int)poly[0].Y + (int)(this.GridTubeOD), "Click here again to " + mode + ": " + this.MarkedEntities.Count + " tubes total.", this.OverlayFont, this.TextColor, System.Drawing.ContentAlignment.BottomLeft);
                             }
                         }
 
@@ -798,16 +798,16 @@ namespace TubeProUI
             // A one-unit world step is projected to get the on-screen direction of the X axis.
             // After normalising, the cross arm is crossSize pixels long whatever the zoom or
             // rotation.
-            t = this.WorldToScreen(((devDept.Geometry.Point2D)current).X - 1, ((devDept.Geometry.Point2D)current).Y, 0);
-            devDept.Geometry.Vector2D v1 = devDept.Geometry.Vector2D.Subtract(t, (devDept.Geometry.Point2D)p1);
+            t = this.WorldToScreen(current.X - 1, current.Y, 0);
+            devDept.Geometry.Vector2D v1 = devDept.Geometry.Vector2D.Subtract(t, p1);
             v1.Normalize();
             t = (devDept.Geometry.Point2D)p1 + (devDept.Geometry.Point2D)(v1 * crossSize);
             devDept.Geometry.Point2D tt = (devDept.Geometry.Point2D)p1 - (devDept.Geometry.Point2D)(v1 * crossSize);
 
             this.renderContext.DrawLine(t, tt);
 
-            t = this.WorldToScreen(((devDept.Geometry.Point2D)current).X, ((devDept.Geometry.Point2D)current).Y - 1, 0);
-            devDept.Geometry.Vector2D v2 = devDept.Geometry.Vector2D.Subtract(t, (devDept.Geometry.Point2D)p1);
+            t = this.WorldToScreen(current.X, current.Y - 1, 0);
+            devDept.Geometry.Vector2D v2 = devDept.Geometry.Vector2D.Subtract(t, p1);
             v2.Normalize();
             t = (devDept.Geometry.Point2D)p1 + (devDept.Geometry.Point2D)(v2 * crossSize);
             tt = (devDept.Geometry.Point2D)p1 - (devDept.Geometry.Point2D)(v2 * crossSize);
@@ -821,16 +821,16 @@ namespace TubeProUI
             devDept.Geometry.Point3D p1 = this.WorldToScreen(current);
 
             devDept.Geometry.Point2D t;
-            t = this.WorldToScreen(((devDept.Geometry.Point2D)current).X - 1, ((devDept.Geometry.Point2D)current).Y, 0);
-            devDept.Geometry.Vector2D v1 = devDept.Geometry.Vector2D.Subtract(t, (devDept.Geometry.Point2D)p1);
+            t = this.WorldToScreen(current.X - 1, current.Y, 0);
+            devDept.Geometry.Vector2D v1 = devDept.Geometry.Vector2D.Subtract(t, p1);
             v1.Normalize();
             t = (devDept.Geometry.Point2D)p1 + (devDept.Geometry.Point2D)(v1 * crossSize);
             devDept.Geometry.Point2D tt = (devDept.Geometry.Point2D)p1 - (devDept.Geometry.Point2D)(v1 * crossSize);
 
             this.renderContext.DrawLine(t, tt);
 
-            t = this.WorldToScreen(((devDept.Geometry.Point2D)current).X, ((devDept.Geometry.Point2D)current).Y - 1, 0);
-            devDept.Geometry.Vector2D v2 = devDept.Geometry.Vector2D.Subtract(t, (devDept.Geometry.Point2D)p1);
+            t = this.WorldToScreen(current.X, current.Y - 1, 0);
+            devDept.Geometry.Vector2D v2 = devDept.Geometry.Vector2D.Subtract(t, p1);
             v2.Normalize();
             t = (devDept.Geometry.Point2D)p1 + (devDept.Geometry.Point2D)(v2 * crossSize);
             tt = (devDept.Geometry.Point2D)p1 - (devDept.Geometry.Point2D)(v2 * crossSize);

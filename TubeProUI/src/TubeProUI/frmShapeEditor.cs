@@ -1097,7 +1097,7 @@ namespace TubeProUI {
 				md.PicYSize = _symbol.Height;
 				md.PicXOfs = _symbol.X;
 				md.PicYOfs = _symbol.Y;
-				md.AddObject(WELRONEX.MetaDraw.ObjectTypes.Rectangle, _symbol.X, (int)_symbol.Y, (int)_symbol.X + _symbol.Width, (int)_symbol.Y + _symbol.Height);
+				md.AddObject(WELRONEX.MetaDraw.ObjectTypes.Rectangle, _symbol.X, _symbol.Y, _symbol.X + _symbol.Width, _symbol.Y + _symbol.Height);
 				md.FillStyle = WELRONEX.MetaDraw.FillStyle.Transparent;
 				imageRegion = md.Current;
 				md.LineStyle = WELRONEX.MetaDraw.LineStyle.Dot;

@@ -105,7 +105,7 @@ namespace FileImportExport.Types
                         w["col"] = (short)h.AssignedTubeIndex;
                     }
 
-                    w["sec"] = (short)h.SectionID + (short)1;
+                    w["sec"] = (short)h.SectionID + 1;
                     w["is_periph"] = false;
                     // Plugged tubes get 0 and all others -1; is_periph is always false.
                     w["is_marked"] = h.IsPlug ? 0 : -1;

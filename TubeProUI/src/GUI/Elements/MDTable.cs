@@ -537,7 +537,7 @@ namespace GUI.Elements
                     height += Convert.ToInt32(y * twips);
                     width += Convert.ToInt32(x * twips);
                     // Transparent pixels are replaced with white before the picture is loaded.
-                    Image preResetbmp = FileHandlingFunctions.Transparent2Color((Bitmap)(Image)pic.Image.NativeImage, Color.White);
+                    Image preResetbmp = FileHandlingFunctions.Transparent2Color((Bitmap)pic.Image.NativeImage, Color.White);
                     md.LoadPicture(preResetbmp, PictureSource.psDirect);
                     md.AddObject(MetaDraw.ObjectTypes.otPicture, Convert.ToInt32(x * twips), Convert.ToInt32(y * twips), Convert.ToInt32(width), Convert.ToInt32(height));
                     md.set_ObjTags("TABLE_IMG", true);

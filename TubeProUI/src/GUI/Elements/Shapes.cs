@@ -95,8 +95,8 @@ namespace GUI.Elements
             md.OrigWidth = this.W;
             md.PicHeight = this.W;
             md.PicWidth = this.W;
-            md.PicXSize = (float)W;
-            md.PicYSize = (float)W;
+            md.PicXSize = W;
+            md.PicYSize = W;
             md.LineWidth = 1;
             md.TextStyle = TextStyle.MDTS_Transparent;
             // This background rectangle is added before the fill and line styles are set, and the

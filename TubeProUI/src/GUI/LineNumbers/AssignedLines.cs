@@ -57,7 +57,7 @@ namespace GUI.LineNumbers
 			md.FontName = layout.Font.Name;
 			// Font size grows with picture width. For example, size 10, PicWidth 2000,
 			// FontScaleWidth 1000 and multiplier 1.5 give 30.
-			md.FontSize = (float)(layout.Font.Size * (((float)md.PicWidth) / layout.FontScaleWidth) * multiplier);
+			md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * multiplier);
 			md.FontItalic = layout.Font.Italic;
 			md.FontBold = layout.Font.Bold;
 			md.FontUnderline = layout.Font.Underline;
@@ -472,7 +472,7 @@ namespace GUI.LineNumbers
 					ObjHandle saveH = md.Current;
 					md.Current = (ObjHandle)TextBlockHandle;
 					md.FontName = layout.Font.Name;
-					md.FontSize = (float)(layout.Font.Size * (((float)md.PicWidth) / layout.FontScaleWidth) * multiplier);
+					md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * multiplier);
 					md.FontItalic = layout.Font.Italic;
 					md.FontBold = layout.Font.Bold;
 					md.FontUnderline = layout.Font.Underline;
@@ -561,7 +561,7 @@ namespace GUI.LineNumbers
 					ObjHandle saveH = md.Current;
 					md.Current = (ObjHandle)TextBlockHandle;
 					md.FontName = layout.Font.Name;
-					md.FontSize = (float)(layout.Font.Size * (((float)md.PicWidth) / layout.FontScaleWidth) * multiplier);
+					md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * multiplier);
 					md.FontItalic = layout.Font.Italic;
 					md.FontBold = layout.Font.Bold;
 					md.FontUnderline = layout.Font.Underline;

@@ -51,7 +51,7 @@ namespace GUI.LineNumbers
             // Font size scales with the picture width relative to FontScaleWidth. For example,
             // font size 8, PicWidth 2000, FontScaleWidth 1000 and FontScale 1.5 give 8 * 2 * 1.5 =
             // 24.
-            md.FontSize = (float)((layout.Font.Size) * ((float)md.PicWidth / layout.FontScaleWidth) * FontScale);
+            md.FontSize = (float)((layout.Font.Size) * (md.PicWidth / layout.FontScaleWidth) * FontScale);
             md.FontItalic = layout.Font.Italic;
             md.FontBold = layout.Font.Bold;
             md.FontUnderline = layout.Font.Underline;
@@ -584,7 +584,7 @@ namespace GUI.LineNumbers
                 md.Current = ObjHandle.OBJ_STATICGROUP;
                 md.FontName = layout.Font.Name;
 
-                md.FontSize = (float)((layout.Font.Size) * ((float)md.PicWidth / layout.FontScaleWidth) * FontScale);
+                md.FontSize = (float)((layout.Font.Size) * (md.PicWidth / layout.FontScaleWidth) * FontScale);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;

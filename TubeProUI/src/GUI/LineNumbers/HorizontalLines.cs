@@ -60,7 +60,7 @@ namespace GUI.LineNumbers {
                 md.FontName = layout.Font.Name;
                 // Scales the font with the picture width. For example, size 8, PicWidth 2000 and
                 // FontScaleWidth 1000 give 8 × 2 × 1.5 = 24.
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * labelSize);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * labelSize);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;
@@ -141,7 +141,7 @@ namespace GUI.LineNumbers {
                 var current = md.Current;
                 md.Current = ObjHandle.PAGE;
                 md.FontName = layout.Font.Name;
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * labelSize);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * labelSize);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;
@@ -573,7 +573,7 @@ namespace GUI.LineNumbers {
                 var current = md.Current;
                 md.Current = ObjHandle.PAGE;
                 md.FontName = layout.Font.Name;
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * labelSize);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * labelSize);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;
@@ -645,7 +645,7 @@ namespace GUI.LineNumbers {
                 var current = md.Current;
                 md.Current = ObjHandle.PAGE;
                 md.FontName = layout.Font.Name;
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * labelSize);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * labelSize);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;

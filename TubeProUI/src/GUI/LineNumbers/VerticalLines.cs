@@ -41,7 +41,7 @@ namespace GUI.LineNumbers
                     ObjHandle current = md.Current;
                     md.Current = ObjHandle.Text;
                     md.FontName = layout.Font.Name;
-                    md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
+                    md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
                     md.FontItalic = layout.Font.Italic;
                     md.FontBold = layout.Font.Bold;
                     md.FontUnderline = layout.Font.Underline;
@@ -216,8 +216,8 @@ namespace GUI.LineNumbers
                     (layout.RowLineType == GUI.Views.View2D.RowLineTypeEnum.LeftRight));
 
                 // Tube coordinates are scaled to plot units and truncated to int.
-                yy = (int)(s.Y * layout.dscale * (float)1);
-                gx = (int)(s.X * layout.dscale * (float)1);
+                yy = (int)(s.Y * layout.dscale * 1);
+                gx = (int)(s.X * layout.dscale * 1);
                 gs = (int)(s.OD * layout.dscale);
 
                 int y1 = 0, y2 = 0;
@@ -227,11 +227,11 @@ namespace GUI.LineNumbers
                 // all top labels line up. With short lines, each leader starts at its own tube.
                 if (!layout.RowDrawShortLines)
                 {
-                    testY1 = (int)(topY * layout.dscale * (float)1);
+                    testY1 = (int)(topY * layout.dscale * 1);
                 }
                 if (!layout.RowDrawShortLinesRight)
                 {
-                    testY2 = (int)(bottomY * layout.dscale * (float)1);
+                    testY2 = (int)(bottomY * layout.dscale * 1);
                 }
                 // The line end is pushed out a further half tube diameter, since lines start at
                 // the tube edge, not its centre.
@@ -466,7 +466,7 @@ namespace GUI.LineNumbers
                 ObjHandle current = md.Current;
                 md.Current = ObjHandle.Text;
                 md.FontName = layout.Font.Name;
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;
@@ -555,7 +555,7 @@ namespace GUI.LineNumbers
                 ObjHandle current = md.Current;
                 md.Current = ObjHandle.Text;
                 md.FontName = layout.Font.Name;
-                md.FontSize = (float)(layout.Font.Size * ((float)md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
+                md.FontSize = (float)(layout.Font.Size * (md.PicWidth / layout.FontScaleWidth) * rowNumberScaleFactor);
                 md.FontItalic = layout.Font.Italic;
                 md.FontBold = layout.Font.Bold;
                 md.FontUnderline = layout.Font.Underline;
@@ -669,9 +669,9 @@ namespace GUI.LineNumbers
                 else
                     l = r.RightMostTube;
 
-                int xx = (int)(l.X * layout.dscale * (float)1);
-                int yy = (int)(l.Y * layout.dscale * (float)1);
-                int gs = (int)(l.OD * layout.dscale * (float)1);
+                int xx = (int)(l.X * layout.dscale * 1);
+                int yy = (int)(l.Y * layout.dscale * 1);
+                int gs = (int)(l.OD * layout.dscale * 1);
 
                 bool sideView = layout.BaseProperties.CustomProperty("View Direction", true).Value == "Rear";
                 // mult flips every horizontal offset in rear view, so left-side items are drawn to

@@ -125,7 +125,7 @@ namespace GUI.Reporting
             if (columns == 0) { columns = 1; }
             // Rows per column are items divided by columns, rounded half away from zero. Example:
             // 10 items over 2 columns give 5 rows; 0 items give 0, which is raised to 1.
-            int rows = (int)Math.Round((double)num_items / (double)columns, MidpointRounding.AwayFromZero);
+            int rows = (int)Math.Round(num_items / (double)columns, MidpointRounding.AwayFromZero);
             if (rows == 0) { rows = 1; }
 
             //start off with x offset at 0

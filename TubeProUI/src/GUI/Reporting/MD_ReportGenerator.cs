@@ -763,7 +763,7 @@ namespace GUI.Reporting
                 {
                     using (Image x = RENREDOR.Classes.Static.FileHandlingFunctions.ByteArrayToImage(c.BValue))
                     {       //convert the image string to a bitmap image
-                        md.LoadPicture((object)x);//pass the bitmap image to the odbc image to set it
+                        md.LoadPicture(x);//pass the bitmap image to the odbc image to set it
                     }
                 }
                 // LoadPicture can resize the object; the saved bounds put it back to the template
@@ -1234,11 +1234,11 @@ namespace GUI.Reporting
                                 md.set_ObjTags("SourceWidth", v.PageImages[0].Image.Width);
                                 md.set_ObjTags("SourceHeight", v.PageImages[0].Image.Height);
 
-                                double ratio = (double)v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
+                                double ratio = v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
 
                                 // Height follows the image aspect at fixed width, e.g. 1000x500 at
                                 // 400 px gives 200 px.
-                                r.Height = Convert.ToInt32((double)r.Width * ratio);
+                                r.Height = Convert.ToInt32(r.Width * ratio);
                                 md.ObjSetBounds(r, CoordType.pixels);
 
                                 //Set the Tags
@@ -1296,9 +1296,9 @@ namespace GUI.Reporting
                             v.GeneratePageImages(legend);
                             md.LoadPicture(v.PageImages[0].Image);
 
-                            double ratio = (double)v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
+                            double ratio = v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
 
-                            r.Height = Convert.ToInt32((double)r.Width * ratio);
+                            r.Height = Convert.ToInt32(r.Width * ratio);
                             md.ObjSetBounds(r, CoordType.pixels);
 
                             md.set_ObjTags("SourceWidth", v.PageImages[0].Image.Width);
@@ -1531,8 +1531,8 @@ namespace GUI.Reporting
                                     md.set_ObjTags("SourceWidth", v.PageImages[0].Image.Width);
                                     md.set_ObjTags("SourceHeight", v.PageImages[0].Image.Height);
 
-                                    double ratio = (double)v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
-                                    r.Height = Convert.ToInt32((double)r.Width * ratio);
+                                    double ratio = v.PageImages[0].Image.Height / (double)v.PageImages[0].Image.Width;
+                                    r.Height = Convert.ToInt32(r.Width * ratio);
                                     md.ObjSetBounds(r, CoordType.pixels);
 
                                     //Set the Tags
@@ -1662,9 +1662,9 @@ namespace GUI.Reporting
                                 md.LoadPicture(table.PageImages[0].Image);
                                 // Height follows the image aspect at the placed width, e.g. an
                                 // 800x400 image in a 300 px wide box gives a 150 px high box.
-                                double itlRatio = (double)table.PageImages[0].Image.Height / (double)table.PageImages[0].Image.Width;
+                                double itlRatio = table.PageImages[0].Image.Height / (double)table.PageImages[0].Image.Width;
 
-                                r.Height = Convert.ToInt32((double)r.Width * itlRatio);
+                                r.Height = Convert.ToInt32(r.Width * itlRatio);
                                 md.ObjSetBounds(r, CoordType.pixels);
                             }
                         }

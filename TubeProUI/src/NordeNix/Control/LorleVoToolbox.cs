@@ -423,7 +423,7 @@ namespace NordeNix.Control
         /// a grid of 10 gives 20, and 35 gives 40. A snapTo of 0 gives NaN, and casting NaN to int
         /// gives an undefined value.
         /// </summary>
-        private double snapNumber(int v, int snapTo)=> Math.Round((double)v / (double)snapTo) * snapTo;
+        private double snapNumber(int v, int snapTo)=> Math.Round(v / (double)snapTo) * snapTo;
 
         private void addText(string s, int x, int y, float size, bool bold, bool italic)
         {

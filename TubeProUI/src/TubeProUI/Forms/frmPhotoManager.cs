@@ -242,9 +242,9 @@ namespace TubeProUI.Forms
 		/// </summary>
 		private void InitVScrollBar()
 		{
-			((Control)vScrollBar1).Visible = false;
+			vScrollBar1.Visible = false;
 			vScrollBar1.Minimum = 0;
-			((Control)vScrollBar1).Width = SystemInformation.VerticalScrollBarWidth;
+			vScrollBar1.Width = SystemInformation.VerticalScrollBarWidth;
 		}
 
 		/// <summary>
@@ -273,24 +273,24 @@ namespace TubeProUI.Forms
 					// while a new group gets its own.
 					if (!_dataSource.InitializedEvents)
 					{
-						((ColumnView)gridView1).CellValueChanged += gridView1_CellValueChanged;
+						gridView1.CellValueChanged += gridView1_CellValueChanged;
 						gridView1.CustomDrawCell += gridView1_CustomDrawCell;
 						gridView1.CustomRowCellEditForEditing += gridView1_CustomRowCellEditForEditing;
-						((ColumnView)gridView1).FocusedColumnChanged += gridView1_FocusedColumnChanged;
-						((ColumnView)gridView1).FocusedRowChanged += gridView1_FocusedRowChanged;
-						((BaseView)gridView1).KeyDown += gridView1_KeyDown;
+						gridView1.FocusedColumnChanged += gridView1_FocusedColumnChanged;
+						gridView1.FocusedRowChanged += gridView1_FocusedRowChanged;
+						gridView1.KeyDown += gridView1_KeyDown;
 						gridView1.OptionsView.ShowGroupPanel = false;
 						gridView1.OptionsView.ShowFooter = false;
-						((ColumnViewOptionsSelection)gridView1.OptionsSelection).MultiSelect = true;
+						gridView1.OptionsSelection.MultiSelect = true;
 						_dataSource.InitializedEvents = true;
 					}
 					// The list grid control belongs to the group and is moved into the Photos tab
 					// each time a group is assigned.
 					tpgList.Controls.Add(_dataSource.RenderControl);
-					((Control)_dataSource.RenderControl).Dock = DockStyle.Fill;
+					_dataSource.RenderControl.Dock = DockStyle.Fill;
 					_dataSource.RenderControl.DataSource = _dataSource.dataTable;
 					_dataSource.RenderControl.MainView = _dataSource.GridView("Editor");
-					((ColumnViewOptionsBehavior)lvDetail.OptionsBehavior).AutoPopulateColumns = true;
+					lvDetail.OptionsBehavior.AutoPopulateColumns = true;
 					grdDetail.DataSource = _dataSource.dataTable;
 					grdDetail.MainView = lvDetail;
 					// The card layout is stored as XML text in the group's "XMLLayout" property,
@@ -310,7 +310,7 @@ namespace TubeProUI.Forms
 								// stream.
 								streamWriter.Flush();
 								memoryStream.Position = 0L;
-								((BaseView)lvDetail).RestoreLayoutFromStream(memoryStream, OptionsLayoutBase.FullLayout);
+								lvDetail.RestoreLayoutFromStream(memoryStream, OptionsLayoutBase.FullLayout);
 							}
 							finally
 							{
@@ -396,10 +396,10 @@ namespace TubeProUI.Forms
 		{
 			try
 			{
-				((BaseView)gridView1).PostEditor();
+				gridView1.PostEditor();
 				if (duplicateCurrent)
 				{
-					DataRow dataRow = ((ColumnView)gridView1).GetDataRow(((ColumnView)gridView1).FocusedRowHandle);
+					DataRow dataRow = gridView1.GetDataRow(gridView1.FocusedRowHandle);
 					// ActiveRecordIndex is set to the index the new row will get, which is the
 					// current row count, before the row is added. Column writes that follow then
 					// land on the new row.
@@ -410,10 +410,10 @@ namespace TubeProUI.Forms
 				else
 				{
 					_dataSource.ActiveRecordIndex = _dataSource.dataTable.Rows.Count;
-					((ColumnView)gridView1).AddNewRow();
-					((ColumnView)gridView1).ClearSelection();
-					((ColumnView)gridView1).FocusedRowHandle = ((BaseView)gridView1).RowCount - 1;
-					((ColumnView)gridView1).SelectRow(((BaseView)gridView1).RowCount - 1);
+					gridView1.AddNewRow();
+					gridView1.ClearSelection();
+					gridView1.FocusedRowHandle = gridView1.RowCount - 1;
+					gridView1.SelectRow(gridView1.RowCount - 1);
 					if (image != null)
 					{
 						_dataSource.SetColumnValue("Photo", RENREDOR.Classes.Static.FileHandlingFunctions.ImageToByteArray(image));
@@ -441,10 +441,10 @@ namespace TubeProUI.Forms
 			// caption, description and image change handlers ignore the changes this causes. It
 			// also marks the report image as stale.
 			_cancelEvents = true;
-			((BaseView)gridView1).PostEditor();
+			gridView1.PostEditor();
 			setActiveDSRecord();
 			_dataSource.ReportImageUpToDate = false;
-			((BaseView)gridView1).RefreshData();
+			gridView1.RefreshData();
 			_cancelEvents = false;
 		}
 
@@ -509,14 +509,14 @@ namespace TubeProUI.Forms
 				{
 					RepositoryItemButtonEdit repositoryItemButtonEdit4 = new RepositoryItemButtonEdit();
 					repositoryItemButtonEdit4.ButtonClick += btnDSAttachment_Click;
-					((EditorButtonCollection)((RepositoryItemButtonEdit)repositoryItemButtonEdit4).Buttons)[0].ToolTip = "Load Attachment";
+					repositoryItemButtonEdit4.Buttons[0].ToolTip = "Load Attachment";
 					EditorButton item2 = new EditorButton(ButtonPredefines.Delete);
 					item2.ToolTip = "Clear Attachment";
-					((EditorButtonCollection)((RepositoryItemButtonEdit)repositoryItemButtonEdit4).Buttons).Add(item2);
+					repositoryItemButtonEdit4.Buttons.Add(item2);
 					item2 = new EditorButton(ButtonPredefines.Glyph);
 					item2.Caption = "Open";
 					item2.ToolTip = "Open Attachment";
-					((EditorButtonCollection)((RepositoryItemButtonEdit)repositoryItemButtonEdit4).Buttons).Add(item2);
+					repositoryItemButtonEdit4.Buttons.Add(item2);
 					e.RepositoryItem = repositoryItemButtonEdit4;
 					break;
 				}
@@ -526,24 +526,24 @@ namespace TubeProUI.Forms
 					EditorButton editorButton134 = new EditorButton(ButtonPredefines.Ellipsis);
 					editorButton134.Caption = "...";
 					editorButton134.ToolTip = "Browse for image";
-					((EditorButtonCollection)((RepositoryItemButtonEdit)repositoryItemImageEdit6).Buttons).Add(editorButton134);
-					((RepositoryItemButtonEdit)repositoryItemImageEdit6).ButtonClick += btn_Click;
+					repositoryItemImageEdit6.Buttons.Add(editorButton134);
+					repositoryItemImageEdit6.ButtonClick += btn_Click;
 					repositoryItemImageEdit6.PopupSizeable = true;
-					((RepositoryItem)repositoryItemImageEdit6).AutoHeight = true;
-					((RepositoryItemImageEdit)repositoryItemImageEdit6).SizeMode = PictureSizeMode.Squeeze;
+					repositoryItemImageEdit6.AutoHeight = true;
+					repositoryItemImageEdit6.SizeMode = PictureSizeMode.Squeeze;
 					EditorButton editorButton135 = new EditorButton(ButtonPredefines.Glyph);
 					editorButton135.Caption = "Edit";
 					editorButton135.ToolTip = "Edit image";
-					((EditorButtonCollection)((RepositoryItemButtonEdit)repositoryItemImageEdit6).Buttons).Add(editorButton135);
-					((RepositoryItemButtonEdit)repositoryItemImageEdit6).ButtonClick += btnImgEdit_Click;
+					repositoryItemImageEdit6.Buttons.Add(editorButton135);
+					repositoryItemImageEdit6.ButtonClick += btnImgEdit_Click;
 					e.RepositoryItem = repositoryItemImageEdit6;
 					break;
 				}
 				case GUI.CustomProperty.PropertyType.Calculator:
 				{
 					RepositoryItemCalcEdit repositoryItemCalcEdit2 = new RepositoryItemCalcEdit();
-					((RepositoryItemTextEdit)repositoryItemCalcEdit2).Mask.MaskType = MaskType.Numeric;
-					((RepositoryItem)repositoryItemCalcEdit2).AllowMouseWheel = false;
+					repositoryItemCalcEdit2.Mask.MaskType = MaskType.Numeric;
+					repositoryItemCalcEdit2.AllowMouseWheel = false;
 					e.RepositoryItem = repositoryItemCalcEdit2;
 					break;
 				}
@@ -552,7 +552,7 @@ namespace TubeProUI.Forms
 				{
 					RepositoryItemTextEdit repositoryItemTextEdit4 = new RepositoryItemTextEdit();
 					repositoryItemTextEdit4.Mask.MaskType = MaskType.Numeric;
-					((RepositoryItem)repositoryItemTextEdit4).AllowMouseWheel = false;
+					repositoryItemTextEdit4.AllowMouseWheel = false;
 					e.RepositoryItem = repositoryItemTextEdit4;
 					break;
 				}
@@ -560,11 +560,11 @@ namespace TubeProUI.Forms
 				{
 					RepositoryItemButtonEdit repositoryItemButtonEdit3 = new RepositoryItemButtonEdit();
 					repositoryItemButtonEdit3.ButtonClick += pr_ActiveEditButtonClicked;
-					((RepositoryItemTextEdit)repositoryItemButtonEdit3).Mask.MaskType = MaskType.None;
+					repositoryItemButtonEdit3.Mask.MaskType = MaskType.None;
 					e.RepositoryItem = repositoryItemButtonEdit3;
 					// RTF text is not shown raw. The text box is hidden, leaving only the button
 					// that opens the text editor dialog.
-					if (((object)e.CellValue).ToString().Contains("{\\rtf"))
+					if (e.CellValue.ToString().Contains("{\\rtf"))
 					{
 						repositoryItemButtonEdit3.TextEditStyle = TextEditStyles.HideTextEditor;
 					}
@@ -593,8 +593,8 @@ namespace TubeProUI.Forms
 					// editing so that the two match.
 					string text2 = (repositoryItemDateEdit2.EditMask = "d");
 					repositoryItemDateEdit2.Mask.UseMaskAsDisplayFormat = true;
-					((RepositoryItem)repositoryItemDateEdit2).EditFormat.FormatString = text2;
-					((RepositoryItem)repositoryItemDateEdit2).DisplayFormat.FormatString = text2;
+					repositoryItemDateEdit2.EditFormat.FormatString = text2;
+					repositoryItemDateEdit2.DisplayFormat.FormatString = text2;
 					e.Column.DisplayFormat.FormatString = repositoryItemDateEdit2.EditMask;
 					e.RepositoryItem = repositoryItemDateEdit2;
 					break;
@@ -604,8 +604,8 @@ namespace TubeProUI.Forms
 					RepositoryItemDateEdit repositoryItemDateEdit3 = new RepositoryItemDateEdit();
 					string text3 = (repositoryItemDateEdit3.EditMask = "g");
 					repositoryItemDateEdit3.Mask.UseMaskAsDisplayFormat = true;
-					((RepositoryItem)repositoryItemDateEdit3).DisplayFormat.FormatString = text3;
-					((RepositoryItem)repositoryItemDateEdit3).EditFormat.FormatString = text3;
+					repositoryItemDateEdit3.DisplayFormat.FormatString = text3;
+					repositoryItemDateEdit3.EditFormat.FormatString = text3;
 					repositoryItemDateEdit3.CalendarTimeEditing = DefaultBoolean.True;
 					repositoryItemDateEdit3.CalendarDateEditing = true;
 					e.Column.DisplayFormat.FormatString = repositoryItemDateEdit3.EditMask;
@@ -617,8 +617,8 @@ namespace TubeProUI.Forms
 					RepositoryItemTimeEdit repositoryItemTimeEdit2 = new RepositoryItemTimeEdit();
 					string text4 = (repositoryItemTimeEdit2.EditMask = "t");
 					repositoryItemTimeEdit2.Mask.UseMaskAsDisplayFormat = true;
-					((RepositoryItem)repositoryItemTimeEdit2).DisplayFormat.FormatString = text4;
-					((RepositoryItem)repositoryItemTimeEdit2).EditFormat.FormatString = text4;
+					repositoryItemTimeEdit2.DisplayFormat.FormatString = text4;
+					repositoryItemTimeEdit2.EditFormat.FormatString = text4;
 					e.Column.DisplayFormat.FormatString = repositoryItemTimeEdit2.EditMask;
 					e.RepositoryItem = repositoryItemTimeEdit2;
 					break;
@@ -641,9 +641,9 @@ namespace TubeProUI.Forms
 				// Negative row handles, such as the new-item or group rows, are ignored, and so is
 				// re-focusing the row that is already active. This keeps ActiveRecordIndex a valid
 				// data-row index.
-				if (DataSource.ActiveRecordIndex != ((ColumnView)gridView1).FocusedRowHandle && ((ColumnView)gridView1).FocusedRowHandle >= 0)
+				if (DataSource.ActiveRecordIndex != gridView1.FocusedRowHandle && gridView1.FocusedRowHandle >= 0)
 				{
-					DataSource.ActiveRecordIndex = ((ColumnView)gridView1).FocusedRowHandle;
+					DataSource.ActiveRecordIndex = gridView1.FocusedRowHandle;
 					_cancelEvents = true;
 					setActiveDSRecord();
 					setPreviewImage();
@@ -681,7 +681,7 @@ namespace TubeProUI.Forms
 					Image image = RENREDOR.Classes.Static.FileHandlingFunctions.ByteArrayToImage(_dataSource.GetColumnValueB(customProperty.Name));
 					_dataSource.ActiveRecordIndex = currentRowIndex;
 					_dataSource.SetColumnValue(customProperty.Name, RENREDOR.Classes.Static.FileHandlingFunctions.ImageToByteArray(frmMain.self.EditImage((Bitmap)(object)image)));
-					((Control)grdData.MainView.ActiveEditor).Refresh();
+					grdData.MainView.ActiveEditor.Refresh();
 					grdData.MainView.ActiveEditor.Reset();
 					grdData.MainView.UpdateCurrentRow();
 				}
@@ -718,7 +718,7 @@ namespace TubeProUI.Forms
 					if (MessageBox.Show("Clear attachement?", "Clear", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
 						GUI.CustomProperty customProperty3 = activeCustomProperty;
-						((RENREDOR.Classes.Objects.DataSource)_dataSource).SetColumnValue(customProperty3.Name, (string)null);
+						_dataSource.SetColumnValue(customProperty3.Name, null);
 						grdData.MainView.UpdateCurrentRow();
 					}
 				}
@@ -733,7 +733,7 @@ namespace TubeProUI.Forms
 					// it while open are stored in the cell.
 					customProperty.BinaryData = fileAttachment2.WriteToByteArray();
 					_dataSource.SetColumnValue(customProperty.Name, customProperty.BinaryData);
-					((Control)grdData.MainView.ActiveEditor).Refresh();
+					grdData.MainView.ActiveEditor.Refresh();
 					grdData.MainView.ActiveEditor.Reset();
 					grdData.MainView.UpdateCurrentRow();
 				}
@@ -794,7 +794,7 @@ namespace TubeProUI.Forms
 			{
 				Image image = FileHandlingFunctions.ByteArrayToImage(_dataSource.GetColumnValueB("Photo"));
 				_dataSource.SetColumnValue("Photo", FileHandlingFunctions.ImageToByteArray(frmMain.self.EditImage((Bitmap)(object)image)));
-				((Control)grdData.MainView.ActiveEditor).Refresh();
+				grdData.MainView.ActiveEditor.Refresh();
 				grdData.MainView.ActiveEditor.Reset();
 				grdData.MainView.UpdateCurrentRow();
 			}
@@ -856,7 +856,7 @@ namespace TubeProUI.Forms
 			{
 				if (MessageBox.Show("Are you sure you want to remove the SELECTED photo from the group?", "Remove Selected Photo?", MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					((ColumnView)gridView1).DeleteSelectedRows();
+					gridView1.DeleteSelectedRows();
 					// AcceptChanges removes the deleted rows from the table completely, so the row
 					// count and indexes used by navigation match the visible rows.
 					_dataSource.dataTable.AcceptChanges();
@@ -985,7 +985,7 @@ namespace TubeProUI.Forms
 				if (_dataSource.ActiveRecordIndex > 0)
 				{
 					_dataSource.ActiveRecordIndex--;
-					((ColumnView)gridView1).FocusedRowHandle = _dataSource.ActiveRecordIndex;
+					gridView1.FocusedRowHandle = _dataSource.ActiveRecordIndex;
 				}
 			}
 			catch
@@ -1000,7 +1000,7 @@ namespace TubeProUI.Forms
 				if (_dataSource.ActiveRecordIndex < _dataSource.dataTable.Rows.Count - 1)
 				{
 					_dataSource.ActiveRecordIndex++;
-					((ColumnView)gridView1).FocusedRowHandle = _dataSource.ActiveRecordIndex;
+					gridView1.FocusedRowHandle = _dataSource.ActiveRecordIndex;
 				}
 			}
 			catch
@@ -1062,7 +1062,7 @@ namespace TubeProUI.Forms
 					// index and the original is then removed, so one row down is two on. RefreshData
 					// is needed because the grid does not re-sort on its own.
 					_dataSource.DataTableMoveRow(_dataSource.dataTable, _dataSource.ActiveRecordIndex, _dataSource.ActiveRecordIndex + 2);
-					((BaseView)gridView1).RefreshData();
+					gridView1.RefreshData();
 				}
 			}
 			catch
@@ -1077,7 +1077,7 @@ namespace TubeProUI.Forms
 				if (_dataSource.ActiveRecordIndex > 0)
 				{
 					_dataSource.DataTableMoveRow(_dataSource.dataTable, _dataSource.ActiveRecordIndex, _dataSource.ActiveRecordIndex - 1);
-					((BaseView)gridView1).RefreshData();
+					gridView1.RefreshData();
 				}
 			}
 			catch
@@ -1092,7 +1092,7 @@ namespace TubeProUI.Forms
 				// The Detail tab is selected first so that the card view has been laid out before
 				// the print preview is built.
 				tbMain.SelectedTab = tpgDetail;
-				((BaseView)lvDetail).ShowPrintPreview();
+				lvDetail.ShowPrintPreview();
 			}
 			catch
 			{
@@ -1125,19 +1125,19 @@ namespace TubeProUI.Forms
 			// the card view at the same time, so the saved setting and the display stay in
 			// agreement.
 			_dataSource.BaseProperties.CustomProperties["Caption Alignment".ToUpper()].Value = "Left";
-			((GridColumn)colPhotoCaption).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
+			colPhotoCaption.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
 		}
 
 		private void chkAlignCenter_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Caption Alignment".ToUpper()].Value = "Center";
-			((GridColumn)colPhotoCaption).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
+			colPhotoCaption.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
 		}
 
 		private void chkAlignRight_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Caption Alignment".ToUpper()].Value = "Right";
-			((GridColumn)colPhotoCaption).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+			colPhotoCaption.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
 		}
 
 		private void btnFont_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1150,7 +1150,7 @@ namespace TubeProUI.Forms
 					// cells. The font dialog is shared with the description font, so it opens with
 					// the last font chosen.
 					_dataSource.BaseProperties.CustomProperties["Caption Font".ToUpper()].Font = cdlFont.Font;
-					((GridColumn)colPhotoCaption).AppearanceCell.Font = cdlFont.Font;
+					colPhotoCaption.AppearanceCell.Font = cdlFont.Font;
 				}
 			}
 			catch
@@ -1165,7 +1165,7 @@ namespace TubeProUI.Forms
 				if (cdlFont.ShowDialog() == DialogResult.OK)
 				{
 					_dataSource.BaseProperties.CustomProperties["Description Font".ToUpper()].Font = cdlFont.Font;
-					((GridColumn)colPhotoDescription).AppearanceCell.Font = cdlFont.Font;
+					colPhotoDescription.AppearanceCell.Font = cdlFont.Font;
 				}
 			}
 			catch
@@ -1176,22 +1176,22 @@ namespace TubeProUI.Forms
 		private void btnAlignLeftDesc_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Description Alignment".ToUpper()].Value = "Left";
-			((GridColumn)colPhotoDescription).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
-			((RepositoryItem)repositoryItemMemoEdit2).Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+			colPhotoDescription.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
+			repositoryItemMemoEdit2.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
 		}
 
 		private void btnAlignCenterDesc_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Description Alignment".ToUpper()].Value = "Center";
-			((GridColumn)colPhotoDescription).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
-			((RepositoryItem)repositoryItemMemoEdit2).Appearance.TextOptions.HAlignment = HorzAlignment.Center;
+			colPhotoDescription.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
+			repositoryItemMemoEdit2.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
 		}
 
 		private void btnAlignRightDesc_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Description Alignment".ToUpper()].Value = "Far";
-			((GridColumn)colPhotoDescription).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
-			((RepositoryItem)repositoryItemMemoEdit2).Appearance.TextOptions.HAlignment = HorzAlignment.Far;
+			colPhotoDescription.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+			repositoryItemMemoEdit2.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
 		}
 
 		private void chkAlignPhotoLeft_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1199,22 +1199,22 @@ namespace TubeProUI.Forms
 			// For photos, the column alignment alone does not move the picture, so the picture
 			// editor's PictureAlignment is set as well, anchored to the top.
 			_dataSource.BaseProperties.CustomProperties["Photo Alignment".ToUpper()].Value = "Left";
-			((GridColumn)colPhotoImage).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
-			((RepositoryItemPictureEdit)repositoryItemPictureEdit1).PictureAlignment = ContentAlignment.TopLeft;
+			colPhotoImage.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
+			repositoryItemPictureEdit1.PictureAlignment = ContentAlignment.TopLeft;
 		}
 
 		private void chkAlignPhotoCenter_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Photo Alignment".ToUpper()].Value = "Center";
-			((GridColumn)colPhotoImage).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
-			((RepositoryItemPictureEdit)repositoryItemPictureEdit1).PictureAlignment = ContentAlignment.TopCenter;
+			colPhotoImage.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Center;
+			repositoryItemPictureEdit1.PictureAlignment = ContentAlignment.TopCenter;
 		}
 
 		private void chkAlignPhotoRight_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			_dataSource.BaseProperties.CustomProperties["Photo Alignment".ToUpper()].Value = "Right";
-			((GridColumn)colPhotoImage).AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
-			((RepositoryItemPictureEdit)repositoryItemPictureEdit1).PictureAlignment = ContentAlignment.TopRight;
+			colPhotoImage.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+			repositoryItemPictureEdit1.PictureAlignment = ContentAlignment.TopRight;
 		}
 
 		private void btnCustomize_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1237,7 +1237,7 @@ namespace TubeProUI.Forms
 				cdlOpen.FileName = "";
 				if (cdlOpen.ShowDialog() == DialogResult.OK)
 				{
-					((BaseView)lvDetail).RestoreLayoutFromXml(cdlOpen.FileName, OptionsLayoutBase.FullLayout);
+					lvDetail.RestoreLayoutFromXml(cdlOpen.FileName, OptionsLayoutBase.FullLayout);
 				}
 			}
 			catch
@@ -1254,7 +1254,7 @@ namespace TubeProUI.Forms
 				cdlSave.FileName = "";
 				if (cdlSave.ShowDialog() == DialogResult.OK)
 				{
-					((BaseView)lvDetail).SaveLayoutToXml(cdlSave.FileName, OptionsLayoutBase.FullLayout);
+					lvDetail.SaveLayoutToXml(cdlSave.FileName, OptionsLayoutBase.FullLayout);
 				}
 			}
 			catch
@@ -1308,7 +1308,7 @@ namespace TubeProUI.Forms
 				{
 					using (MemoryStream memoryStream = new MemoryStream())
 					{
-						((BaseView)lvDetail).SaveLayoutToStream(memoryStream, OptionsLayoutBase.FullLayout);
+						lvDetail.SaveLayoutToStream(memoryStream, OptionsLayoutBase.FullLayout);
 						// The stream is rewound after saving so the reader reads the whole XML
 						// from the start. The result is the text that the DataSource setter
 						// restores.
@@ -1353,7 +1353,7 @@ namespace TubeProUI.Forms
 			// overwritten by that arrangement.
 			try
 			{
-				((Control)grdDetail).BeginInvoke(new MethodInvoker(PanCardArea));
+				grdDetail.BeginInvoke(new MethodInvoker(PanCardArea));
 			}
 			catch
 			{
@@ -1369,7 +1369,7 @@ namespace TubeProUI.Forms
 		{
 			// The view info is fetched again each time because the layout view can replace it
 			// after a re-layout.
-			viewInfo = ((BaseView)lvDetail).GetViewInfo() as LayoutViewInfo;
+			viewInfo = lvDetail.GetViewInfo() as LayoutViewInfo;
 		}
 
 		private void UpdateScrollBar()
@@ -1384,28 +1384,28 @@ namespace TubeProUI.Forms
 				// non-public layoutManager field and its ArrangeCache are read by reflection. A
 				// renamed field in another DevExpress build makes GetField return null, and the
 				// call throws here.
-				object value = ((object)viewInfo).GetType().GetField("layoutManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewInfo);
+				object value = viewInfo.GetType().GetField("layoutManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewInfo);
 				object value2 = value.GetType().GetField("ArrangeCache", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(value);
 				// The custom scroll bar is shown only when the layout reports that vertical
 				// panning is possible. Otherwise it is hidden so it does not cover the cards.
 				if (((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)value2).CanPanVert)
 				{
-					((ScrollBarBase)vScrollBar1).BeginUpdate();
-					((ScrollBarBase)vScrollBar1).Value = 0;
+					vScrollBar1.BeginUpdate();
+					vScrollBar1.Value = 0;
 					// A negative EmptySpace.Height means the cards are taller than the visible
 					// area, and its size is the overflow in pixels. The horizontal scroll bar
 					// height and 4 pixels of slack are added so the last card can be scrolled
 					// fully into view.
-					double num = (double)(-((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)value2).EmptySpace.Height) + (double)SystemInformation.HorizontalScrollBarHeight + 4.0;
-					((ScrollBarBase)vScrollBar1).Maximum = (int)Math.Ceiling(num / (double)step) + 2;
-					((Control)vScrollBar1).Location = new Point(((Control)grdDetail).Size.Width - ((Control)vScrollBar1).Width - 1, ((Control)vScrollBar1).Location.Y);
-					((Control)vScrollBar1).Height = viewInfo.ViewRects.CardsRect.Height;
-					((ScrollBarBase)vScrollBar1).EndUpdate();
-					((Control)vScrollBar1).Visible = true;
+					double num = -((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)value2).EmptySpace.Height + (double)SystemInformation.HorizontalScrollBarHeight + 4.0;
+					vScrollBar1.Maximum = (int)Math.Ceiling(num / step) + 2;
+					vScrollBar1.Location = new Point(grdDetail.Size.Width - vScrollBar1.Width - 1, vScrollBar1.Location.Y);
+					vScrollBar1.Height = viewInfo.ViewRects.CardsRect.Height;
+					vScrollBar1.EndUpdate();
+					vScrollBar1.Visible = true;
 				}
 				else
 				{
-					((Control)vScrollBar1).Visible = false;
+					vScrollBar1.Visible = false;
 				}
 			}
 		}
@@ -1438,7 +1438,7 @@ namespace TubeProUI.Forms
 
 		protected virtual void InvalidateLayoutView()
 		{
-			((BaseView)lvDetail).Invalidate();
+			lvDetail.Invalidate();
 		}
 
 		protected override void OnShown(EventArgs e)

@@ -90,7 +90,7 @@ namespace emgutest.Classes
                 return TubePitch * 2;
             else if (TubePattern == 1001 || TubePattern == 1002)
                 return TubePitch;
-            else return (2 * Math.Cos((double)TubePattern * Math.PI / 180.0) * TubePitch);
+            else return (2 * Math.Cos(TubePattern * Math.PI / 180.0) * TubePitch);
         }
         /// <summary>
         /// Horizontal shift of alternate rows. For an angled pattern it is half the column step,
@@ -105,7 +105,7 @@ namespace emgutest.Classes
                 return TubePitch / 2.0;
             else if (TubePattern == 1002)
                 return 0;
-            else return (2 * Math.Cos((double)TubePattern * Math.PI / 180.0) * TubePitch) / 2.0;
+            else return (2 * Math.Cos(TubePattern * Math.PI / 180.0) * TubePitch) / 2.0;
         }
         /// <summary>
         /// Vertical distance between rows, sin(angle)*pitch for angled patterns, e.g. 30 degrees
@@ -118,7 +118,7 @@ namespace emgutest.Classes
                 return TubePitch;
             else if (TubePattern == 1001 || TubePattern == 1002)
                 return VertPitch;
-            else return (Math.Sin((double)TubePattern * Math.PI / 180.0) * TubePitch);
+            else return (Math.Sin(TubePattern * Math.PI / 180.0) * TubePitch);
         }
         /// <summary>
         /// The slope is taken from the first row after row 0 that has at least two tubes. If none

@@ -162,7 +162,7 @@ namespace RENREDOR.Classes.Objects
             file.Write(x);
             // This is a fixed placeholder Int32 that the reader skips, and it must stay so that
             // the field positions remain aligned.
-            file.Write((int)123);
+            file.Write(123);
             FileHandlingFunctions.WriteString(file, Caption);
             file.Write(Active);
             Symbol.WriteToFile(file);

@@ -102,7 +102,7 @@ namespace RENREDOR.Classes.Objects
                     // LAST_DMS_ID is stored as text and then read back through IValue, so new
                     // local rows get IDs that continue from the database's next ID.
                     BaseProperties.CustomProperty("LAST_DMS_ID", true).Value = _sqlHandling.GetSqlNextID(openConn, Name).ToString();
-                    dataTable.Columns["ID"].AutoIncrementSeed = (long)BaseProperties.CustomProperty("LAST_DMS_ID", true).IValue;
+                    dataTable.Columns["ID"].AutoIncrementSeed = BaseProperties.CustomProperty("LAST_DMS_ID", true).IValue;
 
                 }
                 // Calculate runs even when the SQL load returned null, so the counters then

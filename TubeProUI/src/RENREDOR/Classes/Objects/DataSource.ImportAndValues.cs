@@ -760,7 +760,7 @@ namespace RENREDOR.Classes.Objects
                             SetColumnValue(kvp.Value.Name, System.Convert.ToDouble(kvp.Value.Value, CultureInfo.InvariantCulture));
                             break;
                         case GUI.CustomProperty.PropertyType.ProjectBinaryProperty:
-                            SetColumnValue(kvp.Value.Name, (object)kvp.Value.BValue);
+                            SetColumnValue(kvp.Value.Name, kvp.Value.BValue);
                             break;
                         default:
                             SetColumnValue(kvp.Value.Name, kvp.Value.Value);
@@ -1202,7 +1202,7 @@ namespace RENREDOR.Classes.Objects
                             if ((img.Width > tprop.MaxWidth) || (img.Height > tprop.MaxHeight))
                             {
                                 Size ntsize = new Size();
-                                float ar = (float)(img.Width) / (float)(img.Height);
+                                float ar = img.Width / (float)(img.Height);
                                 if (img.Width > tprop.MaxWidth)
                                 {
                                     ntsize.Width = tprop.MaxWidth;

@@ -701,7 +701,7 @@ namespace RENREDOR.Classes.Objects
                                         this.dataStructure.DataProperties.AddCustomProperty(name, global::GUI.CustomProperty.PropertyType.Text);
                                         this.dataTable.Columns.Add(name, typeof(string));
                                     }
-                                    row[name] = field.Value == "" ? (object)DBNull.Value : Convert.ChangeType(field.Value, this.dataTable.Columns[name].DataType, System.Globalization.CultureInfo.InvariantCulture);
+                                    row[name] = field.Value == "" ? DBNull.Value : Convert.ChangeType(field.Value, this.dataTable.Columns[name].DataType, System.Globalization.CultureInfo.InvariantCulture);
                                 }
                             }
                         }

@@ -320,7 +320,7 @@ namespace RENREDOR.Classes.Objects
                         if (datarowindex >= dataTable.Rows.Count)
                             dataTable.Rows.Add(dataTable.NewRow());
 
-                        DataRow newrow = (DataRow)dataTable.Rows[datarowindex];
+                        DataRow newrow = dataTable.Rows[datarowindex];
                         SetColumnValue(columnName, values[i], datarowindex);
                         break;
                     // For image columns, each value is a file path. The file bytes go into the
@@ -331,7 +331,7 @@ namespace RENREDOR.Classes.Objects
                         if (datarowindex >= dataTable.Rows.Count)
                             dataTable.Rows.Add(dataTable.NewRow());
 
-                        DataRow newimagerow = (DataRow)dataTable.Rows[datarowindex];
+                        DataRow newimagerow = dataTable.Rows[datarowindex];
                         SetColumnValue(columnName, File.ReadAllBytes(values[i]), datarowindex);
                         SetColumnValue(columnName + "Filename", values[i], datarowindex);
                         break;
@@ -971,7 +971,7 @@ namespace RENREDOR.Classes.Objects
                 System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Open(fileName, System.IO.FileMode.CreateNew));
 
                 WriteToFileConnection(bw);
-                ((Project)Globals.Project).WriteDataSourceMembers(this, bw);
+                Globals.Project.WriteDataSourceMembers(this, bw);
 
                 bw.Close();
             }
@@ -985,7 +985,7 @@ namespace RENREDOR.Classes.Objects
         public void ReadFromFileConnection(System.IO.BinaryReader file, System.Data.SqlClient.SqlConnection connection)
         {
             this.BaseProperties.ReadFromFile(file);
-            ((GUI.CustomProperty)this.BaseProperties.CustomProperties["REPORT TYPE"]).ListValues = "All Indications;Max Tube Indications (by Legend)";
+            this.BaseProperties.CustomProperties["REPORT TYPE"].ListValues = "All Indications;Max Tube Indications (by Legend)";
 
             // The "Custom Report" list property is added on every read, not read from the file.
             GUI.CustomProperty reportType = this.BaseProperties.AddCustomProperty("Custom Report", GUI.CustomProperty.PropertyType.List);

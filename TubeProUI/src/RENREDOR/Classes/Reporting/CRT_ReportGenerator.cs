@@ -238,7 +238,7 @@ namespace RENREDOR.Classes.Reporting
                             o++;
                         }
                     }
-                    DevExpress.XtraCharts.SeriesPoint pt = new DevExpress.XtraCharts.SeriesPoint(ux + " (" + o.ToString() + ")", (double)o);
+                    DevExpress.XtraCharts.SeriesPoint pt = new DevExpress.XtraCharts.SeriesPoint(ux + " (" + o.ToString() + ")", o);
                     pts.Add(pt);
 
                 }

@@ -166,7 +166,7 @@ namespace RENREDOR.Classes.Reporting
                             // it is the view inside that section.
                             string unit = parts2[1].Replace('_', ' ');
 
-                            GUI.Views.View2D view = (GUI.Views.View2D)Globals.Project.Layout.Section(unit).View(target.Replace('_', ' '));
+                            GUI.Views.View2D view = Globals.Project.Layout.Section(unit).View(target.Replace('_', ' '));
                             view.GeneratePageImages(false);
                             removePictureObjectList.Add(p);
 
@@ -210,7 +210,7 @@ namespace RENREDOR.Classes.Reporting
                             string op = parts2[1].Replace('_', ' ');
 
 
-                            GUI.Views.ModelView3D vm = (GUI.Views.ModelView3D)Globals.Project.ModelView3D(target.Replace('_', ' '));
+                            GUI.Views.ModelView3D vm = Globals.Project.ModelView3D(target.Replace('_', ' '));
                             removePictureObjectList.Add(p);
                             // The view is flagged as current in the main report before its
                             // snapshot is taken.

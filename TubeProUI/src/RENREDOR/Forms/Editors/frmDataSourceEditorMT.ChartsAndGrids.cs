@@ -463,7 +463,7 @@ namespace RENREDOR.Forms.Editors
                 {
                     if (selColumns.Count == 0)
                     {
-                        selColumns.Add((GridColumn)e.PrevFocusedColumn);
+                        selColumns.Add(e.PrevFocusedColumn);
                     }
                 }
                 else
@@ -474,7 +474,7 @@ namespace RENREDOR.Forms.Editors
                 }
                 if (e.FocusedColumn != null)
                 {
-                    selColumns.Add((GridColumn)e.FocusedColumn);
+                    selColumns.Add(e.FocusedColumn);
                     // The vertical grid row is found by the name "row" plus the sanitised field
                     // name. When no row matches, the focused row is set to nothing rather than
                     // left on the previous field.

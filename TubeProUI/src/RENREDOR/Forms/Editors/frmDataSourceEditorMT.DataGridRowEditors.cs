@@ -182,7 +182,7 @@ namespace RENREDOR.Forms.Editors
                             break;
 
                         case (GUI.CustomProperty.PropertyType.DataSourceColumnList):
-                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpdscl = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)this.IO.loadRowListItems(cp.BaseProperties, pr);
+                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpdscl = this.IO.loadRowListItems(cp.BaseProperties, pr);
                             DevExpress.XtraEditors.Controls.EditorButton cpdsclb = new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo, "...");
                             cpdsclb.ToolTip = "Show Data Source Editor";
                             cpdscl.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.cbx_ButtonClick);
@@ -197,7 +197,7 @@ namespace RENREDOR.Forms.Editors
                         case (GUI.CustomProperty.PropertyType.List):
                             // This combo box is configured but never assigned to
                             // pr.Properties.RowEdit in this method.
-                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpl = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)this.IO.loadRowListItems(this.activeCustomProperty, pr);
+                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpl = this.IO.loadRowListItems(this.activeCustomProperty, pr);
                             cpl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.pr_ActiveEditKeyDown);
                             cpl.Tag = cp;
                             break;
@@ -302,7 +302,7 @@ namespace RENREDOR.Forms.Editors
                         case (GUI.CustomProperty.PropertyType.YesNo):
                             // This combo box is filled from the property's list but is not
                             // assigned to the row in this method.
-                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpyn = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)this.IO.loadRowListItems(this.activeCustomProperty, pr);
+                            DevExpress.XtraEditors.Repository.RepositoryItemComboBox cpyn = this.IO.loadRowListItems(this.activeCustomProperty, pr);
                             cpyn.KeyDown += new System.Windows.Forms.KeyEventHandler(this.pr_ActiveEditKeyDown);
                             break;
 
@@ -383,7 +383,7 @@ namespace RENREDOR.Forms.Editors
                     case (GUI.CustomProperty.PropertyType.Hyperlink):
                         // Opens the field text with the shell's default handler. An empty or
                         // invalid link throws into the empty catch.
-                        System.Diagnostics.Process.Start(((DevExpress.XtraEditors.TextEdit)sender as DevExpress.XtraEditors.TextEdit).Text.ToString());
+                        System.Diagnostics.Process.Start(((DevExpress.XtraEditors.TextEdit)sender).Text.ToString());
                         break;
 
                     case (GUI.CustomProperty.PropertyType.Text):
@@ -435,7 +435,7 @@ namespace RENREDOR.Forms.Editors
                 switch (cp.Type)
                 {
                     case (GUI.CustomProperty.PropertyType.Hyperlink):
-                        System.Diagnostics.Process.Start(((DevExpress.XtraEditors.TextEdit)sender as DevExpress.XtraEditors.TextEdit).Text.ToString());
+                        System.Diagnostics.Process.Start(((DevExpress.XtraEditors.TextEdit)sender).Text.ToString());
                         break;
 
                     case (GUI.CustomProperty.PropertyType.Text):

@@ -31,11 +31,11 @@ namespace RENREDOR.Forms.Editors
                     // Screen values are collected before pr_currentRow is replaced, so edits made
                     // in the row being left are picked up before the handlers start pointing at
                     // the new row.
-                    IO.CollectActiveScreen((DevExpress.XtraVerticalGrid.VGridControl)((EditorRow)pr).Grid, 0); 
+                    IO.CollectActiveScreen(pr.Grid, 0); 
                     pr_currentRow = pr;
                     // The row's Tag has to hold a GUI.CustomProperty. Any other tag throws here,
                     // and the catch then leaves the row unchanged.
-                    GUI.CustomProperty cp = (GUI.CustomProperty)((EditorRow)pr).Tag;
+                    GUI.CustomProperty cp = (GUI.CustomProperty)pr.Tag;
                     switch (cp.Type)
                     {
                         case GUI.CustomProperty.PropertyType.Attachment:
@@ -43,7 +43,7 @@ namespace RENREDOR.Forms.Editors
                                 // The previous row editor is kept in the new repository item's
                                 // Tag, so it stays reachable after RowEdit is overwritten below.
                                 DevExpress.XtraEditors.Repository.RepositoryItemImageEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemImageEdit();
-                                rep.Tag = ((EditorRow)pr).Properties.RowEdit;
+                                rep.Tag = pr.Properties.RowEdit;
                                 // Buttons[0] is the editor's own default button, so the added
                                 // buttons sit at indexes 1, 2 and 3. The ToolTip indexes below
                                 // depend on that order of adds.
@@ -57,7 +57,7 @@ namespace RENREDOR.Forms.Editors
                                 rep.PopupSizeable = true;
                                 rep.AutoHeight = true;
                                 rep.SizeMode = DevExpress.XtraEditors.Controls.PictureSizeMode.Zoom;
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -65,17 +65,17 @@ namespace RENREDOR.Forms.Editors
                             {
                                 // Read-only image rows keep their current editor. Only editable
                                 // rows get the delete and plus buttons.
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
                                     DevExpress.XtraEditors.Repository.RepositoryItemImageEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemImageEdit();
-                                    rep.Tag = ((EditorRow)pr).Properties.RowEdit;
+                                    rep.Tag = pr.Properties.RowEdit;
                                     rep.Buttons.Add(new EditorButton(ButtonPredefines.Delete));
                                     rep.Buttons.Add(new EditorButton(ButtonPredefines.Plus));
                                     rep.ButtonClick += btnA_Click;
                                     rep.PopupSizeable = true;
                                     rep.AutoHeight = true;
                                     rep.SizeMode = DevExpress.XtraEditors.Controls.PictureSizeMode.Zoom;
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -83,9 +83,9 @@ namespace RENREDOR.Forms.Editors
 
                         case GUI.CustomProperty.PropertyType.Checkbox:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
-                                    ((EditorRow)pr).Properties.RowEdit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+                                    pr.Properties.RowEdit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
                                 }
 
                                 break;
@@ -93,14 +93,14 @@ namespace RENREDOR.Forms.Editors
 
                         case GUI.CustomProperty.PropertyType.UpDown:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
                                     DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit();
                                     // Spin values are limited to the range 5 to 144, inclusive at
                                     // both ends.
                                     rep.MaxValue = 144;
                                     rep.MinValue = 5;
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -108,9 +108,9 @@ namespace RENREDOR.Forms.Editors
 
                         case GUI.CustomProperty.PropertyType.Font:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
-                                    ((EditorRow)pr).Properties.RowEdit = new DevExpress.XtraEditors.Repository.RepositoryItemFontEdit();
+                                    pr.Properties.RowEdit = new DevExpress.XtraEditors.Repository.RepositoryItemFontEdit();
                                 }
 
                                 break;
@@ -136,7 +136,7 @@ namespace RENREDOR.Forms.Editors
                                     // The data source travels on the button's Tag, so the shared
                                     // cbx_ButtonClick handler can tell which source to open.
                                     button.Tag = ds;
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -146,7 +146,7 @@ namespace RENREDOR.Forms.Editors
                             {
                                 DevExpress.XtraEditors.Repository.RepositoryItemCalcEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemCalcEdit();
                                 rep.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -155,7 +155,7 @@ namespace RENREDOR.Forms.Editors
                                 DevExpress.XtraEditors.Repository.RepositoryItemTextEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
                                 rep.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
                                 rep.KeyDown += new System.Windows.Forms.KeyEventHandler(pr_ActiveEditKeyDown);
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -176,7 +176,7 @@ namespace RENREDOR.Forms.Editors
                                 // pattern.
                                 rep.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
                                 rep.Tag = pr;
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -191,7 +191,7 @@ namespace RENREDOR.Forms.Editors
                                 rep.ButtonClick += cbx_ButtonClick;
                                 rep.Buttons.Add(button);
                                 button.Tag = Globals.Project.DataSource(cp.BoundDataSourceName);
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -231,7 +231,7 @@ namespace RENREDOR.Forms.Editors
                                             // rest of the setup changes the same instance the row
                                             // already holds.
                                             DevExpress.XtraEditors.Repository.RepositoryItemComboBox rep2 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
-                                            ((EditorRow)pr).Properties.RowEdit = rep2;
+                                            pr.Properties.RowEdit = rep2;
                                             // Text editing is turned off, so only "[None]" or an
                                             // existing custom report name can be picked.
                                             rep2.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
@@ -286,13 +286,13 @@ namespace RENREDOR.Forms.Editors
                                 }
 
                                 rep.Items.AddRange(vals);
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
                         case GUI.CustomProperty.PropertyType.Date:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
                                     DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
                                     // "&" evaluates both operands, but comparing a null string to
@@ -302,7 +302,7 @@ namespace RENREDOR.Forms.Editors
                                     {
                                         rep.EditMask = cp.NumberFormat;
                                         rep.Mask.UseMaskAsDisplayFormat = true;
-                                        ((EditorRow)pr).Properties.Format.FormatString = cp.NumberFormat;
+                                        pr.Properties.Format.FormatString = cp.NumberFormat;
                                     }
                                     else
                                     {
@@ -312,10 +312,10 @@ namespace RENREDOR.Forms.Editors
                                         string dateSpec = "d";
                                         rep.EditFormat.FormatString = dateSpec;
                                         rep.DisplayFormat.FormatString = dateSpec;
-                                        ((EditorRow)pr).Properties.Format.FormatString = dateSpec;
+                                        pr.Properties.Format.FormatString = dateSpec;
                                     }
 
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -323,13 +323,13 @@ namespace RENREDOR.Forms.Editors
 
                         case GUI.CustomProperty.PropertyType.DateTime:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
                                     DevExpress.XtraEditors.Repository.RepositoryItemDateEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
                                     if (cp.NumberFormat != "" & cp.NumberFormat != null)
                                     {
                                         rep.EditMask = cp.NumberFormat;
-                                        ((EditorRow)pr).Properties.Format.FormatString = cp.NumberFormat;
+                                        pr.Properties.Format.FormatString = cp.NumberFormat;
                                     }
                                     else
                                     {
@@ -339,12 +339,12 @@ namespace RENREDOR.Forms.Editors
                                         string dateSpec = "g";
                                         rep.EditFormat.FormatString = dateSpec;
                                         rep.DisplayFormat.FormatString = dateSpec;
-                                        ((EditorRow)pr).Properties.Format.FormatString = dateSpec;
+                                        pr.Properties.Format.FormatString = dateSpec;
                                     }
 
                                     rep.CalendarTimeEditing = DevExpress.Utils.DefaultBoolean.True;
                                     rep.CalendarDateEditing = true;
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -352,13 +352,13 @@ namespace RENREDOR.Forms.Editors
 
                         case GUI.CustomProperty.PropertyType.Time:
                             {
-                                if (((EditorRow)pr).Properties.ReadOnly != true)
+                                if (pr.Properties.ReadOnly != true)
                                 {
                                     DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit rep = new DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit();
                                     if (cp.NumberFormat != "" & cp.NumberFormat != null)
                                     {
                                         rep.EditMask = cp.NumberFormat;
-                                        ((EditorRow)pr).Properties.Format.FormatString = cp.NumberFormat;
+                                        pr.Properties.Format.FormatString = cp.NumberFormat;
                                         rep.Mask.UseMaskAsDisplayFormat = true;
                                     }
                                     else
@@ -367,10 +367,10 @@ namespace RENREDOR.Forms.Editors
                                         string dateSpec = "t";
                                         rep.EditFormat.FormatString = dateSpec;
                                         rep.DisplayFormat.FormatString = dateSpec;
-                                        ((EditorRow)pr).Properties.Format.FormatString = dateSpec;
+                                        pr.Properties.Format.FormatString = dateSpec;
                                     }
 
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -394,7 +394,7 @@ namespace RENREDOR.Forms.Editors
                                 rep.ShowCustomColors = false;
                                 rep.ShowSystemColors = false;
                                 rep.ColorText = DevExpress.XtraEditors.Controls.ColorText.Integer;
-                                ((EditorRow)pr).Properties.RowEdit = rep;
+                                pr.Properties.RowEdit = rep;
                                 break;
                             }
 
@@ -410,7 +410,7 @@ namespace RENREDOR.Forms.Editors
                                     rep.Buttons[0].ToolTip = "Load Structure from file";
                                     rep.Buttons[0].Kind = DevExpress.XtraEditors.Controls.ButtonPredefines.OpenInNewWindow;
                                     rep.ButtonClick += pr_DSEditButtonClicked;
-                                    ((EditorRow)pr).Properties.RowEdit = rep;
+                                    pr.Properties.RowEdit = rep;
                                 }
 
                                 break;
@@ -433,7 +433,7 @@ namespace RENREDOR.Forms.Editors
         {
             try
             {
-                GUI.CustomProperty cp = (GUI.CustomProperty)(((EditorRow)pr_currentRow).Tag);
+                GUI.CustomProperty cp = (GUI.CustomProperty)(pr_currentRow.Tag);
                 DevExpress.XtraEditors.ComboBoxEdit cbx = (DevExpress.XtraEditors.ComboBoxEdit)sender;
                 // The raw combo index is stored first. The group-selector branch below may replace
                 // it with the item's real record index.
@@ -469,7 +469,7 @@ namespace RENREDOR.Forms.Editors
 
                             // The parent row must be a CategoryRow. Its caption is rebuilt to
                             // reflect the selection.
-                            DevExpress.XtraVerticalGrid.Rows.CategoryRow parentRow = (DevExpress.XtraVerticalGrid.Rows.CategoryRow)((EditorRow)pr_currentRow).ParentRow;
+                            DevExpress.XtraVerticalGrid.Rows.CategoryRow parentRow = (DevExpress.XtraVerticalGrid.Rows.CategoryRow)pr_currentRow.ParentRow;
                             parentRow.Properties.Caption = IO.GetBoundSelectorCaption(cp);
                         }
                     }

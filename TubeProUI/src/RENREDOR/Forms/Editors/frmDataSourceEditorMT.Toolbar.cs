@@ -696,7 +696,7 @@ namespace RENREDOR.Forms.Editors
 
                 if (gridType == GUI.CustomProperty.PropertyType.Image)
                 {
-                    Clipboard.SetImage((Image)_dataSource.GetColumnValueB(activeCustomProperty.Name).ByteArrayToImage());
+                    Clipboard.SetImage(_dataSource.GetColumnValueB(activeCustomProperty.Name).ByteArrayToImage());
                 }
                 else
                 {

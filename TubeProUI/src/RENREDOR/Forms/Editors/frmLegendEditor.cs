@@ -698,7 +698,7 @@ namespace RENREDOR.Forms.Editors {
                     //  you have selected to use all tubes in the project or this but this is superseded by all on the page
                     if (Globals.Project.Layout.TubeCount > 0) {
                         //  use the first tube to get the iMeasurements
-                        Tube t = (Tube)(Globals.Project.Layout.GetAllTubes()[0]);
+                        Tube t = Globals.Project.Layout.GetAllTubes()[0];
                         dataSource = t.Row.Section.DataSource;
                     }
                 } else if (!String.IsNullOrEmpty(dataSourceType)) {
@@ -748,7 +748,7 @@ namespace RENREDOR.Forms.Editors {
                         //  you have selected to use all tubes in the project or this but this is superseded by all on the page
                         if (Globals.Project.Layout.TubeCount > 0) {
                             //  use the first tube to get the iMeasurements
-                            Tube t = (Tube)(Globals.Project.Layout.GetAllTubes()[0]);
+                            Tube t = Globals.Project.Layout.GetAllTubes()[0];
                             dataSource = t.Row.Section.DataSource;
                         }
                     } else if (!String.IsNullOrEmpty(dataSourceType)) {

@@ -433,7 +433,7 @@ namespace RENREDOR.TubePro.Classes
                     // source with fewer than two grid views throws and skips the rename.
                     foreach (DataSource ds in DataSources)
                     {
-                        ds.Name = "SECTION:" + value + ":" + ((DevExpress.XtraGrid.Views.Base.BaseView)ds.GridViews[1]).Name;
+                        ds.Name = "SECTION:" + value + ":" + ds.GridViews[1].Name;
                     }
                     // When BEND TO equals the current name, the section bends to itself, and BEND
                     // TO is renamed along with it so that this stays true.
@@ -1465,7 +1465,7 @@ namespace RENREDOR.TubePro.Classes
                 for (int i = 0; i < dsCount; i++)
                 {
                     DataSource ds = new DataSource(Layout.Project, this);
-                    ((GUI.BaseObject)ds).ReadFromFile(file);
+                    ds.ReadFromFile(file);
                     ds.Index = DataSources.Count;
                     DataSources.Add(ds);
                     // Where the exact-case "Landmark" column is missing, any upper-case "LANDMARK"
@@ -1674,7 +1674,7 @@ namespace RENREDOR.TubePro.Classes
                 _dataSource.DeleteColumn("LANDMARK");
                 _dataSource.InsertColumn("Landmark", 11, GUI.CustomProperty.PropertyType.Text);
             }
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)this.DataSource.GridViews[0]).ActiveFilterString = "";
+            this.DataSource.GridViews[0].ActiveFilterString = "";
         }
 
         /// <summary>
@@ -1722,7 +1722,7 @@ namespace RENREDOR.TubePro.Classes
         {
             try
             {
-                RENREDOR.Plugins.TubePro.Classes.TubeEvaluator te = new RENREDOR.Plugins.TubePro.Classes.TubeEvaluator(Layout.Project.CriticalDefectCodes, (GUI.Legend)null, DataSource.dataTable);
+                RENREDOR.Plugins.TubePro.Classes.TubeEvaluator te = new RENREDOR.Plugins.TubePro.Classes.TubeEvaluator(Layout.Project.CriticalDefectCodes, null, DataSource.dataTable);
                 te.EnsureAllTubesHasDataRow(this, DataSource, doFullReset);
             }
             catch { }

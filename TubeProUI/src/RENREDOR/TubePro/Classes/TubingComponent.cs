@@ -1894,7 +1894,7 @@ namespace RENREDOR.TubePro.Classes
 			{
 				if(renderStates != null)
 				    foreach (var rs in renderStates)
-				        if((object)rs.Owner == o)
+				        if(rs.Owner == o)
 				            return rs;
 				return null;
 			}
@@ -1907,7 +1907,7 @@ namespace RENREDOR.TubePro.Classes
 			{
 				if(renderStates != null)
 					foreach(var rs in renderStates)
-						if((object)rs.Owner == o)
+						if(rs.Owner == o)
 							return rs.Visible;
 				// An owner with no state, or no list at all, counts as visible.
 				return true;
@@ -1921,7 +1921,7 @@ namespace RENREDOR.TubePro.Classes
 			{
 				if(renderStates != null)
 					foreach(var rs in renderStates)
-						if((object)rs.Owner == o)
+						if(rs.Owner == o)
 							return rs.Color == Color.FromArgb(55, 255, 255, 255);
 				return false;
 			}

@@ -1014,7 +1014,7 @@ namespace TubeProUI.DataSources.Forms
         {
             try
             {
-                var _obj = e.PrintingSystem as DevExpress.XtraPrinting.PrintingSystemBase;
+                var _obj = e.PrintingSystem;
                 // Print orientation follows the stored "Page Landscape" property. Anything other
                 // than "Yes" prints in portrait.
                 if (_rptDataSource.BaseProperties.CustomProperty("Page Landscape", true).Value == "Yes")

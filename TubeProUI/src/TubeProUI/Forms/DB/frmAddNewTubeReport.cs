@@ -49,7 +49,7 @@ namespace TubeProUI.Forms.DB
                 this.cmbName.Items.Clear();
                 foreach (RENREDOR.TubePro.Classes.Section s in p.Layout.Sections)
                 {
-                    this.cmbName.Items.Add((string)s.Name);
+                    this.cmbName.Items.Add(s.Name);
                 }
                 this.cmbName.SelectedIndex = 0;
             }

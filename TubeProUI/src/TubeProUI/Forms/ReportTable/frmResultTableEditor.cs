@@ -356,7 +356,7 @@ namespace TubeProUI.Forms.ReportTable
 
                     GUI.Reporting.ResultTableReportGenerator gen = new GUI.Reporting.ResultTableReportGenerator();
 
-                    md.LoadPicture((object)gen.GetImage(_resultTable), WELRONEX.MetaDraw.PictureSource.PicFromObject);
+                    md.LoadPicture(gen.GetImage(_resultTable), WELRONEX.MetaDraw.PictureSource.PicFromObject);
                     md.EditFlags = WELRONEX.MetaDraw.EditFlags.AllDefaultEditFlags;
                     // Each flag is removed by subtracting its value from the full default set.
                     // This works only because the set was just reset to AllDefaultEditFlags on the
@@ -450,11 +450,11 @@ namespace TubeProUI.Forms.ReportTable
         private void setObjectText(string tag, string text)
         {
             md.Current = WELRONEX.MetaDraw.ObjHandle.ObjStartTag;
-            md.FindObjectTags(tag, (object)"", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindFirst));
+            md.FindObjectTags(tag, "", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindFirst));
             while (md.Current > WELRONEX.MetaDraw.ObjHandle.Valid)
             {
                 md.Text = text;
-                md.FindObjectTags((object)tag, (object)"", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindNext));
+                md.FindObjectTags(tag, "", (WELRONEX.MetaDraw.FindTagsFlags.FindStartTags | WELRONEX.MetaDraw.FindTagsFlags.FindNext));
             }
         }
         private void frmResultTableEditor_Load(object sender, EventArgs e)

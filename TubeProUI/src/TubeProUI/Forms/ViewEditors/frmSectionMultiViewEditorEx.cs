@@ -852,7 +852,7 @@ namespace TubeProUI.Forms.ViewEditors
                 _vm.ReportImageUpToDate = false;
                 _vm.CalculateDScale();
                 // Null is passed for the legend, so no legend is calculated for the multi-view image.
-                _vm.GeneratePageImages((Legend)null);  // did not import the legend, which is ok.
+                _vm.GeneratePageImages(null);  // did not import the legend, which is ok.
                 this.updatePicture(_vm.PageImages[0].Image);
                 if (_sv != null)
                     drawSelectionBox(_sv.Section.Name, _sv.Name);
@@ -911,12 +911,12 @@ namespace TubeProUI.Forms.ViewEditors
                 md.ResetPicture();
                 md.AutoScale = WELRONEX.MetaDraw.AutoScaleMode.asScaleDownOnly;
                 md.LoadPicture(image, (PictureSource)1);
-                md.ScaleUnits = (ScaleUnits)0;
+                md.ScaleUnits = WELRONEX.MetaDraw.ScaleUnits.Pixels;
                 md.AddObject((ObjectTypes)12, new Rectangle(0, 0, image.Width, image.Height));
                 md.OrigWidth = image.Width;
                 md.OrigHeight = image.Height;
-                md.PicXSize = (float)(int)md.OrigWidth;
-                md.PicYSize = (float)(int)md.OrigHeight;
+                md.PicXSize = (int)md.OrigWidth;
+                md.PicYSize = (int)md.OrigHeight;
                 md.PicWidth = (int)md.OrigWidth;
                 md.PicHeight = (int)md.OrigHeight;
                 md.AutoScale = WELRONEX.MetaDraw.AutoScaleMode.asZoomToFit;

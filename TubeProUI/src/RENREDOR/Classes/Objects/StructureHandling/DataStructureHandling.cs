@@ -223,7 +223,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 DataTable dt = _cnn.GetSchema("Tables");
                 foreach (DataRow row in dt.Rows)
                 {
-                    if (((DataRow)row).ItemArray[2].ToString() == TableName)
+                    if (row.ItemArray[2].ToString() == TableName)
                     {
                         FoundIt = true;
                         break;

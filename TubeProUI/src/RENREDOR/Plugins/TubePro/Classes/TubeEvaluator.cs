@@ -630,7 +630,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 									// TestFrom 0 adds it, otherwise subtracts it. Landmark 100
 									// with Location 5 gives 105 or 95.
 									double landmarkLocation = t.Row.Section.Layout.Component.Shell.SupportLocation3D(item["Landmark"].ToString());
-									if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+									if (t.Row.Section.Layout.Component.TestFrom == 0)
 									{
 										defect.Location = Convert.ToDouble(item["Location"]) + landmarkLocation;
 									}
@@ -639,7 +639,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 										defect.Location = landmarkLocation - Convert.ToDouble(item["Location"]);
 									}
 								}
-								else if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+								else if (t.Row.Section.Layout.Component.TestFrom == 0)
 								{
 									defect.Location = DefectLocation(item["Location"].ToString());
 								}
@@ -650,7 +650,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 									defect.Location = t.Row.Section.Layout.Component.TubeLength - DefectLocation(item["Location"].ToString());
 								}
 							}
-							else if ((int)t.Row.Section.Layout.Component.TestFrom == 0)
+							else if (t.Row.Section.Layout.Component.TestFrom == 0)
 							{
 								defect.Location = DefectLocation(item["Location"].ToString());
 							}
@@ -798,7 +798,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 									{
 										continue;
 									}
-									DataTable val5 = System.Data.DataTableExtensions.CopyToDataTable<DataRow>((IEnumerable<DataRow>)array2);
+									DataTable val5 = System.Data.DataTableExtensions.CopyToDataTable<DataRow>(array2);
 									foreach (string filterExpression in array)
 									{
 										// Parentheses are blanked per part because splitting on

@@ -982,7 +982,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                         tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
-                                        ((Entity)tList[0]).EntityData = d;
+                                        tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
                                     }
@@ -1001,7 +1001,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 // 6.28, location 150 and length 2 gives 55.28.
                                                 double tlength = (tubeLength * 2 + radius) - (defStart) - (defectLength / 2.0);
                                                 tList.Translate(t.BendToTube.X, tlength, -t.BendToTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1022,7 +1022,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef1Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.X, tubeLength - StraightDef1Length, -t.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1030,7 +1030,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef2Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.BendToTube.X, tubeLength - StraightDef2Length, -t.BendToTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1161,7 +1161,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                         tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
-                                        ((Entity)tList[0]).EntityData = d;
+                                        tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
                                     }
@@ -1175,7 +1175,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 double tlength = (tubeLength * 2 + radius) - (defStart) - (defectLength / 2.0);
                                                 tList.Translate(t.BendFromTube.X, tlength, -t.BendFromTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1189,7 +1189,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef1Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.X, tubeLength - StraightDef1Length, -t.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1197,7 +1197,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef2Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.BendFromTube.X, tubeLength - StraightDef2Length, -t.BendFromTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1314,7 +1314,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
 
                                     tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                     tList.Translate(t.X, (d.Location * unitFactor) - defectLength / 2.0, -t.Y);
-                                    ((Entity)tList[0]).EntityData = d;
+                                    tList[0].EntityData = d;
                                     legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                     FullList.AddRange(tList);
                                 }
@@ -1443,7 +1443,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                         tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
-                                        ((Entity)tList[0]).EntityData = d;
+                                        tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
                                     }
@@ -1457,7 +1457,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 double tlength = (tubeLength * 2 + radius) - (defStart) - (defectLength / 2.0);
                                                 tList.Translate(t.BendToTube.X, tlength, -t.BendToTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1471,7 +1471,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef1Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.X, tubeLength - StraightDef1Length, -t.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1479,7 +1479,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef2Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.BendToTube.X, tubeLength - StraightDef2Length, -t.BendToTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1577,7 +1577,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                         tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
-                                        ((Entity)tList[0]).EntityData = d;
+                                        tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
                                     }
@@ -1591,7 +1591,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 double tlength = (tubeLength * 2 + radius) - (defStart) - (defectLength / 2.0);
                                                 tList.Translate(t.BendFromTube.X, tlength, -t.BendFromTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1605,7 +1605,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef1Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.X, tubeLength - StraightDef1Length, -t.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1613,7 +1613,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             {
                                                 tList = surfaces.SimpleTube(t.OD / 1.5, StraightDef2Length, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 tList.Translate(t.BendFromTube.X, tubeLength - StraightDef2Length, -t.BendFromTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1711,7 +1711,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
 
                                     tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                     tList.Translate(t.X, (d.Location * unitFactor) - defectLength / 2.0, -t.Y);
-                                    ((Entity)tList[0]).EntityData = d;
+                                    tList[0].EntityData = d;
                                     legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                     FullList.AddRange(tList);
                                 }
@@ -1865,7 +1865,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                         tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
-                                        ((Entity)tList[0]).EntityData = d;
+                                        tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
                                     }
@@ -1881,7 +1881,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 tList = surfaces.SimpleTube(t.OD * 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                 double tlength = (TubeSheetDistance * 2 + radius) - (defStart) - (defectLength / 2.0);
                                                 tList.Translate(t.BendToTube.X, tlength, -t.BendToTube.Y);
-                                                ((Entity)tList[0]).EntityData = d;
+                                                tList[0].EntityData = d;
                                                 legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                 FullList.AddRange(tList);
                                             }
@@ -1900,7 +1900,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                 {
                                                     tList = surfaces.SimpleTube(t.OD / 1.5, segmentLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                     tList.Translate(t.X, (loc) - (segmentLength / 2.0), -t.Y);
-                                                    ((Entity)tList[0]).EntityData = d;
+                                                    tList[0].EntityData = d;
                                                     legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                     FullList.AddRange(tList);
                                                 }
@@ -1914,7 +1914,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                             tList = surfaces.SimpleTube(t.OD / 1.5, segmentLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                                             double tlength = (TubeSheetDistance * 2 + radius) - (loc) - (segmentLength / 2.0);
                                                             tList.Translate(t.BendToTube.X, tlength, -t.BendToTube.Y);
-                                                            ((Entity)tList[0]).EntityData = d;
+                                                            tList[0].EntityData = d;
                                                             legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                             FullList.AddRange(tList);
                                                         }
@@ -1938,7 +1938,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                                         tList.Translate(0, y, z);
                                                         tList.Translate(0, TubeSheetDistance, 0);
                                                         tList.Translate(t.X, 0, -(t.Y + t.BendRadius));
-                                                        ((Entity)tList[0]).EntityData = d;
+                                                        tList[0].EntityData = d;
                                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                                         FullList.AddRange(tList);
                                                     }
@@ -1967,7 +1967,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     // this path.
                                     tList = surfaces.SimpleTube(t.OD / 1.5, (defectLength * unitFactor), layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
                                     tList.Translate(t.X, (d.Location * unitFactor) - defectLength / 2.0 * unitFactor, -t.Y);
-                                    ((Entity)tList[0]).EntityData = d;
+                                    tList[0].EntityData = d;
                                     legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                     FullList.AddRange(tList);
                                 }
