@@ -59,10 +59,10 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				odFactor = 25.4;
 			}
 			bool tableChanged = false;
-			List<DataRow> list = new List<DataRow>();
+			List<DataRow> newRows = new List<DataRow>();
 			foreach (Tube allTube in section.GetAllTubes())
 			{
-				DataRow[] array = null;
+				DataRow[] existingRows = null;
 				int rowNumber = 0;
 				int tubeNumber = 0;
 				switch (section.RowDirection)
@@ -72,29 +72,29 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					// Row and Tube are compared as quoted strings, so the filter depends on the
 					// column types coercing the text; the section's row and column offsets are
 					// added in every direction except Assigned.
-					array = dataSource.dataTable.Select("Row='" + (allTube.RowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.TubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + (allTube.RowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.TubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
 					rowNumber = allTube.RowIndex + allTube.Row.Section.RowIndexOffset;
 					tubeNumber = allTube.TubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Vertical:
-					array = dataSource.dataTable.Select("Row='" + (allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + (allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
 					rowNumber = allTube.ColRowIndex + allTube.Row.Section.RowIndexOffset;
 					tubeNumber = allTube.ColTubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Grid:
-					array = dataSource.dataTable.Select("Row='" + (allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + (allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset) + "' AND Tube='" + (allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset) + "'");
 					rowNumber = allTube.AssignedRowIndex + allTube.Row.Section.RowIndexOffset;
 					tubeNumber = allTube.AssignedTubeIndex + allTube.Row.Section.ColIndexOffset;
 					break;
 				case Section.DirectionEnum.Assigned:
-					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
 					rowNumber = allTube.AssignedRowIndex;
 					tubeNumber = allTube.AssignedTubeIndex;
 					break;
 				}
 				// Non-short-circuit OR: with doFullReset a new row is queued even when rows
 				// already exist for the tube, so existing rows are kept and a duplicate is added.
-				if (array.Length == 0 | doFullReset)
+				if (existingRows.Length == 0 | doFullReset)
 				{
 					tableChanged = true;
 					DataRow dataRow = dataSource.dataTable.NewRow();
@@ -124,7 +124,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					catch
 					{
 					}
-					list.Add(dataRow);
+					newRows.Add(dataRow);
 					dataRow.EndEdit();
 				}
 				else
@@ -136,43 +136,43 @@ namespace RENREDOR.Plugins.TubePro.Classes
 						continue;
 					}
 					allTube.GeometryUpdatedFlag = false;
-					DataRow[] array2 = array;
-					foreach (DataRow dataRow2 in array2)
+					DataRow[] rowsToUpdate = existingRows;
+					foreach (DataRow existingRow in rowsToUpdate)
 					{
-						dataRow2.BeginEdit();
-						dataRow2["Tube O.D."] = allTube.OD * odFactor;
-						dataRow2["Nominal Wall"] = allTube.Thickness;
-						dataRow2.EndEdit();
+						existingRow.BeginEdit();
+						existingRow["Tube O.D."] = allTube.OD * odFactor;
+						existingRow["Nominal Wall"] = allTube.Thickness;
+						existingRow.EndEdit();
 					}
 				}
 			}
-			List<DataRow> list2 = new List<DataRow>();
+			List<DataRow> orphanedRows = new List<DataRow>();
 			for (int j = 0; j < dataSource.dataTable.Rows.Count; j++)
 			{
-				DataRow dataRow3 = dataSource.dataTable.Rows[j];
+				DataRow tableRow = dataSource.dataTable.Rows[j];
 				// GetTube is called with the stored Row and Tube values, which in this method
 				// include the section offsets, so a nonzero offset can make a valid row look
 				// orphaned.
-				if (section.GetTube(Convert.ToInt32(dataRow3["Row"]), Convert.ToInt32(dataRow3["Tube"])) == null)
+				if (section.GetTube(Convert.ToInt32(tableRow["Row"]), Convert.ToInt32(tableRow["Tube"])) == null)
 				{
-					list2.Add(dataRow3);
+					orphanedRows.Add(tableRow);
 				}
 			}
 			// When every row is orphaned the table is cleared in one call, and the changed flag
 			// stays unset, so the table is not rebuilt and re-sorted afterwards in that case.
-			if (list2.Count == dataSource.dataTable.Rows.Count)
+			if (orphanedRows.Count == dataSource.dataTable.Rows.Count)
 			{
 				dataSource.dataTable.Rows.Clear();
 			}
 			else
 			{
-				for (int k = 0; k < list2.Count; k++)
+				for (int k = 0; k < orphanedRows.Count; k++)
 				{
 					tableChanged = true;
-					dataSource.dataTable.Rows.Remove(list2[k]);
+					dataSource.dataTable.Rows.Remove(orphanedRows[k]);
 				}
 			}
-			foreach (DataRow item in list)
+			foreach (DataRow item in newRows)
 			{
 				dataSource.dataTable.Rows.Add(item);
 			}
@@ -181,9 +181,9 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				// Sorting through a DataView and ToTable replaces dataSource.dataTable with a new
 				// table; any reference to the old table held elsewhere no longer sees later
 				// changes.
-				DataView val = new DataView(dataSource.dataTable);
-				val.Sort = "Row,Tube";
-				dataSource.dataTable = val.ToTable();
+				DataView sortedView = new DataView(dataSource.dataTable);
+				sortedView.Sort = "Row,Tube";
+				dataSource.dataTable = sortedView.ToTable();
 			}
 			dataSource.CancelEvents = false;
 		}
@@ -201,33 +201,33 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				odFactor = 25.4;
 			}
 			bool tableChanged = false;
-			List<DataRow> list = new List<DataRow>();
+			List<DataRow> newRows = new List<DataRow>();
 			foreach (Tube allTube in section.GetAllTubes())
 			{
-				DataRow[] array = null;
+				DataRow[] existingRows = null;
 				int rowNumber = 0;
 				int tubeNumber = 0;
 				switch (section.RowDirection)
 				{
 				case Section.DirectionEnum.Horizontal:
 				case Section.DirectionEnum.ByDirection:
-					array = dataSource.dataTable.Select("Row='" + allTube.RowIndex + "' AND Tube='" + allTube.TubeIndex + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + allTube.RowIndex + "' AND Tube='" + allTube.TubeIndex + "'");
 					rowNumber = allTube.RowIndex;
 					tubeNumber = allTube.TubeIndex;
 					break;
 				case Section.DirectionEnum.Vertical:
-					array = dataSource.dataTable.Select("Row='" + allTube.ColRowIndex + "' AND Tube='" + allTube.ColTubeIndex + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + allTube.ColRowIndex + "' AND Tube='" + allTube.ColTubeIndex + "'");
 					rowNumber = allTube.ColRowIndex;
 					tubeNumber = allTube.ColTubeIndex;
 					break;
 				case Section.DirectionEnum.Grid:
 				case Section.DirectionEnum.Assigned:
-					array = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
+					existingRows = dataSource.dataTable.Select("Row='" + allTube.AssignedRowIndex + "' AND Tube='" + allTube.AssignedTubeIndex + "'");
 					rowNumber = allTube.AssignedRowIndex;
 					tubeNumber = allTube.AssignedTubeIndex;
 					break;
 				}
-				if (array.Length == 0 | doFullReset)
+				if (existingRows.Length == 0 | doFullReset)
 				{
 					tableChanged = true;
 					DataRow dataRow = dataSource.dataTable.NewRow();
@@ -255,7 +255,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					catch
 					{
 					}
-					list.Add(dataRow);
+					newRows.Add(dataRow);
 					dataRow.EndEdit();
 				}
 				else
@@ -265,39 +265,39 @@ namespace RENREDOR.Plugins.TubePro.Classes
 						continue;
 					}
 					allTube.GeometryUpdatedFlag = false;
-					DataRow[] array2 = array;
-					foreach (DataRow dataRow2 in array2)
+					DataRow[] rowsToUpdate = existingRows;
+					foreach (DataRow existingRow in rowsToUpdate)
 					{
-						dataRow2.BeginEdit();
-						dataRow2["Tube O.D."] = allTube.OD * odFactor;
-						dataRow2["Nominal Wall"] = allTube.Thickness;
-						dataRow2.EndEdit();
+						existingRow.BeginEdit();
+						existingRow["Tube O.D."] = allTube.OD * odFactor;
+						existingRow["Nominal Wall"] = allTube.Thickness;
+						existingRow.EndEdit();
 					}
 				}
 			}
-			List<DataRow> list2 = new List<DataRow>();
+			List<DataRow> orphanedRows = new List<DataRow>();
 			for (int j = 0; j < dataSource.dataTable.Rows.Count; j++)
 			{
-				DataRow dataRow3 = dataSource.dataTable.Rows[j];
-				if (section.GetTube(Convert.ToInt32(dataRow3["Row"]), Convert.ToInt32(dataRow3["Tube"])) == null)
+				DataRow tableRow = dataSource.dataTable.Rows[j];
+				if (section.GetTube(Convert.ToInt32(tableRow["Row"]), Convert.ToInt32(tableRow["Tube"])) == null)
 				{
-					list2.Add(dataRow3);
+					orphanedRows.Add(tableRow);
 				}
 			}
-			for (int k = 0; k < list2.Count; k++)
+			for (int k = 0; k < orphanedRows.Count; k++)
 			{
 				tableChanged = true;
-				dataSource.dataTable.Rows.Remove(list2[k]);
+				dataSource.dataTable.Rows.Remove(orphanedRows[k]);
 			}
-			foreach (DataRow item in list)
+			foreach (DataRow item in newRows)
 			{
 				dataSource.dataTable.Rows.Add(item);
 			}
 			if (tableChanged)
 			{
-				DataView val = new DataView(dataSource.dataTable);
-				val.Sort = "Row,Tube";
-				dataSource.dataTable = val.ToTable();
+				DataView sortedView = new DataView(dataSource.dataTable);
+				sortedView.Sort = "Row,Tube";
+				dataSource.dataTable = sortedView.ToTable();
 			}
 			dataSource.CancelEvents = false;
 		}
@@ -733,9 +733,9 @@ namespace RENREDOR.Plugins.TubePro.Classes
 			}
 			// Legend items run from last to first, so when several match, the lowest index is
 			// written last and wins the Classification.
-			for (int num = _legend.BaseItems.Count - 1; num >= 0; num--)
+			for (int itemIndex = _legend.BaseItems.Count - 1; itemIndex >= 0; itemIndex--)
 			{
-				Legend.BaseItem baseItem = _legend.BaseItems[num];
+				Legend.BaseItem baseItem = _legend.BaseItems[itemIndex];
 				if (baseItem.Item.BaseType == BaseVariable.BaseTypeEnum.Counter && !string.IsNullOrEmpty(baseItem.Item.Conditions))
 				{
 					string text = baseItem.Item.Expression;
@@ -764,74 +764,74 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					default:
 						try
 						{
-							bool flag = false;
+							bool countsAllTubeDefects = false;
 							if (baseItem.Item.BaseType == BaseVariable.BaseTypeEnum.Counter)
 							{
 								// For counters returning all tube defects, each And part must
 								// match a distinct row of the tube's defect set; all rows of the
 								// tube are then tagged.
-								flag = ((Counter)baseItem.Item).ReturnType == Counter.ReturnTypeConstants.COUNTALLTUBEDEFECTS;
+								countsAllTubeDefects = ((Counter)baseItem.Item).ReturnType == Counter.ReturnTypeConstants.COUNTALLTUBEDEFECTS;
 							}
 							if (baseItem.Item.NonClassifying)
 							{
 								// Non-classifying items only add the number of distinct tubes that
 								// match, and never set Classification.
-								DataView val = new DataView(dataSource.dataTable, text, null, DataViewRowState.CurrentRows);
-								DataTable val2 = val.ToTable(true, new string[2] { "Row", "Tube" });
-								if (val2.Rows.Count > 0)
+								DataView matchView = new DataView(dataSource.dataTable, text, null, DataViewRowState.CurrentRows);
+								DataTable matchingTubes = matchView.ToTable(true, new string[2] { "Row", "Tube" });
+								if (matchingTubes.Rows.Count > 0)
 								{
-									baseItem.Item.Count += val2.Rows.Count;
+									baseItem.Item.Count += matchingTubes.Rows.Count;
 								}
 							}
-							else if (flag)
+							else if (countsAllTubeDefects)
 							{
-								string[] array = text.Split(new string[1] { "And" }, StringSplitOptions.RemoveEmptyEntries);
-								DataView val3 = new DataView(dataSource.dataTable, "", null, DataViewRowState.CurrentRows);
-								DataTable val4 = val3.ToTable(true, new string[2] { "Row", "Tube" });
-								foreach (DataRow item in val4.Rows)
+								string[] conditionParts = text.Split(new string[1] { "And" }, StringSplitOptions.RemoveEmptyEntries);
+								DataView allRowsView = new DataView(dataSource.dataTable, "", null, DataViewRowState.CurrentRows);
+								DataTable tubeKeys = allRowsView.ToTable(true, new string[2] { "Row", "Tube" });
+								foreach (DataRow item in tubeKeys.Rows)
 								{
-									DataRow[] array2 = dataSource.dataTable.Select("Row=" + item["Row"] + " AND [Tube]=" + item["Tube"]);
-									int num2 = 0;
+									DataRow[] tubeRows = dataSource.dataTable.Select("Row=" + item["Row"] + " AND [Tube]=" + item["Tube"]);
+									int matchedParts = 0;
 									// A tube with fewer rows than required conditions can't
 									// satisfy them all and is skipped.
-									if (array2.Length < array.Length)
+									if (tubeRows.Length < conditionParts.Length)
 									{
 										continue;
 									}
-									DataTable val5 = System.Data.DataTableExtensions.CopyToDataTable<DataRow>(array2);
-									foreach (string filterExpression in array)
+									DataTable tubeTable = System.Data.DataTableExtensions.CopyToDataTable<DataRow>(tubeRows);
+									foreach (string filterExpression in conditionParts)
 									{
 										// Parentheses are blanked per part because splitting on
 										// "And" can leave them unbalanced.
-										if (val5.Select(filterExpression.Replace('(', ' ').Replace(')', ' ').Trim()).Length == 0)
+										if (tubeTable.Select(filterExpression.Replace('(', ' ').Replace(')', ' ').Trim()).Length == 0)
 										{
 											break;
 										}
-										num2++;
+										matchedParts++;
 									}
-									if (num2 >= array.Length)
+									if (matchedParts >= conditionParts.Length)
 									{
-										DataRow[] array3 = array2;
-										foreach (DataRow val6 in array3)
+										DataRow[] rowsToClassify = tubeRows;
+										foreach (DataRow tubeRow in rowsToClassify)
 										{
-											val6.BeginEdit();
-											val6["Classification"] = num;
-											val6.EndEdit();
+											tubeRow.BeginEdit();
+											tubeRow["Classification"] = itemIndex;
+											tubeRow.EndEdit();
 										}
 									}
 								}
 							}
 							else
 							{
-								DataRow[] array4 = dataSource.dataTable.Select(text);
-								if (array4.Length != 0)
+								DataRow[] matchingRows = dataSource.dataTable.Select(text);
+								if (matchingRows.Length != 0)
 								{
-									DataRow[] array5 = array4;
-									foreach (DataRow val7 in array5)
+									DataRow[] rowsToClassify = matchingRows;
+									foreach (DataRow matchingRow in rowsToClassify)
 									{
-										val7.BeginEdit();
-										val7["Classification"] = num;
-										val7.EndEdit();
+										matchingRow.BeginEdit();
+										matchingRow["Classification"] = itemIndex;
+										matchingRow.EndEdit();
 									}
 								}
 							}
@@ -843,9 +843,9 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					}
 				}
 			}
-			for (int num3 = _legend.BaseItems.Count - 1; num3 >= 0; num3--)
+			for (int itemIndex = _legend.BaseItems.Count - 1; itemIndex >= 0; itemIndex--)
 			{
-				Legend.BaseItem baseItem2 = _legend.BaseItems[num3];
+				Legend.BaseItem baseItem2 = _legend.BaseItems[itemIndex];
 				if (baseItem2.Item.BaseType == BaseVariable.BaseTypeEnum.Macro)
 				{
 					try
@@ -868,10 +868,10 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				// not re-entrant.
 				this._dataTable.Rows.Clear();
 				this._dataTable.ImportRow(r);
-				for (int num = _legend.BaseItems.Count - 1; num >= 0; num--)
+				for (int itemIndex = _legend.BaseItems.Count - 1; itemIndex >= 0; itemIndex--)
 				{
-					Legend.BaseItem baseItem = _legend.BaseItems[num];
-					bool flag = true;
+					Legend.BaseItem baseItem = _legend.BaseItems[itemIndex];
+					bool appliesToSection = true;
 					if (baseItem.Item is Counter)
 					{
 						string text = ((Counter)baseItem.Item).ReturnColumnName;
@@ -885,21 +885,21 @@ namespace RENREDOR.Plugins.TubePro.Classes
 								// text to section.Name.
 								if (section.Index != Convert.ToInt32(text.Substring(text.IndexOf('=') + 1).Trim()))
 								{
-									flag = false;
+									appliesToSection = false;
 								}
 							}
 							else if ((text.StartsWith("row.layout.name") || text.StartsWith("row.section.name")) && section.Name != text.Substring(text.IndexOf('=') + 1).Trim())
 							{
-								flag = false;
+								appliesToSection = false;
 							}
 						}
 					}
-					if ((baseItem.Item.Conditions != "") & flag)
+					if ((baseItem.Item.Conditions != "") & appliesToSection)
 					{
-						string text2 = baseItem.Item.Expression;
-						if (!string.IsNullOrEmpty(text2))
+						string expression = baseItem.Item.Expression;
+						if (!string.IsNullOrEmpty(expression))
 						{
-							switch (text2)
+							switch (expression)
 							{
 							case "TUBECOUNT":
 							case "TOTAL":
@@ -914,14 +914,14 @@ namespace RENREDOR.Plugins.TubePro.Classes
 								// The first matching classifying item from the end wins; matching
 								// non-classifying items increment their count and scanning goes
 								// on.
-								if (_dataTable.Select(text2).Length != 0)
+								if (_dataTable.Select(expression).Length != 0)
 								{
 									if (baseItem.Item.NonClassifying)
 									{
 										baseItem.Item.Count++;
 										break;
 									}
-									return num;
+									return itemIndex;
 								}
 								break;
 							}
@@ -975,24 +975,24 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				if (sLocation.Contains("Position:"))
 				{
 					string text = sLocation;
-					int num = text.IndexOf(":") + 1;
-					int num2 = text.IndexOf("Cursor Length:");
-					if (num2 > num)
+					int valueStart = text.IndexOf(":") + 1;
+					int valueEnd = text.IndexOf("Cursor Length:");
+					if (valueEnd > valueStart)
 					{
-						sLocation = sLocation.Substring(num, num2 - num).Trim();
+						sLocation = sLocation.Substring(valueStart, valueEnd - valueStart).Trim();
 						sLocation = sLocation.Replace("in.", "");
 						sLocation = sLocation.Replace("in", "");
-						num = text.IndexOf("Cursor Length:") + 14;
-						num2 = text.IndexOf("Cursor Length:", num + 1);
-						if (num2 <= 0)
+						valueStart = text.IndexOf("Cursor Length:") + 14;
+						valueEnd = text.IndexOf("Cursor Length:", valueStart + 1);
+						if (valueEnd <= 0)
 						{
-							num2 = text.Length;
+							valueEnd = text.Length;
 						}
-						text.Substring(num, num2 - num).Replace("in.", "").Replace("in", "");
+						text.Substring(valueStart, valueEnd - valueStart).Replace("in.", "").Replace("in", "");
 					}
 					else
 					{
-						sLocation = sLocation.Substring(num);
+						sLocation = sLocation.Substring(valueStart);
 					}
 					if (sLocation.Contains("x:"))
 					{
@@ -1020,20 +1020,20 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					{
 						if (sLocation.Contains('+'))
 						{
-							string[] array = sLocation.Split(new char[1] { '+' });
-							TubingComponent.Parts.Support support = Globals.Project.Layout.Component.Shell.Support(array[0].Trim());
+							string[] plusParts = sLocation.Split(new char[1] { '+' });
+							TubingComponent.Parts.Support support = Globals.Project.Layout.Component.Shell.Support(plusParts[0].Trim());
 							if (support != null)
 							{
-								return support.Location + HelperFunctions.sdbl(array[1]);
+								return support.Location + HelperFunctions.sdbl(plusParts[1]);
 							}
 						}
 						else if (sLocation.Contains('-'))
 						{
-							string[] array2 = sLocation.Split(new char[1] { '-' });
-							TubingComponent.Parts.Support support2 = Globals.Project.Layout.Component.Shell.Support(array2[0].Trim());
+							string[] minusParts = sLocation.Split(new char[1] { '-' });
+							TubingComponent.Parts.Support support2 = Globals.Project.Layout.Component.Shell.Support(minusParts[0].Trim());
 							if (support2 != null)
 							{
-								return support2.Location - HelperFunctions.sdbl(array2[1]);
+								return support2.Location - HelperFunctions.sdbl(minusParts[1]);
 							}
 						}
 						// An unknown support name yields 0 rather than the bare offset.
@@ -1067,20 +1067,20 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				if (sLocation.Contains("Position:"))
 				{
 					string text = sLocation;
-					int num = text.IndexOf(":") + 1;
-					int num2 = text.IndexOf("Cursor Length:");
-					if (num2 > num)
+					int valueStart = text.IndexOf(":") + 1;
+					int valueEnd = text.IndexOf("Cursor Length:");
+					if (valueEnd > valueStart)
 					{
-						sLocation = sLocation.Substring(num, num2 - num).Trim();
+						sLocation = sLocation.Substring(valueStart, valueEnd - valueStart).Trim();
 						sLocation = sLocation.Replace("in.", "");
 						sLocation = sLocation.Replace("in", "");
-						num = text.IndexOf("Cursor Length:") + 14;
-						num2 = text.IndexOf("Cursor Length:", num + 1);
-						if (num2 <= 0)
+						valueStart = text.IndexOf("Cursor Length:") + 14;
+						valueEnd = text.IndexOf("Cursor Length:", valueStart + 1);
+						if (valueEnd <= 0)
 						{
-							num2 = text.Length;
+							valueEnd = text.Length;
 						}
-						sExtent = text.Substring(num, num2 - num);
+						sExtent = text.Substring(valueStart, valueEnd - valueStart);
 						sExtent = sExtent.Replace("in.", "");
 						sExtent = sExtent.Replace("in", "");
 					}

@@ -444,10 +444,10 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     if (n.ImpingementPlate.Type != Parts.Nozzle.ImpingementPlatePart.ImpingementPlateEnum.None)
                     {
                         s = new EntityList();
-                        Surface[] s2 = surfaces.pipe(0, (n.ImpingementPlate.LongitudinalDiameter * unitFactor), n.ImpingementPlate.Thickness * unitFactor, layerIndex);
-                        if (s2 != null)
+                        Surface[] plateSurfaces = surfaces.pipe(0, (n.ImpingementPlate.LongitudinalDiameter * unitFactor), n.ImpingementPlate.Thickness * unitFactor, layerIndex);
+                        if (plateSurfaces != null)
                         {
-                            s.AddRange(s2);
+                            s.AddRange(plateSurfaces);
                             s.Translate(0, -n.ImpingementPlate.DropFromNozzleEnd * unitFactor, 0);
                             NozzleList.AddRange(s);
                         }
@@ -614,8 +614,8 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
 
                     // Smaller "flange" at top of nozzle
                     EntityList s = new EntityList();
-                    Surface[] s3 = surfaces.pipe(n.ID / 2.0 * unitFactor, (n.ID / 2.0 * unitFactor) + (n.Thickness * unitFactor) + (TubeSheetUnitLength * 2 * unitFactor), (TubeSheetUnitLength * 1.5 * unitFactor), layerIndex);
-                    s.AddRange(s3);
+                    Surface[] flangeSurfaces = surfaces.pipe(n.ID / 2.0 * unitFactor, (n.ID / 2.0 * unitFactor) + (n.Thickness * unitFactor) + (TubeSheetUnitLength * 2 * unitFactor), (TubeSheetUnitLength * 1.5 * unitFactor), layerIndex);
+                    s.AddRange(flangeSurfaces);
                     s.Rotate(Math.PI / 2.0, Vector3D.AxisX);
                     s.Translate(0, 0, (n.Length * unitFactor));
                     NozzleList.AddRange(s);
@@ -625,10 +625,10 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                         s = new EntityList();
                         // Here the impingement plate uses half its LongitudinalDiameter as the
                         // radius. The older buildChannelNozzles uses the full value.
-                        Surface[] s2 = surfaces.pipe(0, (n.ImpingementPlate.LongitudinalDiameter * unitFactor / 2), n.ImpingementPlate.Thickness * unitFactor, layerIndex);
-                        if (s2 != null)
+                        Surface[] plateSurfaces = surfaces.pipe(0, (n.ImpingementPlate.LongitudinalDiameter * unitFactor / 2), n.ImpingementPlate.Thickness * unitFactor, layerIndex);
+                        if (plateSurfaces != null)
                         {
-                            s.AddRange(s2);
+                            s.AddRange(plateSurfaces);
                             s.Rotate(Math.PI / 2.0, Vector3D.AxisX);
                             s.Translate(0, 0, -n.ImpingementPlate.DropFromNozzleEnd * unitFactor);
                             NozzleList.AddRange(s);
@@ -806,9 +806,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                             break;
 
                         case Parts.Support.SupportTypeEnum.FullSupport:
-                            Surface[] s2 = surfaces.pipe(0, (s.Diameter / 2.0) * unitFactor, s.Thickness * unitFactor, layerIndex);
-                            if (s2 != null)
-                                support.AddRange(s2);
+                            Surface[] supportSurfaces = surfaces.pipe(0, (s.Diameter / 2.0) * unitFactor, s.Thickness * unitFactor, layerIndex);
+                            if (supportSurfaces != null)
+                                support.AddRange(supportSurfaces);
                             break;
 
                         case Parts.Support.SupportTypeEnum.SingleSegmental:
