@@ -707,78 +707,78 @@ namespace RENREDOR.Classes.Objects
                                 // Each row starts again from the stored formula text, because the
                                 // column placeholders are replaced in place with that row's
                                 // values.
-                                string s2 = c.Value.Formula;
+                                string formula = c.Value.Formula;
                                 // The formula is treated as numeric when it starts with "=" or
                                 // references any double column. In that case an empty operand
                                 // blanks the whole result instead of being passed in as an empty
                                 // string.
-                                bool useRowType = s2.StartsWith("=");
+                                bool useRowType = formula.StartsWith("=");
 
-                                s2 = s2.Replace("\r", " ");
-                                s2 = s2.Replace("\n", " ");
-                                List<string> columnNames = parse.ExtractColumnNames(s2);
-                                foreach (string s3 in columnNames)
+                                formula = formula.Replace("\r", " ");
+                                formula = formula.Replace("\n", " ");
+                                List<string> columnNames = parse.ExtractColumnNames(formula);
+                                foreach (string columnName in columnNames)
                                 {
-                                    if(dataTable.Columns[s3] != null && dataTable.Columns[s3].DataType == typeof(double))
+                                    if(dataTable.Columns[columnName] != null && dataTable.Columns[columnName].DataType == typeof(double))
                                     {
                                         useRowType = true;
                                         break;
                                     }
                                 }
 
-                                foreach (string s3 in columnNames)
+                                foreach (string columnName in columnNames)
                                 {
-                                    string s4 = s3.ToUpper();
-                                    if (dataStructure.DataProperties.NameExists(s4))
+                                    string upperName = columnName.ToUpper();
+                                    if (dataStructure.DataProperties.NameExists(upperName))
                                     {
-                                        string s5 = dr[s4].ToString();
+                                        string cellValue = dr[upperName].ToString();
                                         bool inhibit = false;
 
-                                        if (useRowType && string.IsNullOrEmpty(s5))
+                                        if (useRowType && string.IsNullOrEmpty(cellValue))
                                         {
-                                            // Clearing s2 makes the row's result DBNull further
+                                            // Clearing formula makes the row's result DBNull further
                                             // down. Later placeholders may still be replaced into
                                             // the empty string, but that has no effect. For
                                             // example, [A]+[B] with A empty gives DBNull, not 0+B.
-                                            s2 = "";
+                                            formula = "";
                                             inhibit = true;
                                             dr[c.Value.Name] = System.DBNull.Value;
                                         }
 
                                         if (!inhibit)
                                         {
-                                            if (string.IsNullOrEmpty(s5))
+                                            if (string.IsNullOrEmpty(cellValue))
                                             {
                                                 // On the text path an empty value becomes the
                                                 // literal "" so that the expression stays well
                                                 // formed.
-                                                s5 = "\"\"";
+                                                cellValue = "\"\"";
                                             }
 
-                                            if (HelperFunctions.IsNumeric(s5) || s5.StartsWith("="))
+                                            if (HelperFunctions.IsNumeric(cellValue) || cellValue.StartsWith("="))
                                             {
                                                 // Numeric values and values that are themselves
                                                 // formulas are put in unquoted. Everything else is
                                                 // quoted as a string literal.
-                                                s2 = s2.Replace("[" + s3 + "]", s5);
+                                                formula = formula.Replace("[" + columnName + "]", cellValue);
                                             }
                                             else
                                             {
-                                                s2 = s2.Replace("[" + s3 + "]", "\"" + s5 + "\"");
+                                                formula = formula.Replace("[" + columnName + "]", "\"" + cellValue + "\"");
                                             }
                                         }
                                     }
-                                    else if (s3.Contains("!"))
+                                    else if (columnName.Contains("!"))
                                     {
                                         // A reference of the form name!parameter reads a value
                                         // from another inspection in the same section. That
                                         // inspection is matched by the same row position in its
                                         // table, so the two tables are assumed to be row-aligned.
-                                        string s6 = Section.Name;
-                                        string s7 = s3.Substring(0, s3.IndexOf('!')); //inspection name
-                                        int index = Section.Layout.InspectionIndex(s7);
+                                        string sectionName = Section.Name;
+                                        string inspectionName = columnName.Substring(0, columnName.IndexOf('!')); //inspection name
+                                        int index = Section.Layout.InspectionIndex(inspectionName);
                                         DataSource ds = Section.DataSources[index];
-                                        string s8 = s3.Substring(s3.IndexOf('!') + 1); //parameter
+                                        string parameterName = columnName.Substring(columnName.IndexOf('!') + 1); //parameter
                                         int rowIndex = dataTable.Rows.IndexOf(dr);
 
                                         bool useBestAxialMaxCircPercent = false;
@@ -790,11 +790,11 @@ namespace RENREDOR.Classes.Objects
                                             // when the current row is itself marked "Yes".
                                             useBestAxialMaxCircPercent = (c.Value.EvaluationStatement.ToUpper() == "USE_MAX_DEFECT");
                                         }
-                                        string s9 = null;
+                                        string inspectionValue = null;
 
                                         if (!useBestAxialMaxCircPercent)
                                         {
-                                            s9 = ds.dataTable.Rows[rowIndex][s8].ToString();
+                                            inspectionValue = ds.dataTable.Rows[rowIndex][parameterName].ToString();
                                         }
                                         else
                                         {
@@ -803,47 +803,47 @@ namespace RENREDOR.Classes.Objects
                                                 DataRow[] maxDefect = ds.dataTable.Select("[ROW]=" + dr["ROW"] + " AND [TUBE]=" + dr["TUBE"] + " AND [IsMaxDefect]= 'Yes'");
                                                 if (maxDefect.Length > 0)
                                                 {
-                                                    s9 = maxDefect[0][s8].ToString();
+                                                    inspectionValue = maxDefect[0][parameterName].ToString();
                                                 }
                                             }
                                         }
 
-                                        if (string.IsNullOrEmpty(s9))
+                                        if (string.IsNullOrEmpty(inspectionValue))
                                         {
                                             // A missing or empty cross-inspection value is put in
                                             // as 0, so the formula still evaluates.
-                                            s9 = "0";
+                                            inspectionValue = "0";
                                         }
 
-                                        s2 = s2.Replace("[" + s3 + "]", s9);
+                                        formula = formula.Replace("[" + columnName + "]", inspectionValue);
 
                                     }
                                     else
                                     {
-                                        CustomProperty cp3 = parse.parseProjectVariable(_project, s4, this);
+                                        CustomProperty cp3 = parse.parseProjectVariable(_project, upperName, this);
 
                                         if (cp3 != null)
                                         {
-                                            string s5 = cp3.Value;
-                                            if (s5 == "")
+                                            string cellValue = cp3.Value;
+                                            if (cellValue == "")
                                             {
-                                                s5 = "\"\"";
+                                                cellValue = "\"\"";
                                             }
 
-                                            if (HelperFunctions.IsNumeric(s5))
+                                            if (HelperFunctions.IsNumeric(cellValue))
                                             {
-                                                s2 = s2.Replace("[" + s3 + "]", s5);
+                                                formula = formula.Replace("[" + columnName + "]", cellValue);
                                             }
                                             else
                                             {
-                                                s2 = s2.Replace("[" + s3 + "]", "\"" + s5 + "\"");
+                                                formula = formula.Replace("[" + columnName + "]", "\"" + cellValue + "\"");
                                             }
                                         }
                                     }
                                 }
 
 
-                                if (string.IsNullOrEmpty(s2))
+                                if (string.IsNullOrEmpty(formula))
                                 {
                                     dr[c.Value.Name] = System.DBNull.Value;
                                 }
@@ -852,11 +852,11 @@ namespace RENREDOR.Classes.Objects
                                     // A quoted value with no function call is stored as plain
                                     // text, with the quotes stripped, but only in string columns.
                                     // Typed columns get DBNull instead.
-                                    if (s2.Contains("\"") & !s2.Contains("("))
+                                    if (formula.Contains("\"") & !formula.Contains("("))
                                     {
                                         if (dataTable.Columns[c.Value.Name].DataType == typeof(string))
                                         {
-                                            dr[c.Value.Name] = s2.Replace("\"", "");
+                                            dr[c.Value.Name] = formula.Replace("\"", "");
                                         }
                                         else
                                         {
@@ -865,27 +865,27 @@ namespace RENREDOR.Classes.Objects
                                     }
                                     else
                                     {
-                                        string s10 = c.Value.NumberFormat;
+                                        string numberFormat = c.Value.NumberFormat;
                                         // The format is normalised to "." because .NET format
                                         // strings always use "." as the decimal placeholder.
-                                        s10 = s10.Replace(",", ".");
+                                        numberFormat = numberFormat.Replace(",", ".");
                                         // Both "," and "." are mapped to the current culture's
                                         // decimal separator before evaluation. This also rewrites
                                         // commas used as argument separators, for example in
                                         // SUM(1,2).
-                                        s2 = s2.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-                                        s2 = s2.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-                                        pv = s.Document.Evaluate(s2);
+                                        formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                                        formula = formula.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                                        pv = s.Document.Evaluate(formula);
                                         if (pv.IsText)
                                         {
-                                            dr[c.Value.Name] = parse.FormatNumber(s10, pv.TextValue);
+                                            dr[c.Value.Name] = parse.FormatNumber(numberFormat, pv.TextValue);
                                         }
                                         else if (pv.IsNumeric)
                                         {
                                             // Rounding goes through the format string and back
                                             // through the current culture. For example, 12.345
                                             // with "0.0" gives 12.3.
-                                            dr[c.Value.Name] = Convert.ToDouble(pv.NumericValue.ToString(s10));
+                                            dr[c.Value.Name] = Convert.ToDouble(pv.NumericValue.ToString(numberFormat));
                                         }
                                         else if (pv.IsBoolean)
                                         {

@@ -225,8 +225,8 @@ namespace RENREDOR.Classes.Reporting
             {
                 // Distinct keeps the order of first appearance, so points follow the input order.
                 // The precision argument is not used here.
-                string[] array = values.ToArray().Cast<String>().Distinct().ToArray();
-                foreach (var ux in array)
+                string[] distinctValues = values.ToArray().Cast<String>().Distinct().ToArray();
+                foreach (var ux in distinctValues)
                 {
                     int o = 0;
                     // Each distinct value rescans the whole list, so the cost grows with the

@@ -477,9 +477,9 @@ namespace RENREDOR.Classes.Objects.DataSources
                                     encd += res1 + " ";
                                 }
 
-                                string text2;
-                                text2 = searchString;
-                                m3.SetWord(text2);
+                                string searchWord;
+                                searchWord = searchString;
+                                m3.SetWord(searchWord);
                                 m3.Encode();
                                 String res2 = m3.GetMetaph();
 
@@ -491,9 +491,9 @@ namespace RENREDOR.Classes.Objects.DataSources
                             else
                             {
 
-                                string text2;
-                                text2 = searchString;
-                                m3.SetWord(text2);
+                                string searchWord;
+                                searchWord = searchString;
+                                m3.SetWord(searchWord);
                                 m3.Encode();
                                 String res2 = m3.GetMetaph();
                                 string s = rowToCheck[c].ToString().Trim();
