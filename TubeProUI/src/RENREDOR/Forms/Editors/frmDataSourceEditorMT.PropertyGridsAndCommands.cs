@@ -543,8 +543,8 @@ namespace RENREDOR.Forms.Editors
 					Utility utility = new Utility();
 					// The similarity flag is the inverse of ExactMatch. The returned row handles
 					// are selected in the grid, replacing any earlier selection.
-					int[] array = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch).ToArray();
-					foreach (int rowHandle in array)
+					int[] duplicateRowHandles = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch).ToArray();
+					foreach (int rowHandle in duplicateRowHandles)
 					{
 						gridView1.SelectRow(rowHandle);
 					}
@@ -567,8 +567,8 @@ namespace RENREDOR.Forms.Editors
 					Utility utility = new Utility();
 					// When DoReplace is set, the search also writes ReplaceString into matching
 					// records before they are selected.
-					int[] array = utility.ListSearchRecords(DataSource, frmSearch.SearchString, frmSearch.ReplaceString, frmSearch.IncludedColumns, !frmSearch.ExactMatch, frmSearch.DoReplace).ToArray();
-					foreach (int rowHandle in array)
+					int[] foundRowHandles = utility.ListSearchRecords(DataSource, frmSearch.SearchString, frmSearch.ReplaceString, frmSearch.IncludedColumns, !frmSearch.ExactMatch, frmSearch.DoReplace).ToArray();
+					foreach (int rowHandle in foundRowHandles)
 					{
 						gridView1.SelectRow(rowHandle);
 					}

@@ -56,17 +56,17 @@ namespace RENREDOR.Forms.Editors
                     }
                     else if (tvFields.SelectedNode.Tag is GUI.CustomProperty)//Remove the custom property
                     {
-                        GUI.BaseObject obj = (GUI.BaseObject)tvFields.SelectedNode.Tag;//the base obj to remove the custom property from
+                        GUI.BaseObject owner = (GUI.BaseObject)tvFields.SelectedNode.Tag;//the base obj to remove the custom property from
 
                         // A custom property node sits under the node of the object that owns it,
                         // so the parent's tag is the object whose property list is edited.
                         if (tvFields.SelectedNode.Parent != null)
                         {
-                            obj = (GUI.BaseObject)tvFields.SelectedNode.Parent.Tag;
+                            owner = (GUI.BaseObject)tvFields.SelectedNode.Parent.Tag;
                         }
 
                         var cp = (GUI.CustomProperty)tvFields.SelectedNode.Tag;
-                        obj.BaseProperties.RemoveCustomProperty(cp.Name);
+                        owner.BaseProperties.RemoveCustomProperty(cp.Name);
                     }
                     else if (tvFields.SelectedNode.Tag is GUI.BaseObject)
                     {
@@ -724,7 +724,7 @@ namespace RENREDOR.Forms.Editors
         {
             try
             {
-                GUI.BaseObject obj;
+                GUI.BaseObject owner;
                 DevExpress.XtraVerticalGrid.VGridControl grd;
 
                 // Document fields go on the active data source and show in vgrDoc; the rest go on
@@ -732,18 +732,18 @@ namespace RENREDOR.Forms.Editors
                 if (addToDoc)
                 {
                     grd = vgrDoc;
-                    obj = _dataSource;
+                    owner = _dataSource;
                 }
                 else
                 {
                     grd = vgrMain;
-                    obj = Globals.Project;
+                    owner = Globals.Project;
                 }
 
                 var myInputBox = InputBox.Show("Field Name:", "Add Field");
                 if (myInputBox.Text != "")
                 {
-                    if (obj.BaseProperties.NameExists(myInputBox.Text))
+                    if (owner.BaseProperties.NameExists(myInputBox.Text))
                     {
                         MessageBox.Show("A property with with name already exists! Please choose another name.", "Name Exists",
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -771,7 +771,7 @@ namespace RENREDOR.Forms.Editors
                         }
                         else
                         {
-                            index = obj.BaseProperties.CustomProperties.Count - 1;
+                            index = owner.BaseProperties.CustomProperties.Count - 1;
                         }
 
                         // Image with comment adds two fields: the image at index, and a text field
@@ -783,14 +783,14 @@ namespace RENREDOR.Forms.Editors
                             tempCP.Name = myInputBox.Text;
                             tempCP.Caption = myInputBox.Text;
                             tempCP.Index = index;
-                            obj.BaseProperties.AddCustomProperty(tempCP);
+                            owner.BaseProperties.AddCustomProperty(tempCP);
 
                             tempCP = new GUI.CustomProperty();
                             tempCP.Type = GUI.CustomProperty.PropertyType.Text;
                             tempCP.Name = myInputBox.Text + " (Comment)";
                             tempCP.Caption = tempCP.Name;
                             tempCP.Index = index + 1;
-                            obj.BaseProperties.AddCustomProperty(tempCP);
+                            owner.BaseProperties.AddCustomProperty(tempCP);
                         }
                         else
                         {
@@ -799,10 +799,10 @@ namespace RENREDOR.Forms.Editors
                             ncp.Name = myInputBox.Text;
                             ncp.Caption = myInputBox.Text;
                             ncp.Index = index;
-                            obj.BaseProperties.AddCustomProperty(ncp);
+                            owner.BaseProperties.AddCustomProperty(ncp);
                         }
 
-                        IO.LoadActiveScreen(obj.BaseProperties, grd);
+                        IO.LoadActiveScreen(owner.BaseProperties, grd);
                         IO.pr_loadTreeNodes(tvFields, false, false);
                     }
                 }
@@ -856,18 +856,18 @@ namespace RENREDOR.Forms.Editors
         {
             try
             {
-                GUI.BaseObject obj;
+                GUI.BaseObject owner;
                 DevExpress.XtraVerticalGrid.VGridControl grd;
 
                 if (addToDoc)
                 {
                     grd = vgrDoc;
-                    obj = _dataSource;
+                    owner = _dataSource;
                 }
                 else
                 {
                     grd = vgrMain;
-                    obj = Globals.Project;
+                    owner = Globals.Project;
                 }
 
                 // Pending grid edits are stored before the dialog, since the grid is reloaded from
@@ -881,7 +881,7 @@ namespace RENREDOR.Forms.Editors
                 {
                     var item = frm.CustomProperty;
                     // A name already in use is refused with a message and nothing is added.
-                    if (obj.BaseProperties.NameExists(item.Name))
+                    if (owner.BaseProperties.NameExists(item.Name))
                     {
                         MessageBox.Show("A property with with name already exists! Please choose another name.", "Name Exists",
                               MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -904,18 +904,18 @@ namespace RENREDOR.Forms.Editors
                                 }
                                 else
                                 {
-                                    index = obj.BaseProperties.CustomProperties.Count - 1;
+                                    index = owner.BaseProperties.CustomProperties.Count - 1;
                                 }
                             }
                             else
                             {
-                                index = obj.BaseProperties.CustomProperties.Count - 1;
+                                index = owner.BaseProperties.CustomProperties.Count - 1;
                             }
 
                             item.Index = index;
-                            obj.BaseProperties.AddCustomProperty(item);
+                            owner.BaseProperties.AddCustomProperty(item);
 
-                            IO.LoadActiveScreen(obj.BaseProperties, grd);
+                            IO.LoadActiveScreen(owner.BaseProperties, grd);
                             IO.pr_loadTreeNodes(tvFields, false, false);
                         }
                     }

@@ -117,11 +117,11 @@ namespace RENREDOR.Forms.Editors {
                             break;
                         }
                     case CustomProperty.PropertyType.Color: {
-                            bool? nullable = pr.Properties.ReadOnly;
-                            bool flag = true;
+                            bool? readOnly = pr.Properties.ReadOnly;
+                            bool trueValue = true;
                             // Equivalent to "ReadOnly != true". A read-only row keeps its default
                             // editor, and so does a row whose ReadOnly is null.
-                            if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue)) {
+                            if (!(readOnly.GetValueOrDefault() == trueValue & readOnly.HasValue)) {
                                 pr.Properties.RowEdit = new RepositoryItemColorPickEdit() { ColorText = DevExpress.XtraEditors.Controls.ColorText.Hex };
                                 break;
                             }
@@ -129,9 +129,9 @@ namespace RENREDOR.Forms.Editors {
                             break;
                         }
                     case CustomProperty.PropertyType.Number: {
-                            bool? nullable = pr.Properties.ReadOnly;
-                            bool flag = true;
-                            if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue)) {
+                            bool? readOnly = pr.Properties.ReadOnly;
+                            bool trueValue = true;
+                            if (!(readOnly.GetValueOrDefault() == trueValue & readOnly.HasValue)) {
                                 RepositoryItemTextEdit repositoryItemTextEdit1 = new RepositoryItemTextEdit();
                                 repositoryItemTextEdit1.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
                                 pr.Properties.RowEdit = repositoryItemTextEdit1;
@@ -140,9 +140,9 @@ namespace RENREDOR.Forms.Editors {
                             break;
                         }
                     case CustomProperty.PropertyType.Font: {
-                            bool? nullable = pr.Properties.ReadOnly;
-                            bool flag = true;
-                            if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue)) {
+                            bool? readOnly = pr.Properties.ReadOnly;
+                            bool trueValue = true;
+                            if (!(readOnly.GetValueOrDefault() == trueValue & readOnly.HasValue)) {
                                 pr.Properties.RowEdit = new RepositoryItemFontEdit();
 
                                 break;
@@ -152,9 +152,9 @@ namespace RENREDOR.Forms.Editors {
                         }
                     case CustomProperty.PropertyType.Hyperlink:
                     case CustomProperty.PropertyType.Text: {
-                            bool? nullable = pr.Properties.ReadOnly;
-                            bool flag = true;
-                            if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue)) {
+                            bool? readOnly = pr.Properties.ReadOnly;
+                            bool trueValue = true;
+                            if (!(readOnly.GetValueOrDefault() == trueValue & readOnly.HasValue)) {
                                 var repositoryItemButtonEdit = new RepositoryItemButtonEdit();
                                 // A fresh button-edit is made on every focus change. Its click
                                 // handler reads activeProp, so it only works because activeProp
