@@ -364,10 +364,10 @@ namespace GUI {
                     // The name given by the project is saved before ReadFromFile overwrites it.
                     // Outside a project file it is put back, and the drawing's tags are renamed
                     // from the stored section and view names to the live ones.
-                    string s1 = v.Name;
+                    string givenName = v.Name;
                     v.ReadFromFile(file);
                     if (!readingProjectFile) {
-                        v.Name = s1;
+                        v.Name = givenName;
                         r.RenameSectionViewTags(this, v.BaseProperties.CustomProperties["SECTION NAME"].Value, v.BaseProperties.CustomProperties["VIEW NAME"].Value, s.Name, v.Name);
                         v.ReportImageWasUpdated = true;
                         v.BaseProperties.CustomProperties["SECTION NAME"].Value = s.Name;
@@ -383,13 +383,13 @@ namespace GUI {
                     if (!readingProjectFile) {
                         MultiView2D v = _project.Layout.AddViewMulti2D(true);
 
-                        string s1 = v.Name;
+                        string givenName = v.Name;
                         // When importing, every multiview becomes a new one, so tags are renamed
                         // from the stored name to the new name. A project file reuses the
                         // multiview of that name if it exists.
                         v.ReadFromFile(file, true);
                         string sOrigName= viewName;
-                        v.Name = s1;
+                        v.Name = givenName;
                         r.RenameViewTags(this, "VM2", sOrigName, v.Name);
                         v.ReportImageWasUpdated = true;
                     }
@@ -399,7 +399,7 @@ namespace GUI {
                             v = _project.Layout.AddViewMulti2D(true);
                         }
 
-                        string s1 = v.Name;
+                        string givenName = v.Name;
                         v.ReadFromFile(file, true, true);
                     }
                 }
@@ -411,10 +411,10 @@ namespace GUI {
                     if (v == null) {
                         v = _project.AddModelView3D(null);
                     }
-                    string s1 = v.Name;
+                    string givenName = v.Name;
                     v.ReadFromFile(file);
                     if(!readingProjectFile) { 
-                        v.Name = s1;
+                        v.Name = givenName;
                         r.RenameViewTags(this, "VM3", viewName, v.Name);
                         // Snapshot tags start with "<view name>|", so the trailing '|' keeps a
                         // view whose name only begins with the old one from being renamed too.

@@ -60,29 +60,29 @@ namespace GUI
                 if (p_Val.Trim() == "")
                     return 0;
                 char[] chars = p_Val.ToCharArray();
-                string num = "";
+                string digits = "";
                 string dlmtr = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
                 for (int i = 0; i < chars.Length; i++)
                 {
                     if (char.IsNumber(chars[i]) || chars[i].ToString() == dlmtr)
                     {
-                        num = num + chars[i].ToString();
+                        digits = digits + chars[i].ToString();
                     }
                     else
                     {
-                        if (num != String.Empty)
+                        if (digits != String.Empty)
                         {
                             try
                             {
-                                return Convert.ToDouble(num);
+                                return Convert.ToDouble(digits);
                             }
                             catch { return 0; }
                         }
-                        return Convert.ToDouble(num);
+                        return Convert.ToDouble(digits);
                     }
                 }
-                return Convert.ToDouble(num);
+                return Convert.ToDouble(digits);
             }
             catch { return 0; }
         }

@@ -701,26 +701,26 @@ namespace GUI.LineNumbers
 				#endregion
 
 				#region draws labels
-				string str;
+				string topText;
 				if (drawTop)
 				{
-					str = getColText_Horz(cnt, t1, layout, layout.TubeTopTextType, true);
+					topText = getColText_Horz(cnt, t1, layout, layout.TubeTopTextType, true);
 
-					if (str != string.Empty)
+					if (topText != string.Empty)
 					{
 						md.AddObject(ObjectTypes.Label, X, (int)(Y - lineTopLength - tOD / 2), X, (int)(Y - lineTopLength - tOD / 2));
-						md.Text = str;
+						md.Text = topText;
 					}
 				}
 				else
 				{
-					string str2 = getColText_Horz(cnt, t1, layout, layout.TubeBottomTextType, false);
+					string bottomText = getColText_Horz(cnt, t1, layout, layout.TubeBottomTextType, false);
 					// The bottom side checks for null as well as empty; the top side checks only
 					// for empty.
-					if (!string.IsNullOrEmpty(str2))
+					if (!string.IsNullOrEmpty(bottomText))
 					{
 						md.AddObject(ObjectTypes.Label, X, (int)(Y + lineBottomLength + tOD / 2), X, (int)(Y + lineBottomLength + tOD / 2));
-						md.Text = str2;
+						md.Text = bottomText;
 					}
 				}
 				#endregion

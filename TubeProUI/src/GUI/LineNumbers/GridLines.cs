@@ -404,9 +404,9 @@ namespace GUI.LineNumbers
                         // start number is added.
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters);
+                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters);
                             else
                                 val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowLeftRowNumbersAsLetters);
                         }
@@ -425,9 +425,9 @@ namespace GUI.LineNumbers
                     {   // Bend/Row Name,Tube Name
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + SectionUtilities.GetNumber(t.TubeIndex + layout.TubeStartNumber - 1, layout.RowLeftTubeNumbersAsLetters);
+                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + SectionUtilities.GetNumber(t.TubeIndex + layout.TubeStartNumber - 1, layout.RowLeftTubeNumbersAsLetters);
                             else
                                 val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + SectionUtilities.GetNumber(t.AssignedTubeIndex + layout.TubeStartNumber - 1, layout.RowLeftTubeNumbersAsLetters);
                         }
@@ -444,9 +444,9 @@ namespace GUI.LineNumbers
                     {   // Bend/Row Name,
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + r.TubeCount;
+                                val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + r.TubeCount;
                             else
                                 val = layout.RowLeftTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowLeftRowNumbersAsLetters) + ", " + layout.RowLeftTextSuffix + r.TubeCount;
                         }
@@ -503,9 +503,9 @@ namespace GUI.LineNumbers
                     {   // U Bend Row Name
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters));
+                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters));
                             else
                                 return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowRightRowNumbersAsLetters));
                         }
@@ -521,9 +521,9 @@ namespace GUI.LineNumbers
                     {   // Bend/Row Name,Tube Name
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + SectionUtilities.GetNumber(t.TubeIndex + layout.TubeStartNumber - 1, layout.RowRightTubeNumbersAsLetters));
+                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + SectionUtilities.GetNumber(t.TubeIndex + layout.TubeStartNumber - 1, layout.RowRightTubeNumbersAsLetters));
                             else
                                 return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + SectionUtilities.GetNumber(t.AssignedTubeIndex + layout.TubeStartNumber - 1, layout.RowRightTubeNumbersAsLetters));
                         }
@@ -539,9 +539,9 @@ namespace GUI.LineNumbers
                     {   // Bend/Row Name,
                         if (t.BendFromTube != null)
                         {
-                            int num = r.Section.Rows.Count - cnt;
+                            int reversedRow = r.Section.Rows.Count - cnt;
                             if (layout.Section.UseAssignedRowIndex == false)
-                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(num + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + r.TubeCount);
+                                return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(reversedRow + layout.RowStartNumber, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + r.TubeCount);
                             else
                                 return (layout.RowRightTextPrefix + SectionUtilities.GetNumber(t.AssignedRowIndex, layout.RowRightRowNumbersAsLetters) + ", " + layout.RowRightTextSuffix + r.TubeCount);
                         }

@@ -711,7 +711,7 @@ namespace GUI.LineNumbers {
         /// </summary>
         void drawCol_Horz(MetaDraw md, GUI.Views.View2D layout, Tube t1, int cnt, double maxSize, bool drawTop, bool drawAsVisible = true, bool calcMinMax = false) {
             try {
-                string text, text2;
+                string topText, bottomText;
                 var unitsScale = 1.0;
                 if (layout.Section.Layout.UnitSet == TubeLayout.UnitSetEnum.SI) {
                     unitsScale = (1.0 / 25.4);
@@ -743,20 +743,20 @@ namespace GUI.LineNumbers {
                 }
 
                 if (drawTop) {
-                    text = getColText_Horz(cnt, t1, layout, layout.TubeTopTextType, true);
+                    topText = getColText_Horz(cnt, t1, layout, layout.TubeTopTextType, true);
 
                     // Top text is tested only against empty, while bottom text is also tested
                     // against null.
-                    if (text != string.Empty) {
+                    if (topText != string.Empty) {
                         md.AddObject(ObjectTypes.TEXT, x, (int)(y - offsetTop - OD / 2), x, (int)(y - offsetTop - OD / 2));
-                        md.Text = text;
+                        md.Text = topText;
                     }
                 }
                 else {
-                    text2 = getColText_Horz(cnt, t1, layout, layout.TubeBottomTextType, false);
-                    if (!string.IsNullOrEmpty(text2)) {
+                    bottomText = getColText_Horz(cnt, t1, layout, layout.TubeBottomTextType, false);
+                    if (!string.IsNullOrEmpty(bottomText)) {
                         md.AddObject(ObjectTypes.TEXT, x, (int)(y + offsetBottom + OD / 2), x, (int)(y + offsetBottom + OD / 2));
-                        md.Text = text2;
+                        md.Text = bottomText;
                     }
                 }
             }

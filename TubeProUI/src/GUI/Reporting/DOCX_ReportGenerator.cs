@@ -428,32 +428,32 @@ namespace GUI.Reporting
 
                                 // Uri layout is TYPE|name|start|end[|x|y|w|h]. PRJ, SNP and VM3
                                 // carry a property name in place of the page range.
-                                string s3 = docImage.Uri;
-                                string[] split2 = s3.Split('|');
+                                string imageUri = docImage.Uri;
+                                string[] uriParts = imageUri.Split('|');
                                 //The Type of docImage it is. 
-                                string type = split2[0];
-                                string name = split2[1];
+                                string type = uriParts[0];
+                                string name = uriParts[1];
                                 int start = 0;
                                 int end = 0;
                                 string property = "";
 
                                 if (type == "PRJ")
                                 {
-                                    property = split2[2];
-                                    string item = split2[3];
+                                    property = uriParts[2];
+                                    string item = uriParts[3];
                                 }
                                 else if (type == "SNP")
                                 {
-                                    property = split2[2];
+                                    property = uriParts[2];
                                 }
                                 else if (type == "VM3")
                                 {
-                                    property = split2[2];
+                                    property = uriParts[2];
                                 }
                                 else
                                 {
-                                    start = Convert.ToInt32(split2[2]);
-                                    end = Convert.ToInt32(split2[3]);
+                                    start = Convert.ToInt32(uriParts[2]);
+                                    end = Convert.ToInt32(uriParts[3]);
 
                                 }
 
@@ -473,12 +473,12 @@ namespace GUI.Reporting
                                 int hCrop = 0;
 
                                 //Create a new part of the image
-                                if (split2.Length > 4)
+                                if (uriParts.Length > 4)
                                 {
-                                    xCrop = Convert.ToInt32(split2[4]);
-                                    yCrop = Convert.ToInt32(split2[5]);
-                                    wCrop = Convert.ToInt32(split2[6]);
-                                    hCrop = Convert.ToInt32(split2[7]);
+                                    xCrop = Convert.ToInt32(uriParts[4]);
+                                    yCrop = Convert.ToInt32(uriParts[5]);
+                                    wCrop = Convert.ToInt32(uriParts[6]);
+                                    hCrop = Convert.ToInt32(uriParts[7]);
                                     cropImage = true;
                                 }
 
@@ -748,11 +748,11 @@ namespace GUI.Reporting
                                         // and are cleared by the cleanup at the top.
                                         if (count == 0)
                                         {
-                                            di.Uri = s3;
+                                            di.Uri = imageUri;
                                         }
                                         else
                                         {
-                                            di.Uri = "TMP:" + s3;
+                                            di.Uri = "TMP:" + imageUri;
                                         }
                                         count++;
                                         //Update the Document position to the new end location for the next object. 

@@ -152,9 +152,9 @@ namespace GUI.Reporting
 			int max = 0;
 			foreach (float i in colWidths)
 			{
-				int val = (int)i;
-				sum += val;
-				max = Math.Max(max, val);
+				int columnWidth = (int)i;
+				sum += columnWidth;
+				max = Math.Max(max, columnWidth);
 			}
 			// The 300-twip margin matches the 150-twip left inset plus slack on the right.
 			int PicWidth = (int)(((double)sum / 96) * INCH + 300);

@@ -1405,8 +1405,8 @@ namespace GUI.Views
                             this.Snapshots.Add(snap);
                             snap.Name = FileHandlingFunctions.ReadString(file);
                             int length = file.ReadInt32();
-                            byte[] array = file.ReadBytes(length);
-                            snap.Bitmap = (Bitmap)FileHandlingFunctions.ByteArrayToImage(array);
+                            byte[] imageBytes = file.ReadBytes(length);
+                            snap.Bitmap = (Bitmap)FileHandlingFunctions.ByteArrayToImage(imageBytes);
                             ReadCameraProperties(file, snap);
                             int c = file.ReadInt32();
                             for (int i = 0; i < c; i++)
