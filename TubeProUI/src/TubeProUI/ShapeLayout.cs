@@ -2783,38 +2783,38 @@ namespace TubeProUI
 
             if (!counterClockwiseNumbering)
             {
-                var num = tubeIndex;
+                var nextTubeIndex = tubeIndex;
                 foreach (var sh in shapes)
                 {
                     sh.AssignedRowIndex = rowIndex;
-                    sh.AssignedTubeIndex = num;
+                    sh.AssignedTubeIndex = nextTubeIndex;
                     // additional numbering
                     sh.DirectedRowIndex = sh.AssignedRowIndex;
                     sh.DirectedTubeIndex = sh.AssignedTubeIndex;
                     sh.CircRowIndex = rowIndex;
                     sh.CircShapeIndex = sh.AssignedTubeIndex;
-                    num++;
+                    nextTubeIndex++;
                 }
             }
             else
             {
                 // Counter-clockwise numbering keeps the first tube at tubeIndex and counts the
                 // rest down from tubeIndex+count.
-                var num = tubeIndex + shapes.Count;
+                var nextTubeIndex = tubeIndex + shapes.Count;
                 for (var i = 0; i < shapes.Count; i++)
                 {
                     var sh = shapes[i];
                     if (i == 0)
                         sh.AssignedTubeIndex = tubeIndex;
                     else
-                        sh.AssignedTubeIndex = num;
+                        sh.AssignedTubeIndex = nextTubeIndex;
                     sh.AssignedRowIndex = rowIndex;
                     // additional numbering
                     sh.DirectedRowIndex = sh.AssignedRowIndex;
                     sh.DirectedTubeIndex = sh.AssignedTubeIndex;
                     sh.CircRowIndex = rowIndex;
                     sh.CircShapeIndex = sh.AssignedTubeIndex;
-                    num--;
+                    nextTubeIndex--;
                 }
             }
 

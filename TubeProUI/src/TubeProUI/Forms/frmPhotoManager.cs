@@ -296,15 +296,15 @@ namespace TubeProUI.Forms
 					// The card layout is stored as XML text in the group's "XMLLayout" property,
 					// which saveLayout writes. If the property is empty, the designer layout is
 					// kept.
-					string value2 = _dataSource.BaseProperties.CustomProperty("XMLLayout", true).Value;
-					if (!string.IsNullOrEmpty(value2))
+					string layoutXml = _dataSource.BaseProperties.CustomProperty("XMLLayout", true).Value;
+					if (!string.IsNullOrEmpty(layoutXml))
 					{
 						using (MemoryStream memoryStream = new MemoryStream())
 						{
 							StreamWriter streamWriter = new StreamWriter(memoryStream);
 							try
 							{
-								streamWriter.Write(value2);
+								streamWriter.Write(layoutXml);
 								// The writer must be flushed and the stream rewound before
 								// restoring, otherwise the restore reads an empty or partial
 								// stream.
@@ -510,13 +510,13 @@ namespace TubeProUI.Forms
 					RepositoryItemButtonEdit repositoryItemButtonEdit4 = new RepositoryItemButtonEdit();
 					repositoryItemButtonEdit4.ButtonClick += btnDSAttachment_Click;
 					repositoryItemButtonEdit4.Buttons[0].ToolTip = "Load Attachment";
-					EditorButton item2 = new EditorButton(ButtonPredefines.Delete);
-					item2.ToolTip = "Clear Attachment";
-					repositoryItemButtonEdit4.Buttons.Add(item2);
-					item2 = new EditorButton(ButtonPredefines.Glyph);
-					item2.Caption = "Open";
-					item2.ToolTip = "Open Attachment";
-					repositoryItemButtonEdit4.Buttons.Add(item2);
+					EditorButton button = new EditorButton(ButtonPredefines.Delete);
+					button.ToolTip = "Clear Attachment";
+					repositoryItemButtonEdit4.Buttons.Add(button);
+					button = new EditorButton(ButtonPredefines.Glyph);
+					button.Caption = "Open";
+					button.ToolTip = "Open Attachment";
+					repositoryItemButtonEdit4.Buttons.Add(button);
 					e.RepositoryItem = repositoryItemButtonEdit4;
 					break;
 				}
@@ -591,10 +591,10 @@ namespace TubeProUI.Forms
 					// The "d", "g" and "t" masks are the short date, general date-time and short
 					// time patterns of the current culture. They are used for both display and
 					// editing so that the two match.
-					string text2 = (repositoryItemDateEdit2.EditMask = "d");
+					string mask = (repositoryItemDateEdit2.EditMask = "d");
 					repositoryItemDateEdit2.Mask.UseMaskAsDisplayFormat = true;
-					repositoryItemDateEdit2.EditFormat.FormatString = text2;
-					repositoryItemDateEdit2.DisplayFormat.FormatString = text2;
+					repositoryItemDateEdit2.EditFormat.FormatString = mask;
+					repositoryItemDateEdit2.DisplayFormat.FormatString = mask;
 					e.Column.DisplayFormat.FormatString = repositoryItemDateEdit2.EditMask;
 					e.RepositoryItem = repositoryItemDateEdit2;
 					break;
@@ -602,10 +602,10 @@ namespace TubeProUI.Forms
 				case GUI.CustomProperty.PropertyType.DateTime:
 				{
 					RepositoryItemDateEdit repositoryItemDateEdit3 = new RepositoryItemDateEdit();
-					string text3 = (repositoryItemDateEdit3.EditMask = "g");
+					string mask = (repositoryItemDateEdit3.EditMask = "g");
 					repositoryItemDateEdit3.Mask.UseMaskAsDisplayFormat = true;
-					repositoryItemDateEdit3.DisplayFormat.FormatString = text3;
-					repositoryItemDateEdit3.EditFormat.FormatString = text3;
+					repositoryItemDateEdit3.DisplayFormat.FormatString = mask;
+					repositoryItemDateEdit3.EditFormat.FormatString = mask;
 					repositoryItemDateEdit3.CalendarTimeEditing = DefaultBoolean.True;
 					repositoryItemDateEdit3.CalendarDateEditing = true;
 					e.Column.DisplayFormat.FormatString = repositoryItemDateEdit3.EditMask;
@@ -615,10 +615,10 @@ namespace TubeProUI.Forms
 				case GUI.CustomProperty.PropertyType.Time:
 				{
 					RepositoryItemTimeEdit repositoryItemTimeEdit2 = new RepositoryItemTimeEdit();
-					string text4 = (repositoryItemTimeEdit2.EditMask = "t");
+					string mask = (repositoryItemTimeEdit2.EditMask = "t");
 					repositoryItemTimeEdit2.Mask.UseMaskAsDisplayFormat = true;
-					repositoryItemTimeEdit2.DisplayFormat.FormatString = text4;
-					repositoryItemTimeEdit2.EditFormat.FormatString = text4;
+					repositoryItemTimeEdit2.DisplayFormat.FormatString = mask;
+					repositoryItemTimeEdit2.EditFormat.FormatString = mask;
 					e.Column.DisplayFormat.FormatString = repositoryItemTimeEdit2.EditMask;
 					e.RepositoryItem = repositoryItemTimeEdit2;
 					break;
@@ -1384,11 +1384,11 @@ namespace TubeProUI.Forms
 				// non-public layoutManager field and its ArrangeCache are read by reflection. A
 				// renamed field in another DevExpress build makes GetField return null, and the
 				// call throws here.
-				object value = viewInfo.GetType().GetField("layoutManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewInfo);
-				object value2 = value.GetType().GetField("ArrangeCache", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(value);
+				object viewLayoutManager = viewInfo.GetType().GetField("layoutManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewInfo);
+				object arrangeCache = viewLayoutManager.GetType().GetField("ArrangeCache", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(viewLayoutManager);
 				// The custom scroll bar is shown only when the layout reports that vertical
 				// panning is possible. Otherwise it is hidden so it does not cover the cards.
-				if (((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)value2).CanPanVert)
+				if (((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)arrangeCache).CanPanVert)
 				{
 					vScrollBar1.BeginUpdate();
 					vScrollBar1.Value = 0;
@@ -1396,8 +1396,8 @@ namespace TubeProUI.Forms
 					// area, and its size is the overflow in pixels. The horizontal scroll bar
 					// height and 4 pixels of slack are added so the last card can be scrolled
 					// fully into view.
-					double num = -((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)value2).EmptySpace.Height + (double)SystemInformation.HorizontalScrollBarHeight + 4.0;
-					vScrollBar1.Maximum = (int)Math.Ceiling(num / step) + 2;
+					double overflowHeight = -((DevExpress.XtraGrid.Views.Layout.Modes.CardArrangeCache)arrangeCache).EmptySpace.Height + (double)SystemInformation.HorizontalScrollBarHeight + 4.0;
+					vScrollBar1.Maximum = (int)Math.Ceiling(overflowHeight / step) + 2;
 					vScrollBar1.Location = new Point(grdDetail.Size.Width - vScrollBar1.Width - 1, vScrollBar1.Location.Y);
 					vScrollBar1.Height = viewInfo.ViewRects.CardsRect.Height;
 					vScrollBar1.EndUpdate();

@@ -250,7 +250,7 @@ namespace TubeProUI.TMI
 
 				foreach (RENREDOR.TubePro.Classes.Section s in _project.Layout.Sections)
 				{
-					int i1 = 0;
+					int inspectionIndex = 0;
 					foreach (TubeProUI.DataSources.Inspection inspection in _project.Layout.Inspections)
 					{
 						ListViewItem ItemGroup = new ListViewItem();
@@ -264,10 +264,10 @@ namespace TubeProUI.TMI
 						// The data source is picked by the inspection's position in the list, so
 						// the DataSources of each section are assumed to follow the order of
 						// Inspections.
-						ItemGroup.Tag = s.DataSources[i1];
+						ItemGroup.Tag = s.DataSources[inspectionIndex];
 						ItemGroup.Name = ItemGroup.Text + ":" + ItemGroup.SubItems[0].Text + ":" + ItemGroup.SubItems[1].Text + ":" + ItemGroup.SubItems[2].Text;
 						listView1.Items.Add(ItemGroup);
-						i1++;
+						inspectionIndex++;
 					}
 				}
 
@@ -332,13 +332,13 @@ namespace TubeProUI.TMI
 					// a second time.
 					if (docx != doc)
 					{
-						for (int i2 = 1; i2 <= docx.NumPages; i2++)
+						for (int pageNumber = 1; pageNumber <= docx.NumPages; pageNumber++)
 						{
 							ListViewItem it = new ListViewItem();
 							it.SubItems.Add(new ListViewItem.ListViewSubItem());
 							it.SubItems.Add(new ListViewItem.ListViewSubItem());
 							it.Text = "DOC Report";
-							it.SubItems[1].Text = i2.ToString();
+							it.SubItems[1].Text = pageNumber.ToString();
 							it.SubItems[2].Text = docx.Name;
 							it.Name = it.Text + ":" + it.SubItems[0].Text + ":" + it.SubItems[1].Text + ":" + it.SubItems[2].Text;
 

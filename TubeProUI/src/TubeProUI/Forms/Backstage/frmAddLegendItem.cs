@@ -161,18 +161,18 @@ namespace TubeProUI.Forms.Backstage
             {
                 foreach (Counter counter in Globals.Project.GetCounterList(dataStructure))
                 {
-                    bool flag = true;
+                    bool captionIsNew = true;
                     foreach (ListViewItem item in lvAdd.Items)
                     {
                         // Captions are compared without regard to case, so "Flow" and "FLOW" give
                         // one row. The first item with a caption wins and later ones are skipped.
                         if (item.SubItems[1].Text.ToUpper() == counter.Caption.ToUpper())
                         {
-                            flag = false;
+                            captionIsNew = false;
                             break;
                         }
                     }
-                    if (flag)
+                    if (captionIsNew)
                     {
                         if (counter.Symbol.Image != null)
                         {
@@ -201,16 +201,16 @@ namespace TubeProUI.Forms.Backstage
             {
                 foreach (Macro macro in Globals.Project.GetMacroList(dataStructure))
                 {
-                    bool flag = true;
+                    bool captionIsNew = true;
                     foreach (ListViewItem item in lvAdd.Items)
                     {
                         if (item.SubItems[1].Text.ToUpper() == macro.Caption.ToUpper())
                         {
-                            flag = false;
+                            captionIsNew = false;
                             break;
                         }
                     }
-                    if (flag)
+                    if (captionIsNew)
                     {
                         if (macro.Symbol.Image != null)
                         {

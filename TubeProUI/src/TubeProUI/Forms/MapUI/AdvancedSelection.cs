@@ -14,43 +14,43 @@ namespace TubeProUI.Forms.MapUI
             // triple with any empty row is skipped.
             for (int i = 1; i < rows.Count - 1; i++)
             {
-                ShapeLayout.ShapeRow row = rows[i + 1];
-                ShapeLayout.ShapeRow row2 = rows[i - 1];
-                ShapeLayout.ShapeRow row3 = rows[i];
-                ShapeLayout.Shape shape;
-                ShapeLayout.Shape shape2;
-                if (row.Shapes.Count > 0 && row3.Shapes.Count > 0 && row2.Shapes.Count > 0)
+                ShapeLayout.ShapeRow nextRow = rows[i + 1];
+                ShapeLayout.ShapeRow previousRow = rows[i - 1];
+                ShapeLayout.ShapeRow middleRow = rows[i];
+                ShapeLayout.Shape previousShape;
+                ShapeLayout.Shape nextShape;
+                if (nextRow.Shapes.Count > 0 && middleRow.Shapes.Count > 0 && previousRow.Shapes.Count > 0)
                 {
-                    shape = row2.Shapes[0];
-                    shape2 = row.Shapes[0];
-                    ShapeLayout.Shape shape3 = row3.Shapes[0];
+                    previousShape = previousRow.Shapes[0];
+                    nextShape = nextRow.Shapes[0];
+                    ShapeLayout.Shape middleShape = middleRow.Shapes[0];
                     // This is false only when the middle row's first X is strictly greater than
                     // both neighbours' first X. Every other case selects the first tube.
-                    if ((shape3.X <= shape.X && shape3.X <= shape2.X) || (shape3.X <= shape.X && shape3.X >= shape2.X) || shape3.X == shape.X || shape3.X == shape2.X || (shape3.X > shape.X && shape3.X < shape2.X))
+                    if ((middleShape.X <= previousShape.X && middleShape.X <= nextShape.X) || (middleShape.X <= previousShape.X && middleShape.X >= nextShape.X) || middleShape.X == previousShape.X || middleShape.X == nextShape.X || (middleShape.X > previousShape.X && middleShape.X < nextShape.X))
                     {
-                        addToListExclusive(vpt.selEntities, shape3.Entity, excludePlg);
+                        addToListExclusive(vpt.selEntities, middleShape.Entity, excludePlg);
                     }
-                    shape = row2.Shapes[row2.Shapes.Count - 1];
-                    shape2 = row.Shapes[row.Shapes.Count - 1];
-                    shape3 = row3.Shapes[row3.Shapes.Count - 1];
+                    previousShape = previousRow.Shapes[previousRow.Shapes.Count - 1];
+                    nextShape = nextRow.Shapes[nextRow.Shapes.Count - 1];
+                    middleShape = middleRow.Shapes[middleRow.Shapes.Count - 1];
                     // Mirror of the first-tube test. It is false only when the middle row's last X
                     // is strictly less than both neighbours' last X.
-                    if ((shape3.X >= shape.X && shape3.X >= shape2.X) || (shape3.X >= shape.X && shape3.X <= shape2.X) || shape3.X == shape.X || shape3.X == shape2.X || (shape3.X < shape.X && shape3.X > shape2.X))
+                    if ((middleShape.X >= previousShape.X && middleShape.X >= nextShape.X) || (middleShape.X >= previousShape.X && middleShape.X <= nextShape.X) || middleShape.X == previousShape.X || middleShape.X == nextShape.X || (middleShape.X < previousShape.X && middleShape.X > nextShape.X))
                     {
-                        addToListExclusive(vpt.selEntities, shape3.Entity, excludePlg);
+                        addToListExclusive(vpt.selEntities, middleShape.Entity, excludePlg);
                     }
                 }
             }
             // The first and last rows have no outer neighbour, so all of their tubes are taken.
-            ShapeLayout.ShapeRow row4 = rows[0];
-            ShapeLayout.ShapeRow row5 = rows[rows.Count - 1];
-            foreach (ShapeLayout.Shape shape4 in row4.Shapes)
+            ShapeLayout.ShapeRow firstRow = rows[0];
+            ShapeLayout.ShapeRow lastRow = rows[rows.Count - 1];
+            foreach (ShapeLayout.Shape firstRowShape in firstRow.Shapes)
             {
-                addToListExclusive(vpt.selEntities, shape4.Entity, excludePlg);
+                addToListExclusive(vpt.selEntities, firstRowShape.Entity, excludePlg);
             }
-            foreach (ShapeLayout.Shape shape5 in row5.Shapes)
+            foreach (ShapeLayout.Shape lastRowShape in lastRow.Shapes)
             {
-                addToListExclusive(vpt.selEntities, shape5.Entity, excludePlg);
+                addToListExclusive(vpt.selEntities, lastRowShape.Entity, excludePlg);
             }
         }
 
