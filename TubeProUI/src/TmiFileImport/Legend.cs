@@ -54,7 +54,7 @@ namespace TmiFileImport
             try
             {
                 GUI.Legend leg = new GUI.Legend(project);
-                int num = 0;
+                int itemCount = 0;
                 leg.BaseProperties.CustomProperty("Data Source", true).Value = "[All Tubes In Project]";
                 // Encoding.Default is the system ANSI code page. The detect flag lets a byte order
                 // mark override it.
@@ -99,10 +99,10 @@ namespace TmiFileImport
                         if (underline == "True")
                             leg.Font = new System.Drawing.Font(leg.Font, System.Drawing.FontStyle.Underline);
                         
-                        // num is the number of legend entries that follow. Each entry takes
+                        // itemCount is the number of legend entries that follow. Each entry takes
                         // exactly 11 lines in the loop below, so a wrong count throws out every
                         // later read.
-                        num = Convert.ToInt32(tr.ReadLine());
+                        itemCount = Convert.ToInt32(tr.ReadLine());
                     }
                     else
                     {
@@ -111,14 +111,14 @@ namespace TmiFileImport
                         string vert = tr.ReadLine();
                         tr.ReadLine();
                      
-                        num = Convert.ToInt32(tr.ReadLine());
+                        itemCount = Convert.ToInt32(tr.ReadLine());
                         leg.NumRows = Convert.ToInt32(rows);
                         leg.Vertical = vert.Trim() == "1";
                     }
                     List<Counter> originalItems = new List<Counter>();
                     List<GUI.Legend.BaseItem> legendItems = new List<GUI.Legend.BaseItem>();
                     GUI.Legend.BaseItem newItem = new GUI.Legend.BaseItem();
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < itemCount; i++)
                     {
                         newItem = new GUI.Legend.BaseItem();
                         string index = tr.ReadLine().Trim();

@@ -232,10 +232,10 @@ namespace TmiFileImport
                             // exception is swallowed and the text stays unchanged.
                             int pos = evalstatement.ToLower().IndexOf("and row.layout.index");
                             int pos2 = evalstatement.IndexOf('=', pos);
-                            int num1 = System.Convert.ToInt32(evalstatement.Substring(pos2+1));
-                            if (tmi.Layout.Sections.Count >= num1)
+                            int sectionNumber = System.Convert.ToInt32(evalstatement.Substring(pos2+1));
+                            if (tmi.Layout.Sections.Count >= sectionNumber)
                             {
-                                thesection = tmi.Layout.Sections[num1 - 1].Name;
+                                thesection = tmi.Layout.Sections[sectionNumber - 1].Name;
                                 evalstatement = evalstatement.Substring(0, pos-1);
                             }
                             else

@@ -204,10 +204,10 @@ namespace FileImportExport.Types
                         string strValidInsertIntoCommand = "INSERT INTO " + dataTable.TableName + " VALUES (";
                         myCommand.Parameters.Clear();
                         // adds a parameter placeholder for each value
-                        foreach (object obj in dataRow.ItemArray)
+                        foreach (object fieldValue in dataRow.ItemArray)
                         {
                             strValidInsertIntoCommand += "?,";
-                            myCommand.Parameters.AddWithValue("?", obj);
+                            myCommand.Parameters.AddWithValue("?", fieldValue);
                         }
                         // removes the last comma
                         strValidInsertIntoCommand = strValidInsertIntoCommand.Remove(strValidInsertIntoCommand.Length - 1);
