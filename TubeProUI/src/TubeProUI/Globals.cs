@@ -78,9 +78,9 @@ namespace TubeProUI
                 _shapeMd.FillStyle = FillStyle.mdFSTransparent;
                 _shapeMd.FillColor = Color.White;
                 _shapeMd.LineStyle = LineStyle.mdLSTolLine;
-                // Selects the object with handle 4 as current. The text settings that follow apply
-                // to the current object.
-                _shapeMd.Current = (ObjHandle)4;
+                // Selects the settings for new objects as current, so the text settings that follow
+                // apply to the objects added after them.
+                _shapeMd.Current = ObjHandle.CurrAttr;
                 _shapeMd.TextStyle = TextStyle.mdTransparent;
                 _shapeMd.TextHAlign = TextHAlign.mdALeft;
                 _shapeMd.TextVAlign = TextVAlign.mdVBottom;

@@ -873,7 +873,7 @@ namespace TubeProUI.Forms.ViewEditors
                 {
                     md.RemoveObject(hSel);
                 }
-                md.Current = (ObjHandle)5;
+                md.Current = ObjHandle.MainContainer;
                 md.FindObjectTags("SECTION", "", (FindTagsFlags)(771 + 1024));
 
                 // The search loop ends when Current drops to 10 or below, which is the point where
@@ -893,7 +893,7 @@ namespace TubeProUI.Forms.ViewEditors
                         // The new box's handle is kept so the next call can remove it.
                         return;
                     }
-                    md.FindObjectTags("SECTION", "", (FindTagsFlags)(1024 + 256));
+                    md.FindObjectTags("SECTION", "", FindTagsFlags.Recurse | FindTagsFlags.Next);
                 }
             }
             catch
@@ -910,9 +910,9 @@ namespace TubeProUI.Forms.ViewEditors
                 md.Clear();
                 md.ResetPicture();
                 md.AutoScale = WELRONEX.MetaDraw.AutoScaleMode.asScaleDownOnly;
-                md.LoadPicture(image, (PictureSource)1);
+                md.LoadPicture(image, PictureSource.PictureImage);
                 md.ScaleUnits = WELRONEX.MetaDraw.ScaleUnits.Pixels;
-                md.AddObject((ObjectTypes)12, new Rectangle(0, 0, image.Width, image.Height));
+                md.AddObject(ObjectTypes.Image, new Rectangle(0, 0, image.Width, image.Height));
                 md.OrigWidth = image.Width;
                 md.OrigHeight = image.Height;
                 md.PicXSize = (int)md.OrigWidth;
