@@ -278,18 +278,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int redraw;
             if (pDraw != null)
             {
                 // Redraw reads as true when bit 0 of drawflags is clear. For example, drawflags
                 // 0x2 gives true and 0x3 gives false.
-                num = ~pDraw->drawflags & 0x1;
+                redraw = ~pDraw->drawflags & 0x1;
             }
             else
             {
-                num = 0;
+                redraw = 0;
             }
-            return num != 0;
+            return redraw != 0;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -309,18 +309,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            RepaintType num;
+            RepaintType repaintType;
             if (pDraw != null)
             {
                 // The raw int is cast to the enum unchecked. A value with no named member still
                 // comes back as that number.
-                num = (RepaintType)(pDraw->draw);
+                repaintType = (RepaintType)(pDraw->draw);
             }
             else
             {
-                num = RepaintType.Normal;
+                repaintType = RepaintType.Normal;
             }
-            return num;
+            return repaintType;
         }
         set
         {
@@ -338,16 +338,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            OpenDrawStyle num;
+            OpenDrawStyle drawStyle;
             if (pDraw != null)
             {
-                num = (OpenDrawStyle)(pDraw->drawopen);
+                drawStyle = (OpenDrawStyle)(pDraw->drawopen);
             }
             else
             {
-                num = OpenDrawStyle.Full;
+                drawStyle = OpenDrawStyle.Full;
             }
-            return num;
+            return drawStyle;
         }
         set
         {
@@ -369,27 +369,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool showInvisible;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // Any nonzero field value reads as true. The setters write only 0 or 1.
                 if (pDraw->showhidden == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                showInvisible = nonZero != 0;
             }
             else
             {
-                num = false;
+                showInvisible = false;
             }
-            return num;
+            return showInvisible;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -430,16 +430,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScaleUnits num;
+            ScaleUnits scaleUnits;
             if (pDraw != null)
             {
-                num = (ScaleUnits)(pDraw->scale_units);
+                scaleUnits = (ScaleUnits)(pDraw->scale_units);
             }
             else
             {
-                num = ScaleUnits.Pixels;
+                scaleUnits = ScaleUnits.Pixels;
             }
-            return num;
+            return scaleUnits;
         }
         set
         {
@@ -479,16 +479,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            MousePointer num;
+            MousePointer mousePointer;
             if (pDraw != null)
             {
-                num = (MousePointer)(pDraw->mousecursor);
+                mousePointer = (MousePointer)(pDraw->mousecursor);
             }
             else
             {
-                num = MousePointer.Default;
+                mousePointer = MousePointer.Default;
             }
-            return num;
+            return mousePointer;
         }
         set
         {
@@ -507,16 +507,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            AutoScaleMode num;
+            AutoScaleMode autoScaleMode;
             if (pDraw != null)
             {
-                num = (AutoScaleMode)(pDraw->autoscale);
+                autoScaleMode = (AutoScaleMode)(pDraw->autoscale);
             }
             else
             {
-                num = AutoScaleMode.User;
+                autoScaleMode = AutoScaleMode.User;
             }
-            return num;
+            return autoScaleMode;
         }
         set
         {
@@ -534,26 +534,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool zoomCentering;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->zoomcenter == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                zoomCentering = nonZero != 0;
             }
             else
             {
-                num = false;
+                zoomCentering = false;
             }
-            return num;
+            return zoomCentering;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -572,18 +572,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float zoomFactor;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.afu((TMetaDraw*)pDraw);
+                zoomFactor = Module1.afu((TMetaDraw*)pDraw);
             }
             else
             {
                 // Without native state the zoom reads as 0.
-                num = 0;
+                zoomFactor = 0;
             }
-            return num;
+            return zoomFactor;
         }
         set
         {
@@ -601,26 +601,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool hotSpots;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->hotspot == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                hotSpots = nonZero != 0;
             }
             else
             {
-                num = false;
+                hotSpots = false;
             }
-            return num;
+            return hotSpots;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -639,16 +639,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ModificationFlags num;
+            ModificationFlags modifications;
             if (pDraw != null)
             {
-                num = (ModificationFlags)(pDraw->modflags);
+                modifications = (ModificationFlags)(pDraw->modflags);
             }
             else
             {
-                num = ModificationFlags.Default;
+                modifications = ModificationFlags.Default;
             }
-            return num;
+            return modifications;
         }
         set
         {
@@ -666,28 +666,28 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool showWarning;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->warnsys == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                showWarning = nonZero != 0;
             }
             else
             {
                 // Without native state this reads as true, which matches its DefaultValue.
                 // ScrollCheck does the same.
-                num = true;
+                showWarning = true;
             }
-            return num;
+            return showWarning;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -706,16 +706,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            PictureType num;
+            PictureType pictureType;
             if (pDraw != null)
             {
-                num = (PictureType)(pDraw->picxtype);
+                pictureType = (PictureType)(pDraw->picxtype);
             }
             else
             {
-                num = PictureType.Default;
+                pictureType = PictureType.Default;
             }
-            return num;
+            return pictureType;
         }
         set
         {
@@ -733,26 +733,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool pictureChanged;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->imgchg == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                pictureChanged = nonZero != 0;
             }
             else
             {
-                num = false;
+                pictureChanged = false;
             }
-            return num;
+            return pictureChanged;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -770,30 +770,30 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picXOfs;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
                 // The getter converts the stored value to float with tp for X values. The setter
                 // converts back with to. PicYOfs, PicYSize and OrigHeight use tr and tq for Y
                 // values instead.
-                num = Module1.tp(m_pMDraw, Module1.agk((TMetaDraw*)pDraw));
+                picXOfs = Module1.tp(m_pMDraw, Module1.agk((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picXOfs = 0;
             }
-            return num;
+            return picXOfs;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var offset = Module1.to(pDraw, value);
                 // The last argument of agw chooses the field: 0 X offset, 1 Y offset, 2 X size, 3
                 // Y size.
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 0);
+                Module1.agw((TMetaDraw*)m_pMDraw, offset, 0);
             }
         }
     }
@@ -803,25 +803,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picYOfs;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agj((TMetaDraw*)pDraw));
+                picYOfs = Module1.tr(m_pMDraw, Module1.agj((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picYOfs = 0;
             }
-            return num;
+            return picYOfs;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 1);
+                var offset = Module1.tq(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, offset, 1);
             }
         }
     }
@@ -831,25 +831,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picXSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tp(m_pMDraw, Module1.agi((TMetaDraw*)pDraw));
+                picXSize = Module1.tp(m_pMDraw, Module1.agi((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picXSize = 0;
             }
-            return num;
+            return picXSize;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 2);
+                var size = Module1.to(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, size, 2);
             }
         }
     }
@@ -859,25 +859,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picYSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agh((TMetaDraw*)pDraw));
+                picYSize = Module1.tr(m_pMDraw, Module1.agh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picYSize = 0;
             }
-            return num;
+            return picYSize;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 3);
+                var size = Module1.tq(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, size, 3);
             }
         }
     }
@@ -888,16 +888,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picLeft;
             if (pDraw != null)
             {
-                num = Module1.agg((TMetaDraw*)pDraw);
+                picLeft = Module1.agg((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picLeft = 0;
             }
-            return num;
+            return picLeft;
         }
         set
         {
@@ -916,16 +916,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picTop;
             if (pDraw != null)
             {
-                num = Module1.agf((TMetaDraw*)pDraw);
+                picTop = Module1.agf((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picTop = 0;
             }
-            return num;
+            return picTop;
         }
         set
         {
@@ -943,16 +943,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picWidth;
             if (pDraw != null)
             {
-                num = Module1.age((TMetaDraw*)pDraw);
+                picWidth = Module1.age((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picWidth = 0;
             }
-            return num;
+            return picWidth;
         }
         set
         {
@@ -970,16 +970,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picHeight;
             if (pDraw != null)
             {
-                num = Module1.agd((TMetaDraw*)pDraw);
+                picHeight = Module1.agd((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picHeight = 0;
             }
-            return num;
+            return picHeight;
         }
         set
         {
@@ -996,26 +996,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float origWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tp(m_pMDraw, Module1.agc((TMetaDraw*)pDraw));
+                origWidth = Module1.tp(m_pMDraw, Module1.agc((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                origWidth = 0;
             }
-            return num;
+            return origWidth;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var width = Module1.to(pDraw, value);
                 // The last argument of agv chooses the field: 0 width, 1 height.
-                Module1.agv((TMetaDraw*)m_pMDraw, num, 0);
+                Module1.agv((TMetaDraw*)m_pMDraw, width, 0);
             }
         }
     }
@@ -1025,25 +1025,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float origHeight;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agb((TMetaDraw*)pDraw));
+                origHeight = Module1.tr(m_pMDraw, Module1.agb((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                origHeight = 0;
             }
-            return num;
+            return origHeight;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agv((TMetaDraw*)m_pMDraw, num, 1);
+                var height = Module1.tq(pDraw, value);
+                Module1.agv((TMetaDraw*)m_pMDraw, height, 1);
             }
         }
     }
@@ -1054,17 +1054,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            PictureFlags num;
+            PictureFlags pictureFlags;
             if (pDraw != null)
             {
-                num = (PictureFlags)(pDraw->picxflags);
+                pictureFlags = (PictureFlags)(pDraw->picxflags);
             }
             else
             {
                 // Without native state this reads as 0 (no flags), not the InvertDXF default.
-                num = 0;
+                pictureFlags = 0;
             }
-            return num;
+            return pictureFlags;
         }
         set
         {
@@ -1083,17 +1083,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color picBackColor;
             if (pDraw != null)
             {
                 // picback is stored as an int and reinterpreted as uint before conversion.
-                num = Module1.th((uint)(pDraw->picback));
+                picBackColor = Module1.th((uint)(pDraw->picback));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                picBackColor = System.Drawing.Color.Black;
             }
-            return num;
+            return picBackColor;
         }
         set
         {
@@ -1110,16 +1110,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color picBorderColor;
             if (pDraw != null)
             {
-                num = Module1.th((uint)(pDraw->pentop));
+                picBorderColor = Module1.th((uint)(pDraw->pentop));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                picBorderColor = System.Drawing.Color.Black;
             }
-            return num;
+            return picBorderColor;
         }
         set
         {
@@ -1135,17 +1135,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            GradientStyle num;
+            GradientStyle gradientStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (GradientStyle)Module1.aeh((TMetaDraw*)pDraw);
+                gradientStyle = (GradientStyle)Module1.aeh((TMetaDraw*)pDraw);
             }
             else
             {
-                num = GradientStyle.None;
+                gradientStyle = GradientStyle.None;
             }
-            return num;
+            return gradientStyle;
         }
         set
         {
@@ -1162,17 +1162,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            BackPictureAlignments num;
+            BackPictureAlignments backPictureAlignment;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (BackPictureAlignments)Module1.aef((TMetaDraw*)pDraw);
+                backPictureAlignment = (BackPictureAlignments)Module1.aef((TMetaDraw*)pDraw);
             }
             else
             {
-                num = BackPictureAlignments.LeftTop;
+                backPictureAlignment = BackPictureAlignments.LeftTop;
             }
-            return num;
+            return backPictureAlignment;
         }
         set
         {
@@ -1190,16 +1190,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EditMode num;
+            EditMode editMode;
             if (pDraw != null)
             {
-                num = (EditMode)(pDraw->editflags);
+                editMode = (EditMode)(pDraw->editflags);
             }
             else
             {
-                num = WELRONEX.MetaDraw.EditMode.View;
+                editMode = WELRONEX.MetaDraw.EditMode.View;
             }
-            return num;
+            return editMode;
         }
         set
         {
@@ -1217,16 +1217,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int hitSensitivity;
             if (pDraw != null)
             {
-                num = pDraw->ptractive;
+                hitSensitivity = pDraw->ptractive;
             }
             else
             {
-                num = 0;
+                hitSensitivity = 0;
             }
-            return num;
+            return hitSensitivity;
         }
         set
         {
@@ -1244,17 +1244,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float markerSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.afy((TMetaDraw*)pDraw);
+                markerSize = Module1.afy((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                markerSize = 0;
             }
-            return num;
+            return markerSize;
         }
         set
         {
@@ -1283,16 +1283,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EditFlags num;
+            EditFlags editFlags;
             if (pDraw != null)
             {
-                num = (EditFlags)(pDraw->editmask);
+                editFlags = (EditFlags)(pDraw->editmask);
             }
             else
             {
-                num = EditFlags.None;
+                editFlags = EditFlags.None;
             }
-            return num;
+            return editFlags;
         }
         set
         {
@@ -1311,16 +1311,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EventMasks num;
+            EventMasks eventMask;
             if (pDraw != null)
             {
-                num = (EventMasks)(pDraw->eventmask);
+                eventMask = (EventMasks)(pDraw->eventmask);
             }
             else
             {
-                num = EventMasks.None;
+                eventMask = EventMasks.None;
             }
-            return num;
+            return eventMask;
         }
         set
         {
@@ -1340,16 +1340,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScrollType num;
+            ScrollType scrollMouse;
             if (pDraw != null)
             {
-                num = (ScrollType)(pDraw->dragscroll);
+                scrollMouse = (ScrollType)(pDraw->dragscroll);
             }
             else
             {
-                num = ScrollType.None;
+                scrollMouse = ScrollType.None;
             }
-            return num;
+            return scrollMouse;
         }
         set
         {
@@ -1367,26 +1367,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool scrollKeyboard;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->scrollkeys == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                scrollKeyboard = nonZero != 0;
             }
             else
             {
-                num = false;
+                scrollKeyboard = false;
             }
-            return num;
+            return scrollKeyboard;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1405,16 +1405,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScrollBarStyle num;
+            ScrollBarStyle scrollBars;
             if (pDraw != null)
             {
-                num = (ScrollBarStyle)(pDraw->scrollbars);
+                scrollBars = (ScrollBarStyle)(pDraw->scrollbars);
             }
             else
             {
-                num = ScrollBarStyle.None;
+                scrollBars = ScrollBarStyle.None;
             }
-            return num;
+            return scrollBars;
         }
         set
         {
@@ -1433,26 +1433,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool scrollCheck;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->scrollcheck == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                scrollCheck = nonZero != 0;
             }
             else
             {
-                num = true;
+                scrollCheck = true;
             }
-            return num;
+            return scrollCheck;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1471,16 +1471,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            GridView num;
+            GridView gridView;
             if (pDraw != null)
             {
-                num = (GridView)(pDraw->grid);
+                gridView = (GridView)(pDraw->grid);
             }
             else
             {
-                num = GridView.None;
+                gridView = GridView.None;
             }
-            return num;
+            return gridView;
         }
         set
         {
@@ -1500,16 +1500,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            GridStyle num;
+            GridStyle gridStyle;
             if (pDraw != null)
             {
-                num = (GridStyle)(pDraw->gridstyle);
+                gridStyle = (GridStyle)(pDraw->gridstyle);
             }
             else
             {
-                num = GridStyle.Dots;
+                gridStyle = GridStyle.Dots;
             }
-            return num;
+            return gridStyle;
         }
         set
         {
@@ -1528,16 +1528,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color gridColor;
             if (pDraw != null)
             {
-                num = Module1.th((uint)(pDraw->gridcolor));
+                gridColor = Module1.th((uint)(pDraw->gridcolor));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                gridColor = System.Drawing.Color.Black;
             }
-            return num;
+            return gridColor;
         }
         set
         {
@@ -1559,26 +1559,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool gridAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->gridsnap == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                gridAlign = nonZero != 0;
             }
             else
             {
-                num = false;
+                gridAlign = false;
             }
-            return num;
+            return gridAlign;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1597,16 +1597,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int gridWidth;
             if (pDraw != null)
             {
-                num = pDraw->gridxspan;
+                gridWidth = pDraw->gridxspan;
             }
             else
             {
-                num = 0;
+                gridWidth = 0;
             }
-            return num;
+            return gridWidth;
         }
         set
         {
@@ -1627,16 +1627,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int gridHeight;
             if (pDraw != null)
             {
-                num = pDraw->gridyspan;
+                gridHeight = pDraw->gridyspan;
             }
             else
             {
-                num = 0;
+                gridHeight = 0;
             }
-            return num;
+            return gridHeight;
         }
         set
         {
@@ -1655,16 +1655,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportLeft;
             if (pDraw != null)
             {
-                num = pDraw->extleft;
+                exportLeft = pDraw->extleft;
             }
             else
             {
-                num = 0;
+                exportLeft = 0;
             }
-            return num;
+            return exportLeft;
         }
         set
         {
@@ -1682,16 +1682,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportTop;
             if (pDraw != null)
             {
-                num = pDraw->exttop;
+                exportTop = pDraw->exttop;
             }
             else
             {
-                num = 0;
+                exportTop = 0;
             }
-            return num;
+            return exportTop;
         }
         set
         {
@@ -1709,16 +1709,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportWidth;
             if (pDraw != null)
             {
-                num = pDraw->extxsize;
+                exportWidth = pDraw->extxsize;
             }
             else
             {
-                num = 0;
+                exportWidth = 0;
             }
-            return num;
+            return exportWidth;
         }
         set
         {
@@ -1736,16 +1736,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportHeight;
             if (pDraw != null)
             {
-                num = pDraw->extysize;
+                exportHeight = pDraw->extysize;
             }
             else
             {
-                num = 0;
+                exportHeight = 0;
             }
-            return num;
+            return exportHeight;
         }
         set
         {
@@ -1763,27 +1763,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipLeft;
             if (pDraw != null)
             {
                 var clip = pDraw->clippings;
-                num = Module1.tp(pDraw, clip);
+                clipLeft = Module1.tp(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipLeft = 0;
             }
-            return num;
+            return clipLeft;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var clip = Module1.to(pDraw, value);
                 // The clip fields are written directly, with no redraw. They take effect on the
                 // next export or print.
-                m_pMDraw->clippings = num;
+                m_pMDraw->clippings = clip;
             }
         }
     }
@@ -1794,25 +1794,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipTop;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingt;
-                num = Module1.tr(pDraw, clip);
+                clipTop = Module1.tr(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipTop = 0;
             }
-            return num;
+            return clipTop;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                m_pMDraw->clippingt = num;
+                var clip = Module1.tq(pDraw, value);
+                m_pMDraw->clippingt = clip;
             }
         }
     }
@@ -1824,25 +1824,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipWidth;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingx;
-                num = Module1.tp(pDraw, clip);
+                clipWidth = Module1.tp(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipWidth = 0;
             }
-            return num;
+            return clipWidth;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
-                m_pMDraw->clippingx = num;
+                var clip = Module1.to(pDraw, value);
+                m_pMDraw->clippingx = clip;
             }
         }
     }
@@ -1853,25 +1853,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipHeight;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingy;
-                num = Module1.tr(pDraw, clip);
+                clipHeight = Module1.tr(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipHeight = 0;
             }
-            return num;
+            return clipHeight;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                m_pMDraw->clippingy = num;
+                var clip = Module1.tq(pDraw, value);
+                m_pMDraw->clippingy = clip;
             }
         }
     }
@@ -1882,16 +1882,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ExportFlags num;
+            ExportFlags exportFlags;
             if (pDraw != null)
             {
-                num = (ExportFlags)(pDraw->expflags);
+                exportFlags = (ExportFlags)(pDraw->expflags);
             }
             else
             {
-                num = ExportFlags.Default;
+                exportFlags = ExportFlags.Default;
             }
-            return num;
+            return exportFlags;
         }
         set
         {
@@ -1935,19 +1935,19 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float scaleFactor;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
                 // The DXF scale factor is read as a raw float at byte offset 392 of the native
                 // structure. Changing that structure's layout moves the field.
-                num = *(float*)((nint)pDraw + 392);
+                scaleFactor = *(float*)((nint)pDraw + 392);
             }
             else
             {
-                num = 0;
+                scaleFactor = 0;
             }
-            return num;
+            return scaleFactor;
         }
         set
         {
