@@ -1965,16 +1965,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            DrawMode num;
+            DrawMode drawMode;
             if (pDraw != null)
             {
-                num = (DrawMode)Module1.wp((TMetaDraw*)pDraw);
+                drawMode = (DrawMode)Module1.wp((TMetaDraw*)pDraw);
             }
             else
             {
-                num = DrawMode.CopyPen;
+                drawMode = DrawMode.CopyPen;
             }
-            return num;
+            return drawMode;
         }
         set
         {
@@ -1991,17 +1991,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            BackStyle num;
+            BackStyle backStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (BackStyle)Module1.wq((TMetaDraw*)pDraw);
+                backStyle = (BackStyle)Module1.wq((TMetaDraw*)pDraw);
             }
             else
             {
-                num = BackStyle.Transparent;
+                backStyle = BackStyle.Transparent;
             }
-            return num;
+            return backStyle;
         }
         set
         {
@@ -2019,18 +2019,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color backColor;
             if (pDraw != null)
             {
                 // The object background color comes from ws. Without native state it reads as
                 // White.
-                num = Module1.th(Module1.ws((TMetaDraw*)pDraw));
+                backColor = Module1.th(Module1.ws((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.White;
+                backColor = System.Drawing.Color.White;
             }
-            return num;
+            return backColor;
         }
         set
         {
@@ -2046,17 +2046,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            LineStyle num;
+            LineStyle lineStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (LineStyle)Module1.wt((TMetaDraw*)pDraw);
+                lineStyle = (LineStyle)Module1.wt((TMetaDraw*)pDraw);
             }
             else
             {
-                num = LineStyle.Solid;
+                lineStyle = LineStyle.Solid;
             }
-            return num;
+            return lineStyle;
         }
         set
         {
@@ -2073,17 +2073,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float lineWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.wu((TMetaDraw*)pDraw);
+                lineWidth = Module1.wu((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                lineWidth = 0;
             }
-            return num;
+            return lineWidth;
         }
         set
         {
@@ -2101,16 +2101,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color lineColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.wv((TMetaDraw*)pDraw));
+                lineColor = Module1.th(Module1.wv((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                lineColor = System.Drawing.Color.Black;
             }
-            return num;
+            return lineColor;
         }
         set
         {
@@ -2126,17 +2126,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            FillStyle num;
+            FillStyle fillStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (FillStyle)Module1.ww((TMetaDraw*)pDraw);
+                fillStyle = (FillStyle)Module1.ww((TMetaDraw*)pDraw);
             }
             else
             {
-                num = FillStyle.Solid;
+                fillStyle = FillStyle.Solid;
             }
-            return num;
+            return fillStyle;
         }
         set
         {
@@ -2154,16 +2154,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color fillColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.wx((TMetaDraw*)pDraw));
+                fillColor = Module1.th(Module1.wx((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.White;
+                fillColor = System.Drawing.Color.White;
             }
-            return num;
+            return fillColor;
         }
         set
         {
@@ -2180,16 +2180,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color textColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.xh((TMetaDraw*)pDraw));
+                textColor = Module1.th(Module1.xh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                textColor = System.Drawing.Color.Black;
             }
-            return num;
+            return textColor;
         }
         set
         {
@@ -2205,17 +2205,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextHAlign num;
+            TextHAlign textHAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextHAlign)Module1.xi((TMetaDraw*)pDraw);
+                textHAlign = (TextHAlign)Module1.xi((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextHAlign.Left;
+                textHAlign = TextHAlign.Left;
             }
-            return num;
+            return textHAlign;
         }
         set
         {
@@ -2232,17 +2232,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextVAlign num;
+            TextVAlign textVAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextVAlign)Module1.xj((TMetaDraw*)pDraw);
+                textVAlign = (TextVAlign)Module1.xj((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextVAlign.Top;
+                textVAlign = TextVAlign.Top;
             }
-            return num;
+            return textVAlign;
         }
         set
         {
@@ -2292,17 +2292,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextStyle num;
+            TextStyle textStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextStyle)Module1.xk((TMetaDraw*)pDraw);
+                textStyle = (TextStyle)Module1.xk((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextStyle.Standard;
+                textStyle = TextStyle.Standard;
             }
-            return num;
+            return textStyle;
         }
         set
         {
@@ -2319,17 +2319,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontOrient;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.wy((TMetaDraw*)pDraw);
+                fontOrient = Module1.wy((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontOrient = 0;
             }
-            return num;
+            return fontOrient;
         }
         set
         {
@@ -2347,28 +2347,28 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontBold;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // Any nonzero value returned by wz reads as true. The other font flags follow the
                 // same rule.
                 if (Module1.wz((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontBold = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontBold = false;
             }
-            return num;
+            return fontBold;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2387,26 +2387,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontItalic;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xa((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontItalic = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontItalic = false;
             }
-            return num;
+            return fontItalic;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2425,26 +2425,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontStrikethru;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xb((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontStrikethru = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontStrikethru = false;
             }
-            return num;
+            return fontStrikethru;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2463,26 +2463,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontUnderline;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xc((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontUnderline = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontUnderline = false;
             }
-            return num;
+            return fontUnderline;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2500,17 +2500,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xd((TMetaDraw*)pDraw);
+                fontSize = Module1.xd((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontSize = 0;
             }
-            return num;
+            return fontSize;
         }
         set
         {
@@ -2527,17 +2527,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xe((TMetaDraw*)pDraw);
+                fontWidth = Module1.xe((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontWidth = 0;
             }
-            return num;
+            return fontWidth;
         }
         set
         {
@@ -2555,16 +2555,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string fontName;
             if (pDraw != null)
             {
-                num = Module1.te(Module1.xf((TMetaDraw*)pDraw));
+                fontName = Module1.te(Module1.xf((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                fontName = null;
             }
-            return num;
+            return fontName;
         }
         set
         {
@@ -2582,16 +2582,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int fontCharSet;
             if (pDraw != null)
             {
-                num = Module1.xg((TMetaDraw*)pDraw);
+                fontCharSet = Module1.xg((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontCharSet = 0;
             }
-            return num;
+            return fontCharSet;
         }
         set
         {
@@ -2609,18 +2609,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle current;
             if (pDraw != null)
             {
                 // Many of the Obj properties below act on whatever object or group Current refers
                 // to.
-                num = Module1.za((TMetaDraw*)pDraw);
+                current = Module1.za((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjHandle.Null;
+                current = ObjHandle.Null;
             }
-            return num;
+            return current;
         }
         set
         {
@@ -2653,16 +2653,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objNumber;
             if (pDraw != null)
             {
-                num = Module1.afj((TMetaDraw*)pDraw);
+                objNumber = Module1.afj((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objNumber = 0;
             }
-            return num;
+            return objNumber;
         }
         set
         {
@@ -2680,16 +2680,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string url;
             if (pDraw != null)
             {
-                num = Module1.te(Module1.afh((TMetaDraw*)pDraw));
+                url = Module1.te(Module1.afh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                url = null;
             }
-            return num;
+            return url;
         }
     }
 
@@ -2699,17 +2699,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string tag;
             if (pDraw != null)
             {
                 // ObjTag is converted with tf, while ObjURL and the other strings use te.
-                num = Module1.tf(Module1.aff((TMetaDraw*)pDraw));
+                tag = Module1.tf(Module1.aff((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                tag = null;
             }
-            return num;
+            return tag;
         }
     }
 
@@ -2719,16 +2719,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objTagsCount;
             if (pDraw != null)
             {
-                num = Module1.afb((TMetaDraw*)pDraw);
+                objTagsCount = Module1.afb((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objTagsCount = 0;
             }
-            return num;
+            return objTagsCount;
         }
         set
         {
@@ -2763,16 +2763,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjectTypes num;
+            ObjectTypes objType;
             if (pDraw != null)
             {
-                num = (ObjectTypes)Module1.aev((TMetaDraw*)pDraw);
+                objType = (ObjectTypes)Module1.aev((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjectTypes.Container;
+                objType = ObjectTypes.Container;
             }
-            return num;
+            return objType;
         }
         set
         {
@@ -2790,27 +2790,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objVisible;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // agq and agn share one selector: 0 visible, 1 selected, 2 opened.
                 if (Module1.agq((TMetaDraw*)pDraw, 0) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objVisible = nonZero != 0;
             }
             else
             {
-                num = false;
+                objVisible = false;
             }
-            return num;
+            return objVisible;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2829,16 +2829,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHotSpot num;
+            ObjHotSpot objHotSpot;
             if (pDraw != null)
             {
-                num = (ObjHotSpot)Module1.aet((TMetaDraw*)pDraw);
+                objHotSpot = (ObjHotSpot)Module1.aet((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjHotSpot.None;
+                objHotSpot = WELRONEX.MetaDraw.ObjHotSpot.None;
             }
-            return num;
+            return objHotSpot;
         }
         set
         {
@@ -2856,26 +2856,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objSelected;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.agq((TMetaDraw*)pDraw, 1) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objSelected = nonZero != 0;
             }
             else
             {
-                num = false;
+                objSelected = false;
             }
-            return num;
+            return objSelected;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2894,26 +2894,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objOpened;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.agq((TMetaDraw*)pDraw, 2) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objOpened = nonZero != 0;
             }
             else
             {
-                num = false;
+                objOpened = false;
             }
-            return num;
+            return objOpened;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2931,17 +2931,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float objRotation;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xl((TMetaDraw*)pDraw);
+                objRotation = Module1.xl((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objRotation = 0;
             }
-            return num;
+            return objRotation;
         }
         set
         {
@@ -2959,16 +2959,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjStatus num;
+            ObjStatus objStatus;
             if (pDraw != null)
             {
-                num = (ObjStatus)Module1.aer((TMetaDraw*)pDraw);
+                objStatus = (ObjStatus)Module1.aer((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjStatus.None;
+                objStatus = WELRONEX.MetaDraw.ObjStatus.None;
             }
-            return num;
+            return objStatus;
         }
         set
         {
@@ -2986,17 +2986,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objLeft;
             if (pDraw != null)
             {
                 // agp selects the bound: 0 left, 1 top, 2 right, 3 bottom.
-                num = Module1.agp((TMetaDraw*)pDraw, 0);
+                objLeft = Module1.agp((TMetaDraw*)pDraw, 0);
             }
             else
             {
-                num = 0;
+                objLeft = 0;
             }
-            return num;
+            return objLeft;
         }
     }
 
@@ -3006,16 +3006,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objTop;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 1);
+                objTop = Module1.agp((TMetaDraw*)pDraw, 1);
             }
             else
             {
-                num = 0;
+                objTop = 0;
             }
-            return num;
+            return objTop;
         }
     }
 
@@ -3025,16 +3025,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objRight;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 2);
+                objRight = Module1.agp((TMetaDraw*)pDraw, 2);
             }
             else
             {
-                num = 0;
+                objRight = 0;
             }
-            return num;
+            return objRight;
         }
     }
 
@@ -3044,16 +3044,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objBottom;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 3);
+                objBottom = Module1.agp((TMetaDraw*)pDraw, 3);
             }
             else
             {
-                num = 0;
+                objBottom = 0;
             }
-            return num;
+            return objBottom;
         }
     }
 
@@ -3063,16 +3063,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objResolution;
             if (pDraw != null)
             {
-                num = Module1.adv((TMetaDraw*)pDraw);
+                objResolution = Module1.adv((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objResolution = 0;
             }
-            return num;
+            return objResolution;
         }
         set
         {
@@ -3349,16 +3349,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle linkLabel;
             if (pDraw != null)
             {
-                num = Module1.aek((TMetaDraw*)pDraw);
+                linkLabel = Module1.aek((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjHandle.Null;
+                linkLabel = ObjHandle.Null;
             }
-            return num;
+            return linkLabel;
         }
         set
         {
@@ -3376,17 +3376,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle link;
             if (pDraw != null)
             {
                 // The index is truncated to short. The indexer is exposed under the name ObjLinks.
-                num = (ObjHandle)Module1.aem((TMetaDraw*)pDraw, (short)idx);
+                link = (ObjHandle)Module1.aem((TMetaDraw*)pDraw, (short)idx);
             }
             else
             {
-                num = ObjHandle.Null;
+                link = ObjHandle.Null;
             }
-            return num;
+            return link;
         }
     }
 
@@ -3396,16 +3396,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objLinkCount;
             if (pDraw != null)
             {
-                num = Module1.ael((TMetaDraw*)pDraw);
+                objLinkCount = Module1.ael((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objLinkCount = 0;
             }
-            return num;
+            return objLinkCount;
         }
     }
 
@@ -3415,16 +3415,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjShadow num;
+            ObjShadow objShadow;
             if (pDraw != null)
             {
-                num = (ObjShadow)Module1.xm((TMetaDraw*)pDraw);
+                objShadow = (ObjShadow)Module1.xm((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjShadow.None;
+                objShadow = WELRONEX.MetaDraw.ObjShadow.None;
             }
-            return num;
+            return objShadow;
         }
         set
         {
@@ -3442,16 +3442,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color objShadowColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.xn((TMetaDraw*)pDraw));
+                objShadowColor = Module1.th(Module1.xn((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                objShadowColor = System.Drawing.Color.Black;
             }
-            return num;
+            return objShadowColor;
         }
         set
         {
@@ -3468,16 +3468,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objShadowOfsX;
             if (pDraw != null)
             {
-                num = Module1.xo((TMetaDraw*)pDraw);
+                objShadowOfsX = Module1.xo((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objShadowOfsX = 0;
             }
-            return num;
+            return objShadowOfsX;
         }
         set
         {
@@ -3495,16 +3495,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objShadowOfsY;
             if (pDraw != null)
             {
-                num = Module1.xp((TMetaDraw*)pDraw);
+                objShadowOfsY = Module1.xp((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objShadowOfsY = 0;
             }
-            return num;
+            return objShadowOfsY;
         }
         set
         {
@@ -3522,16 +3522,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int undoLevels;
             if (pDraw != null)
             {
-                num = Module1.aed((TMetaDraw*)pDraw);
+                undoLevels = Module1.aed((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                undoLevels = 0;
             }
-            return num;
+            return undoLevels;
         }
         set
         {
@@ -3550,26 +3550,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool undoGrouping;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.aeb((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                undoGrouping = nonZero != 0;
             }
             else
             {
-                num = false;
+                undoGrouping = false;
             }
-            return num;
+            return undoGrouping;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3589,16 +3589,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int undoAvailable;
             if (pDraw != null)
             {
-                num = Module1.adz((TMetaDraw*)pDraw);
+                undoAvailable = Module1.adz((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                undoAvailable = 0;
             }
-            return num;
+            return undoAvailable;
         }
         set
         {
@@ -3616,16 +3616,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int redoAvailable;
             if (pDraw != null)
             {
-                num = Module1.adx((TMetaDraw*)pDraw);
+                redoAvailable = Module1.adx((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                redoAvailable = 0;
             }
-            return num;
+            return redoAvailable;
         }
         set
         {
@@ -3643,16 +3643,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string targetFrame;
             if (pDraw != null)
             {
-                num = Module1.te(pDraw->urltarget);
+                targetFrame = Module1.te(pDraw->urltarget);
             }
             else
             {
-                num = null;
+                targetFrame = null;
             }
-            return num;
+            return targetFrame;
         }
     }
 
@@ -3662,16 +3662,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string urlBase;
             if (pDraw != null)
             {
-                num = Module1.te(pDraw->urlbase);
+                urlBase = Module1.te(pDraw->urlbase);
             }
             else
             {
-                num = null;
+                urlBase = null;
             }
-            return num;
+            return urlBase;
         }
     }
 
