@@ -2635,16 +2635,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe int get_ObjCount(ObjHandle handle)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int count;
         if (pDraw != null)
         {
-            num = Module1.afk((TMetaDraw*)pDraw, handle);
+            count = Module1.afk((TMetaDraw*)pDraw, handle);
         }
         else
         {
-            num = 0;
+            count = 0;
         }
-        return num;
+        return count;
     }
 
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Category("Object"), Description("Returns the number of objects")]
@@ -2744,17 +2744,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe string get_ObjTagsName(int idx)
     {
         var pDraw = m_pMDraw;
-        string num;
+        string tagName;
         if (pDraw != null)
         {
             // The index is truncated to short before lookup.
-            num = Module1.te(Module1.aez((TMetaDraw*)pDraw, (short)idx));
+            tagName = Module1.te(Module1.aez((TMetaDraw*)pDraw, (short)idx));
         }
         else
         {
-            num = null;
+            tagName = null;
         }
-        return num;
+        return tagName;
     }
 
     [Category("Object"), Description("Returns/Changes type of the object or group of the objects"), Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -3106,42 +3106,42 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var y = crd.Y;
         // ago modes: 2 and 3 convert logic X and Y to client coordinates, 0 and 1 convert client X
         // and Y to logic coordinates. Y is converted before X.
-        var num = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
+        var clientY = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
         var x = crd.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
+        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), clientY);
     }
 
     [Category("Object"), Description("Convert a logical picture X-coordinate to the window client area coordinate")]
     public unsafe int LogicToClientX(int crd)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int clientX;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 2, crd);
+            clientX = Module1.ago((TMetaDraw*)pDraw, 2, crd);
         }
         else
         {
-            num = 0;
+            clientX = 0;
         }
-        return num;
+        return clientX;
     }
 
     [Category("Object"), Description("Convert a logical picture Y-coordinate to the window client area coordinate")]
     public unsafe int LogicToClientY(int crd)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int clientY;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 3, crd);
+            clientY = Module1.ago((TMetaDraw*)pDraw, 3, crd);
         }
         else
         {
-            num = 0;
+            clientY = 0;
         }
-        return num;
+        return clientY;
     }
 
     [Category("Object"), Description("Convert a window client area coordinates to logical picture coordinates")]
@@ -3152,42 +3152,42 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             return new System.Drawing.Point(0, 0);
         }
         var y = pt.Y;
-        var num = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
+        var logicY = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
         var x = pt.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
+        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), logicY);
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture X-coordinate")]
     public unsafe int ClientToLogicX(int pos)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int logicX;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 0, pos);
+            logicX = Module1.ago((TMetaDraw*)pDraw, 0, pos);
         }
         else
         {
-            num = 0;
+            logicX = 0;
         }
-        return num;
+        return logicX;
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture Y-coordinate")]
     public unsafe int ClientToLogicY(int pos)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int logicY;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 1, pos);
+            logicY = Module1.ago((TMetaDraw*)pDraw, 1, pos);
         }
         else
         {
-            num = 0;
+            logicY = 0;
         }
-        return num;
+        return logicY;
     }
 
     public unsafe void Action(Actions act)
@@ -3202,16 +3202,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe LinkStyle get_LinkStyle(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        LinkStyle num;
+        LinkStyle linkStyle;
         if (pDraw != null)
         {
-            num = (LinkStyle)Module1.xq((TMetaDraw*)pDraw, (int)idx);
+            linkStyle = (LinkStyle)Module1.xq((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = WELRONEX.MetaDraw.LinkStyle.None;
+            linkStyle = WELRONEX.MetaDraw.LinkStyle.None;
         }
-        return num;
+        return linkStyle;
     }
 
     public unsafe void set_LinkStyle(LinkIndex idx, LinkStyle style)
@@ -3226,17 +3226,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
 
     public unsafe float get_LinkWidth(LinkIndex idx)
     {
-        float num;
+        float linkWidth;
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            num = Module1.xr((TMetaDraw*)pDraw, (int)idx);
+            linkWidth = Module1.xr((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = 0;
+            linkWidth = 0;
         }
-        return num;
+        return linkWidth;
     }
 
     public unsafe void set_LinkWidth(LinkIndex idx, float width)
@@ -3250,17 +3250,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
 
     public unsafe float get_LinkLength(LinkIndex idx)
     {
-        float num;
+        float linkLength;
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            num = Module1.xs((TMetaDraw*)pDraw, (int)idx);
+            linkLength = Module1.xs((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = 0;
+            linkLength = 0;
         }
-        return num;
+        return linkLength;
     }
 
     public unsafe void set_LinkLength(LinkIndex idx, float len)
@@ -3275,16 +3275,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe LinkFlags get_LinkFlags(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        LinkFlags num;
+        LinkFlags linkFlags;
         if (pDraw != null)
         {
-            num = (LinkFlags)Module1.xt((TMetaDraw*)pDraw, (int)idx);
+            linkFlags = (LinkFlags)Module1.xt((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = WELRONEX.MetaDraw.LinkFlags.None;
+            linkFlags = WELRONEX.MetaDraw.LinkFlags.None;
         }
-        return num;
+        return linkFlags;
     }
 
     public unsafe void set_LinkFlags(LinkIndex idx, LinkFlags flags)
@@ -3299,16 +3299,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe ObjHandle get_LinkObject(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        ObjHandle num;
+        ObjHandle linkObject;
         if (pDraw != null)
         {
-            num = Module1.aeo((TMetaDraw*)pDraw, (int)idx);
+            linkObject = Module1.aeo((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = ObjHandle.Null;
+            linkObject = ObjHandle.Null;
         }
-        return num;
+        return linkObject;
     }
 
     public unsafe void set_LinkObject(LinkIndex idx, ObjHandle @object)
@@ -3323,16 +3323,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe System.Drawing.Color get_LinkColor(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        System.Drawing.Color num;
+        System.Drawing.Color linkColor;
         if (pDraw != null)
         {
-            num = Module1.th(Module1.xu((TMetaDraw*)pDraw, (int)idx));
+            linkColor = Module1.th(Module1.xu((TMetaDraw*)pDraw, (int)idx));
         }
         else
         {
-            num = System.Drawing.Color.Black;
+            linkColor = System.Drawing.Color.Black;
         }
-        return num;
+        return linkColor;
     }
 
     public unsafe void set_LinkColor(LinkIndex idx, System.Drawing.Color color)
@@ -3693,19 +3693,19 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [return: MarshalAs(UnmanagedType.I1)]
     unsafe public bool ShouldSerializePicture()
     {
-        int num;
+        int serialize;
         var pDraw = m_pMDraw;
         // The picture is serialized only when its container reports more than zero entries from
         // adn with 0, 1.
         if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn(Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
         {
-            num = 1;
+            serialize = 1;
         }
         else
         {
-            num = 0;
+            serialize = 0;
         }
-        return num != 0;
+        return serialize != 0;
     }
 
     public void ResetPictureImage()
@@ -3716,7 +3716,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [return: MarshalAs(UnmanagedType.I1)]
     unsafe public bool ShouldSerializePictureImage()
     {
-        int num;
+        int serialize;
         var pPicImage = this.m_pPicImage;
         // A cached design-time image always serializes, unless its type is None. Otherwise the
         // native imgpicture decides, using the same adn check.
@@ -3725,18 +3725,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             var pDraw = m_pMDraw;
             if (pDraw == null || pDraw->imgpicture == 0 || Module1.adn((TMContainer*)pDraw->imgpicture, 0, 1) <= 0)
             {
-                num = 0;
+                serialize = 0;
             }
             else
             {
-                num = 1;
+                serialize = 1;
             }
         }
         else
         {
-            num = 1;
+            serialize = 1;
         }
-        return num != 0;
+        return serialize != 0;
     }
 
     [Description("Import/Export a picture to/from the MetaDraw control"), Category("Pictures")]
@@ -3973,33 +3973,33 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int Undo(int levels)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int undone;
         if (pDraw != null)
         {
             // Levels are truncated to short. The return value is whatever acf reports.
-            num = Module1.acf((TMetaDraw*)pDraw, (short)levels);
+            undone = Module1.acf((TMetaDraw*)pDraw, (short)levels);
         }
         else
         {
-            num = 0;
+            undone = 0;
         }
-        return num;
+        return undone;
     }
 
     unsafe public int Undo()
     {
         var pDraw = m_pMDraw;
-        int num;
+        int undone;
         if (pDraw != null)
         {
             // The overload without arguments undoes exactly one level. Redo() below does the same.
-            num = Module1.acf((TMetaDraw*)pDraw, 1);
+            undone = Module1.acf((TMetaDraw*)pDraw, 1);
         }
         else
         {
-            num = 0;
+            undone = 0;
         }
-        return num;
+        return undone;
     }
 
     /// <summary>
@@ -4008,31 +4008,31 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int Redo(int levels)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int redone;
         if (pDraw != null)
         {
-            num = Module1.ace((TMetaDraw*)pDraw, (short)levels);
+            redone = Module1.ace((TMetaDraw*)pDraw, (short)levels);
         }
         else
         {
-            num = 0;
+            redone = 0;
         }
-        return num;
+        return redone;
     }
 
     unsafe public int Redo()
     {
         var pDraw = m_pMDraw;
-        int num;
+        int redone;
         if (pDraw != null)
         {
-            num = Module1.ace((TMetaDraw*)pDraw, 1);
+            redone = Module1.ace((TMetaDraw*)pDraw, 1);
         }
         else
         {
-            num = 0;
+            redone = 0;
         }
-        return num;
+        return redone;
     }
 
     /// <summary>
@@ -4041,16 +4041,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int ObjectsOverlappedBy(ObjHandle obj, OverlappedFlags options)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int overlapped;
         if (pDraw != null)
         {
-            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
+            overlapped = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
         }
         else
         {
-            num = 0;
+            overlapped = 0;
         }
-        return num;
+        return overlapped;
     }
 
     /// <summary>
@@ -4059,16 +4059,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int ArrangeObjects(int delta)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int position;
         if (pDraw != null)
         {
-            num = Module1.aca((TMetaDraw*)pDraw, delta);
+            position = Module1.aca((TMetaDraw*)pDraw, delta);
         }
         else
         {
-            num = 0;
+            position = 0;
         }
-        return num;
+        return position;
     }
 
     public string CreateImageMap(string MapName)
@@ -4084,63 +4084,63 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public ClipboardFormat CopyToClipboard(ClipboardFormat clbrdMask, PictureSource src)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat copiedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, (int)src);
+            copiedFormats = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, (int)src);
         }
         else
         {
-            num = ClipboardFormat.None;
+            copiedFormats = ClipboardFormat.None;
         }
-        return num;
+        return copiedFormats;
     }
 
     unsafe public ClipboardFormat CopyToClipboard(ClipboardFormat clbrdMask)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat copiedFormats;
         if (pDraw != null)
         {
             // Without a source argument the raw value 0 is passed. PasteFromClipboard without a
             // destination passes 2.
-            num = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, 0);
+            copiedFormats = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, 0);
         }
         else
         {
-            num = ClipboardFormat.None;
+            copiedFormats = ClipboardFormat.None;
         }
-        return num;
+        return copiedFormats;
     }
 
     unsafe public ClipboardFormat PasteFromClipboard(ClipboardFormat clbrdMask, PictureSource dst)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat pastedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, (int)dst);
+            pastedFormats = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, (int)dst);
         }
         else
         {
-            num = ClipboardFormat.None;
+            pastedFormats = ClipboardFormat.None;
         }
-        return num;
+        return pastedFormats;
     }
 
     unsafe public ClipboardFormat PasteFromClipboard(ClipboardFormat clbrdMask)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat pastedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, 2);
+            pastedFormats = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, 2);
         }
         else
         {
-            num = ClipboardFormat.None;
+            pastedFormats = ClipboardFormat.None;
         }
-        return num;
+        return pastedFormats;
     }
 
     /// <summary>
@@ -4174,16 +4174,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 // The file is opened read-only and shared for reading.
                 stream = new System.IO.FileStream(objSource as string, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                int num;
+                int opened;
                 if (stream == null)
                 {
-                    num = 0;
+                    opened = 0;
                 }
                 else
                 {
-                    num = 1;
+                    opened = 1;
                 }
-                openedHere = num != 0;
+                openedHere = opened != 0;
             }
             else
             {
@@ -4212,16 +4212,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 // FileMode.Create truncates an existing file before anything is written.
                 stream = new System.IO.FileStream(objDest as string, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                int num;
+                int opened;
                 if (stream == null)
                 {
-                    num = 0;
+                    opened = 0;
                 }
                 else
                 {
-                    num = 1;
+                    opened = 1;
                 }
-                openedHere = num != 0;
+                openedHere = opened != 0;
             }
             else
             {
@@ -4245,15 +4245,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             // The HDC must be released in finally. The Graphics object cannot be used while its DC
             // is held.
-            var intPtr = dc.GetHdc();
+            var hdc = dc.GetHdc();
             try
             {
                 // The handle is passed as a 32-bit int.
-                Module1.abo((TMetaDraw*)m_pMDraw, intPtr.ToInt32());
+                Module1.abo((TMetaDraw*)m_pMDraw, hdc.ToInt32());
             }
             finally
             {
-                dc.ReleaseHdc(intPtr);
+                dc.ReleaseHdc(hdc);
             }
         }
     }
