@@ -278,18 +278,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int redraw;
             if (pDraw != null)
             {
                 // Redraw reads as true when bit 0 of drawflags is clear. For example, drawflags
                 // 0x2 gives true and 0x3 gives false.
-                num = ~pDraw->drawflags & 0x1;
+                redraw = ~pDraw->drawflags & 0x1;
             }
             else
             {
-                num = 0;
+                redraw = 0;
             }
-            return num != 0;
+            return redraw != 0;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -309,18 +309,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            RepaintType num;
+            RepaintType repaintType;
             if (pDraw != null)
             {
                 // The raw int is cast to the enum unchecked. A value with no named member still
                 // comes back as that number.
-                num = (RepaintType)(pDraw->draw);
+                repaintType = (RepaintType)(pDraw->draw);
             }
             else
             {
-                num = RepaintType.Normal;
+                repaintType = RepaintType.Normal;
             }
-            return num;
+            return repaintType;
         }
         set
         {
@@ -338,16 +338,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            OpenDrawStyle num;
+            OpenDrawStyle drawStyle;
             if (pDraw != null)
             {
-                num = (OpenDrawStyle)(pDraw->drawopen);
+                drawStyle = (OpenDrawStyle)(pDraw->drawopen);
             }
             else
             {
-                num = OpenDrawStyle.Full;
+                drawStyle = OpenDrawStyle.Full;
             }
-            return num;
+            return drawStyle;
         }
         set
         {
@@ -369,27 +369,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool showInvisible;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // Any nonzero field value reads as true. The setters write only 0 or 1.
                 if (pDraw->showhidden == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                showInvisible = nonZero != 0;
             }
             else
             {
-                num = false;
+                showInvisible = false;
             }
-            return num;
+            return showInvisible;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -430,16 +430,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScaleUnits num;
+            ScaleUnits scaleUnits;
             if (pDraw != null)
             {
-                num = (ScaleUnits)(pDraw->scale_units);
+                scaleUnits = (ScaleUnits)(pDraw->scale_units);
             }
             else
             {
-                num = ScaleUnits.Pixels;
+                scaleUnits = ScaleUnits.Pixels;
             }
-            return num;
+            return scaleUnits;
         }
         set
         {
@@ -479,16 +479,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            MousePointer num;
+            MousePointer mousePointer;
             if (pDraw != null)
             {
-                num = (MousePointer)(pDraw->mousecursor);
+                mousePointer = (MousePointer)(pDraw->mousecursor);
             }
             else
             {
-                num = MousePointer.Default;
+                mousePointer = MousePointer.Default;
             }
-            return num;
+            return mousePointer;
         }
         set
         {
@@ -507,16 +507,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            AutoScaleMode num;
+            AutoScaleMode autoScaleMode;
             if (pDraw != null)
             {
-                num = (AutoScaleMode)(pDraw->autoscale);
+                autoScaleMode = (AutoScaleMode)(pDraw->autoscale);
             }
             else
             {
-                num = AutoScaleMode.User;
+                autoScaleMode = AutoScaleMode.User;
             }
-            return num;
+            return autoScaleMode;
         }
         set
         {
@@ -534,26 +534,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool zoomCentering;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->zoomcenter == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                zoomCentering = nonZero != 0;
             }
             else
             {
-                num = false;
+                zoomCentering = false;
             }
-            return num;
+            return zoomCentering;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -572,18 +572,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float zoomFactor;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.afu((TMetaDraw*)pDraw);
+                zoomFactor = Module1.afu((TMetaDraw*)pDraw);
             }
             else
             {
                 // Without native state the zoom reads as 0.
-                num = 0;
+                zoomFactor = 0;
             }
-            return num;
+            return zoomFactor;
         }
         set
         {
@@ -601,26 +601,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool hotSpots;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->hotspot == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                hotSpots = nonZero != 0;
             }
             else
             {
-                num = false;
+                hotSpots = false;
             }
-            return num;
+            return hotSpots;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -639,16 +639,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ModificationFlags num;
+            ModificationFlags modifications;
             if (pDraw != null)
             {
-                num = (ModificationFlags)(pDraw->modflags);
+                modifications = (ModificationFlags)(pDraw->modflags);
             }
             else
             {
-                num = ModificationFlags.Default;
+                modifications = ModificationFlags.Default;
             }
-            return num;
+            return modifications;
         }
         set
         {
@@ -666,28 +666,28 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool showWarning;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->warnsys == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                showWarning = nonZero != 0;
             }
             else
             {
                 // Without native state this reads as true, which matches its DefaultValue.
                 // ScrollCheck does the same.
-                num = true;
+                showWarning = true;
             }
-            return num;
+            return showWarning;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -706,16 +706,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            PictureType num;
+            PictureType pictureType;
             if (pDraw != null)
             {
-                num = (PictureType)(pDraw->picxtype);
+                pictureType = (PictureType)(pDraw->picxtype);
             }
             else
             {
-                num = PictureType.Default;
+                pictureType = PictureType.Default;
             }
-            return num;
+            return pictureType;
         }
         set
         {
@@ -733,26 +733,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool pictureChanged;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->imgchg == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                pictureChanged = nonZero != 0;
             }
             else
             {
-                num = false;
+                pictureChanged = false;
             }
-            return num;
+            return pictureChanged;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -770,30 +770,30 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picXOfs;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
                 // The getter converts the stored value to float with tp for X values. The setter
                 // converts back with to. PicYOfs, PicYSize and OrigHeight use tr and tq for Y
                 // values instead.
-                num = Module1.tp(m_pMDraw, Module1.agk((TMetaDraw*)pDraw));
+                picXOfs = Module1.tp(m_pMDraw, Module1.agk((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picXOfs = 0;
             }
-            return num;
+            return picXOfs;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var offset = Module1.to(pDraw, value);
                 // The last argument of agw chooses the field: 0 X offset, 1 Y offset, 2 X size, 3
                 // Y size.
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 0);
+                Module1.agw((TMetaDraw*)m_pMDraw, offset, 0);
             }
         }
     }
@@ -803,25 +803,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picYOfs;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agj((TMetaDraw*)pDraw));
+                picYOfs = Module1.tr(m_pMDraw, Module1.agj((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picYOfs = 0;
             }
-            return num;
+            return picYOfs;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 1);
+                var offset = Module1.tq(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, offset, 1);
             }
         }
     }
@@ -831,25 +831,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picXSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tp(m_pMDraw, Module1.agi((TMetaDraw*)pDraw));
+                picXSize = Module1.tp(m_pMDraw, Module1.agi((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picXSize = 0;
             }
-            return num;
+            return picXSize;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 2);
+                var size = Module1.to(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, size, 2);
             }
         }
     }
@@ -859,25 +859,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float picYSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agh((TMetaDraw*)pDraw));
+                picYSize = Module1.tr(m_pMDraw, Module1.agh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                picYSize = 0;
             }
-            return num;
+            return picYSize;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agw((TMetaDraw*)m_pMDraw, num, 3);
+                var size = Module1.tq(pDraw, value);
+                Module1.agw((TMetaDraw*)m_pMDraw, size, 3);
             }
         }
     }
@@ -888,16 +888,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picLeft;
             if (pDraw != null)
             {
-                num = Module1.agg((TMetaDraw*)pDraw);
+                picLeft = Module1.agg((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picLeft = 0;
             }
-            return num;
+            return picLeft;
         }
         set
         {
@@ -916,16 +916,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picTop;
             if (pDraw != null)
             {
-                num = Module1.agf((TMetaDraw*)pDraw);
+                picTop = Module1.agf((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picTop = 0;
             }
-            return num;
+            return picTop;
         }
         set
         {
@@ -943,16 +943,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picWidth;
             if (pDraw != null)
             {
-                num = Module1.age((TMetaDraw*)pDraw);
+                picWidth = Module1.age((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picWidth = 0;
             }
-            return num;
+            return picWidth;
         }
         set
         {
@@ -970,16 +970,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int picHeight;
             if (pDraw != null)
             {
-                num = Module1.agd((TMetaDraw*)pDraw);
+                picHeight = Module1.agd((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                picHeight = 0;
             }
-            return num;
+            return picHeight;
         }
         set
         {
@@ -996,26 +996,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float origWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tp(m_pMDraw, Module1.agc((TMetaDraw*)pDraw));
+                origWidth = Module1.tp(m_pMDraw, Module1.agc((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                origWidth = 0;
             }
-            return num;
+            return origWidth;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var width = Module1.to(pDraw, value);
                 // The last argument of agv chooses the field: 0 width, 1 height.
-                Module1.agv((TMetaDraw*)m_pMDraw, num, 0);
+                Module1.agv((TMetaDraw*)m_pMDraw, width, 0);
             }
         }
     }
@@ -1025,25 +1025,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float origHeight;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.tr(m_pMDraw, Module1.agb((TMetaDraw*)pDraw));
+                origHeight = Module1.tr(m_pMDraw, Module1.agb((TMetaDraw*)pDraw));
             }
             else
             {
-                num = 0;
+                origHeight = 0;
             }
-            return num;
+            return origHeight;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                Module1.agv((TMetaDraw*)m_pMDraw, num, 1);
+                var height = Module1.tq(pDraw, value);
+                Module1.agv((TMetaDraw*)m_pMDraw, height, 1);
             }
         }
     }
@@ -1054,17 +1054,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            PictureFlags num;
+            PictureFlags pictureFlags;
             if (pDraw != null)
             {
-                num = (PictureFlags)(pDraw->picxflags);
+                pictureFlags = (PictureFlags)(pDraw->picxflags);
             }
             else
             {
                 // Without native state this reads as 0 (no flags), not the InvertDXF default.
-                num = 0;
+                pictureFlags = 0;
             }
-            return num;
+            return pictureFlags;
         }
         set
         {
@@ -1083,17 +1083,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color picBackColor;
             if (pDraw != null)
             {
                 // picback is stored as an int and reinterpreted as uint before conversion.
-                num = Module1.th((uint)(pDraw->picback));
+                picBackColor = Module1.th((uint)(pDraw->picback));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                picBackColor = System.Drawing.Color.Black;
             }
-            return num;
+            return picBackColor;
         }
         set
         {
@@ -1110,16 +1110,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color picBorderColor;
             if (pDraw != null)
             {
-                num = Module1.th((uint)(pDraw->pentop));
+                picBorderColor = Module1.th((uint)(pDraw->pentop));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                picBorderColor = System.Drawing.Color.Black;
             }
-            return num;
+            return picBorderColor;
         }
         set
         {
@@ -1135,17 +1135,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            GradientStyle num;
+            GradientStyle gradientStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (GradientStyle)Module1.aeh((TMetaDraw*)pDraw);
+                gradientStyle = (GradientStyle)Module1.aeh((TMetaDraw*)pDraw);
             }
             else
             {
-                num = GradientStyle.None;
+                gradientStyle = GradientStyle.None;
             }
-            return num;
+            return gradientStyle;
         }
         set
         {
@@ -1162,17 +1162,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            BackPictureAlignments num;
+            BackPictureAlignments backPictureAlignment;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (BackPictureAlignments)Module1.aef((TMetaDraw*)pDraw);
+                backPictureAlignment = (BackPictureAlignments)Module1.aef((TMetaDraw*)pDraw);
             }
             else
             {
-                num = BackPictureAlignments.LeftTop;
+                backPictureAlignment = BackPictureAlignments.LeftTop;
             }
-            return num;
+            return backPictureAlignment;
         }
         set
         {
@@ -1190,16 +1190,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EditMode num;
+            EditMode editMode;
             if (pDraw != null)
             {
-                num = (EditMode)(pDraw->editflags);
+                editMode = (EditMode)(pDraw->editflags);
             }
             else
             {
-                num = WELRONEX.MetaDraw.EditMode.View;
+                editMode = WELRONEX.MetaDraw.EditMode.View;
             }
-            return num;
+            return editMode;
         }
         set
         {
@@ -1217,16 +1217,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int hitSensitivity;
             if (pDraw != null)
             {
-                num = pDraw->ptractive;
+                hitSensitivity = pDraw->ptractive;
             }
             else
             {
-                num = 0;
+                hitSensitivity = 0;
             }
-            return num;
+            return hitSensitivity;
         }
         set
         {
@@ -1244,17 +1244,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float markerSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.afy((TMetaDraw*)pDraw);
+                markerSize = Module1.afy((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                markerSize = 0;
             }
-            return num;
+            return markerSize;
         }
         set
         {
@@ -1283,16 +1283,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EditFlags num;
+            EditFlags editFlags;
             if (pDraw != null)
             {
-                num = (EditFlags)(pDraw->editmask);
+                editFlags = (EditFlags)(pDraw->editmask);
             }
             else
             {
-                num = EditFlags.None;
+                editFlags = EditFlags.None;
             }
-            return num;
+            return editFlags;
         }
         set
         {
@@ -1311,16 +1311,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            EventMasks num;
+            EventMasks eventMask;
             if (pDraw != null)
             {
-                num = (EventMasks)(pDraw->eventmask);
+                eventMask = (EventMasks)(pDraw->eventmask);
             }
             else
             {
-                num = EventMasks.None;
+                eventMask = EventMasks.None;
             }
-            return num;
+            return eventMask;
         }
         set
         {
@@ -1340,16 +1340,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScrollType num;
+            ScrollType scrollMouse;
             if (pDraw != null)
             {
-                num = (ScrollType)(pDraw->dragscroll);
+                scrollMouse = (ScrollType)(pDraw->dragscroll);
             }
             else
             {
-                num = ScrollType.None;
+                scrollMouse = ScrollType.None;
             }
-            return num;
+            return scrollMouse;
         }
         set
         {
@@ -1367,26 +1367,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool scrollKeyboard;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->scrollkeys == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                scrollKeyboard = nonZero != 0;
             }
             else
             {
-                num = false;
+                scrollKeyboard = false;
             }
-            return num;
+            return scrollKeyboard;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1405,16 +1405,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ScrollBarStyle num;
+            ScrollBarStyle scrollBars;
             if (pDraw != null)
             {
-                num = (ScrollBarStyle)(pDraw->scrollbars);
+                scrollBars = (ScrollBarStyle)(pDraw->scrollbars);
             }
             else
             {
-                num = ScrollBarStyle.None;
+                scrollBars = ScrollBarStyle.None;
             }
-            return num;
+            return scrollBars;
         }
         set
         {
@@ -1433,26 +1433,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool scrollCheck;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->scrollcheck == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                scrollCheck = nonZero != 0;
             }
             else
             {
-                num = true;
+                scrollCheck = true;
             }
-            return num;
+            return scrollCheck;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1471,16 +1471,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            GridView num;
+            GridView gridView;
             if (pDraw != null)
             {
-                num = (GridView)(pDraw->grid);
+                gridView = (GridView)(pDraw->grid);
             }
             else
             {
-                num = GridView.None;
+                gridView = GridView.None;
             }
-            return num;
+            return gridView;
         }
         set
         {
@@ -1500,16 +1500,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            GridStyle num;
+            GridStyle gridStyle;
             if (pDraw != null)
             {
-                num = (GridStyle)(pDraw->gridstyle);
+                gridStyle = (GridStyle)(pDraw->gridstyle);
             }
             else
             {
-                num = GridStyle.Dots;
+                gridStyle = GridStyle.Dots;
             }
-            return num;
+            return gridStyle;
         }
         set
         {
@@ -1528,16 +1528,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color gridColor;
             if (pDraw != null)
             {
-                num = Module1.th((uint)(pDraw->gridcolor));
+                gridColor = Module1.th((uint)(pDraw->gridcolor));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                gridColor = System.Drawing.Color.Black;
             }
-            return num;
+            return gridColor;
         }
         set
         {
@@ -1559,26 +1559,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool gridAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (pDraw->gridsnap == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                gridAlign = nonZero != 0;
             }
             else
             {
-                num = false;
+                gridAlign = false;
             }
-            return num;
+            return gridAlign;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -1597,16 +1597,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int gridWidth;
             if (pDraw != null)
             {
-                num = pDraw->gridxspan;
+                gridWidth = pDraw->gridxspan;
             }
             else
             {
-                num = 0;
+                gridWidth = 0;
             }
-            return num;
+            return gridWidth;
         }
         set
         {
@@ -1627,16 +1627,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int gridHeight;
             if (pDraw != null)
             {
-                num = pDraw->gridyspan;
+                gridHeight = pDraw->gridyspan;
             }
             else
             {
-                num = 0;
+                gridHeight = 0;
             }
-            return num;
+            return gridHeight;
         }
         set
         {
@@ -1655,16 +1655,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportLeft;
             if (pDraw != null)
             {
-                num = pDraw->extleft;
+                exportLeft = pDraw->extleft;
             }
             else
             {
-                num = 0;
+                exportLeft = 0;
             }
-            return num;
+            return exportLeft;
         }
         set
         {
@@ -1682,16 +1682,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportTop;
             if (pDraw != null)
             {
-                num = pDraw->exttop;
+                exportTop = pDraw->exttop;
             }
             else
             {
-                num = 0;
+                exportTop = 0;
             }
-            return num;
+            return exportTop;
         }
         set
         {
@@ -1709,16 +1709,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportWidth;
             if (pDraw != null)
             {
-                num = pDraw->extxsize;
+                exportWidth = pDraw->extxsize;
             }
             else
             {
-                num = 0;
+                exportWidth = 0;
             }
-            return num;
+            return exportWidth;
         }
         set
         {
@@ -1736,16 +1736,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int exportHeight;
             if (pDraw != null)
             {
-                num = pDraw->extysize;
+                exportHeight = pDraw->extysize;
             }
             else
             {
-                num = 0;
+                exportHeight = 0;
             }
-            return num;
+            return exportHeight;
         }
         set
         {
@@ -1763,27 +1763,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipLeft;
             if (pDraw != null)
             {
                 var clip = pDraw->clippings;
-                num = Module1.tp(pDraw, clip);
+                clipLeft = Module1.tp(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipLeft = 0;
             }
-            return num;
+            return clipLeft;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
+                var clip = Module1.to(pDraw, value);
                 // The clip fields are written directly, with no redraw. They take effect on the
                 // next export or print.
-                m_pMDraw->clippings = num;
+                m_pMDraw->clippings = clip;
             }
         }
     }
@@ -1794,25 +1794,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipTop;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingt;
-                num = Module1.tr(pDraw, clip);
+                clipTop = Module1.tr(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipTop = 0;
             }
-            return num;
+            return clipTop;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                m_pMDraw->clippingt = num;
+                var clip = Module1.tq(pDraw, value);
+                m_pMDraw->clippingt = clip;
             }
         }
     }
@@ -1824,25 +1824,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipWidth;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingx;
-                num = Module1.tp(pDraw, clip);
+                clipWidth = Module1.tp(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipWidth = 0;
             }
-            return num;
+            return clipWidth;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.to(pDraw, value);
-                m_pMDraw->clippingx = num;
+                var clip = Module1.to(pDraw, value);
+                m_pMDraw->clippingx = clip;
             }
         }
     }
@@ -1853,25 +1853,25 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            float num;
+            float clipHeight;
             if (pDraw != null)
             {
                 var clip = pDraw->clippingy;
-                num = Module1.tr(pDraw, clip);
+                clipHeight = Module1.tr(pDraw, clip);
             }
             else
             {
-                num = 0;
+                clipHeight = 0;
             }
-            return num;
+            return clipHeight;
         }
         set
         {
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                var num = Module1.tq(pDraw, value);
-                m_pMDraw->clippingy = num;
+                var clip = Module1.tq(pDraw, value);
+                m_pMDraw->clippingy = clip;
             }
         }
     }
@@ -1882,16 +1882,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ExportFlags num;
+            ExportFlags exportFlags;
             if (pDraw != null)
             {
-                num = (ExportFlags)(pDraw->expflags);
+                exportFlags = (ExportFlags)(pDraw->expflags);
             }
             else
             {
-                num = ExportFlags.Default;
+                exportFlags = ExportFlags.Default;
             }
-            return num;
+            return exportFlags;
         }
         set
         {
@@ -1935,19 +1935,19 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float scaleFactor;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
                 // The DXF scale factor is read as a raw float at byte offset 392 of the native
                 // structure. Changing that structure's layout moves the field.
-                num = *(float*)((nint)pDraw + 392);
+                scaleFactor = *(float*)((nint)pDraw + 392);
             }
             else
             {
-                num = 0;
+                scaleFactor = 0;
             }
-            return num;
+            return scaleFactor;
         }
         set
         {
@@ -1965,16 +1965,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            DrawMode num;
+            DrawMode drawMode;
             if (pDraw != null)
             {
-                num = (DrawMode)Module1.wp((TMetaDraw*)pDraw);
+                drawMode = (DrawMode)Module1.wp((TMetaDraw*)pDraw);
             }
             else
             {
-                num = DrawMode.CopyPen;
+                drawMode = DrawMode.CopyPen;
             }
-            return num;
+            return drawMode;
         }
         set
         {
@@ -1991,17 +1991,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            BackStyle num;
+            BackStyle backStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (BackStyle)Module1.wq((TMetaDraw*)pDraw);
+                backStyle = (BackStyle)Module1.wq((TMetaDraw*)pDraw);
             }
             else
             {
-                num = BackStyle.Transparent;
+                backStyle = BackStyle.Transparent;
             }
-            return num;
+            return backStyle;
         }
         set
         {
@@ -2019,18 +2019,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color backColor;
             if (pDraw != null)
             {
                 // The object background color comes from ws. Without native state it reads as
                 // White.
-                num = Module1.th(Module1.ws((TMetaDraw*)pDraw));
+                backColor = Module1.th(Module1.ws((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.White;
+                backColor = System.Drawing.Color.White;
             }
-            return num;
+            return backColor;
         }
         set
         {
@@ -2046,17 +2046,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            LineStyle num;
+            LineStyle lineStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (LineStyle)Module1.wt((TMetaDraw*)pDraw);
+                lineStyle = (LineStyle)Module1.wt((TMetaDraw*)pDraw);
             }
             else
             {
-                num = LineStyle.Solid;
+                lineStyle = LineStyle.Solid;
             }
-            return num;
+            return lineStyle;
         }
         set
         {
@@ -2073,17 +2073,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float lineWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.wu((TMetaDraw*)pDraw);
+                lineWidth = Module1.wu((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                lineWidth = 0;
             }
-            return num;
+            return lineWidth;
         }
         set
         {
@@ -2101,16 +2101,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color lineColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.wv((TMetaDraw*)pDraw));
+                lineColor = Module1.th(Module1.wv((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                lineColor = System.Drawing.Color.Black;
             }
-            return num;
+            return lineColor;
         }
         set
         {
@@ -2126,17 +2126,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            FillStyle num;
+            FillStyle fillStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (FillStyle)Module1.ww((TMetaDraw*)pDraw);
+                fillStyle = (FillStyle)Module1.ww((TMetaDraw*)pDraw);
             }
             else
             {
-                num = FillStyle.Solid;
+                fillStyle = FillStyle.Solid;
             }
-            return num;
+            return fillStyle;
         }
         set
         {
@@ -2154,16 +2154,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color fillColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.wx((TMetaDraw*)pDraw));
+                fillColor = Module1.th(Module1.wx((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.White;
+                fillColor = System.Drawing.Color.White;
             }
-            return num;
+            return fillColor;
         }
         set
         {
@@ -2180,16 +2180,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color textColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.xh((TMetaDraw*)pDraw));
+                textColor = Module1.th(Module1.xh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                textColor = System.Drawing.Color.Black;
             }
-            return num;
+            return textColor;
         }
         set
         {
@@ -2205,17 +2205,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextHAlign num;
+            TextHAlign textHAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextHAlign)Module1.xi((TMetaDraw*)pDraw);
+                textHAlign = (TextHAlign)Module1.xi((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextHAlign.Left;
+                textHAlign = TextHAlign.Left;
             }
-            return num;
+            return textHAlign;
         }
         set
         {
@@ -2232,17 +2232,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextVAlign num;
+            TextVAlign textVAlign;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextVAlign)Module1.xj((TMetaDraw*)pDraw);
+                textVAlign = (TextVAlign)Module1.xj((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextVAlign.Top;
+                textVAlign = TextVAlign.Top;
             }
-            return num;
+            return textVAlign;
         }
         set
         {
@@ -2292,17 +2292,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            TextStyle num;
+            TextStyle textStyle;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = (TextStyle)Module1.xk((TMetaDraw*)pDraw);
+                textStyle = (TextStyle)Module1.xk((TMetaDraw*)pDraw);
             }
             else
             {
-                num = TextStyle.Standard;
+                textStyle = TextStyle.Standard;
             }
-            return num;
+            return textStyle;
         }
         set
         {
@@ -2319,17 +2319,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontOrient;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.wy((TMetaDraw*)pDraw);
+                fontOrient = Module1.wy((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontOrient = 0;
             }
-            return num;
+            return fontOrient;
         }
         set
         {
@@ -2347,28 +2347,28 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontBold;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // Any nonzero value returned by wz reads as true. The other font flags follow the
                 // same rule.
                 if (Module1.wz((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontBold = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontBold = false;
             }
-            return num;
+            return fontBold;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2387,26 +2387,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontItalic;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xa((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontItalic = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontItalic = false;
             }
-            return num;
+            return fontItalic;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2425,26 +2425,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontStrikethru;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xb((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontStrikethru = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontStrikethru = false;
             }
-            return num;
+            return fontStrikethru;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2463,26 +2463,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool fontUnderline;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.xc((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                fontUnderline = nonZero != 0;
             }
             else
             {
-                num = false;
+                fontUnderline = false;
             }
-            return num;
+            return fontUnderline;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2500,17 +2500,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontSize;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xd((TMetaDraw*)pDraw);
+                fontSize = Module1.xd((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontSize = 0;
             }
-            return num;
+            return fontSize;
         }
         set
         {
@@ -2527,17 +2527,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float fontWidth;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xe((TMetaDraw*)pDraw);
+                fontWidth = Module1.xe((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontWidth = 0;
             }
-            return num;
+            return fontWidth;
         }
         set
         {
@@ -2555,16 +2555,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string fontName;
             if (pDraw != null)
             {
-                num = Module1.te(Module1.xf((TMetaDraw*)pDraw));
+                fontName = Module1.te(Module1.xf((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                fontName = null;
             }
-            return num;
+            return fontName;
         }
         set
         {
@@ -2582,16 +2582,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int fontCharSet;
             if (pDraw != null)
             {
-                num = Module1.xg((TMetaDraw*)pDraw);
+                fontCharSet = Module1.xg((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                fontCharSet = 0;
             }
-            return num;
+            return fontCharSet;
         }
         set
         {
@@ -2609,18 +2609,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle current;
             if (pDraw != null)
             {
                 // Many of the Obj properties below act on whatever object or group Current refers
                 // to.
-                num = Module1.za((TMetaDraw*)pDraw);
+                current = Module1.za((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjHandle.Null;
+                current = ObjHandle.Null;
             }
-            return num;
+            return current;
         }
         set
         {
@@ -2635,16 +2635,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe int get_ObjCount(ObjHandle handle)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int count;
         if (pDraw != null)
         {
-            num = Module1.afk((TMetaDraw*)pDraw, handle);
+            count = Module1.afk((TMetaDraw*)pDraw, handle);
         }
         else
         {
-            num = 0;
+            count = 0;
         }
-        return num;
+        return count;
     }
 
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Category("Object"), Description("Returns the number of objects")]
@@ -2653,16 +2653,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objNumber;
             if (pDraw != null)
             {
-                num = Module1.afj((TMetaDraw*)pDraw);
+                objNumber = Module1.afj((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objNumber = 0;
             }
-            return num;
+            return objNumber;
         }
         set
         {
@@ -2680,16 +2680,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string url;
             if (pDraw != null)
             {
-                num = Module1.te(Module1.afh((TMetaDraw*)pDraw));
+                url = Module1.te(Module1.afh((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                url = null;
             }
-            return num;
+            return url;
         }
     }
 
@@ -2699,17 +2699,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string tag;
             if (pDraw != null)
             {
                 // ObjTag is converted with tf, while ObjURL and the other strings use te.
-                num = Module1.tf(Module1.aff((TMetaDraw*)pDraw));
+                tag = Module1.tf(Module1.aff((TMetaDraw*)pDraw));
             }
             else
             {
-                num = null;
+                tag = null;
             }
-            return num;
+            return tag;
         }
     }
 
@@ -2719,16 +2719,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objTagsCount;
             if (pDraw != null)
             {
-                num = Module1.afb((TMetaDraw*)pDraw);
+                objTagsCount = Module1.afb((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objTagsCount = 0;
             }
-            return num;
+            return objTagsCount;
         }
         set
         {
@@ -2744,17 +2744,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe string get_ObjTagsName(int idx)
     {
         var pDraw = m_pMDraw;
-        string num;
+        string tagName;
         if (pDraw != null)
         {
             // The index is truncated to short before lookup.
-            num = Module1.te(Module1.aez((TMetaDraw*)pDraw, (short)idx));
+            tagName = Module1.te(Module1.aez((TMetaDraw*)pDraw, (short)idx));
         }
         else
         {
-            num = null;
+            tagName = null;
         }
-        return num;
+        return tagName;
     }
 
     [Category("Object"), Description("Returns/Changes type of the object or group of the objects"), Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -2763,16 +2763,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjectTypes num;
+            ObjectTypes objType;
             if (pDraw != null)
             {
-                num = (ObjectTypes)Module1.aev((TMetaDraw*)pDraw);
+                objType = (ObjectTypes)Module1.aev((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjectTypes.Container;
+                objType = ObjectTypes.Container;
             }
-            return num;
+            return objType;
         }
         set
         {
@@ -2790,27 +2790,27 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objVisible;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 // agq and agn share one selector: 0 visible, 1 selected, 2 opened.
                 if (Module1.agq((TMetaDraw*)pDraw, 0) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objVisible = nonZero != 0;
             }
             else
             {
-                num = false;
+                objVisible = false;
             }
-            return num;
+            return objVisible;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2829,16 +2829,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHotSpot num;
+            ObjHotSpot objHotSpot;
             if (pDraw != null)
             {
-                num = (ObjHotSpot)Module1.aet((TMetaDraw*)pDraw);
+                objHotSpot = (ObjHotSpot)Module1.aet((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjHotSpot.None;
+                objHotSpot = WELRONEX.MetaDraw.ObjHotSpot.None;
             }
-            return num;
+            return objHotSpot;
         }
         set
         {
@@ -2856,26 +2856,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objSelected;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.agq((TMetaDraw*)pDraw, 1) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objSelected = nonZero != 0;
             }
             else
             {
-                num = false;
+                objSelected = false;
             }
-            return num;
+            return objSelected;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2894,26 +2894,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool objOpened;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.agq((TMetaDraw*)pDraw, 2) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                objOpened = nonZero != 0;
             }
             else
             {
-                num = false;
+                objOpened = false;
             }
-            return num;
+            return objOpened;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -2931,17 +2931,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     {
         get
         {
-            float num;
+            float objRotation;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                num = Module1.xl((TMetaDraw*)pDraw);
+                objRotation = Module1.xl((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objRotation = 0;
             }
-            return num;
+            return objRotation;
         }
         set
         {
@@ -2959,16 +2959,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjStatus num;
+            ObjStatus objStatus;
             if (pDraw != null)
             {
-                num = (ObjStatus)Module1.aer((TMetaDraw*)pDraw);
+                objStatus = (ObjStatus)Module1.aer((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjStatus.None;
+                objStatus = WELRONEX.MetaDraw.ObjStatus.None;
             }
-            return num;
+            return objStatus;
         }
         set
         {
@@ -2986,17 +2986,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objLeft;
             if (pDraw != null)
             {
                 // agp selects the bound: 0 left, 1 top, 2 right, 3 bottom.
-                num = Module1.agp((TMetaDraw*)pDraw, 0);
+                objLeft = Module1.agp((TMetaDraw*)pDraw, 0);
             }
             else
             {
-                num = 0;
+                objLeft = 0;
             }
-            return num;
+            return objLeft;
         }
     }
 
@@ -3006,16 +3006,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objTop;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 1);
+                objTop = Module1.agp((TMetaDraw*)pDraw, 1);
             }
             else
             {
-                num = 0;
+                objTop = 0;
             }
-            return num;
+            return objTop;
         }
     }
 
@@ -3025,16 +3025,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objRight;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 2);
+                objRight = Module1.agp((TMetaDraw*)pDraw, 2);
             }
             else
             {
-                num = 0;
+                objRight = 0;
             }
-            return num;
+            return objRight;
         }
     }
 
@@ -3044,16 +3044,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objBottom;
             if (pDraw != null)
             {
-                num = Module1.agp((TMetaDraw*)pDraw, 3);
+                objBottom = Module1.agp((TMetaDraw*)pDraw, 3);
             }
             else
             {
-                num = 0;
+                objBottom = 0;
             }
-            return num;
+            return objBottom;
         }
     }
 
@@ -3063,16 +3063,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objResolution;
             if (pDraw != null)
             {
-                num = Module1.adv((TMetaDraw*)pDraw);
+                objResolution = Module1.adv((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objResolution = 0;
             }
-            return num;
+            return objResolution;
         }
         set
         {
@@ -3106,42 +3106,42 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         var y = crd.Y;
         // ago modes: 2 and 3 convert logic X and Y to client coordinates, 0 and 1 convert client X
         // and Y to logic coordinates. Y is converted before X.
-        var num = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
+        var clientY = Module1.ago((TMetaDraw*)m_pMDraw, 3, y);
         var x = crd.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), num);
+        return new System.Drawing.Point(Module1.ago(pDraw, 2, x), clientY);
     }
 
     [Category("Object"), Description("Convert a logical picture X-coordinate to the window client area coordinate")]
     public unsafe int LogicToClientX(int crd)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int clientX;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 2, crd);
+            clientX = Module1.ago((TMetaDraw*)pDraw, 2, crd);
         }
         else
         {
-            num = 0;
+            clientX = 0;
         }
-        return num;
+        return clientX;
     }
 
     [Category("Object"), Description("Convert a logical picture Y-coordinate to the window client area coordinate")]
     public unsafe int LogicToClientY(int crd)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int clientY;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 3, crd);
+            clientY = Module1.ago((TMetaDraw*)pDraw, 3, crd);
         }
         else
         {
-            num = 0;
+            clientY = 0;
         }
-        return num;
+        return clientY;
     }
 
     [Category("Object"), Description("Convert a window client area coordinates to logical picture coordinates")]
@@ -3152,42 +3152,42 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             return new System.Drawing.Point(0, 0);
         }
         var y = pt.Y;
-        var num = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
+        var logicY = Module1.ago((TMetaDraw*)m_pMDraw, 1, y);
         var x = pt.X;
         var pDraw = (TMetaDraw*)m_pMDraw;
-        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), num);
+        return new System.Drawing.Point(Module1.ago(pDraw, 0, x), logicY);
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture X-coordinate")]
     public unsafe int ClientToLogicX(int pos)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int logicX;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 0, pos);
+            logicX = Module1.ago((TMetaDraw*)pDraw, 0, pos);
         }
         else
         {
-            num = 0;
+            logicX = 0;
         }
-        return num;
+        return logicX;
     }
 
     [Category("Object"), Description("Convert a window client area coordinate to logical picture Y-coordinate")]
     public unsafe int ClientToLogicY(int pos)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int logicY;
         if (pDraw != null)
         {
-            num = Module1.ago((TMetaDraw*)pDraw, 1, pos);
+            logicY = Module1.ago((TMetaDraw*)pDraw, 1, pos);
         }
         else
         {
-            num = 0;
+            logicY = 0;
         }
-        return num;
+        return logicY;
     }
 
     public unsafe void Action(Actions act)
@@ -3202,16 +3202,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe LinkStyle get_LinkStyle(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        LinkStyle num;
+        LinkStyle linkStyle;
         if (pDraw != null)
         {
-            num = (LinkStyle)Module1.xq((TMetaDraw*)pDraw, (int)idx);
+            linkStyle = (LinkStyle)Module1.xq((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = WELRONEX.MetaDraw.LinkStyle.None;
+            linkStyle = WELRONEX.MetaDraw.LinkStyle.None;
         }
-        return num;
+        return linkStyle;
     }
 
     public unsafe void set_LinkStyle(LinkIndex idx, LinkStyle style)
@@ -3226,17 +3226,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
 
     public unsafe float get_LinkWidth(LinkIndex idx)
     {
-        float num;
+        float linkWidth;
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            num = Module1.xr((TMetaDraw*)pDraw, (int)idx);
+            linkWidth = Module1.xr((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = 0;
+            linkWidth = 0;
         }
-        return num;
+        return linkWidth;
     }
 
     public unsafe void set_LinkWidth(LinkIndex idx, float width)
@@ -3250,17 +3250,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
 
     public unsafe float get_LinkLength(LinkIndex idx)
     {
-        float num;
+        float linkLength;
         var pDraw = m_pMDraw;
         if (pDraw != null)
         {
-            num = Module1.xs((TMetaDraw*)pDraw, (int)idx);
+            linkLength = Module1.xs((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = 0;
+            linkLength = 0;
         }
-        return num;
+        return linkLength;
     }
 
     public unsafe void set_LinkLength(LinkIndex idx, float len)
@@ -3275,16 +3275,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe LinkFlags get_LinkFlags(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        LinkFlags num;
+        LinkFlags linkFlags;
         if (pDraw != null)
         {
-            num = (LinkFlags)Module1.xt((TMetaDraw*)pDraw, (int)idx);
+            linkFlags = (LinkFlags)Module1.xt((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = WELRONEX.MetaDraw.LinkFlags.None;
+            linkFlags = WELRONEX.MetaDraw.LinkFlags.None;
         }
-        return num;
+        return linkFlags;
     }
 
     public unsafe void set_LinkFlags(LinkIndex idx, LinkFlags flags)
@@ -3299,16 +3299,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe ObjHandle get_LinkObject(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        ObjHandle num;
+        ObjHandle linkObject;
         if (pDraw != null)
         {
-            num = Module1.aeo((TMetaDraw*)pDraw, (int)idx);
+            linkObject = Module1.aeo((TMetaDraw*)pDraw, (int)idx);
         }
         else
         {
-            num = ObjHandle.Null;
+            linkObject = ObjHandle.Null;
         }
-        return num;
+        return linkObject;
     }
 
     public unsafe void set_LinkObject(LinkIndex idx, ObjHandle @object)
@@ -3323,16 +3323,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     public unsafe System.Drawing.Color get_LinkColor(LinkIndex idx)
     {
         var pDraw = m_pMDraw;
-        System.Drawing.Color num;
+        System.Drawing.Color linkColor;
         if (pDraw != null)
         {
-            num = Module1.th(Module1.xu((TMetaDraw*)pDraw, (int)idx));
+            linkColor = Module1.th(Module1.xu((TMetaDraw*)pDraw, (int)idx));
         }
         else
         {
-            num = System.Drawing.Color.Black;
+            linkColor = System.Drawing.Color.Black;
         }
-        return num;
+        return linkColor;
     }
 
     public unsafe void set_LinkColor(LinkIndex idx, System.Drawing.Color color)
@@ -3349,16 +3349,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle linkLabel;
             if (pDraw != null)
             {
-                num = Module1.aek((TMetaDraw*)pDraw);
+                linkLabel = Module1.aek((TMetaDraw*)pDraw);
             }
             else
             {
-                num = ObjHandle.Null;
+                linkLabel = ObjHandle.Null;
             }
-            return num;
+            return linkLabel;
         }
         set
         {
@@ -3376,17 +3376,17 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjHandle num;
+            ObjHandle link;
             if (pDraw != null)
             {
                 // The index is truncated to short. The indexer is exposed under the name ObjLinks.
-                num = (ObjHandle)Module1.aem((TMetaDraw*)pDraw, (short)idx);
+                link = (ObjHandle)Module1.aem((TMetaDraw*)pDraw, (short)idx);
             }
             else
             {
-                num = ObjHandle.Null;
+                link = ObjHandle.Null;
             }
-            return num;
+            return link;
         }
     }
 
@@ -3396,16 +3396,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objLinkCount;
             if (pDraw != null)
             {
-                num = Module1.ael((TMetaDraw*)pDraw);
+                objLinkCount = Module1.ael((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objLinkCount = 0;
             }
-            return num;
+            return objLinkCount;
         }
     }
 
@@ -3415,16 +3415,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            ObjShadow num;
+            ObjShadow objShadow;
             if (pDraw != null)
             {
-                num = (ObjShadow)Module1.xm((TMetaDraw*)pDraw);
+                objShadow = (ObjShadow)Module1.xm((TMetaDraw*)pDraw);
             }
             else
             {
-                num = WELRONEX.MetaDraw.ObjShadow.None;
+                objShadow = WELRONEX.MetaDraw.ObjShadow.None;
             }
-            return num;
+            return objShadow;
         }
         set
         {
@@ -3442,16 +3442,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            System.Drawing.Color num;
+            System.Drawing.Color objShadowColor;
             if (pDraw != null)
             {
-                num = Module1.th(Module1.xn((TMetaDraw*)pDraw));
+                objShadowColor = Module1.th(Module1.xn((TMetaDraw*)pDraw));
             }
             else
             {
-                num = System.Drawing.Color.Black;
+                objShadowColor = System.Drawing.Color.Black;
             }
-            return num;
+            return objShadowColor;
         }
         set
         {
@@ -3468,16 +3468,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objShadowOfsX;
             if (pDraw != null)
             {
-                num = Module1.xo((TMetaDraw*)pDraw);
+                objShadowOfsX = Module1.xo((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objShadowOfsX = 0;
             }
-            return num;
+            return objShadowOfsX;
         }
         set
         {
@@ -3495,16 +3495,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int objShadowOfsY;
             if (pDraw != null)
             {
-                num = Module1.xp((TMetaDraw*)pDraw);
+                objShadowOfsY = Module1.xp((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                objShadowOfsY = 0;
             }
-            return num;
+            return objShadowOfsY;
         }
         set
         {
@@ -3522,16 +3522,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int undoLevels;
             if (pDraw != null)
             {
-                num = Module1.aed((TMetaDraw*)pDraw);
+                undoLevels = Module1.aed((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                undoLevels = 0;
             }
-            return num;
+            return undoLevels;
         }
         set
         {
@@ -3550,26 +3550,26 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         [return: MarshalAs(UnmanagedType.I1)]
         get
         {
-            bool num;
+            bool undoGrouping;
             var pDraw = m_pMDraw;
             if (pDraw != null)
             {
-                int num2;
+                int nonZero;
                 if (Module1.aeb((TMetaDraw*)pDraw) == 0)
                 {
-                    num2 = 0;
+                    nonZero = 0;
                 }
                 else
                 {
-                    num2 = 1;
+                    nonZero = 1;
                 }
-                num = num2 != 0;
+                undoGrouping = nonZero != 0;
             }
             else
             {
-                num = false;
+                undoGrouping = false;
             }
-            return num;
+            return undoGrouping;
         }
         [param: MarshalAs(UnmanagedType.I1)]
         set
@@ -3589,16 +3589,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int undoAvailable;
             if (pDraw != null)
             {
-                num = Module1.adz((TMetaDraw*)pDraw);
+                undoAvailable = Module1.adz((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                undoAvailable = 0;
             }
-            return num;
+            return undoAvailable;
         }
         set
         {
@@ -3616,16 +3616,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            int num;
+            int redoAvailable;
             if (pDraw != null)
             {
-                num = Module1.adx((TMetaDraw*)pDraw);
+                redoAvailable = Module1.adx((TMetaDraw*)pDraw);
             }
             else
             {
-                num = 0;
+                redoAvailable = 0;
             }
-            return num;
+            return redoAvailable;
         }
         set
         {
@@ -3643,16 +3643,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string targetFrame;
             if (pDraw != null)
             {
-                num = Module1.te(pDraw->urltarget);
+                targetFrame = Module1.te(pDraw->urltarget);
             }
             else
             {
-                num = null;
+                targetFrame = null;
             }
-            return num;
+            return targetFrame;
         }
     }
 
@@ -3662,16 +3662,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         get
         {
             var pDraw = m_pMDraw;
-            string num;
+            string urlBase;
             if (pDraw != null)
             {
-                num = Module1.te(pDraw->urlbase);
+                urlBase = Module1.te(pDraw->urlbase);
             }
             else
             {
-                num = null;
+                urlBase = null;
             }
-            return num;
+            return urlBase;
         }
     }
 
@@ -3693,19 +3693,19 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [return: MarshalAs(UnmanagedType.I1)]
     unsafe public bool ShouldSerializePicture()
     {
-        int num;
+        int serialize;
         var pDraw = m_pMDraw;
         // The picture is serialized only when its container reports more than zero entries from
         // adn with 0, 1.
         if (pDraw != null && Module1.adt((TMetaDraw*)pDraw) != null && Module1.adn(Module1.adt((TMetaDraw*)m_pMDraw), 0, 1) > 0)
         {
-            num = 1;
+            serialize = 1;
         }
         else
         {
-            num = 0;
+            serialize = 0;
         }
-        return num != 0;
+        return serialize != 0;
     }
 
     public void ResetPictureImage()
@@ -3716,7 +3716,7 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     [return: MarshalAs(UnmanagedType.I1)]
     unsafe public bool ShouldSerializePictureImage()
     {
-        int num;
+        int serialize;
         var pPicImage = this.m_pPicImage;
         // A cached design-time image always serializes, unless its type is None. Otherwise the
         // native imgpicture decides, using the same adn check.
@@ -3725,18 +3725,18 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             var pDraw = m_pMDraw;
             if (pDraw == null || pDraw->imgpicture == 0 || Module1.adn((TMContainer*)pDraw->imgpicture, 0, 1) <= 0)
             {
-                num = 0;
+                serialize = 0;
             }
             else
             {
-                num = 1;
+                serialize = 1;
             }
         }
         else
         {
-            num = 1;
+            serialize = 1;
         }
-        return num != 0;
+        return serialize != 0;
     }
 
     [Description("Import/Export a picture to/from the MetaDraw control"), Category("Pictures")]
@@ -3973,33 +3973,33 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int Undo(int levels)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int undone;
         if (pDraw != null)
         {
             // Levels are truncated to short. The return value is whatever acf reports.
-            num = Module1.acf((TMetaDraw*)pDraw, (short)levels);
+            undone = Module1.acf((TMetaDraw*)pDraw, (short)levels);
         }
         else
         {
-            num = 0;
+            undone = 0;
         }
-        return num;
+        return undone;
     }
 
     unsafe public int Undo()
     {
         var pDraw = m_pMDraw;
-        int num;
+        int undone;
         if (pDraw != null)
         {
             // The overload without arguments undoes exactly one level. Redo() below does the same.
-            num = Module1.acf((TMetaDraw*)pDraw, 1);
+            undone = Module1.acf((TMetaDraw*)pDraw, 1);
         }
         else
         {
-            num = 0;
+            undone = 0;
         }
-        return num;
+        return undone;
     }
 
     /// <summary>
@@ -4008,31 +4008,31 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int Redo(int levels)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int redone;
         if (pDraw != null)
         {
-            num = Module1.ace((TMetaDraw*)pDraw, (short)levels);
+            redone = Module1.ace((TMetaDraw*)pDraw, (short)levels);
         }
         else
         {
-            num = 0;
+            redone = 0;
         }
-        return num;
+        return redone;
     }
 
     unsafe public int Redo()
     {
         var pDraw = m_pMDraw;
-        int num;
+        int redone;
         if (pDraw != null)
         {
-            num = Module1.ace((TMetaDraw*)pDraw, 1);
+            redone = Module1.ace((TMetaDraw*)pDraw, 1);
         }
         else
         {
-            num = 0;
+            redone = 0;
         }
-        return num;
+        return redone;
     }
 
     /// <summary>
@@ -4041,16 +4041,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int ObjectsOverlappedBy(ObjHandle obj, OverlappedFlags options)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int overlapped;
         if (pDraw != null)
         {
-            num = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
+            overlapped = Module1.acb((TMetaDraw*)pDraw, obj, (short)options);
         }
         else
         {
-            num = 0;
+            overlapped = 0;
         }
-        return num;
+        return overlapped;
     }
 
     /// <summary>
@@ -4059,16 +4059,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public int ArrangeObjects(int delta)
     {
         var pDraw = m_pMDraw;
-        int num;
+        int position;
         if (pDraw != null)
         {
-            num = Module1.aca((TMetaDraw*)pDraw, delta);
+            position = Module1.aca((TMetaDraw*)pDraw, delta);
         }
         else
         {
-            num = 0;
+            position = 0;
         }
-        return num;
+        return position;
     }
 
     public string CreateImageMap(string MapName)
@@ -4084,63 +4084,63 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
     unsafe public ClipboardFormat CopyToClipboard(ClipboardFormat clbrdMask, PictureSource src)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat copiedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, (int)src);
+            copiedFormats = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, (int)src);
         }
         else
         {
-            num = ClipboardFormat.None;
+            copiedFormats = ClipboardFormat.None;
         }
-        return num;
+        return copiedFormats;
     }
 
     unsafe public ClipboardFormat CopyToClipboard(ClipboardFormat clbrdMask)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat copiedFormats;
         if (pDraw != null)
         {
             // Without a source argument the raw value 0 is passed. PasteFromClipboard without a
             // destination passes 2.
-            num = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, 0);
+            copiedFormats = (ClipboardFormat)Module1.abz((TMetaDraw*)pDraw, (int)clbrdMask, 0);
         }
         else
         {
-            num = ClipboardFormat.None;
+            copiedFormats = ClipboardFormat.None;
         }
-        return num;
+        return copiedFormats;
     }
 
     unsafe public ClipboardFormat PasteFromClipboard(ClipboardFormat clbrdMask, PictureSource dst)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat pastedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, (int)dst);
+            pastedFormats = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, (int)dst);
         }
         else
         {
-            num = ClipboardFormat.None;
+            pastedFormats = ClipboardFormat.None;
         }
-        return num;
+        return pastedFormats;
     }
 
     unsafe public ClipboardFormat PasteFromClipboard(ClipboardFormat clbrdMask)
     {
         var pDraw = m_pMDraw;
-        ClipboardFormat num;
+        ClipboardFormat pastedFormats;
         if (pDraw != null)
         {
-            num = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, 2);
+            pastedFormats = (ClipboardFormat)Module1.aby((TMetaDraw*)pDraw, (int)clbrdMask, 2);
         }
         else
         {
-            num = ClipboardFormat.None;
+            pastedFormats = ClipboardFormat.None;
         }
-        return num;
+        return pastedFormats;
     }
 
     /// <summary>
@@ -4174,16 +4174,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 // The file is opened read-only and shared for reading.
                 stream = new System.IO.FileStream(objSource as string, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                int num;
+                int opened;
                 if (stream == null)
                 {
-                    num = 0;
+                    opened = 0;
                 }
                 else
                 {
-                    num = 1;
+                    opened = 1;
                 }
-                openedHere = num != 0;
+                openedHere = opened != 0;
             }
             else
             {
@@ -4212,16 +4212,16 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
             {
                 // FileMode.Create truncates an existing file before anything is written.
                 stream = new System.IO.FileStream(objDest as string, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                int num;
+                int opened;
                 if (stream == null)
                 {
-                    num = 0;
+                    opened = 0;
                 }
                 else
                 {
-                    num = 1;
+                    opened = 1;
                 }
-                openedHere = num != 0;
+                openedHere = opened != 0;
             }
             else
             {
@@ -4245,15 +4245,15 @@ public partial class MetaDraw : Control, IEventSink, ISupportInitialize
         {
             // The HDC must be released in finally. The Graphics object cannot be used while its DC
             // is held.
-            var intPtr = dc.GetHdc();
+            var hdc = dc.GetHdc();
             try
             {
                 // The handle is passed as a 32-bit int.
-                Module1.abo((TMetaDraw*)m_pMDraw, intPtr.ToInt32());
+                Module1.abo((TMetaDraw*)m_pMDraw, hdc.ToInt32());
             }
             finally
             {
-                dc.ReleaseHdc(intPtr);
+                dc.ReleaseHdc(hdc);
             }
         }
     }
