@@ -10,7 +10,7 @@ namespace TMIExtraction
             if (args.Length > 0)
             {
                 InFile = args[0];
-                outFile = args[1];
+                outFile = args.Length > 1 ? args[1] : "c:\\temp\\decompressed.tmi";
             }
             else
             {
