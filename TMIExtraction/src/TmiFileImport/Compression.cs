@@ -45,7 +45,10 @@ namespace TmiFileImport
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                throw;
+            }
         }
 
         private byte[] DecompressData(byte[] TheData,int origSize)
