@@ -26,13 +26,13 @@ namespace TMIExtraction.Tests
             return path;
         }
 
-        private static void RunProgram(string inFile, string outFile)
+        private static void RunProgram(string inFile, string outFile, bool succeeds = true)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TMIExtraction.exe");
             using (var p = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" \"{inFile}\" \"{outFile}\"") { UseShellExecute = false }))
             {
                 p.WaitForExit();
-                Assert.Equal(0, p.ExitCode);
+                Assert.Equal(succeeds, p.ExitCode == 0);
             }
         }
 
@@ -51,6 +51,19 @@ namespace TMIExtraction.Tests
             string inFile = MakeTmiFile("XYZ-TMI 1.0");
             string outFile = inFile + ".out";
             RunProgram(inFile, outFile);
+            Assert.False(File.Exists(outFile));
+        }
+
+        [Fact]
+        public void Program_TruncatedFileWritesNothingAndFails()
+        {
+            string inFile = MakeTmiFile("HTC-TMI 1.0");
+            using (var fs = new FileStream(inFile, FileMode.Open))
+            {
+                fs.SetLength(fs.Length / 2);
+            }
+            string outFile = inFile + ".out";
+            RunProgram(inFile, outFile, false);
             Assert.False(File.Exists(outFile));
         }
     }

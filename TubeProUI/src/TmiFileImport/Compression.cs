@@ -31,7 +31,7 @@ namespace TmiFileImport
                 char[] Header = new char[245];
                 long length = new FileInfo(InFile).Length;
 
-                using (BinaryReader br = new BinaryReader(System.IO.File.Open(InFile, FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(System.IO.File.Open(InFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     // BinaryReader decodes characters as UTF-8 by default, so multi-byte header
                     // text would shift the read position.
@@ -48,7 +48,7 @@ namespace TmiFileImport
                 {
                     // a zlib stream expands at most 1032 times its compressed size
                     if (origSize < 0 || origSize > src.LongLength * 1032L)
-                        return;
+                        throw new InvalidDataException("Invalid original size.");
                     dst = DecompressData(src, origSize);
                     // Files without the header are left alone, and no output file is written.
                     if (File.Exists(outFile))
@@ -61,7 +61,7 @@ namespace TmiFileImport
             }
             catch
             {
-                return;
+                throw;
             }
 
         }
@@ -80,9 +80,10 @@ namespace TmiFileImport
         {
             uint uorigSize = (uint)origSize;
             Byte[] WholeBoundary = new byte[uorigSize];
-            // The native return code and the actual output length are ignored. The buffer is
+            // A failed inflate throws. The actual output length is ignored; the buffer is
             // always returned at the size stated in the header.
-            uncompress(WholeBoundary, ref uorigSize, TheData, (uint)TheData.Length);
+            if (uncompress(WholeBoundary, ref uorigSize, TheData, (uint)TheData.Length) != 0)
+                throw new InvalidDataException("Decompression failed.");
             return WholeBoundary;
 
         }
