@@ -158,9 +158,9 @@ namespace TmiFileImport
                             maxPer = maxPer.Replace(".", ",");
                            
                         }
-                        // After the culture swap above, maxPer is forced back to a dot separator,
-                        // so the upper bound in a condition always uses "." while minPer follows
-                        // the current culture.
+                        // After the culture swap above, both bounds are forced back to a dot
+                        // separator, so the bounds in a condition always use ".".
+                        minPer = minPer.Replace(",", ".");
                         maxPer = maxPer.Replace(",", ".");
 
                         // sIndex picks the grouping. "2" is a remaining-wall band, "1" is a defect
