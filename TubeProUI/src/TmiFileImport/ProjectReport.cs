@@ -260,7 +260,7 @@ namespace TmiFileImport
                     }
                     if (thesection != "")
                     {
-                        evalstatement = evalstatement + " AND ([Section]=='"+thesection+"')";
+                        evalstatement = "(" + evalstatement + ") AND ([Section]=='"+thesection+"')";
                     }
                     if (keepvar)
                     {
@@ -455,7 +455,7 @@ namespace TmiFileImport
                         || Variable.tableName.ToUpper() == "BUNDLE"
                         || Variable.tableName.ToUpper() == "INSPECTION COMPANY INFORMATION"
                         || Variable.tableName.ToUpper() == "SECTION")
-                        && Variables.ContainsKey(Variable.Name) == false
+                        && object.ReferenceEquals(Variables[Variable.Name], Variable)
                         )
                     {
                         visiblecount += 1;
