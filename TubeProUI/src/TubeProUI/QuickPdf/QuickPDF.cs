@@ -135,10 +135,9 @@ namespace TubeProUI.QuickPdf
 
 
             parts = Regex.Split(sData, "\n");
-            // parts[0] can no longer contain "\r\n" after the split on "\n", so lines from CRLF
-            // content keep a trailing '\r'. The EndsWith checks below depend on each line ending
-            // directly in " c" or " m".
-            if (parts[0].EndsWith("\r\n"))
+            // A trailing '\r' on parts[0] marks CRLF content, which is then split on "\r\n". The
+            // EndsWith checks below depend on each line ending directly in " c" or " m".
+            if (parts[0].EndsWith("\r"))
             {
                 parts = Regex.Split(sData, "\r\n");
             }
@@ -242,7 +241,7 @@ namespace TubeProUI.QuickPdf
                     {
                         if (flipHorz)
                         {
-                            ret[j].X = -ret[j].X - centerX * sclFctr;
+                            ret[j].X = -ret[j].X + centerX * sclFctr;
                         }
                         else
                         {
@@ -262,20 +261,20 @@ namespace TubeProUI.QuickPdf
                     {
                         if (flipHorz)
                         {
-                            ret[j].X = -ret[j].X - centerX * sclFctr;
+                            ret[j].X = -ret[j].X + centerY * sclFctr;
                         }
                         else
                         {
-                            ret[j].X = ret[j].X - centerX * sclFctr;
+                            ret[j].X = ret[j].X - centerY * sclFctr;
                         }
 
                         if (flipVert)
                         {
-                            ret[j].Y = (centerY * sclFctr) - ret[j].Y;
+                            ret[j].Y = (centerX * sclFctr) - ret[j].Y;
                         }
                         else
                         {
-                            ret[j].Y = ret[j].Y + (centerY * sclFctr);
+                            ret[j].Y = ret[j].Y - (centerX * sclFctr);
                         }
                     }
                 }
@@ -313,7 +312,7 @@ namespace TubeProUI.QuickPdf
             try
             {
                 parts = Regex.Split(sData, "\n");
-                if (parts[0].EndsWith("\r\n"))
+                if (parts[0].EndsWith("\r"))
                 {
                     parts = Regex.Split(sData, "\r\n");
                 }
@@ -336,6 +335,7 @@ namespace TubeProUI.QuickPdf
 
                         r = Math.Abs(ps[1].Y - ps[0].Y);
                         mAddRadius(ref np, npCount, r);
+                        npCount = np.Count - 1;
 
                     }
                 }
@@ -377,7 +377,7 @@ namespace TubeProUI.QuickPdf
             }
             else
             {
-                for (int i = 0; i < cnt; i++)
+                for (int i = 0; i <= cnt; i++)
                 {
                     if ((r >= (ra[i].r * 0.9)) && (r <= ra[i].r))
                     {
