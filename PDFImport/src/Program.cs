@@ -238,7 +238,7 @@ namespace PDFImport
                         {
                         
                         if(flipHorz)
-                            tubes[i].X = -tubes[i].X - (CXXX*scale);
+                            tubes[i].X = -tubes[i].X + (CXXX*scale);
                         else
                             tubes[i].X = tubes[i].X - (CXXX*scale);
                         
@@ -251,14 +251,14 @@ namespace PDFImport
                     else
                         {
                         if (flipHorz)
-                            tubes[i].X = -tubes[i].X - (CXXX * scale);
+                            tubes[i].X = -tubes[i].X + (CYYY * scale);
                         else
-                            tubes[i].X = tubes[i].X - (CXXX * scale);
+                            tubes[i].X = tubes[i].X - (CYYY * scale);
 
                         if (flipVert)
-                            tubes[i].Y = (CYYY*scale) - tubes[i].Y;
+                            tubes[i].Y = (CXXX*scale) - tubes[i].Y;
                         else
-                            tubes[i].Y = tubes[i].Y + (CYYY * scale);
+                            tubes[i].Y = tubes[i].Y - (CXXX * scale);
                         }
 
                     }
@@ -351,7 +351,7 @@ namespace PDFImport
                 return;
                 }
 
-            for (int i=0;i<cnt;i++)
+            for (int i=0;i<=cnt;i++)
                 {
                 // A radius counts toward an existing entry when it lies between 90% and 100% of
                 // that entry's radius.

@@ -106,6 +106,29 @@ namespace PDFImport.Tests
             }
         }
 
+        [Theory]
+        [InlineData("0", "0", "1")]
+        [InlineData("1", "0", "0")]
+        public void TheLayoutIsCentredOnTheOrigin(string orientation, string flipV, string flipH)
+        {
+            string dxf = Path.Combine(dir, "layout.dxf");
+
+            RunPdfImport(MakePdf(5, new[] { new PdfPoint(100, 50), new PdfPoint(130, 50), new PdfPoint(100, 80) }), dxf, "1", "25", orientation, flipV, flipH);
+
+            // The centre is taken from the circles' start points, a radius (12.5) off their centres.
+            List<double[]> circles = ReadCircles(dxf);
+            for (int axis = 0; axis < 2; axis++)
+            {
+                double min = double.MaxValue, max = double.MinValue;
+                foreach (double[] c in circles)
+                {
+                    min = Math.Min(min, c[axis]);
+                    max = Math.Max(max, c[axis]);
+                }
+                Assert.InRange((min + max) / 2, -12.501, 12.501);
+            }
+        }
+
         [Fact]
         public void TheMostCommonRadiusSetsTheScale()
         {
