@@ -60,6 +60,18 @@ namespace TubeProUI.Tests
         }
 
         [Fact]
+        public void MAP_SectionWithoutTubes_WritesAMapWithNoTubes()
+        {
+            Project project = new Project(true);
+            project.ShapeLayout.Shapes.Add(new Shape { RowIndex = 1, RowTubeIndex = 1, X = 10, Y = 10, Radius = 2, SectionName = "A" });
+            string file = Path.GetTempFileName();
+
+            Assert.True(new MAP().Write(file, project, "B", false, 1));
+
+            Assert.Empty(new DataSources.FileImport.MAPTubes().Read(file, new Project(true).ShapeLayout, 0, 0));
+        }
+
+        [Fact]
         public void LST_WriteCS_ListsEntrySectionRowAndTubeInFixedColumns()
         {
             string file = Path.GetTempFileName();

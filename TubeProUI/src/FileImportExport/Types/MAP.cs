@@ -181,10 +181,9 @@ namespace FileImportExport.Types
                     bw.Write(f_temp);
                 }
 
-                // Needs at least one row holding at least one shape; an empty selection throws
-                // after the header is already written. Only the first shape's RowDirection sets
+                // With no rows the flag is written as 0. Only the first shape's RowDirection sets
                 // this flag for the whole file.
-                if (shapeRows[0].Shapes[0].RowDirection == RowDirectionEnum.Assigned)
+                if (shapeRows.Count > 0 && shapeRows[0].Shapes[0].RowDirection == RowDirectionEnum.Assigned)
                 {
                     // next two shorts are type flags for Num and S/O.
                     // -1 means [Row:Col].
