@@ -48,7 +48,8 @@ namespace FileImportExport.Types
                 double dy = project.ShapeLayout.MinTubeY;
 
                 MDB.Generic mdb = new Generic();
-                mdb.CreateDatabase(filename);
+                if (!mdb.CreateDatabase(filename))
+                    return false;
 
                 /// write out a "sec_alias" table that holds the names for each section
                 DataTable s = new DataTable("sec_alias");
@@ -65,7 +66,8 @@ namespace FileImportExport.Types
                     w["index"] = (short)i;
                     i++;
                 }
-                mdb.CreateAndWriteTable(filename, s);
+                if (!mdb.CreateAndWriteTable(filename, s))
+                    return false;
 
                 s = new DataTable(tableName);
                 s.Columns.Add("row", typeof(short));
@@ -120,7 +122,8 @@ namespace FileImportExport.Types
                     w["Unit of Measurement"] = exportUnit;
                 }
 
-                mdb.CreateAndWriteTable(filename, s);
+                if (!mdb.CreateAndWriteTable(filename, s))
+                    return false;
 
                 return true;
             }
