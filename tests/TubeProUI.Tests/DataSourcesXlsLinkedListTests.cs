@@ -41,5 +41,33 @@ namespace TubeProUI.Tests
             Assert.Equal(new[] { "Pilger|1|-1", "Texas|2|-1" },
                 table.Rows.Cast<DataRow>().Select(r => r[group.BoundDataSourceName] + "|" + r["Unit"] + "|" + r["ParentID"]));
         }
+
+        [Fact]
+        public void FilteredListRowWithoutAParentRowGetsNoParent()
+        {
+            Project p = new Project(true);
+            Globals.Project = p;
+            XLS book = p.AddXLS();
+            book.BaseProperties.CustomProperties["NAME"].Value = "Book1";
+            var sheet = book.RenderControl.Document.Worksheets.Add("Data");
+            string[,] cells = { { "FR", "Paris" }, { "DE", "Berlin" } };
+            for (int r = 0; r < 2; r++)
+                for (int c = 0; c < 2; c++)
+                    sheet.Cells[r + 1, c].SetValue(cells[r, c]);
+            // The countries list starts a row lower, so Paris's country has no row in it.
+            CustomProperty countries = p.BaseProperties.AddCustomProperty("Countries", CustomProperty.PropertyType.XlsLinkedList);
+            countries.Formula = "Book1:Data!A3";
+            countries.BoundColumns = new List<CustomProperty> { null };
+            new ConvertXlsLinkedList().ConvertProject(p);
+            CustomProperty cities = p.BaseProperties.AddCustomProperty("Cities", CustomProperty.PropertyType.XlsLinkedList);
+            cities.Formula = "Book1:Data!B2";
+            cities.BoundColumns = new List<CustomProperty> { p.BaseProperties.CustomProperty("Group:Countries", false) };
+
+            new ConvertXlsLinkedList().ConvertProject(p);
+
+            CustomProperty group = p.BaseProperties.CustomProperty("Group:Cities", false);
+            Assert.Equal(new[] { "Paris|-1", "Berlin|0" },
+                p.DataSource(group.BoundDataSourceName).dataTable.Rows.Cast<DataRow>().Select(r => r[group.BoundDataSourceName] + "|" + r["ParentID"]));
+        }
     }
 }

@@ -138,8 +138,8 @@ namespace TubeProUI.DataSources
                                 ds.dataTable.Rows[ds.dataTable.Rows.Count - 1][group.FilterDataSourceName + group.FilterColumnName] = filterCellValue;
                                 DataRow[] foundRows = ds2.dataTable.Select("[" + group.FilterColumnName + "]='" + filterCellValue.Replace("'", "''") + "'");
                                 // ParentID stores the parent's row index in ds2. If no parent row
-                                // matches, foundRows[0] throws and the import stops.
-                                ds.dataTable.Rows[ds.dataTable.Rows.Count - 1]["ParentID"] = ds2.dataTable.Rows.IndexOf(foundRows[0]);
+                                // matches, ParentID is set to -1.
+                                ds.dataTable.Rows[ds.dataTable.Rows.Count - 1]["ParentID"] = foundRows.Length > 0 ? ds2.dataTable.Rows.IndexOf(foundRows[0]) : -1;
                             }
                             else
                             {
