@@ -20,7 +20,7 @@ namespace TubeProUI.DataSources.FileImport
 			List<ShapeLayout.Shape> result = new List<ShapeLayout.Shape>();
 			try
 			{
-				System.IO.BinaryReader tr = new System.IO.BinaryReader(System.IO.File.Open(filename, System.IO.FileMode.Open));
+				System.IO.BinaryReader tr = new System.IO.BinaryReader(System.IO.File.Open(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite));
 				try
 				{
 					result = Read(tr, layout, xOffset, yOffset);
