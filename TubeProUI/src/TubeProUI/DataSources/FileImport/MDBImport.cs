@@ -23,7 +23,8 @@ namespace TubeProUI.DataSources.FileImport
 			try
 			{
 				List<string> sect = new List<string>();
-				OleDbConnection connection = new OleDbConnection("Provider=Microsoft.JET.OLEDB.4.0;data source=" + filename + ";");
+				using (OleDbConnection connection = new OleDbConnection("Provider=Microsoft.JET.OLEDB.4.0;data source=" + filename + ";"))
+				{
 				connection.Open();
 				OleDbCommand cmd = new OleDbCommand("SELECT * from sec_alias", connection);
 				OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
@@ -38,6 +39,7 @@ namespace TubeProUI.DataSources.FileImport
 				}
 
 				return true;
+				}
 			}
 			catch
 			{
@@ -89,7 +91,8 @@ namespace TubeProUI.DataSources.FileImport
 			try
 			{
 				List<ShapeLayout.Shape> list = new List<ShapeLayout.Shape>();
-				OleDbConnection connection = new OleDbConnection("Provider=Microsoft.JET.OLEDB.4.0;data source=" + filename + ";");
+				using (OleDbConnection connection = new OleDbConnection("Provider=Microsoft.JET.OLEDB.4.0;data source=" + filename + ";"))
+				{
 				connection.Open();
 				List<string> sectionNames = GetSectionNames(connection);
 				OleDbCommand cmd;
@@ -137,6 +140,7 @@ namespace TubeProUI.DataSources.FileImport
 				}
 
 				return list;
+				}
 			}
 			catch
 			{
