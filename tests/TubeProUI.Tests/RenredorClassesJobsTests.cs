@@ -336,6 +336,34 @@ namespace TubeProUI.Tests
             Assert.Equal(new[] { 2, 0 }, utility.ListDuplicateRecords(ds, columns, true));
         }
 
+        // Edit Column on a data source selector: picking more columns of the looked-up source
+        // adds them to the source being edited and leaves the looked-up source's columns alone.
+        [Fact]
+        public void SelectorPickingMoreColumnsKeepsTheLookedUpSource()
+        {
+            var project = new TubeProUI.Project(true);
+            TubeProUI.Globals.Project = project;
+            try
+            {
+                var plants = importData("Row,Code\n1,PLG\n");
+                project.AddDataSource(plants);
+                plants.Name = "Plants";
+                var tubes = project.AddDataSource();
+                var selector = new GUI.CustomProperty { Name = "Plant", Type = GUI.CustomProperty.PropertyType.BoundDataSourceSelector, BoundDataSourceName = "Plants", BoundColumnNames = "Row;" };
+                tubes.InsertColumn(selector, 0);
+
+                selector.BoundColumnNames = "Row;Code;";
+                tubes.UpdateBoundColumns(selector);
+
+                Assert.Equal(new[] { "Row", "Code" }, plants.dataTable.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { "Row", "Code" }, selector.BoundColumns.Where(c => !c.Hidden).Select(c => c.BoundColumnName));
+            }
+            finally
+            {
+                TubeProUI.Globals.Project = null;
+            }
+        }
+
         // A new bar chart of a column groups the column's values and counts them: one point a
         // distinct value, in the order of first appearance.
         [Fact]

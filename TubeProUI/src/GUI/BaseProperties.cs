@@ -409,7 +409,7 @@ namespace GUI
                 {
                     foreach (CustomProperty cb in groupProperty.BoundColumns)
                     {
-                        this.RemoveCustomProperty(cb.Name);
+                        CustomProperties.Remove(cb.Name.ToUpper());
                     }
                 }
 
@@ -786,14 +786,15 @@ namespace GUI
         {
             try
             {
-                foreach (KeyValuePair<string, CustomProperty> entry in CustomProperties)
+                CustomProperty target = CustomProperty(index);
+                foreach (KeyValuePair<string, CustomProperty> entry in CustomProperties.ToList())
                 {
                     if (entry.Value.BoundSelector != null)
-                        if (entry.Value.BoundSelector.Name == CustomProperty(index).Name)
+                        if (entry.Value.BoundSelector.Name == target.Name)
                             this.RemoveCustomProperty(entry.Value.Name);
                 }
 
-                CustomProperties.Remove(CustomProperty(index).Name);
+                CustomProperties.Remove(target.Name.ToUpper());
 
                 return true;
             }
@@ -1193,7 +1194,7 @@ namespace GUI
             }
 
             // Fix up the references between extra colums to outside data sources
-            foreach (KeyValuePair<string, CustomProperty> entry in CustomProperties)
+            foreach (KeyValuePair<string, CustomProperty> entry in CustomProperties.ToList())
             {
                 if (entry.Value.Type == GUI.CustomProperty.PropertyType.XlsLinkedField ||
                     entry.Value.Type == GUI.CustomProperty.PropertyType.XlsLinkedList)
