@@ -62,6 +62,28 @@ namespace TubeProUI.Tests
             Assert.Equal(chart.PageImages[0].Image.Size, picture.Image.NativeImage.Size);
         }
 
+        // A series added after one with hand-entered values gets a source of its own for them.
+        [Fact]
+        public void AddedSeriesGetsItsOwnSourceForHandEnteredValues()
+        {
+            Globals.Project = new Project(false, true);
+            try
+            {
+                Chart chart = Globals.Project.AddChart();
+                chart.SetSeriesUsesSpecifiedValues(0, false);
+                chart.AddSeries();
+
+                string first = chart.dataProperties[0].CustomProperty("user data source").Value;
+                string second = chart.dataProperties[1].CustomProperty("user data source").Value;
+                Assert.NotNull(Globals.Project.DataSource(second));
+                Assert.NotEqual(first, second);
+            }
+            finally
+            {
+                Globals.Project = null;
+            }
+        }
+
         // A series not grouped takes each filtered value with the argument column's value of the
         // same row; a counter series with user specified arguments is one point named by the counter.
         [Fact]

@@ -486,7 +486,7 @@ namespace GUI
                 // A hidden data source for user-entered values is created only once per series.
                 // After its name is stored it is reused, so switching between modes does not add
                 // new sources.
-                if (p.CustomProperty("user data source").Value == null)
+                if (string.IsNullOrEmpty(p.CustomProperty("user data source").Value))
                 {
                     var ds = Globals.Project.AddDataSource(null, true, true);
                     ds.SetupView();
@@ -504,6 +504,7 @@ namespace GUI
         public void PopulateLastSeries()
         {
             // Copies each property value of the previous series into the newest one by position,
+            // except "Name" and "user data source",
             // so it needs at least two series and assumes both were built by initSeriesStructure
             // with the same property order. With one series the index Count - 2 is -1 and the call
             // throws; AddSeries catches that and returns null.
@@ -515,11 +516,14 @@ namespace GUI
                 {
                     dataProperties[dataProperties.Count - 1].CustomProperties.ElementAt(i).Value.Value = "Series " + dataProperties.Count;
                 }
-                else
+                else if (dataProperties[dataProperties.Count - 1].CustomProperties.ElementAt(i).Value.Name != "user data source")
                 {
                     dataProperties[dataProperties.Count - 1].CustomProperties.ElementAt(i).Value.Value = dataProperties[dataProperties.Count - 2].CustomProperties.ElementAt(i).Value.Value;
                 }
             }
+            // A new series that takes values entered by hand gets a source of its own for them.
+            if (GetSeriesUsesSpecifiedValues(dataProperties.Count - 1))
+                AddSpecifiedValuesDataSource(dataProperties.Count - 1);
         }
 
         public DataTable GetSeriesEditTable(int idxSeries)
@@ -534,11 +538,11 @@ namespace GUI
             }
 
             var r = structureTable.Rows.Add();
-            // Row values are filled in dictionary order, while columns were added in sorted index
-            // order. This lines up only when the two orders agree.
+            // Row values are filled by column name, so each value lands in the column of its own
+            // property whatever the dictionary order.
             for (int i = 0; i < dataProperties[idxSeries].CustomProperties.Count; i++)
             {
-                r[i] = dataProperties[idxSeries].CustomProperties.ElementAt(i).Value.Value;
+                r[dataProperties[idxSeries].CustomProperties.ElementAt(i).Value.Name] = dataProperties[idxSeries].CustomProperties.ElementAt(i).Value.Value;
             }
 
             return structureTable;
@@ -600,12 +604,15 @@ namespace GUI
                     }
 
                     Image img = null;
-                    // The image is decoded from a memory stream that is disposed right after. The
-                    // returned Image may still depend on that stream when it is drawn later.
+                    // The image is decoded from a memory stream and copied into a new bitmap, so
+                    // the returned Image does not depend on that stream when it is drawn later.
                     using (var stream = new MemoryStream())
                     {
                         chart.ExportToImage(stream, ImageFormat.Bmp);
-                        img = Image.FromStream(stream);
+                        using (var decoded = Image.FromStream(stream))
+                        {
+                            img = new Bitmap(decoded);
+                        }
                     }
                     return img;
                 }
