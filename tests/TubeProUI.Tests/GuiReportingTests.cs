@@ -31,6 +31,16 @@ namespace TubeProUI.Tests
                 parsing.parseProjectVariable(project, "{DOCVARIABLE \\LEGENDBASEITEM\\Main\\TUBE_COUNT}", null).Value);
         }
 
+        // A formula variable that reads a text variable works it out as a spreadsheet does.
+        [Fact]
+        public void FormulaVariableJoinsTextVariables()
+        {
+            CustomProperty label = ProjectWithClient().BaseProperties.AddCustomProperty("Label", CustomProperty.PropertyType.Formula);
+            label.Formula = "=[Client] & \" Ltd\"";
+
+            Assert.Equal("ACME Power Ltd", label.Value);
+        }
+
         // {DAS\source\Column[n]} reads record n, [MAX] the last record; underscores in the
         // path stand for spaces.
         [Fact]

@@ -847,15 +847,14 @@ namespace GUI
                     }
                 }
 
-                // Once any quote is present, the text is returned with its quotes removed and is
-                // not evaluated. For example, "[A] & [B]" with text values returns the joined
-                // source text, not a concatenated result.
-                if(script.Contains("\""))
+                // If a formula that contains quotes gives no text, number or boolean (it cannot be
+                // evaluated), the text is returned with its quotes removed. For example,
+                // "[A] & [B]" with text values returns the concatenated result.
+                pv = ss.Document.Evaluate(script);
+                if(!pv.IsText && !pv.IsNumeric && !pv.IsBoolean && script.Contains("\""))
                 {
                     return script.Replace("\"", "");
                 }
-
-                pv = ss.Document.Evaluate(script);
                 if (pv.IsText)
                 {
                     return parser.FormatNumber(NumberFormat, pv.TextValue);
