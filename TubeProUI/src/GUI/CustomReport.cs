@@ -144,8 +144,8 @@ namespace GUI
                 tempReport.Margins.Top = 0;
                 tempReport.Margins.Bottom = 0;
 
-                // Only the exact value "Yes" selects landscape. In the other branch the report's
-                // own Landscape flag is left as it was, so once set it stays true.
+                // Only the exact value "Yes" selects landscape. In the other branch the page
+                // settings and the report's own Landscape flag are both set back to portrait.
                 if (BaseProperties.CustomProperty("Page Landscape", true).Value == "Yes")
                 {
                     tempReport.PrintingSystem.PageSettings.Landscape = true;
@@ -154,6 +154,7 @@ namespace GUI
                 else
                 {
                     tempReport.PrintingSystem.PageSettings.Landscape = false;
+                    tempReport.Landscape = false;
                 }
 
                 imageOptions.Format = System.Drawing.Imaging.ImageFormat.Wmf;
