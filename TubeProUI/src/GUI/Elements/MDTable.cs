@@ -42,9 +42,12 @@ namespace GUI.Elements
 				SpreadsheetControl sc = new SpreadsheetControl();
                 // Every cell gets thin black borders on all four sides, so the generated grid
                 // draws every cell outline.
+                sc.Unit = DocumentUnit.Inch;
                 for (int row = 0; row < numRows; row++)
                     for (int col = 0; col < numCols; col++)
                     {
+                        sc.ActiveWorksheet.Columns[col].Width = columnWidth;
+                        sc.ActiveWorksheet.Rows[row].Height = rowHeight;
                         sc.ActiveWorksheet.Cells[row, col].Borders.LeftBorder.LineStyle = BorderLineStyle.Thin;
                         sc.ActiveWorksheet.Cells[row, col].Borders.LeftBorder.Color = Color.Black;
                         sc.ActiveWorksheet.Cells[row, col].Borders.RightBorder.LineStyle = BorderLineStyle.Thin;
@@ -503,7 +506,7 @@ namespace GUI.Elements
                     md.set_ObjTags("MACRO", true);
                     md.Text = TubeProUI.Globals.Project.DataSource(s[1]).GetMacroValue(strippedString2).ToString();
                 }
-                else if (s[0].Contains("["))
+                else if (s[0].StartsWith("["))
                 {
                     md.set_ObjTags("OWNERTYPE", "PRJ");
                     md.set_ObjTags("OWNERNAME", "Project");
@@ -726,11 +729,10 @@ namespace GUI.Elements
                         pic2.Name = pic.Name;
                     }
                 }
-                // This deletes index 0 once for each replaced picture. That removes the originals
-                // as long as they sit ahead of the appended replacements in the collection.
+                // This deletes each original picture that was replaced.
                 for (int k = 0; k < pics.Count; k++)
                 {
-                    ws.Pictures[0].Delete();
+                    pics[k].Delete();
                 }
             }
             catch
