@@ -681,8 +681,8 @@ namespace GUI.Elements
         {
             try
             {
-                md.AddObject(ObjectTypes.MDOT_PIE, X,
-                (int)(Y - radius), (int)(X + radius), Y);
+                md.AddObject(ObjectTypes.MDOT_PIE, (int)(X - radius),
+                (int)(Y - radius), (int)(X + radius), (int)(Y + radius));
 
                 // Only the first two points of the six-entry array are filled, and ObjSetParams is
                 // given a count of 2.
