@@ -92,6 +92,7 @@ namespace GUI.Elements
         public bool UseSizeRange;
         public bool IsIntersecting;
         internal Bitmap TransparentBitmap;
+        private bool _readFailed;
 
         public Symbol()
         {
@@ -183,6 +184,7 @@ namespace GUI.Elements
         {
             // Any read failure is swallowed, leaving the fields read so far set and the rest at
             // their previous values.
+            _readFailed = false;
             try
             {
                 var version = file.ReadDouble();
@@ -232,6 +234,7 @@ namespace GUI.Elements
             }
             catch
             {
+                _readFailed = true;
             }
         }
 
@@ -253,7 +256,7 @@ namespace GUI.Elements
             {
                 ReadFromFile(fs);
             }
-            return true;
+            return !_readFailed;
         }
 
 
