@@ -173,16 +173,17 @@ namespace GUI
                     // The old temp copy is kept until the new copy succeeds, so a failed copy does
                     // not lose the current data.
                     string tempFile = TempFileName;
-                    TempFileName = generateTempFileName();
+                    string newTempFile = generateTempFileName();
 
                     FileInfo fi = new FileInfo(fileName);
                     // Read before the copy, so this takes the time for a path that does not yet
                     // exist.
                     BaseProperties.CustomProperty("Edited", true).Value =
-                        System.IO.File.GetCreationTime(TempFileName).ToString();
+                        System.IO.File.GetCreationTime(newTempFile).ToString();
                     BaseProperties.CustomProperty("_file size", true).Value = fi.Length.ToString();
 
-                    System.IO.File.Copy(fileName, TempFileName);
+                    System.IO.File.Copy(fileName, newTempFile);
+                    TempFileName = newTempFile;
 
                     // The previous temp copy is removed only after the new one is in place.
                     if (File.Exists(tempFile)) File.Delete(tempFile);
