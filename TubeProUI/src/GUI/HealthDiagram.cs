@@ -66,9 +66,9 @@ namespace GUI
                 if (!ReportImageUpToDate)
                 {
                     int tubeCount = this._project.Layout.TubeCount;
-                    // Integer division happens before the double conversion, so a tube count of 25
-                    // gives 2, not 2.5, and any count below 10 gives 0.
-                    double temp = tubeCount / 10;
+                    // Floating-point division keeps the fraction, so a tube count of 25 gives 2.5
+                    // and only a count of 0 gives 0.
+                    double temp = tubeCount / 10.0;
                     // The ratio is plugged tubes per tenth of the tube count, so it equals ten
                     // times the plugged fraction. For example, 100 tubes with 6 plugged gives 6 /
                     // 10 = 0.6.
