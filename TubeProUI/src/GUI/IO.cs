@@ -488,9 +488,8 @@ namespace GUI {
 				cmbDataGroup.ShowAddNewButton = true;
 				cmbDataGroup.ShowClearButton = false;
 				cmbDataGroup.AddNewValue += cmbDataGroup_AddNewValue;
-				// The selected property is stored in a single field that the add-new handler
-				// reads. If a second editor is built before the user clicks Add New, the new row
-				// goes to the property of the last editor built.
+				// The selected property is stored in the editor's Tag, which the add-new handler
+				// reads, and in a single field that the handler falls back to when no Tag is found.
 				activeDgCustomProperty = c;
 				cmbDataGroup.Tag = c;
 				DataTable myTable = new DataTable();
@@ -549,7 +548,7 @@ namespace GUI {
 		/// </summary>
 		void cmbDataGroup_AddNewValue(object sender, DevExpress.XtraEditors.Controls.AddNewValueEventArgs e) {
 			try {
-				CustomProperty selector = activeDgCustomProperty;
+				CustomProperty selector = ((sender as DevExpress.XtraEditors.TextEdit)?.Properties.Tag as CustomProperty) ?? activeDgCustomProperty;
 				RENREDOR.Classes.Objects.DataSource ds = Globals.Project.DataSource(selector.BoundDataSourceName);
 				DataRow dr = ds.dataTable.NewRow();
 				ds.dataTable.Rows.Add(dr);
@@ -1722,7 +1721,7 @@ namespace GUI {
 									case "DFA":
 										FileAttachment dfa = new FileAttachment(null);
 										dfa.ReadPageImagesFromByteArray(Globals.Project.DataSource(uriarrimg[1]).GetColumnValueB(uriarrimg[2]));
-										rimg = dfa.PageImages[0].Image;
+										rimg = dfa.PageImages.Count > 0 ? dfa.PageImages[0].Image : null;
 										break;
 								}
 								// Images that cannot be decoded are skipped, so they add no
@@ -1770,7 +1769,7 @@ namespace GUI {
 								BaseObject btc = project.BaseDocument(dsname, doctype);
 								GalleryItem itemB = new GalleryItem();
 								itemB.Tag = btc;
-								itemB.Image = btc.PageImages[0].Thumbnail(96);
+								itemB.Image = btc.PageImages.Count > 0 ? btc.PageImages[0].Thumbnail(96) : TubeProUI.frmMain.self.imlStock32.Images[btc.IconName];
 								itemB.Caption = btc.Name;
 								itemB.Description = itemB.Description + arr[1] + " - " + arr[2];
 								gg.Items.Add(itemB);
@@ -3108,19 +3107,20 @@ namespace GUI {
 				foreach (KeyValuePair<string, CustomProperty> kvp in c.BaseProperties.CustomProperties) {
 					if (kvp.Value.Type == CustomProperty.PropertyType.DataGroupSelector && kvp.Value.BoundParentProperty.FilterDataSourceName == c.BoundDataSourceName) {
 						int parentId = this.CurrentParentID(c);
+						int recordIndex = parentId == -1 ? -1 : this.RecordIndexOfFirstParentId(kvp.Value.BoundDataSourceName, parentId);
 						RENREDOR.Classes.Objects.DataSource selectorDS = p.DataSource(kvp.Value.BoundDataSourceName);
-						// A parent id of -1 means none could be read. A new row is added and given
-						// ParentID -1 in that case; otherwise the id is used directly as the
-						// active record index.
-						if (parentId == -1) {
+						// A parent id of -1 means none could be read. In that case, or when no row
+						// carries the id, a new row is added and given that ParentID; otherwise the
+						// first row with that ParentID becomes the active record.
+						if (recordIndex == -1) {
 							selectorDS.AddNewBoundRow();
 							kvp.Value.BoundParentProperty.BoundRecordIndex = selectorDS.ActiveRecordIndex;
 							selectorDS.dataTable.Rows[selectorDS.ActiveRecordIndex]["ParentID"] = parentId;
 							this.UpdateBoundTreeviewRows(tvl, kvp.Value.BoundParentProperty);
 						}
 						else {
-							selectorDS.ActiveRecordIndex = parentId;
-							kvp.Value.BoundParentProperty.BoundRecordIndex = parentId;
+							selectorDS.ActiveRecordIndex = recordIndex;
+							kvp.Value.BoundParentProperty.BoundRecordIndex = recordIndex;
 						}
 					}
 				}
