@@ -27,5 +27,23 @@ namespace TubeProUI.Tests
             Assert.Equal("2", lines.getRowText_Horz(3, row, tube, view, View2D.RowTextTypeEnum.TubeCount));
             Assert.Equal("12", row.DisplayIndex);
         }
+
+        // A tube number interval of 0 labels every tube: the section picture is still made.
+        [Fact]
+        public void TubeNumberIntervalOfZeroStillGivesTheSectionPicture()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                View2D view = Globals.Project.Layout.Sections[0].Views[0];
+                view.TubeTopTextType = View2D.TubeTextTypeEnum.Tube;
+                view.TubeNumberInterval = 0;
+
+                view.GeneratePageImages(false);
+
+                Assert.Single(view.PageImages);
+            }
+        }
     }
 }

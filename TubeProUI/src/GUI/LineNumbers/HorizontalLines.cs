@@ -595,8 +595,8 @@ namespace GUI.LineNumbers {
                     t = r.Tubes[ctr];
                     rightTubeIndex++;
                     // This uses the same label test as the rows, but applied to tube counts with
-                    // TubeNumberInterval. An interval of 0 is not guarded here.
-                    if ((rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex || layout.TubeNumberInterval == 1) {
+                    // TubeNumberInterval. An interval of 0 labels every tube.
+                    if (layout.TubeNumberInterval == 0 || (rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex || layout.TubeNumberInterval == 1) {
                         if (rightTubeIndex == LastAddingIndex && layout.RowAddNumberForLastRow == false) { break; }
                         drawCol_Horz(md, layout, t, rightTubeIndex, width, true, drawAsVisible, calcMinMax);
                     }
@@ -629,7 +629,7 @@ namespace GUI.LineNumbers {
                 for (var ctr = 0; ctr < bottomRow.Tubes.Count; ctr++) {
                     t = bottomRow.Tubes[ctr];
                     rightTubeIndex++;
-                    if ((rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex || layout.TubeNumberInterval == 1) {
+                    if (layout.TubeNumberInterval == 0 || (rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex || layout.TubeNumberInterval == 1) {
                         if (rightTubeIndex == LastAddingIndex && layout.RowAddNumberForLastRow == false) { break; }
                         drawCol_Horz(md, layout, t, rightTubeIndex, width, false, drawAsVisible, calcMinMax);
                     }
@@ -668,7 +668,7 @@ namespace GUI.LineNumbers {
                     // This test has no interval-1 clause and no early stop. For an interval of 1
                     // the modulo already matches every count, and the LastAddingIndex tube is
                     // always labelled.
-                    if ((rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex) {
+                    if (layout.TubeNumberInterval == 0 || (rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex) {
                         drawCol_Horz(md, layout, t, rightTubeIndex, width, true, drawAsVisible, calcMinMax);
                     }
                 }
@@ -697,7 +697,7 @@ namespace GUI.LineNumbers {
                 for (var ctr = bottomRow.Tubes.Count - 1; ctr >= 0; ctr--) {
                     t = bottomRow.Tubes[ctr];
                     rightTubeIndex++;
-                    if ((rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex) {
+                    if (layout.TubeNumberInterval == 0 || (rightTubeIndex % layout.TubeNumberInterval) == 0 || (rightTubeIndex == 1) || rightTubeIndex == LastAddingIndex) {
                         drawCol_Horz(md, layout, t, rightTubeIndex, width, false, drawAsVisible, calcMinMax);
                     }
                 }
