@@ -496,7 +496,7 @@ namespace GUI.LineNumbers
                     {
                         cnt++;
                         // An interval of 1 labels every qualifying row.
-                        if ((cnt % layout.TubeNumberInterval) == 0 || cnt == 1 || cnt == r || layout.TubeNumberInterval == 1)
+                        if (layout.TubeNumberInterval == 0 || (cnt % layout.TubeNumberInterval) == 0 || cnt == 1 || cnt == r || layout.TubeNumberInterval == 1)
                         {
                             // This check uses RowAddNumberForLastRow, the same setting as the
                             // column labels.
@@ -534,7 +534,7 @@ namespace GUI.LineNumbers
                     if (rr.Tubes[rr.Tubes.Count - 1].ColRowIndex == nCols)
                     {
                         cnt++;
-                        if ((cnt % layout.TubeNumberInterval) == 0 || cnt == 1 || cnt == r || layout.TubeNumberInterval == 1)
+                        if (layout.TubeNumberInterval == 0 || (cnt % layout.TubeNumberInterval) == 0 || cnt == 1 || cnt == r || layout.TubeNumberInterval == 1)
                         {
                             if (cnt == r && !layout.RowAddNumberForLastRow)
                             {
@@ -606,6 +606,8 @@ namespace GUI.LineNumbers
                         rr.DisplayIndex = SectionUtilities.GetNumber(cnt-1+layout.RowStartNumber, layout.RowLeftRowNumbersAsLetters);
                     }
                 }
+                current = md.Current;
+                md.Current = ObjHandle.Text;
                 if (!sideView)
                 {
                     md.TextHAlign = TextHAlign.Left;
