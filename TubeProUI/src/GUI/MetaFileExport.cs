@@ -44,7 +44,7 @@ namespace GUI
             double dpi_X = 1;
 
 
-			using (MemoryStream metafileStream = new MemoryStream())
+			MemoryStream metafileStream = new MemoryStream();
             {
                 using (g = Graphics.FromHwndInternal(IntPtr.Zero))
                 {
@@ -1145,7 +1145,7 @@ namespace GUI
 					if (sv.TubeIntervalColor != Color.Black && sv.TubeIntervalColor != Color.Transparent)
 					{
 
-						if (t.TubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 0 || t.TubeIndex == 1)
+						if (sv.TubeNumberInterval == 0 || t.TubeIndex % sv.TubeNumberInterval == 0 || t.TubeIndex == 1)
 						{
 							md.LineColor = sv.TubeIntervalColor;
 						}
@@ -1168,7 +1168,7 @@ namespace GUI
 
 						if (t.RowDirection == TubeProUI.ShapeLayout.RowDirectionEnum.Horizontal)
 						{
-							if ((t.RowIndex % sv.RowNumberInterval == 0 || t.RowIndex == 1) && (t.TubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.TubeIndex == 1))
+							if ((t.RowIndex % sv.RowNumberInterval == 0 || t.RowIndex == 1) && (sv.TubeNumberInterval == 0 || t.TubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.TubeIndex == 1))
 							{
 								md.FillColor = sv.HighLightColor;
 								md.FillStyle = WELRONEX.MetaDraw.FillStyle.MD_FILLSOLID;
@@ -1177,7 +1177,7 @@ namespace GUI
 						else if (t.RowDirection == TubeProUI.ShapeLayout.RowDirectionEnum.Vertical)
 						{
 							if ((t.ColRowIndex % sv.RowNumberInterval == 0 || t.ColRowIndex == 1) &&
-								(t.ColTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.ColTubeIndex == 1))
+								(sv.TubeNumberInterval == 0 || t.ColTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.ColTubeIndex == 1))
 							{
 
 								md.FillColor = sv.HighLightColor;
@@ -1188,7 +1188,7 @@ namespace GUI
 						{
 							if ((t.AssignedRowIndex % sv.RowNumberInterval == 0 || t.RowIndex == 1))
 							{
-								if ((t.AssignedTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.AssignedTubeIndex == 1))
+								if ((sv.TubeNumberInterval == 0 || t.AssignedTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || t.AssignedTubeIndex == 1))
 								{
 									md.FillColor = sv.HighLightColor;
 									md.FillStyle = WELRONEX.MetaDraw.FillStyle.MD_FILLSOLID;
@@ -1214,7 +1214,7 @@ namespace GUI
 							}
 							if (t.RowIndex % sv.RowNumberInterval == 0 || t.RowIndex == 1 | valid2)
 							{
-								if (tinx % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || tinx == 1 || valid2)
+								if (sv.TubeNumberInterval == 0 || tinx % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 1 || tinx == 1 || valid2)
 								{
 
 									int width = rect.Width;
@@ -1257,7 +1257,7 @@ namespace GUI
 						}
 						else
 						{
-							if ((t.ColTubeIndex % sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1) && (t.ColRowIndex % sv.RowNumberInterval == 0 || t.ColRowIndex == 1) || sv.TubeNumberInterval == 0 || valid2)
+							if (sv.TubeNumberInterval == 0 || (t.ColTubeIndex % sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1) && (t.ColRowIndex % sv.RowNumberInterval == 0 || t.ColRowIndex == 1) || valid2)
 							{
 								int width = rect.Width;
 
@@ -1404,7 +1404,7 @@ namespace GUI
 							if (sv.TubeIntervalColor != Color.Black && sv.TubeIntervalColor != Color.Transparent)
 							{
 
-								if (t.ColTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1)
+								if (sv.TubeNumberInterval == 0 || t.ColTubeIndex % sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1)
 								{
 									md.LineColor = sv.TubeIntervalColor;
 								}
@@ -1424,7 +1424,7 @@ namespace GUI
 							if (sv.TubeIntervalColor != Color.Black && sv.TubeIntervalColor != Color.Transparent)
 							{
 
-								if (t.ColTubeIndex % sv.TubeNumberInterval == 0 || sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1)
+								if (sv.TubeNumberInterval == 0 || t.ColTubeIndex % sv.TubeNumberInterval == 0 || t.ColTubeIndex == 1)
 								{
 									md.LineColor = sv.TubeIntervalColor;
 								}
@@ -1461,7 +1461,7 @@ namespace GUI
 
 
 					}
-					else
+					else if (Globals.EXPORTING_TO_PDF || legend.BaseItems[categoryIndex].Item.Symbol.Shape != Elements.Symbol.SymbolShape.FontSymbol)
 					{
 						if (lastCategoryIndex != categoryIndex)
 						{
@@ -1509,8 +1509,8 @@ namespace GUI
 						// A number is shown at every interval crossing of tube and row, on the
 						// first tube of those rows, on row 1 at each tube interval, and on tube 1
 						// of row 1.
-						if (((tinx % sv.TubeNumberInterval == 0 && t.RowIndex % sv.RowNumberInterval == 0))
-							|| (sv.TubeNumberInterval == 0) || (tinx == 1 && t.RowIndex % sv.RowNumberInterval == 0)
+						if ((sv.TubeNumberInterval == 0) || ((tinx % sv.TubeNumberInterval == 0 && t.RowIndex % sv.RowNumberInterval == 0))
+							|| (tinx == 1 && t.RowIndex % sv.RowNumberInterval == 0)
 							|| (tinx == 1 && t.RowIndex == 1) || (tinx % sv.TubeNumberInterval == 0 && t.RowIndex == 1))
 						{
 
@@ -1549,7 +1549,7 @@ namespace GUI
 					}
 					else
 					{
-						if (t.ColTubeIndex % sv.TubeNumberInterval == 0 && t.ColRowIndex % sv.RowNumberInterval == 0 || sv.TubeNumberInterval == 0)
+						if (sv.TubeNumberInterval == 0 || t.ColTubeIndex % sv.TubeNumberInterval == 0 && t.ColRowIndex % sv.RowNumberInterval == 0)
 						{
 
 							int width = rect.Width;
