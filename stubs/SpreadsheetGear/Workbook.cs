@@ -191,7 +191,8 @@ namespace SpreadsheetGear.CustomFunctions
 {
     public enum Volatility
     {
-        Invariant
+        Invariant,
+        Volatile
     }
 
     public enum ValueType
