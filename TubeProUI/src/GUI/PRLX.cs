@@ -9,10 +9,10 @@ namespace GUI
     public class PRLX : SpreadsheetGear.CustomFunctions.Function
     {
         /// <summary>
-        /// The constructor is private, so the only instance is MyAddSingleton. Invariant volatility
-        /// tells the engine that the result depends only on the argument.
+        /// The constructor is private, so the only instance is MyAddSingleton. Volatile volatility
+        /// tells the engine to recalculate, since the result depends on project data as well.
         /// </summary>
-        private PRLX() : base("PRLX", SpreadsheetGear.CustomFunctions.Volatility.Invariant,
+        private PRLX() : base("PRLX", SpreadsheetGear.CustomFunctions.Volatility.Volatile,
             SpreadsheetGear.CustomFunctions.ValueType.Number) { }
 
         public override void Evaluate(SpreadsheetGear.CustomFunctions.IArguments arguments,
@@ -100,13 +100,13 @@ namespace GUI
                                     DataSource _ds = Globals.Project.DataSource(var.BoundDataSourceName);
                                     // A record index of -1 means no specific record, so the column
                                     // value is read without an index.
-                                    if (var.RecordIndex == -1)
+                                    if (var.BoundRecordIndex == -1)
                                     {
-                                        result.Text = _ds.GetColumnValue(var.Name);
+                                        result.Text = _ds.GetColumnValue(var.BoundColumnName);
                                     }
                                     else
                                     {
-                                        result.Text = _ds.GetColumnValue(var.Name, var.RecordIndex);
+                                        result.Text = _ds.GetColumnValue(var.BoundColumnName, var.BoundRecordIndex);
                                     }
                                 }
                             }
