@@ -83,6 +83,7 @@ namespace TubeProUI.Tests
             Assert.Equal("2 ¼", parsing.FormatNumber("1/8", "2.3"));
             Assert.Equal("1 ½", parsing.FormatNumber("1/16", "1.5"));
             Assert.Equal("3 0/1", parsing.FormatNumber("1/8", "2.99"));
+            Assert.Equal("-0 ½", parsing.FormatNumber("1/16", "-0.5"));
             Assert.Equal("12.5%", parsing.FormatNumber("1.0%", "0.125"));
             Assert.Equal("AB", parsing.FormatNumber("AA, AB, AC...", "28"));
             Assert.Equal("BB", parsing.FormatNumber("AA, BB, CC...", "28"));

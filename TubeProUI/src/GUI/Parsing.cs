@@ -607,8 +607,8 @@ namespace GUI
             {
                 double dblAccuracy = accuracy;
                 // Truncation keeps the sign on the whole part only, because the fraction is taken
-                // as an absolute value. So -1.5 shows as "-1 ½", and -0.5 shows as "0 ½" because
-                // the sign is lost.
+                // as an absolute value. So -1.5 shows as "-1 ½". When the whole part is zero the
+                // sign is put in front, so -0.5 shows as "-0 ½".
                 int intWhole = (int)Math.Truncate(input);
                 double fraction = Math.Abs(input - intWhole);
 
@@ -635,7 +635,7 @@ namespace GUI
                 // in eighths gives "3 0/1".
                 if (clstFrac == accuracy)
                 {
-                    intWhole = intWhole + 1;
+                    intWhole = intWhole + (input < 0 ? -1 : 1);
                     int trueNum = 0;
                     int trueDenom = 1;
                     return fracReturnString(intWhole, trueNum, trueDenom);
@@ -647,8 +647,9 @@ namespace GUI
                     int gcd = GCD(clstFrac, accuracy);
                     int trueNum = clstFrac / gcd;
                     int trueDenom = accuracy / gcd;
+                    string sign = (input < 0 && intWhole == 0 && clstFrac > 0) ? "-" : "";
 
-                    return fracReturnString(intWhole, trueNum, trueDenom);
+                    return sign + fracReturnString(intWhole, trueNum, trueDenom);
                 }
             }
             catch { return String.Format("{0}", input); }
