@@ -568,6 +568,7 @@ namespace GUI.Reporting
                                 // one spanning both.
                                 MatchCollection matches = new Regex(@"\[(.*?)\]").Matches(stripedText);
                                 bool success = false;
+                                CustomProperty resolvedProperty = null;
                                 foreach (Match match in matches)
                                 {
                                     String[] _stripString = match.Groups[1].Value.Split('@');
@@ -596,11 +597,14 @@ namespace GUI.Reporting
                                     {
                                         stripedText = stripedText.Replace(match.Groups[0].Value, customProperty.Value);
                                         success = true;
+                                        resolvedProperty = customProperty;
                                     }
                                 }
 
-                                // The type check uses the property of the last placeholder only,
-                                // so a text with an image placeholder last is replaced by that
+                                customProperty = resolvedProperty;
+
+                                // The type check uses the property of the last resolved placeholder
+                                // only, so a text with an image placeholder last is replaced by that
                                 // image.
                                 if (success)
                                 {
@@ -1176,6 +1180,7 @@ namespace GUI.Reporting
                     md.FindObjectTags("TSV", "", FindTagsFlags.mmTag | FindTagsFlags.tvString | FindTagsFlags.fstFind);
                 }
 
+                Legend drawingLegend = legend;
                 for (int i = 0; i < drawingList.Count; i++)
                 {
                     ObjHandle drawingObj = drawingList[i];
@@ -1210,6 +1215,8 @@ namespace GUI.Reporting
                         {
                             if (v.Legend != null)
                                 legend = v.Legend;
+                            else
+                                legend = drawingLegend;
 
                             // The legend is recalculated with forced calculations only when stale,
                             // and the view is marked stale so its image is reloaded below.
@@ -1595,7 +1602,7 @@ namespace GUI.Reporting
                 // that yields no tubes the whole layout is used so counts are never taken over an
                 // empty set.
                 List<Tube> allTubes = collectTubesFromViews(md, project);
-                if (allTubes.Count == 0)
+                if (allTubes == null || allTubes.Count == 0)
                     allTubes = project.Layout.GetAllTubes();
 
                 md.Current = ObjHandle.MainContainer;
@@ -1867,9 +1874,8 @@ namespace GUI.Reporting
                         return ret;
 
                     case "PRJ":
-                        // The key is checked with the prefix kept but read with "JOB INFORMATION."
-                        // removed, so a prefixed name only resolves if both keys exist.
-                        if (project.BaseProperties.CustomProperties.ContainsKey(docVariable.ToUpper()))
+                        // The key is checked and read with "JOB INFORMATION." removed.
+                        if (project.BaseProperties.CustomProperties.ContainsKey(docVariable.ToUpper().Replace("JOB INFORMATION.", "")))
                             return project.BaseProperties.CustomProperties[docVariable.ToUpper().Replace("JOB INFORMATION.", "")];
                         else
                             return null;
