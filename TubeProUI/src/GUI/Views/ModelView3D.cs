@@ -1045,9 +1045,9 @@ namespace GUI.Views
                                 break;
                             case "RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts.Support":
                                 Support s = (Support)r.Owner;
-                                // ReadFromFile splits this suffix on '|' and takes element [1]. A
-                                // plain support name with no '|' produces a one-element array and
-                                // the lookup throws, leaving the owner null.
+                                // Support's ToString already ends in ":layout|name", so this case is
+                                // not taken: the default below writes that key, and ReadFromFile
+                                // splits its suffix on '|' and takes element [1] as the name.
                                 FileHandlingFunctions.WriteString(file, r.Owner.ToString() + ":" + s.Name);
                                 break;
                             case "GUI.Legend+BaseItem":
@@ -1318,7 +1318,7 @@ namespace GUI.Views
                                 }
                             }
                             break;
-                        case "RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts.Support":
+                        case "RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts+Support":
                             if (arrkey.Length > 1)
                             {
                                 String[] supportOwner = arrkey[1].Split('|');
@@ -1464,7 +1464,7 @@ namespace GUI.Views
                                                 }
                                             }
                                             break;
-                                        case "RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts.Support":
+                                        case "RENREDOR.Plugins.TubePro.Classes.TubingComponent.Parts+Support":
                                             if (arrkey.Length > 1)
                                             {
                                                 String[] supportOwner = arrkey[1].Split('|');
@@ -1576,7 +1576,7 @@ namespace GUI.Views
                             this.BaseProperties.AddCustomProperty("Legend", CustomProperty.PropertyType.Text);
                             this.BaseProperties.AddCustomProperty("Database", CustomProperty.PropertyType.Text).Caption = "Inspection Data";
                             snap.Legend = _project.Legend(snap.BaseProperties.CustomProperty("Legend").Value);
-                            snap.InspectionIndex = _project.Layout.InspectionIndex(snap.BaseProperties.CustomProperty("Legend").Value);
+                            snap.InspectionIndex = _project.Layout.InspectionIndex(snap.BaseProperties.CustomProperty("Database").Value);
                         }
                     }
                     break;
@@ -2402,9 +2402,8 @@ namespace GUI.Views
         /// </summary>
         public void writeCameraProperties(BinaryWriter f, Snapshot s)
         {
-            // With no camera captured yet, the temp viewport's camera is saved into Snapshots[0].
-            // For any other snapshot, s._camera stays null and the next line throws.
-            if (s._camera == null) SaveViewData(frmMain.self.vptTemp);
+            // With no camera captured yet, the temp viewport's camera is saved into the snapshot.
+            if (s._camera == null) SaveViewData(frmMain.self.vptTemp, s);
             f.Write(s._camera.Anaglyph3D);
             f.Write(s._camera.FocalLength);
             writeSize2D(f, s._camera.Frame);
