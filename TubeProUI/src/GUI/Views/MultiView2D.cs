@@ -172,8 +172,8 @@ namespace GUI.Views
         }
 
         /// <summary>
-        /// The legend is recalculated but null is passed to MakeMetafileMD here, so the rendered
-        /// page does not use the legend argument.
+        /// The legend is recalculated and passed to MakeMetafileMD here, so the rendered
+        /// page uses the legend argument.
         /// </summary>
         public void GeneratePageImages(Legend legend, bool generateHitSpots = false, bool bypassTubeClassification = false)
         {
@@ -183,7 +183,7 @@ namespace GUI.Views
                 legend.Calculate("", BaseProperties.CustomProperty("Data Source").Value);
 
             var mfe = new MetaFileExport();
-            SetPageImage(mfe.MakeMetafileMD(this, plotAreaWidth, null, generateHitSpots, bypassTubeClassification));
+            SetPageImage(mfe.MakeMetafileMD(this, plotAreaWidth, legend, generateHitSpots, bypassTubeClassification));
             ReportImageUpToDate = true;
             ReportImageWasUpdated = true;
         }
