@@ -154,6 +154,23 @@ namespace TubeProUI.Tests
             Assert.Single(xls.PageImages);
         }
 
+        // Measuring a print area for its page leaves a hidden (zero-height) row's value in place.
+        [Fact]
+        public void SpreadsheetPrintAreaKeepsTheValuesOfHiddenRows()
+        {
+            Globals.Project = new Project(false, true);
+            XLS xls = Globals.Project.AddXLS();
+            var sheet = xls.RenderControl.Document.Worksheets[0];
+            sheet.Cells["A1"].Value = "shown";
+            sheet.Cells["A2"].Value = "hidden";
+            sheet.Rows[1].Height = 0;
+            sheet.DefinedNames.Add("_xlnm.Print_Area", sheet.Name + "!$A$1:$B$3");
+
+            xls.GeneratePageImages(false);
+
+            Assert.Equal("hidden", sheet.Cells["A2"].DisplayText);
+        }
+
         [Fact]
         public void CustomReportPagesFollowTheLandscapeSetting()
         {

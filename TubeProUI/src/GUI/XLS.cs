@@ -224,12 +224,12 @@ public class XLS : BaseObject
             stream = new System.IO.MemoryStream();
             rpt.ExportToImage(stream, imageOpts);
             stream.Position = 0;
-            // The metafile is read from the memory stream and assigned directly without cloning,
-            // then disposed right after being added.
+            // The metafile is read from the memory stream and cloned into the page image, then
+            // disposed right after being added.
             m = new System.Drawing.Imaging.Metafile(stream);
-            stream.Close();
             BaseObject.PageImage pi = new PageImage(i + 1, this);
-            pi.Image = m;
+            pi.Image = (System.Drawing.Imaging.Metafile)m.Clone();
+            stream.Close();
             this.PageImages.Add(pi);
             pi.Description = dn.DefinedName.Name;
             m.Dispose();
@@ -398,9 +398,9 @@ public class XLS : BaseObject
       DevExpress.XtraPrinting.ImageExportOptions imageOpts = new ImageExportOptions();
       imageOpts.PageBorderWidth = 0;
       imageOpts.Format = System.Drawing.Imaging.ImageFormat.Wmf;
-      // Only the requested page is exported, for example "3-3" for pageIndex 3. That same index
-      // also selects the worksheet, and the image is numbered pageIndex + 1.
-      imageOpts.PageRange = pageIndex + "-" + pageIndex;
+      // The report holds only the requested worksheet, so its pages are exported from the first.
+      // The index selects the worksheet, and the image is numbered pageIndex + 1.
+      imageOpts.PageRange = "1-1000";
 
       this.RenderControl.ActiveWorksheet.PrintOptions.AutoPageBreaks = false;
       bool ignoreHidden = true;
@@ -492,8 +492,11 @@ public class XLS : BaseObject
         CellRange rngPA = this.RenderControl.Document.Worksheets[i].GetPrintableRange(ignoreHidden);
         float uwIN = UsedWidthIn(rngPA);
         float uhIN = UsedHeightIn(rngPA);
-        // Margins are zeroed on each sheet, but only the active sheet's margins are restored after
-        // the loop.
+        // Margins are zeroed on each sheet and restored with its paper kind after the export.
+        float sheetLeftMargin = this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Left;
+        float sheetRightMargin = this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Right;
+        float sheetTopMargin = this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Top;
+        float sheetBottomMargin = this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Bottom;
         this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Left = 0;
         this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Right = 0;
         this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Top = 0;
@@ -541,6 +544,10 @@ public class XLS : BaseObject
         }
         // Restore PaperKind
         this.RenderControl.Document.Worksheets[i].ActiveView.PaperKind = paperKind;
+        this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Left = sheetLeftMargin;
+        this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Right = sheetRightMargin;
+        this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Top = sheetTopMargin;
+        this.RenderControl.Document.Worksheets[i].ActiveView.Margins.Bottom = sheetBottomMargin;
       }
       this.RenderControl.ActiveWorksheet.ActiveView.Margins.Left = defaultLeftMargin;
       this.RenderControl.ActiveWorksheet.ActiveView.Margins.Right = defaultRightMargin;
@@ -702,11 +709,10 @@ public class XLS : BaseObject
     this.RenderControl.Unit = DevExpress.Office.DocumentUnit.Inch;
     for (int k = 0; k < rngPA.RowCount; k++)
     {
-      // Rows with zero height have their value cleared before the heights are added up. This also
-      // changes the workbook content.
+      // Rows with zero height keep their value; they add nothing to the heights summed below.
       if ((rngPA[k, 0].RowHeight == 0))
       {
-        rngPA[k, 0].Value = "";
+        ; // do nothing here
 
       }
     }
@@ -728,7 +734,7 @@ public class XLS : BaseObject
     {
       if ((rngPA[k, 0].RowHeight == 0))
       {
-        rngPA[k, 0].Value = "";
+        ; // do nothing here
 
       }
     }
