@@ -618,13 +618,13 @@ namespace GUI.LineNumbers
                     cnt = col.Tubes[0].AssignedTubeIndex;
                     // Same selection rule as for rows, but using TubeNumberInterval. The
                     // start-value and last-label flags are shared with the row settings.
-                    // TubeNumberInterval must not be zero.
-                    if (cnt % layout.TubeNumberInterval == 0 ||
+                    // An interval of 0 labels every column.
+                    if (layout.TubeNumberInterval == 0 || cnt % layout.TubeNumberInterval == 0 ||
                         cnt == layout.StartAddingRowNumbersValue ||
                         layout.TubeNumberInterval == 1 ||
                         cnt == lastTube)
                     {
-                        if ((cnt == lastTube && !layout.RowAddNumberForLastRow && (cnt % layout.TubeNumberInterval != 0)))
+                        if ((cnt == lastTube && !layout.RowAddNumberForLastRow && (layout.TubeNumberInterval != 0 && cnt % layout.TubeNumberInterval != 0)))
                             break;
                         if (!(cnt == lastTube && !layout.RowAddNumberForLastRow))
                         {
@@ -664,12 +664,12 @@ namespace GUI.LineNumbers
 
                     Column col = layout.Section.Columns[startTube];
                     cnt = col.Tubes[0].AssignedTubeIndex;
-                    if (cnt % layout.TubeNumberInterval == 0 ||
+                    if (layout.TubeNumberInterval == 0 || cnt % layout.TubeNumberInterval == 0 ||
                        cnt == layout.StartAddingRowNumbersValue ||
                        layout.TubeNumberInterval == 1 ||
                        cnt == lastTube)
                     {
-                        if ((cnt == lastTube && !layout.RowAddNumberForLastRow && (cnt % layout.TubeNumberInterval != 0)))
+                        if ((cnt == lastTube && !layout.RowAddNumberForLastRow && (layout.TubeNumberInterval != 0 && cnt % layout.TubeNumberInterval != 0)))
                             break;
                         if (!(cnt == lastTube && !layout.RowAddNumberForLastRow))
                         {
