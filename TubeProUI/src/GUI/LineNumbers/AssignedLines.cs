@@ -493,7 +493,7 @@ namespace GUI.LineNumbers
 						Tube t = r.Tubes[i];
 						// colIndex counts positions from 1 along the row, not tube indices.
 						colIndex++;
-						if (colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number || layout.TubeNumberInterval == 1)
+						if (layout.TubeNumberInterval == 0 || colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number || layout.TubeNumberInterval == 1)
 						{
 							if (colIndex == number)
 							{
@@ -532,7 +532,7 @@ namespace GUI.LineNumbers
 					{
 						Tube t = rB.Tubes[i];
 						colIndex++;
-						if (colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number || layout.TubeNumberInterval == 1)
+						if (layout.TubeNumberInterval == 0 || colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number || layout.TubeNumberInterval == 1)
 						{
 							if (colIndex == number)
 							{
@@ -584,7 +584,7 @@ namespace GUI.LineNumbers
 					{
 						Tube t = r.Tubes[i];
 						colIndex++;
-						if (colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number)
+						if (layout.TubeNumberInterval == 0 || colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number)
 						{
 							drawCol_Horz(md, layout, t, colIndex, maxSize, true);
 						}
@@ -616,7 +616,7 @@ namespace GUI.LineNumbers
 					{
 						Tube t = rB.Tubes[i];
 						colIndex++;
-						if (colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number)
+						if (layout.TubeNumberInterval == 0 || colIndex % layout.TubeNumberInterval == 0 || colIndex == 1 || colIndex == number)
 						{
 							drawCol_Horz(md, layout, t, colIndex, maxSize, false);
 						}
