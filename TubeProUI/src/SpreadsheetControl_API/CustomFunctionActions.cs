@@ -143,7 +143,8 @@ namespace SpreadsheetControl_API
                             {
                                 // Properties bound to a data column but owned by the project are
                                 // read from the property itself. All others come from the bound
-                                // data source, using a specific record when RecordIndex is not -1.
+                                // data source's bound column, using a specific record when
+                                // BoundRecordIndex is not -1.
                                 if (prop.BaseProperties.OwnerType() == "PRJ")
                                 {
                                     if (prop.Type == GUI.CustomProperty.PropertyType.Number)
@@ -154,17 +155,17 @@ namespace SpreadsheetControl_API
                                 {
                                     {
                                         var ds = Globals.Project.DataSource(prop.BoundDataSourceName);
-                                        if (prop.RecordIndex == -1)
+                                        if (prop.BoundRecordIndex == -1)
                                         {
                                             if (prop.Type == GUI.CustomProperty.PropertyType.Number)
-                                                resultFunction = Convert.ToDouble(ds.GetColumnValue(prop.Name));
-                                            else resultFunction = ds.GetColumnValue(prop.Name);
+                                                resultFunction = Convert.ToDouble(ds.GetColumnValue(prop.BoundColumnName));
+                                            else resultFunction = ds.GetColumnValue(prop.BoundColumnName);
                                         }
                                         else
                                         {
                                             if (prop.Type == GUI.CustomProperty.PropertyType.Number)
-                                                resultFunction = Convert.ToDouble(ds.GetColumnValue(prop.Name, prop.RecordIndex));
-                                            else resultFunction = ds.GetColumnValue(prop.Name, prop.RecordIndex);
+                                                resultFunction = Convert.ToDouble(ds.GetColumnValue(prop.BoundColumnName, prop.BoundRecordIndex));
+                                            else resultFunction = ds.GetColumnValue(prop.BoundColumnName, prop.BoundRecordIndex);
                                         }
                                     }
                                 }
