@@ -115,6 +115,7 @@ namespace RENREDOR.Classes.Objects
             }
             catch
             {
+                throw;
             }
         }
 
@@ -187,18 +188,21 @@ namespace RENREDOR.Classes.Objects
         }
         /// <summary>
         /// Fills the table from an OLE DB query and derives the structure from the columns that
-        /// come back. The connection and adapter are not disposed on either path. Any failure
+        /// come back. The connection and adapter are disposed on either path. Any failure
         /// returns false with the exception discarded.
         /// </summary>
         public bool LoadDataFromDatabase(string connectionString, string sqlSelectString, string nameForDataStructure, string aliasColumns)
         {
             try
             {
-                OleDbConnection ssaConnection = new OleDbConnection(connectionString);
-                ssaConnection.Open();
-                OleDbDataAdapter adapter = new OleDbDataAdapter(new OleDbCommand(sqlSelectString, ssaConnection));
-                this.dataTable = new DataTable();
-                adapter.Fill(this.dataTable);
+                using (OleDbConnection ssaConnection = new OleDbConnection(connectionString))
+                using (OleDbCommand ssaCommand = new OleDbCommand(sqlSelectString, ssaConnection))
+                using (OleDbDataAdapter adapter = new OleDbDataAdapter(ssaCommand))
+                {
+                    ssaConnection.Open();
+                    this.dataTable = new DataTable();
+                    adapter.Fill(this.dataTable);
+                }
                 this.dataStructure = new DataStructure();
                 this.dataStructure.Name = nameForDataStructure;
                 // The owner flags are set after loading the structure so the properties refer back
@@ -613,14 +617,14 @@ namespace RENREDOR.Classes.Objects
 
         /// <summary>
         /// Splits a line on a single delimiter character without treating quotes specially. The
-        /// scan starts at index 1, so a delimiter in the first character never splits. The last
-        /// field is emitted when i reaches the final index and includes that final character. A
-        /// one-character or empty input yields nothing, because the loop body never runs.
+        /// scan starts at index 0, so a delimiter in the first character yields an empty first
+        /// field. The last field is emitted when i reaches the final index and includes that final
+        /// character. An empty input yields nothing, because the loop body never runs.
         /// </summary>
         IEnumerable<string> LineSplitter(string input, char delimiter, StringSplitOptions options = StringSplitOptions.None)
         {
             var splitMarker = 0;
-            for (var i = 1; i < input.Length; i++)
+            for (var i = 0; i < input.Length; i++)
             {
                 // This check comes before the delimiter test, so a delimiter in the last position
                 // is kept inside the final field rather than producing a trailing empty entry. For
@@ -797,8 +801,8 @@ namespace RENREDOR.Classes.Objects
                                         // next property's offset begins. This relies on the
                                         // properties being stored in ascending offset order. If
                                         // the offsets are not in that order, or a line is shorter
-                                        // than an offset, Substring throws and the outer catch
-                                        // stops the whole read.
+                                        // than an offset, Substring throws and the import
+                                        // returns false.
                                         for (int at = 0; (at 
                                                     < (istruc.dataProperties.CustomProperties.Count - 1)); at++)
                                         {
@@ -844,8 +848,8 @@ namespace RENREDOR.Classes.Objects
                                                 // RepeatPreviousRowValue takes the value from the
                                                 // last row that was added. An index beyond the
                                                 // record is swallowed here, but the same index
-                                                // throws again at the string assignment below, which
-                                                // ends the read.
+                                                // throws again at the string assignment below, and
+                                                // the import returns false.
                                                 if (((string.IsNullOrEmpty(record[sarrc].Trim()) && (PreviousRow != null) 
                                                             && gp.RepeatPreviousRowValue)))
                                                 {
@@ -883,6 +887,7 @@ namespace RENREDOR.Classes.Objects
                         }
                         catch
                         {
+                            throw;
                         }
                         //optional values
                         for (int r = importrowoffset; (r < dt.Rows.Count); r++)
