@@ -160,7 +160,7 @@ namespace RENREDOR.Classes.Objects
         /// <summary>
         /// Adds the column for an existing property object. The grid columns are added hidden
         /// first, then all of them are positioned in a second pass. VisibleIndex is set from the
-        /// ordinal of the last table column that was added, not necessarily from c itself.
+        /// ordinal of each table column that was added.
         /// </summary>
         public CustomProperty InsertColumn(CustomProperty c, int columnIndex, bool addCustomPropertyIfNotExists = true)
         {
@@ -182,6 +182,7 @@ namespace RENREDOR.Classes.Objects
                 DataColumn dc = addDataColumn(c);
                 dc.Caption = c.Caption;
                 dc.SetOrdinal(columnIndex);
+                List<DataColumn> added = new List<DataColumn> { dc };
                 // The bound columns of selectors and data groups follow the main column in order.
                 columnIndex++;
                 if (c.Type == CustomProperty.PropertyType.BoundDataSourceSelector || c.Type == CustomProperty.PropertyType.DataGroup)
@@ -191,6 +192,7 @@ namespace RENREDOR.Classes.Objects
                         dc = addDataColumn(b);
                         dc.Caption = b.Caption;
                         dc.SetOrdinal(columnIndex++);
+                        added.Add(dc);
                     }
                 }
                 hideColumnInLinkedViews(c.Name);
@@ -198,15 +200,21 @@ namespace RENREDOR.Classes.Objects
                 //Add and Show all present columns in the dataGrids
                 foreach (var view in GridViews)
                 {
-                    Column newCol = new Column();
-                    newCol.FieldName = dc.ColumnName;
-                    newCol.Caption = c.Caption;
-                    view.Columns.Add(newCol);
-                    newCol.Visible = false;
+                    foreach (DataColumn col in added)
+                    {
+                        Column newCol = new Column();
+                        newCol.FieldName = col.ColumnName;
+                        newCol.Caption = col.Caption;
+                        view.Columns.Add(newCol);
+                        newCol.Visible = false;
+                    }
                 }
                 foreach (var view in GridViews)
                 {
-                    view.Columns[dc.ColumnName].VisibleIndex = dc.Ordinal;
+                    foreach (DataColumn col in added)
+                    {
+                        view.Columns[col.ColumnName].VisibleIndex = col.Ordinal;
+                    }
                 }
 
                 return c;
@@ -869,11 +877,14 @@ namespace RENREDOR.Classes.Objects
                                         // The format is normalised to "." because .NET format
                                         // strings always use "." as the decimal placeholder.
                                         numberFormat = numberFormat.Replace(",", ".");
-                                        // Both "," and "." are mapped to the current culture's
-                                        // decimal separator before evaluation. This also rewrites
-                                        // commas used as argument separators, for example in
-                                        // SUM(1,2).
-                                        formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                                        // "." is mapped to the current culture's decimal separator
+                                        // before evaluation. "," is mapped only when that separator
+                                        // is not ".", so argument separators such as in SUM(1,2)
+                                        // are kept.
+                                        if (System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
+                                        {
+                                            formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                                        }
                                         formula = formula.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                                         pv = s.Document.Evaluate(formula);
                                         if (pv.IsText)
