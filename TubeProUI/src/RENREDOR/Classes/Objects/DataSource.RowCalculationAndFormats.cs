@@ -242,6 +242,7 @@ namespace RENREDOR.Classes.Objects
                                 {
                                     cancelOperation = true;
                                     formula = null;
+                                    break;
                                 }
                                 if (!cancelOperation)
                                 {
@@ -347,10 +348,14 @@ namespace RENREDOR.Classes.Objects
                             // The number format is normalised to use dots before it is used in the
                             // ToString calls below.
                             nf = nf.Replace(",", ".");
-                            // Both commas and dots are turned into the current culture's decimal
-                            // separator before evaluation. For example, "1.5" becomes "1,5" under
-                            // a comma-decimal culture.
-                            formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                            // Dots are turned into the current culture's decimal separator before
+                            // evaluation, and commas too when that separator is not a dot, so
+                            // argument separators such as in SUM(1,2) are kept. For example, "1.5"
+                            // becomes "1,5" under a comma-decimal culture.
+                            if (System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
+                            {
+                                formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                            }
                             formula = formula.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
                             // The formula is evaluated by the spreadsheet document, so function
