@@ -365,6 +365,8 @@ namespace RENREDOR.Classes.Objects
 		/// <param name="gv">The <see cref="DevExpress.XtraGrid.Views.Grid.GridView" />.</param>
 		public void GeneratePageImages(DevExpress.XtraGrid.Views.Grid.GridView gv)
         {
+            var oldImages = PageImages;
+            Control p = RenderControl?.Parent;
             try
             {
                 // Pages are rebuilt only when the report is out of date or no page images exist
@@ -384,7 +386,7 @@ namespace RENREDOR.Classes.Objects
                     DevExpress.XtraPrintingLinks.CompositeLink compositeLink = new DevExpress.XtraPrintingLinks.CompositeLink(new PrintingSystem());
                     plink = new DevExpress.XtraPrinting.PrintableComponentLink();
                     plink.PrintingSystem = new DevExpress.XtraPrinting.PrintingSystem();
-                    Control p = RenderControl.Parent;
+                    p = RenderControl.Parent;
                     
                     // The render control is moved onto the main form while it prints, then
                     // returned to its former parent, data source and first grid view once the
@@ -515,6 +517,9 @@ namespace RENREDOR.Classes.Objects
                     ieo.PageRange = "1-1000";
                     compositeLink.Links.Add(plink);
                     compositeLink.Landscape = plink.Landscape;
+                    compositeLink.PaperKind = plink.PrintingSystem.PageSettings.PaperKind;
+                    if (compositeLink.PaperKind == System.Drawing.Printing.PaperKind.Custom)
+                        compositeLink.CustomPaperSize = plink.CustomPaperSize;
                     compositeLink.Margins = plink.Margins;
                     compositeLink.CreateMarginalHeaderArea += headerLink_CreateDetailArea;
                     compositeLink.CreateMarginalFooterArea += footerLink_CreateDetailArea;
@@ -556,8 +561,15 @@ namespace RENREDOR.Classes.Objects
                 }
             }
             catch
-            { 
-            
+            {
+                PageImages = oldImages;
+                if (RenderControl != null && RenderControl.Parent != p)
+                {
+                    RenderControl.Parent = p;
+                    RenderControl.DataSource = _dataTable;
+                    RenderControl.MainView = GridViews[0];
+                }
+                throw;
             }
         }
         private void Gv_PrintInitialize(object sender, DevExpress.XtraGrid.Views.Base.PrintInitializeEventArgs e)
