@@ -43,12 +43,13 @@ namespace RENREDOR.Classes.Objects
         /// <summary>
         /// Exports the grid to a PDF file, or when exportToImage is set, to an image of page 1. It
         /// always writes a plain PDF through the view first. The paged, header-and-footer version
-        /// is built only when the cached page images are stale or empty, and it writes over the
-        /// same file. Every exception is swallowed, so the caller gets no signal when an export
-        /// fails.
+        /// is built when the cached page images are stale or empty, or for an image, and it
+        /// writes over the same file. Every exception is swallowed, so the caller gets no signal
+        /// when an export fails.
         /// </summary>
         public void ExportToPdf(GridView gv, string filename, int currentPagecount = 0, int totalPagecount = 0, bool exportToImage = false)
         {
+            var parent = RenderControl?.Parent;
             try
             {
                 _gvCurrent = gv;
@@ -89,9 +90,9 @@ namespace RENREDOR.Classes.Objects
                     gv.ExportToPdf(filename);
                 }
 
-                // The paged rebuild runs only when the cached images are out of date or none
-                // exist. Otherwise only the plain export above has run.
-                if (!ReportImageUpToDate || PageImages.Count == 0)
+                // The paged rebuild runs when the cached images are out of date or none exist, and
+                // always for an image. Otherwise only the plain export above has run.
+                if (exportToImage || !ReportImageUpToDate || PageImages.Count == 0)
                 {
                     _gvCurrent = gv;
                     _gvCurrent.OptionsView.ColumnHeaderAutoHeight = DefaultBoolean.True;
@@ -134,7 +135,7 @@ namespace RENREDOR.Classes.Objects
 
                     // The render grid is moved onto the main form so it has a live parent while
                     // printing. Its old parent is saved so it can be put back afterwards.
-                    var parent = RenderControl.Parent;
+                    parent = RenderControl.Parent;
                     frmMain.self.Controls.Add(RenderControl);
                     RenderControl.MainView = gv;
                     RenderControl.RefreshDataSource();
@@ -194,9 +195,12 @@ namespace RENREDOR.Classes.Objects
                     defaultLink.CreateMarginalHeaderArea += headerLink_CreateDetailArea;
                     defaultLink.CreateMarginalFooterArea += footerLink_CreateDetailArea;
 
-                    // The composite link does not inherit its orientation or margins from plink,
-                    // so they are copied across explicitly.
+                    // The composite link does not inherit its orientation, paper or margins from
+                    // plink, so they are copied across explicitly.
                     defaultLink.Landscape = plink.Landscape;
+                    defaultLink.PaperKind = plink.PrintingSystem.PageSettings.PaperKind;
+                    if (defaultLink.PaperKind == PaperKind.Custom)
+                        defaultLink.CustomPaperSize = plink.CustomPaperSize;
                     plink.PrintingSystem.PageSettings.LeftMargin = (int)(BaseProperties.CustomProperties["mgl".ToUpper()].Value.sdbl() * 100);
                     plink.PrintingSystem.PageSettings.RightMargin = (int)(BaseProperties.CustomProperties["mgr".ToUpper()].Value.sdbl() * 100);
                     plink.PrintingSystem.PageSettings.TopMargin = (int)(BaseProperties.CustomProperties["mgt".ToUpper()].Value.sdbl() * 100);
@@ -249,7 +253,11 @@ namespace RENREDOR.Classes.Objects
             }
             catch
             {
-                
+                if (RenderControl != null && RenderControl.Parent != parent)
+                {
+                    RenderControl.Parent = parent;
+                    RenderControl.DataSource = _dataTable;
+                }
             }
         }
 
