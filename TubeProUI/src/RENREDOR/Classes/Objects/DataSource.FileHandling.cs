@@ -107,6 +107,9 @@ namespace RENREDOR.Classes.Objects
                     compositeLink.Links.Add(headerLink);
                     compositeLink.Links.Add(link);
                     compositeLink.Links.Add(footerLink);
+                    compositeLink.PaperKind = link.PrintingSystem.PageSettings.PaperKind;
+                    if (compositeLink.PaperKind == PaperKind.Custom)
+                        compositeLink.CustomPaperSize = link.CustomPaperSize;
                     var mem = new MemoryStream();
                     var options = new PdfExportOptions {NeverEmbeddedFonts = "DEVEXP+BrownStd"};
                     compositeLink.ExportToPdf(mem, options);
@@ -123,6 +126,9 @@ namespace RENREDOR.Classes.Objects
             }
             catch
             {
+                RenderControl.DataSource = _dataTable;
+                RenderControl.MainView = GridViews[0];
+                throw;
             }
         }
 
@@ -149,15 +155,18 @@ namespace RENREDOR.Classes.Objects
         {
             try
             {
+                var tempName = fileName + ".tmp";
+                var strm = File.Open(tempName, FileMode.Create);
+                using (var file = new BinaryWriter(strm))
+                {
+                    WriteToFile(file, writeStructureOnly);
+                    _project.WriteDataSourceMembers(this, file);
+                }
                 if (File.Exists(fileName))
                 {
                     File.Delete(fileName);
                 }
-                var strm = File.Open(fileName, FileMode.CreateNew);
-                var file = new BinaryWriter(strm);
-                WriteToFile(file, writeStructureOnly);
-                _project.WriteDataSourceMembers(this, file);
-                file.Close();
+                File.Move(tempName, fileName);
             }
             catch
             {
@@ -295,10 +304,16 @@ namespace RENREDOR.Classes.Objects
                 var file = new BinaryReader(strm);
                 var vr = _project.VersionOfFileBeingRead;
                 _project.VersionOfFileBeingRead = 1.05;
-                ReadFromFile(file, readStructureOnly);                
-                _project.ReadDataSourceMembers(this, ds1Name, file);
-                file.Close();
-                _project.VersionOfFileBeingRead = vr;
+                try
+                {
+                    ReadFromFile(file, readStructureOnly);                
+                    _project.ReadDataSourceMembers(this, ds1Name, file);
+                }
+                finally
+                {
+                    file.Close();
+                    _project.VersionOfFileBeingRead = vr;
+                }
                 var ds2Name = dataStructure.Name;
                 dataStructure.Name = "temp";
                 Name = ds1Name;
@@ -306,6 +321,7 @@ namespace RENREDOR.Classes.Objects
             }
             catch
             {
+                throw;
             }
         }
 
@@ -320,9 +336,15 @@ namespace RENREDOR.Classes.Objects
                 }
                 var strm = File.Open(fileName, FileMode.Open);
                 var file = new BinaryReader(strm);
-                ReadFromFileConnection(file, cn);
-                _project.ReadDataSourceMembers(this, Name, file);
-                file.Close();
+                try
+                {
+                    ReadFromFileConnection(file, cn);
+                    _project.ReadDataSourceMembers(this, Name, file);
+                }
+                finally
+                {
+                    file.Close();
+                }
                 var ds2Name = dataStructure.Name;
                 dataStructure.Name = "temp";
                 Name = ds1Name;
