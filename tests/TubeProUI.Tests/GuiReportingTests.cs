@@ -239,6 +239,41 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A section numbered by assigned rows and tubes (as a TMI project's): a finding whose row
+        // lies outside the layout is left out, and the findings after it still classify their
+        // tubes.
+        [Fact]
+        public void LegendClassifiesTheTubesAfterAFindingOutsideTheLayout()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                section.RowDirection = RENREDOR.TubePro.Classes.Section.DirectionEnum.Assigned;
+                foreach (RENREDOR.TubePro.Classes.Tube t in section.GetAllTubes())
+                {
+                    t.AssignedRowIndex = t.RowIndex;
+                    t.AssignedTubeIndex = t.TubeIndex;
+                }
+                System.Data.DataTable findings = section.DataSource.dataTable;
+                foreach (object[] finding in new[] { new object[] { 9, 1, "PLG" }, new object[] { 2, 3, "PLG" } })
+                {
+                    System.Data.DataRow row = findings.NewRow();
+                    row["Row"] = finding[0];
+                    row["Tube"] = finding[1];
+                    row["Code"] = finding[2];
+                    findings.Rows.Add(row);
+                }
+                Legend legend = Globals.Project.AddLegend((Legend)null, false);
+                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+
+                legend.Calculate(section.GetAllTubes());
+
+                Assert.Equal(new[] { "2,3" }, section.GetAllTubes().Where(t => t.Classification == 0).Select(t => t.RowIndex + "," + t.TubeIndex).ToArray());
+            }
+        }
+
         [Fact]
         public void LegendPictureGrowsWithItsItems()
         {

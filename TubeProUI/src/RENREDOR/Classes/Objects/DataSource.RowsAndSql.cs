@@ -441,10 +441,15 @@ namespace RENREDOR.Classes.Objects
                             dr.Tubes.Add(new DefectRow.DefectTube());
                     }
 
-                    // No range or null check is done here. A finding outside the built range
-                    // throws and stops the rebuild.
+                    // No null check is done here. A finding outside the built range is skipped
+                    // and not mapped.
                     foreach (DataRow row in dataTable.Rows)
-                        tubeData[Convert.ToInt32(row["Row"]) - 1].Tubes[Convert.ToInt32(row["Tube"]) - 1].DataRows.Add(row);
+                    {
+                        int ri = Convert.ToInt32(row["Row"]) - 1;
+                        int ti = Convert.ToInt32(row["Tube"]) - 1;
+                        if (ri >= 0 && ri < tubeData.Count && ti >= 0 && ti < tubeData[ri].Tubes.Count)
+                            tubeData[ri].Tubes[ti].DataRows.Add(row);
+                    }
                 }
                 else if (Section.RowDirection == TubePro.Section.DirectionEnum.Grid)
                 {
@@ -477,7 +482,12 @@ namespace RENREDOR.Classes.Objects
                     // Grid layouts subtract the section's row and column offsets, so a finding at
                     // Row 12 with RowIndexOffset 10 goes to index 1.
                     foreach (var row in dataTable.Rows)
-                        tubeData[Convert.ToInt32(((System.Data.DataRow)row)["Row"]) - 1 - Section.RowIndexOffset].Tubes[Convert.ToInt32(((System.Data.DataRow)row)["Tube"]) - 1 - Section.ColIndexOffset].DataRows.Add((DataRow)row);
+                    {
+                        int ri = Convert.ToInt32(((System.Data.DataRow)row)["Row"]) - 1 - Section.RowIndexOffset;
+                        int ti = Convert.ToInt32(((System.Data.DataRow)row)["Tube"]) - 1 - Section.ColIndexOffset;
+                        if (ri >= 0 && ri < tubeData.Count && ti >= 0 && ti < tubeData[ri].Tubes.Count)
+                            tubeData[ri].Tubes[ti].DataRows.Add((DataRow)row);
+                    }
                 }
                 else if (Section.RowDirection != TubePro.Section.DirectionEnum.Vertical)
                 {
