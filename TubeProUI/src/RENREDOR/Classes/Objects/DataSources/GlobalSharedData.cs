@@ -97,8 +97,7 @@ namespace RENREDOR.Classes.Objects.DataSources
             {
                 if (Connect())
                 {
-                    createTable(ds);
-                    return true;
+                    return createTable(ds);
                 }
                 else
                 {
@@ -127,6 +126,12 @@ namespace RENREDOR.Classes.Objects.DataSources
                     comm.CommandType = CommandType.Text;
                     String commTxt = "";
 
+                    if (overWriteAll)
+                    {
+                        comm.CommandText = "DELETE FROM [" + ds.dataTable.TableName + "]";
+                        comm.ExecuteNonQuery();
+                    }
+
                     foreach (DataRow drow in ds.dataTable.Rows)
                     {
                         commTxt = "INSERT INTO [" + ds.dataTable.TableName + "] VALUES (";
@@ -134,7 +139,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                         foreach (object o in drow.ItemArray)
                         {
                             commTxt += "?,";
-                            comm.Parameters.AddWithValue("?", o.ToString());
+                            comm.Parameters.AddWithValue("?", o);
                         }
                         commTxt = commTxt.Remove(commTxt.Length - 1);
 
