@@ -63,11 +63,11 @@ namespace RENREDOR.Classes.Objects.DataSources
 
         public bool LoadDataSourceFromShared(DataSource ds, String tableName, Boolean loadFromDSIfTableIsMissing)
         {
+            OleDbConnection Connection = connect();
             try
             {
 
 
-                OleDbConnection Connection = connect();
                 OleDbCommand comm = new OleDbCommand("SELECT * from [RMSDS_STRUCTURE] WHERE TABLENAME=?", Connection);
                 comm.Parameters.AddWithValue("TABLENAME", tableName);
                 comm.ExecuteNonQuery();
@@ -76,6 +76,10 @@ namespace RENREDOR.Classes.Objects.DataSources
                 adap.Fill(dt);
                 if (dt.Rows.Count == 0)
                 {
+                    if (loadFromDSIfTableIsMissing == false)
+                    {
+                        return false;
+                    }
                     SaveDataSourceToSharedData(ds);
                 }
                 else
@@ -103,6 +107,13 @@ namespace RENREDOR.Classes.Objects.DataSources
             {
                 return false;
             }
+            finally
+            {
+                if (Connection != null)
+                {
+                    Connection.Close();
+                }
+            }
 
         }
         public bool SaveDataSourceToSharedData(DataSource ds)
@@ -123,6 +134,10 @@ namespace RENREDOR.Classes.Objects.DataSources
                 {
                     DataTable dt = ds.dataTable.Copy();
                     DataTables.Add(dt.TableName, dt);
+                }
+                else
+                {
+                    DataTables[ds.dataTable.TableName] = ds.dataTable.Copy();
                 }
 
                 return true;
@@ -216,7 +231,7 @@ namespace RENREDOR.Classes.Objects.DataSources
             }
             catch
             {
-                return;
+                throw;
             }
             finally
             {
