@@ -14,6 +14,7 @@ namespace RENREDOR.Classes.Objects.DataSources
         public SerializedDataShare(String readFromFile)
         {
             FileName = readFromFile;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => writeDataSetFile(FileName);
             if (File.Exists(FileName))
             {
                 readDataSetFile(FileName);
@@ -54,13 +55,17 @@ namespace RENREDOR.Classes.Objects.DataSources
         {
             try
             {
+                byte[] bytes = writeDataSetToBytes();
+                if (bytes == null)
+                {
+                    return;
+                }
                 if (File.Exists(filename))
                 {
                     File.Delete(filename);
                 }
                 BinaryWriter r = new BinaryWriter(File.Open(filename, FileMode.CreateNew));
 
-                byte[] bytes = writeDataSetToBytes();
                 r.Write(bytes.Length);
                 r.Write(bytes);
 
