@@ -333,7 +333,7 @@ namespace TubeProUI.Tests
             var columns = new System.Collections.Generic.List<string> { "Code" };
 
             Assert.Empty(utility.ListDuplicateRecords(ds, columns, false));
-            Assert.Equal(new[] { 2, 0 }, utility.ListDuplicateRecords(ds, columns, true));
+            Assert.Equal(new[] { 0, 2 }, utility.ListDuplicateRecords(ds, columns, true));
         }
 
         // Edit Column on a data source selector: picking more columns of the looked-up source

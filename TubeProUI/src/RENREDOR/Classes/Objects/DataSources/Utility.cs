@@ -76,7 +76,7 @@ namespace RENREDOR.Classes.Objects.DataSources
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -206,7 +206,7 @@ namespace RENREDOR.Classes.Objects.DataSources
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -333,7 +333,7 @@ namespace RENREDOR.Classes.Objects.DataSources
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -424,7 +424,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                     int x = rowHasDuplicate(ds.dataTable, columnNames, row, matchPhonetic);
                     if (x > -1)
                     {
-                        output.Add(x);
+                        output.Add(n);
                     }
                 }
                 return output;
@@ -498,18 +498,25 @@ namespace RENREDOR.Classes.Objects.DataSources
                                 String res2 = m3.GetMetaph();
                                 string s = rowToCheck[c].ToString().Trim();
                                 string[] words = s.Split(' ');
-                                foreach (string tt in words)
+                                bool found = false;
+                                for (int w = 0; w < words.Length; w++)
                                 {
+                                    string tt = words[w];
                                     m3.SetWord(tt);
                                     m3.Encode();
                                     String res1 = m3.GetMetaph();
                                     if (res1 == res2)
                                     {
-                                        s = s.Replace(tt, replaceWith);
+                                        words[w] = replaceWith;
+                                        found = true;
                                         ret = true;
                                     }
                                 }
-                                rowToCheck[c] = s;
+                                if (found)
+                                {
+                                    s = string.Join(" ", words);
+                                    rowToCheck[c] = s;
+                                }
                             }
                         }
                     }
