@@ -140,19 +140,26 @@ namespace RENREDOR.Classes.Objects
         {
             try
             {
-                // Any existing file is deleted first because CreateNew throws if the file exists,
-                // and any error in writing is dropped.
+                // The data is written to a temporary file first and only then replaces any existing
+                // file, and any error in writing is passed on to the caller.
+                string tempName = fileName + ".tmp";
+                if (File.Exists(tempName))
+                {
+                    File.Delete(tempName);
+                }
+                using (BinaryWriter writer = new BinaryWriter(File.Open(tempName, FileMode.CreateNew)))
+                {
+                    WriteToFile(writer);
+                }
                 if (File.Exists(fileName))
                 {
                     File.Delete(fileName);
                 }
-                using (BinaryWriter writer = new BinaryWriter(File.Open(fileName, FileMode.CreateNew)))
-                {
-                    WriteToFile(writer);
-                }
+                File.Move(tempName, fileName);
             }
             catch
             {
+                throw;
             }
         }
 
