@@ -198,7 +198,6 @@ namespace RENREDOR.Classes.Objects {
         /// <param name="filename">Filename of the .dat file.</param>
         public void SaveStructureToFile(string filename) {
             try {
-                this._filename = filename;
                 using (StreamWriter stream = File.CreateText(filename)) {
                     stream.WriteLine("MELREMEX Data Structure File");
                     stream.WriteLine("Version:1.0b");
@@ -231,7 +230,8 @@ namespace RENREDOR.Classes.Objects {
 
                     stream.Close();
                 }
-            } catch { }
+                this._filename = filename;
+            } catch { throw; }
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace RENREDOR.Classes.Objects {
             try {
                 this.DataProperties.Owner = _owner;
                 this.DataProperties.BelongsToDataStructure = true;
-                if (File.Exists(filename) || filename != "") {
+                if (File.Exists(filename) && filename != "") {
                     this._filename = filename;
                     using (StreamReader stream = File.OpenText(filename)) {
                         stream.ReadLine();
@@ -314,7 +314,7 @@ namespace RENREDOR.Classes.Objects {
         /// <returns>Dictionary containing the data properties.</returns>
         public Dictionary<string, GUI.CustomProperty> DataPropertiesSortedByColumnIndex() {
             try {
-                return (from pair in this.DataProperties.CustomProperties.OrderBy(entry => { return entry.Value.ColumnIndex; })
+                return (from pair in this.DataProperties.CustomProperties.OrderBy(entry => { int n; return int.TryParse(System.Convert.ToString(entry.Value.ColumnIndex), out n) ? n : int.MaxValue; }).ThenBy(entry => System.Convert.ToString(entry.Value.ColumnIndex))
                         select pair).ToDictionary(pair => pair.Key, pair => pair.Value);
             } catch {
                 return null;
