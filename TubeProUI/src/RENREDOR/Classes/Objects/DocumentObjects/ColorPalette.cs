@@ -28,6 +28,7 @@ namespace RENREDOR.Classes.Objects.DocumentObjects
         {
             if (!use256)
             {
+                UseGradient = false;
                 init10();
             }
             else
@@ -40,6 +41,7 @@ namespace RENREDOR.Classes.Objects.DocumentObjects
 
         public ColorPalette(int steps)
         {
+            _steps = steps;
             GetGradientColors(MinColor, MaxColor, steps, 0, steps - 1);
         }
 
