@@ -14,19 +14,20 @@ namespace RENREDOR.Classes.Objects.Static
         private int _frameIndex = 1;
         public Bitmap GetFrame(String filename, int frameIndex = 5)
         {
+            VideoSourcePlayer vsp = null;
             try
             {
                 _frameIndex = frameIndex;
-                VideoSourcePlayer vsp = new VideoSourcePlayer();
+                _frameCount = 0;
+                vsp = new VideoSourcePlayer();
 
                 vsp.VideoSource = new FileVideoSource(filename);
                 vsp.NewFrame += new VideoSourcePlayer.NewFrameHandler(videoSourcePlayer_NewFrame);
                 vsp.Start();
 
                 // Busy-waits while pumping messages so the frame events can raise _frameCount.
-                // _frameCount is never reset, so a second call on the same instance may return at
-                // once, and a file shorter than frameIndex never leaves the loop.
-                while (_frameCount < _frameIndex)
+                // The loop also ends when the source stops, as with a file shorter than frameIndex.
+                while (_frameCount < _frameIndex && vsp.VideoSource.IsRunning)
                 {
                     Application.DoEvents();
                 }
@@ -37,6 +38,14 @@ namespace RENREDOR.Classes.Objects.Static
             catch
             {
                 return null;
+            }
+            finally
+            {
+                if (vsp != null)
+                {
+                    vsp.VideoSource.SignalToStop();
+                    vsp.Dispose();
+                }
             }
 
         }
