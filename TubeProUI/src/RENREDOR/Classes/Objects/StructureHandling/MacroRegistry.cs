@@ -180,7 +180,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         } while (!rw.EndOfStream);
                     }
                 }
-                catch { }
+                catch (FileNotFoundException) { }
+                catch { return false; }
 
                 //Remove the structure , and re-save the file.
                 using (StreamWriter swg = File.CreateText(Path.Combine(Globals.APP_SETTINGS_PATH, "Macros.XINI")))
