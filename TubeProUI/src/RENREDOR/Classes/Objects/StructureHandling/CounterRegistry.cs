@@ -147,8 +147,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         /// <summary>
         /// Rewrites the file in 1.0e layout without the entry matching ds, using the same match
         /// rule as RegisterStructure. Entries with empty names are also dropped. If the read fails
-        /// partway, only the entries parsed so far are kept, and the file is then overwritten with
-        /// them.
+        /// partway, the file is left as it was and false is returned.
         /// </summary>
         public bool UnregisterStructure(Counter ds)
         {
@@ -218,8 +217,12 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         }
                     }
                 }
+                catch (FileNotFoundException)
+                {
+                }
                 catch
                 {
+                    return false;
                 }
 
                 //write the file again
