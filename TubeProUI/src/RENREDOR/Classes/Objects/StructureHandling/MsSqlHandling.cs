@@ -19,17 +19,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     if (col.ColumnName.ToUpper() == "ID") continue; //already added
                     col.DataType.Name.ToString().Trim().ToLower();
-                    string columnName = col.ColumnName
-                    .Replace("/", "_")
-                    .Replace("\\", "_")
-                    .Replace("(", "_")
-                    .Replace(")", "_")
-                    .Replace(" ", "_")
-                    .Replace("#", "_")
-                    .Replace("+", "_")
-                    .Replace("-", "_")
-                    .Replace("@", "_")
-                    .Replace(".", "_");
+                    string columnName = dbColumnName(col.ColumnName);
 
                     if (columnName == "Index") continue;
                     if (columnName == "ID") continue;
@@ -41,8 +31,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     if (datatype.Equals("int16")) datatype = "INTEGER";
                     if (datatype.Equals("float")) datatype = "FLOAT";
                     if (datatype.Equals("single")) datatype = "FLOAT";
-                    if (datatype.Equals("double")) datatype = "DOUBLE";
-                    if (datatype.Equals("decimal")) datatype = "DOUBLE";
+                    if (datatype.Equals("double")) datatype = "FLOAT";
+                    if (datatype.Equals("decimal")) datatype = "FLOAT";
                     if (datatype.Equals("string")) datatype = "NVARCHAR(500)";
                     if (datatype.Equals("boolean")) datatype = "TINYINT";
                     if (datatype.Equals("datetime")) datatype = "DATETIME";
@@ -71,17 +61,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             {
                 col.DataType.Name.ToString().Trim().ToLower();
                 string colCreateCmdString = "";
-                string ColName = col.ColumnName
-                    .Replace("/", "_")
-                    .Replace("\\", "_")
-                    .Replace("(", "_")
-                    .Replace(")", "_")
-                    .Replace(" ", "_")
-                    .Replace("#", "_")
-                    .Replace("+", "_")
-                    .Replace("-", "_")
-                    .Replace("@", "_")
-                    .Replace(".", "_");
+                string ColName = dbColumnName(col.ColumnName);
 
                 if (ColName != "Index" && ColName != "ID")
                 {
@@ -92,8 +72,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     if (datatype.Equals("int16")) datatype = "INTEGER";
                     if (datatype.Equals("float")) datatype = "FLOAT";
                     if (datatype.Equals("single")) datatype = "FLOAT";
-                    if (datatype.Equals("double")) datatype = "DOUBLE";
-                    if (datatype.Equals("decimal")) datatype = "DOUBLE";
+                    if (datatype.Equals("double")) datatype = "FLOAT";
+                    if (datatype.Equals("decimal")) datatype = "FLOAT";
                     if (datatype.Equals("string")) datatype = "NVARCHAR(500)";
                     if (datatype.Equals("boolean")) datatype = "TINYINT";
                     if (datatype.Equals("datetime")) datatype = "DATETIME";
@@ -121,8 +101,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             {
                 SqlCommand cmd = new SqlCommand("sp_rename", connection);
                 cmd.CommandType = CommandType.StoredProcedure;
-                cmd.Parameters.AddWithValue("@objname", getDMSName(tableName) + "." + currentColumnName);
-                cmd.Parameters.AddWithValue("@newname", newColumnName);
+                cmd.Parameters.AddWithValue("@objname", getDMSName(tableName) + "." + dbColumnName(currentColumnName));
+                cmd.Parameters.AddWithValue("@newname", dbColumnName(newColumnName));
                 cmd.Parameters.AddWithValue("@objtype", "COLUMN");
                 cmd.ExecuteNonQuery();
                 return true;
@@ -134,7 +114,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         {
             try
             {
-                new SqlCommand("ALTER TABLE " + getDMSName(tableName) + " DROP COLUMN [" + columnName.Replace("]", "]]") + "]", connection).ExecuteNonQuery();
+                new SqlCommand("ALTER TABLE " + getDMSName(tableName) + " DROP COLUMN " + quoteName(dbColumnName(columnName)), connection).ExecuteNonQuery();
                 return true;
             }
             catch (Exception e)
@@ -153,6 +133,24 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         private static string quoteName(string name)
         {
             return "[" + name.Replace("]", "]]") + "]";
+        }
+
+        /// <summary>
+        /// The name a column gets in its SQL Server table: / \ ( ) space # + - @ and . become _.
+        /// </summary>
+        private static string dbColumnName(string name)
+        {
+            return name
+                .Replace("/", "_")
+                .Replace("\\", "_")
+                .Replace("(", "_")
+                .Replace(")", "_")
+                .Replace(" ", "_")
+                .Replace("#", "_")
+                .Replace("+", "_")
+                .Replace("-", "_")
+                .Replace("@", "_")
+                .Replace(".", "_");
         }
 
         public bool UpdateSqlDataTable(SqlConnection cn, DataTable dataTable, string selectStatement, bool excludeDuplicates = false)
@@ -246,7 +244,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         {
             try
             {
-                new SqlCommand("DROP TABLE [" + tableName.Replace("]", "]]") + "]", cn).ExecuteNonQuery();
+                new SqlCommand("DROP TABLE " + quoteName(getDMSName(tableName)), cn).ExecuteNonQuery();
 
                 SqlCommand cmd = new SqlCommand("DELETE FROM DMSSYSDATASTRUCTURES WHERE TABLENAME = @tname", cn);
                 cmd.Parameters.AddWithValue("@tname", tableName);
@@ -260,7 +258,11 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         {
             try
             {
-                new SqlCommand("RENAME TABLE [" + getDMSName(tableName) + "] to [" + getDMSName(newName) + "]", cn).ExecuteNonQuery();
+                SqlCommand renameCmd = new SqlCommand("sp_rename", cn);
+                renameCmd.CommandType = CommandType.StoredProcedure;
+                renameCmd.Parameters.AddWithValue("@objname", getDMSName(tableName));
+                renameCmd.Parameters.AddWithValue("@newname", getDMSName(newName));
+                renameCmd.ExecuteNonQuery();
 
 
                 SqlCommand cmd = new SqlCommand("SELECT * FROM DMSSYSDATASTRUCTURES WHERE TABLENAME = @tname", cn);
@@ -346,7 +348,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 foreach (DataColumn column in row.Table.Columns)
                 {
                     if (column.ColumnName.ToUpper() == "ID") continue;
-                    sqlUpdateCmdString = sqlUpdateCmdString + "[" + column.ColumnName + "] = @" + column.ColumnName + ",";
+                    sqlUpdateCmdString = sqlUpdateCmdString + quoteName(dbColumnName(column.ColumnName)) + " = @" + dbColumnName(column.ColumnName) + ",";
                 }
 
                 if (sqlUpdateCmdString.EndsWith(","))
@@ -363,7 +365,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     if (row[column.ColumnName] == null)
                     {
-                        sqlUpdateCmd.Parameters.AddWithValue("@" + column.ColumnName, DBNull.Value);
+                        sqlUpdateCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), DBNull.Value);
                     }
                     else
                     {
@@ -374,13 +376,13 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 row[column.ColumnName] = new byte[0];
                             }
 
-                            sqlUpdateCmd.Parameters.AddWithValue("@" + column.ColumnName, row[column.ColumnName]);
+                            sqlUpdateCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), row[column.ColumnName]);
                         }
-                        else { sqlUpdateCmd.Parameters.AddWithValue("@" + column.ColumnName, row[column.ColumnName]); }
+                        else { sqlUpdateCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), row[column.ColumnName]); }
                     }
                 }
                 if(sqlUpdateCmd.ExecuteNonQuery() == 0)
-                    InsertSqlRecord(cn, row, null);
+                    return InsertSqlRecord(cn, row, null);
 
                 return true;
             }
@@ -408,7 +410,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 foreach (DataColumn column in row.Table.Columns)
                 {
                     if (column.ColumnName != "ID")
-                        sqlInsertCmdString = sqlInsertCmdString + "@" + column.ColumnName + ",";
+                        sqlInsertCmdString = sqlInsertCmdString + "@" + dbColumnName(column.ColumnName) + ",";
                 }
 
                 if (sqlInsertCmdString.EndsWith(","))
@@ -423,7 +425,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     if (row[column.ColumnName] == null)
                     {
-                        sqlInsertCmd.Parameters.AddWithValue("@" + column.ColumnName, DBNull.Value);
+                        sqlInsertCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), DBNull.Value);
                     }
                     else
                     {
@@ -434,11 +436,11 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 row[column.ColumnName] = new byte[0];
                             }
 
-                            sqlInsertCmd.Parameters.AddWithValue("@" + column.ColumnName, row[column.ColumnName]);
+                            sqlInsertCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), row[column.ColumnName]);
                         }
                         else
                         {
-                            sqlInsertCmd.Parameters.AddWithValue("@" + column.ColumnName, row[column.ColumnName]);
+                            sqlInsertCmd.Parameters.AddWithValue("@" + dbColumnName(column.ColumnName), row[column.ColumnName]);
                         }
                     }
                 }
