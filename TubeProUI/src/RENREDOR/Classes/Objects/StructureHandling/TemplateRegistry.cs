@@ -307,6 +307,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             try
             {
                 List<RegTemplateEntry> resultList = new List<RegTemplateEntry>();
+                List<string> rawFilenames = new List<string>();
                 using (StreamReader reader = File.OpenText(Globals.APP_SETTINGS_PATH + "Templates.XINI"))
                 {
                     reader.ReadLine();
@@ -316,7 +317,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     do
                     {
                         RegTemplateEntry rp = new RegTemplateEntry();
-                        rp.Filename = reader.ReadLine();
+                        string rawFilename = reader.ReadLine();
+                        rp.Filename = rawFilename;
                         rp.TemplateType = (TemplateTypes)Convert.ToInt32(reader.ReadLine());
                         rp.Name = reader.ReadLine();
                         rp.FileExt = reader.ReadLine();
@@ -325,6 +327,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         if (rp.Filename.ToUpper() != ds.Filename.ToUpper())
                         {
                             resultList.Add(rp);
+                            rawFilenames.Add(rawFilename);
                         }
                     } while (!reader.EndOfStream);
                 }
@@ -334,7 +337,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     reader.WriteLine("Registered Templates: 1.0a");
                     foreach (RegTemplateEntry rp2 in resultList)
                     {
-                        reader.WriteLine(rp2.Filename);
+                        reader.WriteLine(rawFilenames[resultList.IndexOf(rp2)]);
                         reader.WriteLine((int)rp2.TemplateType);
                         reader.WriteLine(rp2.Name);
                         reader.WriteLine(rp2.FileExt);
