@@ -126,6 +126,27 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
+        // On a machine whose culture writes a decimal comma, a macro still works from a counter's
+        // fractional value.
+        [Fact]
+        public void MacroCalculatesFromAFractionalCounterUnderADecimalComma()
+        {
+            var ds = importData("Row,Code\n2,PLG\n3,PLG\n");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                new Counter { Name = "MEANROW", ReturnType = Counter.ReturnTypeConstants.AVERAGE, ReturnColumnName = "Row" }.Calculate(ds);
+                var macro = new Macro { Name = "TWICE", Script = "[MEANROW] * 2" };
+                macro.Calculate(ds);
+                Assert.Equal(5, macro.Result);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         // Counters and macros saved to their registries are what every new project lists (macros
         // per data structure when asked); an unregistered one is gone, and a registry saved
         // empty lists none.

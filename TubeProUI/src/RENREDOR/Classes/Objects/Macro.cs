@@ -109,7 +109,7 @@ namespace RENREDOR.Classes.Objects {
                 string scriptString = this.Script;
                 
                 foreach (string counterName in dataSource.CounterNames()) {                    
-                    scriptString = scriptString.Replace($"[{counterName}]", Convert.ToString(dataSource.GetCounterValue(counterName) + "f"));
+                    scriptString = scriptString.Replace($"[{counterName}]", Convert.ToString(Convert.ToDouble(dataSource.GetCounterValue(counterName)), CultureInfo.InvariantCulture) + "f");
                 }
                 
                 var eval = CSScript.Evaluator.Evaluate(scriptString + ";");
@@ -137,7 +137,7 @@ namespace RENREDOR.Classes.Objects {
             file.WriteLine(this.PrefixString);
             file.WriteLine(this.SuffixString);
             file.WriteLine(this.Value);
-            file.WriteLine(this.Result);
+            file.WriteLine(this.Result.ToString(CultureInfo.InvariantCulture));
             file.WriteLine(this.Caption);
             file.WriteLine(this.Active);
             file.WriteLine(this.Count);
@@ -226,6 +226,9 @@ namespace RENREDOR.Classes.Objects {
                 }
                 if (Convert.ToSingle(version) >= 1.4) {
                     this.Count = Convert.ToInt32(file.ReadLine());
+                }
+                if (Convert.ToSingle(version, CultureInfo.InvariantCulture) >= 1.7) {
+                    this.TextColor = Color.FromArgb(Convert.ToInt32(file.ReadLine()));
                 }
             } catch { }
         }
