@@ -227,6 +227,30 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The import structure editor's Save with two columns of one name: the error is shown
+        // and the structure file keeps the columns it held.
+        [Fact]
+        public void SavingClashingColumnNamesKeepsTheStructureFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = writeStructure(dir);
+                var istruc = new ImportStructure(structureFile);
+                System.Data.DataTable columns = istruc.GetStructureEditTable();
+                columns.Rows[1][0] = columns.Rows[0][0];
+                Walk.whenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
+                istruc.SaveStructureToFile(structureFile);
+
+                Assert.Equal(new[] { "Row", "Code" }, new ImportStructure(structureFile).dataProperties.CustomProperties.Values.Select(c => c.Name).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The data source editor's search: plain search finds the text, phonetic search also
         // finds the spellings that sound alike, and replace rewrites the matching words.
         [Fact]

@@ -455,9 +455,12 @@ namespace RENREDOR.Classes.Objects
                 DataRow row = structureTable.Rows[i];
                 GUI.CustomProperty cp = dataProperties.CustomProperties.ElementAt(i).Value;
                 cp.Name = row[0].ToString();
-                cp.BoundColumnName = row[1].ToString();
-                cp.RepeatPreviousRowValue = row[2].ToString() == "Yes";
-                cp.DefinesImportDataSourceName = row[3].ToString() == "Yes";
+                cp.BoundColumnName = row["Map To Column"].ToString();
+                cp.RepeatPreviousRowValue = row["If Blank Repeat Value from Previous Row"].ToString() == "Yes";
+                if (structureTable.Columns.Contains("Defines Import Data Source Name"))
+                {
+                    cp.DefinesImportDataSourceName = row["Defines Import Data Source Name"].ToString() == "Yes";
+                }
                 cp.Type = dataStructureHandling.GetColumnType(row[4].ToString());
                 cp.ListValues = row[5].ToString();
                 cp.ReportedValue = row[6].ToString();
@@ -512,6 +515,12 @@ namespace RENREDOR.Classes.Objects
             try
             {
                 Filename = filename;
+                // Runs only when GetStructureEditTable has been called. The edited rows then
+                // replace dataProperties before the column properties are written.
+                if (structureTable.Rows.Count > 0) // Has the option setup be adjusted?
+                {
+                    SetStructureEditTable();
+                }
                 using (StreamWriter sw = File.CreateText(filename))
                 {
                     sw.WriteLine("MELREMEX Import Structure");
@@ -540,12 +549,6 @@ namespace RENREDOR.Classes.Objects
 
                     sw.WriteLine("Column Properties");
                     sw.WriteLine(dataProperties.CustomProperties.Count);
-                    // Runs only when GetStructureEditTable has been called. The edited rows then
-                    // replace dataProperties before the column properties are written.
-                    if (structureTable.Rows.Count > 0) // Has the option setup be adjusted?
-                    {
-                        SetStructureEditTable();
-                    }
                     foreach (KeyValuePair<string, GUI.CustomProperty> entry in dataProperties.CustomProperties)
                     {
                         // Every column is saved as bound to the active record, whatever its
@@ -557,8 +560,9 @@ namespace RENREDOR.Classes.Objects
                     sw.Close();
                 }
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
             }
         }
 
@@ -575,14 +579,18 @@ namespace RENREDOR.Classes.Objects
             {
                 database = @"Provider=Microsoft.JET.OLEDB.4.0;data source=" + filename + ";";
             }
-            OleDbConnection con = new OleDbConnection(database);
-            con.Open();
-            // The table name is wrapped in brackets, and each ']' is doubled so that it stays
-            // inside the identifier. For example a]b becomes [a]]b]. A null table name is treated
-            // as empty.
-            OleDbDataAdapter adapter = new OleDbDataAdapter("SELECT * FROM [" + (table ?? "").Replace("]", "]]") + "]", con);
             DataTable dt = new DataTable();
-            adapter.Fill(dt);
+            using (OleDbConnection con = new OleDbConnection(database))
+            {
+                con.Open();
+                // The table name is wrapped in brackets, and each ']' is doubled so that it stays
+                // inside the identifier. For example a]b becomes [a]]b]. A null table name is treated
+                // as empty.
+                using (OleDbDataAdapter adapter = new OleDbDataAdapter("SELECT * FROM [" + (table ?? "").Replace("]", "]]") + "]", con))
+                {
+                    adapter.Fill(dt);
+                }
+            }
             DataStructure dataStructure = new DataStructure();
             dataStructure.LoadStructureFromDataTable(null, dt, false);
             // The existing columns are cleared only after the table has been read and parsed.
@@ -667,9 +675,9 @@ namespace RENREDOR.Classes.Objects
         {
             try
             {
-                // ColumnIndex is a string, so this is a text sort, not a numeric one. For example
-                // "10" sorts before "2". On any error the method returns null.
-                return dataProperties.CustomProperties.OrderBy(entry => entry.Value.ColumnIndex).ToDictionary(pair => pair.Key, pair => pair.Value);
+                // ColumnIndex is a string, so a number sorts by its value ("2" before "10") and any
+                // other text after the numbers. On any error the method returns null.
+                return dataProperties.CustomProperties.OrderBy(entry => { int n; return int.TryParse(entry.Value.ColumnIndex, out n) ? n : int.MaxValue; }).ThenBy(entry => entry.Value.ColumnIndex).ToDictionary(pair => pair.Key, pair => pair.Value);
             }
             catch
             {
