@@ -304,6 +304,70 @@ namespace TubeProUI.Tests
             }
         }
 
+        private static string writeBook(object[,] cells)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var book = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+            for (int r = 0; r < cells.GetLength(0); r++)
+                for (int c = 0; c < cells.GetLength(1); c++)
+                    book.Document.Worksheets[0].Cells[r, c].SetValue(cells[r, c]);
+            book.SaveDocument(file, DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            return file;
+        }
+
+        private static ImportStructure bookStructure(string file)
+        {
+            var columns = new System.Collections.Generic.List<int> { 1, 2 };
+            var heading = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 0, Columns = columns };
+            var data = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 1, Columns = columns };
+            return new RENREDOR.Classes.Objects.StructureHandling.XLSImportHandling().CreateImportStructure(file, heading, data, "book", file);
+        }
+
+        // The Excel import on a machine whose culture writes a decimal comma: a number cell keeps
+        // its value.
+        [Fact]
+        public void SpreadsheetImportKeepsFractionsUnderADecimalComma()
+        {
+            string file = writeBook(new object[,] { { "Row", "Code" }, { 2.5, "PLG" } });
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(file), DataSource.DataImportActionEnum.Replace));
+                Assert.Equal(2.5, Assert.Single(ds.dataTable.Rows.Cast<System.Data.DataRow>())["Row"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(file);
+            }
+        }
+
+        // Add & Append File of a second workbook: the reported value mapping (here with a DEFAULT
+        // pair) turns the new rows' values; the rows already mapped keep theirs.
+        [Fact]
+        public void AppendedSpreadsheetMapsOnlyItsOwnRows()
+        {
+            string first = writeBook(new object[,] { { "Row", "Code" }, { 1, "PLG" } });
+            string second = writeBook(new object[,] { { "Row", "Code" }, { 2, "OK" } });
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                ds.dataStructure.DataProperties.CustomProperty("Code", false).ReportedValue = "PLG=Plugged;DEFAULT=Other";
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(first), DataSource.DataImportActionEnum.Replace));
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(second), DataSource.DataImportActionEnum.Append));
+
+                Assert.Equal(new[] { "1|Plugged", "2|Other" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
         // The editor's Save and Open: a data source file brings the source back with its rows; a
         // template (opened by New Data Source) brings its columns only.
         [Fact]

@@ -165,14 +165,14 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 if (ds.dataTable.Columns[Name].DataType == typeof(double))
                                 {
                                     // Empty numeric cells become 0. Non-empty text is parsed with
-                                    // the invariant culture, so "1,5" does not read as 1.5.
+                                    // the current culture, the same culture that produced it.
                                     if (val == "")
                                     {
                                         dataRow[Name] = 0D;
                                     }
                                     else
                                     {
-                                        dataRow[Name] = Convert.ToDouble(val, CultureInfo.InvariantCulture);
+                                        dataRow[Name] = Convert.ToDouble(val, CultureInfo.CurrentCulture);
                                     }
 
                                 }
@@ -280,6 +280,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 int Row = Convert.ToInt32(istruc.BaseProperties.CustomProperty("Data Start Row", true).Value);
 
                 DataRow prevRow = null;
+                int firstNewRow = ds.dataTable.Rows.Count;
 
                 Boolean RunLoop = true;
                 Parsing parser = new Parsing();
@@ -325,7 +326,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 }
                                 else
                                 {
-                                    dataRow[Name] = Convert.ToDouble(val, CultureInfo.InvariantCulture);
+                                    dataRow[Name] = Convert.ToDouble(val, CultureInfo.CurrentCulture);
                                 }
 
                             }
@@ -346,9 +347,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     }
                 }
 
-                // Mappings run over every row again, including rows that were already there before
-                // this import.
-                for (int i = 0; i < ds.dataTable.Rows.Count; i++)
+                // Mappings run only over the rows added by this import.
+                for (int i = firstNewRow; i < ds.dataTable.Rows.Count; i++)
                 {
                     DataRow dr = ds.dataTable.Rows[i];
                     for (int j = 0; j < ds.dataStructure.DataProperties.CustomProperties.Count; j++)
