@@ -84,6 +84,34 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A picture naming a chart the project no longer has stays as it is; the chart picture
+        // before it is still swapped, and its placeholder goes.
+        [Fact]
+        public void PictureOfAMissingChartLeavesTheOthersSwappedOnce()
+        {
+            var project = new Project(false, true);
+            Chart chart = project.AddChart();
+            new ChartSetup().NewBarChart(chart, tubeData(project), "Code");
+            chart.BaseProperties.CustomProperties["NAME"].Value = "Tube Chart";
+            XLS xls = project.AddXLS();
+            Worksheet ws = xls.RenderControl.Document.Worksheets[0];
+            ws.Pictures.AddPicture(new Bitmap(4, 4), ws.Cells["B2"]).Name = "CRT,x!Tube_Chart";
+            ws.Pictures.AddPicture(new Bitmap(4, 4), ws.Cells["B9"]).Name = "CRT,x!Old_Chart";
+
+            Globals.Project = project;
+            try
+            {
+                new XLS_ReportGenerator().Render(xls, project, 0);
+            }
+            finally
+            {
+                Globals.Project = null;
+            }
+
+            Assert.Equal(new[] { "CRT,x!Old_Chart", "CRT,x!Tube_Chart" }, ws.Pictures.Select(p => p.Name).OrderBy(n => n).ToArray());
+            Assert.Equal(chart.PageImages[0].Image.Size, ws.Pictures.Single(p => p.Name == "CRT,x!Tube_Chart").Image.NativeImage.Size);
+        }
+
         // A series not grouped takes each filtered value with the argument column's value of the
         // same row; a counter series with user specified arguments is one point named by the counter.
         [Fact]

@@ -117,11 +117,13 @@ namespace RENREDOR.Classes.Reporting
         /// </summary>
         public void RenderImages(Worksheet ws, TubeProUI.Project project)
         {
+            // Replaced pictures are deleted only after the loop, because deleting inside it
+            // would shift the indexes the loop walks through.
+            List<Picture> removePictureObjectList = new List<Picture>();
+            int startCount = 0;
             try
             {
-                // Replaced pictures are deleted only after the loop, because deleting inside it
-                // would shift the indexes the loop walks through.
-                List<Picture> removePictureObjectList = new List<Picture>();
+                startCount = ws.Pictures.Count;
                 // The count is taken once at the start, so pictures added during the loop are
                 // never revisited.
                 for (int i = 0, fI = ws.Pictures.Count; i < fI; i++)
@@ -286,6 +288,17 @@ namespace RENREDOR.Classes.Reporting
                     }
 
                 }
+            }
+            catch
+            {
+                // A placeholder whose replacement was not added stays on the sheet.
+                if (removePictureObjectList.Count > 0 && removePictureObjectList.Count > ws.Pictures.Count - startCount)
+                {
+                    removePictureObjectList.RemoveAt(removePictureObjectList.Count - 1);
+                }
+            }
+            try
+            {
                 foreach (Picture removed in removePictureObjectList)
                 {
                     removed.Delete();
