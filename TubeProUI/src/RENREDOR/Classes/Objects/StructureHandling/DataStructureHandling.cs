@@ -151,6 +151,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     return GUI.CustomProperty.PropertyType.Boolean;
                 case "Calculated":
                     return GUI.CustomProperty.PropertyType.Formula;
+                case "DataSourceSelector":
+                    return GUI.CustomProperty.PropertyType.DataSourceSelector;
                 case "BoundDataSourceSelector":
                     return GUI.CustomProperty.PropertyType.BoundDataSourceSelector;
                 case "DataSourceColumnList":
@@ -385,8 +387,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             ColType = dc.DataType.Name.ToString().Trim().ToLower(); 
                             // Substring(0, 3) needs type names of at least 3 characters, and every
                             // CLR type name qualifies. A type matching no prefix, such as "guid"
-                            // or "uint32", gets no parameter, so the placeholder count no longer
-                            // matches and the insert fails.
+                            // or "uint32", gets a parameter typed from its value.
                             if (ColType.Substring(0, 3) == "str")
                             {
                                 // Empty strings are stored as NULL, so "" and DBNull both export
@@ -426,11 +427,11 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             {
                                 if (dr[ColName].ToString() != "")
                                 {
-                                    cmdd1.Parameters.Add("@" + ColNamec.Trim(), System.Data.OleDb.OleDbType.BigInt).Value = dr[ColName];
+                                    cmdd1.Parameters.Add("@" + ColNamec.Trim(), System.Data.OleDb.OleDbType.Double).Value = dr[ColName];
                                 }
                                 else
                                 {
-                                    cmdd1.Parameters.Add("@" + ColNamec.Trim(), System.Data.OleDb.OleDbType.BigInt).Value = System.DBNull.Value;
+                                    cmdd1.Parameters.Add("@" + ColNamec.Trim(), System.Data.OleDb.OleDbType.Double).Value = System.DBNull.Value;
                                 }
                             }
                             else if (ColType.Substring(0, 3) == "boo")
@@ -476,6 +477,10 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 {
                                     cmdd1.Parameters.Add("@" + ColNamec.Trim(), System.Data.OleDb.OleDbType.Decimal).Value = System.DBNull.Value;
                                 }
+                            }
+                            else
+                            {
+                                cmdd1.Parameters.AddWithValue("@" + ColNamec.Trim(), dr[ColName]);
                             }
 
                         }
