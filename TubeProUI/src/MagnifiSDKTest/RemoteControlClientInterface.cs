@@ -284,10 +284,10 @@ namespace MagnifiSDKTest
                 scanParametersCommunication.Closed += Closed;
                 scanParametersCommunication.Faulted += Faulted;
 
-                // This is set before Register. If Register throws, the catch nulls the services
-                // but returns true.
-                returnValue = true;
+                // This is set after Register. If Register throws, the catch nulls the services
+                // and returns false.
                 m_IApplicationService.Register();                
+                returnValue = true;
             }
             catch (TimeoutException e)
             {
@@ -987,9 +987,9 @@ namespace MagnifiSDKTest
         {
             try
             {
-                // Parsing uses the current thread culture, so the decimal separator depends on the
-                // machine settings. GetRequestedAcqRate formats with the invariant culture.
-                double val = Convert.ToDouble(_requestedAcqRate);
+                // Parsing uses the invariant culture, matching GetRequestedAcqRate, which formats
+                // with the invariant culture.
+                double val = Convert.ToDouble(_requestedAcqRate, CultureInfo.InvariantCulture);
                 m_IScanParametersService.SetRequestedAcqRate(val);
             }
             catch (Exception e)
@@ -1290,15 +1290,16 @@ namespace MagnifiSDKTest
             DataParsingDone(handler);
         }
         /// <summary>
-        /// Closes both the accepted connection and the listener, then re-arms reception. This lets
-        /// the application connect again with the current selection. The result of
+        /// Closes both the accepted connection and the listener, then re-arms reception if it is
+        /// still active. This lets the application connect again with the current selection. The result of
         /// InitDataReception is ignored here, so m_DataReceivingToggle is not updated.
         /// </summary>
         private void DataParsingDone(Socket _handler)
         {
             _handler.Close();
             m_DataFetchingSocket.Close();
-            InitDataReception();
+            if (m_DataReceivingToggle)
+                InitDataReception();
         }
         [DllImport("user32")]
         static extern bool SetWindowPos(IntPtr hwnd, IntPtr hwnd2, int x, int y, int cx, int cy, int flags);
