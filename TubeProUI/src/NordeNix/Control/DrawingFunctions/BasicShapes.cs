@@ -12,14 +12,14 @@ namespace NordeNix.Control.DrawingFunctions
     {
 
         /// <summary>
-        /// The bounding box passed to AddObject runs from (X, Y - radius) to (X + radius, Y). Any
+        /// The bounding box passed to AddObject runs from (X - radius, Y - radius) to (X + radius, Y + radius). Any
         /// exception from MetaDraw is swallowed here, unlike in DrawArc and DrawChord.
         /// </summary>
         public void DrawPieSection(MetaDraw md, int X, int Y, float radius, float angle1, float angle2)
          {
             try
             {
-                md.AddObject(ObjectTypes.Pie, X, (int)(Y - radius), (int)(X + radius), Y);
+                md.AddObject(ObjectTypes.Pie, (int)(X - radius), (int)(Y - radius), (int)(X + radius), (int)(Y + radius));
                 Point[] a = new Point[6];
                 // Degrees to radians. For example, 90 becomes about 1.5708, which gives the point
                 // (X, Y - radius) directly above the centre, since screen Y grows downward.
@@ -41,7 +41,7 @@ namespace NordeNix.Control.DrawingFunctions
 
         internal void DrawArc(MetaDraw md, int X, int Y, float radius, float angle1, float angle2)
         {
-            md.AddObject(ObjectTypes.Arc, X, (int)(Y - radius), (int)(X + radius), Y);
+            md.AddObject(ObjectTypes.Arc, (int)(X - radius), (int)(Y - radius), (int)(X + radius), (int)(Y + radius));
             Point[] a = new Point[6];
             angle1 = angle1 * ((float)Math.PI / 180);
             angle2 = angle2 * ((float)Math.PI / 180);
@@ -54,7 +54,7 @@ namespace NordeNix.Control.DrawingFunctions
 
         internal void DrawChord(MetaDraw md, int X, int Y, float radius, float angle1, float angle2)
         {
-            md.AddObject(ObjectTypes.Chord, X, (int)(Y - radius), (int)(X + radius), Y);
+            md.AddObject(ObjectTypes.Chord, (int)(X - radius), (int)(Y - radius), (int)(X + radius), (int)(Y + radius));
             Point[] a = new Point[6];
             angle1 = angle1 * ((float)Math.PI / 180);
             angle2 = angle2 * ((float)Math.PI / 180);
