@@ -296,11 +296,15 @@ namespace NordeNix.Control
                             md.EditFlags -= EditFlags.NoRotate;
                             md.EditFlags -= EditFlags.NoPoints;
                         }
+                        else
+                        {
+                            md.EditFlags = EditFlags.LockAll;
+                        }
                     }
                     else
                     {
-                        // An object with no "locked" tag is always fully locked. An object tagged
-                        // false keeps its earlier flags.
+                        // An object with no "locked" tag, or one tagged false, gets every edit
+                        // flag: LockAll is the same value as All.
                         md.EditFlags = EditFlags.LockAll;
                     }
                     // The tag checks run before the type switch, so tagged embedded items never
