@@ -117,7 +117,6 @@ namespace NordeNix.Control.Style
                     md.EditFlags -= WELRONEX.MetaDraw.EditFlags.mdEditSize;
                     md.EditFlags -= WELRONEX.MetaDraw.EditFlags.mdEditMove;
                     md.EditFlags -= WELRONEX.MetaDraw.EditFlags.mdEditRect;
-                    mask = md.EventMask;
                 }
 
                 cancelEvents = false;
