@@ -136,6 +136,7 @@ namespace RENREDOR.Forms.DataSources
 
         private void OpenDataSourceFile(bool loadTemplate)
         {
+            DataSource ds = null;
             try
             {
                 if (!loadTemplate)
@@ -150,14 +151,19 @@ namespace RENREDOR.Forms.DataSources
                 DialogResult dr = cdlOpen.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    DataSource ds = Globals.Project.AddDataSource(null, true, true);
+                    ds = Globals.Project.AddDataSource(null, true, true);
                     ds.ReadFromFile(cdlOpen.FileName, loadTemplate);                    
                     ds.SetupView();
                     
                     this.DataSources.Add(ds);
                 }
             }
-            catch { }
+            catch
+            {
+                if (ds != null && !this.DataSources.Contains(ds))
+                    Globals.Project.RemoveDataSource(ds);
+                throw;
+            }
         }
 
         private void OpenDataSetFile()
@@ -311,6 +317,8 @@ namespace RENREDOR.Forms.DataSources
 
         private bool NewDatabaseDataSource()
         {
+            int firstAdded = this.DataSources.Count;
+            DataSource ds = null;
             try
             {
                 frmDatabaseTableImport frm = new frmDatabaseTableImport();
@@ -320,9 +328,10 @@ namespace RENREDOR.Forms.DataSources
                     {
                         if (s != "")
                         {
-                            DataSource ds = Globals.Project.AddDataSource(null, true, true);
+                            ds = Globals.Project.AddDataSource(null, true, true);
                             ImportStructureHandling istrHandle = new ImportStructureHandling();
-                            ds.LoadDataFromDatabase(frm.ConnectionString, istrHandle.GetSelectionString(s, frm.selectString), s, frm.aliasColumns);
+                            if (!ds.LoadDataFromDatabase(frm.ConnectionString, istrHandle.GetSelectionString(s, frm.selectString), s, frm.aliasColumns))
+                                throw new InvalidOperationException("The table " + s + " could not be loaded.");
 
                             ds.Name = s;
                             ds.SetupView();
@@ -338,6 +347,13 @@ namespace RENREDOR.Forms.DataSources
             }
             catch
             {
+                if (ds != null && !this.DataSources.Contains(ds))
+                    Globals.Project.RemoveDataSource(ds);
+                for (int i = this.DataSources.Count - 1; i >= firstAdded; i--)
+                {
+                    Globals.Project.RemoveDataSource(this.DataSources[i]);
+                    this.DataSources.RemoveAt(i);
+                }
                 return false;
             }
         }
