@@ -320,8 +320,9 @@ namespace RENREDOR.Forms.Editors
                     Globals.Project.SaveRMSPRPFile(cdlSave.FileName);
                 }
             }
-            catch 
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show("The project properties could not be exported: " + ex.Message, "Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -443,12 +444,12 @@ namespace RENREDOR.Forms.Editors
             try
             {
                 frmMsSqlConnect frm = new frmMsSqlConnect();
-                frm.Server = _project.BaseProperties.CustomProperty("Connection Server", true).Value;
-                frm.Database = _project.BaseProperties.CustomProperty("Connection Database", true).Value;
-                frm.User = _project.BaseProperties.CustomProperty("Connection User", true).Value;
-                frm.Password = _project.BaseProperties.CustomProperty("Connection Password", true).Value;
-                // The AIM server name is read from the DMS properties, not from the project base
-                // properties.
+                frm.Server = _project.DmsProperties.CustomProperty("Connection Server", true).Value;
+                frm.Database = _project.DmsProperties.CustomProperty("Connection Database", true).Value;
+                frm.User = _project.DmsProperties.CustomProperty("Connection User", true).Value;
+                frm.Password = _project.DmsProperties.CustomProperty("Connection Password", true).Value;
+                // The AIM server name is read from the DMS properties, like the connection
+                // settings above.
                 frm.AimName = _project.DmsProperties.CustomProperty("AIM Server Name", true).Value;
 
                 if (frm.ShowDialog() == DialogResult.OK)
@@ -544,9 +545,8 @@ namespace RENREDOR.Forms.Editors
                 if (frmFindDuplicates.ShowDialog() == DialogResult.OK)
                 {
                     RENREDOR.Classes.Objects.DataSources.Utility utility = new RENREDOR.Classes.Objects.DataSources.Utility();
-                    // Each row with a duplicate lists the index of its first match, so the highest
-                    // index listed is always a later copy; removing one a pass keeps the first row
-                    // of each set.
+                    // Each row with a duplicate lists its own index, so the highest index listed
+                    // is always a later copy; removing one a pass keeps the first row of each set.
                     List<int> rows;
                     while ((rows = utility.ListDuplicateRecords(DataSource, frmFindDuplicates.IncludedColumns, !frmFindDuplicates.ExactMatch)).Count > 0)
                     {
