@@ -875,8 +875,13 @@ namespace RENREDOR.Forms.Editors
             {
                 if (MessageBox.Show("Do you want to clear the field?", "Clear Image?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Clearing sets only the editor value to null. The property's binary data is
-                    // not touched here.
+                    // Clearing sets the editor value to null; a property row (its Tag a
+                    // CustomProperty) also gets its binary data and row value set to null.
+                    if (pr_currentRow.Tag is CustomProperty)
+                    {
+                        ((CustomProperty)pr_currentRow.Tag).BinaryData = null;
+                        pr_currentRow.Properties.Value = null;
+                    }
                     vgrDS.EditingValue = null;
                 }
             }
