@@ -491,10 +491,10 @@ namespace RENREDOR.Forms.Editors
                 }
                 else if (cp.Type == GUI.CustomProperty.PropertyType.XlsLinkedList)
                 {
-                    cp.Value = cbx.SelectedText;
+                    cp.Value = Convert.ToString(cbx.SelectedItem);
                     // An empty selection still stores the value, but the linked fields are left
                     // untouched.
-                    if (!string.IsNullOrEmpty(cbx.SelectedText))
+                    if (!string.IsNullOrEmpty(Convert.ToString(cbx.SelectedItem)))
                     {
                         IO.PopulateXlsLinkedFields(vgrMain, cp);
                         IO.UpdateScreenValues(vgrMain, 0);
