@@ -168,7 +168,7 @@ namespace RENREDOR.Forms.Editors
                     // neighbouring property that is not bound, so they never land inside another
                     // bound group.
                     if (isCategory || cp.Type == CustomProperty.PropertyType.BoundDataSourceSelector)
-                        nextIndex = Globals.Project.BaseProperties.NextPropertyNotBound(cp, true).Index;
+                        nextIndex = cp.BaseProperties.NextPropertyNotBound(cp, true).Index;
                     else if (cp.IsBoundDataColumnValue)
                     {
                         // A bound column value stays at its own index. Only its order inside the
@@ -230,7 +230,7 @@ namespace RENREDOR.Forms.Editors
                 {
                     int nextIndex = 0;
                     if (isCategory || cp.Type == CustomProperty.PropertyType.BoundDataSourceSelector)
-                        nextIndex = Globals.Project.BaseProperties.NextPropertyNotBound(cp, false).Index;
+                        nextIndex = cp.BaseProperties.NextPropertyNotBound(cp, false).Index;
                     else if (cp.IsBoundDataColumnValue)
                     {
                         nextIndex = cp.Index;
@@ -563,7 +563,6 @@ namespace RENREDOR.Forms.Editors
                         btn4.Tag = "delete";
                         btn4.ImageOptions.SvgImage = TubeProUI.Properties.Resources.DeleteBtn;
                         btn4.ImageOptions.SvgImageSize = new Size(18, 18);
-                        cbx4.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(cbx_ButtonClick);
                         cbx4.Buttons.Add(btn4);
                         // A row click in the lookup grid is handled by View_RowClick in addition
                         // to the normal value selection.
