@@ -292,8 +292,8 @@ namespace RENREDOR.Forms.Editors
 			try
 			{
 				gridView1.PostEditor();
-				// The focused row handle is used directly as the DataTable row index.
-				DataSource.CopyRowToClipboard(DataSource.dataTable.Rows[gridView1.FocusedRowHandle]);
+				// The focused row handle is mapped to its underlying DataTable row.
+				DataSource.CopyRowToClipboard(gridView1.GetDataRow(gridView1.FocusedRowHandle));
 			}
 			catch
 			{
@@ -479,7 +479,10 @@ namespace RENREDOR.Forms.Editors
 				frmDSJoin frmDSJoin = new frmDSJoin();
 				if (frmDSJoin.ShowDialog() == DialogResult.OK)
 				{
-					Classes.Objects.DataSource dataSource = Globals.Project.AddDataSource(new Utility().MergeDataSources(frmDSJoin.NewName, frmDSJoin.Merge, frmDSJoin.PrimarySource, frmDSJoin.SecondarySource, frmDSJoin.SkipExact, frmDSJoin.SkipSimilar));
+					// A join that fails gives null, and nothing is added to the project.
+					Classes.Objects.DataSource dataSource = new Utility().MergeDataSources(frmDSJoin.NewName, frmDSJoin.Merge, frmDSJoin.PrimarySource, frmDSJoin.SecondarySource, frmDSJoin.SkipExact, frmDSJoin.SkipSimilar);
+					if (dataSource == null) return;
+					dataSource = Globals.Project.AddDataSource(dataSource);
 					// An empty new name keeps whatever name the merge produced.
 					if (frmDSJoin.NewName != "")
 					{
@@ -796,15 +799,15 @@ namespace RENREDOR.Forms.Editors
 							// is used as a composite format: "0.00" on 3.14159 gives "3.14".
 							if (customProperty.NumberFormat.EndsWith("%"))
 							{
-								e.Row.Properties.Value = e.CellValue + "%";
+								e.CellText = e.CellValue + "%";
 							}
 							else if (customProperty.NumberFormat.StartsWith("$"))
 							{
-								e.Row.Properties.Value = "$" + e.CellValue;
+								e.CellText = "$" + e.CellValue;
 							}
 							else if (customProperty.NumberFormat != "")
 							{
-								e.Row.Properties.Value = string.Format("{0:" + customProperty.NumberFormat + "}", e.CellValue);
+								e.CellText = string.Format("{0:" + customProperty.NumberFormat + "}", e.CellValue);
 							}
 						}
 						break;
