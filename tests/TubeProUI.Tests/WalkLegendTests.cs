@@ -33,6 +33,28 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
+        /// The legend editor's add list: a counter unticked there leaves the legend's list, so OK
+        /// keeps it out of the legend.
+        /// </summary>
+        [Fact]
+        public void CounterUntickedInTheAddListLeavesTheLegend()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Legend legend = Globals.Project.Legends.Cast<Legend>().First(l => l.Name == "Blank");
+                legend.AddCounter(Globals.Project.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }), true);
+                whenShown(f => f is RENREDOR.Forms.Editors.frmLegendEditor, f =>
+                {
+                    field<ListView>(f, "lvAdd").Items.Cast<ListViewItem>().Single(i => ((RENREDOR.Classes.Objects.BaseVariable)i.Tag).Name == "PLUGGED").Checked = false;
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+
+                Assert.True(main.EditLegend(legend));
+                Assert.DoesNotContain(legend.BaseItems, i => i.Item.Name == "PLUGGED");
+            }
+        }
+
+        /// <summary>
         /// A legend imported on the Legends tab is the one a new project starts its Default legend
         /// from.
         /// </summary>

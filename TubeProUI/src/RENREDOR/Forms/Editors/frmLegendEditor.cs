@@ -549,8 +549,11 @@ namespace RENREDOR.Forms.Editors {
                     // restored afterwards so the project still refers to this legend under the
                     // name it had.
                     string originalLegend = this.Legend.Name;
-                    Legend.ReadFromFile(cdlOpen.FileName);
-                    Legend.Name = originalLegend;
+                    try {
+                        Legend.ReadFromFile(cdlOpen.FileName);
+                    } finally {
+                        Legend.Name = originalLegend;
+                    }
 
                     // Items read from the file are registered before ReloadCounters, so that the
                     // reload sees them.
@@ -587,7 +590,9 @@ namespace RENREDOR.Forms.Editors {
                     applyLegendItems();
                     _legend.WriteToFile(cdlSave.FileName);
                 }
-            } catch { }
+            } catch (Exception ex) {
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void galleryControlGallery8_ItemDoubleClick(object sender, DevExpress.XtraBars.Ribbon.GalleryItemClickEventArgs e) {
@@ -636,16 +641,16 @@ namespace RENREDOR.Forms.Editors {
                 } else {
                     if (inLegendFocus) {
                         foreach (ListViewItem lvi in lvLegend.Items) {
-                            // This compares against the ListViewItem's Name, not the variable name
-                            // stored in its Tag.
-                            if (((BaseVariable)lvi.Tag).Name == e.Item.Name) {
+                            // This compares against the variable name stored in the unticked
+                            // entry's Tag.
+                            if (((BaseVariable)lvi.Tag).Name == ((BaseVariable)e.Item.Tag).Name) {
                                 lvLegend.Items.Remove(lvi);
                                 break;
                             }
                         }
                     } else {
                         foreach (ListViewItem lvi in lvHidden.Items) {
-                            if (((BaseVariable)lvi.Tag).Name == e.Item.Name) {
+                            if (((BaseVariable)lvi.Tag).Name == ((BaseVariable)e.Item.Tag).Name) {
                                 lvHidden.Items.Remove(lvi);
                                 break;
                             }
@@ -707,6 +712,7 @@ namespace RENREDOR.Forms.Editors {
                 frmAddCounter frm = new frmAddCounter(dataSource);
                 if (frm.ShowDialog() == DialogResult.OK) {
                     Globals.Project.AddCounter(frm.Counter, true);
+                    applyLegendItems();
                     _legend.AddCounter(frm.Counter, true);
                     // The legend is reloaded from its own items, so the new counter appears with
                     // the rest of the legend's items.
@@ -722,6 +728,7 @@ namespace RENREDOR.Forms.Editors {
                 frmAddFormula frm = new frmAddFormula();
                 if (frm.ShowDialog() == DialogResult.OK) {
                     Globals.Project.AddMacro(frm.Macro);
+                    applyLegendItems();
                     Legend.AddMacro(frm.Macro, true);
                     loadBaseItems();
                     loadItemList();
