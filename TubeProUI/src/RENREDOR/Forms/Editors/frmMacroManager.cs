@@ -58,9 +58,9 @@ namespace RENREDOR.Forms.Editors
         {
             try
             {
-                // When the box is checked only active data structures are listed; unchecked lists
+                // When the box is unchecked only active data structures are listed; checked lists
                 // every structure. Items are then filtered by this list.
-                bool bActiveOnly = chkAll.Checked;
+                bool bActiveOnly = !chkAll.Checked;
                 List<string> dataStructures = new List<string>();
 
                 if (bActiveOnly == true)
