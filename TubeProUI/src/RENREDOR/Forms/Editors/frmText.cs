@@ -41,6 +41,7 @@ namespace RENREDOR.Forms.Editors
                     CharacterProperties cp = txtEdit.Document.BeginUpdateCharacters(txtEdit.Document.Range);
                     cp.FontSize = value;
                     txtEdit.Document.EndUpdateCharacters(cp);
+                    txtEdit.Appearance.Text.Font = new System.Drawing.Font(txtEdit.Appearance.Text.Font.FontFamily, value, txtEdit.Appearance.Text.Font.Style);
                 }
                 catch { }
             }
