@@ -464,7 +464,14 @@ namespace RENREDOR.Forms
                                // Collect first so the table name, file and password typed in the
                                // grid are the values the load reads.
                                IO.CollectActiveScreen(vgrSettings, 0);
-                               loadStructureFromMDB();
+                               try
+                               {
+                                   loadStructureFromMDB();
+                               }
+                               catch (Exception ex)
+                               {
+                                   MessageBox.Show(ex.Message, "Error Loading Structure");
+                               }
                            }
                            else
                            {
@@ -622,6 +629,7 @@ namespace RENREDOR.Forms
                                vgrColumns.PostEditor();
                                vgrSettings.PostEditor();
                                IO.CollectActiveScreen(vgrSettings, 0);
+                               IO.CollectActiveScreen(vgrColumns, 0);
 
                                // The template's name, description and filename are refreshed from
                                // the structure just before the write, so they match the saved
