@@ -833,6 +833,7 @@ namespace GUI
 			}
 			catch
 			{
+				throw;
 			}
 		}
 		public override void WriteToFile(BinaryWriter file, double version)
