@@ -47,5 +47,27 @@ namespace TubeProUI.Tests
             Assert.Equal(-component.MudSteamDrumDistance * m, (mud.Max(p => p.Z) + mud.Min(p => p.Z)) / 2, 3);
             Assert.Equal(component.SteamDrum.DrumShell.OD * m, steam.Max(p => p.Z) - steam.Min(p => p.Z), 3);
         }
+
+        [Fact]
+        public void BoilerTubeEndsAreMarkedForARowWithASwageTwoBendMudEnd()
+        {
+            // A classified tube of a drum boiler row whose mud end is a swage with two bends.
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var component = project.Layout.Component;
+            component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
+            var section = project.Layout.Sections[0];
+            section.Rows[0].MudSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Mud;
+            section.Rows[0].Tubes[0].Classification = 0;
+            var legend = new GUI.Legend(project);
+            legend.BaseItems.Clear();
+            legend.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "Plugged", Conditions = "[Code] = 'PLG'" }, true);
+
+            Assert.NotEmpty(new TubingComponentModel().BuildTubes(component));
+
+            Assert.NotNull(new TubingComponentModel().BuildDefectTubeEnds3D(section, legend, 0));
+        }
     }
 }

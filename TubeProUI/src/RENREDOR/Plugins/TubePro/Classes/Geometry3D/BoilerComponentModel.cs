@@ -80,12 +80,12 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                 double intersectAngle = Math.Atan2(ret.x1, ret.y1);
                 ret.IntersectionAngle = intersectAngle;
                 double len = rad + r.SteamSide_TubeEnd.LengthBeforeBendA;
-                ret.x2 = Math.Cos(intersectAngle) * len;
-                ret.y2 = Math.Sin(intersectAngle) * len;
+                ret.x2 = Math.Sin(intersectAngle) * len;
+                ret.y2 = Math.Cos(intersectAngle) * len;
                 double intersectAngle2 = intersectAngle - Math.PI / 2.0;
                 // The third point is one bend radius away, at right angles to the entry direction.
-                ret.x3 = ret.x2 - Math.Cos(intersectAngle2) * r.SteamSide_TubeEnd.BendRadius;
-                ret.y3 = ret.y2 + Math.Sin(intersectAngle2) * r.SteamSide_TubeEnd.BendRadius;
+                ret.x3 = ret.x2 + Math.Sin(intersectAngle2) * r.SteamSide_TubeEnd.BendRadius;
+                ret.y3 = ret.y2 + Math.Cos(intersectAngle2) * r.SteamSide_TubeEnd.BendRadius;
             }
             return ret;
         }
@@ -519,6 +519,15 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 t.OD / 2);
                             translateList(swage, T1);
                             ret.AddRange(swage);
+                            t.MudIntersectionMatrix = T1.Matrix;
+                            if (tubeEnd.IntersectionAngle > 0)
+                            {
+                                rotY = new Transformation();
+                                rotY.Identity();
+                                rotY.Rotation(Math.PI, Vector3D.AxisY);
+                                T1 *= rotY;
+                            }
+                            T1 *= new Translation(0, (tubeEnd.SwageConicalLength + tubeEnd.LengthBeforeBendA) * m, 0);
                         }
                         t.MudBeforeBendAMatrix = T1.Matrix;
 
@@ -888,12 +897,12 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 {
                                     // For a straight defect two points are enough: the start frame
                                     // and a point one defect length back along local -Y.
-                                    Transformation T = getDefectTransformation(d, lengthMult, ref onBend, dLocation * lengthMult - d.Length * lengthMult / 2, d.Length * lengthMult);
+                                    Transformation T = getDefectTransformation(d, lengthMult, ref onBend, dLocation * lengthMult - dLength / 2, dLength);
                                     pts.Add(new Point3D(T.Matrix[0, 3], T.Matrix[1, 3], T.Matrix[2, 3]));
                                     Transformation T2 = new Transformation();
 
 
-                                    T2.Translation(0, -d.Length*lengthMult, 0);
+                                    T2.Translation(0, -dLength, 0);
                                     T *= T2;
                                     pts.Add(new Point3D(T.Matrix[0, 3], T.Matrix[1, 3], T.Matrix[2, 3]));
                                 }
@@ -916,6 +925,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     // The defect is attached so it can be shown when the mark is
                                     // picked.
                                     tube.EntityData = d;
+                                    legend.BaseItems[d.LegendCategory].Entities.Add(tube);
                                     ret.Add(tube);
                                 }
                                 else
@@ -1034,9 +1044,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                             }
                             else
                             {
-                                Transformation T1 = getDefectTransformation(d, lengthMult, ref onBend, d.Location * lengthMult, d.Length * lengthMult);
+                                Transformation T1 = getDefectTransformation(d, lengthMult, ref onBend, d.Location * lengthMult - dLength / 2, dLength);
 
-                                Entity e = new Line(new Point3D(0, dLength / 2, -t.Y), new Point3D(0, d.Length / 2 * lengthMult, 0));
+                                Entity e = new Line(new Point3D(0, 0, 0), new Point3D(0, -dLength, 0));
                                 e.ColorMethod = devDept.Eyeshot.Entities.colorMethodType.byEntity;
                                 e.Color = legend.BaseItems[d.LegendCategory].Item.Symbol.Color;
                                 e.LineWeight = 4;
@@ -1058,9 +1068,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
         private double totalTubeLength(Tube t)
         {
             
-            // Only BoilerStraightTubeLength was measured in model units, when the tube was drawn.
-            // The tube-end lengths here are in layout units and are not scaled.
-            return t.Row.BoilerStraightTubeLength+totalTubeEndLength(t.Row.SteamSide_TubeEnd, t) + totalTubeEndLength(t.Row.MudSide_TubeEnd, t);
+            // Only BoilerStraightTubeLength was measured in model units, when the tube was drawn,
+            // so it is scaled back to the layout units of the tube-end lengths.
+            return t.Row.BoilerStraightTubeLength * t.Row.Section.Layout.lengthMult + totalTubeEndLength(t.Row.SteamSide_TubeEnd, t) + totalTubeEndLength(t.Row.MudSide_TubeEnd, t);
         }
         private double totalTubeEndLength(Row.BoilerTubeEnd e, Tube t)
         {
@@ -1151,9 +1161,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                 {
                     //on the first bend back into drum
                     double x = (mudTubeOffset) * m + Utility.DegToRad(180 - r.MudSide_TubeEnd.AngleA) * TubeMidRadius + r.MudSide_TubeEnd.LengthBeforeBendB * m;
-                    double angle = (Math.PI * 2 * TubeMidRadius) / (location - x);
+                    double angle = Utility.RadToDeg((location - x) / TubeMidRadius);
 
-                    Transformation T1 = new Transformation(t.MudBeforeBendAMatrix);
+                    Transformation T1 = new Transformation(t.MudBeforeBendBMatrix);
                     Transformation T2 = getBendTranslation(T1, TubeMidRadius, angle, m);
                     T1 *= T2;
                     onBend = true;
@@ -1172,7 +1182,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     return T1 * T2;
                 }
                 //boiler bend
-                else if (location < uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleA) * TubeMidRadius && r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightOneBend_Steam)
+                else if (location < uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleA) * TubeMidRadius && (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightOneBend_Steam || r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.SwageOneBend_Steam))
                 {
                     // l is the distance still left to the end of the bend. It is converted into an
                     // angle from the bend-A frame.
@@ -1186,7 +1196,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     return T1;
                 }
                 else if (location < uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius &&
-                    r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam)
+                    (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam || r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.SwageTwoBend_Steam))
                 {
                     double l = uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius - location;
                     double angle = Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB);
@@ -1199,7 +1209,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                 }
                 else if (location < uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius +
                     r.SteamSide_TubeEnd.LengthBeforeBendB * m&&
-                    r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam)
+                    (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam || r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.SwageTwoBend_Steam))
                 {
                     double x = uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius;
                     double y = (location - x);
@@ -1212,7 +1222,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                 }
                 else if (location < uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius +
                     r.SteamSide_TubeEnd.LengthBeforeBendB * m + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleA) * TubeMidRadius &&
-                    r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam)
+                    (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam || r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.SwageTwoBend_Steam))
                 {
 
                     double l = uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius +
@@ -1225,7 +1235,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                     onBend = true;
                     return T1;
                 }
-                else if (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam)
+                else if (r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.StraightTwoBend_Steam || r.SteamSide_TubeEnd.TubeEndType == Row.BoilerTubeEndType.SwageTwoBend_Steam)
                 {
                     double x = uBendLength * m + r.BoilerStraightTubeLength + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleB) * TubeMidRadius +
                          r.SteamSide_TubeEnd.LengthBeforeBendB * m + Utility.DegToRad(180 - r.SteamSide_TubeEnd.AngleA) * TubeMidRadius;
