@@ -146,11 +146,11 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 devDept.Eyeshot.Entities.Text text;
 
                                 // The label at the left end shows this row's number paired with
-                                // the column number of its leftmost position. That is 1 when tubes
-                                // count left to right and tubeCount otherwise. The right-end label
-                                // below uses the opposite choice.
+                                // the column number of its leftmost position. That is 1 +
+                                // ColIndexOffset when tubes count left to right and tubeCount
+                                // otherwise. The right-end label below uses the opposite choice.
                                 if (s.TubeNumberOrder == Section.TubeNumberOrderEnum.LeftToRight)
-                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(1, isAABB), lowXOffset / 2);
+                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(1 + s.ColIndexOffset, isAABB), lowXOffset / 2);
                                 else
                                     text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(tubeCount, isAABB), lowXOffset / 2);
                                 text.Translate(x1 - (lowXOffset * 5), 0, -row.Y);
@@ -161,7 +161,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 lineEntities.Add(text);
 
                                 if (s.TubeNumberOrder == Section.TubeNumberOrderEnum.RightToLeft)
-                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(1, isAABB), lowXOffset / 2);
+                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(1 + s.ColIndexOffset, isAABB), lowXOffset / 2);
                                 else
                                     text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(currRowNumber, isAABB) + ": " + GUI.SectionUtilities.GetNumber(tubeCount, isAABB), lowXOffset / 2);
                                 text.Translate(x2 + (lowXOffset * 5), 0, -row.Y);
@@ -189,11 +189,11 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                         if (showColNumbering)
                         {
                             // In this loop currRowNumber holds the column number, not a row
-                            // number. It starts at 1 for LeftToRight, or at tubeCount for
-                            // RightToLeft, and is stepped after each column in the order of
-                            // s.Columns.
+                            // number. It starts at 1 + ColIndexOffset for LeftToRight, or at
+                            // tubeCount for RightToLeft, and is stepped after each column in the
+                            // order of s.Columns.
                             if (s.TubeNumberOrder == Section.TubeNumberOrderEnum.LeftToRight)
-                                currRowNumber = 1;
+                                currRowNumber = 1 + s.ColIndexOffset;
                             else
                                 currRowNumber = tubeCount;
 
@@ -201,10 +201,10 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                             {
                                 devDept.Eyeshot.Entities.Text text;
                                 // The top label pairs the column number with the topmost row's
-                                // number. That is 1 for TopToBottom and rowCount otherwise. The
-                                // bottom label below uses the opposite choice.
+                                // number. That is 1 + RowIndexOffset for TopToBottom and rowCount
+                                // otherwise. The bottom label below uses the opposite choice.
                                 if (s.RowNumberOrder == Section.RowNumberOrderEnum.TopToBottom)
-                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(1, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
+                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(1 + s.RowIndexOffset, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
                                 else
                                     text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(rowCount, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
                                 // Column positions come from each column's first tube. An empty
@@ -217,7 +217,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 lineEntities.Add(text);
 
                                 if (s.RowNumberOrder == Section.RowNumberOrderEnum.BottomToTop)
-                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(1, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
+                                    text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(1 + s.RowIndexOffset, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
                                 else
                                     text = new devDept.Eyeshot.Entities.Text(devDept.Geometry.Plane.XZ, GUI.SectionUtilities.GetNumber(rowCount, isAABB) + ": " + GUI.SectionUtilities.GetNumber(currRowNumber, isAABB), lowXOffset / 2);
                                 text.Translate(column.Tubes[0].X, 0, -(y2 + (lowXOffset * 5)));
