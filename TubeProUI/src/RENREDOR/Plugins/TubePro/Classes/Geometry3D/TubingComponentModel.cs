@@ -1864,7 +1864,7 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                     if (defStart + (defectLength / 2.0) < TubeSheetDistance)
                                     {
                                         tList = surfaces.SimpleTube(t.OD / 1.5, defectLength, layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
-                                        tList.Translate(t.X, (defStart) - (defectLength / 2.0), -t.Y);
+                                        tList.Translate(t.X, (defStart), -t.Y);
                                         tList[0].EntityData = d;
                                         legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                         FullList.AddRange(tList);
@@ -1962,11 +1962,10 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                 {
                                     EntityList tList;
 
-                                    // defectLength is already in model units, and it is multiplied
-                                    // by unitFactor again for both the length and the offset on
-                                    // this path.
-                                    tList = surfaces.SimpleTube(t.OD / 1.5, (defectLength * unitFactor), layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
-                                    tList.Translate(t.X, (d.Location * unitFactor) - defectLength / 2.0 * unitFactor, -t.Y);
+                                    // defectLength is already in model units, and it is used as
+                                    // is for both the length and the offset on this path.
+                                    tList = surfaces.SimpleTube(t.OD / 1.5, (defectLength), layerIndex, legend.BaseItems[d.LegendCategory].Item.Symbol.Color, legend.BaseItems[d.LegendCategory]);
+                                    tList.Translate(t.X, (d.Location * unitFactor) - defectLength / 2.0, -t.Y);
                                     tList[0].EntityData = d;
                                     legend.BaseItems[d.LegendCategory].Entities.AddRange(tList); // for selection
                                     FullList.AddRange(tList);
@@ -2147,10 +2146,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                         else
                             classification = t.Classification;
 
-                        // The upper bound allows Count itself. That value only passes on the first
-                        // path, which rechecks it below. The circle and point paths then index
-                        // BaseItems[Count].
-                        if (classification > -1 && classification <= legend.BaseItems.Count)
+                        // Only valid legend indices pass. The first path also rechecks the upper
+                        // bound below.
+                        if (classification > -1 && classification < legend.BaseItems.Count)
                         {
                             // The circle and point branches are only reached at 10000 or more
                             // tubes. At that size tubes.Count < 5000 is false, so only points are
@@ -2660,10 +2658,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             t2.BendToTube = null;
                                             t2.BendFromTube = t1;
 
-                                            // The X term reduces to the offset difference alone,
-                                            // because t2.X cancels. So this radius differs from
-                                            // the one SetupMatchingUTubes gets for the same pair.
-                                            t1.BendRadius = Math.Sqrt(Math.Pow((t2.X - bendToSection.XOffset) - (t2.X - s.XOffset), 2.0) + Math.Pow((t2.Y + bendToSection.YOffset) - (t1.Y + s.YOffset), 2)) / 2.0;
+                                            // The same radius as SetupMatchingUTubes gets for the
+                                            // same pair.
+                                            t1.BendRadius = Math.Sqrt(Math.Pow((t2.X - bendToSection.XOffset) - (t1.X - s.XOffset), 2.0) + Math.Pow((t2.Y + bendToSection.YOffset) - (t1.Y + s.YOffset), 2)) / 2.0;
 
                                             if (t1.BendRadius != 0)
                                                 t1.BendAngle = 90.0;
@@ -2698,10 +2695,9 @@ namespace RENREDOR.Plugins.TubePro.Classes.Geometry3D
                                             t2.BendToTube = null;
                                             t2.BendFromTube = t1;
 
-                                            // The Y term uses t1.Y on both sides and the X term
-                                            // cancels NormalX, so the radius depends only on the X
-                                            // gap and the NormalY difference.
-                                            t1.BendRadius = Math.Sqrt(Math.Pow((t2.X + bendToSection.NormalX) - (t1.X + bendToSection.NormalX), 2.0) + Math.Pow((t1.Y - bendToSection.NormalY) - (t1.Y - s.NormalY), 2)) / 2.0;
+                                            // The same radius as SetupMatchingUTubes gets for the
+                                            // same pair.
+                                            t1.BendRadius = Math.Sqrt(Math.Pow((t2.X + bendToSection.NormalX) - (t1.X + bendToSection.NormalX), 2.0) + Math.Pow((t2.Y - bendToSection.NormalY) - (t1.Y - s.NormalY), 2)) / 2.0;
                                             t1.BendAngle = 180.0;
 
                                             t2.BendRadius = -t1.BendRadius;
