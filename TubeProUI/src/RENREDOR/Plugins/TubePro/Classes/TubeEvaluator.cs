@@ -35,7 +35,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 
 		public bool IsCriticalCode(string code)
 		{
-			string[] criticalCodes = _criticalCodes;
+			string[] criticalCodes = _criticalCodes ?? new string[0];
 			foreach (string text in criticalCodes)
 			{
 				if (code == text)
@@ -693,15 +693,15 @@ namespace RENREDOR.Plugins.TubePro.Classes
 						{
 							return -1;
 						}
-						// A lone defect returns its category directly; otherwise the max defect is
-						// recategorized only if its own category is not -1.
+						// A lone defect returns its category directly; otherwise the max defect's
+						// category is returned only if it is not -1.
 						if (t.Defects.Count == 1)
 						{
 							return t.Defects[0].LegendCategory;
 						}
 						if (t.Defects[t.maxDefect].LegendCategory > -1)
 						{
-							return CategorizeDataRow(list[t.maxDefect], t.Row.Section);
+							return t.Defects[t.maxDefect].LegendCategory;
 						}
 						return -1;
 					}
@@ -868,7 +868,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				// not re-entrant.
 				this._dataTable.Rows.Clear();
 				this._dataTable.ImportRow(r);
-				for (int itemIndex = _legend.BaseItems.Count - 1; itemIndex >= 0; itemIndex--)
+				for (int itemIndex = 0; itemIndex < _legend.BaseItems.Count; itemIndex++)
 				{
 					Legend.BaseItem baseItem = _legend.BaseItems[itemIndex];
 					bool appliesToSection = true;
@@ -881,14 +881,14 @@ namespace RENREDOR.Plugins.TubePro.Classes
 							if (text.StartsWith("row.layout.index") || text.StartsWith("row.section.index"))
 							{
 								// A ReturnColumnName like row.section.index = N limits the item to
-								// the section with that index; the name form compares lower-cased
-								// text to section.Name.
+								// the section with that index; the name form compares the text to
+								// section.Name ignoring case.
 								if (section.Index != Convert.ToInt32(text.Substring(text.IndexOf('=') + 1).Trim()))
 								{
 									appliesToSection = false;
 								}
 							}
-							else if ((text.StartsWith("row.layout.name") || text.StartsWith("row.section.name")) && section.Name != text.Substring(text.IndexOf('=') + 1).Trim())
+							else if ((text.StartsWith("row.layout.name") || text.StartsWith("row.section.name")) && !string.Equals(section.Name, text.Substring(text.IndexOf('=') + 1).Trim(), StringComparison.OrdinalIgnoreCase))
 							{
 								appliesToSection = false;
 							}
@@ -911,7 +911,7 @@ namespace RENREDOR.Plugins.TubePro.Classes
 							case "LEGEND_INSPECTED":
 								break;
 							default:
-								// The first matching classifying item from the end wins; matching
+								// The lowest-index matching classifying item wins; matching
 								// non-classifying items increment their count and scanning goes
 								// on.
 								if (_dataTable.Select(expression).Length != 0)
@@ -1010,11 +1010,18 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				}
 				else if (sLocation.Contains("+") || sLocation.Contains("-"))
 				{
-					// For TS1 or TE references the offset after "+" is returned directly; other
+					// For TS1 or TE references the signed offset is returned directly; other
 					// names are looked up as supports and the offset is added or subtracted.
 					if (sLocation.StartsWith("TS1") || sLocation.StartsWith("TE"))
 					{
-						result = HelperFunctions.sdbl(sLocation.Substring(sLocation.IndexOf("+") + 1));
+						if (sLocation.Contains("+"))
+						{
+							result = HelperFunctions.sdbl(sLocation.Substring(sLocation.IndexOf("+") + 1));
+						}
+						else
+						{
+							result = -HelperFunctions.sdbl(sLocation.Substring(sLocation.IndexOf("-") + 1));
+						}
 					}
 					else
 					{
