@@ -187,12 +187,12 @@ namespace RENREDOR.Plugins.TubePro.Classes.TubingComponent
                         // Ej : snubbers
                         foreach (Parts.Support ss in Supports )
                         {
-                            if(ss.Name.StartsWith(name))
+                            if(name.StartsWith(ss.Name))
                             {
                                 // The text after the prefix is read as a 1-based index, so
                                 // "Snubber 3" with prefix "Snubber" gives idx 2; a suffix that is
                                 // not an integer throws and the catch below returns 0.
-                                int idx = Convert.ToInt32(ss.Name.Substring(name.Length).Trim()) -1;  // Convierte de base 1 a base 0
+                                int idx = Convert.ToInt32(name.Substring(ss.Name.Length).Trim()) -1;  // Convierte de base 1 a base 0
                                 // Group position is the first element's Location plus idx
                                 // spacings, e.g. Location 10 with ElementSpacing 4 and idx 2 gives
                                 // 18; unlike the named-support branch, no tube sheet thickness is
