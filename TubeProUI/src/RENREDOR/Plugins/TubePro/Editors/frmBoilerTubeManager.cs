@@ -736,11 +736,11 @@ namespace RENREDOR.Plugins.TubePro.Editors
                             {
                                 if (kb.Value.GroupIndex == 1)
                                 {
-                                    kb.Value.Visible = (s == "Straight - Two Bends" || s == "Swage - Two Bends");
+                                    kb.Value.Visible = (s == "Straight - Two Bends" || s == "Swage - Two Bend");
                                 }
                                 else if (kb.Value.GroupIndex == 2)
                                 {
-                                    kb.Value.Visible = (s == "Swage - One Bend" || s == "Swage - Two Bends");
+                                    kb.Value.Visible = (s == "Swage - One Bend" || s == "Swage - Two Bend");
                                 }
                                 else
                                 {
@@ -775,11 +775,11 @@ namespace RENREDOR.Plugins.TubePro.Editors
                             {
                                 if (kb.Value.GroupIndex == 1)
                                 {
-                                    kb.Value.Visible = (t == "Straight - Two Bends" || t == "Swage - Two Bends");
+                                    kb.Value.Visible = (t == "Straight - Two Bends" || t == "Swage - Two Bend");
                                 }
                                 else if (kb.Value.GroupIndex == 2)
                                 {
-                                    kb.Value.Visible = (t == "Swage - One Bend" || t == "Swage - Two Bends");
+                                    kb.Value.Visible = (t == "Swage - One Bend" || t == "Swage - Two Bend");
                                 }
                                 else
                                 {
