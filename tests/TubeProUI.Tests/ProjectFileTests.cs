@@ -47,6 +47,28 @@ namespace TubeProUI.Tests
             File.Delete(file);
         }
 
+        // A section's offset from the bundle centre, entered in its properties, opens again as
+        // saved.
+        [Fact]
+        public void SectionOffsetFromTheBundleCentreOpensAgainAsSaved()
+        {
+            string file = tempProjectFile();
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                var section = Globals.Project.Layout.Sections[0];
+                section.BaseProperties.CustomProperty("Y-Offset From Bundle Center", true).DValue = 2.5;
+                section.ApplyProperties(section.BaseProperties);
+                main.SaveProject(file);
+
+                Project opened = new Project(true);
+                Assert.Null(opened.ReadFromFile(file, false));
+                Assert.Equal(section.YOffset, opened.Layout.Sections[0].YOffset);
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void FileOfALaterProgramVersionIsRefused()
         {

@@ -239,11 +239,10 @@ namespace RENREDOR.TubePro.Classes
                 }
                 foreach (Tube t in GetAllTubes())
                 {
-                    // Looks up the row by position: assumes each tube's RowIndex runs from 1 up to
-                    // the number of distinct assigned row indices, in the order they were first
-                    // met. A value outside that range throws, and the outer catch leaves
-                    // AssignedRows partly filled.
-                    this.AssignedRows[t.RowIndex - 1].Tubes.Add(t);
+                    // Looks up the row by the position of the tube's AssignedRowIndex in addedList,
+                    // which holds the distinct assigned row indices in the order they were first
+                    // met, the same order as AssignedRows.
+                    this.AssignedRows[addedList.IndexOf(t.AssignedRowIndex)].Tubes.Add(t);
                 }
                 GUI.SectionUtilities.CompareTube c = new GUI.SectionUtilities.CompareTube();
                 c.SortOrder = GUI.SectionUtilities.CompareTube.SortOrderEnum.Asc;
@@ -706,14 +705,14 @@ namespace RENREDOR.TubePro.Classes
                                     double dy = Math.Abs(firstY - nextY);
                                     if (dx == dy)
                                     {
-                                        property.DValue = 90;
+                                        property.DValue = 45;
                                     }
                                     else
                                     {
                                         // Pattern angle in whole degrees from the offset. For
                                         // example, dx = 0.9375 and dy = 0.8119 gives atan(0.866),
                                         // about 40.9, which Convert.ToInt32 rounds to 41. Equal dx
-                                        // and dy set 90 here, not 45.
+                                        // and dy set 45 above.
                                         property.DValue = Convert.ToInt32(Math.Atan(dy / dx) * (180.0 / Math.PI));
                                     }
                                     // Replaces horizontal pitch with the straight-line distance
@@ -1427,9 +1426,8 @@ namespace RENREDOR.TubePro.Classes
             // "Triangular". ApplyProperties parses it back as an integer.
             bp.CustomProperty("Tube Pattern", true).IValue = TubePattern;
             bp.CustomProperty("X-Offset From Bundle Center", true).DValue = XOffset;
-            // Writes YOffset without negating it, while loadBaseProperties and ApplyProperties
-            // negate it. After a save and reload, the sign of YOffset flips.
-            bp.CustomProperty("Y-Offset From Bundle Center", true).DValue = YOffset;
+            // Writes YOffset negated, as loadBaseProperties does and ApplyProperties expects.
+            bp.CustomProperty("Y-Offset From Bundle Center", true).DValue = -YOffset;
             
             bp.CustomProperty("Row Direction", true).Value = this.directionType[(int)this.RowDirection];
             bp.CustomProperty("Row Order", true).Value = this.RowNumberOrderType[(int)this.RowNumberOrder];
