@@ -1101,7 +1101,7 @@ namespace RENREDOR.TubePro.Classes
                     {
 
                         // Removes from the end Count-1 times, leaving only the first section.
-                        for (int x = 1; x < Sections.Count; x++)
+                        for (int x = Sections.Count - 1; x >= 1; x--)
                         {
                             Sections.RemoveAt(Sections.Count - 1);
                         }
@@ -2012,6 +2012,8 @@ namespace RENREDOR.TubePro.Classes
         public void AddInspection(string inspectionName)
         {
             Inspection iv = new Inspection(this._project);
+            inspectionKey++;
+            iv.BaseProperties.Key = inspectionKey;
 
             iv.Name = "Inspection#" + iv.BaseProperties.Key;
             iv.InspectionName = inspectionName;
@@ -2019,8 +2021,6 @@ namespace RENREDOR.TubePro.Classes
             // renumbering below then makes all indices contiguous.
             iv.Index = Inspections.Count;
             Inspections.Add(iv);
-            inspectionKey++;
-            iv.BaseProperties.Key = inspectionKey;
             foreach (Section s in _project.Layout.Sections)
             {
                 s.AddDataSource(iv.Name);
