@@ -581,6 +581,20 @@ namespace TubeProUI.Tests
             Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
         }
 
+        // Applying the component settings keeps the header boxes' height and depth.
+        [Fact]
+        public void ComponentSettingsKeepTheHeaderBoxSizes()
+        {
+            var component = new TubeProUI.Project(true).Layout.Component;
+            double height = component.RearEnd.HeaderBox.Height, depth = component.RearEnd.HeaderBox.Depth, frontHeight = component.FrontEnd.HeaderBox.Height;
+
+            component.ApplyProperties();
+
+            Assert.Equal(height, component.RearEnd.HeaderBox.Height);
+            Assert.Equal(depth, component.RearEnd.HeaderBox.Depth);
+            Assert.Equal(frontHeight, component.FrontEnd.HeaderBox.Height);
+        }
+
         // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and
         // Load read back what Save (or opening the manager) wrote.
         [Fact]

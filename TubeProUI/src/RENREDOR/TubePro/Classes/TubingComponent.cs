@@ -290,6 +290,7 @@ namespace RENREDOR.TubePro.Classes
 					ts.OD = ts.OD*mult;
 					ts.Thickness = ts.Thickness*mult;
 					ts.TopWidth = ts.TopWidth*mult;
+					ts.BottomWidth = ts.BottomWidth*mult;
 					ts.Height = ts.Height*mult;
 
 				}
@@ -299,6 +300,7 @@ namespace RENREDOR.TubePro.Classes
 					ts.OD = ts.OD*mult;
 					ts.Thickness = ts.Thickness*mult;
 					ts.TopWidth = ts.TopWidth*mult;
+					ts.BottomWidth = ts.BottomWidth*mult;
 					ts.Height = ts.Height*mult;
 
 				}
@@ -1061,7 +1063,7 @@ namespace RENREDOR.TubePro.Classes
 			prop = bp.AddCustomProperty("Front Header Height", CustomProperty.PropertyType.Number);
 			prop.Caption = "Height";
 			prop.UnitString = "in, mm";
-			prop.Value = FrontEnd.HeaderBox.Width.ToString();
+			prop.Value = FrontEnd.HeaderBox.Height.ToString();
 			prop.VisibleEvaluationProperty = "Tubesheet Type";
 			prop.VisibleEvaluationValue = "Rectangular";
 			prop.GroupIndex = 1;
@@ -1069,7 +1071,7 @@ namespace RENREDOR.TubePro.Classes
 			prop = bp.AddCustomProperty("Front Header Depth", CustomProperty.PropertyType.Number);
 			prop.Caption = "Depth";
 			prop.UnitString = "in, mm";
-			prop.Value = FrontEnd.HeaderBox.Width.ToString();
+			prop.Value = FrontEnd.HeaderBox.Depth.ToString();
 			prop.VisibleEvaluationProperty = "Tubesheet Type";
 			prop.VisibleEvaluationValue = "Rectangular";
 			prop.GroupIndex = 1;
@@ -1148,7 +1150,7 @@ namespace RENREDOR.TubePro.Classes
 			prop = bp.AddCustomProperty("Rear Header Height", CustomProperty.PropertyType.Number);
 			prop.Caption = "Height";
 			prop.UnitString = "in, mm";
-			prop.Value = RearEnd.HeaderBox.Width.ToString();
+			prop.Value = RearEnd.HeaderBox.Height.ToString();
 			prop.VisibleEvaluationProperty = "Tubesheet Type";
 			prop.VisibleEvaluationValue = "Rectangular";
 			prop.GroupIndex = 1;
@@ -1156,7 +1158,7 @@ namespace RENREDOR.TubePro.Classes
 			prop = bp.AddCustomProperty("Rear Header Depth", CustomProperty.PropertyType.Number);
 			prop.Caption = "Depth";
 			prop.UnitString = "in, mm";
-			prop.Value = RearEnd.HeaderBox.Width.ToString();
+			prop.Value = RearEnd.HeaderBox.Depth.ToString();
 			prop.VisibleEvaluationProperty = "Tubesheet Type";
 			prop.VisibleEvaluationValue = "Rectangular";
 			prop.GroupIndex = 1;
