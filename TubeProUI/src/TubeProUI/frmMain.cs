@@ -111,11 +111,11 @@ namespace TubeProUI
             mnuImport.DropDownItems.Add("M&DB Tube Layout...", null, (s, e) => importFile("MDB Files (*.mdb)|*.mdb", importMdb));
             mnuFile.DropDownItems.Add(mnuImport);
             ToolStripMenuItem mnuExport = new ToolStripMenuItem("&Export");
-            mnuExport.DropDownItems.Add("&DXF Tube Layout...", null, (s, e) => exportFile("DXF Files (*.dxf)|*.dxf", ExportDxf));
+            mnuExport.DropDownItems.Add("&DXF Tube Layout...", null, (s, e) => exportFile("DXF Files (*.dxf)|*.dxf", f => { ExportDxf(f); return true; }));
             mnuExport.DropDownItems.Add("&LST Tube List...", null, (s, e) => exportToFolder(frmSelrodexFolderDialog.DialogModeEnum.Lst));
             mnuExport.DropDownItems.Add("&MAP Tube Layout...", null, (s, e) => exportToFolder(frmSelrodexFolderDialog.DialogModeEnum.Map));
             mnuExport.DropDownItems.Add("M&DB Tube Layout...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMdb));
-            mnuExport.DropDownItems.Add("Mail Merge &Database...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", ExportMailMerge));
+            mnuExport.DropDownItems.Add("Mail Merge &Database...", null, (s, e) => exportFile("MDB Files (*.mdb)|*.mdb", f => { ExportMailMerge(f); return true; }));
             mnuFile.DropDownItems.Add(mnuExport);
             mnuFile.DropDownItems.Add(new ToolStripSeparator());
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
@@ -715,12 +715,16 @@ namespace TubeProUI
             }
         }
 
-        private void exportFile(string filter, Action<string> export)
+        private void exportFile(string filter, Func<string, bool> export)
         {
             using (SaveFileDialog dlg = new SaveFileDialog { Filter = filter })
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK) return;
-                export(dlg.FileName);
+                if (!export(dlg.FileName))
+                {
+                    MessageBox.Show(this, dlg.FileName + " could not be written.", Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 UpdateStatusLabel("Exported " + dlg.FileName);
             }
         }
@@ -853,9 +857,9 @@ namespace TubeProUI
             }
         }
 
-        public void ExportMdb(string fileName)
+        public bool ExportMdb(string fileName)
         {
-            new FileImportExport.Types.MDB.CoreStarCompatible().Write(fileName, Globals.Project, Globals.Project.ShapeLayout.Shapes, mdbTableName, Globals.Project.ImageScale,
+            return new FileImportExport.Types.MDB.CoreStarCompatible().Write(fileName, Globals.Project, Globals.Project.ShapeLayout.Shapes, mdbTableName, Globals.Project.ImageScale,
                 Globals.Project.Layout.UnitSet.ToString(), 0, 0);
         }
 
