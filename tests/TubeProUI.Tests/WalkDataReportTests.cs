@@ -56,5 +56,23 @@ namespace TubeProUI.Tests
                 Assert.True(report.Columns.ColumnByFieldName("Offset Y pos").Visible);
             }
         }
+
+        /// <summary>
+        /// Edit > Data Report Editor on a report showing the maximum defects only: the editor
+        /// checks Max Only, and OK keeps the report's filter.
+        /// </summary>
+        [Fact]
+        public void DataReportEditorKeepsTheMaxOnlyFilter()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                DevExpress.XtraGrid.Views.Grid.GridView report = Globals.Project.Layout.Sections[0].DataSource.GridViews[1];
+                report.ActiveFilterString = "[IsMaxDefect] = 'Yes'";
+                whenShown(f => f is DataSources.Forms.frmDataReportViewEditor, f => field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick());
+                menu(main, "&Edit", "Data &Report Editor...");
+
+                Assert.Contains("IsMaxDefect", report.ActiveFilterString);
+            }
+        }
     }
 }

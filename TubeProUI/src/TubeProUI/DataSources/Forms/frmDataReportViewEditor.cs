@@ -294,6 +294,10 @@ namespace TubeProUI.DataSources.Forms
         {
             try
             {
+                if (!chkMaxOnly.Checked)
+                {
+                    return;
+                }
                 // The data is recalculated before the filter changes, and DataChanged marks the
                 // data source for refresh by its owner.
                 _rptDataSource.Calculate();
@@ -308,6 +312,10 @@ namespace TubeProUI.DataSources.Forms
         {
             try
             {
+                if (!chkShowAllDefects.Checked)
+                {
+                    return;
+                }
                 _rptDataSource.Calculate();
                 // This keeps rows with a non-empty code or a percent value, which drops rows that
                 // have no defect.
@@ -322,6 +330,10 @@ namespace TubeProUI.DataSources.Forms
         {
             try
             {
+                if (!chkShowAllRows.Checked)
+                {
+                    return;
+                }
                 _rptDataSource.Calculate();
                 // An empty filter string shows every row, including empty ones.
                 gridViewRpt.ActiveFilterString = "";
