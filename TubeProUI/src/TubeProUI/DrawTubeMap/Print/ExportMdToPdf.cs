@@ -72,7 +72,7 @@ namespace TubeProUI.DrawTubeMap.Print
             md.ClipWidth = md.OrigWidth;
             md.ClipHeight = md.OrigHeight;
             md.ClipTop = 0;
-            md.ClipLeft = md.ClipWidth;
+            md.ClipLeft = 0;
             md.ExportLeft = 0;
             md.ExportTop = 0;
             md.ExportWidth = (int)md.OrigWidth;
