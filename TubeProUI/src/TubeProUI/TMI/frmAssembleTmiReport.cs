@@ -862,7 +862,7 @@ namespace TubeProUI.TMI
 			md.ClipWidth = md.OrigWidth;
 			md.ClipHeight = md.OrigHeight;
 			md.ClipTop = 0;
-			md.ClipLeft = md.ClipWidth;
+			md.ClipLeft = 0;
 
 			md.ExportLeft = 0;
 			md.ExportTop = 0;
