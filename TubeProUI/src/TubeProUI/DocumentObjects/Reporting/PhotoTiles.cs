@@ -173,7 +173,7 @@ namespace TubeProUI.DocumentObjects.Reporting
                 if (colorName.StartsWith("ff"))
                 {
                     ColorConverter prov = new ColorConverter();
-                    Color color = (Color)prov.ConvertFromString(colorName.Substring(2));
+                    Color color = (Color)prov.ConvertFromString("#" + colorName.Substring(2));
                     element.Appearance.Normal.ForeColor = color;
                 }
                 else
