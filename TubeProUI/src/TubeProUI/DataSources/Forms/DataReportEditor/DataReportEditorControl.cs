@@ -175,6 +175,8 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor
             try
             {
                 e.Effect = DragDropEffects.Copy;
+                richEditGraphics?.Dispose();
+                richEditGraphics = null;
             }
             catch { }
         }
@@ -798,6 +800,7 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor
             this.reFooter.CalculateDocumentVariable += reHeader_CalculateDocumentVariable;
             this.reFooter.DragDrop += reHeader_DragDrop;
             this.reFooter.DragEnter += reHeader_DragEnter;
+            this.reFooter.DragOver += reHeader_DragOver;
             this.reFooter.Enter += reFooter_Enter;
 
             // 
