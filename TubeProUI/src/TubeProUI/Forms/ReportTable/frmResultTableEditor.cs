@@ -132,8 +132,8 @@ namespace TubeProUI.Forms.ReportTable
                                 case "Max Defect Sorting Column":
                                     item = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
                                     // The column list is built from the "Data Structure" value on
-                                    // _legend, not on _resultTable.
-                                    item.Items.AddRange(Globals.Project.ListDataStructureColumns(this._legend.BaseProperties.CustomProperty("Data Structure", true).Value));
+                                    // _resultTable.
+                                    item.Items.AddRange(Globals.Project.ListDataStructureColumns(this._resultTable.BaseProperties.CustomProperty("Data Structure", true).Value));
                                     break;
                                 case "Data Source":
                                     item = IO.loadRowDataSourceListItems(prop, pr, "TubePro5TubeSection");
