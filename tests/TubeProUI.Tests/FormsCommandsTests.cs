@@ -143,6 +143,33 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// Map > Radial Alignment with "Dont show this again" checked: the notice stays hidden on
+        /// every later use, the ones it closed itself on included.
+        /// </summary>
+        [Fact]
+        public void RadialAlignmentNoticeStaysHiddenOnceDismissed()
+        {
+            using (frmMain main = new frmMain())
+            {
+                whenShown<frmRadialAlignment>(f =>
+                {
+                    field<DevExpress.XtraEditors.CheckEdit>(f, "chkDontShow").Checked = true;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Radial Alignment...");
+                menu(main, "&Map", "&Radial Alignment...");
+                try
+                {
+                    Assert.Equal("Yes", RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("frmRadialAlignment:dontshow"));
+                }
+                finally
+                {
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("frmRadialAlignment:dontshow", "No");
+                }
+            }
+        }
+
         [Fact]
         public void ChartsAddNewMakesAChart()
         {

@@ -30,6 +30,7 @@ namespace TubeProUI.Forms.Numbering
             // OK.
             if (RegistryFunctions.GetValue(this.Name + ":dontshow") == "Yes")
             {
+                this.chkDontShow.Checked = true;
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
             }
