@@ -97,6 +97,28 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// Map > Numbering Offset opened with nothing stored: the whole section is the choice,
+        /// and OK sets where its numbers start.
+        /// </summary>
+        [Fact]
+        public void NumberingOffsetFirstUseSetsTheSectionStart()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                foreach (string set in new[] { "SectionSet", "SelectedRowsSet", "DirectionalSet" })
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("frmAssignNumberingOffset" + set, "");
+                whenShown<frmAssignNumberingOffset>(f =>
+                {
+                    f.SectionRowNumber = 5;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Numbering Offset...");
+
+                Assert.All(Globals.Project.Layout.ActiveSection.Views, v => Assert.Equal(5, v.RowStartNumber));
+            }
+        }
+
         [Fact]
         public void NumberingOffsetRenumbersTheSelectedRows()
         {

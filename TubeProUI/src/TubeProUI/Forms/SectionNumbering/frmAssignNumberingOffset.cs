@@ -90,7 +90,7 @@ namespace TubeProUI.Forms.SectionNumbering
                 if (value)
                     optSelected.Checked = true;
                 else
-                    optSelected.Checked = true;
+                    optSection.Checked = true;
             }
         }
 
@@ -105,7 +105,7 @@ namespace TubeProUI.Forms.SectionNumbering
                 if (value)
                     optDirectional.Checked = true;
                 else
-                    optDirectional.Checked = true;
+                    optSection.Checked = true;
             }
         }
 
@@ -276,7 +276,7 @@ namespace TubeProUI.Forms.SectionNumbering
                 // Each radio is set to its saved "Yes". If none reads "Yes", the designer default
                 // of optSection stays checked.
                 string Value = RegistryFunctions.GetValue(Name + "SectionSet");
-                optSection.Checked = Value == "Yes";
+                if (Value == "Yes") optSection.Checked = true;
                 Value = RegistryFunctions.GetValue(Name + "SelectedRowsSet");
                 optSelected.Checked = Value == "Yes";
                 Value = RegistryFunctions.GetValue(Name + "DirectionalSet");
