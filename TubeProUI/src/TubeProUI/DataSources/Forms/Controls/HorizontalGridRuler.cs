@@ -57,8 +57,8 @@ namespace TubeProUI.DataSources.Forms.Controls
 
                 if (this.UnitType == Units.CM)
                 {
-                    h = 1;
-                    f = 0.017543859779834747d;
+                    h = 570;
+                    f = 0.0017543859779834747d;
                     g = h / 10;
                     sFormat = "0.00";
                 }
@@ -78,9 +78,8 @@ namespace TubeProUI.DataSources.Forms.Controls
                 }
 
                 int na = 6;         //Maximum increment bar height, the rest are scaled to this
-                // The reference line lies 6 pixels below the control's bottom edge, and the same
-                // value is added to every tick's X, so all ticks are shifted right by it.
-                int nb = this.Height + na;    //Y coordinate of reference line;  
+                // The reference line lies 6 pixels above the control's bottom edge.
+                int nb = this.Height - na;    //Y coordinate of reference line;  
 
                 double ntwips = paperRightTwipsReportValue - paperLeftTwipsReportValue;
                 double width = paperRightX;
@@ -108,7 +107,7 @@ namespace TubeProUI.DataSources.Forms.Controls
                         // match exactly.
                         number = paperLeftTwipsReportValue + (g * i);
                         number = Math.Round(number / g) * g;
-                        int posX = nb + (int)(i * sp) + (int)nOS;
+                        int posX = (int)(i * sp) + (int)nOS;
 
                         // Labels are drawn only at multiples of h; in inches that is every 1440
                         // twips, which is every 8th tick.
