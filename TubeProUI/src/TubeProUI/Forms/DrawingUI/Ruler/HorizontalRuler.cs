@@ -140,7 +140,7 @@ namespace TubeProUI.Forms.DrawingUI.Ruler
         if (UnitType == Units.CM)
         {
           drawRulingAt = 1;
-          r = 0.017543859779834747;
+          r = 0.0017543859779834747;
           ruling = md.GridWidth;
           inchReport = "0.00";
         }
