@@ -122,7 +122,7 @@ namespace TubeProUI.Forms.DrawingUI.Ruler
           if (UnitType == Units.CM)
           {
             drawRulingAt = 1;
-            r = 0.017543859779834747;
+            r = 0.017543859779834747 / 10;
             ruling = md.GridWidth;
             inchReport = "0.00";
           }
