@@ -127,6 +127,10 @@ namespace TubeProUI.SDS.Grid
                     }
                 }
             }
+            if (eList.Count == 0)
+            {
+                return eList;
+            }
             numRows = (int)((maxYindex - minYindex) / rowStep) + 1;
             if (numRows % 2 == 0)
             {
