@@ -82,5 +82,21 @@ namespace TubeProUI.Tests
                 Assert.Equal(30, Globals.Project.Layout.TubeCount);
             }
         }
+
+        // An SI project: Grid Settings opens with its default tube (0.75 in, 0.0625 in wall) in
+        // millimetres, and OK gives the section that tube.
+        [Fact]
+        public void GridSettingsInAnSIProjectGiveTheTubeInMillimetres()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                Globals.Project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
+                whenShown(f => f is frmGridSettings, f => field<Button>(f, "btnOK").PerformClick());
+                menu(main, "&Map", "&Grid Settings...");
+
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                Assert.Equal(new object[] { 19.05, 1.59 }, new object[] { section.TubeOD, section.NominalWallThickness });
+            }
+        }
     }
 }

@@ -125,7 +125,8 @@ namespace TubeProUI.SDS.Grid.Forms
 
 				this._SIUnits = value;
 
-				foreach (System.Windows.Forms.Control C in this.groupControl2.Controls)
+				foreach (DevExpress.XtraEditors.GroupControl G in new DevExpress.XtraEditors.GroupControl[] { this.groupControl2, this.groupControl1 })
+				foreach (System.Windows.Forms.Control C in G.Controls)
 				{
 					if (C is System.Windows.Forms.Label)
 					{
@@ -309,7 +310,10 @@ namespace TubeProUI.SDS.Grid.Forms
 				}
 
 				// Set the controls accordingly...
-				optPitch.Checked = true;
+				if (value != 1002)
+				{
+					optPitch.Checked = true;
+				}
 
 				tVert.Enabled = optDist.Checked;
 				tHorz.Enabled = optDist.Checked;
