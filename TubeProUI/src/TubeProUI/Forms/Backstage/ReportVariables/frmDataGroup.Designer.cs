@@ -5,6 +5,8 @@ namespace TubeProUI.Forms.Backstage.ReportVariables
 		public RENREDOR.Classes.Objects.DataSource DataSource;
 
 		Project _project;
+		string _dataSourceName;
+		string _dataColumnName;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -45,6 +47,7 @@ namespace TubeProUI.Forms.Backstage.ReportVariables
 			}
 			set
 			{
+				_dataSourceName = value;
 				try
 				{
 					for (int i = 0; i < cmbDataSources.Properties.Items.Count; i++)
@@ -68,6 +71,7 @@ namespace TubeProUI.Forms.Backstage.ReportVariables
 			}
 			set
 			{
+				_dataColumnName = value;
 				try
 				{
 					for (int i = 0; i < cmbColumns.Properties.Items.Count; i++)
@@ -205,6 +209,10 @@ namespace TubeProUI.Forms.Backstage.ReportVariables
 			try
 			{
 				loadDataSourceList();
+				if (_dataSourceName != null)
+					DataSourceName = _dataSourceName;
+				if (_dataColumnName != null)
+					DataColumnName = _dataColumnName;
 				txtName.Focus();
 				var gt = RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue(Name + "groupType");
 				if (!string.IsNullOrEmpty(gt))
