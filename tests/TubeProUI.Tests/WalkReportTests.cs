@@ -139,6 +139,41 @@ namespace TubeProUI.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// An edit on a section's General page of the multi-view editor keeps the view's tube
+        /// interval colour and its last tube numbering.
+        /// </summary>
+        [Fact]
+        public void MultiViewEditorSectionEditKeepsTheViewsOtherSettings()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                GUI.Views.MultiView2D mv = (GUI.Views.MultiView2D)Globals.Project.Layout.MultiView2Ds[0];
+                GUI.Views.View2D view = mv.Views.ElementAt(0).Value.View;
+                view.TubeIntervalColor = System.Drawing.Color.Red;
+                view.TubeAddNumberForLastTube = true;
+                view.BaseProperties.CustomProperty("Tube Interval Color").Value = "Red";
+                view.BaseProperties.CustomProperty("Add Number For Last Tube?").Value = "Yes";
+                view.BaseProperties.CustomProperty("Add Number for Last Row?").Value = "Yes";
+                whenShown(f => f is Forms.ViewEditors.frmSectionMultiViewEditorEx, f =>
+                {
+                    field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbSection").SelectedIndex = 1;
+                    DevExpress.XtraTab.XtraTabControl tabs = field<DevExpress.XtraTab.XtraTabControl>(f, "tbMain");
+                    tabs.SelectedTabPage = field<DevExpress.XtraTab.XtraTabPage>(f, "tbxGeneral");
+                    DevExpress.XtraVerticalGrid.VGridControl grid = tabs.SelectedTabPage.Tag as DevExpress.XtraVerticalGrid.VGridControl;
+                    grid.Rows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().SelectMany(r => r.ChildRows.Cast<DevExpress.XtraVerticalGrid.Rows.BaseRow>().Prepend(r))
+                        .First(r => ((GUI.CustomProperty)r.Tag).Name == "Row Interval").Properties.Value = "2";
+                    f.GetType().GetMethod("vgMain_CellValueChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { grid, null });
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+                main.LaunchGalleryEditor(mv, false);
+
+                Assert.Equal(2, view.RowNumberInterval);
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), view.TubeIntervalColor.ToArgb());
+                Assert.True(view.TubeAddNumberForLastTube);
+            }
+        }
     
         /// <summary>
         /// The Data Report Editor shows the report's printed columns, and its OK hands its layout

@@ -243,12 +243,11 @@ namespace TubeProUI.Forms.ViewEditors
             p.CustomProperty("Row Number Interval", true).Value = bpG.CustomProperty("Row Interval", true).Value;
 
             // Colors
-            p.CustomProperty("Tube Interval Color", true).Color = bpG.CustomProperty("Tube Interval Color", true).Color;
             p.CustomProperty("Hightlight Color", true).Color = bpG.CustomProperty("Tube Hightlight Color", true).Color;
             
             // Last Tube
             p.CustomProperty("Add Number for Last Row?", true).Value = bpG.CustomProperty("Last Row Numbering", true).Value;
-            p.CustomProperty("Add Number For Last Tube?", true).Value = bpG.CustomProperty("Last Tube Numbering", true).Value;
+            p.CustomProperty("Add Number For Last Tube?", true).Value = bpG.CustomProperty("Last Row Numbering", true).Value;
         }
 
         /// <summary>
