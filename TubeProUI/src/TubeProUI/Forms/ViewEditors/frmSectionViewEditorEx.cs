@@ -201,7 +201,6 @@ namespace TubeProUI.Forms.ViewEditors
             b.CustomProperty("Hightlight Tubes?").Value = bpG.CustomProperty("Hightlight Tubes?").Value;
             b.CustomProperty("Tube Number Interval").Value = bpG.CustomProperty("Tube Interval").Value;
             b.CustomProperty("Row Number Interval").Value = bpG.CustomProperty("Row Interval").Value;
-            b.CustomProperty("Tube Interval Color").Color = bpG.CustomProperty("Tube Interval Color").Color;
             b.CustomProperty("Hightlight Color").Color = bpG.CustomProperty("Tube Hightlight Color").Color;
 
             // One screen switch drives both "last row" and "last tube" numbering, so the two
