@@ -80,6 +80,33 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// Map > Tubes per Row, Rows 3 to 4: the new row gets the last row's count of tubes, lined
+        /// up under it in each alignment.
+        /// </summary>
+        [Fact]
+        public void TubesPerRowAddsARow()
+        {
+            foreach (int align in new[] { 0, 1, 2 })
+            {
+                using (frmMain main = mainWithGrid())
+                {
+                    whenShown<frmTubesPerRow>(f =>
+                    {
+                        field<ComboBox>(f, "cmbAlign").SelectedIndex = align;
+                        field<DevExpress.XtraEditors.TextEdit>(f, "tRows").Text = "4";
+                        click(f, "btnApply");
+                        click(f, "btnOK");
+                    });
+                    menu(main, "&Map", "&Tubes per Row...");
+
+                    Assert.Equal(16, Globals.Project.Layout.TubeCount);
+                    var rows = Globals.Project.ShapeLayout.Shapes.GroupBy(x => Math.Round(x.Y, 3)).OrderBy(g => g.Key).Select(g => g.Select(x => Math.Round(x.X, 3)).OrderBy(x => x)).ToList();
+                    Assert.Equal(rows[2], rows[3]);
+                }
+            }
+        }
+
         [Fact]
         public void WallThicknessSetsTheSectionsTubes()
         {

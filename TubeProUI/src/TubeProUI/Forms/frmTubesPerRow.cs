@@ -85,9 +85,12 @@ namespace TubeProUI.Forms
                 foreach (ShapeLayout.ShapeRow row in _section.Rows)
                 {
                     // The loop runs at most once, so this always takes the gap between the
-                    // section's first two shapes. It needs at least two shapes, or the catch ends
-                    // the whole apply.
-                    MMPerRow = Math.Abs(_section.Shapes[0].X - _section.Shapes[1].X);
+                    // section's first two shapes. With fewer than two shapes the radius fallback
+                    // stays.
+                    if (_section.Shapes.Count > 1)
+                    {
+                        MMPerRow = Math.Abs(_section.Shapes[0].X - _section.Shapes[1].X);
+                    }
                     break;
                 }
 
@@ -159,10 +162,17 @@ namespace TubeProUI.Forms
                                     {
                                         if (rightShapes.Shapes.Count == 0)
                                         {
-                                            // For a grid row with no section row, sectionRow is
-                                            // null here, so adding a row throws and the catch ends
-                                            // the apply.
-                                            shape.X = sectionRow.Shapes[sectionRow.Shapes.Count - 1].X + dblShapeSeparation;
+                                            // For a grid row with no section row, the tubes are
+                                            // centred under the section's last row.
+                                            if (!isNewRow)
+                                            {
+                                                shape.X = sectionRow.Shapes[sectionRow.Shapes.Count - 1].X + dblShapeSeparation;
+                                            }
+                                            else
+                                            {
+                                                ShapeLayout.ShapeRow lastRow = this._section.Rows[this._section.Rows.Count - 1];
+                                                shape.X = (lastRow.Shapes[0].X + lastRow.Shapes[lastRow.Shapes.Count - 1].X) / 2 + (addCount % 2 == 0 ? dblShapeSeparation / 2 : 0);
+                                            }
                                         }
                                         else
                                         {
@@ -174,7 +184,14 @@ namespace TubeProUI.Forms
                                     {
                                         if (leftShapes.Shapes.Count == 0)
                                         {
-                                            shape.X = sectionRow.Shapes[0].X - dblShapeSeparation;
+                                            if (!isNewRow)
+                                            {
+                                                shape.X = sectionRow.Shapes[0].X - dblShapeSeparation;
+                                            }
+                                            else
+                                            {
+                                                shape.X = rightShapes.Shapes[0].X - dblShapeSeparation;
+                                            }
                                         }
                                         else
                                         {
@@ -224,11 +241,25 @@ namespace TubeProUI.Forms
 
                                 for (int j = 0; j < addCount; j++)
                                 {
-                                    ShapeLayout.Shape shape = sectionRow.Shapes[0].Clone;
+                                    ShapeLayout.Shape shape;
+
+                                    if (!isNewRow)
+                                    {
+                                        shape = sectionRow.Shapes[0].Clone;
+                                    }
+                                    else
+                                    {
+                                        ShapeLayout.ShapeRow lastRow = this._section.Rows[this._section.Rows.Count - 1];
+                                        shape = lastRow.Shapes[lastRow.Shapes.Count - 1].Clone;
+                                        shape.Y = rowY;
+                                    }
 
                                     if (leftShapes.Shapes.Count == 0)
                                     {
-                                        shape.X = sectionRow.Shapes[0].X - dblShapeSeparation;
+                                        if (!isNewRow)
+                                        {
+                                            shape.X = sectionRow.Shapes[0].X - dblShapeSeparation;
+                                        }
                                     }
                                     else
                                     {
@@ -258,11 +289,24 @@ namespace TubeProUI.Forms
 
                                 for (int j = 0; j < addCount; j++)
                                 {
-                                    ShapeLayout.Shape shape = sectionRow.Shapes[0].Clone;
+                                    ShapeLayout.Shape shape;
+
+                                    if (!isNewRow)
+                                    {
+                                        shape = sectionRow.Shapes[0].Clone;
+                                    }
+                                    else
+                                    {
+                                        shape = this._section.Rows[this._section.Rows.Count - 1].Shapes[0].Clone;
+                                        shape.Y = rowY;
+                                    }
 
                                     if (rightShapes.Shapes.Count == 0)
                                     {
-                                        shape.X = sectionRow.Shapes[sectionRow.Shapes.Count - 1].X + dblShapeSeparation;
+                                        if (!isNewRow)
+                                        {
+                                            shape.X = sectionRow.Shapes[sectionRow.Shapes.Count - 1].X + dblShapeSeparation;
+                                        }
                                     }
                                     else
                                     {
