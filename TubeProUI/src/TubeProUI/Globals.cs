@@ -220,9 +220,12 @@ namespace TubeProUI
                     spellChecker1.Dictionaries.Add(customDictionary);
                 }
 
-                // The checker's culture is the current UI culture, not the language argument, so
-                // the two can differ.
-                spellChecker1.Culture = System.Globalization.CultureInfo.CurrentCulture;
+                // The checker's culture matches the culture of the primary dictionary loaded above,
+                // or the current culture when no primary dictionary was loaded.
+                spellChecker1.Culture = language.StartsWith("en") ? new CultureInfo("en-US")
+                    : language.StartsWith("de") ? new CultureInfo("de-DE")
+                    : language.StartsWith("fr") ? new CultureInfo("fr-CA")
+                    : System.Globalization.CultureInfo.CurrentCulture;
                 spellChecker1.CheckAsYouTypeOptions.SuggestionCount = 3;
                 spellChecker1.SpellingFormType = SpellingFormType.Regular;
             }
