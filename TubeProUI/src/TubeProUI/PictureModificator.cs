@@ -112,9 +112,8 @@ namespace TubeProUI
         {
             HoughCircle[] houghCircle = null;
             HoughCircleTransformation transform = new HoughCircleTransformation(Convert.ToInt32(radius));
-            Bitmap ImageToCheck = (Bitmap)currentImage.Clone();
             // The transform needs an 8-bit grayscale image, so the source is converted first.
-            ImageToCheck = new Grayscale(GrayValue, GrayValue, GrayValue).Apply(currentImage);
+            Bitmap ImageToCheck = new Grayscale(GrayValue, GrayValue, GrayValue).Apply(currentImage);
             transform.ProcessImage(ImageToCheck);
             ImageToCheck.Dispose();
             ImageToCheck = null;
@@ -317,11 +316,11 @@ namespace TubeProUI
             {
                 try
                 {
-                    Bitmap original = (Bitmap)currentImage.Clone();
                     FiltersSequence applySequence;
                     Grayscale grayscale = new Grayscale(GrayValue, GrayValue, GrayValue);
 
                     currentImage = grayscale.Apply(currentImage);
+                    Bitmap grayImage = currentImage;
                     applySequence = new FiltersSequence();
                     applySequence = new FiltersSequence();
 
@@ -337,6 +336,10 @@ namespace TubeProUI
                             applySequence.Add(new OtsuThreshold());
                             currentImage = applySequence.Apply(currentImage);
                             break;
+                    }
+                    if (grayImage != currentImage)
+                    {
+                        grayImage.Dispose();
                     }
 
                     return true;
