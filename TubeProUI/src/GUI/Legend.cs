@@ -806,6 +806,7 @@ namespace GUI
 			}
 			catch
 			{
+				throw;
 			}
 		}
 		/// <summary>
