@@ -85,5 +85,39 @@ namespace TubeProUI.Tests
                 File.Delete(file);
             }
         }
+
+        /// <summary>
+        /// A file that is no legend, imported on the Legends tab: the import says it failed and
+        /// leaves the project's legends as they were.
+        /// </summary>
+        [Fact]
+        public void ImportOfAFileThatIsNoLegendAddsNoLegend()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSLEG");
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    File.WriteAllText(file, "no legend");
+                    string[] names = Globals.Project.Legends.Select(l => l.Name).ToArray();
+                    bool told = false;
+                    whenShown(f => f.Text == "Open", f =>
+                    {
+                        whenShown(m => m.Text == "Import Failed", m => { told = true; m.Close(); });
+                        pickFile(f, file);
+                    });
+                    Forms.Backstage.LegendEditorControl editor = field<Forms.Backstage.LegendEditorControl>(main, "legendEditor");
+                    typeof(Forms.Backstage.LegendEditorControl).GetMethod("btnOpen_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, null });
+
+                    Assert.True(told);
+                    Assert.Equal(names, Globals.Project.Legends.Select(l => l.Name));
+                    Assert.Equal(names, field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "cmbLegends").Properties.Items.Cast<object>().Select(x => x.ToString()));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
