@@ -1668,8 +1668,9 @@ namespace TubeProUI.Forms.Backstage
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Export Report Variables", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
