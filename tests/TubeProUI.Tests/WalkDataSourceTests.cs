@@ -188,5 +188,41 @@ namespace TubeProUI.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        // Edit > Search and Replace on the source open in the editor, All Columns: Replace Next,
+        // clicked until nothing is left to find, replaces every match, the first row's included.
+        [Fact]
+        public void ReplaceNextReplacesEveryMatch()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n2,OK\n3,PLG\n");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f is DataSources.Forms.DataReportEditor.frmGcSearchReplace, f =>
+                        {
+                            field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbFind").Text = "PLG";
+                            field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbReplace").Text = "OK";
+                            for (int i = 0; i < 3; i++)
+                                field<DevExpress.XtraEditors.SimpleButton>(f, "btnReplaceNext").PerformClick();
+                            f.Close();
+                        });
+                        menu(main, "&Edit", "&Search and Replace...");
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(new[] { "OK", "OK", "OK" }, ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

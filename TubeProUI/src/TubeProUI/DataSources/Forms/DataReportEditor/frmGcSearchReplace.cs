@@ -13,6 +13,7 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor {
     /// </summary>
     public class frmGcSearchReplace : DevExpress.XtraEditors.XtraForm  {
         private string initialColumn;
+        private bool searchFromFocused;
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.LabelControl labelControl1;
         private DevExpress.XtraEditors.LabelControl labelControl2;
@@ -108,17 +109,8 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor {
         private void searchReplace(int column, string find, string replace, bool doreplace, bool replaceAll) {
             try {
 
-                //if "All Columns" is selected, repeat for each column
-                if (column == 0) {
-                    foreach (GridColumn col in view.Columns) {
-                        // Each column's scan starts from the same row, not from where the previous
-                        // column's scan stopped.
-                        view.FocusedRowHandle = 0;
-                        doSearchReplace(col.AbsoluteIndex, find, replace, doreplace, replaceAll);
-                    }
-                }
-                else
-                    doSearchReplace(column - 1, find, replace, doreplace, replaceAll);   //-1 because 0 is All Columns and first column is index 1
+                //if "All Columns" is selected, column is -1 and every column is searched, row by row
+                doSearchReplace(column - 1, find, replace, doreplace, replaceAll);   //-1 because 0 is All Columns and first column is index 1
             }
             catch
             {
@@ -133,53 +125,62 @@ namespace TubeProUI.DataSources.Forms.DataReportEditor {
             if (!cmbReplace.Properties.Items.Contains(replace))
                 cmbReplace.Properties.Items.Add(replace);
 
-            GridColumn col = view.Columns[column];
             string findMacro = find;
             string replaceMacro = replace;
 
             int total = 0;
             // A single find or replace starts after the focused row, so repeated clicks step
-            // forward. Replace All starts at the focused row itself. For example, with row 4
-            // focused, Next scans from 5 and All scans from 4.
+            // forward, or at the focused row itself after a search found nothing. Replace All
+            // starts at the first row. For example, with row 4 focused, Next scans from 5 and
+            // All scans from 0.
             int index = view.FocusedRowHandle;
-            if (!replaceAll)
+            if (replaceAll)
+                index = 0;
+            else if (!searchFromFocused)
                 index++;
 
             total = view.DataRowCount;
 
             bool found = false;
-            for (int i = index; i <= total; i++) {
-                // Matching compares the displayed text exactly and is case-sensitive. The
-                // replacement is written to the cell value as a string.
-                object val = view.GetRowCellDisplayText(i, col);
+            for (int i = index; i <= total && (replaceAll || !found); i++) {
+                foreach (GridColumn col in view.Columns) {
+                    if (column >= 0 && col != view.Columns[column])
+                        continue;
 
-                //if for some reason dates, etc come up empty, we dont want to crash, we just want to move on
-                if (val.ToString() == "")
-                    continue;
+                    // Matching compares the displayed text exactly and is case-sensitive. The
+                    // replacement is written to the cell value as a string.
+                    object val = view.GetRowCellDisplayText(i, col);
 
-                if (val.ToString() == findMacro) {
-                    found = true;
+                    //if for some reason dates, etc come up empty, we dont want to crash, we just want to move on
+                    if (val.ToString() == "")
+                        continue;
 
-                    if (doreplace)
-                        view.SetRowCellValue(i, col, replaceMacro);
+                    if (val.ToString() == findMacro) {
+                        found = true;
+                        searchFromFocused = false;
 
-                    view.FocusedRowHandle = i;
-                    // Find and Replace Next stop at the first match and select it. Replace All
-                    // keeps going and leaves focus on the last match.
-                    if (!replaceAll) {
-                        view.ClearSelection();
-                        view.SelectRow(i);
-                        view.SelectCell(i, col);
-                        view.Focus();        //without this, the highlight doesnt appear
-                        break;
+                        if (doreplace)
+                            view.SetRowCellValue(i, col, replaceMacro);
+
+                        view.FocusedRowHandle = i;
+                        // Find and Replace Next stop at the first match and select it. Replace All
+                        // keeps going and leaves focus on the last match.
+                        if (!replaceAll) {
+                            view.ClearSelection();
+                            view.SelectRow(i);
+                            view.SelectCell(i, col);
+                            view.Focus();        //without this, the highlight doesnt appear
+                            break;
+                        }
                     }
                 }
             }
 
-            //if not found, select 0 again (fixes bug where find next doesnt work if started on first element)
+            //if not found, select 0 again; the next search starts at row 0 itself
             if (!found) {
+                searchFromFocused = true;
                 view.SelectRow(0);
-                view.SelectCell(0, col);
+                view.SelectCell(0, view.Columns[Math.Max(column, 0)]);
                 view.FocusedRowHandle = view.GetRowHandle(0);
             }
 
