@@ -207,12 +207,14 @@ namespace TubeProUI
                                 // WritePdfFile. The rendered PDF uses the "Default" subreport with
                                 // grid view 1 filtered to rows that have a Code or a Percent.
                                 string currentFilter = d.GridViews[1].ActiveFilterString;
+                                string currentReport = d.ActiveSubReport;
+                                string description = d.Description;
+                                try
+                                {
                                 d.GridViews[1].ActiveFilterString = "Not IsNullOrEmpty([Code]) Or [Percent] Is Not Null";
                                 s.ReportImageUpToDate = false;
-                                string currentReport = d.ActiveSubReport;
                                 d.ActiveSubReport = "Default";
                                 d.ReportImageUpToDate = false;
-                                string description = d.Description;
                                 // Data source i of a section is labelled with inspection i. Every
                                 // section therefore needs no more data sources than there are
                                 // inspections, or the indexer throws and the whole save returns
@@ -221,10 +223,14 @@ namespace TubeProUI
                                 GUI.SectionUtilities.WriteString(t, s.GetCloudXMLString());
                                 writeThumbNailImage(t, d);
                                 d.WritePdfFile(t);
+                                }
+                                finally
+                                {
                                 d.Description = description;
                                 d.GridViews[1].ActiveFilterString = currentFilter;
                                 d.ActiveSubReport = currentReport;
                                 d.RenderControl.EndUpdate();
+                                }
                             }
                                 
                         }
@@ -266,7 +272,11 @@ namespace TubeProUI
                         project.ClassifyingLegend.Calculate(project.Layout.GetAllTubes());
                         GUI.SectionUtilities.WriteString(t, project.Layout.Component.GetCloudXMLString());
                         writeThumbNailImage(t, project.Layout.Component);
-                        writeModelWebGL(t, i, project);
+                        if (!writeModelWebGL(t, i, project))
+                        {
+                            project.Layout.ActiveInspectionIndex = activeindex;
+                            throw new InvalidOperationException();
+                        }
                     }
                     project.Layout.ActiveInspectionIndex = activeindex;
                 }
