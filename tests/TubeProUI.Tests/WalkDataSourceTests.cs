@@ -122,6 +122,23 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Edit > Calculate works out a formula column that joins a text column and a string
+        // literal.
+        [Fact]
+        public void FormulaColumnWithAStringLiteralIsCalculated()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
+                ds.InsertColumn("Label", ds.dataTable.Columns.Count, GUI.CustomProperty.PropertyType.Formula).Formula = "=[Code] & \" mm\"";
+                System.Data.DataRow row = ds.dataTable.Rows.Add();
+                row["Code"] = "PLG";
+                menu(main, "&Edit", "&Calculate");
+
+                Assert.Equal("PLG mm", row["Label"]);
+            }
+        }
+
         // Insert Column on a project's source: the grid is bound again with the new column and
         // still shows the source's rows.
         [Fact]

@@ -858,9 +858,11 @@ namespace RENREDOR.Classes.Objects
                                 else
                                 {
                                     // A quoted value with no function call is stored as plain
-                                    // text, with the quotes stripped, but only in string columns.
+                                    // text, with the quotes stripped, but only in string columns
+                                    // and only where it gives no text, number or boolean (it cannot
+                                    // be evaluated); "A" & "B" is evaluated below and gives AB.
                                     // Typed columns get DBNull instead.
-                                    if (formula.Contains("\"") & !formula.Contains("("))
+                                    if (formula.Contains("\"") & !formula.Contains("(") && (dataTable.Columns[c.Value.Name].DataType != typeof(string) || !(pv = s.Document.Evaluate(formula)).IsText && !pv.IsNumeric && !pv.IsBoolean))
                                     {
                                         if (dataTable.Columns[c.Value.Name].DataType == typeof(string))
                                         {
