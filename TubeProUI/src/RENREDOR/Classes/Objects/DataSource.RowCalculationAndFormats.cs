@@ -332,12 +332,15 @@ namespace RENREDOR.Classes.Objects
                             }
                         }
 
-                        // Evaluate and set
+                        // Evaluate and set. A quoted value with no function call is stored as
+                        // plain text, with the quotes stripped, only in string columns and only
+                        // where it gives no text, number or boolean (it cannot be evaluated).
+                        // Typed columns get DBNull instead.
                         if (string.IsNullOrEmpty(formula))
                         {
                             r[p.Value.Name] = DBNull.Value;
                         }
-                        else if (formula.Contains("\"") & !formula.Contains("("))
+                        else if (formula.Contains("\"") & !formula.Contains("(") && (dataTable.Columns[p.Value.Name].DataType != typeof(string) || !(retValue = sc.Document.Evaluate(formula)).IsText && !retValue.IsNumeric && !retValue.IsBoolean))
                         {
                             if (dataTable.Columns[p.Value.Name].DataType == typeof(string)) r[p.Value.Name] = formula.Replace("\"", "");
                             else r[p.Value.Name] = DBNull.Value;
