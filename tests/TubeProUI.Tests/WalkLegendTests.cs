@@ -87,6 +87,32 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
+        /// The Default legend's file can no longer be read (here it holds no legend): a new
+        /// project still starts, with its Default legend.
+        /// </summary>
+        [Fact]
+        public void NewProjectStartsWhenItsDefaultLegendFileIsUnreadable()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSLEG");
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    File.WriteAllText(file, "no legend");
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("TubePro5TubeSection:Legend", file);
+                    main.NewProject();
+
+                    Assert.Equal(new[] { "Default", "Blank" }, Globals.Project.Legends.Select(l => l.Name));
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.OpenSubKey(@"Software\TubePro", true)?.DeleteValue("TubePro5TubeSection:Legend", false);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// A file that is no legend, imported on the Legends tab: the import says it failed and
         /// leaves the project's legends as they were.
         /// </summary>

@@ -308,8 +308,9 @@ namespace TubeProUI
 
                 // The first legend is loaded from the file path stored in the registry and becomes
                 // the classifying legend. ClassifyingLegend stores a clone whose name starts with
-                // "classify_", not this instance.
-                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), null);
+                // "classify_", not this instance. A file that can no longer be read gives an empty
+                // legend instead.
+                Legend l = this.AddLegend(RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("TubePro5TubeSection:Legend"), null) ?? this.AddLegend("", null);
                 l.BaseProperties.CustomProperty("Data Source", true).Value = "[All on the page]";
                 l.Name = "Default";
                 this.ClassifyingLegend = l;
@@ -340,7 +341,7 @@ namespace TubeProUI
                 c.Hidden = true;
                 c.Visible = false;
                 c.IValue = 0;
-                // Legends[0] exists only if the registry legend load succeeded. If AddLegend
+                // Legends[0] is the Default legend added above. If AddLegend
                 // returned null, the lines above would already have thrown, so this guard only
                 // covers the indexing step.
                 try
