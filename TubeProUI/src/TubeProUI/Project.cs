@@ -6166,10 +6166,16 @@ namespace TubeProUI
                                 ds.ActiveSubReport = "Default";
                                 ds.ReportImageUpToDate = false;
 
-                                ds.WritePdfFile(t);
-                                ds.GridViews[1].ActiveFilterString = defaultFilter;
-                                ds.ActiveSubReport = repName;
-                                ds.RenderControl.EndUpdate();
+                                try
+                                {
+                                    ds.WritePdfFile(t);
+                                }
+                                finally
+                                {
+                                    ds.GridViews[1].ActiveFilterString = defaultFilter;
+                                    ds.ActiveSubReport = repName;
+                                    ds.RenderControl.EndUpdate();
+                                }
                             }
                         }
                     }
