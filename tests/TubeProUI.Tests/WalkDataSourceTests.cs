@@ -206,6 +206,39 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's Load, given a file that holds no data source: the project keeps the data
+        // sources it had, and once saved it opens again.
+        [Fact]
+        public void LoadOfAFileThatIsNoDataSourceAddsNone()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n");
+                    string file = Path.Combine(dir, "b.RMSDS");
+                    File.WriteAllText(file, "no data source");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f.Text == "Open Data Source", f => pickFile(f, file));
+                        ribbon(editor, "Load");
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(new[] { ds }, Globals.Project.DataSources);
+                    Globals.Project.WriteToFile(Path.Combine(dir, "p.T6PRJ"));
+                    Assert.Null(new Project(true).ReadFromFile(Path.Combine(dir, "p.T6PRJ"), false));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // Edit > Search and Replace on the source open in the editor, All Columns: Replace Next,
         // clicked until nothing is left to find, replaces every match, the first row's included.
         [Fact]

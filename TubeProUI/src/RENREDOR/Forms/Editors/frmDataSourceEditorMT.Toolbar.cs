@@ -144,9 +144,18 @@ namespace RENREDOR.Forms.Editors
                     if (cdlOpen.FilterIndex == 1)
                     {
                         // The data source is added to the project first and then filled from the
-                        // file, so the tab rebuild below finds it.
+                        // file, so the tab rebuild below finds it. A file that cannot be read takes
+                        // it out again.
                         var ds = Globals.Project.AddDataSource(null, true, true);
-                        ds.ReadFromFile(cdlOpen.FileName, (cdlOpen.FilterIndex == 2));
+                        try
+                        {
+                            ds.ReadFromFile(cdlOpen.FileName, (cdlOpen.FilterIndex == 2));
+                        }
+                        catch
+                        {
+                            Globals.Project.RemoveDataSource(ds);
+                            throw;
+                        }
                         ds.SetupView();
                         InitializeDataSources(Globals.Project);
                         DataSource = ds;
