@@ -80,6 +80,33 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// Map > Tubes per Row, Rows 3 to 4: the new row gets the last row's count of tubes, lined
+        /// up under it in each alignment.
+        /// </summary>
+        [Fact]
+        public void TubesPerRowAddsARow()
+        {
+            foreach (int align in new[] { 0, 1, 2 })
+            {
+                using (frmMain main = mainWithGrid())
+                {
+                    whenShown<frmTubesPerRow>(f =>
+                    {
+                        field<ComboBox>(f, "cmbAlign").SelectedIndex = align;
+                        field<DevExpress.XtraEditors.TextEdit>(f, "tRows").Text = "4";
+                        click(f, "btnApply");
+                        click(f, "btnOK");
+                    });
+                    menu(main, "&Map", "&Tubes per Row...");
+
+                    Assert.Equal(16, Globals.Project.Layout.TubeCount);
+                    var rows = Globals.Project.ShapeLayout.Shapes.GroupBy(x => Math.Round(x.Y, 3)).OrderBy(g => g.Key).Select(g => g.Select(x => Math.Round(x.X, 3)).OrderBy(x => x)).ToList();
+                    Assert.Equal(rows[2], rows[3]);
+                }
+            }
+        }
+
         [Fact]
         public void WallThicknessSetsTheSectionsTubes()
         {
@@ -94,6 +121,28 @@ namespace TubeProUI.Tests
                 menu(main, "&Map", "&Wall Thickness...");
 
                 Assert.All(Globals.Project.ShapeLayout.Shapes, s => Assert.Equal(0.25, s.Thickness));
+            }
+        }
+
+        /// <summary>
+        /// Map > Numbering Offset opened with nothing stored: the whole section is the choice,
+        /// and OK sets where its numbers start.
+        /// </summary>
+        [Fact]
+        public void NumberingOffsetFirstUseSetsTheSectionStart()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                foreach (string set in new[] { "SectionSet", "SelectedRowsSet", "DirectionalSet" })
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("frmAssignNumberingOffset" + set, "");
+                whenShown<frmAssignNumberingOffset>(f =>
+                {
+                    f.SectionRowNumber = 5;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Numbering Offset...");
+
+                Assert.All(Globals.Project.Layout.ActiveSection.Views, v => Assert.Equal(5, v.RowStartNumber));
             }
         }
 
@@ -140,6 +189,33 @@ namespace TubeProUI.Tests
 
                 // The centre tube, the four beside it and the four corners.
                 Assert.Equal(3, shapes.Select(s => s.AssignedRowIndex).Distinct().Count());
+            }
+        }
+
+        /// <summary>
+        /// Map > Radial Alignment with "Dont show this again" checked: the notice stays hidden on
+        /// every later use, the ones it closed itself on included.
+        /// </summary>
+        [Fact]
+        public void RadialAlignmentNoticeStaysHiddenOnceDismissed()
+        {
+            using (frmMain main = new frmMain())
+            {
+                whenShown<frmRadialAlignment>(f =>
+                {
+                    field<DevExpress.XtraEditors.CheckEdit>(f, "chkDontShow").Checked = true;
+                    click(f, "btnOK");
+                });
+                menu(main, "&Map", "&Radial Alignment...");
+                menu(main, "&Map", "&Radial Alignment...");
+                try
+                {
+                    Assert.Equal("Yes", RENREDOR.Classes.Objects.Static.RegistryFunctions.GetValue("frmRadialAlignment:dontshow"));
+                }
+                finally
+                {
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("frmRadialAlignment:dontshow", "No");
+                }
             }
         }
 

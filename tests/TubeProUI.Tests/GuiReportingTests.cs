@@ -31,6 +31,16 @@ namespace TubeProUI.Tests
                 parsing.parseProjectVariable(project, "{DOCVARIABLE \\LEGENDBASEITEM\\Main\\TUBE_COUNT}", null).Value);
         }
 
+        // A formula variable that reads a text variable works it out as a spreadsheet does.
+        [Fact]
+        public void FormulaVariableJoinsTextVariables()
+        {
+            CustomProperty label = ProjectWithClient().BaseProperties.AddCustomProperty("Label", CustomProperty.PropertyType.Formula);
+            label.Formula = "=[Client] & \" Ltd\"";
+
+            Assert.Equal("ACME Power Ltd", label.Value);
+        }
+
         // {DAS\source\Column[n]} reads record n, [MAX] the last record; underscores in the
         // path stand for spaces.
         [Fact]
@@ -73,6 +83,7 @@ namespace TubeProUI.Tests
             Assert.Equal("2 ¼", parsing.FormatNumber("1/8", "2.3"));
             Assert.Equal("1 ½", parsing.FormatNumber("1/16", "1.5"));
             Assert.Equal("3 0/1", parsing.FormatNumber("1/8", "2.99"));
+            Assert.Equal("-0 ½", parsing.FormatNumber("1/16", "-0.5"));
             Assert.Equal("12.5%", parsing.FormatNumber("1.0%", "0.125"));
             Assert.Equal("AB", parsing.FormatNumber("AA, AB, AC...", "28"));
             Assert.Equal("BB", parsing.FormatNumber("AA, BB, CC...", "28"));
@@ -143,6 +154,23 @@ namespace TubeProUI.Tests
             Assert.Single(xls.PageImages);
         }
 
+        // Measuring a print area for its page leaves a hidden (zero-height) row's value in place.
+        [Fact]
+        public void SpreadsheetPrintAreaKeepsTheValuesOfHiddenRows()
+        {
+            Globals.Project = new Project(false, true);
+            XLS xls = Globals.Project.AddXLS();
+            var sheet = xls.RenderControl.Document.Worksheets[0];
+            sheet.Cells["A1"].Value = "shown";
+            sheet.Cells["A2"].Value = "hidden";
+            sheet.Rows[1].Height = 0;
+            sheet.DefinedNames.Add("_xlnm.Print_Area", sheet.Name + "!$A$1:$B$3");
+
+            xls.GeneratePageImages(false);
+
+            Assert.Equal("hidden", sheet.Cells["A2"].DisplayText);
+        }
+
         [Fact]
         public void CustomReportPagesFollowTheLandscapeSetting()
         {
@@ -208,6 +236,41 @@ namespace TubeProUI.Tests
 
                 Assert.Equal("2", legend.GetCounterValue("PLUGGED", false));
                 Assert.Equal(new[] { "1,2", "2,3" }, section.GetAllTubes().Where(t => t.Classification == 0).Select(t => t.RowIndex + "," + t.TubeIndex).ToArray());
+            }
+        }
+
+        // A section numbered by assigned rows and tubes (as a TMI project's): a finding whose row
+        // lies outside the layout is left out, and the findings after it still classify their
+        // tubes.
+        [Fact]
+        public void LegendClassifiesTheTubesAfterAFindingOutsideTheLayout()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                section.RowDirection = RENREDOR.TubePro.Classes.Section.DirectionEnum.Assigned;
+                foreach (RENREDOR.TubePro.Classes.Tube t in section.GetAllTubes())
+                {
+                    t.AssignedRowIndex = t.RowIndex;
+                    t.AssignedTubeIndex = t.TubeIndex;
+                }
+                System.Data.DataTable findings = section.DataSource.dataTable;
+                foreach (object[] finding in new[] { new object[] { 9, 1, "PLG" }, new object[] { 2, 3, "PLG" } })
+                {
+                    System.Data.DataRow row = findings.NewRow();
+                    row["Row"] = finding[0];
+                    row["Tube"] = finding[1];
+                    row["Code"] = finding[2];
+                    findings.Rows.Add(row);
+                }
+                Legend legend = Globals.Project.AddLegend((Legend)null, false);
+                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+
+                legend.Calculate(section.GetAllTubes());
+
+                Assert.Equal(new[] { "2,3" }, section.GetAllTubes().Where(t => t.Classification == 0).Select(t => t.RowIndex + "," + t.TubeIndex).ToArray());
             }
         }
 

@@ -126,6 +126,27 @@ namespace TubeProUI.Tests
             Assert.Equal("4", ds.GetMacroValue("TWICE"));
         }
 
+        // On a machine whose culture writes a decimal comma, a macro still works from a counter's
+        // fractional value.
+        [Fact]
+        public void MacroCalculatesFromAFractionalCounterUnderADecimalComma()
+        {
+            var ds = importData("Row,Code\n2,PLG\n3,PLG\n");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                new Counter { Name = "MEANROW", ReturnType = Counter.ReturnTypeConstants.AVERAGE, ReturnColumnName = "Row" }.Calculate(ds);
+                var macro = new Macro { Name = "TWICE", Script = "[MEANROW] * 2" };
+                macro.Calculate(ds);
+                Assert.Equal(5, macro.Result);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         // Counters and macros saved to their registries are what every new project lists (macros
         // per data structure when asked); an unregistered one is gone, and a registry saved
         // empty lists none.
@@ -206,6 +227,30 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The import structure editor's Save with two columns of one name: the error is shown
+        // and the structure file keeps the columns it held.
+        [Fact]
+        public void SavingClashingColumnNamesKeepsTheStructureFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string structureFile = writeStructure(dir);
+                var istruc = new ImportStructure(structureFile);
+                System.Data.DataTable columns = istruc.GetStructureEditTable();
+                columns.Rows[1][0] = columns.Rows[0][0];
+                Walk.whenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
+                istruc.SaveStructureToFile(structureFile);
+
+                Assert.Equal(new[] { "Row", "Code" }, new ImportStructure(structureFile).dataProperties.CustomProperties.Values.Select(c => c.Name).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The data source editor's search: plain search finds the text, phonetic search also
         // finds the spellings that sound alike, and replace rewrites the matching words.
         [Fact]
@@ -256,6 +301,70 @@ namespace TubeProUI.Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        private static string writeBook(object[,] cells)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var book = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+            for (int r = 0; r < cells.GetLength(0); r++)
+                for (int c = 0; c < cells.GetLength(1); c++)
+                    book.Document.Worksheets[0].Cells[r, c].SetValue(cells[r, c]);
+            book.SaveDocument(file, DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            return file;
+        }
+
+        private static ImportStructure bookStructure(string file)
+        {
+            var columns = new System.Collections.Generic.List<int> { 1, 2 };
+            var heading = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 0, Columns = columns };
+            var data = new RENREDOR.Classes.Objects.StructureHandling.ImportStructureHandling.ColumnRange { Page = 0, TopRowIndex = 1, Columns = columns };
+            return new RENREDOR.Classes.Objects.StructureHandling.XLSImportHandling().CreateImportStructure(file, heading, data, "book", file);
+        }
+
+        // The Excel import on a machine whose culture writes a decimal comma: a number cell keeps
+        // its value.
+        [Fact]
+        public void SpreadsheetImportKeepsFractionsUnderADecimalComma()
+        {
+            string file = writeBook(new object[,] { { "Row", "Code" }, { 2.5, "PLG" } });
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(file), DataSource.DataImportActionEnum.Replace));
+                Assert.Equal(2.5, Assert.Single(ds.dataTable.Rows.Cast<System.Data.DataRow>())["Row"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(file);
+            }
+        }
+
+        // Add & Append File of a second workbook: the reported value mapping (here with a DEFAULT
+        // pair) turns the new rows' values; the rows already mapped keep theirs.
+        [Fact]
+        public void AppendedSpreadsheetMapsOnlyItsOwnRows()
+        {
+            string first = writeBook(new object[,] { { "Row", "Code" }, { 1, "PLG" } });
+            string second = writeBook(new object[,] { { "Row", "Code" }, { 2, "OK" } });
+            try
+            {
+                var ds = importData("Row,Code\n9,OLD\n");
+                ds.dataStructure.DataProperties.CustomProperty("Code", false).ReportedValue = "PLG=Plugged;DEFAULT=Other";
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(first), DataSource.DataImportActionEnum.Replace));
+                Assert.True(ds.ImportAndMergeDataFile(bookStructure(second), DataSource.DataImportActionEnum.Append));
+
+                Assert.Equal(new[] { "1|Plugged", "2|Other" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Code"]).ToArray());
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
             }
         }
 
@@ -333,7 +442,35 @@ namespace TubeProUI.Tests
             var columns = new System.Collections.Generic.List<string> { "Code" };
 
             Assert.Empty(utility.ListDuplicateRecords(ds, columns, false));
-            Assert.Equal(new[] { 2, 0 }, utility.ListDuplicateRecords(ds, columns, true));
+            Assert.Equal(new[] { 0, 2 }, utility.ListDuplicateRecords(ds, columns, true));
+        }
+
+        // Edit Column on a data source selector: picking more columns of the looked-up source
+        // adds them to the source being edited and leaves the looked-up source's columns alone.
+        [Fact]
+        public void SelectorPickingMoreColumnsKeepsTheLookedUpSource()
+        {
+            var project = new TubeProUI.Project(true);
+            TubeProUI.Globals.Project = project;
+            try
+            {
+                var plants = importData("Row,Code\n1,PLG\n");
+                project.AddDataSource(plants);
+                plants.Name = "Plants";
+                var tubes = project.AddDataSource();
+                var selector = new GUI.CustomProperty { Name = "Plant", Type = GUI.CustomProperty.PropertyType.BoundDataSourceSelector, BoundDataSourceName = "Plants", BoundColumnNames = "Row;" };
+                tubes.InsertColumn(selector, 0);
+
+                selector.BoundColumnNames = "Row;Code;";
+                tubes.UpdateBoundColumns(selector);
+
+                Assert.Equal(new[] { "Row", "Code" }, plants.dataTable.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { "Row", "Code" }, selector.BoundColumns.Where(c => !c.Hidden).Select(c => c.BoundColumnName));
+            }
+            finally
+            {
+                TubeProUI.Globals.Project = null;
+            }
         }
 
         // A new bar chart of a column groups the column's values and counts them: one point a
@@ -442,6 +579,20 @@ namespace TubeProUI.Tests
             component.ConvertUnits(project.Layout.UnitSet);
             Assert.Equal(od, section.TubeOD, 6);
             Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+        }
+
+        // Applying the component settings keeps the header boxes' height and depth.
+        [Fact]
+        public void ComponentSettingsKeepTheHeaderBoxSizes()
+        {
+            var component = new TubeProUI.Project(true).Layout.Component;
+            double height = component.RearEnd.HeaderBox.Height, depth = component.RearEnd.HeaderBox.Depth, frontHeight = component.FrontEnd.HeaderBox.Height;
+
+            component.ApplyProperties();
+
+            Assert.Equal(height, component.RearEnd.HeaderBox.Height);
+            Assert.Equal(depth, component.RearEnd.HeaderBox.Depth);
+            Assert.Equal(frontHeight, component.FrontEnd.HeaderBox.Height);
         }
 
         // The boiler tube manager keeps each row's tube end bends in a boiler file: Cancel and

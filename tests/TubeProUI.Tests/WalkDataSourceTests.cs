@@ -122,6 +122,23 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Edit > Calculate works out a formula column that joins a text column and a string
+        // literal.
+        [Fact]
+        public void FormulaColumnWithAStringLiteralIsCalculated()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                DataSource ds = Globals.Project.Layout.Sections[0].DataSource;
+                ds.InsertColumn("Label", ds.dataTable.Columns.Count, GUI.CustomProperty.PropertyType.Formula).Formula = "=[Code] & \" mm\"";
+                System.Data.DataRow row = ds.dataTable.Rows.Add();
+                row["Code"] = "PLG";
+                menu(main, "&Edit", "&Calculate");
+
+                Assert.Equal("PLG mm", row["Label"]);
+            }
+        }
+
         // Insert Column on a project's source: the grid is bound again with the new column and
         // still shows the source's rows.
         [Fact]
@@ -181,6 +198,75 @@ namespace TubeProUI.Tests
                     main.EditDataSource(ds, true);
 
                     Assert.Equal(new[] { "PLG", "OK" }, ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // The editor's Load, given a file that holds no data source: the project keeps the data
+        // sources it had, and once saved it opens again.
+        [Fact]
+        public void LoadOfAFileThatIsNoDataSourceAddsNone()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n");
+                    string file = Path.Combine(dir, "b.RMSDS");
+                    File.WriteAllText(file, "no data source");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f.Text == "Open Data Source", f => pickFile(f, file));
+                        ribbon(editor, "Load");
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(new[] { ds }, Globals.Project.DataSources);
+                    Globals.Project.WriteToFile(Path.Combine(dir, "p.T6PRJ"));
+                    Assert.Null(new Project(true).ReadFromFile(Path.Combine(dir, "p.T6PRJ"), false));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // Edit > Search and Replace on the source open in the editor, All Columns: Replace Next,
+        // clicked until nothing is left to find, replaces every match, the first row's included.
+        [Fact]
+        public void ReplaceNextReplacesEveryMatch()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n2,OK\n3,PLG\n");
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f is DataSources.Forms.DataReportEditor.frmGcSearchReplace, f =>
+                        {
+                            field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbFind").Text = "PLG";
+                            field<DevExpress.XtraEditors.ComboBoxEdit>(f, "cmbReplace").Text = "OK";
+                            for (int i = 0; i < 3; i++)
+                                field<DevExpress.XtraEditors.SimpleButton>(f, "btnReplaceNext").PerformClick();
+                            f.Close();
+                        });
+                        menu(main, "&Edit", "&Search and Replace...");
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(new[] { "OK", "OK", "OK" }, ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
                 }
             }
             finally

@@ -33,6 +33,28 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
+        /// The legend editor's add list: a counter unticked there leaves the legend's list, so OK
+        /// keeps it out of the legend.
+        /// </summary>
+        [Fact]
+        public void CounterUntickedInTheAddListLeavesTheLegend()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Legend legend = Globals.Project.Legends.Cast<Legend>().First(l => l.Name == "Blank");
+                legend.AddCounter(Globals.Project.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }), true);
+                whenShown(f => f is RENREDOR.Forms.Editors.frmLegendEditor, f =>
+                {
+                    field<ListView>(f, "lvAdd").Items.Cast<ListViewItem>().Single(i => ((RENREDOR.Classes.Objects.BaseVariable)i.Tag).Name == "PLUGGED").Checked = false;
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+
+                Assert.True(main.EditLegend(legend));
+                Assert.DoesNotContain(legend.BaseItems, i => i.Item.Name == "PLUGGED");
+            }
+        }
+
+        /// <summary>
         /// A legend imported on the Legends tab is the one a new project starts its Default legend
         /// from.
         /// </summary>
@@ -60,6 +82,66 @@ namespace TubeProUI.Tests
             {
                 // The import keeps the file in the registry; later tests' projects start without it.
                 Registry.CurrentUser.OpenSubKey(@"Software\TubePro", true)?.DeleteValue("TubePro5TubeSection:Legend", false);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The Default legend's file can no longer be read (here it holds no legend): a new
+        /// project still starts, with its Default legend.
+        /// </summary>
+        [Fact]
+        public void NewProjectStartsWhenItsDefaultLegendFileIsUnreadable()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSLEG");
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    File.WriteAllText(file, "no legend");
+                    RENREDOR.Classes.Objects.Static.RegistryFunctions.SetValue("TubePro5TubeSection:Legend", file);
+                    main.NewProject();
+
+                    Assert.Equal(new[] { "Default", "Blank" }, Globals.Project.Legends.Select(l => l.Name));
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.OpenSubKey(@"Software\TubePro", true)?.DeleteValue("TubePro5TubeSection:Legend", false);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A file that is no legend, imported on the Legends tab: the import says it failed and
+        /// leaves the project's legends as they were.
+        /// </summary>
+        [Fact]
+        public void ImportOfAFileThatIsNoLegendAddsNoLegend()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSLEG");
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    File.WriteAllText(file, "no legend");
+                    string[] names = Globals.Project.Legends.Select(l => l.Name).ToArray();
+                    bool told = false;
+                    whenShown(f => f.Text == "Open", f =>
+                    {
+                        whenShown(m => m.Text == "Import Failed", m => { told = true; m.Close(); });
+                        pickFile(f, file);
+                    });
+                    Forms.Backstage.LegendEditorControl editor = field<Forms.Backstage.LegendEditorControl>(main, "legendEditor");
+                    typeof(Forms.Backstage.LegendEditorControl).GetMethod("btnOpen_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, null });
+
+                    Assert.True(told);
+                    Assert.Equal(names, Globals.Project.Legends.Select(l => l.Name));
+                    Assert.Equal(names, field<DevExpress.XtraEditors.ComboBoxEdit>(editor, "cmbLegends").Properties.Items.Cast<object>().Select(x => x.ToString()));
+                }
+            }
+            finally
+            {
                 File.Delete(file);
             }
         }

@@ -806,6 +806,7 @@ namespace GUI
 			}
 			catch
 			{
+				throw;
 			}
 		}
 		/// <summary>
@@ -833,6 +834,7 @@ namespace GUI
 			}
 			catch
 			{
+				throw;
 			}
 		}
 		public override void WriteToFile(BinaryWriter file, double version)

@@ -242,6 +242,7 @@ namespace RENREDOR.Classes.Objects
                                 {
                                     cancelOperation = true;
                                     formula = null;
+                                    break;
                                 }
                                 if (!cancelOperation)
                                 {
@@ -331,12 +332,15 @@ namespace RENREDOR.Classes.Objects
                             }
                         }
 
-                        // Evaluate and set
+                        // Evaluate and set. A quoted value with no function call is stored as
+                        // plain text, with the quotes stripped, only in string columns and only
+                        // where it gives no text, number or boolean (it cannot be evaluated).
+                        // Typed columns get DBNull instead.
                         if (string.IsNullOrEmpty(formula))
                         {
                             r[p.Value.Name] = DBNull.Value;
                         }
-                        else if (formula.Contains("\"") & !formula.Contains("("))
+                        else if (formula.Contains("\"") & !formula.Contains("(") && (dataTable.Columns[p.Value.Name].DataType != typeof(string) || !(retValue = sc.Document.Evaluate(formula)).IsText && !retValue.IsNumeric && !retValue.IsBoolean))
                         {
                             if (dataTable.Columns[p.Value.Name].DataType == typeof(string)) r[p.Value.Name] = formula.Replace("\"", "");
                             else r[p.Value.Name] = DBNull.Value;
@@ -347,10 +351,14 @@ namespace RENREDOR.Classes.Objects
                             // The number format is normalised to use dots before it is used in the
                             // ToString calls below.
                             nf = nf.Replace(",", ".");
-                            // Both commas and dots are turned into the current culture's decimal
-                            // separator before evaluation. For example, "1.5" becomes "1,5" under
-                            // a comma-decimal culture.
-                            formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                            // Dots are turned into the current culture's decimal separator before
+                            // evaluation, and commas too when that separator is not a dot, so
+                            // argument separators such as in SUM(1,2) are kept. For example, "1.5"
+                            // becomes "1,5" under a comma-decimal culture.
+                            if (System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
+                            {
+                                formula = formula.Replace(",", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                            }
                             formula = formula.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
                             // The formula is evaluated by the spreadsheet document, so function
