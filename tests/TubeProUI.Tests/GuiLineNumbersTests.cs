@@ -32,10 +32,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void TubeNumberIntervalOfZeroStillGivesTheSectionPicture()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = Walk.mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 View2D view = Globals.Project.Layout.Sections[0].Views[0];
                 view.TubeTopTextType = View2D.TubeTextTypeEnum.Tube;
                 view.TubeNumberInterval = 0;

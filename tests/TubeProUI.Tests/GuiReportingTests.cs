@@ -210,6 +210,24 @@ namespace TubeProUI.Tests
                 document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
         }
 
+        // The findings (row, tube, code) put in the section's inspection data, and a new legend
+        // counting the plugged ones.
+        private static Legend pluggedLegendOf(RENREDOR.TubePro.Classes.Section section, params object[][] findings)
+        {
+            System.Data.DataTable table = section.DataSource.dataTable;
+            foreach (object[] finding in findings)
+            {
+                System.Data.DataRow row = table.NewRow();
+                row["Row"] = finding[0];
+                row["Tube"] = finding[1];
+                row["Code"] = finding[2];
+                table.Rows.Add(row);
+            }
+            Legend legend = Globals.Project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+            return legend;
+        }
+
         // The legend classifies each tube of a section by the inspection findings at its row and
         // tube number, and counts the tubes of each item.
         [Fact]
@@ -220,17 +238,7 @@ namespace TubeProUI.Tests
                 Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
                 main.ApplyShapeLayout();
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
-                System.Data.DataTable findings = section.DataSource.dataTable;
-                foreach (object[] finding in new[] { new object[] { 1, 2, "PLG" }, new object[] { 2, 3, "PLG" }, new object[] { 3, 1, "DNT" } })
-                {
-                    System.Data.DataRow row = findings.NewRow();
-                    row["Row"] = finding[0];
-                    row["Tube"] = finding[1];
-                    row["Code"] = finding[2];
-                    findings.Rows.Add(row);
-                }
-                Legend legend = Globals.Project.AddLegend((Legend)null, false);
-                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+                Legend legend = pluggedLegendOf(section, new object[] { 1, 2, "PLG" }, new object[] { 2, 3, "PLG" }, new object[] { 3, 1, "DNT" });
 
                 legend.Calculate(section.GetAllTubes());
 
@@ -245,10 +253,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void LegendClassifiesTheTubesAfterAFindingOutsideTheLayout()
         {
-            using (frmMain main = new frmMain())
+            using (frmMain main = Walk.mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
                 section.RowDirection = RENREDOR.TubePro.Classes.Section.DirectionEnum.Assigned;
                 foreach (RENREDOR.TubePro.Classes.Tube t in section.GetAllTubes())
@@ -256,17 +262,7 @@ namespace TubeProUI.Tests
                     t.AssignedRowIndex = t.RowIndex;
                     t.AssignedTubeIndex = t.TubeIndex;
                 }
-                System.Data.DataTable findings = section.DataSource.dataTable;
-                foreach (object[] finding in new[] { new object[] { 9, 1, "PLG" }, new object[] { 2, 3, "PLG" } })
-                {
-                    System.Data.DataRow row = findings.NewRow();
-                    row["Row"] = finding[0];
-                    row["Tube"] = finding[1];
-                    row["Code"] = finding[2];
-                    findings.Rows.Add(row);
-                }
-                Legend legend = Globals.Project.AddLegend((Legend)null, false);
-                legend.AddCounter(new Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+                Legend legend = pluggedLegendOf(section, new object[] { 9, 1, "PLG" }, new object[] { 2, 3, "PLG" });
 
                 legend.Calculate(section.GetAllTubes());
 

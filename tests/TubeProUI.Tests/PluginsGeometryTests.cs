@@ -27,16 +27,23 @@ namespace TubeProUI.Tests
             Assert.InRange((s1.Min(p => p.Y) + s1.Max(p => p.Y)) / 2, 5.5, 6.5);
         }
 
-        [Fact]
-        public void BoilerModelHangsTheMudDrumBelowTheSteamDrum()
+        // A new project whose layout of 2 rows of 3 tubes is a drum boiler (a licensed unit type).
+        private static Project drumBoilerProject()
         {
-            // A drum boiler (a licensed unit type) of the new project's layout, in model units.
             var project = new Project(true);
             project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
             project.ShapeLayout.Organize();
             project.Layout.Populate(project.ShapeLayout);
+            project.Layout.Component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
+            return project;
+        }
+
+        [Fact]
+        public void BoilerModelHangsTheMudDrumBelowTheSteamDrum()
+        {
+            // A drum boiler (a licensed unit type) of the new project's layout, in model units.
+            var project = drumBoilerProject();
             var component = project.Layout.Component;
-            component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
             double m = 1 / component.TubeLayout.lengthMult;
 
             Assert.NotNull(new TubingComponentModel().BuildParts(component, 0));
@@ -52,12 +59,8 @@ namespace TubeProUI.Tests
         public void BoilerTubeEndsAreMarkedForARowWithASwageTwoBendMudEnd()
         {
             // A classified tube of a drum boiler row whose mud end is a swage with two bends.
-            var project = new Project(true);
-            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-            project.ShapeLayout.Organize();
-            project.Layout.Populate(project.ShapeLayout);
+            var project = drumBoilerProject();
             var component = project.Layout.Component;
-            component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
             var section = project.Layout.Sections[0];
             section.Rows[0].MudSide_TubeEnd.TubeEndType = RENREDOR.TubePro.Classes.Row.BoilerTubeEndType.SwageTwoBend_Mud;
             section.Rows[0].Tubes[0].Classification = 0;

@@ -53,10 +53,8 @@ namespace TubeProUI.Tests
         public void SectionOffsetFromTheBundleCentreOpensAgainAsSaved()
         {
             string file = tempProjectFile();
-            using (frmMain main = new frmMain())
+            using (frmMain main = Walk.mainWithGrid())
             {
-                Globals.Project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
-                main.ApplyShapeLayout();
                 var section = Globals.Project.Layout.Sections[0];
                 section.BaseProperties.CustomProperty("Y-Offset From Bundle Center", true).DValue = 2.5;
                 section.ApplyProperties(section.BaseProperties);
