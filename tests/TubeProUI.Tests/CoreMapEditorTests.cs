@@ -46,6 +46,27 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A delete marking that holds a block reference as well as a circle: both tubes go.
+        [Fact]
+        public void DeletingMarkedTubesRemovesBlockReferencesAndCircles()
+        {
+            using (frmMain main = Walk.mainWithGrid())
+            {
+                ShapeLayout layout = Globals.Project.ShapeLayout;
+                ShapeLayout.Shape block = layout.Shapes[0], circle = layout.Shapes[1];
+                var marked = new devDept.Eyeshot.EntityList();
+                marked.Add(new devDept.Eyeshot.Entities.BlockReference(block.X, -block.Y, 0, "tube", 0) { EntityData = block });
+                marked.Add(circle.Entity);
+
+                layout.DeleteMarkedEntitiesFromShapes(marked);
+                main.ApplyShapeLayout();
+
+                Assert.DoesNotContain(block, layout.Shapes);
+                Assert.DoesNotContain(circle, layout.Shapes);
+                Assert.Equal(10, Globals.Project.Layout.TubeCount);
+            }
+        }
+
         [Fact]
         public void TubesDetectedInAnImageAreBuiltIntoTheLayout()
         {

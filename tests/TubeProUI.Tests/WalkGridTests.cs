@@ -83,6 +83,32 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A grid numbered section (grid mode on) set by distances, 2 across and 3 down: the
+        // section's grid rows are the 3 down apart.
+        [Fact]
+        public void GridSettingsByDistancesGiveAGridSectionItsRowSpacing()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                Globals.Project.GridModeAllowed = true;
+                foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes)
+                    s.RowDirection = ShapeLayout.RowDirectionEnum.Grid;
+                whenShown(f => f is frmGridSettings, f =>
+                {
+                    frmGridSettings settings = (frmGridSettings)f;
+                    settings.Pattern = 1002;
+                    settings.HorzDist = 2;
+                    settings.VertDist = 3;
+                    field<Button>(settings, "btnOK").PerformClick();
+                });
+                menu(main, "&Map", "&Grid Settings...");
+
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                Assert.Equal(1002, section.TubePattern);
+                Assert.Equal(3, section.GridYSpacing, 6);
+            }
+        }
+
         // An SI project: Grid Settings opens with its default tube (0.75 in, 0.0625 in wall) in
         // millimetres, and OK gives the section that tube.
         [Fact]

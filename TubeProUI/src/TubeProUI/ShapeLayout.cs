@@ -582,9 +582,9 @@ namespace TubeProUI
                     // degrees and pitch 1 give about 0.866.
                     if (shapeSec.TubePattern == 90)
                         dist = shapeSec.TubePitch * conversion2 / _project.ImageScale;
-                    else if (TubePattern == 1001)
+                    else if (shapeSec.TubePattern == 1001)
                         dist = shapeSec.TubePitch / 2 * conversion2 / _project.ImageScale;
-                    else if (TubePattern == 1002)
+                    else if (shapeSec.TubePattern == 1002)
                     {
                         dist = shapeSec.TubePitch * conversion2 / _project.ImageScale;
                     }
@@ -701,9 +701,9 @@ namespace TubeProUI
                 {
                     if (shapeSec.TubePattern == 90)
                         dist = shapeSec.TubePitch * conversion2 / _project.ImageScale;
-                    else if (TubePattern == 1001)
+                    else if (shapeSec.TubePattern == 1001)
                         dist = shapeSec.TubePitchLong / 2 * conversion2 / _project.ImageScale;
-                    else if (TubePattern == 1002)
+                    else if (shapeSec.TubePattern == 1002)
                     {
                         dist = shapeSec.TubePitchLong * conversion2 / _project.ImageScale;
                     }
@@ -1123,10 +1123,8 @@ namespace TubeProUI
             if (!SpecifyByPitch)
             {
                 var curStepY = rows[0].Shapes[0].Y; //first row
-                // Iterates the property Rows, which regroups all of Shapes by stored RowIndex, not
-                // only the rows of the passed list. It relies on CollectHorzRows just above having
-                // refreshed RowIndex.
-                foreach (var r in Rows)
+                // Iterates the rows collected from the passed list just above.
+                foreach (var r in rows)
                 {
                     double curStepX = r.Shapes[0].X; //first tube of row
                     foreach (var s in r.Shapes)
@@ -1161,9 +1159,9 @@ namespace TubeProUI
                     {
                         var foundRowTubeX = r.Shapes[0].X;
                         if (Pattern == 90)
-                            curStepX = tmpFirstShape.X + (foundRowTubeX - tmpFirstShape.X) / curColStep;
+                            curStepX = tmpFirstShape.X + Math.Round((foundRowTubeX - tmpFirstShape.X) / curColStep) * curColStep;
                         else
-                            curStepX = tmpFirstShape.X + (foundRowTubeX - tmpFirstShape.X) / (curColStep / 2);
+                            curStepX = tmpFirstShape.X + Math.Round((foundRowTubeX - tmpFirstShape.X) / (curColStep / 2)) * (curColStep / 2);
 
 
                         // Every second row (2, 4, ...) is shifted by the stagger offset and pulled
@@ -1201,13 +1199,13 @@ namespace TubeProUI
             HorzDist *= multi;
             Pitch *= multi;
 
-            // Called only to refresh RowIndex, which the Rows property below reads.
-            CollectHorzRows(shapes, GetAverageShapeRadius(shapes) / 2.0);
+            // Rows of the passed list only.
+            var rows = CollectHorzRows(shapes, GetAverageShapeRadius(shapes) / 2.0);
 
             if (!SpecifyByPitch)
             {
                 var cnt = 1;
-                foreach (var r in Rows)
+                foreach (var r in rows)
                 {
                     foreach (var s in r.Shapes)
                     {
@@ -1239,7 +1237,7 @@ namespace TubeProUI
                 GetRowOffset(TubePattern, Pitch);
 
                 var cnt = 1;
-                foreach (var r in Rows)
+                foreach (var r in rows)
                 {
                     foreach (var s in r.Shapes)
                     {
@@ -2362,9 +2360,9 @@ namespace TubeProUI
                 else
                 {
                     distC = InnerRad + distPerRad * j;
-                    // Later rings keep about the same arc spacing as the first ring. Both terms
-                    // are truncated to int, so a spacing under 1 unit gives a division by zero.
-                    count = (int)(2 * Math.PI * distC) / (int)tubeDistanceAtStart;
+                    // Later rings keep about the same arc spacing as the first ring. The count is
+                    // truncated to a whole number of tubes.
+                    count = (int)(2 * Math.PI * distC / tubeDistanceAtStart);
                     deg = 2 * Math.PI / count;
                 }
 
@@ -2628,7 +2626,7 @@ namespace TubeProUI
         {
             try
             {
-                foreach (devDept.Eyeshot.Entities.Circle ent in ents)
+                foreach (Entity ent in ents)
                 {
                     if (ent.EntityData != null)
                     {
@@ -2638,9 +2636,9 @@ namespace TubeProUI
                         if (tubeShape != null)
                             Shapes.Remove(tubeShape);
                     }
-                    else
+                    else if (ent is devDept.Eyeshot.Entities.Circle)
                     {
-                        var t = GetShapeFromCoord(ent.Center);
+                        var t = GetShapeFromCoord(((devDept.Eyeshot.Entities.Circle)ent).Center);
                         if (t != null)
                             Shapes.Remove(t);
                     }
@@ -3396,7 +3394,7 @@ namespace TubeProUI
                         GridYIndex = GridYIndex,
                         SymbolIndex = SymbolIndex,
                         ReferencePoint = ReferencePoint,
-                        Entity = (Entity)Entity.Clone()
+                        Entity = Entity != null ? (Entity)Entity.Clone() : null
                     };
                     return s;
                 }
@@ -3720,7 +3718,7 @@ namespace TubeProUI
                 Pitch /= conversionFactor;
                 VertDist /= conversionFactor;
                 HorzDist /= conversionFactor;
-                var rStep = GetRowStep(Pattern, Pitch, 0)/_project.ImageScale;
+                var rStep = GetRowStep(Pattern, Pitch, VertDist)/_project.ImageScale;
                 // The X grid step is half a column step, so staggered tubes fall on grid points.
                 var cStep = GetColStep(Pattern, Pitch)/2/_project.ImageScale;
                 var offSet = GetRowOffset(Pattern, Pitch)/_project.ImageScale;
@@ -4270,11 +4268,13 @@ namespace TubeProUI
             if (direction == RowDirectionEnum.Grid)
             {
                 var rows = GetHorizontalRows(shapes);
-                // Needs at least two rows and two columns. Grid spacing is taken from the gap
-                // between the first two of each.
-                Sections[shapes[0].SectionID].OriginalGridYSize = Math.Abs(rows[1].Shapes[0].Y - rows[0].Shapes[0].Y);
+                // Grid spacing is taken from the gap between the first two rows and the first two
+                // columns, when there are two.
+                if (rows.Count > 1)
+                    Sections[shapes[0].SectionID].OriginalGridYSize = Math.Abs(rows[1].Shapes[0].Y - rows[0].Shapes[0].Y);
                 rows = GetVerticalRows(shapes);
-                Sections[shapes[0].SectionID].OriginalGridXSize = Math.Abs(rows[1].Shapes[0].X - rows[0].Shapes[0].X);
+                if (rows.Count > 1)
+                    Sections[shapes[0].SectionID].OriginalGridXSize = Math.Abs(rows[1].Shapes[0].X - rows[0].Shapes[0].X);
                 try
                 {
                     if (_project.Layout.Section(shapes[0].SectionName) != null)
