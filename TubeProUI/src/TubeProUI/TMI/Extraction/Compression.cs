@@ -50,8 +50,9 @@ namespace TubeProUI.TMI.Extraction
                 }
                 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 return;
             }
         }
@@ -64,6 +65,10 @@ namespace TubeProUI.TMI.Extraction
             byte[] bytes = new byte[(int)nBufferSize];
 
             int ret = uncompress(bytes, ref nBufferSize, TheData, (uint)TheData.Length);
+            if (ret != 0)
+            {
+                throw new InvalidDataException("Decompression failed with code " + ret);
+            }
 
             return bytes;
         }
