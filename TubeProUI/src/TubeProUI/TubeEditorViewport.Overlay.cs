@@ -280,11 +280,10 @@ namespace TubeProUI
                     var colorStart = frmMain.self.TubeColor;
                     Color colorEnd = System.Drawing.Color.Red;
 
-                    // The gradient is built with steps equal to the colour index and starts at
-                    // step 0, so range[0] always holds colorStart unchanged. Every index from 10
-                    // upward therefore gets the current tube colour, not a shade towards red. With
-                    // cnt at or below 0 the list would be empty and range[0] would throw.
-                    List<ColorRange> range = GetGradientColors(colorStart, colorEnd, index, 0, cnt);
+                    // The gradient is built over cnt steps and only the step at the colour index
+                    // is produced, so range[0] holds the shade between colorStart and red for this
+                    // index.
+                    List<ColorRange> range = GetGradientColors(colorStart, colorEnd, cnt, index, index + 1);
                     return range[0].Color;
             }
         }
