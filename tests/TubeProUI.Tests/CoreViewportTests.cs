@@ -17,10 +17,11 @@ namespace TubeProUI.Tests
         /// <summary>
         /// 3 rows of 4 tubes, 30 drawing units apart, shown in the map editor at 2 pixels a unit, with
         /// the layout's active section (and, with grid, its tube grid) set as the main window sets it.
+        /// The first row sits y layout units (1.5 a row) above the origin.
         /// </summary>
-        private static TubeEditorViewport editor(frmMain main, Mode mode, bool grid = false)
+        private static TubeEditorViewport editor(frmMain main, Mode mode, bool grid = false, double y = 0)
         {
-            Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            Globals.Project.ShapeLayout.AddTubeArea(new Point3D(0, y, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
             main.ApplyShapeLayout();
             TubeEditorViewport v = main.vptMap;
             v.Size = new Size(400, 300);
@@ -104,6 +105,23 @@ namespace TubeProUI.Tests
 
                 Assert.Equal(8, Globals.Project.Layout.TubeCount);
                 Assert.DoesNotContain(Globals.Project.ShapeLayout.Shapes, s => System.Math.Abs(s.Y - a.Y) < 0.01);
+            }
+        }
+
+        // Far up from the origin, the vertical line still deletes the whole column under the cursor.
+        [Fact]
+        public void VertLineDeletesTheColumnUnderTheCursor()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.DeleteVertLine, false, 60);
+                ShapeLayout.Shape a = shape(5);
+                double x = a.X;
+
+                click(v, x, -a.Y);
+
+                Assert.Equal(9, Globals.Project.Layout.TubeCount);
+                Assert.DoesNotContain(Globals.Project.ShapeLayout.Shapes, s => System.Math.Abs(s.X - x) < 0.01);
             }
         }
 

@@ -951,10 +951,11 @@ namespace TubeProUI
                     Point2D p1 = midpos - dir * lineLength;
                     OpenGL.gl.Color3f(LineColor.R, LineColor.G, LineColor.B);
                     ScreenToPlane(new Point(MouseLocation.X, Height), Plane.XY, out var end);
+                    ScreenToPlane(new Point(MouseLocation.X, 0), Plane.XY, out var start);
 
-                    // The column band starts at the cursor's world X and screen Y of p1 and ends
-                    // at the bottom edge of the viewport.
-                    markTubesInsideRect(new Point3D(current.X, p1.Y), end, true);
+                    // The column band runs the full viewport height at the cursor's screen X,
+                    // projected onto the XY plane.
+                    markTubesInsideRect(start, end, true);
                 }
             }
         }
