@@ -89,9 +89,8 @@ namespace TubeProUI {
 
 		private void btnOK_Click(object sender, EventArgs e) {
 			try {
-				// Apply closes the dialog only while a list entry is selected; a typed name with
-				// no selection leaves it open.
-				if (lstSections.SelectedItem != null) {
+				// Apply closes the dialog while a list entry is selected or a name has been typed.
+				if (lstSections.SelectedItem != null || !string.IsNullOrEmpty(txtName.Text)) {
 					DialogResult = DialogResult.OK;
 				}
 			} catch { }
