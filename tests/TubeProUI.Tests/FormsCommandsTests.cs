@@ -219,6 +219,36 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// Tools > Detection Symbol, Draw Shape Bitmap, then "..." picking a PNG: the symbol is
+        /// drawn with that bitmap.
+        /// </summary>
+        [Fact]
+        public void DetectionSymbolLoadsTheDisplayBitmap()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(24, 24)) b.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            using (frmMain main = new frmMain())
+            {
+                whenShown<frmShapeEditor>(f =>
+                {
+                    field<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cmbDisplayType").SelectedIndex = 5;
+                    Button load = field<Button>(f, "btnDisplayBitmap");
+                    if (load.Enabled)
+                    {
+                        Walk.whenShown(d => d.Text == "Open", d => pickFile(d, file));
+                        load.PerformClick();
+                    }
+                    click(f, "btnOK");
+                });
+                menu(main, "&Tools", "Detection &Symbol...");
+
+                Assert.Equal(GUI.Elements.Symbol.SymbolShape.Bitmap, Globals.Project.SelectedSymbol.DisplayShape);
+                Assert.NotNull(Globals.Project.SelectedSymbol.DisplayBitmap);
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void ChartsAddNewMakesAChart()
         {

@@ -408,6 +408,7 @@ namespace TubeProUI {
 			this.cmbDisplayType.Properties.SmallImages = this.imageList1;
 			this.cmbDisplayType.Size = new System.Drawing.Size(159, 20);
 			this.cmbDisplayType.TabIndex = 23;
+			this.cmbDisplayType.SelectedIndexChanged += new System.EventHandler(this.cmbDisplayType_SelectedIndexChanged);
 			// 
 			// imageList1
 			// 
@@ -1227,6 +1228,10 @@ namespace TubeProUI {
 
 		private void cmbType_SelectedIndexChanged(System.Object sender, System.EventArgs e) {
 			drawShape();
+		}
+
+		private void cmbDisplayType_SelectedIndexChanged(object sender, System.EventArgs e) {
+			btnDisplayBitmap.Enabled = (cmbDisplayType.SelectedIndex == 5);
 		}
 
 		private void btnZoomIn_Click(System.Object sender, System.EventArgs e) {
