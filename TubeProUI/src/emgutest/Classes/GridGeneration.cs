@@ -46,7 +46,13 @@ namespace emgutest.Classes
                     {
                         for (int col = 0; col < numCols; col++)
                         {
-                            double offset = rowOffset;
+                            // Snapping shifts even rows by -rowOffset against odd rows, so only rows
+                            // of the other parity than the top row are offset from it.
+                            double offset = 0;
+                            if (row % 2 != 0)
+                            {
+                                offset = ((int)Math.Round(pTopLeft.Y / gridYSize) % 2 == 0) ? rowOffset : -rowOffset;
+                            }
                             // Names are crossed: y holds the X coordinate and x the Y coordinate,
                             // and they are passed in that order to Point3D.
                             double y = pTopLeft.X + col * gridXSize * directionX + offset;
