@@ -1,10 +1,11 @@
+using System.Linq;
 using emgutest.Classes;
 using Xunit;
 
 namespace TubeProUI.Tests
 {
     /// <summary>
-    /// Pitch and pattern detection of the tube map on rows of detected tubes. Square rows go
+    /// Row collection, pitch and pattern detection of the tube map on detected tubes. Square rows go
     /// through the main window's Align (CoreMapEditorTests); staggered rows are tested here.
     /// </summary>
     public class EmgutestTests
@@ -31,6 +32,22 @@ namespace TubeProUI.Tests
             Assert.Equal(60, map.TubePattern);
             Assert.Equal(10, map.TubePitch, 2);
             Assert.Equal(8.66, map.TubePitchLong, 2);
+        }
+
+        // Align Tubes to Grid: rows 8 apart with gaps of two and three pitches get their one and
+        // two missing rows, at the pitch.
+        [Fact]
+        public void CollectRowsLineIntersect_GapsOfTwoAndThreePitches_GetTheirMissingRowsAtThePitch()
+        {
+            TubeMap map = new TubeMap { Radius = 3 };
+            foreach (double y in new double[] { 0, 8, 24, 48 })
+            {
+                map.Tubes.AddRange(MakeRow(y, 0, 8, 16).Tubes);
+            }
+
+            new MapAlignmentRaw().CollectRowsLineIntersect(map, 3, 0);
+
+            Assert.Equal(new double[] { 0, 8, 16, 24, 32, 40, 48 }, map.Rows.Select(r => r.Y).ToArray());
         }
     }
 }

@@ -199,9 +199,9 @@ namespace emgutest.Classes
             c2.SortBy = CompareRow.SortByEnum.Y;
             rows.Sort(c2);
 
-            // Minimum row spacing starts at one diameter and drops to the smallest gap between
-            // neighbouring rows.
-            double minRowHeight = tubeMap.Radius * 2;
+            // Minimum row spacing is the smallest gap between neighbouring rows, the row pitch the
+            // gaps are counted in; it is not capped at one diameter, as the pitch is mostly wider.
+            double minRowHeight = double.MaxValue;
 
             for (int i = 0; i < rows.Count - 1; i++)
             {
@@ -222,11 +222,11 @@ namespace emgutest.Classes
             {
                 double diff = Math.Abs(rows[i].Y - rows[i + 1].Y);
 
-                // A gap above 1.55 pitches gets (gap / pitch) - 2 rows; e.g. pitch 10, gap 40 adds
-                // 2.
+                // A gap above 1.55 pitches gets round(gap / pitch) - 1 rows; e.g. pitch 10, gap 40
+                // adds 3.
                 if (diff > minRowHeight * 1.55)
                 {
-                    int missingCount = (int)(diff / minRowHeight)-2;
+                    int missingCount = (int)Math.Round(diff / minRowHeight)-1;
                     for (int j = 0; j < missingCount; j++)
                     {
                         missingRowIndex.Add(i);
@@ -235,17 +235,25 @@ namespace emgutest.Classes
             }
 
             int insertedRows = 0;
+            int gapRowsInserted = 0;
+            int lastRowGap = -1;
             // Indices were taken before insertion, so the running count shifts each one past rows
             // already added.
             foreach (int missingIndex in missingRowIndex)
             {
+                if (missingIndex != lastRowGap)
+                {
+                    gapRowsInserted = 0;
+                    lastRowGap = missingIndex;
+                }
+                int remainingRows = missingRowIndex.Count(m => m == missingIndex) - gapRowsInserted;
                 int insertIndex = missingIndex + insertedRows;
                 Row r = new Row();
-                // Every row for one gap is inserted at the midpoint between the current pair, so
-                // later inserts halve the remaining gap.
-                r.Y = rows[insertIndex].Y + (rows[insertIndex + 1].Y - rows[insertIndex].Y) / 2;
+                // Rows for one gap are spaced evenly between the current pair and the far row.
+                r.Y = rows[insertIndex].Y + (rows[insertIndex + 1].Y - rows[insertIndex].Y) / (remainingRows + 1);
                 rows.Insert(insertIndex + 1, r);
                 insertedRows++;
+                gapRowsInserted++;
             }
 
             rowIndex = 0;
@@ -399,13 +407,22 @@ namespace emgutest.Classes
 
 
             int insertedColumns = 0;
+            int gapColumnsInserted = 0;
+            int lastColumnGap = -1;
             foreach (int missingIndex in missingColumnsIndex)
             {
+                if (missingIndex != lastColumnGap)
+                {
+                    gapColumnsInserted = 0;
+                    lastColumnGap = missingIndex;
+                }
+                int remainingColumns = missingColumnsIndex.Count(m => m == missingIndex) - gapColumnsInserted;
                 int insertIndex = missingIndex + insertedColumns;
                 Column r = new Column();
-                r.X = columns[insertIndex].X + ((columns[insertIndex + 1].X - columns[insertIndex].X) / 2);
+                r.X = columns[insertIndex].X + ((columns[insertIndex + 1].X - columns[insertIndex].X) / (remainingColumns + 1));
                 columns.Insert(insertIndex + 1, r);
                 insertedColumns++;
+                gapColumnsInserted++;
             }
 
             columnIndex = 0;
