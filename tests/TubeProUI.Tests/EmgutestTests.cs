@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using emgutest.Classes;
 using Xunit;
@@ -48,6 +49,26 @@ namespace TubeProUI.Tests
             new MapAlignmentRaw().CollectRowsLineIntersect(map, 3, 0);
 
             Assert.Equal(new double[] { 0, 8, 16, 24, 32, 40, 48 }, map.Rows.Select(r => r.Y).ToArray());
+        }
+
+        // A map whose tubes were detected twice has each row and column twice: they still sort.
+        [Fact]
+        public void CompareRowAndColumn_RowsAndColumnsSharingTheirPlace_Sort()
+        {
+            List<Row> rows = new List<Row>();
+            List<Column> columns = new List<Column>();
+            for (int i = 0; i < 20; i++)
+            {
+                rows.Add(new Row { Y = i % 10 * 10 });
+                columns.Add(new Column { X = i % 10 * 10 });
+            }
+
+            rows.Sort(new CompareRow());
+            columns.Sort(new CompareColumn());
+
+            double[] sorted = Enumerable.Range(0, 20).Select(i => i / 2 * 10.0).ToArray();
+            Assert.Equal(sorted, rows.Select(r => r.Y).ToArray());
+            Assert.Equal(sorted, columns.Select(c => c.X).ToArray());
         }
     }
 }

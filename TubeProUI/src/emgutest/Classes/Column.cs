@@ -26,7 +26,7 @@ namespace emgutest.Classes
         public SortByEnum SortBy = SortByEnum.X;
 
         /// <summary>
-        /// Equal X never yields 0, and SortBy Y makes every pair compare equal.
+        /// Equal X yields 0, and SortBy Y makes every pair compare equal.
         /// </summary>
         public int Compare(Column x, Column y)
         {
@@ -39,15 +39,19 @@ namespace emgutest.Classes
                     {
                         if (x.X > y.X)
                             return 1;
-                        else
+                        else if (x.X < y.X)
                             return -1;
+                        else
+                            return 0;
                     }
                     else
                     {
                         if (x.X > y.X)
                             return -1;
-                        else
+                        else if (x.X < y.X)
                             return 1;
+                        else
+                            return 0;
                     }
                 }
 

@@ -24,8 +24,8 @@ namespace emgutest.Classes
         public SortByEnum SortBy = SortByEnum.Y;
 
         /// <summary>
-        /// Never returns 0 for two non-null rows, even with equal Y, so the ordering of ties is not
-        /// stable.
+        /// Returns 0 for two non-null rows with equal Y; List.Sort is not stable, so rows of equal Y
+        /// may come out in either order.
         /// </summary>
         public int Compare(Row x, Row y)
         {
@@ -40,15 +40,19 @@ namespace emgutest.Classes
                         {
                             if (x.Y > y.Y)
                                 return 1;
-                            else
+                            else if (x.Y < y.Y)
                                 return -1;
+                            else
+                                return 0;
                         }
                         else
                         {
                             if (x.Y > y.Y)
                                 return -1;
-                            else
+                            else if (x.Y < y.Y)
                                 return 1;
+                            else
+                                return 0;
                         }
                     }
                 }
