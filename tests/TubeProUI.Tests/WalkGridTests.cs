@@ -15,6 +15,17 @@ namespace TubeProUI.Tests
     /// </summary>
     public class WalkGridTests
     {
+        // Map > Grid Settings...: the settings are set on the dialog, then OK.
+        private static void gridSettings(frmMain main, Action<frmGridSettings> set)
+        {
+            whenShown(f => f is frmGridSettings, f =>
+            {
+                set((frmGridSettings)f);
+                field<Button>(f, "btnOK").PerformClick();
+            });
+            menu(main, "&Map", "&Grid Settings...");
+        }
+
         // 3 staggered rows of 4 tubes at pitch 1.5 (30 drawing units), 30 degree pattern, set to
         // pitch 2.0 as frmMain passes it: every tube sits on the 40 unit grid from the top left one.
         [Fact]
@@ -46,15 +57,12 @@ namespace TubeProUI.Tests
             using (frmMain main = mainWithGrid())
             {
                 ShapeLayout layout = Globals.Project.ShapeLayout;
-                whenShown(f => f is frmGridSettings, f =>
+                gridSettings(main, settings =>
                 {
-                    frmGridSettings settings = (frmGridSettings)f;
                     settings.TubeOD = 2.4;
                     settings.WallThickness = 0.2;
                     settings.Pattern = 90;
-                    field<Button>(settings, "btnOK").PerformClick();
                 });
-                menu(main, "&Map", "&Grid Settings...");
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
                 Assert.Equal(new object[] { 90, 3.0, 2.4, 0.2 }, new object[] { section.TubePattern, section.TubePitch, section.TubeOD, section.NominalWallThickness });
@@ -93,15 +101,12 @@ namespace TubeProUI.Tests
                 Globals.Project.GridModeAllowed = true;
                 foreach (ShapeLayout.Shape s in Globals.Project.ShapeLayout.Shapes)
                     s.RowDirection = ShapeLayout.RowDirectionEnum.Grid;
-                whenShown(f => f is frmGridSettings, f =>
+                gridSettings(main, settings =>
                 {
-                    frmGridSettings settings = (frmGridSettings)f;
                     settings.Pattern = 1002;
                     settings.HorzDist = 2;
                     settings.VertDist = 3;
-                    field<Button>(settings, "btnOK").PerformClick();
                 });
-                menu(main, "&Map", "&Grid Settings...");
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
                 Assert.Equal(1002, section.TubePattern);
@@ -117,8 +122,7 @@ namespace TubeProUI.Tests
             using (frmMain main = mainWithGrid())
             {
                 Globals.Project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
-                whenShown(f => f is frmGridSettings, f => field<Button>(f, "btnOK").PerformClick());
-                menu(main, "&Map", "&Grid Settings...");
+                gridSettings(main, settings => { });
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
                 Assert.Equal(new object[] { 19.05, 1.59 }, new object[] { section.TubeOD, section.NominalWallThickness });
