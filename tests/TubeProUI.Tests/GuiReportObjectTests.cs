@@ -207,5 +207,32 @@ namespace TubeProUI.Tests
             Assert.Equal(6, cells);
             Assert.Equal(6 * 4, lines);
         }
+
+        // A table of an older drawing keeps each cell's borders as a bit mask: a cell with the
+        // left border alone gets no right border in the workbook.
+        [Fact]
+        public void DrawnTableCellWithTheLeftBorderAloneHasNoRightBorder()
+        {
+            var md = new WELRONEX.MetaDraw.MetaDraw();
+            md.CreateControl();
+            md.Current = WELRONEX.MetaDraw.ObjHandle.MainContainer;
+            md.ObjOpened = true;
+            md.AddObject(WELRONEX.MetaDraw.ObjectTypes.otGroup, 0, 0, 1440, 1440);
+            WELRONEX.MetaDraw.ObjHandle table = md.Current;
+            md.set_ObjTags("IsTable", true);
+            md.ObjOpened = true;
+            md.AddObject(WELRONEX.MetaDraw.ObjectTypes.otString, 0, 0, 1440, 1440);
+            md.set_ObjTags("col", 1);
+            md.set_ObjTags("row", 1);
+            md.set_ObjTags("Border", 1);
+            md.Current = table;
+            var sc = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+
+            new MDTable().GenerateXLSTableFromMD(md, sc, out int top, out int left);
+
+            DevExpress.Spreadsheet.Borders borders = sc.ActiveWorksheet.Cells[0, 0].Borders;
+            Assert.Equal(DevExpress.Spreadsheet.BorderLineStyle.Thin, borders.LeftBorder.LineStyle);
+            Assert.Equal(DevExpress.Spreadsheet.BorderLineStyle.None, borders.RightBorder.LineStyle);
+        }
     }
 }

@@ -384,7 +384,7 @@ namespace GUI.Elements
                             sc.ActiveWorksheet.Cells[row, col].Font.Color = md.TextColor;
                             if (md.get_ObjTags("ORIGINAL_TEXT") != null)
                                 sc.ActiveWorksheet.Cells[row, col].SetValueFromText(md.get_ObjTags("ORIGINAL_TEXT").ToString());
-                            // The Border tag is a bit mask: 1 is left, 2 is top and 4 is bottom.
+                            // The Border tag is a bit mask: 1 is left, 2 is top, 4 is bottom and 8 is right.
                             int borde = Convert.ToInt32(md.get_ObjTags("Border"));
                             Color c = Color.Black;
                             if ((borde & 1) != 0)
@@ -397,7 +397,7 @@ namespace GUI.Elements
                                 sc.ActiveWorksheet.Cells[row, col].Borders.TopBorder.LineStyle = BorderLineStyle.Thin;
                                 sc.ActiveWorksheet.Cells[row, col].Borders.TopBorder.Color = c;
                             }
-                            if ((borde & 3) != 0)
+                            if ((borde & 8) != 0)
                             {
                                 sc.ActiveWorksheet.Cells[row, col].Borders.RightBorder.LineStyle = BorderLineStyle.Thin;
                                 sc.ActiveWorksheet.Cells[row, col].Borders.RightBorder.Color = c;
