@@ -234,5 +234,22 @@ namespace TubeProUI.Tests
             Assert.Equal(DevExpress.Spreadsheet.BorderLineStyle.Thin, borders.LeftBorder.LineStyle);
             Assert.Equal(DevExpress.Spreadsheet.BorderLineStyle.None, borders.RightBorder.LineStyle);
         }
+
+        // A table keeps its workbook in the drawing; the workbook read back from the drawing
+        // holds the table's cells.
+        [Fact]
+        public void TableWorkbookComesBackFromTheDrawing()
+        {
+            var md = new WELRONEX.MetaDraw.MetaDraw();
+            md.CreateControl();
+            var sc = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+            sc.ActiveWorksheet.Cells[0, 0].Value = "Tube 4";
+            md.Current = new MDTable().GenerateMDTableFromXLS(md, sc, 300, 200);
+            var read = new DevExpress.XtraSpreadsheet.SpreadsheetControl();
+
+            new MDTable().GenerateXLSTableFromMD(md, read, out int top, out int left);
+
+            Assert.Equal("Tube 4", read.ActiveWorksheet.Cells[0, 0].DisplayText);
+        }
     }
 }

@@ -658,13 +658,12 @@ namespace GUI.Elements
         {
             try
             {
-                // The workbook is saved to a fixed temp file and returned as text through
-                // Encoding.Default. setXLSData reads it back through the same path and the same
-                // encoding.
+                // The workbook is saved to a fixed temp file and returned as Base64 text, which
+                // keeps every byte. setXLSData reads it back through the same path.
                 string tempFullname = Path.Combine(Path.GetTempPath(), "temp.XLSX");
                 document.SaveDocument(tempFullname);
                 byte[] bytes = File.ReadAllBytes(tempFullname);
-                return Encoding.Default.GetString(bytes, 0, bytes.Length);
+                return Convert.ToBase64String(bytes);
             }
             catch
             {
@@ -682,7 +681,9 @@ namespace GUI.Elements
             try
             {
                 string tempFullname = Path.Combine(Path.GetTempPath(), "temp.XLSX");
-                byte[] sbytes =  Encoding.Default.GetBytes(xlsData);
+                // A workbook stored before as Encoding.Default text starts with the zip mark "PK"
+                // (Base64 text starts "UEsD") and is read back as before.
+                byte[] sbytes = xlsData.StartsWith("PK") ? Encoding.Default.GetBytes(xlsData) : Convert.FromBase64String(xlsData);
                 File.WriteAllBytes(tempFullname, sbytes);
                 // After loading, named pictures are refreshed from the project properties.
                 document.LoadDocument(tempFullname);
