@@ -1353,7 +1353,7 @@ namespace GUI
                             {
                                 if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                 {
-                                    if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+                                    if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                     {
                                         // Only tubes with defects count, multiplied by the first
                                         // section's tube length. The "#0.0##" format shows one to
