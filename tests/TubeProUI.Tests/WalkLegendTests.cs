@@ -145,5 +145,32 @@ namespace TubeProUI.Tests
                 File.Delete(file);
             }
         }
+
+        /// <summary>
+        /// A legend's inspected length is the tubes it counts times the tube length, in miles for
+        /// a layout in inches: a tube with a finding the legend does not count is left out.
+        /// </summary>
+        [Fact]
+        public void LegendLengthInspectedIsItsOwnTubesInMiles()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                section.TubeLength = 63360;
+                foreach (object[] finding in new[] { new object[] { 1, 1, "PLG" }, new object[] { 1, 2, "PLG" }, new object[] { 2, 3, "DNT" } })
+                {
+                    System.Data.DataRow row = section.DataSource.dataTable.NewRow();
+                    row["Row"] = finding[0];
+                    row["Tube"] = finding[1];
+                    row["Code"] = finding[2];
+                    section.DataSource.dataTable.Rows.Add(row);
+                }
+                Legend legend = Globals.Project.AddLegend((Legend)null, false);
+                legend.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "PLUGGED", Conditions = "[Code] = 'PLG'" }, true);
+                legend.Calculate(section.GetAllTubes());
+
+                Assert.Equal("2.0", legend.GetTubeCounterValue("LEGEND_LENGTH_INSPECTED"));
+            }
+        }
     }
 }

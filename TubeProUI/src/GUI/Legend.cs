@@ -1407,14 +1407,14 @@ namespace GUI
                         {
                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                             {
-                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                 {
                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                     return l.ToString("#0.0##");
                                 }
                                 else
                                 {
-                                    double l = _project.Layout.Inspections[InspectionIndex].NumInspectedTubes * _project.Layout.Sections[0].TubeLength * 0.000001;
+                                    double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.000001;
                                     return l.ToString("#0.0##");
 
                                 }
@@ -1487,7 +1487,7 @@ namespace GUI
                                         case "LEGEND_LENGTH_INSPECTED":
                                             if (InspectionIndex <= _project.Layout.Inspections.Count - 1)
                                             {
-                                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.SI)
+                                                if (_project.Layout.UnitSet == TubeLayout.UnitSetEnum.English)
                                                 {
                                                     double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.00001578;
                                                     return l.ToString("#0.0##");
@@ -1495,7 +1495,7 @@ namespace GUI
                                                 else
                                                 {
 
-                                                    double l = _project.Layout.Inspections[InspectionIndex].NumInspectedTubes * _project.Layout.Sections[0].TubeLength * 0.000001;
+                                                    double l = _numInspected * _project.Layout.Sections[0].TubeLength * 0.000001;
                                                     return l.ToString("#0.0##");
 
                                                 }
