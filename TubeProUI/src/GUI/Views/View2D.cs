@@ -740,7 +740,7 @@ namespace GUI.Views
         public void InitMultiSectionProperties()
         {
             BaseProperties.CustomProperty("Right Text Type").Value = rowTextType[(int)RowRightTextType];
-            BaseProperties.CustomProperty("Row Line Type").Value = tubeLineType[(int)RowLineType];
+            BaseProperties.CustomProperty("Row Line Type").Value = rowLinetype[(int)RowLineType];
             BaseProperties.CustomProperty("Left Text Type").Value = rowTextType[(int)RowLeftTextType];
             BaseProperties.CustomProperty("Top Text Type").Value = tubeTextType[(int)TubeTopTextType];
             BaseProperties.CustomProperty("Bottom Text Type").Value = tubeTextType[(int)TubeBottomTextType];
