@@ -210,6 +210,26 @@ namespace TubeProUI.Tests
                 document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
         }
 
+        // A data source image placeholder ("DAI|source|column|n") is replaced by the record's image.
+        [Fact]
+        public void DataSourceImagePlaceholderIsReplacedByTheImage()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            RENREDOR.Classes.Objects.DataSource ds = project.AddDataSource();
+            ds.BaseProperties.CustomProperties["NAME"].Value = "Photos";
+            ds.InsertColumn("Photo", 0, CustomProperty.PropertyType.Image);
+            ds.dataTable.Rows.Add(new object[] { RENREDOR.Classes.Static.FileHandlingFunctions.ImageToByteArray(new Bitmap(20, 30)) });
+            var main = new DOCX(project);
+            var document = main.RenderControl.Document;
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DAI|Photos|Photo|0";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            var image = Assert.Single(document.Images.Get(document.Range));
+            Assert.Equal(new SizeF(20, 30), image.OriginalSize);
+        }
+
         // The findings (row, tube, code) put in the section's inspection data, and a new legend
         // counting the plugged ones.
         private static Legend pluggedLegendOf(RENREDOR.TubePro.Classes.Section section, params object[][] findings)

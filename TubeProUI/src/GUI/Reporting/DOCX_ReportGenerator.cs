@@ -306,8 +306,8 @@ namespace GUI.Reporting
                                 float nscx = docImage.ScaleX;
                                 float nscy = docImage.ScaleY;
 
-                                // The new image is inserted at the old start position, and the
-                                // previous image is not deleted in this branch.
+                                // The previous image is deleted once the new one is read, and the
+                                // new image is inserted at its start position.
                                 DocumentPosition imgStart = docImage.Range.Start;
                                 Image attachedImage = null;
 
@@ -321,6 +321,15 @@ namespace GUI.Reporting
                                     f.ReadPageImagesFromByteArray(Globals.Project.DataSource(imgsplit[1]).GetColumnValueB(imgsplit[2]));
                                     // Only the first page of a file attachment is shown.
                                     attachedImage = new Bitmap(f.PageImages[0].Image);
+                                }
+
+                                if (subdoc == null)
+                                {
+                                    re.Document.Delete(docImage.Range);
+                                }
+                                else
+                                {
+                                    subdoc.Delete(docImage.Range);
                                 }
 
                                 DocumentImage docImgNew;
