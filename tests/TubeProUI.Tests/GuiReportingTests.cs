@@ -210,6 +210,29 @@ namespace TubeProUI.Tests
                 document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
         }
 
+        // An object shown in the header and in the body is drawn afresh in both.
+        [Fact]
+        public void ObjectInHeaderAndBodyIsDrawnInBoth()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            var main = new DOCX(project);
+            main.RenderControl.RtfText = @"{\rtf1 See below\par}";
+            var document = main.RenderControl.Document;
+            var header = document.Sections[0].BeginUpdateHeader();
+            header.Images.Insert(header.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+            document.Sections[0].EndUpdateHeader(header);
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            Assert.IsType<Metafile>(Assert.Single(header.Images.Get(header.Range)).Image.NativeImage);
+            Assert.IsType<Metafile>(Assert.Single(document.Images.Get(document.Range)).Image.NativeImage);
+        }
+
         // A data source image placeholder ("DAI|source|column|n") is replaced by the record's image.
         [Fact]
         public void DataSourceImagePlaceholderIsReplacedByTheImage()

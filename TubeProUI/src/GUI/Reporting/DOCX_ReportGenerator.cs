@@ -82,9 +82,10 @@ namespace GUI.Reporting
                     _DOCX.CalculateDocumentVariable_Initalized = true;
                 }
 
-                // RenderCharts marks the objects it renders as CurrentInMainReport, and later
-                // passes then skip them. These two flags are snapshotted here so that each header
-                // or footer pass and the main body start from the same state.
+                // RenderCharts marks the objects it renders in the main body as
+                // CurrentInMainReport, and later renders then skip them. These two flags are
+                // snapshotted here so that each header or footer pass and the main body start from
+                // the same state.
                 bool CurrentInMainReport = docx.CurrentInMainReport;
                 bool ReportImageUpToDate = project.ReportImageUpToDate;
 
@@ -125,8 +126,8 @@ namespace GUI.Reporting
                         s.EndUpdateHeader(headerDocument);
                     }
 
-                    // Undoes the marking done by the header passes so the footers still regenerate
-                    // images that the headers already drew.
+                    // Undoes any change the header passes made to the two flags, so the footers
+                    // start from the same state.
                     docx.CurrentInMainReport = CurrentInMainReport;
                     project.ReportImageUpToDate = ReportImageUpToDate;
 
@@ -160,8 +161,7 @@ namespace GUI.Reporting
                     }
                 }
 
-                // Restores the flags again so the main body pass is not skipped for objects that a
-                // header or footer already rendered.
+                // Restores the two flags again so the main body pass starts from the same state.
                 docx.CurrentInMainReport = CurrentInMainReport;
                 project.ReportImageUpToDate = ReportImageUpToDate;
                 // Fields are updated before images are rendered, because field results can
@@ -186,8 +186,9 @@ namespace GUI.Reporting
         {
             try
             {
-                // Objects rendered in this pass. They are marked CurrentInMainReport only after
-                // the loop, so every image of the same object in this range is still regenerated.
+                // Objects rendered in this pass. In the main body they are marked
+                // CurrentInMainReport only after the loop, so every image of the same object in
+                // this range is still regenerated.
                 List<BaseObject> BaseObjectsToReset = new List<BaseObject>();
                 if (re == null)
                     re = docx.RenderControl;
@@ -780,12 +781,15 @@ namespace GUI.Reporting
                     }
                 }
 
-                // Marking happens last so objects already drawn here are skipped by later header,
-                // footer or body passes. Render then restores the flags as they were before the
-                // pass.
-                foreach (BaseObject bo in BaseObjectsToReset)
+                // Marking happens last, and only in the main body, so every header, footer and body
+                // pass draws its images afresh; later renders skip the marked objects until their
+                // images change.
+                if (subdoc == null)
                 {
-                    bo.CurrentInMainReport = true;
+                    foreach (BaseObject bo in BaseObjectsToReset)
+                    {
+                        bo.CurrentInMainReport = true;
+                    }
                 }
             }
             catch { }
