@@ -253,6 +253,25 @@ namespace TubeProUI.Tests
             Assert.Equal(new SizeF(20, 30), image.OriginalSize);
         }
 
+        // Printing to PDF writes page numbers into the printed copy only.
+        [Fact]
+        public void PrintToPdfKeepsTheDocumentsPageFields()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            var docx = new DOCX(project);
+            docx.RenderControl.RtfText = @"{\rtf1 Body\par}";
+            var header = docx.RenderControl.Document.Sections[0].BeginUpdateHeader();
+            header.AppendText("Page ");
+            header.Fields.Create(header.Range.End, "PAGE");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
+
+            docx.PrintToPdf(file, 1, 1, 3, 5);
+
+            Assert.Equal("Page ", header.Text);
+            System.IO.File.Delete(file);
+        }
+
         // The findings (row, tube, code) put in the section's inspection data, and a new legend
         // counting the plugged ones.
         private static Legend pluggedLegendOf(RENREDOR.TubePro.Classes.Section section, params object[][] findings)

@@ -943,9 +943,9 @@ namespace GUI
 
 
         /// <summary>
-        /// Writes page numbers into the first section's header and footer, then exports the whole
-        /// document to PDF via a temp DOCX. fromPage and toPage are only stored in unused printer
-        /// settings.
+        /// Writes page numbers into the first section's header and footer of a copy of the
+        /// document, then exports the whole copy to PDF via a temp DOCX. fromPage and toPage are
+        /// only stored in unused printer settings.
         /// </summary>
         public void PrintToPdf(string filename, int fromPage, int toPage, int currentPagecount = 0, int totalPagecount = 0)
         {
@@ -954,9 +954,9 @@ namespace GUI
                 exportReportStartPageNumber = currentPagecount;
                 exportReportTotalPageNumber = totalPagecount;
 
-                // This is the same control as RenderControl, not a copy. The header and footer
-                // edits below therefore change the live document permanently.
-                RichEditControl tempControl = RenderControl;
+                // A copy of the document is loaded into a control of its own, so the header and
+                // footer edits below leave the live document as it is.
+                RichEditControl tempControl = new RichEditControl();
 
                 MemoryStream rtf = new MemoryStream();
                 RenderControl.SaveDocument(rtf, DevExpress.XtraRichEdit.DocumentFormat.Rtf);
