@@ -272,6 +272,22 @@ namespace TubeProUI.Tests
             System.IO.File.Delete(file);
         }
 
+        // A document written to a PDF file gives a file that starts as a PDF does.
+        [Fact]
+        public void DocumentWrittenToPdfFileIsAPdf()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            var docx = new DOCX(project);
+            docx.RenderControl.RtfText = @"{\rtf1 Body\par}";
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
+
+            docx.WriteToPdfFile(file, null);
+
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(System.IO.File.ReadAllBytes(file), 0, 4));
+            System.IO.File.Delete(file);
+        }
+
         // The findings (row, tube, code) put in the section's inspection data, and a new legend
         // counting the plugged ones.
         private static Legend pluggedLegendOf(RENREDOR.TubePro.Classes.Section section, params object[][] findings)

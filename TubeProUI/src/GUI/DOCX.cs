@@ -214,9 +214,16 @@ namespace GUI
             // and the caller is not told.
             try
             {
-                using (BinaryWriter file = new BinaryWriter(File.Open(filename, FileMode.Create)))
+                using (MemoryStream data = new MemoryStream())
                 {
-                    WriteToPdfFile(file, pageRange);
+                    WriteToPdfFile(new BinaryWriter(data), pageRange);
+                    // The Int32 length prefix that the stream form writes first is left out, so
+                    // the file holds the PDF bytes alone.
+                    byte[] bytes = data.ToArray();
+                    using (FileStream file = File.Open(filename, FileMode.Create))
+                    {
+                        file.Write(bytes, 4, bytes.Length - 4);
+                    }
                 }
             }
             catch
