@@ -233,6 +233,26 @@ namespace TubeProUI.Tests
             Assert.IsType<Metafile>(Assert.Single(document.Images.Get(document.Range)).Image.NativeImage);
         }
 
+        // An object shown in the data report editor's header and footer is drawn afresh in both.
+        [Fact]
+        public void ObjectInDataReportHeaderAndFooterIsDrawnInBoth()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            var editor = new TubeProUI.DataSources.Forms.DataReportEditor.DataReportEditorControl();
+            foreach (var re in new[] { editor.Header, editor.Footer })
+                re.Document.Images.Insert(re.Document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+
+            editor.UpdateCalculatedValues();
+
+            Assert.IsType<Metafile>(Assert.Single(editor.Header.Document.Images).Image.NativeImage);
+            Assert.IsType<Metafile>(Assert.Single(editor.Footer.Document.Images).Image.NativeImage);
+            Assert.False(appendix.CurrentInMainReport);
+        }
+
         // A data source image placeholder ("DAI|source|column|n") is replaced by the record's image.
         [Fact]
         public void DataSourceImagePlaceholderIsReplacedByTheImage()

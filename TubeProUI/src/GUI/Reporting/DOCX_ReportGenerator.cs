@@ -186,7 +186,7 @@ namespace GUI.Reporting
         {
             try
             {
-                // Objects rendered in this pass. In the main body they are marked
+                // Objects rendered in this pass. In the main report's body they are marked
                 // CurrentInMainReport only after the loop, so every image of the same object in
                 // this range is still regenerated.
                 List<BaseObject> BaseObjectsToReset = new List<BaseObject>();
@@ -781,10 +781,10 @@ namespace GUI.Reporting
                     }
                 }
 
-                // Marking happens last, and only in the main body, so every header, footer and body
-                // pass draws its images afresh; later renders skip the marked objects until their
-                // images change.
-                if (subdoc == null)
+                // Marking happens last, and only in the main report's body (docx given, no subdoc),
+                // so every header, footer, data report editor and body pass draws its images
+                // afresh; later renders skip the marked objects until their images change.
+                if (subdoc == null && docx != null)
                 {
                     foreach (BaseObject bo in BaseObjectsToReset)
                     {
