@@ -400,6 +400,31 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Open reads only the types a data source's table holds: a saved table that holds
+        // another (here a Guid column) is refused, and the opened source gets none of it.
+        [Fact]
+        public void OpeningATableThatHoldsAnotherTypeIsRefused()
+        {
+            var ds = importData("Row,Code\n1,PLG\n");
+            ds.GridView("Editor");
+            ds.dataTable.Columns.Add("Id", typeof(System.Guid));
+            ds.dataTable.Rows[0]["Id"] = System.Guid.NewGuid();
+            string file = Path.GetTempFileName();
+            try
+            {
+                ds.WriteToFile(file, false);
+                DataSource opened = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                opened.ReadFromFile(file, false);
+
+                Assert.False(opened.dataTable.Columns.Contains("Id"));
+                Assert.Empty(opened.dataTable.Rows);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // A spreadsheet's data source lookup (PRLX "DS"): the value of the row that matches, the
         // nearest row below (MIN) or above (MAX), or the straight line between the two (LINEAR).
         [Fact]

@@ -640,7 +640,7 @@ namespace RENREDOR.Classes.Objects
                 {
                     file.Write(FileHandlingFunctions.Decompress(StringHandling.GetBytes(docString)));
                 }
-                var ser = new BinaryFormatter();
+                var ser = new BinaryFormatter { Binder = new DataTableBinder() };
                 var strm = File.Open(Path.Combine(Path.GetTempPath(), fName), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 dataTable = (DataTable) ser.Deserialize(strm);
                 strm.Close();
@@ -658,7 +658,7 @@ namespace RENREDOR.Classes.Objects
                 var bytes = FileHandlingFunctions.Decompress(compressedData);
                 ms.Write(bytes, 0, bytes.Length);
                 ms.Position = 0;
-                var ser = new BinaryFormatter();
+                var ser = new BinaryFormatter { Binder = new DataTableBinder() };
                 dataTable = (DataTable) ser.Deserialize(ms);                
                 if (Section != null)
                 {
