@@ -94,7 +94,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                         byte[] nn = RENREDOR.Classes.Static.FileHandlingFunctions.Decompress(dtb);
                         ms.Write(nn, 0, nn.Length);
                         ms.Position = 0L;
-                        DataTable d = (DataTable)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
+                        DataTable d = (DataTable)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new RENREDOR.Classes.Static.DataTableBinder() }.Deserialize(ms));
                         d.TableName = tableName;
                         DataTables.Add(tableName, d);
                     }

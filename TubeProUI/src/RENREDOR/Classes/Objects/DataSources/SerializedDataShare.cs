@@ -144,7 +144,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                 MemoryStream ms = new MemoryStream();
                 ms.Write(data, 0, data.Length);
                 ms.Position = 0;
-                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
+                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new RENREDOR.Classes.Static.DataTableBinder() }.Deserialize(ms));
             }
             catch
             {
@@ -159,7 +159,7 @@ namespace RENREDOR.Classes.Objects.DataSources
                 MemoryStream ms = new MemoryStream();
                 ms.Write(data, 0, data.Length);
                 ms.Position = 0;
-                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms));
+                return (Dictionary<String, System.Data.DataTable>)(new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new RENREDOR.Classes.Static.DataTableBinder() }.Deserialize(ms));
             }
             catch
             {
