@@ -606,6 +606,24 @@ namespace TubeProUI.Tests
             Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
         }
 
+        // Switching the unit set scales the section's inspection lengths from inches to
+        // millimetres and back.
+        [Fact]
+        public void UnitSwitchScalesInspectionLengthsToMillimetresAndBack()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            System.Data.DataTable table = project.Layout.Sections[0].DataSource.dataTable;
+            table.Rows.Add()["Tube O.D."] = 2.0;
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
+            Assert.Equal(50.8, (double)table.Rows[0]["Tube O.D."], 6);
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.English;
+            Assert.Equal(2.0, (double)table.Rows[0]["Tube O.D."], 6);
+        }
+
         // Applying the component settings keeps the header boxes' height and depth.
         [Fact]
         public void ComponentSettingsKeepTheHeaderBoxSizes()

@@ -458,14 +458,14 @@ namespace RENREDOR.Classes.Objects
                 double unitfactor = 1;
                 if ((toUnits == TubeLayout.UnitSetEnum.SI))
                 {
-                    // The Metric target multiplies by 1/25.4 and the other target multiplies by
-                    // 25.4. The direction therefore depends on the enum value passed in, not on
+                    // The Metric target multiplies by 25.4 and the other target multiplies by
+                    // 1/25.4. The direction therefore depends on the enum value passed in, not on
                     // what the data currently holds.
-                    unitfactor = 0.03937007874015748;
+                    unitfactor = 25.4;
                 }
                 else
                 {
-                    unitfactor = 25.4;
+                    unitfactor = 0.03937007874015748;
                 }
                 foreach ( KeyValuePair<string, global::GUI.CustomProperty> cprop in this.dataStructure.DataProperties.CustomPropertiesSortedByIndex())
                 {
@@ -505,8 +505,8 @@ namespace RENREDOR.Classes.Objects
                             break;
                         default:
                             // Other columns with a UnitString use their own UnitConversionFactor,
-                            // dividing by it for Metric. A factor of 0 gives infinity in that
-                            // direction.
+                            // multiplying by it for Metric. A factor of 0 gives infinity in the
+                            // other direction.
                             if (!string.IsNullOrEmpty(cprop.Value.UnitString))
                             {
                                 foreach ( DataRow row in this.dataTable.Rows)
@@ -519,11 +519,11 @@ namespace RENREDOR.Classes.Objects
                                             double dblval = Convert.ToDouble(value);
                                             if ((toUnits == TubeLayout.UnitSetEnum.SI))
                                             {
-                                                dblval = (dblval * (1d / cprop.Value.UnitConversionFactor));
+                                                dblval = (dblval * cprop.Value.UnitConversionFactor);
                                             }
                                             else
                                             {
-                                                dblval = (dblval * cprop.Value.UnitConversionFactor);
+                                                dblval = (dblval * (1d / cprop.Value.UnitConversionFactor));
                                             }
                                             string _strformat = cprop.Value.NumberFormat;
                                             _strformat = _strformat.Replace(",", ".");
