@@ -192,6 +192,45 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Registering into a registry file of an older version (counters 1.0d, macros 1.0b)
+        // keeps its entry and lists every newly registered one as registered.
+        [Fact]
+        public void RegisteringIntoAnOlderRegistryFileListsEveryEntry()
+        {
+            string[] files = { "Macros.XINI", "Counters.XINI" };
+            string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
+            try
+            {
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[0]), "Registered Macros: 1.0b\n0\nOLD\nTrue\nOld\n[A]\n\n0\nTubePro5TubeSection\n\n\n\n0\n\n-16777216\nFalse\n");
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[1]), "Registered Counters: 1.0d\n0\nOLD\nTrue\nOld\nTubePro5TubeSection\n0\n\nCode = 'OLD'\n0\n\n-16777216\nTrue\nFalse\n");
+                var macros = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
+                foreach (string name in new[] { "NEW1", "NEW2" })
+                {
+                    Assert.True(macros.RegisterStructure(new Macro { Name = name, Script = "[A] * 2" }));
+                    Assert.True(counters.RegisterStructure(new Counter { Name = name, Conditions = "Code = 'PLG'" }));
+                }
+
+                Assert.Equal(new[] { "NEW1|[A] * 2", "NEW2|[A] * 2", "OLD|[A]" }, macros.ListAllMacros().Select(m => m.Name + "|" + m.Script).ToArray());
+                Assert.Equal(new[] { "NEW1|Code = 'PLG'", "NEW2|Code = 'PLG'", "OLD|Code = 'OLD'" }, counters.ListAllCounters().Select(c => c.Name + "|" + c.Conditions).ToArray());
+            }
+            finally
+            {
+                for (int i = 0; i < files.Length; i++)
+                {
+                    string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[i]);
+                    if (saved[i] == null)
+                    {
+                        File.Delete(file);
+                    }
+                    else
+                    {
+                        File.WriteAllText(file, saved[i]);
+                    }
+                }
+            }
+        }
+
         // A saved import structure, once registered, is what the editor's Import lists; the
         // Import Manager's Remove takes it off the list again.
         [Fact]

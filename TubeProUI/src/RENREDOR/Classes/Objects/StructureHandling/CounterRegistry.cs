@@ -32,6 +32,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 else
                 {
                     bool alreadyRegistered = false;
+                    string version = null;
 
                     // A fresh file gets the current header, so the first append lands after a
                     // valid version line.
@@ -48,7 +49,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         using (System.IO.StreamReader re = File.OpenText(System.IO.Path.Combine(Globals.APP_SETTINGS_PATH, "Counters.XINI")))
                         {
                             string input = null;
-                            string version = re.ReadLine();
+                            version = re.ReadLine();
                             // This scan only needs the name and data structure name of each
                             // record. The other lines are skipped by count, which varies by
                             // version: 1.0a has 8 lines, 1.0b 11, 1.0c 12, 1.0d 13 and 1.0e 14.
@@ -105,16 +106,15 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                     }
 
                     // The duplicate is removed before the append. UnregisterStructure also
-                    // rewrites the whole file in 1.0e layout, which matters because the append
-                    // below always writes 1.0e records.
-                    if (alreadyRegistered)
+                    // rewrites the whole file in 1.0e layout, so an older-version file is
+                    // rewritten first too, because the append below always writes 1.0e records.
+                    if (alreadyRegistered || version != "Registered Counters: 1.0e")
                     {
                         UnregisterStructure(ds);
                     }
 
                     // The record order here must match the 1.0e reader and the other two writers
-                    // exactly. An old-version file is only converted when UnregisterStructure
-                    // rewrites it, so appending to an unconverted older file mixes layouts.
+                    // exactly.
                     using (System.IO.StreamWriter fw2 = System.IO.File.AppendText(System.IO.Path.Combine(Globals.APP_SETTINGS_PATH, "Counters.XINI")))
                     {
                         fw2.WriteLine(ds.Index.ToString());

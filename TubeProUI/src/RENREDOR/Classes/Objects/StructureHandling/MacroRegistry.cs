@@ -20,6 +20,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             {
                 if (ds.Name == "") { return false; }
                 bool found = false;
+                string header = null;
                 if (!File.Exists(Path.Combine(Globals.APP_SETTINGS_PATH, "Macros.XINI")))
                 {
                     using (StreamWriter sw = File.CreateText(Path.Combine(Globals.APP_SETTINGS_PATH, "Macros.XINI")))
@@ -33,7 +34,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     using (StreamReader rw = File.OpenText(Path.Combine(Globals.APP_SETTINGS_PATH, "Macros.XINI")))
                     {
-                        string header = rw.ReadLine();
+                        header = rw.ReadLine();
                         while (!rw.EndOfStream)
                         {
                             rw.ReadLine(); //Index - not needed
@@ -82,7 +83,9 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 }
                 catch { }
 
-                if (found)
+                // An older-version file is rewritten as 1.0c by UnregisterStructure too, as the
+                // append below writes 1.0c records.
+                if (found || header != "Registered Macros: 1.0c")
                 {
                     UnregisterStructure(ds);
                 }
