@@ -687,10 +687,9 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         }
 
         /// <summary>
-        /// Reads a mapped value and converts its units. It writes the converted value back into the
-        /// source row, so every later call on the same Feet or Meters column converts the stored
-        /// value again. Returns DBNull when no property is mapped or on any error, such as a
-        /// missing column.
+        /// Reads a mapped value and converts its units. The source row keeps its value, so every
+        /// call on the same Feet or Meters column returns the same converted value. Returns DBNull
+        /// when no property is mapped or on any error, such as a missing column.
         /// </summary>
         private object getMappedColumn(ImportStructure istruc, System.Data.DataRow r, CustomProperty c)
         {
@@ -703,7 +702,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         if (!string.IsNullOrEmpty(r[c.Name].ToString()))
                         {
                             // Feet to inches: 2.5 becomes 30. Empty values are returned unchanged.
-                            r[c.Name] = Convert.ToDouble(r[c.Name]) * 12;
+                            return Convert.ToDouble(r[c.Name]) * 12;
                         }
                         return r[c.Name];
                     }
@@ -722,11 +721,11 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                                 // throw.
                                 if (meters != 0)
                                 {
-                                    r[c.Name] = Convert.ToDouble((meters * 0.0394).ToString("##.##"));
+                                    return Convert.ToDouble((meters * 0.0394).ToString("##.##"));
                                 }
                                 else 
                                 {
-                                    r[c.Name] = 0; 
+                                    return 0d; 
                                 }
                             }
                         }
@@ -734,7 +733,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         {
                             if (!string.IsNullOrEmpty(r[c.Name].ToString()))
                             {
-                                r[c.Name] = Convert.ToDouble(r[c.Name]) * 1000;
+                                return Convert.ToDouble(r[c.Name]) * 1000;
                             }
                         }
                         return r[c.Name];
