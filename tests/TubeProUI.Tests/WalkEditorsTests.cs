@@ -53,6 +53,38 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// The data source editor's Macro Manager, Edit on a project macro (no legend), a prefix
+        /// typed and then Cancel: the macro keeps what it had.
+        /// </summary>
+        [Fact]
+        public void MacroEditCancelledKeepsTheMacro()
+        {
+            using (frmMain main = new frmMain())
+            {
+                RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00", PrefixString = "P" }, false);
+                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                {
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
+                    {
+                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, f =>
+                        {
+                            field<ComboBox>(f, "cmbPrefix").Text = "Q";
+                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
+                        });
+                        field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
+                        field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
+                        m.Close();
+                    });
+                    ribbon(editor, "Macro Manager");
+                    editor.Close();
+                });
+                main.EditDataSource(Globals.Project.AddDataSource(), true);
+
+                Assert.Equal(new[] { "1+1", "0.00", "P" }, new[] { macro.Script, macro.FormatString, macro.PrefixString });
+            }
+        }
+
         private static IEnumerable<TreeListNode> all(TreeListNodes nodes)
         {
             return nodes.SelectMany(n => new[] { n }.Concat(all(n.Nodes)));

@@ -117,9 +117,9 @@ namespace RENREDOR.Forms.Editors
                 _macro.PrefixString = cmbPrefix.Text;
                 _macro.SuffixString = cmbSuffix.Text;
 
-                // Before Macro is set, _macro is null and this throws; the empty catch leaves the
-                // sample text as it was.
-                lSample.Text = _legend.GetMacroValue(_macro.Name);
+                // Without a legend, or when the script cannot be evaluated yet, this throws; the
+                // sample text then stays as it was and the edits are still taken back below.
+                try { lSample.Text = _legend.GetMacroValue(_macro.Name); } catch { }
 
                 _macro.Caption = origCaption;
                 _macro.Script = origScript;
