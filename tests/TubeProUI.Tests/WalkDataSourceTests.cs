@@ -239,6 +239,21 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's Search dialog given a first column to search once its list is filled:
+        // that column alone is searched.
+        [Fact]
+        public void SearchInitialColumnNarrowsTheSearch()
+        {
+            using (frmMain main = mainWithGrid())
+            using (var search = new RENREDOR.Forms.DataSources.frmSearch())
+            {
+                search.Initialize(Globals.Project.Layout.Sections[0].DataSource);
+                search.InitialColumn("Code");
+
+                Assert.Equal(new[] { "Code" }, search.IncludedColumns);
+            }
+        }
+
         // Edit > Search and Replace on the source open in the editor, All Columns: Replace Next,
         // clicked until nothing is left to find, replaces every match, the first row's included.
         [Fact]

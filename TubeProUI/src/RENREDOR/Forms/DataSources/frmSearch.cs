@@ -87,8 +87,8 @@ namespace RENREDOR.Forms.DataSources
 
         /// <summary>
         /// Index 0 is skipped so a column name never matches the "Select All" row. Only the first
-        /// match is checked, and since every column already starts checked this leaves the list
-        /// unchanged unless some were cleared.
+        /// match is checked; clearing "Select All" first clears every column, so the search
+        /// covers that column alone.
         /// </summary>
         public void InitialColumn(string columnName)
         {
@@ -98,6 +98,7 @@ namespace RENREDOR.Forms.DataSources
                 {
                     if (this.lstColumns.Items[i].ToString() == columnName)
                     {
+                        this.lstColumns.SetItemChecked(0, false);
                         this.lstColumns.SetItemChecked(i, true);
                         break;
                     }
