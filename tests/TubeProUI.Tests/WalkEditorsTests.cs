@@ -85,6 +85,33 @@ namespace TubeProUI.Tests
             }
         }
 
+        /// <summary>
+        /// The text dialog's Font button, size 20 picked, then OK: the dialog's font is the one
+        /// picked.
+        /// </summary>
+        [Fact]
+        public void TextFontIsTheFontPicked()
+        {
+            using (var f = new RENREDOR.Forms.Editors.frmText())
+            {
+                f.EnableFont();
+                whenShown(x => x is RENREDOR.Forms.Editors.frmText, x =>
+                {
+                    whenShown(d => d.Text == "Font", d =>
+                    {
+                        ListBox sizes = d.Controls.OfType<ListBox>().First(l => l.Items.Contains("20"));
+                        sizes.SelectedItem = "20";
+                        d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    });
+                    field<DevExpress.XtraEditors.SimpleButton>(x, "btnFont").PerformClick();
+                    field<DevExpress.XtraEditors.SimpleButton>(x, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, f.ShowDialog());
+
+                Assert.Equal(20f, f.TextFont.Size);
+            }
+        }
+
         private static IEnumerable<TreeListNode> all(TreeListNodes nodes)
         {
             return nodes.SelectMany(n => new[] { n }.Concat(all(n.Nodes)));

@@ -117,10 +117,10 @@ namespace RENREDOR.Forms.Editors
             {
                 try
                 {
-                    // Measuring uses txtEdit.Font, not the appearance font chosen with the Font
-                    // button, and EditText without the trailing newline; single-pixel measurement
-                    // units result from MeasureText returning a Size.
-                    return (System.Drawing.SizeF)TextRenderer.MeasureText(EditText , txtEdit.Font);
+                    // Measuring uses the appearance font (the one chosen with the Font button or
+                    // given through TextFont) and EditText without the trailing newline;
+                    // single-pixel measurement units result from MeasureText returning a Size.
+                    return (System.Drawing.SizeF)TextRenderer.MeasureText(EditText , txtEdit.Appearance.Text.Font);
                 }
                 catch
                 {
@@ -191,7 +191,7 @@ namespace RENREDOR.Forms.Editors
             // Get.
             get
             {
-                return txtEdit.Font;
+                return txtEdit.Appearance.Text.Font;
             }
 
             // Set.
@@ -200,7 +200,7 @@ namespace RENREDOR.Forms.Editors
                 // Giving a font enables the Font button but does not make it visible; ShowFont or
                 // EnableFont does that.
                 btnFont.Enabled = true;
-                txtEdit.Font = value;
+                txtEdit.Appearance.Text.Font = value;
             }
         }
 
