@@ -239,6 +239,32 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's field tree: a project variable picked, then Delete report field answered
+        // Yes, takes the variable out of the project.
+        [Fact]
+        public void DeletedReportFieldLeavesTheProject()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.BaseProperties.AddCustomProperty("Plant", GUI.CustomProperty.PropertyType.Text);
+                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                {
+                    // Closing the Macro Manager lists the project's fields in the tree.
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, f => f.Close());
+                    ribbon(editor, "Macro Manager");
+                    TreeView tree = ((RENREDOR.Forms.Editors.frmDataSourceEditorMT)editor).tvFields;
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>()))
+                        .First(n => n.Tag is GUI.CustomProperty c && c.Name == "Plant");
+                    whenShown(m => m.Text == "Remove?", m => m.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                    field<ToolStripButton>(editor, "tsbMacroDelete").PerformClick();
+                    editor.Close();
+                });
+                main.EditDataSource(Globals.Project.AddDataSource(), true);
+
+                Assert.DoesNotContain("Plant", Globals.Project.BaseProperties.CustomProperties.Values.Select(c => c.Name));
+            }
+        }
+
         // The editor's Search dialog given a first column to search once its list is filled:
         // that column alone is searched.
         [Fact]

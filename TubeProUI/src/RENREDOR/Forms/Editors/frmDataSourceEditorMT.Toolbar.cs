@@ -39,9 +39,8 @@ namespace RENREDOR.Forms.Editors
                 if (MessageBox.Show("Are you sure you want to remove: " + tvFields.SelectedNode.Text, "Remove?",
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // The CustomProperty test must stay ahead of the BaseObject test, because the
-                    // tag is also cast to GUI.BaseObject below; swapping them would send a custom
-                    // property through RemoveBaseObject instead of removing it from its owner.
+                    // A custom property is removed from its owner, the object of the node above
+                    // it; any other object goes through RemoveBaseObject.
                     if (tvFields.SelectedNode.Tag is CounterItem)
                     {
                         var item = (CounterItem)tvFields.SelectedNode.Tag;
@@ -56,7 +55,7 @@ namespace RENREDOR.Forms.Editors
                     }
                     else if (tvFields.SelectedNode.Tag is GUI.CustomProperty)//Remove the custom property
                     {
-                        GUI.BaseObject owner = (GUI.BaseObject)tvFields.SelectedNode.Tag;//the base obj to remove the custom property from
+                        GUI.BaseObject owner = null;//the base obj to remove the custom property from
 
                         // A custom property node sits under the node of the object that owns it,
                         // so the parent's tag is the object whose property list is edited.
