@@ -180,5 +180,27 @@ namespace TubeProUI.Tests
                 Assert.Contains(Globals.Project.ShapeLayout.Shapes, s => new Point3D(s.X, -s.Y).DistanceTo(gridPoint) < 0.001);
             }
         }
+
+        // The square grid (30 units) set to a Triangular section (1001) with a 3 in long pitch:
+        // the three rows stand the long pitch (60 units) apart.
+        [Fact]
+        public void TriangularSectionSpacesTheRowsByTheLongPitch()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.Select);
+                v.GridPattern = 90;
+                v.GridPitch = 30;
+                v.StoreCurrentGridSettings();
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                section.TubePattern = 1001;
+                section.TubePitchLong = 3;
+                double top = shape(0).Y;
+
+                v.UpdateTubesWithNewGridSettings(section, Globals.Project.ShapeLayout.Shapes);
+
+                Assert.Equal(new[] { top, top + 60, top + 120 }, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().OrderBy(y => y));
+            }
+        }
     }
 }

@@ -845,7 +845,7 @@ namespace TubeProUI
                 double Distance1 = getColStep((int)this.prevGridPattern, this.prevGridPitch);
                 double Distance2 = getRowStep((int)this.prevGridPattern, this.prevGridPitch, this.GridPitchLong);
 
-                double updRowStep = getRowStep(ts.TubePattern, ts.TubePitch * cf, 0.0) / _project.ImageScale;
+                double updRowStep = getRowStep(ts.TubePattern, ts.TubePitch * cf, ts.TubePitchLong * cf) / _project.ImageScale;
                 double updColStep = getColStep(ts.TubePattern, ts.TubePitch * cf) / _project.ImageScale;
 
                 double Dist1 = ts.TubePitch * cf / _project.ImageScale;
@@ -929,7 +929,7 @@ namespace TubeProUI
 
             }
 
-            double rowstep = getRowStep(s.TubePattern, s.TubePitch, 0) / _project.ImageScale;
+            double rowstep = getRowStep(s.TubePattern, s.TubePitch, s.TubePitchLong) / _project.ImageScale;
             double colstep = getColStep(s.TubePattern, s.TubePitch) / _project.ImageScale;
             double dist1 = s.TubePitch / _project.ImageScale;
             double dist2 = s.TubePitchLong / _project.ImageScale;
