@@ -28,6 +28,24 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Mirrored to the right and the copies added to the layout as MirrorMap adds them: each
+        // copy is there once.
+        [Fact]
+        public void MirrorToTheRightAddsEachCopyOnce()
+        {
+            using (frmMain main = new frmMain())
+            {
+                ShapeLayout layout = Globals.Project.ShapeLayout;
+                layout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                main.ApplyShapeLayout();
+
+                var copies = new Mirror().MirrorHorz(layout, layout.Shapes, false, layout.GetColStep(layout.Shapes));
+                layout.Shapes.AddRange(copies);
+
+                Assert.Equal(12 + copies.Count, layout.Shapes.Count);
+            }
+        }
+
         [Fact]
         public void AlignedMapPutsJitteredTubesOnTheirRows()
         {

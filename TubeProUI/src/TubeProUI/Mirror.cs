@@ -242,9 +242,6 @@ namespace TubeProUI
                     ns.AlignedtoGrid = sh.AlignedtoGrid;
                     newShapes.Add(ns);
                 }
-                // This branch also appends the copies to the caller's list, so shapes then holds
-                // originals plus copies. The returned list holds only the copies.
-                shapes.AddRange(newShapes);
             }
             else
             {
