@@ -64,6 +64,27 @@ namespace TubeProUI.Tests
             }
         }
 
+        // One alignment used twice with AlignMap's arguments: first on a specified 50 unit row step,
+        // then with the flag off on a second group, whose rows keep the 30 units it finds.
+        [Fact]
+        public void ReusedAlignmentWithTheFlagOffFindsItsOwnRowStep()
+        {
+            using (frmMain main = new frmMain())
+            {
+                ShapeLayout layout = Globals.Project.ShapeLayout;
+                var first = layout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                var second = layout.AddTubeArea(new Point3D(0, 20, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+                var align = new SDS.DetectionCorrection.MapAdjustments { UseSpecifiedValues = true, TubePattern = 90, TubePitch = 50, GridXSize = 50, GridYSize = 50 };
+                align.ProcessShapes(first, 0, 1, Globals.Project.ImageScale, true, 2, 2, layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(first));
+
+                align.UseSpecifiedValues = false;
+                align.ProcessShapes(second, 0, 1, Globals.Project.ImageScale, true, 2, 2, layout.radiusHorzToleranceFactor, layout.GetAverageShapeRadius(second));
+
+                double[] rows = second.Select(s => System.Math.Round(s.Y, 6)).Distinct().OrderBy(y => y).ToArray();
+                Assert.Equal(new[] { 30.0, 30.0 }, new[] { rows[1] - rows[0], rows[2] - rows[1] });
+            }
+        }
+
         // A delete marking that holds a block reference as well as a circle: both tubes go.
         [Fact]
         public void DeletingMarkedTubesRemovesBlockReferencesAndCircles()

@@ -69,12 +69,11 @@ namespace TubeProUI.SDS.DetectionCorrection
             double mapYZero = tubeMap.TopY;
 
             // Align shapes with tube map grid.
+            tubeMap.UseSpecifiedValues = this.UseSpecifiedValues;
             if (UseSpecifiedValues == true)
             {
-                // Only copied when set, so otherwise the map keeps whatever grid it derives
-                // itself, or whatever an earlier call left in it.
-                tubeMap.UseSpecifiedValues = this.UseSpecifiedValues;
-
+                // Only copied when set, so otherwise the map derives its grid itself, keeping an
+                // earlier call's pattern and pitch where it finds none.
                 tubeMap.GridXSize = this.GridXSize;
                 tubeMap.GridYSize = this.GridYSize;
                 tubeMap.TubePattern = this.TubePattern;
