@@ -49,12 +49,13 @@ namespace TmiFileImport
                     legend = System.IO.Path.GetTempFileName() + ".leg";
                     length = checkedLength(fs, fs.ReadInt32());
                     reportdata = fs.ReadBytes(length);
-                    // When the legend block starts with a zero byte, the array is copied onto
-                    // itself at offset 1, which needs room for length plus one bytes. A
+                    // When the legend block starts with a zero byte, that byte is dropped: the
+                    // rest is copied onto itself from offset 1 and the array cut by one. A
                     // zero-length block throws here and makes the method return false.
                     if (reportdata[0] == 0)
                     {
-                        reportdata.CopyTo(reportdata, 1);
+                        System.Array.Copy(reportdata, 1, reportdata, 0, reportdata.Length - 1);
+                        System.Array.Resize(ref reportdata, reportdata.Length - 1);
                     }
                     using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(System.IO.File.Open(legend, System.IO.FileMode.CreateNew)))
                     {
