@@ -202,5 +202,29 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { top, top + 60, top + 120 }, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().OrderBy(y => y));
             }
         }
+
+        // A Rectangular grid (30 units both ways) stored, then its long pitch set to 60: the tubes'
+        // rows are counted on the stored 30, so the section's 1.5 in long pitch keeps them 30 apart.
+        [Fact]
+        public void RectangularRowsAreCountedOnTheStoredLongPitch()
+        {
+            using (frmMain main = new frmMain())
+            {
+                TubeEditorViewport v = editor(main, Mode.Select);
+                v.GridPattern = 1002;
+                v.GridPitch = 30;
+                v.GridPitchLong = 30;
+                v.StoreCurrentGridSettings();
+                v.GridPitchLong = 60;
+                RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Sections[0];
+                section.TubePattern = 1002;
+                section.TubePitchLong = 1.5;
+                double top = shape(0).Y;
+
+                v.UpdateTubesWithNewGridSettings(section, Globals.Project.ShapeLayout.Shapes);
+
+                Assert.Equal(new[] { top, top + 30, top + 60 }, Globals.Project.ShapeLayout.Shapes.Select(s => System.Math.Round(s.Y, 6)).Distinct().OrderBy(y => y));
+            }
+        }
     }
 }

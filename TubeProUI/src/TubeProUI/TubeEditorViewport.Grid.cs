@@ -843,7 +843,7 @@ namespace TubeProUI
                 // row indices. StoreCurrentGridSettings must therefore run before the settings
                 // change.
                 double Distance1 = getColStep((int)this.prevGridPattern, this.prevGridPitch);
-                double Distance2 = getRowStep((int)this.prevGridPattern, this.prevGridPitch, this.GridPitchLong);
+                double Distance2 = getRowStep((int)this.prevGridPattern, this.prevGridPitch, this.prevGridPitchLong);
 
                 double updRowStep = getRowStep(ts.TubePattern, ts.TubePitch * cf, ts.TubePitchLong * cf) / _project.ImageScale;
                 double updColStep = getColStep(ts.TubePattern, ts.TubePitch * cf) / _project.ImageScale;
