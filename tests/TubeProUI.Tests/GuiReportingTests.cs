@@ -210,6 +210,104 @@ namespace TubeProUI.Tests
                 document.Images.Get(document.Range).Cast<DevExpress.XtraRichEdit.API.Native.DocumentImage>().Select(i => i.Uri).ToArray());
         }
 
+        // An object shown in the header and in the body is drawn afresh in both.
+        [Fact]
+        public void ObjectInHeaderAndBodyIsDrawnInBoth()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            var main = new DOCX(project);
+            main.RenderControl.RtfText = @"{\rtf1 See below\par}";
+            var document = main.RenderControl.Document;
+            var header = document.Sections[0].BeginUpdateHeader();
+            header.Images.Insert(header.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+            document.Sections[0].EndUpdateHeader(header);
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            Assert.IsType<Metafile>(Assert.Single(header.Images.Get(header.Range)).Image.NativeImage);
+            Assert.IsType<Metafile>(Assert.Single(document.Images.Get(document.Range)).Image.NativeImage);
+        }
+
+        // An object shown in the data report editor's header and footer is drawn afresh in both.
+        [Fact]
+        public void ObjectInDataReportHeaderAndFooterIsDrawnInBoth()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            DOCX appendix = project.AddDocX();
+            appendix.Name = "Appendix";
+            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            var editor = new TubeProUI.DataSources.Forms.DataReportEditor.DataReportEditorControl();
+            foreach (var re in new[] { editor.Header, editor.Footer })
+                re.Document.Images.Insert(re.Document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
+
+            editor.UpdateCalculatedValues();
+
+            Assert.IsType<Metafile>(Assert.Single(editor.Header.Document.Images).Image.NativeImage);
+            Assert.IsType<Metafile>(Assert.Single(editor.Footer.Document.Images).Image.NativeImage);
+            Assert.False(appendix.CurrentInMainReport);
+        }
+
+        // A data source image placeholder ("DAI|source|column|n") is replaced by the record's image.
+        [Fact]
+        public void DataSourceImagePlaceholderIsReplacedByTheImage()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            RENREDOR.Classes.Objects.DataSource ds = project.AddDataSource();
+            ds.BaseProperties.CustomProperties["NAME"].Value = "Photos";
+            ds.InsertColumn("Photo", 0, CustomProperty.PropertyType.Image);
+            ds.dataTable.Rows.Add(new object[] { RENREDOR.Classes.Static.FileHandlingFunctions.ImageToByteArray(new Bitmap(20, 30)) });
+            var main = new DOCX(project);
+            var document = main.RenderControl.Document;
+            document.Images.Insert(document.Range.End, new Bitmap(10, 10)).Uri = "DAI|Photos|Photo|0";
+
+            new DOCX_ReportGenerator().Render(main, project);
+
+            var image = Assert.Single(document.Images.Get(document.Range));
+            Assert.Equal(new SizeF(20, 30), image.OriginalSize);
+        }
+
+        // Printing to PDF writes page numbers into the printed copy only.
+        [Fact]
+        public void PrintToPdfKeepsTheDocumentsPageFields()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            var docx = new DOCX(project);
+            docx.RenderControl.RtfText = @"{\rtf1 Body\par}";
+            var header = docx.RenderControl.Document.Sections[0].BeginUpdateHeader();
+            header.AppendText("Page ");
+            header.Fields.Create(header.Range.End, "PAGE");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
+
+            docx.PrintToPdf(file, 1, 1, 3, 5);
+
+            Assert.Equal("Page ", header.Text);
+            System.IO.File.Delete(file);
+        }
+
+        // A document written to a PDF file gives a file that starts as a PDF does.
+        [Fact]
+        public void DocumentWrittenToPdfFileIsAPdf()
+        {
+            Project project = ProjectWithClient();
+            Globals.Project = project;
+            var docx = new DOCX(project);
+            docx.RenderControl.RtfText = @"{\rtf1 Body\par}";
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
+
+            docx.WriteToPdfFile(file, null);
+
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(System.IO.File.ReadAllBytes(file), 0, 4));
+            System.IO.File.Delete(file);
+        }
+
         // The findings (row, tube, code) put in the section's inspection data, and a new legend
         // counting the plugged ones.
         private static Legend pluggedLegendOf(RENREDOR.TubePro.Classes.Section section, params object[][] findings)

@@ -192,6 +192,45 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Registering into a registry file of an older version (counters 1.0d, macros 1.0b)
+        // keeps its entry and lists every newly registered one as registered.
+        [Fact]
+        public void RegisteringIntoAnOlderRegistryFileListsEveryEntry()
+        {
+            string[] files = { "Macros.XINI", "Counters.XINI" };
+            string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
+            try
+            {
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[0]), "Registered Macros: 1.0b\n0\nOLD\nTrue\nOld\n[A]\n\n0\nTubePro5TubeSection\n\n\n\n0\n\n-16777216\nFalse\n");
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[1]), "Registered Counters: 1.0d\n0\nOLD\nTrue\nOld\nTubePro5TubeSection\n0\n\nCode = 'OLD'\n0\n\n-16777216\nTrue\nFalse\n");
+                var macros = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
+                foreach (string name in new[] { "NEW1", "NEW2" })
+                {
+                    Assert.True(macros.RegisterStructure(new Macro { Name = name, Script = "[A] * 2" }));
+                    Assert.True(counters.RegisterStructure(new Counter { Name = name, Conditions = "Code = 'PLG'" }));
+                }
+
+                Assert.Equal(new[] { "NEW1|[A] * 2", "NEW2|[A] * 2", "OLD|[A]" }, macros.ListAllMacros().Select(m => m.Name + "|" + m.Script).ToArray());
+                Assert.Equal(new[] { "NEW1|Code = 'PLG'", "NEW2|Code = 'PLG'", "OLD|Code = 'OLD'" }, counters.ListAllCounters().Select(c => c.Name + "|" + c.Conditions).ToArray());
+            }
+            finally
+            {
+                for (int i = 0; i < files.Length; i++)
+                {
+                    string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[i]);
+                    if (saved[i] == null)
+                    {
+                        File.Delete(file);
+                    }
+                    else
+                    {
+                        File.WriteAllText(file, saved[i]);
+                    }
+                }
+            }
+        }
+
         // A saved import structure, once registered, is what the editor's Import lists; the
         // Import Manager's Remove takes it off the list again.
         [Fact]
@@ -400,6 +439,31 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Open reads only the types a data source's table holds: a saved table that holds
+        // another (here a Guid column) is refused, and the opened source gets none of it.
+        [Fact]
+        public void OpeningATableThatHoldsAnotherTypeIsRefused()
+        {
+            var ds = importData("Row,Code\n1,PLG\n");
+            ds.GridView("Editor");
+            ds.dataTable.Columns.Add("Id", typeof(System.Guid));
+            ds.dataTable.Rows[0]["Id"] = System.Guid.NewGuid();
+            string file = Path.GetTempFileName();
+            try
+            {
+                ds.WriteToFile(file, false);
+                DataSource opened = new TubeProUI.Project(true).AddDataSource(null, true, true);
+                opened.ReadFromFile(file, false);
+
+                Assert.False(opened.dataTable.Columns.Contains("Id"));
+                Assert.Empty(opened.dataTable.Rows);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // A spreadsheet's data source lookup (PRLX "DS"): the value of the row that matches, the
         // nearest row below (MIN) or above (MAX), or the straight line between the two (LINEAR).
         [Fact]
@@ -520,8 +584,8 @@ namespace TubeProUI.Tests
         }
 
         // Inspection results imported into a section (MultiView TXT columns) go onto its tubes in
-        // row and tube order, with the wall loss worked out from the percent; a result for a tube
-        // the section lacks is left out.
+        // row and tube order, with the wall loss worked out from the percent and a column typed
+        // Feet converted to inches once; a result for a tube the section lacks is left out.
         [Fact]
         public void InspectionImportPutsResultsOnTheSectionsTubes()
         {
@@ -536,11 +600,14 @@ namespace TubeProUI.Tests
             {
                 var istruc = new ImportStructure(true);
                 istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "0";
+                GUI.CustomProperty od = istruc.dataProperties.AddCustomProperty("OD", GUI.CustomProperty.PropertyType.Feet, 1);
+                od.ColumnIndex = "16";
+                od.BoundColumnName = "Tube O.D.";
                 istruc.SaveStructureToFile(Path.Combine(dir, "mv.txt"));
                 File.WriteAllText(Path.Combine(dir, "results.txt"),
-                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,\n" +
-                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n" +
-                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,\n");
+                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,,0.25\n" +
+                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,0.5\n" +
+                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,0.5\n");
                 var bt = new ImportStructure(Path.Combine(dir, "mv.txt"));
                 bt.DataFilename = Path.Combine(dir, "results.txt");
 
@@ -551,8 +618,8 @@ namespace TubeProUI.Tests
                 Directory.Delete(dir, true);
             }
 
-            Assert.Equal(new[] { "1|1|DNT|0.02", "2|3|PLG|0.045" },
-                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"])).ToArray());
+            Assert.Equal(new[] { "1|1|DNT|0.02|6", "2|3|PLG|0.045|3" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."])).ToArray());
         }
 
         // Switching the unit set (boiler tube manager, component settings) scales the section,
@@ -579,6 +646,24 @@ namespace TubeProUI.Tests
             component.ConvertUnits(project.Layout.UnitSet);
             Assert.Equal(od, section.TubeOD, 6);
             Assert.Equal(2, section.Rows[0].SteamSide_TubeEnd.BendRadius, 6);
+        }
+
+        // Switching the unit set scales the section's inspection lengths from inches to
+        // millimetres and back.
+        [Fact]
+        public void UnitSwitchScalesInspectionLengthsToMillimetresAndBack()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            System.Data.DataTable table = project.Layout.Sections[0].DataSource.dataTable;
+            table.Rows.Add()["Tube O.D."] = 2.0;
+
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.SI;
+            Assert.Equal(50.8, (double)table.Rows[0]["Tube O.D."], 6);
+            project.Layout.UnitSet = RENREDOR.TubePro.Classes.TubeLayout.UnitSetEnum.English;
+            Assert.Equal(2.0, (double)table.Rows[0]["Tube O.D."], 6);
         }
 
         // Applying the component settings keeps the header boxes' height and depth.

@@ -384,7 +384,7 @@ namespace GUI.Elements
                             sc.ActiveWorksheet.Cells[row, col].Font.Color = md.TextColor;
                             if (md.get_ObjTags("ORIGINAL_TEXT") != null)
                                 sc.ActiveWorksheet.Cells[row, col].SetValueFromText(md.get_ObjTags("ORIGINAL_TEXT").ToString());
-                            // The Border tag is a bit mask: 1 is left, 2 is top and 4 is bottom.
+                            // The Border tag is a bit mask: 1 is left, 2 is top, 4 is bottom and 8 is right.
                             int borde = Convert.ToInt32(md.get_ObjTags("Border"));
                             Color c = Color.Black;
                             if ((borde & 1) != 0)
@@ -397,7 +397,7 @@ namespace GUI.Elements
                                 sc.ActiveWorksheet.Cells[row, col].Borders.TopBorder.LineStyle = BorderLineStyle.Thin;
                                 sc.ActiveWorksheet.Cells[row, col].Borders.TopBorder.Color = c;
                             }
-                            if ((borde & 3) != 0)
+                            if ((borde & 8) != 0)
                             {
                                 sc.ActiveWorksheet.Cells[row, col].Borders.RightBorder.LineStyle = BorderLineStyle.Thin;
                                 sc.ActiveWorksheet.Cells[row, col].Borders.RightBorder.Color = c;
@@ -658,13 +658,12 @@ namespace GUI.Elements
         {
             try
             {
-                // The workbook is saved to a fixed temp file and returned as text through
-                // Encoding.Default. setXLSData reads it back through the same path and the same
-                // encoding.
+                // The workbook is saved to a fixed temp file and returned as Base64 text, which
+                // keeps every byte. setXLSData reads it back through the same path.
                 string tempFullname = Path.Combine(Path.GetTempPath(), "temp.XLSX");
                 document.SaveDocument(tempFullname);
                 byte[] bytes = File.ReadAllBytes(tempFullname);
-                return Encoding.Default.GetString(bytes, 0, bytes.Length);
+                return Convert.ToBase64String(bytes);
             }
             catch
             {
@@ -682,7 +681,9 @@ namespace GUI.Elements
             try
             {
                 string tempFullname = Path.Combine(Path.GetTempPath(), "temp.XLSX");
-                byte[] sbytes =  Encoding.Default.GetBytes(xlsData);
+                // A workbook stored before as Encoding.Default text starts with the zip mark "PK"
+                // (Base64 text starts "UEsD") and is read back as before.
+                byte[] sbytes = xlsData.StartsWith("PK") ? Encoding.Default.GetBytes(xlsData) : Convert.FromBase64String(xlsData);
                 File.WriteAllBytes(tempFullname, sbytes);
                 // After loading, named pictures are refreshed from the project properties.
                 document.LoadDocument(tempFullname);

@@ -82,9 +82,10 @@ namespace GUI.Reporting
                     _DOCX.CalculateDocumentVariable_Initalized = true;
                 }
 
-                // RenderCharts marks the objects it renders as CurrentInMainReport, and later
-                // passes then skip them. These two flags are snapshotted here so that each header
-                // or footer pass and the main body start from the same state.
+                // RenderCharts marks the objects it renders in the main body as
+                // CurrentInMainReport, and later renders then skip them. These two flags are
+                // snapshotted here so that each header or footer pass and the main body start from
+                // the same state.
                 bool CurrentInMainReport = docx.CurrentInMainReport;
                 bool ReportImageUpToDate = project.ReportImageUpToDate;
 
@@ -125,8 +126,8 @@ namespace GUI.Reporting
                         s.EndUpdateHeader(headerDocument);
                     }
 
-                    // Undoes the marking done by the header passes so the footers still regenerate
-                    // images that the headers already drew.
+                    // Undoes any change the header passes made to the two flags, so the footers
+                    // start from the same state.
                     docx.CurrentInMainReport = CurrentInMainReport;
                     project.ReportImageUpToDate = ReportImageUpToDate;
 
@@ -160,8 +161,7 @@ namespace GUI.Reporting
                     }
                 }
 
-                // Restores the flags again so the main body pass is not skipped for objects that a
-                // header or footer already rendered.
+                // Restores the two flags again so the main body pass starts from the same state.
                 docx.CurrentInMainReport = CurrentInMainReport;
                 project.ReportImageUpToDate = ReportImageUpToDate;
                 // Fields are updated before images are rendered, because field results can
@@ -186,8 +186,9 @@ namespace GUI.Reporting
         {
             try
             {
-                // Objects rendered in this pass. They are marked CurrentInMainReport only after
-                // the loop, so every image of the same object in this range is still regenerated.
+                // Objects rendered in this pass. In the main report's body they are marked
+                // CurrentInMainReport only after the loop, so every image of the same object in
+                // this range is still regenerated.
                 List<BaseObject> BaseObjectsToReset = new List<BaseObject>();
                 if (re == null)
                     re = docx.RenderControl;
@@ -306,8 +307,8 @@ namespace GUI.Reporting
                                 float nscx = docImage.ScaleX;
                                 float nscy = docImage.ScaleY;
 
-                                // The new image is inserted at the old start position, and the
-                                // previous image is not deleted in this branch.
+                                // The previous image is deleted once the new one is read, and the
+                                // new image is inserted at its start position.
                                 DocumentPosition imgStart = docImage.Range.Start;
                                 Image attachedImage = null;
 
@@ -321,6 +322,15 @@ namespace GUI.Reporting
                                     f.ReadPageImagesFromByteArray(Globals.Project.DataSource(imgsplit[1]).GetColumnValueB(imgsplit[2]));
                                     // Only the first page of a file attachment is shown.
                                     attachedImage = new Bitmap(f.PageImages[0].Image);
+                                }
+
+                                if (subdoc == null)
+                                {
+                                    re.Document.Delete(docImage.Range);
+                                }
+                                else
+                                {
+                                    subdoc.Delete(docImage.Range);
                                 }
 
                                 DocumentImage docImgNew;
@@ -771,12 +781,15 @@ namespace GUI.Reporting
                     }
                 }
 
-                // Marking happens last so objects already drawn here are skipped by later header,
-                // footer or body passes. Render then restores the flags as they were before the
-                // pass.
-                foreach (BaseObject bo in BaseObjectsToReset)
+                // Marking happens last, and only in the main report's body (docx given, no subdoc),
+                // so every header, footer, data report editor and body pass draws its images
+                // afresh; later renders skip the marked objects until their images change.
+                if (subdoc == null && docx != null)
                 {
-                    bo.CurrentInMainReport = true;
+                    foreach (BaseObject bo in BaseObjectsToReset)
+                    {
+                        bo.CurrentInMainReport = true;
+                    }
                 }
             }
             catch { }
