@@ -147,33 +147,14 @@ namespace TubeProUI.Tests
             }
         }
 
-        // Counters and macros saved to their registries are what every new project lists (macros
-        // per data structure when asked); an unregistered one is gone, and a registry saved
-        // empty lists none.
-        [Fact]
-        public void RegisteredCountersAndMacrosAreListedByNewProjects()
+        // Runs body and then puts the macro and counter registries back as they were.
+        private static void withRegistryFiles(System.Action body)
         {
             string[] files = { "Macros.XINI", "Counters.XINI" };
             string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
             try
             {
-                var registry = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
-                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
-                registry.RegisterAllStructures(new System.Collections.Generic.List<Macro>());
-                counters.RegisterAllStructures(new System.Collections.Generic.List<Counter>());
-                Assert.Empty(new TubeProUI.Project(false).Macros);
-
-                var half = new Macro { Name = "HALF", Script = "[PLUGGED] / 2", dataStructureName = "Other" };
-                registry.RegisterStructure(new Macro { Name = "TWICE", Script = "[PLUGGED] * 2" });
-                registry.RegisterStructure(half);
-                counters.RegisterStructure(new Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" });
-                var project = new TubeProUI.Project(false);
-                Assert.Equal(new[] { "HALF", "TWICE" }, project.Macros.Select(m => m.Name).ToArray());
-                Assert.Equal("Code = 'PLG'", Assert.Single(project.Counters, c => c.Name == "PLUGGED").Conditions);
-                Assert.Equal("[PLUGGED] / 2", Assert.Single(registry.ListAllMacros("Other")).Script);
-
-                registry.UnregisterStructure(half);
-                Assert.Equal(new[] { "TWICE" }, registry.ListAllMacros().Select(m => m.Name).ToArray());
+                body();
             }
             finally
             {
@@ -192,17 +173,43 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Counters and macros saved to their registries are what every new project lists (macros
+        // per data structure when asked); an unregistered one is gone, and a registry saved
+        // empty lists none.
+        [Fact]
+        public void RegisteredCountersAndMacrosAreListedByNewProjects()
+        {
+            withRegistryFiles(() =>
+            {
+                var registry = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
+                var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
+                registry.RegisterAllStructures(new System.Collections.Generic.List<Macro>());
+                counters.RegisterAllStructures(new System.Collections.Generic.List<Counter>());
+                Assert.Empty(new TubeProUI.Project(false).Macros);
+
+                var half = new Macro { Name = "HALF", Script = "[PLUGGED] / 2", dataStructureName = "Other" };
+                registry.RegisterStructure(new Macro { Name = "TWICE", Script = "[PLUGGED] * 2" });
+                registry.RegisterStructure(half);
+                counters.RegisterStructure(new Counter { Name = "PLUGGED", Conditions = "Code = 'PLG'" });
+                var project = new TubeProUI.Project(false);
+                Assert.Equal(new[] { "HALF", "TWICE" }, project.Macros.Select(m => m.Name).ToArray());
+                Assert.Equal("Code = 'PLG'", Assert.Single(project.Counters, c => c.Name == "PLUGGED").Conditions);
+                Assert.Equal("[PLUGGED] / 2", Assert.Single(registry.ListAllMacros("Other")).Script);
+
+                registry.UnregisterStructure(half);
+                Assert.Equal(new[] { "TWICE" }, registry.ListAllMacros().Select(m => m.Name).ToArray());
+            });
+        }
+
         // Registering into a registry file of an older version (counters 1.0d, macros 1.0b)
         // keeps its entry and lists every newly registered one as registered.
         [Fact]
         public void RegisteringIntoAnOlderRegistryFileListsEveryEntry()
         {
-            string[] files = { "Macros.XINI", "Counters.XINI" };
-            string[] saved = files.Select(f => Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, f)).Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
-            try
+            withRegistryFiles(() =>
             {
-                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[0]), "Registered Macros: 1.0b\n0\nOLD\nTrue\nOld\n[A]\n\n0\nTubePro5TubeSection\n\n\n\n0\n\n-16777216\nFalse\n");
-                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[1]), "Registered Counters: 1.0d\n0\nOLD\nTrue\nOld\nTubePro5TubeSection\n0\n\nCode = 'OLD'\n0\n\n-16777216\nTrue\nFalse\n");
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, "Macros.XINI"), "Registered Macros: 1.0b\n0\nOLD\nTrue\nOld\n[A]\n\n0\nTubePro5TubeSection\n\n\n\n0\n\n-16777216\nFalse\n");
+                File.WriteAllText(Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, "Counters.XINI"), "Registered Counters: 1.0d\n0\nOLD\nTrue\nOld\nTubePro5TubeSection\n0\n\nCode = 'OLD'\n0\n\n-16777216\nTrue\nFalse\n");
                 var macros = new RENREDOR.Classes.Objects.StructureHandling.MacroRegistry();
                 var counters = new RENREDOR.Classes.Objects.StructureHandling.CounterRegistry();
                 foreach (string name in new[] { "NEW1", "NEW2" })
@@ -213,22 +220,7 @@ namespace TubeProUI.Tests
 
                 Assert.Equal(new[] { "NEW1|[A] * 2", "NEW2|[A] * 2", "OLD|[A]" }, macros.ListAllMacros().Select(m => m.Name + "|" + m.Script).ToArray());
                 Assert.Equal(new[] { "NEW1|Code = 'PLG'", "NEW2|Code = 'PLG'", "OLD|Code = 'OLD'" }, counters.ListAllCounters().Select(c => c.Name + "|" + c.Conditions).ToArray());
-            }
-            finally
-            {
-                for (int i = 0; i < files.Length; i++)
-                {
-                    string file = Path.Combine(TubeProUI.Globals.APP_SETTINGS_PATH, files[i]);
-                    if (saved[i] == null)
-                    {
-                        File.Delete(file);
-                    }
-                    else
-                    {
-                        File.WriteAllText(file, saved[i]);
-                    }
-                }
-            }
+            });
         }
 
         // A saved import structure, once registered, is what the editor's Import lists; the
