@@ -187,18 +187,27 @@ namespace TubeProUI.Tests
             Assert.True(landscape.Width > landscape.Height);
         }
 
-        // A picture placeholder in the main report ("TYPE|name|first|last") is replaced by the
-        // object's pages; every page after the first is marked temporary ("TMP:").
-        [Fact]
-        public void MainReportPutsTheObjectsPagesAtItsPlaceholder()
+        // A project with a client, made the current one, holding the document "Appendix" with
+        // the given text.
+        private static DOCX currentProjectsAppendix(string rtf)
         {
             Project project = ProjectWithClient();
             Globals.Project = project;
             DOCX appendix = project.AddDocX();
             appendix.Name = "Appendix";
+            appendix.RenderControl.RtfText = rtf;
+            return appendix;
+        }
+
+        // A picture placeholder in the main report ("TYPE|name|first|last") is replaced by the
+        // object's pages; every page after the first is marked temporary ("TMP:").
+        [Fact]
+        public void MainReportPutsTheObjectsPagesAtItsPlaceholder()
+        {
             var rtf = new System.Text.StringBuilder(@"{\rtf1 ");
             for (int i = 1; i <= 70; i++) rtf.Append("Line " + i + @"\par ");
-            appendix.RenderControl.RtfText = rtf.Append("}").ToString();
+            DOCX appendix = currentProjectsAppendix(rtf.Append("}").ToString());
+            Project project = Globals.Project;
             var main = new DOCX(project);
             main.RenderControl.RtfText = @"{\rtf1 See below\par}";
             var document = main.RenderControl.Document;
@@ -214,11 +223,8 @@ namespace TubeProUI.Tests
         [Fact]
         public void ObjectInHeaderAndBodyIsDrawnInBoth()
         {
-            Project project = ProjectWithClient();
-            Globals.Project = project;
-            DOCX appendix = project.AddDocX();
-            appendix.Name = "Appendix";
-            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            DOCX appendix = currentProjectsAppendix(@"{\rtf1 Appendix\par}");
+            Project project = Globals.Project;
             var main = new DOCX(project);
             main.RenderControl.RtfText = @"{\rtf1 See below\par}";
             var document = main.RenderControl.Document;
@@ -237,11 +243,7 @@ namespace TubeProUI.Tests
         [Fact]
         public void ObjectInDataReportHeaderAndFooterIsDrawnInBoth()
         {
-            Project project = ProjectWithClient();
-            Globals.Project = project;
-            DOCX appendix = project.AddDocX();
-            appendix.Name = "Appendix";
-            appendix.RenderControl.RtfText = @"{\rtf1 Appendix\par}";
+            DOCX appendix = currentProjectsAppendix(@"{\rtf1 Appendix\par}");
             var editor = new TubeProUI.DataSources.Forms.DataReportEditor.DataReportEditorControl();
             foreach (var re in new[] { editor.Header, editor.Footer })
                 re.Document.Images.Insert(re.Document.Range.End, new Bitmap(10, 10)).Uri = "DOC|Appendix|1|1";
