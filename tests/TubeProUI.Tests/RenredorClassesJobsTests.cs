@@ -577,7 +577,8 @@ namespace TubeProUI.Tests
 
         // Inspection results imported into a section (MultiView TXT columns) go onto its tubes in
         // row and tube order, with the wall loss worked out from the percent and a column typed
-        // Feet converted to inches once; a result for a tube the section lacks is left out.
+        // Feet converted to inches once; a column bound to nothing stops no import; a result for
+        // a tube the section lacks is left out.
         [Fact]
         public void InspectionImportPutsResultsOnTheSectionsTubes()
         {
@@ -602,6 +603,8 @@ namespace TubeProUI.Tests
                     "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,0.5\n");
                 var bt = new ImportStructure(Path.Combine(dir, "mv.txt"));
                 bt.DataFilename = Path.Combine(dir, "results.txt");
+                // A column bound to nothing, as a structure file older than bound columns leaves it.
+                bt.dataProperties.CustomProperty("Entry").BoundColumnName = null;
 
                 Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
             }

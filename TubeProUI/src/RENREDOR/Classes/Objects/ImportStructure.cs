@@ -726,9 +726,9 @@ namespace RENREDOR.Classes.Objects
                 foreach (KeyValuePair<string, GUI.CustomProperty> entry in dataProperties.CustomProperties)
                 {
                     // Comparison ignores case by upper-casing both sides, and the first matching
-                    // column wins. A null name on either side throws, and the catch below turns
-                    // that into "".
-                    if (entry.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
+                    // column wins. A column bound to nothing is passed over; a null mappedName
+                    // throws, and the catch below turns that into "".
+                    if (!string.IsNullOrEmpty(entry.Value.BoundColumnName) && entry.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
                     {
                         return entry.Value.Name;
                     }

@@ -50,8 +50,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         }
         #region "helper"
         /// <summary>
-        /// Returns the first property bound to mappedName, ignoring case. Returns null when none is
-        /// bound or on any error, such as a null BoundColumnName.
+        /// Returns the first property bound to mappedName, ignoring case. Properties bound to nothing
+        /// are passed over. Returns null when none is bound or on any error.
         /// </summary>
         private CustomProperty getMappedColumnProperty(ImportStructure istruc, string mappedName)
         {
@@ -59,7 +59,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             {
                 foreach (KeyValuePair<string, CustomProperty> p in istruc.dataProperties.CustomProperties)
                 {
-                    if (p.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
+                    if (!string.IsNullOrEmpty(p.Value.BoundColumnName) && p.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
                     {
                         return p.Value;
                     }
@@ -86,7 +86,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     // Import properties with no mapping that the section lacks get a new column
                     // appended at the end. The existence check uses the upper-cased name.
-                    if (p.Value.BoundColumnName.ToUpper() == "[NO MAPPING]" && !section.DataSource.dataStructure.DataProperties.CustomProperties.ContainsKey(p.Value.Name.ToUpper()))
+                    if ((string.IsNullOrEmpty(p.Value.BoundColumnName) || p.Value.BoundColumnName.ToUpper() == "[NO MAPPING]") && !section.DataSource.dataStructure.DataProperties.CustomProperties.ContainsKey(p.Value.Name.ToUpper()))
                     {
                         section.DataSource.InsertColumn(p.Value.Name, section.DataSource.dataStructure.DataProperties.CustomProperties.Count, p.Value.Type);
                     }
