@@ -523,10 +523,10 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             }
                             
                         }
-                        else if (getMappedColumn(istruc, r, mapped["Remaining Wall"]) != DBNull.Value)
+                        else if (!string.IsNullOrEmpty(getMappedColumn(istruc, r, mapped["Remaining Wall"]).ToString()))
                         {
-                            // This is stored as a formatted string with up to four decimals, not
-                            // as a double.
+                            // An empty text cell counts as no value, like DBNull. This is stored as
+                            // a formatted string with up to four decimals, not as a double.
                             newRow["Remaining Wall"] = Convert.ToDouble(getMappedColumn(istruc, r, mapped["Remaining Wall"])).ToString("0.0###");
                             if (newRow["Actual Wall Loss"] == DBNull.Value)
                             {
