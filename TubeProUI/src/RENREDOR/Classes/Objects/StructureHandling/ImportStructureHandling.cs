@@ -528,11 +528,13 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             // An empty text cell counts as no value, like DBNull. This is stored as
                             // a formatted string with up to four decimals, not as a double.
                             newRow["Remaining Wall"] = Convert.ToDouble(getMappedColumn(istruc, r, mapped["Remaining Wall"])).ToString("0.0###");
-                            if (newRow["Actual Wall Loss"] == DBNull.Value)
+                            // Loss and Percent need a Nominal Wall, which stays unset for a code whose
+                            // imported wall is not kept; the Remaining Wall alone is stored then.
+                            if (newRow["Actual Wall Loss"] == DBNull.Value && newRow["Nominal Wall"] != DBNull.Value)
                             {
                                 newRow["Actual Wall Loss"] = Convert.ToDouble(Convert.ToDouble(Convert.ToDouble(newRow["Nominal Wall"]) - Convert.ToDouble(newRow["Remaining Wall"])).ToString("0.0###"));
                             }
-                            if (newRow["Percent"] == DBNull.Value)
+                            if (newRow["Percent"] == DBNull.Value && newRow["Nominal Wall"] != DBNull.Value)
                             {
                                 // Example: nominal 0.05 and remaining 0.04 give a loss of 0.01 and
                                 // a Percent of 20.0.
