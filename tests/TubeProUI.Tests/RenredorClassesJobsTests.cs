@@ -259,7 +259,8 @@ namespace TubeProUI.Tests
         }
 
         // The import structure editor's Save with two columns of one name: the error is shown
-        // and the structure file keeps the columns it held.
+        // and the structure file keeps the columns it held. Once the names differ, Save writes
+        // the edit and each column keeps the settings the editor does not show.
         [Fact]
         public void SavingClashingColumnNamesKeepsTheStructureFile()
         {
@@ -269,12 +270,20 @@ namespace TubeProUI.Tests
             {
                 string structureFile = writeStructure(dir);
                 var istruc = new ImportStructure(structureFile);
+                istruc.dataProperties.CustomProperty("Code").DefinesImportDataSourceName = true;
                 System.Data.DataTable columns = istruc.GetStructureEditTable();
                 columns.Rows[1][0] = columns.Rows[0][0];
                 Walk.whenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
                 istruc.SaveStructureToFile(structureFile);
 
                 Assert.Equal(new[] { "Row", "Code" }, new ImportStructure(structureFile).dataProperties.CustomProperties.Values.Select(c => c.Name).ToArray());
+
+                columns.Rows[1][0] = "Code";
+                columns.Rows[1][2] = "Code";
+                istruc.SaveStructureToFile(structureFile);
+                GUI.CustomProperty code = new ImportStructure(structureFile).dataProperties.CustomProperty("Code", false);
+                Assert.Equal("Code", code.BoundColumnName);
+                Assert.True(code.DefinesImportDataSourceName);
             }
             finally
             {

@@ -408,8 +408,9 @@ namespace RENREDOR.Classes.Objects
             for (int i = 0; i < dataProperties.CustomProperties.Count; i++)
             {
                 var row = structureTable.Rows.Add();
-                // Row i mirrors the i-th entry in the dictionary's enumeration order. The Set
-                // methods write row i back to entry i by the same position.
+                // Row i mirrors the i-th entry in the dictionary's enumeration order.
+                // SetStructureOptionsTable writes row i back to entry i by the same position;
+                // SetStructureEditTable finds the entry by its column name.
                 row[0] = dataProperties.CustomProperties.ElementAt(i).Value.Name;
                 row[1] = dataProperties.CustomProperties.ElementAt(i).Value.ColumnIndex;
                 row[2] = dataProperties.CustomProperties.ElementAt(i).Value.BoundColumnName;
@@ -491,13 +492,15 @@ namespace RENREDOR.Classes.Objects
         {
             // The edit table fully replaces the column definitions. Each row's "Column Name"
             // becomes the dictionary key, and any property not present in the table is dropped.
-            dataProperties = new GUI.BaseProperties(null);
+            // A column of the same name keeps the settings the table does not show. The columns
+            // are replaced only once every row has been added.
+            GUI.BaseProperties properties = new GUI.BaseProperties(null);
 
             DataStructureHandling dataStructureHandling = new DataStructureHandling();
             for (int i = 0; i < structureTable.Rows.Count; i++)
             {
                 DataRow row = structureTable.Rows[i];
-                GUI.CustomProperty cp = new GUI.CustomProperty();
+                GUI.CustomProperty cp = dataProperties.CustomProperties.Values.FirstOrDefault(c => c.Name == row[0].ToString()) ?? new GUI.CustomProperty();
                 cp.Name = row[0].ToString();
                 cp.ColumnIndex = row[1].ToString();
                 cp.BoundColumnName = row[2].ToString();
@@ -505,8 +508,9 @@ namespace RENREDOR.Classes.Objects
                 cp.Type = dataStructureHandling.GetColumnType(row[4].ToString());
                 cp.ListValues = row[5].ToString();
                 cp.ReportedValue = row[6].ToString();
-                dataProperties.CustomProperties.Add(cp.Name, cp);
+                properties.CustomProperties.Add(cp.Name, cp);
             }
+            dataProperties = properties;
             return structureTable;
         }
 
