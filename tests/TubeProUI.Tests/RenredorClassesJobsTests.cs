@@ -586,9 +586,10 @@ namespace TubeProUI.Tests
 
         // Inspection results imported into a section (MultiView TXT columns) go onto its tubes in
         // row and tube order, with the wall loss worked out from the percent and a column typed
-        // Feet converted to inches once; a column bound to nothing, a result with neither percent
-        // nor remaining wall, or a remaining wall for a code whose nominal wall is not kept, stops
-        // no import; a result for a tube the section lacks is left out.
+        // Feet converted to inches once and an offset in millimetres to inches; a column bound to
+        // nothing, a result with neither percent nor remaining wall, a remaining wall for a code
+        // whose nominal wall is not kept, or an empty offset text stops no import; a result for a
+        // tube the section lacks is left out.
         [Fact]
         public void InspectionImportPutsResultsOnTheSectionsTubes()
         {
@@ -604,7 +605,7 @@ namespace TubeProUI.Tests
                 var istruc = new ImportStructure(true);
                 istruc.BaseProperties.CustomProperty("Data Start Row", true).Value = "0";
                 GUI.CustomProperty od = istruc.dataProperties.AddCustomProperty("OD", GUI.CustomProperty.PropertyType.Feet, 1);
-                od.ColumnIndex = "18";
+                od.ColumnIndex = "19";
                 od.BoundColumnName = "Tube O.D.";
                 GUI.CustomProperty rw = istruc.dataProperties.AddCustomProperty("RW", GUI.CustomProperty.PropertyType.Text, 1);
                 rw.ColumnIndex = "16";
@@ -612,13 +613,16 @@ namespace TubeProUI.Tests
                 GUI.CustomProperty nw = istruc.dataProperties.AddCustomProperty("NW", GUI.CustomProperty.PropertyType.Number, 1);
                 nw.ColumnIndex = "17";
                 nw.BoundColumnName = "Nominal Wall";
+                GUI.CustomProperty offset = istruc.dataProperties.AddCustomProperty("Offset", GUI.CustomProperty.PropertyType.Text, 1);
+                offset.ColumnIndex = "18";
+                offset.BoundColumnName = "Offset Y pos";
                 istruc.SaveStructureToFile(Path.Combine(dir, "mv.txt"));
                 File.WriteAllText(Path.Combine(dir, "results.txt"),
-                    "1,Section 1,1,2,0.5,0,,ID,PLG,1,TS1,2,0.5,,,0.06,0.1,0.5\n" +
-                    "1,Section 1,3,2,0.5,0,,ID,DNT,1,TS1,2,0.5,,,,,0.5\n" +
-                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,,,,0.25\n" +
-                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,,,0.5\n" +
-                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,,,0.5\n");
+                    "1,Section 1,1,2,0.5,0,,ID,PLG,1,TS1,2,0.5,,,0.06,0.1,,0.5\n" +
+                    "1,Section 1,3,2,0.5,0,,ID,DNT,1,TS1,2,0.5,,,,,,0.5\n" +
+                    "1,Section 1,2,3,1.2,90,45,ID,PLG,1,TS1,1.5,0.5,,,,,25.4,0.25\n" +
+                    "1,Section 1,1,1,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,,,,0.5\n" +
+                    "1,Section 1,9,9,0.5,0,20,ID,DNT,1,TS1,2,0.5,,,,,,0.5\n");
                 var bt = new ImportStructure(Path.Combine(dir, "mv.txt"));
                 bt.DataFilename = Path.Combine(dir, "results.txt");
                 // A column bound to nothing, as a structure file older than bound columns leaves it.
@@ -631,8 +635,8 @@ namespace TubeProUI.Tests
                 Directory.Delete(dir, true);
             }
 
-            Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08", "1|2|PLG||6|0.06", "2|3|PLG|0.045|3|0.055", "3|2|DNT||6|" },
-                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"])).ToArray());
+            Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08|", "1|2|PLG||6|0.06|", "2|3|PLG|0.045|3|0.055|1", "3|2|DNT||6||" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}|{6}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"], r["Offset Y pos"])).ToArray());
         }
 
         // Switching the unit set (boiler tube manager, component settings) scales the section,

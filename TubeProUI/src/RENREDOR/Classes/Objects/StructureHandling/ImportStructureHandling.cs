@@ -543,8 +543,13 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         }
 
                         // In Imperial the value is divided by 25.4 and stored as text: 50.8
-                        // becomes "2.0".
-                        newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]);
+                        // becomes "2.0". A value that does not fit the column, such as an empty
+                        // text cell, leaves the field empty, as for Location above.
+                        try { newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]); }
+                        catch
+                        {
+
+                        }
 
                         //Convert to inches already in TubePro Units
                         if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.English && newRow["Offset Y pos"] != DBNull.Value)
