@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.Linq;
 using RENREDOR.Classes.Objects;
 using RENREDOR.Plugins.TubePro.Classes;
 using Xunit;
@@ -46,6 +48,26 @@ namespace TubeProUI.Tests
             row["Percent"] = percent;
             table.Rows.Add(row);
             return row;
+        }
+
+        // A full reset of a section's data: each tube keeps one fresh row, its old row (with
+        // its finding) replaced and not kept beside the new one.
+        [Fact]
+        public void FullResetLeavesOneFreshRowPerTube()
+        {
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            var section = project.Layout.Sections[0];
+            section.PopulateAllRows(false);
+            section.DataSource.dataTable.Rows[0]["Percent"] = 40;
+
+            section.PopulateAllRows(true);
+
+            DataRow[] rows = section.DataSource.dataTable.Rows.Cast<DataRow>().ToArray();
+            Assert.Equal(6, rows.Length);
+            Assert.All(rows, r => Assert.Equal(DBNull.Value, r["Percent"]));
         }
 
         [Fact]

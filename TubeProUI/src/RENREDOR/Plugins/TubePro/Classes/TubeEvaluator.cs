@@ -93,10 +93,14 @@ namespace RENREDOR.Plugins.TubePro.Classes
 					break;
 				}
 				// Non-short-circuit OR: with doFullReset a new row is queued even when rows
-				// already exist for the tube, so existing rows are kept and a duplicate is added.
+				// already exist for the tube, and the new row replaces them.
 				if (existingRows.Length == 0 | doFullReset)
 				{
 					tableChanged = true;
+					foreach (DataRow existingRow in existingRows)
+					{
+						dataSource.dataTable.Rows.Remove(existingRow);
+					}
 					DataRow dataRow = dataSource.dataTable.NewRow();
 					dataRow.BeginEdit();
 					dataRow["Row"] = rowNumber;
@@ -230,6 +234,10 @@ namespace RENREDOR.Plugins.TubePro.Classes
 				if (existingRows.Length == 0 | doFullReset)
 				{
 					tableChanged = true;
+					foreach (DataRow existingRow in existingRows)
+					{
+						dataSource.dataTable.Rows.Remove(existingRow);
+					}
 					DataRow dataRow = dataSource.dataTable.NewRow();
 					dataRow.BeginEdit();
 					dataRow["Row"] = rowNumber;
