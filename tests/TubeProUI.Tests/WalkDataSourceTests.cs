@@ -239,6 +239,44 @@ namespace TubeProUI.Tests
             }
         }
 
+        // Import & Append > File on a source of the Outside type, a file picked: there is no
+        // import structure to read it with, and the user is told the import failed.
+        [Fact]
+        public void FileImportThatFailsIsReported()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = Globals.Project.AddDataSource();
+                    ds.DataSourceType = DataSource.DataSourceTypeConstants.Outside;
+                    bool reported = false;
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        whenShown(f => f.Text == "Import Data - Add & Append", f =>
+                        {
+                            whenShown(m => m.Text == "Import Data", m =>
+                            {
+                                reported = true;
+                                m.Controls.OfType<Button>().First().PerformClick();
+                            });
+                            pickFile(f, file);
+                        });
+                        field<DevExpress.XtraBars.BarButtonItem>(editor, "btnDataSourceImportAddFile").Links.First().PerformClick();
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.True(reported);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // The editor's field tree: a project variable picked, then Delete report field answered
         // Yes, takes the variable out of the project.
         [Fact]

@@ -518,7 +518,7 @@ namespace RENREDOR.Forms.Editors
                     // from templateEntries in the same order, so FilterIndex - 1 picks the
                     // template matching the chosen file type. For Outside sources, which read no
                     // file, templateEntries stays empty, so this indexing throws and the catch
-                    // below ends the import.
+                    // below ends the import and tells the user.
                     ImportStructure bt = new ImportStructure(templateEntries[cdlOpen.FilterIndex - 1].Filename);
 
                     bt.BaseProperties.CustomProperty("Data Filename", true).Value = cdlOpen.FileName;
@@ -548,9 +548,10 @@ namespace RENREDOR.Forms.Editors
                     _cancelEvents = false;
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 _cancelEvents = false;
+                System.Windows.Forms.MessageBox.Show("The data could not be imported: " + ex.Message, "Import Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
