@@ -86,6 +86,48 @@ namespace TubeProUI.Tests
         }
 
         /// <summary>
+        /// The Macro Manager's Edit on a project macro (no legend): in the macro dialog, a project
+        /// counter clicked after a built-in variable, then Edit, edits that counter.
+        /// </summary>
+        [Fact]
+        public void MacroDialogEditsAProjectCounter()
+        {
+            using (frmMain main = new frmMain())
+            {
+                RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00" }, false);
+                RENREDOR.Classes.Objects.Counter counter = Globals.Project.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "Plugged", dataStructureName = Globals.Project.SectionDataStructureName });
+                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                {
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
+                    {
+                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, f =>
+                        {
+                            ListView counters = field<ListView>(f, "lvCounters");
+                            counters.Items[0].Selected = true;
+                            counters.Items[0].Selected = false;
+                            counters.Items.Cast<ListViewItem>().Single(i => i.Text == "Plugged").Selected = true;
+                            whenShown(c => c is RENREDOR.Forms.Editors.frmAddCounter, c =>
+                            {
+                                field<TextBox>(c, "txtCaption").Text = "Plugged tubes";
+                                ((Button)c.AcceptButton).PerformClick();
+                            });
+                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnEdit").PerformClick();
+                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
+                        });
+                        field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
+                        field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
+                        m.Close();
+                    });
+                    ribbon(editor, "Macro Manager");
+                    editor.Close();
+                });
+                main.EditDataSource(Globals.Project.AddDataSource(), true);
+
+                Assert.Equal("Plugged tubes", counter.Caption);
+            }
+        }
+
+        /// <summary>
         /// The text dialog's Font button, size 20 picked, then OK: the dialog's font is the one
         /// picked.
         /// </summary>

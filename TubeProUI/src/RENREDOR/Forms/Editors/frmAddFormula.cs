@@ -313,7 +313,7 @@ namespace RENREDOR.Forms.Editors
 
                 // Built-in variables carry no Tag, so Edit is disabled for them. With no selection
                 // the index throws and the button keeps its state.
-                btnEdit.Enabled = ((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag) != null;
+                btnEdit.Enabled = lvCounters.SelectedItems[0].Tag != null;
             }
             catch { }
         }
@@ -437,9 +437,9 @@ namespace RENREDOR.Forms.Editors
             try
             {
                 frmAddCounter f = new frmAddCounter();
-                // The Tag cast expects a legend BaseItem wrapping a Counter. A built-in or a
-                // Counter tag throws and is ignored.
-                f.Counter = (Counter)((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag).Item;
+                // The Tag is a project Counter (no legend) or a legend BaseItem wrapping a
+                // Counter. A built-in has no Tag, throws and is ignored.
+                f.Counter = lvCounters.SelectedItems[0].Tag as Counter ?? (Counter)((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag).Item;
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     loadCounterList();
