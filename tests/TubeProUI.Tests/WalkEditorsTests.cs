@@ -87,10 +87,11 @@ namespace TubeProUI.Tests
 
         /// <summary>
         /// The Macro Manager's Edit on a project macro (no legend): in the macro dialog, a project
-        /// counter clicked after a built-in variable, then Edit, edits that counter.
+        /// counter clicked after a built-in variable, then Edit, edits that counter; the format
+        /// list's no-formatting entry, then OK, leaves the macro with no format.
         /// </summary>
         [Fact]
-        public void MacroDialogEditsAProjectCounter()
+        public void MacroDialogEditsAProjectCounterAndTakesNoFormatting()
         {
             using (frmMain main = new frmMain())
             {
@@ -112,7 +113,8 @@ namespace TubeProUI.Tests
                                 ((Button)c.AcceptButton).PerformClick();
                             });
                             field<DevExpress.XtraEditors.SimpleButton>(f, "btnEdit").PerformClick();
-                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
+                            field<ComboBox>(f, "cmbFormat").SelectedItem = "(No Formatting)";
+                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
                         });
                         field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
                         field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
@@ -124,6 +126,7 @@ namespace TubeProUI.Tests
                 main.EditDataSource(Globals.Project.AddDataSource(), true);
 
                 Assert.Equal("Plugged tubes", counter.Caption);
+                Assert.Equal("", macro.FormatString);
             }
         }
 

@@ -104,9 +104,9 @@ namespace RENREDOR.Forms.Editors
 
                 _macro.Caption = txtCaption.Text;
                 _macro.Script = rtfEx.Text;
-                // "(No Format)" is the display text for an empty FormatString; the Macro setter
-                // maps it back the same way.
-                if (cmbFormat.Text == "(No Format)")
+                // "(No Formatting)" is the display text for an empty FormatString; the Macro
+                // setter maps it back the same way.
+                if (cmbFormat.Text == "(No Formatting)")
                 {
                     _macro.FormatString = "";
                 }
@@ -159,7 +159,7 @@ namespace RENREDOR.Forms.Editors
 
                 new MacroRegistry().UnregisterStructure(_macro);
 
-                if (cmbFormat.Text == "(No Format)")
+                if (cmbFormat.Text == "(No Formatting)")
                 {
                     _macro.FormatString = "";
                 }
@@ -212,11 +212,11 @@ namespace RENREDOR.Forms.Editors
                 txtName.Text = _macro.Name;
                 txtCaption.Text = _macro.Caption;
                 rtfEx.Text = _macro.Script;
-                // An empty FormatString is shown as "(No Format)"; btnOK_Click and showSample map
-                // it back to an empty string.
+                // An empty FormatString is shown as "(No Formatting)"; btnOK_Click and showSample
+                // map it back to an empty string.
                 if (_macro.FormatString == "")
                 {
-                    cmbFormat.Text = "(No Format)";
+                    cmbFormat.Text = "(No Formatting)";
                 }
                 else
                 {
