@@ -38,6 +38,22 @@ namespace TubeProUI.Tests
             return project;
         }
 
+        // Reports worked out again without graphics: the layout, none of whose sections,
+        // multi-views or 3D views was updated, stays current in the main report.
+        [Fact]
+        public void LayoutNotUpdatedStaysCurrentInTheMainReport()
+        {
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            project.Layout.CurrentInMainReport = true;
+
+            project.UpdateAllReports(true);
+
+            Assert.True(project.Layout.CurrentInMainReport);
+        }
+
         [Fact]
         public void BoilerModelHangsTheMudDrumBelowTheSteamDrum()
         {

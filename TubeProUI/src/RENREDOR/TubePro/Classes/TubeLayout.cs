@@ -500,7 +500,7 @@ namespace RENREDOR.TubePro.Classes
         {
             get
             {
-                bool upToDate = true;
+                bool upToDate = false;
                 foreach (Section s in Sections)
                 {
                     if (s.ReportImageWasUpdated)
