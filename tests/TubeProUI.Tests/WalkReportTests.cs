@@ -225,5 +225,34 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { "b.png", "a.png", "c.png" }, group.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Filename"]));
             }
         }
+
+        /// <summary>
+        /// Paging to another card in the photo manager's card view pans the card area once.
+        /// </summary>
+        [Fact]
+        public void PhotoManagerCardChangePansOnce()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                group.SetMultipleRowValues(0, "Filename", new[] { "a.png", "b.png", "c.png" });
+                int pans = -1;
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    DevExpress.XtraGrid.GridControl cards = field<DevExpress.XtraGrid.GridControl>(f, "grdDetail");
+                    field<TabControl>(f, "tbMain").SelectedTab = field<TabPage>(f, "tpgDetail");
+                    Application.DoEvents();
+                    pans = 0;
+                    cards.Invalidated += (s, e) => pans++;
+                    field<DevExpress.XtraGrid.Views.Layout.LayoutView>(f, "lvDetail").VisibleRecordIndex = 1;
+                    Application.DoEvents();
+                    f.Close();
+                });
+                menu(main, "&Edit", "&Photo Manager...");
+
+                Assert.Equal(1, pans);
+            }
+        }
     }
 }

@@ -233,8 +233,6 @@ namespace TubeProUI.Forms
 			// The custom scroll bar starts hidden and takes the system width. UpdateScrollBar sets
 			// its range and shows it once the form has been shown.
 			InitVScrollBar();
-			SizeChanged += frmPhotoManager_SizeChanged;
-			lvDetail.VisibleRecordIndexChanged += lvDetail_VisibleRecordIndexChanged;
 		}
 
 		/// <summary>
