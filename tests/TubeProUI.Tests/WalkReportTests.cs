@@ -254,5 +254,37 @@ namespace TubeProUI.Tests
                 Assert.Equal(1, pans);
             }
         }
+
+        /// <summary>
+        /// The photo manager's Save as an Access table that could not be written tells the user.
+        /// </summary>
+        [Fact]
+        public void PhotoManagerFailedSaveIsReported()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                group.SetMultipleRowValues(0, "Filename", new[] { "a.png" });
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".MDB");
+                bool told = false;
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    whenShown(d => d.Text == "Save Data Source File", d =>
+                    {
+                        whenShown(m => m.Text == "Save Data Source File" && m != d, m => { told = true; m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = 1;
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    f.GetType().GetMethod("btnSave_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, null });
+                    f.Close();
+                });
+                menu(main, "&Edit", "&Photo Manager...");
+                System.IO.File.Delete(file);
+
+                Assert.True(told);
+            }
+        }
     }
 }

@@ -957,7 +957,10 @@ namespace TubeProUI.Forms
 					}
 					else if (cdlSave.FilterIndex == 2)
 					{
-						DataSource.WriteDatatableToMDB(cdlSave.FileName);
+						if (!DataSource.WriteDatatableToMDB(cdlSave.FileName))
+						{
+							MessageBox.Show("The photo group could not be saved to " + cdlSave.FileName + ".", cdlSave.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						}
 					}
 				}
 				else
@@ -965,8 +968,9 @@ namespace TubeProUI.Forms
 					base.DialogResult = DialogResult.None;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, cdlSave.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
