@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -37,6 +38,33 @@ namespace TubeProUI.Tests
                 }
             }
             File.Delete(file);
+        }
+
+        /// <summary>
+        /// Create with a target that can't be written (its folder is gone) tells the user and
+        /// leaves the dialog open instead of closing it as done.
+        /// </summary>
+        [Fact]
+        public void AssembledMainReportThatCannotBeSavedIsReported()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "report.pdf");
+            using (frmMain main = new frmMain())
+            using (TMI.frmAssembleTmiReport f = new TMI.frmAssembleTmiReport())
+            {
+                f.Initialize(Globals.Project, Globals.Project.Document("Main"));
+                call(f, "btnAll_Click", f, EventArgs.Empty);
+                string told = null;
+                Walk.whenShown(d => d.Text == "Save As", d =>
+                {
+                    Walk.whenShown(m => m != f && m != d, m => { told = m.Text; m.Close(); });
+                    d.Controls.OfType<System.Windows.Forms.ComboBox>().First(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown).Text = file;
+                    d.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                call(f, "btnOK_Click", f, EventArgs.Empty);
+
+                Assert.Equal("Create PDF Report", told);
+                Assert.NotEqual(System.Windows.Forms.DialogResult.OK, f.DialogResult);
+            }
         }
     }
 }

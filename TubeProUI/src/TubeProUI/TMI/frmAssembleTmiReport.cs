@@ -686,8 +686,9 @@ namespace TubeProUI.TMI
 					DialogResult = DialogResult.OK;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 
@@ -764,7 +765,7 @@ namespace TubeProUI.TMI
 			}
 			catch
 			{
-				return 0;
+				throw;
 			}
 			finally
 			{
