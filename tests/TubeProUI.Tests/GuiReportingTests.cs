@@ -385,7 +385,8 @@ namespace TubeProUI.Tests
         }
 
         // A horizontal legend starts a new column after NumRows + 1 items; the picture must hold
-        // every column, not the first one alone.
+        // every column, not the first one alone, and the rows under the header (from 550 twips
+        // down, 250 each; 15 twips a pixel).
         [Fact]
         public void HorizontalLegendPictureHoldsAllItsColumns()
         {
@@ -399,6 +400,7 @@ namespace TubeProUI.Tests
             Image twoColumns = new LegendReportGenerator().GetImage(legend);
 
             Assert.True(twoColumns.Width > oneColumn.Width * 3 / 2, oneColumn.Width + " " + twoColumns.Width);
+            Assert.True(twoColumns.Height * 15 >= 550 + 2 * 250, twoColumns.Height.ToString());
         }
 
         // Nothing is counted in an empty project, so "Display Only Counted Items" leaves every
@@ -425,7 +427,7 @@ namespace TubeProUI.Tests
         }
 
         // With fixed column sizing each block is "Column Width" inches wide, and the picture holds
-        // every block.
+        // every block and the row under the header (from 550 twips down, 250 a row).
         [Fact]
         public void FixedWidthResultTablePictureHoldsAllItsBlocks()
         {
@@ -442,6 +444,7 @@ namespace TubeProUI.Tests
             Image image = new ResultTableReportGenerator().GetImage(table);
 
             Assert.True(image.Width >= 2 * 3 * 96, image.Width.ToString());
+            Assert.True(image.Height * 15 >= 550 + 250, image.Height.ToString());
         }
 
         // A legend column width of 0 sizes a vertical table to its widest caption.

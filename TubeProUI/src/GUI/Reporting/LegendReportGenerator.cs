@@ -133,7 +133,7 @@ namespace GUI.Reporting
 
             //compute the width of a column
             int w = (int)(columnwidth * INCH + 300);
-            int H = h * rows;
+            int H = h * rows + 900; // as drawVert: 900 for the header (rows start at 550) and margins
 
             //setup positions
             md.Clear();

@@ -158,7 +158,7 @@ namespace GUI.Reporting
 			}
 			// The 300-twip margin matches the 150-twip left inset plus slack on the right.
 			int PicWidth = (int)(((double)sum / 96) * INCH + 300);
-			int PicHeight = (h * perBlock);
+			int PicHeight = (h * perBlock + 900); // as drawVert: 900 for the header (rows start at 550) and margins
 
 			// Fixed width is given in inches, so it is converted straight to twips, and the picture
 			// holds every block at that width. Auto uses the widest measured block.
