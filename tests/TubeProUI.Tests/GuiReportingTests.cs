@@ -447,6 +447,30 @@ namespace TubeProUI.Tests
             Assert.True(image.Height * 15 >= 550 + 250, image.Height.ToString());
         }
 
+        // With auto sizing each block is followed by its gap and widened to hold the symbol
+        // header: two blocks of one row are twice as wide as one block of both rows, and a longer
+        // symbol header widens the picture.
+        [Fact]
+        public void AutoWidthResultTablePictureHoldsAllItsBlocks()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED", Caption = "Plugged" }, true);
+            legend.AddCounter(new Counter { Name = "PLUGGED2", Caption = "Plugged" }, true);
+            var table = new ResultTable(project, legend);
+            table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "No";
+            table.BaseProperties.CustomProperty("Column Sizing").Value = "Auto";
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "1";
+            Image oneBlock = new ResultTableReportGenerator().GetImage(table);
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "2";
+            Image twoBlocks = new ResultTableReportGenerator().GetImage(table);
+            table.BaseProperties.CustomProperty("Symbol Text").Value = "Symbol of the finding";
+            Image wideHeader = new ResultTableReportGenerator().GetImage(table);
+
+            Assert.InRange(twoBlocks.Width, 2 * oneBlock.Width - 2, 2 * oneBlock.Width + 2);
+            Assert.True(wideHeader.Width > twoBlocks.Width, twoBlocks.Width + " " + wideHeader.Width);
+        }
+
         // A legend column width of 0 sizes a vertical table to its widest caption.
         [Fact]
         public void VerticalResultTableWithAutoWidthFitsItsCaptions()

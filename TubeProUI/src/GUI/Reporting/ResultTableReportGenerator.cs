@@ -150,14 +150,22 @@ namespace GUI.Reporting
 
 			int sum = 0;
 			int max = 0;
+			float symbolWidth = stringWidth(md, table, table.BaseProperties.CustomProperty("Symbol Text").Value);
 			foreach (float i in colWidths)
 			{
 				int columnWidth = (int)i;
 				sum += columnWidth;
 				max = Math.Max(max, columnWidth);
+				// As the auto layout below grows a block whose symbol header is wider than the gap
+				// before the quantity column.
+				if ((int)((i / 96) * INCH * 0.7f) - (int)((i / 96) * INCH / 2 + 200) < (int)((symbolWidth / 96) * INCH))
+				{
+					sum += (int)symbolWidth;
+				}
 			}
-			// The 300-twip margin matches the 150-twip left inset plus slack on the right.
-			int PicWidth = (int)(((double)sum / 96) * INCH + 300);
+			// Each block is followed by the 300-twip gap the layout below steps by; after the last
+			// one it is the 150-twip left inset plus slack on the right.
+			int PicWidth = (int)(((double)sum / 96) * INCH + 300 * blocks);
 			int PicHeight = (h * perBlock + 900); // as drawVert: 900 for the header (rows start at 550) and margins
 
 			// Fixed width is given in inches, so it is converted straight to twips, and the picture
