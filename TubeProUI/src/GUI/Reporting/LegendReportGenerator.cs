@@ -123,9 +123,10 @@ namespace GUI.Reporting
             //compute the # of columns from the number of rows
             int columns = (num_items - 1) / (legend.NumRows + 1) + 1; //round up integer division
             if (columns == 0) { columns = 1; }
-            // Rows per column are items divided by columns, rounded half away from zero. Example:
-            // 10 items over 2 columns give 5 rows; 0 items give 0, which is raised to 1.
-            int rows = (int)Math.Round(num_items / (double)columns, MidpointRounding.AwayFromZero);
+            // Rows per column are items divided by columns, rounded up so every item gets a row.
+            // Example: 10 items over 2 columns give 5 rows, 13 over 3 give 5; 0 items give 0,
+            // which is raised to 1.
+            int rows = (int)Math.Ceiling(num_items / (double)columns);
             if (rows == 0) { rows = 1; }
 
             //start off with x offset at 0
