@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using GUI;
 using GUI.Elements;
 using GUI.Views;
@@ -181,6 +182,29 @@ namespace TubeProUI.Tests
             io.CollectActiveScreen(grid);
 
             Assert.Equal("7", legend.BaseProperties.CustomProperty("Number of Rows").Value);
+        }
+
+        // Selecting a dash-dot-dot line in the drawing editor shows its style in the line panel,
+        // and the panel goes on to show the line's direction lock.
+        [Fact]
+        public void LinePanelShowsADashDotDotLine()
+        {
+            using (var md = new WELRONEX.MetaDraw.MetaDraw())
+            using (var properties = new NordeNix.Control.LorleVoProperties())
+            {
+                md.CreateControl();
+                properties.MD = md;
+                md.AddObject(WELRONEX.MetaDraw.ObjectTypes.Line, 100, 100, 900, 100);
+                md.LineStyle = WELRONEX.MetaDraw.LineStyle.mdDashDotDot;
+                md.set_ObjTags("linedirection", 2);
+
+                properties.NotifyChange(new WELRONEX.MetaDraw.ChangeEventArgs(WELRONEX.MetaDraw.ChangeType.SelectionChanged));
+
+                object panel = typeof(NordeNix.Control.LorleVoProperties).GetField("styleLine1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(properties);
+                Func<string, object> field = name => typeof(NordeNix.Control.Style.StyleLine).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Assert.Equal("Dash Dot Dot", ((DevExpress.XtraEditors.ImageComboBoxEdit)field("cmbLineType")).Text);
+                Assert.Equal(2, ((DevExpress.XtraEditors.RadioGroup)field("optDirection")).SelectedIndex);
+            }
         }
 
         // A table dropped from the drawing toolbox is a group of bordered cells at the drop point.

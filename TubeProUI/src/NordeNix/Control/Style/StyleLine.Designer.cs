@@ -64,7 +64,7 @@ namespace NordeNix.Control.Style
                 switch (md.LineStyle)
                 {
                     case WELRONEX.MetaDraw.LineStyle.mdDashDotDot:
-                        cmbLineType.SelectedIndex = 5;
+                        cmbLineType.SelectedIndex = 4;
                         break;
                     case WELRONEX.MetaDraw.LineStyle.mdSolidLineStyle:
                         cmbLineType.SelectedIndex = 0;
