@@ -207,6 +207,20 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A5 paper is given in inches (at Letter size), so its unit multiplier is the inch one:
+        // the size in twips is the size in its unit times that multiplier.
+        [Fact]
+        public void A5PaperSizeInTwipsIsItsSizeTimesItsUnitMultiplier()
+        {
+            var sizes = new NordeNix.Control.Style.SupportClasses.PaperSizes();
+
+            Tuple<double, double> inUnits = sizes.PaperSize((int)System.Drawing.Printing.PaperKind.A5, false);
+            Tuple<double, double> inTwips = sizes.PaperSize((int)System.Drawing.Printing.PaperKind.A5, true);
+
+            Assert.Equal("in", sizes.UnitString((int)System.Drawing.Printing.PaperKind.A5));
+            Assert.Equal(inTwips.Item1, inUnits.Item1 * sizes.PaperUnitMultiplier(System.Drawing.Printing.PaperKind.A5));
+        }
+
         // A table dropped from the drawing toolbox is a group of bordered cells at the drop point.
         [Fact]
         public void ToolboxTableIsAGroupOfBorderedCells()

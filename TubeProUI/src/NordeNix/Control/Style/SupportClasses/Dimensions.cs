@@ -93,13 +93,13 @@ namespace NordeNix.Control.Style.SupportClasses
             {
                 case PaperKind.A3:
                 case PaperKind.A4:
-                case PaperKind.A5:
                 case PaperKind.A2:
                 case (PaperKind)1024:
                     return mult;
                 case PaperKind.Letter:
                 case PaperKind.Legal:
                 case PaperKind.CSheet:
+                case PaperKind.A5:
                 case (PaperKind)1025:
                     return mult2;
                 default:
