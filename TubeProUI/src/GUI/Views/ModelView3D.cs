@@ -1100,8 +1100,8 @@ namespace GUI.Views
                     {
                         FileHandlingFunctions.WriteString(file, s.Name);
                         // The image bytes are prefixed by their length so the reader can take
-                        // exactly that many bytes.
-                        byte[] byteArray = FileHandlingFunctions.ImageToByteArray(s.Bitmap);
+                        // exactly that many bytes; a snapshot with no picture writes none.
+                        byte[] byteArray = FileHandlingFunctions.ImageToByteArray(s.Bitmap) ?? new byte[0];
                         file.Write(byteArray.Length);
                         file.Write(byteArray);
                         writeCameraProperties(file, s);
