@@ -67,6 +67,22 @@ namespace TubeProUI.Tests
             File.Delete(file);
         }
 
+        // A save into a folder that is not there fails: the failure reaches the save command,
+        // which tells the user and then neither names the file in the title nor reports it saved.
+        [Fact]
+        public void SaveIntoAMissingFolderFailsWithoutNamingTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "North.T6PRJ");
+            using (frmMain main = new frmMain())
+            {
+                bool told = false;
+                Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => { told = true; d.Close(); });
+                main.SaveProject(file);
+                Assert.True(told);
+                Assert.DoesNotContain("North.T6PRJ", main.Text);
+            }
+        }
+
         [Fact]
         public void FileOfALaterProgramVersionIsRefused()
         {

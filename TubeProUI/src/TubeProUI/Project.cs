@@ -4365,6 +4365,7 @@ namespace TubeProUI
             catch
             {
                 if (t != null) { t.Close(); }
+                throw;
             }
         }
 

@@ -291,7 +291,15 @@ namespace TubeProUI
                 fileName = cdlSave.FileName;
             }
 
-            Globals.Project.WriteToFile(fileName);
+            try
+            {
+                Globals.Project.WriteToFile(fileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "The project could not be saved. " + ex.Message, Program.VersionTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             projectFileName = fileName;
             Text = Program.VersionTitle + (Program.IsTrial ? " TRIAL VERSION" : "") + " - " + Path.GetFileName(fileName);
             UpdateStatusLabel("Saved " + fileName);
