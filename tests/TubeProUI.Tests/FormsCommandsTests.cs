@@ -35,6 +35,12 @@ namespace TubeProUI.Tests
             field<Button>(f, button).PerformClick();
         }
 
+        // The text of a message box as Mono's WinForms shows it.
+        private static string messageText(Form box)
+        {
+            return string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(box)));
+        }
+
         [Fact]
         public void RunSqlKeepsTheRowsTheFilterSelects()
         {
@@ -77,6 +83,32 @@ namespace TubeProUI.Tests
                 menu(main, "&Map", "&Tubes per Row...");
 
                 Assert.Equal(14, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        // Map > Tubes per Row with 6 tubes in row 1 and "six" in row 2: OK tells the user, keeps
+        // the dialog open, and Cancel then leaves the map as it was.
+        [Fact]
+        public void TubesPerRowWithACountThatIsNoNumberChangesNothing()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                string message = null;
+                DialogResult afterOK = DialogResult.None;
+                whenShown<frmTubesPerRow>(f =>
+                {
+                    field<DataTable>(f, "_dataTable").Rows[0]["count"] = 6;
+                    field<DataTable>(f, "_dataTable").Rows[1]["count"] = "six";
+                    Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => { message = messageText(d); d.Close(); });
+                    click(f, "btnOK");
+                    afterOK = f.DialogResult;
+                    click(f, "btnCancel");
+                });
+                menu(main, "&Map", "&Tubes per Row...");
+
+                Assert.Equal(DialogResult.None, afterOK);
+                Assert.Contains("format", message);
+                Assert.Equal(12, Globals.Project.ShapeLayout.Shapes.Count);
             }
         }
 

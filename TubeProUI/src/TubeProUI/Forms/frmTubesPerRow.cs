@@ -66,11 +66,12 @@ namespace TubeProUI.Forms
         /// <summary>
         /// Turns the grid counts into added or removed shapes in the section layout. The section's
         /// rows are read before any change, so each grid row is compared with the row count it had
-        /// on entry. Any exception stops the work partway, and shapes already added or removed stay
-        /// that way.
+        /// on entry. Any exception stops the work partway; the shapes are then put back as they were
+        /// on entry, the user is told, and false is returned.
         /// </summary>
-        private void applyChanges()
+        private bool applyChanges()
         {
+            List<ShapeLayout.Shape> kept = new List<ShapeLayout.Shape>(_section.Layout.Shapes);
             try
             {
                 // Fallbacks in case no spacing can be measured: for a radius of 5, tube spacing is
@@ -334,9 +335,14 @@ namespace TubeProUI.Forms
                     _section.Layout.Shapes.AddRange(rightShapes.Shapes);
                     _section.Layout.Shapes.AddRange(leftShapes.Shapes);
                 }
+                return true;
             }
-            catch
+            catch (Exception ex)
             {
+                _section.Layout.Shapes.Clear();
+                _section.Layout.Shapes.AddRange(kept);
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
             }
         }
 
@@ -390,13 +396,12 @@ namespace TubeProUI.Forms
         }
 
         /// <summary>
-        /// The changes are applied before the result is set, and the dialog closes even if
-        /// applyChanges stopped partway.
+        /// The changes are applied before the result is set; the dialog stays open when
+        /// applyChanges fails.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            this.applyChanges();
-            this.DialogResult = DialogResult.OK;
+            if (this.applyChanges()) this.DialogResult = DialogResult.OK;
         }
     }
 }
