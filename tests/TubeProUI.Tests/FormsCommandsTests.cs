@@ -281,6 +281,31 @@ namespace TubeProUI.Tests
             File.Delete(file);
         }
 
+        // Tools > Detection Symbol with "ten" as the largest size: OK tells the user and keeps the
+        // dialog open.
+        [Fact]
+        public void DetectionSymbolWithASizeThatIsNoNumberStaysOpen()
+        {
+            using (frmMain main = new frmMain())
+            {
+                string message = null;
+                DialogResult afterOK = DialogResult.None;
+                whenShown<frmShapeEditor>(f =>
+                {
+                    field<DevExpress.XtraEditors.CheckEdit>(f, "chkMaxWidth").Checked = true;
+                    field<DevExpress.XtraEditors.TextEdit>(f, "tMax").Text = "ten";
+                    Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => { message = messageText(d); d.Close(); });
+                    click(f, "btnOK");
+                    afterOK = f.DialogResult;
+                    click(f, "btnCancel");
+                });
+                menu(main, "&Tools", "Detection &Symbol...");
+
+                Assert.Equal(DialogResult.None, afterOK);
+                Assert.Contains("format", message);
+            }
+        }
+
         [Fact]
         public void ChartsAddNewMakesAChart()
         {

@@ -940,7 +940,7 @@ namespace TubeProUI {
 		/// <summary>
 		/// Reads the controls back into the held symbol and returns that same instance. The case
 		/// strings must match the item values set on the combos. If a size text does not parse, the
-		/// catch returns the symbol with only the fields written before that point updated.
+		/// user is told and null is returned; the fields written before that point stay updated.
 		/// </summary>
 		public Symbol Symbol {
 			get {
@@ -1014,8 +1014,9 @@ namespace TubeProUI {
 					_symbol.IncrementSize = Convert.ToInt32(tIncrementSize.Text);
 					_symbol.UseSizeRange = chkSizeRange.Checked;
 					return _symbol;
-				} catch {
-					return _symbol;
+				} catch (Exception ex) {
+					MessageBox.Show(ex.Message);
+					return null;
 				}
 			}
 		}
@@ -1216,6 +1217,8 @@ namespace TubeProUI {
 				MessageBox.Show("Please enter an object name!");
 				return;
 			}
+			// A size that does not parse keeps the dialog open too; Symbol has told the user.
+			if (this.Symbol == null) return;
 			this.DialogResult = DialogResult.OK;
 		}
 
@@ -1298,7 +1301,8 @@ namespace TubeProUI {
 				cdlSave.Filter = "SDS Shape Files (*.SDSSHP)|*.SDSSHP";
 				if (cdlSave.ShowDialog() == DialogResult.OK) {
 					// Goes through the Symbol property so the file holds the current control
-					// values, not the last loaded state.
+					// values, not the last loaded state; a size that does not parse gives null
+					// there, so nothing is written.
 					this.Symbol.WriteToFile(cdlSave.FileName);
 				}
 			} catch { }
