@@ -7,6 +7,7 @@ using devDept.Geometry;
 using TubeProUI.DataSources.Forms;
 using TubeProUI.Forms;
 using TubeProUI.Forms.DrawingUI.Forms;
+using TubeProUI.Forms.DrawingUI.Ruler;
 using TubeProUI.Forms.Numbering;
 using TubeProUI.Forms.SectionNumbering;
 using TubeProUI.Forms.SelrodexFolderDialog;
@@ -303,6 +304,35 @@ namespace TubeProUI.Tests
 
                 Assert.Equal(DialogResult.None, afterOK);
                 Assert.Contains("format", message);
+            }
+        }
+
+        // The drawing editor's top ruler with the mouse 100 pixels in: its mouse line stands 6
+        // pixels on, as the side ruler's does for the mouse 100 pixels down.
+        [Fact]
+        public void HorizontalRulerDrawsTheMouseLineAsTheVerticalOneDoes()
+        {
+            using (WELRONEX.MetaDraw.MetaDraw md = new WELRONEX.MetaDraw.MetaDraw())
+            using (HorizontalRuler top = new HorizontalRuler())
+            using (VerticalRuler side = new VerticalRuler())
+            using (System.Drawing.Bitmap across = new System.Drawing.Bitmap(400, 20))
+            using (System.Drawing.Bitmap down = new System.Drawing.Bitmap(32, 400))
+            {
+                md.Size = new System.Drawing.Size(400, 400);
+                top.Size = new System.Drawing.Size(400, 20);
+                side.Size = new System.Drawing.Size(32, 400);
+                top.MD = md;
+                side.MD = md;
+                top.UpdateView();
+                side.UpdateView();
+                top.UpdateMousePosition(100);
+                side.UpdateMousePosition(100);
+                top.DrawToBitmap(across, new System.Drawing.Rectangle(0, 0, 400, 20));
+                side.DrawToBitmap(down, new System.Drawing.Rectangle(0, 0, 32, 400));
+
+                int gray = System.Drawing.Color.Gray.ToArgb();
+                Assert.Equal(106, Enumerable.Range(0, 32).Single(y => down.GetPixel(2, y + 90).ToArgb() == gray) + 90);
+                Assert.Equal(106, Enumerable.Range(0, 60).Single(x => across.GetPixel(x + 90, 10).ToArgb() == gray) + 90);
             }
         }
 

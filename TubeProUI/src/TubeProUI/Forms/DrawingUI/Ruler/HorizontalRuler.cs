@@ -201,7 +201,7 @@ namespace TubeProUI.Forms.DrawingUI.Ruler
             // value falls between steps.
             vall = (System.Math.Round(vall / ruling) * ruling);
 
-            int posx = origellinesY + (int)(ctr * rl) + (int)postr;
+            int posx = majorOfsFromBottom + (int)(ctr * rl) + (int)postr;
             if (vall % drawRulingAt == 0)
             {
               e.Graphics.DrawString((r * vall).ToString(inchReport), tickFont, System.Drawing.Brushes.DodgerBlue, new PointF(posx, 0), f);
@@ -214,16 +214,16 @@ namespace TubeProUI.Forms.DrawingUI.Ruler
             }
           }
         }
-        // The mouse and selection x values are shifted by the same origin as the ticks so they
-        // line up with the scale.
-        e.Graphics.DrawLine(Pens.Gray, new Point(mouseX + origellinesY, 0), new Point(mouseX + origellinesY, origellinesY));
+        // The mouse and selection x values are shifted by the same majorOfsFromBottom offset as
+        // the ticks so they line up with the scale.
+        e.Graphics.DrawLine(Pens.Gray, new Point(mouseX + majorOfsFromBottom, 0), new Point(mouseX + majorOfsFromBottom, origellinesY));
 
         if (DrawSelected)
         {
           Pen pen = new Pen(Color.Teal);
           pen.Width = 1;
           pen.DashStyle = DashStyle.Dash;
-          e.Graphics.DrawRectangle(pen, (selX1 + origellinesY), 0, (selX2 - selX1), (origellinesY - majorOfsFromBottom - 3));
+          e.Graphics.DrawRectangle(pen, (selX1 + majorOfsFromBottom), 0, (selX2 - selX1), (origellinesY - majorOfsFromBottom - 3));
         }
       }
       catch { }
