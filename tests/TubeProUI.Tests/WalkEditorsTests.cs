@@ -57,29 +57,38 @@ namespace TubeProUI.Tests
         /// The data source editor's Macro Manager, Edit on a project macro (no legend), a prefix
         /// typed and then Cancel: the macro keeps what it had.
         /// </summary>
+        /// <summary>
+        /// A data source opened from the main window; its Macro Manager's Edit on macro opens the
+        /// macro dialog, which answer works.
+        /// </summary>
+        private static void editInMacroManager(frmMain main, RENREDOR.Classes.Objects.Macro macro, Action<Form> answer)
+        {
+            whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+            {
+                whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
+                {
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, answer);
+                    field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
+                    field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
+                    m.Close();
+                });
+                ribbon(editor, "Macro Manager");
+                editor.Close();
+            });
+            main.EditDataSource(Globals.Project.AddDataSource(), true);
+        }
+
         [Fact]
         public void MacroEditCancelledKeepsTheMacro()
         {
             using (frmMain main = new frmMain())
             {
                 RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00", PrefixString = "P" }, false);
-                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                editInMacroManager(main, macro, f =>
                 {
-                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
-                    {
-                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, f =>
-                        {
-                            field<ComboBox>(f, "cmbPrefix").Text = "Q";
-                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
-                        });
-                        field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
-                        field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
-                        m.Close();
-                    });
-                    ribbon(editor, "Macro Manager");
-                    editor.Close();
+                    field<ComboBox>(f, "cmbPrefix").Text = "Q";
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
                 });
-                main.EditDataSource(Globals.Project.AddDataSource(), true);
 
                 Assert.Equal(new[] { "1+1", "0.00", "P" }, new[] { macro.Script, macro.FormatString, macro.PrefixString });
             }
@@ -97,33 +106,21 @@ namespace TubeProUI.Tests
             {
                 RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00" }, false);
                 RENREDOR.Classes.Objects.Counter counter = Globals.Project.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "Plugged", dataStructureName = Globals.Project.SectionDataStructureName });
-                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                editInMacroManager(main, macro, f =>
                 {
-                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
+                    ListView counters = field<ListView>(f, "lvCounters");
+                    counters.Items[0].Selected = true;
+                    counters.Items[0].Selected = false;
+                    counters.Items.Cast<ListViewItem>().Single(i => i.Text == "Plugged").Selected = true;
+                    whenShown(c => c is RENREDOR.Forms.Editors.frmAddCounter, c =>
                     {
-                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, f =>
-                        {
-                            ListView counters = field<ListView>(f, "lvCounters");
-                            counters.Items[0].Selected = true;
-                            counters.Items[0].Selected = false;
-                            counters.Items.Cast<ListViewItem>().Single(i => i.Text == "Plugged").Selected = true;
-                            whenShown(c => c is RENREDOR.Forms.Editors.frmAddCounter, c =>
-                            {
-                                field<TextBox>(c, "txtCaption").Text = "Plugged tubes";
-                                ((Button)c.AcceptButton).PerformClick();
-                            });
-                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnEdit").PerformClick();
-                            field<ComboBox>(f, "cmbFormat").SelectedItem = "(No Formatting)";
-                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
-                        });
-                        field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
-                        field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
-                        m.Close();
+                        field<TextBox>(c, "txtCaption").Text = "Plugged tubes";
+                        ((Button)c.AcceptButton).PerformClick();
                     });
-                    ribbon(editor, "Macro Manager");
-                    editor.Close();
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnEdit").PerformClick();
+                    field<ComboBox>(f, "cmbFormat").SelectedItem = "(No Formatting)";
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
                 });
-                main.EditDataSource(Globals.Project.AddDataSource(), true);
 
                 Assert.Equal("Plugged tubes", counter.Caption);
                 Assert.Equal("", macro.FormatString);
