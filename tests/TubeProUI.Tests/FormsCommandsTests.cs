@@ -7,6 +7,7 @@ using devDept.Geometry;
 using TubeProUI.DataSources.Forms;
 using TubeProUI.Forms;
 using TubeProUI.Forms.DrawingUI.Forms;
+using TubeProUI.Forms.DrawingUI.Ruler;
 using TubeProUI.Forms.Numbering;
 using TubeProUI.Forms.SectionNumbering;
 using TubeProUI.Forms.SelrodexFolderDialog;
@@ -33,6 +34,12 @@ namespace TubeProUI.Tests
         private static void click(Form f, string button)
         {
             field<Button>(f, button).PerformClick();
+        }
+
+        // The text of a message box as Mono's WinForms shows it.
+        private static string messageText(Form box)
+        {
+            return string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(box)));
         }
 
         [Fact]
@@ -77,6 +84,32 @@ namespace TubeProUI.Tests
                 menu(main, "&Map", "&Tubes per Row...");
 
                 Assert.Equal(14, Globals.Project.Layout.TubeCount);
+            }
+        }
+
+        // Map > Tubes per Row with 6 tubes in row 1 and "six" in row 2: OK tells the user, keeps
+        // the dialog open, and Cancel then leaves the map as it was.
+        [Fact]
+        public void TubesPerRowWithACountThatIsNoNumberChangesNothing()
+        {
+            using (frmMain main = mainWithGrid())
+            {
+                string message = null;
+                DialogResult afterOK = DialogResult.None;
+                whenShown<frmTubesPerRow>(f =>
+                {
+                    field<DataTable>(f, "_dataTable").Rows[0]["count"] = 6;
+                    field<DataTable>(f, "_dataTable").Rows[1]["count"] = "six";
+                    Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => { message = messageText(d); d.Close(); });
+                    click(f, "btnOK");
+                    afterOK = f.DialogResult;
+                    click(f, "btnCancel");
+                });
+                menu(main, "&Map", "&Tubes per Row...");
+
+                Assert.Equal(DialogResult.None, afterOK);
+                Assert.Contains("format", message);
+                Assert.Equal(12, Globals.Project.ShapeLayout.Shapes.Count);
             }
         }
 
@@ -247,6 +280,60 @@ namespace TubeProUI.Tests
                 Assert.NotNull(Globals.Project.SelectedSymbol.DisplayBitmap);
             }
             File.Delete(file);
+        }
+
+        // Tools > Detection Symbol with "ten" as the largest size: OK tells the user and keeps the
+        // dialog open.
+        [Fact]
+        public void DetectionSymbolWithASizeThatIsNoNumberStaysOpen()
+        {
+            using (frmMain main = new frmMain())
+            {
+                string message = null;
+                DialogResult afterOK = DialogResult.None;
+                whenShown<frmShapeEditor>(f =>
+                {
+                    field<DevExpress.XtraEditors.CheckEdit>(f, "chkMaxWidth").Checked = true;
+                    field<DevExpress.XtraEditors.TextEdit>(f, "tMax").Text = "ten";
+                    Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => { message = messageText(d); d.Close(); });
+                    click(f, "btnOK");
+                    afterOK = f.DialogResult;
+                    click(f, "btnCancel");
+                });
+                menu(main, "&Tools", "Detection &Symbol...");
+
+                Assert.Equal(DialogResult.None, afterOK);
+                Assert.Contains("format", message);
+            }
+        }
+
+        // The drawing editor's top ruler with the mouse 100 pixels in: its mouse line stands 6
+        // pixels on, as the side ruler's does for the mouse 100 pixels down.
+        [Fact]
+        public void HorizontalRulerDrawsTheMouseLineAsTheVerticalOneDoes()
+        {
+            using (WELRONEX.MetaDraw.MetaDraw md = new WELRONEX.MetaDraw.MetaDraw())
+            using (HorizontalRuler top = new HorizontalRuler())
+            using (VerticalRuler side = new VerticalRuler())
+            using (System.Drawing.Bitmap across = new System.Drawing.Bitmap(400, 20))
+            using (System.Drawing.Bitmap down = new System.Drawing.Bitmap(32, 400))
+            {
+                md.Size = new System.Drawing.Size(400, 400);
+                top.Size = new System.Drawing.Size(400, 20);
+                side.Size = new System.Drawing.Size(32, 400);
+                top.MD = md;
+                side.MD = md;
+                top.UpdateView();
+                side.UpdateView();
+                top.UpdateMousePosition(100);
+                side.UpdateMousePosition(100);
+                top.DrawToBitmap(across, new System.Drawing.Rectangle(0, 0, 400, 20));
+                side.DrawToBitmap(down, new System.Drawing.Rectangle(0, 0, 32, 400));
+
+                int gray = System.Drawing.Color.Gray.ToArgb();
+                Assert.Equal(106, Enumerable.Range(0, 32).Single(y => down.GetPixel(2, y + 90).ToArgb() == gray) + 90);
+                Assert.Equal(106, Enumerable.Range(0, 60).Single(x => across.GetPixel(x + 90, 10).ToArgb() == gray) + 90);
+            }
         }
 
         [Fact]

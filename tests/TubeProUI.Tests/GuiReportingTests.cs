@@ -385,7 +385,8 @@ namespace TubeProUI.Tests
         }
 
         // A horizontal legend starts a new column after NumRows + 1 items; the picture must hold
-        // every column, not the first one alone.
+        // every column, not the first one alone, and the rows under the header (from 550 twips
+        // down, 250 each; 15 twips a pixel).
         [Fact]
         public void HorizontalLegendPictureHoldsAllItsColumns()
         {
@@ -399,6 +400,7 @@ namespace TubeProUI.Tests
             Image twoColumns = new LegendReportGenerator().GetImage(legend);
 
             Assert.True(twoColumns.Width > oneColumn.Width * 3 / 2, oneColumn.Width + " " + twoColumns.Width);
+            Assert.True(twoColumns.Height * 15 >= 550 + 2 * 250, twoColumns.Height.ToString());
         }
 
         // Nothing is counted in an empty project, so "Display Only Counted Items" leaves every
@@ -425,7 +427,7 @@ namespace TubeProUI.Tests
         }
 
         // With fixed column sizing each block is "Column Width" inches wide, and the picture holds
-        // every block.
+        // every block and the row under the header (from 550 twips down, 250 a row).
         [Fact]
         public void FixedWidthResultTablePictureHoldsAllItsBlocks()
         {
@@ -442,6 +444,31 @@ namespace TubeProUI.Tests
             Image image = new ResultTableReportGenerator().GetImage(table);
 
             Assert.True(image.Width >= 2 * 3 * 96, image.Width.ToString());
+            Assert.True(image.Height * 15 >= 550 + 250, image.Height.ToString());
+        }
+
+        // With auto sizing each block is followed by its gap and widened to hold the symbol
+        // header: two blocks of one row are twice as wide as one block of both rows, and a longer
+        // symbol header widens the picture.
+        [Fact]
+        public void AutoWidthResultTablePictureHoldsAllItsBlocks()
+        {
+            Project project = new Project(false, true);
+            Legend legend = project.AddLegend((Legend)null, false);
+            legend.AddCounter(new Counter { Name = "PLUGGED", Caption = "Plugged" }, true);
+            legend.AddCounter(new Counter { Name = "PLUGGED2", Caption = "Plugged" }, true);
+            var table = new ResultTable(project, legend);
+            table.BaseProperties.CustomProperty("Display Only Counted Items").Value = "No";
+            table.BaseProperties.CustomProperty("Column Sizing").Value = "Auto";
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "1";
+            Image oneBlock = new ResultTableReportGenerator().GetImage(table);
+            table.BaseProperties.CustomProperty("Number of Blocks").Value = "2";
+            Image twoBlocks = new ResultTableReportGenerator().GetImage(table);
+            table.BaseProperties.CustomProperty("Symbol Text").Value = "Symbol of the finding";
+            Image wideHeader = new ResultTableReportGenerator().GetImage(table);
+
+            Assert.InRange(twoBlocks.Width, 2 * oneBlock.Width - 2, 2 * oneBlock.Width + 2);
+            Assert.True(wideHeader.Width > twoBlocks.Width, twoBlocks.Width + " " + wideHeader.Width);
         }
 
         // A legend column width of 0 sizes a vertical table to its widest caption.

@@ -57,31 +57,73 @@ namespace TubeProUI.Tests
         /// The data source editor's Macro Manager, Edit on a project macro (no legend), a prefix
         /// typed and then Cancel: the macro keeps what it had.
         /// </summary>
+        /// <summary>
+        /// A data source opened from the main window; its Macro Manager's Edit on macro opens the
+        /// macro dialog, which answer works.
+        /// </summary>
+        private static void editInMacroManager(frmMain main, RENREDOR.Classes.Objects.Macro macro, Action<Form> answer)
+        {
+            whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+            {
+                whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
+                {
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, answer);
+                    field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
+                    field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
+                    m.Close();
+                });
+                ribbon(editor, "Macro Manager");
+                editor.Close();
+            });
+            main.EditDataSource(Globals.Project.AddDataSource(), true);
+        }
+
         [Fact]
         public void MacroEditCancelledKeepsTheMacro()
         {
             using (frmMain main = new frmMain())
             {
                 RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00", PrefixString = "P" }, false);
-                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                editInMacroManager(main, macro, f =>
                 {
-                    whenShown(f => f is RENREDOR.Forms.Editors.frmMacroManager, m =>
-                    {
-                        whenShown(f => f is RENREDOR.Forms.Editors.frmAddFormula, f =>
-                        {
-                            field<ComboBox>(f, "cmbPrefix").Text = "Q";
-                            field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
-                        });
-                        field<ListView>(m, "lvCounters").Items.Cast<ListViewItem>().Single(i => i.Tag == macro).Selected = true;
-                        field<DevExpress.XtraEditors.SimpleButton>(m, "btnEdit").PerformClick();
-                        m.Close();
-                    });
-                    ribbon(editor, "Macro Manager");
-                    editor.Close();
+                    field<ComboBox>(f, "cmbPrefix").Text = "Q";
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnCancel").PerformClick();
                 });
-                main.EditDataSource(Globals.Project.AddDataSource(), true);
 
                 Assert.Equal(new[] { "1+1", "0.00", "P" }, new[] { macro.Script, macro.FormatString, macro.PrefixString });
+            }
+        }
+
+        /// <summary>
+        /// The Macro Manager's Edit on a project macro (no legend): in the macro dialog, a project
+        /// counter clicked after a built-in variable, then Edit, edits that counter; the format
+        /// list's no-formatting entry, then OK, leaves the macro with no format.
+        /// </summary>
+        [Fact]
+        public void MacroDialogEditsAProjectCounterAndTakesNoFormatting()
+        {
+            using (frmMain main = new frmMain())
+            {
+                RENREDOR.Classes.Objects.Macro macro = Globals.Project.AddMacro(new RENREDOR.Classes.Objects.Macro { Name = "Loss", Script = "1+1", FormatString = "0.00" }, false);
+                RENREDOR.Classes.Objects.Counter counter = Globals.Project.AddCounter(new RENREDOR.Classes.Objects.Counter { Name = "Plugged", dataStructureName = Globals.Project.SectionDataStructureName });
+                editInMacroManager(main, macro, f =>
+                {
+                    ListView counters = field<ListView>(f, "lvCounters");
+                    counters.Items[0].Selected = true;
+                    counters.Items[0].Selected = false;
+                    counters.Items.Cast<ListViewItem>().Single(i => i.Text == "Plugged").Selected = true;
+                    whenShown(c => c is RENREDOR.Forms.Editors.frmAddCounter, c =>
+                    {
+                        field<TextBox>(c, "txtCaption").Text = "Plugged tubes";
+                        ((Button)c.AcceptButton).PerformClick();
+                    });
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnEdit").PerformClick();
+                    field<ComboBox>(f, "cmbFormat").SelectedItem = "(No Formatting)";
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+
+                Assert.Equal("Plugged tubes", counter.Caption);
+                Assert.Equal("", macro.FormatString);
             }
         }
 

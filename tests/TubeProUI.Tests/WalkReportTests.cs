@@ -225,5 +225,66 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { "b.png", "a.png", "c.png" }, group.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Filename"]));
             }
         }
+
+        /// <summary>
+        /// Paging to another card in the photo manager's card view pans the card area once.
+        /// </summary>
+        [Fact]
+        public void PhotoManagerCardChangePansOnce()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                group.SetMultipleRowValues(0, "Filename", new[] { "a.png", "b.png", "c.png" });
+                int pans = -1;
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    DevExpress.XtraGrid.GridControl cards = field<DevExpress.XtraGrid.GridControl>(f, "grdDetail");
+                    field<TabControl>(f, "tbMain").SelectedTab = field<TabPage>(f, "tpgDetail");
+                    Application.DoEvents();
+                    pans = 0;
+                    cards.Invalidated += (s, e) => pans++;
+                    field<DevExpress.XtraGrid.Views.Layout.LayoutView>(f, "lvDetail").VisibleRecordIndex = 1;
+                    Application.DoEvents();
+                    f.Close();
+                });
+                menu(main, "&Edit", "&Photo Manager...");
+
+                Assert.Equal(1, pans);
+            }
+        }
+
+        /// <summary>
+        /// The photo manager's Save as an Access table that could not be written tells the user.
+        /// </summary>
+        [Fact]
+        public void PhotoManagerFailedSaveIsReported()
+        {
+            using (frmMain main = new frmMain())
+            {
+                DataSources.PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                group.SetMultipleRowValues(0, "Filename", new[] { "a.png" });
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".MDB");
+                bool told = false;
+                whenShown(f => f is Forms.frmPhotoManager, f =>
+                {
+                    whenShown(d => d.Text == "Save Data Source File", d =>
+                    {
+                        whenShown(m => m.Text == "Save Data Source File" && m != d, m => { told = true; m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = 1;
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    f.GetType().GetMethod("btnSave_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, null });
+                    f.Close();
+                });
+                menu(main, "&Edit", "&Photo Manager...");
+                System.IO.File.Delete(file);
+
+                Assert.True(told);
+            }
+        }
     }
 }

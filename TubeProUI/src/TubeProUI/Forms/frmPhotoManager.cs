@@ -233,8 +233,6 @@ namespace TubeProUI.Forms
 			// The custom scroll bar starts hidden and takes the system width. UpdateScrollBar sets
 			// its range and shows it once the form has been shown.
 			InitVScrollBar();
-			SizeChanged += frmPhotoManager_SizeChanged;
-			lvDetail.VisibleRecordIndexChanged += lvDetail_VisibleRecordIndexChanged;
 		}
 
 		/// <summary>
@@ -959,7 +957,10 @@ namespace TubeProUI.Forms
 					}
 					else if (cdlSave.FilterIndex == 2)
 					{
-						DataSource.WriteDatatableToMDB(cdlSave.FileName);
+						if (!DataSource.WriteDatatableToMDB(cdlSave.FileName))
+						{
+							MessageBox.Show("The photo group could not be saved to " + cdlSave.FileName + ".", cdlSave.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						}
 					}
 				}
 				else
@@ -967,8 +968,9 @@ namespace TubeProUI.Forms
 					base.DialogResult = DialogResult.None;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, cdlSave.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

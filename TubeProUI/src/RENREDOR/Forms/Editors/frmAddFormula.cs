@@ -104,9 +104,9 @@ namespace RENREDOR.Forms.Editors
 
                 _macro.Caption = txtCaption.Text;
                 _macro.Script = rtfEx.Text;
-                // "(No Format)" is the display text for an empty FormatString; the Macro setter
-                // maps it back the same way.
-                if (cmbFormat.Text == "(No Format)")
+                // "(No Formatting)" is the display text for an empty FormatString; the Macro
+                // setter maps it back the same way.
+                if (cmbFormat.Text == "(No Formatting)")
                 {
                     _macro.FormatString = "";
                 }
@@ -159,7 +159,7 @@ namespace RENREDOR.Forms.Editors
 
                 new MacroRegistry().UnregisterStructure(_macro);
 
-                if (cmbFormat.Text == "(No Format)")
+                if (cmbFormat.Text == "(No Formatting)")
                 {
                     _macro.FormatString = "";
                 }
@@ -212,11 +212,11 @@ namespace RENREDOR.Forms.Editors
                 txtName.Text = _macro.Name;
                 txtCaption.Text = _macro.Caption;
                 rtfEx.Text = _macro.Script;
-                // An empty FormatString is shown as "(No Format)"; btnOK_Click and showSample map
-                // it back to an empty string.
+                // An empty FormatString is shown as "(No Formatting)"; btnOK_Click and showSample
+                // map it back to an empty string.
                 if (_macro.FormatString == "")
                 {
-                    cmbFormat.Text = "(No Format)";
+                    cmbFormat.Text = "(No Formatting)";
                 }
                 else
                 {
@@ -313,7 +313,7 @@ namespace RENREDOR.Forms.Editors
 
                 // Built-in variables carry no Tag, so Edit is disabled for them. With no selection
                 // the index throws and the button keeps its state.
-                btnEdit.Enabled = ((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag) != null;
+                btnEdit.Enabled = lvCounters.SelectedItems[0].Tag != null;
             }
             catch { }
         }
@@ -437,9 +437,9 @@ namespace RENREDOR.Forms.Editors
             try
             {
                 frmAddCounter f = new frmAddCounter();
-                // The Tag cast expects a legend BaseItem wrapping a Counter. A built-in or a
-                // Counter tag throws and is ignored.
-                f.Counter = (Counter)((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag).Item;
+                // The Tag is a project Counter (no legend) or a legend BaseItem wrapping a
+                // Counter. A built-in has no Tag, throws and is ignored.
+                f.Counter = lvCounters.SelectedItems[0].Tag as Counter ?? (Counter)((GUI.Legend.BaseItem)lvCounters.SelectedItems[0].Tag).Item;
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     loadCounterList();

@@ -50,8 +50,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
         }
         #region "helper"
         /// <summary>
-        /// Returns the first property bound to mappedName, ignoring case. Returns null when none is
-        /// bound or on any error, such as a null BoundColumnName.
+        /// Returns the first property bound to mappedName, ignoring case. Properties bound to nothing
+        /// are passed over. Returns null when none is bound or on any error.
         /// </summary>
         private CustomProperty getMappedColumnProperty(ImportStructure istruc, string mappedName)
         {
@@ -59,7 +59,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             {
                 foreach (KeyValuePair<string, CustomProperty> p in istruc.dataProperties.CustomProperties)
                 {
-                    if (p.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
+                    if (!string.IsNullOrEmpty(p.Value.BoundColumnName) && p.Value.BoundColumnName.ToUpper() == mappedName.ToUpper())
                     {
                         return p.Value;
                     }
@@ -86,7 +86,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                 {
                     // Import properties with no mapping that the section lacks get a new column
                     // appended at the end. The existence check uses the upper-cased name.
-                    if (p.Value.BoundColumnName.ToUpper() == "[NO MAPPING]" && !section.DataSource.dataStructure.DataProperties.CustomProperties.ContainsKey(p.Value.Name.ToUpper()))
+                    if ((string.IsNullOrEmpty(p.Value.BoundColumnName) || p.Value.BoundColumnName.ToUpper() == "[NO MAPPING]") && !section.DataSource.dataStructure.DataProperties.CustomProperties.ContainsKey(p.Value.Name.ToUpper()))
                     {
                         section.DataSource.InsertColumn(p.Value.Name, section.DataSource.dataStructure.DataProperties.CustomProperties.Count, p.Value.Type);
                     }
@@ -523,16 +523,18 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                             }
                             
                         }
-                        else if (getMappedColumn(istruc, r, mapped["Remaining Wall"]) != DBNull.Value)
+                        else if (!string.IsNullOrEmpty(getMappedColumn(istruc, r, mapped["Remaining Wall"]).ToString()))
                         {
-                            // This is stored as a formatted string with up to four decimals, not
-                            // as a double.
+                            // An empty text cell counts as no value, like DBNull. This is stored as
+                            // a formatted string with up to four decimals, not as a double.
                             newRow["Remaining Wall"] = Convert.ToDouble(getMappedColumn(istruc, r, mapped["Remaining Wall"])).ToString("0.0###");
-                            if (newRow["Actual Wall Loss"] == DBNull.Value)
+                            // Loss and Percent need a Nominal Wall, which stays unset for a code whose
+                            // imported wall is not kept; the Remaining Wall alone is stored then.
+                            if (newRow["Actual Wall Loss"] == DBNull.Value && newRow["Nominal Wall"] != DBNull.Value)
                             {
                                 newRow["Actual Wall Loss"] = Convert.ToDouble(Convert.ToDouble(Convert.ToDouble(newRow["Nominal Wall"]) - Convert.ToDouble(newRow["Remaining Wall"])).ToString("0.0###"));
                             }
-                            if (newRow["Percent"] == DBNull.Value)
+                            if (newRow["Percent"] == DBNull.Value && newRow["Nominal Wall"] != DBNull.Value)
                             {
                                 // Example: nominal 0.05 and remaining 0.04 give a loss of 0.01 and
                                 // a Percent of 20.0.
@@ -541,8 +543,13 @@ namespace RENREDOR.Classes.Objects.StructureHandling
                         }
 
                         // In Imperial the value is divided by 25.4 and stored as text: 50.8
-                        // becomes "2.0".
-                        newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]);
+                        // becomes "2.0". A value that does not fit the column, such as an empty
+                        // text cell, leaves the field empty, as for Location above.
+                        try { newRow["Offset Y pos"] = getMappedColumn(istruc, r, mapped["Offset Y pos"]); }
+                        catch
+                        {
+
+                        }
 
                         //Convert to inches already in TubePro Units
                         if (section.Layout.UnitSet == TubeLayout.UnitSetEnum.English && newRow["Offset Y pos"] != DBNull.Value)
