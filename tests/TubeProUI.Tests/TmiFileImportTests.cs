@@ -44,7 +44,7 @@ namespace TubeProUI.Tests
             w.I(0, 0, 7, 0, 0, 0, 0, 0, 0, 0);
         }
 
-        private static byte[] MakeFile(float version, int rowNumberOrder)
+        private static byte[] MakeFile(float version, int rowNumberOrder, string sectionName = "North")
         {
             Writer w = new Writer();
             w.F(version);
@@ -60,7 +60,7 @@ namespace TubeProUI.Tests
             }
             w.I(1);
             // one section
-            w.F(0); w.S("description"); w.F(15f); w.S("#North"); w.I(0);
+            w.F(0); w.S("description"); w.F(15f); w.S("#" + sectionName); w.I(0);
             for (int i = 0; i < 7; i++) w.F(0);
             w.I(3); w.F(1f); w.F(2f); w.F(0.75f); w.F(60f); w.F(1f); w.F(0.9f);
             w.I(0, 0, 0); w.H(0);
@@ -219,12 +219,17 @@ namespace TubeProUI.Tests
             string outPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             using (frmMain main = new frmMain())
             {
-                typeof(ProjectFile).GetMethod("populateProject", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(new ProjectFile(), new object[] { Globals.Project, tmi, outPath });
+                MethodInfo populateProject = typeof(ProjectFile).GetMethod("populateProject", BindingFlags.NonPublic | BindingFlags.Instance);
+                populateProject.Invoke(new ProjectFile(), new object[] { Globals.Project, tmi, outPath });
 
                 RENREDOR.TubePro.Classes.Section section = Globals.Project.Layout.Section("North");
                 Assert.Equal(1, section.TubeCount);
                 Assert.Equal(new[] { "DNT", "NDD" }, section.DataSource.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
+
+                // A section without a name is not found for its data rows: the import fails, so
+                // ReadCaseFile reports it, instead of dropping the rows.
+                TMIProjectFile nameless = Read(MakeFile(1.3f, 1, ""), out _);
+                Assert.Throws<TargetInvocationException>(() => populateProject.Invoke(new ProjectFile(), new object[] { Globals.Project, nameless, outPath }));
             }
         }
 

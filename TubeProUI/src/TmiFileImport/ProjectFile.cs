@@ -829,6 +829,7 @@ namespace TmiFileImport
             }
             catch
             {
+                throw;
             }
         }
     }
