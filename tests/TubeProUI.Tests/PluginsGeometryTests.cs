@@ -27,11 +27,12 @@ namespace TubeProUI.Tests
             Assert.InRange((s1.Min(p => p.Y) + s1.Max(p => p.Y)) / 2, 5.5, 6.5);
         }
 
-        // A new project whose layout of 2 rows of 3 tubes is a drum boiler (a licensed unit type).
-        private static Project drumBoilerProject()
+        // A new project whose layout of 2 rows (or as many as asked) of 3 tubes is a drum boiler
+        // (a licensed unit type).
+        private static Project drumBoilerProject(int rows = 2)
         {
             var project = new Project(true);
-            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), rows, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
             project.ShapeLayout.Organize();
             project.Layout.Populate(project.ShapeLayout);
             project.Layout.Component.UnitType = RENREDOR.TubePro.Classes.TubingComponent.UnitTypeEnum.Boiler;
@@ -69,6 +70,17 @@ namespace TubeProUI.Tests
             Assert.Equal(0, (steam.Max(p => p.Z) + steam.Min(p => p.Z)) / 2, 3);
             Assert.Equal(-component.MudSteamDrumDistance * m, (mud.Max(p => p.Z) + mud.Min(p => p.Z)) / 2, 3);
             Assert.Equal(component.SteamDrum.DrumShell.OD * m, steam.Max(p => p.Z) - steam.Min(p => p.Z), 3);
+        }
+
+        [Fact]
+        public void BoilerRowOnTheCentreLineGetsTheMudStraightLengthOfTheOthers()
+        {
+            // Of 3 rows, the middle one lies on the section's centre line: its tube runs straight
+            // from drum to drum.
+            var rows = drumBoilerProject(3).Layout.Sections[0].Rows;
+
+            Assert.Equal(rows[0].MudSide_TubeEnd.LengthBeforeBendA, rows[1].MudSide_TubeEnd.LengthBeforeBendA, 6);
+            Assert.Equal(rows[2].MudSide_TubeEnd.LengthBeforeBendA, rows[1].MudSide_TubeEnd.LengthBeforeBendA, 6);
         }
 
         [Fact]

@@ -477,8 +477,9 @@ namespace RENREDOR.TubePro.Classes
 						sideB = bendRadius - sideA;
 						// Mud straight length is solved back from totalSide, less the mud bend
 						// rise, over sin(angle), less the drum radius. A row exactly on the centre
-						// line gives a zero sine here, so the division yields infinity or NaN.
-						length = ((totalSide - sideB)/Math.Sin(offsetAmtInRadians)) - radius;
+						// line (zero sine) takes that ratio's value next to the line, the steam
+						// radius plus inlet length scaled by mud OD over steam OD.
+						length = (offsetAmtInRadians == 0 ? (SteamDrum.DrumShell.OD/2 + length)*MudDrum.DrumShell.OD/SteamDrum.DrumShell.OD : (totalSide - sideB)/Math.Sin(offsetAmtInRadians)) - radius;
 						row.MudSide_TubeEnd.LengthBeforeBendA = length;
 					}
 				}
