@@ -478,6 +478,19 @@ namespace TubeProUI.Tests
             Assert.Equal("60", ds.GetColumnValue("Code", "MAX", pair));
             pair[0].colValue = "3";
             Assert.Equal("20", ds.GetColumnValue("Code", "VALUE", pair));
+
+            // A range of columns named by their x values (captioned otherwise): the straight
+            // line between the two columns around the position, read in the selected row.
+            foreach (string x in new[] { "2", "3", "4" })
+            {
+                ds.dataTable.Columns.Add(x, typeof(double)).Caption = "Pos " + x;
+            }
+            ds.dataTable.Rows[1]["2"] = 10.0;
+            ds.dataTable.Rows[1]["3"] = 20.0;
+            ds.dataTable.Rows[1]["4"] = 40.0;
+            string range = ds.dataTable.Columns.IndexOf("2") + "-" + ds.dataTable.Columns.IndexOf("4");
+            var rowAndPosition = new System.Collections.Generic.List<ColumnPair> { new ColumnPair { colName = "Row", colValue = "3" }, new ColumnPair { colValue = "2.5" } };
+            Assert.Equal("15", ds.GetColumnValue(range, "LINEAR", rowAndPosition));
         }
 
         // The editor's join: the new source holds the columns of both and, with exact duplicates

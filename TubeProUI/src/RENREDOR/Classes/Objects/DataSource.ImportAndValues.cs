@@ -1001,7 +1001,7 @@ namespace RENREDOR.Classes.Objects
 
                             //loop through column names until find location of our position
                             double x1 = 0;
-                            x1 = Static.HelperFunctions.Val(dataTable.Columns[colStart].Caption);
+                            x1 = Static.HelperFunctions.Val(dataTable.Columns[colStart].ColumnName);
                             double y1 = System.Convert.ToDouble(drow[colStart], CultureInfo.InvariantCulture);
                             // A position below the first column's x is clamped up to that x, so it
                             // returns the first column's y.
