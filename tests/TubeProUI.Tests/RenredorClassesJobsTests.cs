@@ -491,6 +491,9 @@ namespace TubeProUI.Tests
             string range = ds.dataTable.Columns.IndexOf("2") + "-" + ds.dataTable.Columns.IndexOf("4");
             var rowAndPosition = new System.Collections.Generic.List<ColumnPair> { new ColumnPair { colName = "Row", colValue = "3" }, new ColumnPair { colValue = "2.5" } };
             Assert.Equal("15", ds.GetColumnValue(range, "LINEAR", rowAndPosition));
+            // With a blank value the first pair's name is the row filter itself.
+            rowAndPosition[0] = new ColumnPair { colName = "Row = 3" };
+            Assert.Equal("15", ds.GetColumnValue(range, "LINEAR", rowAndPosition));
         }
 
         // The editor's join: the new source holds the columns of both and, with exact duplicates

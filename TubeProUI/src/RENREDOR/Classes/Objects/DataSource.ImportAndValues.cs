@@ -989,7 +989,7 @@ namespace RENREDOR.Classes.Objects
                             //Init the row to get data from
                             System.Data.DataRow[] drows;
                             if (columns[0].colValue.ToString() == "")
-                                drows = dataTable.Select("'" + columns[0].colName + "'");
+                                drows = dataTable.Select(columns[0].colName);
                             else
                                 drows = dataTable.Select(columns[0].colName + " = '" + columns[0].colValue + "'");
                             System.Data.DataRow drow = drows[0];
