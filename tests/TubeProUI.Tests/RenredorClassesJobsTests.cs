@@ -645,14 +645,19 @@ namespace TubeProUI.Tests
                 bt.dataProperties.CustomProperty("Entry").BoundColumnName = null;
 
                 Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
+
+                Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08|", "1|2|PLG||6|0.06|", "2|3|PLG|0.045|3|0.055|1", "3|2|DNT||6||" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}|{6}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"], r["Offset Y pos"])).ToArray());
+
+                // A result the import cannot read (a remaining wall that is no number) stops it,
+                // and the import says it failed.
+                File.WriteAllText(Path.Combine(dir, "results.txt"), "1,Section 1,1,3,0.5,0,,ID,PLG,1,TS1,2,0.5,,,n/a,,,0.5\n");
+                Assert.False(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Append));
             }
             finally
             {
                 Directory.Delete(dir, true);
             }
-
-            Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08|", "1|2|PLG||6|0.06|", "2|3|PLG|0.045|3|0.055|1", "3|2|DNT||6||" },
-                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}|{6}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"], r["Offset Y pos"])).ToArray());
         }
 
         // Switching the unit set (boiler tube manager, component settings) scales the section,

@@ -72,8 +72,8 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             }
         }
         /// <summary>
-        /// The whole import runs in one try. An uncaught error stops at the current import row, and
-        /// rows already added stay in the section table.
+        /// The whole import runs in one try. An uncaught error stops at the current import row and
+        /// goes on to the caller; rows already added stay in the section table.
         /// </summary>
         private void copyMappedData(ImportStructure istruc, RENREDOR.TubePro.Classes.Section section, System.Data.DataTable importData, DataSource.DataImportActionEnum action)
         {
@@ -646,7 +646,7 @@ namespace RENREDOR.Classes.Objects.StructureHandling
             }
             catch
             {
-
+                throw;
             }
         }
 
