@@ -660,6 +660,35 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A scan line imported into a section on its own: a blank field whose column repeats the
+        // previous row's value takes it from the line imported before.
+        [Fact]
+        public void ScanLineRepeatsThePreviousLinesValueInABlankField()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            ds.DataSourceType = DataSource.DataSourceTypeConstants.Scan;
+            var istruc = new ImportStructure(false);
+            istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value = ",";
+            string[] fields = { "Row", "Tube", "Code" }, targets = { "Row", "Col", "Code" };
+            for (int i = 0; i < fields.Length; i++)
+            {
+                GUI.CustomProperty field = istruc.dataProperties.AddCustomProperty(fields[i], i < 2 ? GUI.CustomProperty.PropertyType.Number : GUI.CustomProperty.PropertyType.Text);
+                field.ColumnIndex = (i + 1).ToString();
+                field.BoundColumnName = targets[i];
+            }
+            istruc.dataProperties.CustomProperty("Code").RepeatPreviousRowValue = true;
+
+            Assert.True(ds.ImportDataRow(istruc, "1,2,PLG"));
+            Assert.True(ds.ImportDataRow(istruc, "1,3,"));
+
+            Assert.Equal(new[] { "1|2|PLG", "1|3|PLG" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Tube"] + "|" + r["Code"]).ToArray());
+        }
+
         // Switching the unit set (boiler tube manager, component settings) scales the section,
         // nozzle and boiler tube-end lengths from inches to millimetres and back.
         [Fact]

@@ -23,6 +23,10 @@ namespace RENREDOR.Classes.Objects
     {
         #region Imports
 
+        // The row ImportDataRow parsed last: a blank field whose property repeats the previous
+        // row's value takes it from there.
+        private System.Data.DataRow previousImportRow;
+
         /// <summary>
         /// Parses one delimited text line into a one-row table shaped by the import structure,
         /// applies the reported-value corrections, appends it to Section and recalculates. Any
@@ -55,7 +59,7 @@ namespace RENREDOR.Classes.Objects
 
                     //Import Data
                     int index = newTable.Rows.Count;
-                    System.Data.DataRow drow = null;
+                    System.Data.DataRow drow = previousImportRow;
 
                     string dcd = istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value;
 
@@ -113,6 +117,7 @@ namespace RENREDOR.Classes.Objects
                             newRow[cname] = sarr[colind];
                         }
                     }
+                    previousImportRow = newRow;
 
                     //Correct any Values according to what was imported
                     for (int j = index; j < newTable.Rows.Count; j++)
