@@ -62,6 +62,29 @@ namespace TubeProUI.Tests
             Assert.Equal(chart.PageImages[0].Image.Size, picture.Image.NativeImage.Size);
         }
 
+        // A data report page (the main report's assembly writes each one so) that cannot be
+        // written, its folder gone, fails to its caller instead of passing for exported; one that
+        // can is written.
+        [Fact]
+        public void DataReportPageThatCannotBeWrittenFails()
+        {
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString(), "report.pdf");
+
+            Assert.ThrowsAny<System.Exception>(() => ds.ExportToPdf(ds.GridViews[1], file, 1, 0));
+            file = System.IO.Path.GetTempFileName();
+            using (new frmMain())
+            {
+                ds.ExportToPdf(ds.GridViews[1], file, 1, 0);
+            }
+            Assert.True(new System.IO.FileInfo(file).Length > 0);
+            System.IO.File.Delete(file);
+        }
+
         // A series added after one with hand-entered values gets a source of its own for them.
         [Fact]
         public void AddedSeriesGetsItsOwnSourceForHandEnteredValues()

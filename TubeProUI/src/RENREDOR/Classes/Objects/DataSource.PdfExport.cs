@@ -44,8 +44,8 @@ namespace RENREDOR.Classes.Objects
         /// Exports the grid to a PDF file, or when exportToImage is set, to an image of page 1. It
         /// always writes a plain PDF through the view first. The paged, header-and-footer version
         /// is built when the cached page images are stale or empty, or for an image, and it
-        /// writes over the same file. Every exception is swallowed, so the caller gets no signal
-        /// when an export fails.
+        /// writes over the same file. An exception puts the render grid back and goes on to the
+        /// caller.
         /// </summary>
         public void ExportToPdf(GridView gv, string filename, int currentPagecount = 0, int totalPagecount = 0, bool exportToImage = false)
         {
@@ -258,6 +258,7 @@ namespace RENREDOR.Classes.Objects
                     RenderControl.Parent = parent;
                     RenderControl.DataSource = _dataTable;
                 }
+                throw;
             }
         }
 
