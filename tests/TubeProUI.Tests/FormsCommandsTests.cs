@@ -353,6 +353,32 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The chart editor's Save to a folder that is not there: the user is told the chart was
+        // not saved.
+        [Fact]
+        public void ChartSaveThatFailsIsReported()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "chart.RMSCRT");
+            using (frmMain main = new frmMain())
+            {
+                string told = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    Walk.whenShown(d => d.Text == "Save As", d =>
+                    {
+                        Walk.whenShown(m => m.GetType().Name == "MessageBoxForm", m => { told = messageText(m); m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    ribbon(f, "&Save");
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(main.AddNewChart(), false);
+
+                Assert.Contains("could not be saved", told);
+            }
+        }
+
         [Fact]
         public void LinkedCellVariableReadsTheCell()
         {

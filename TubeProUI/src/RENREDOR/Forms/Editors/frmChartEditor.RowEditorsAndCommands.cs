@@ -621,8 +621,9 @@ namespace RENREDOR.Forms.Editors
 					this._chart.WriteToFile(this.cdlSave.FileName);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show("The chart could not be saved: " + ex.Message, "Save Chart", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
