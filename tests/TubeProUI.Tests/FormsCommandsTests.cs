@@ -353,6 +353,34 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The chart editor's file name row: its button sets the open dialog up with the row's
+        // file and the property's filter.
+        [Fact]
+        public void ChartFilenameRowButtonSetsUpTheOpenDialog()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.Chart chart = main.AddNewChart();
+                GUI.CustomProperty picture = chart.BaseProperties.AddCustomProperty("Background Picture", GUI.CustomProperty.PropertyType.Filename);
+                picture.Value = "boiler.png";
+                picture.ExtraTag = "Pictures (*.png)|*.png";
+                picture.GroupIndex = 1;
+                string opens = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    DataGridView grid = field<DevExpress.XtraVerticalGrid.VGridControl>(f, "vgrActive");
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((GUI.CustomProperty)((DevExpress.XtraVerticalGrid.Rows.BaseRow)r.Tag).Tag)?.Name == "Background Picture").Cells[1];
+                    grid.Controls.OfType<DevExpress.XtraEditors.ButtonEdit>().Single(c => c.Visible).Controls.OfType<Button>().Single().PerformClick();
+                    OpenFileDialog open = field<OpenFileDialog>(f, "cdlOpen");
+                    opens = open.FileName + " " + open.Filter;
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(chart, false);
+
+                Assert.Equal("boiler.png Pictures (*.png)|*.png", opens);
+            }
+        }
+
         // The chart editor's Save to a folder that is not there: the user is told the chart was
         // not saved.
         [Fact]

@@ -348,11 +348,11 @@ namespace RENREDOR.Forms.Editors
 		{
 			try
 			{
-				// The sender's Tag is read as the repository item, and that item's Tag holds the
+				// The sender's Properties are the repository item, and that item's Tag holds the
 				// EditorRow set when the editor was built. This chain is how the clicked button
 				// finds its property. Hyperlinks are opened by the shell, and Filename rows set up
 				// the open dialog from the current value and the filter string kept in ExtraTag.
-				DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEdit = (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((ButtonEdit)sender).Tag;
+				DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEdit = ((ButtonEdit)sender).Properties;
 				EditorRow editorRow = (EditorRow)repositoryItemButtonEdit.Tag;
 				GUI.CustomProperty customProperty = (GUI.CustomProperty)editorRow.Tag;
 				switch (customProperty.Type)
