@@ -277,6 +277,33 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's Export as CSV into a folder that is not there: the user is told the data
+        // was not written.
+        [Fact]
+        public void ExportThatFailsIsReported()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "a.CSV");
+            using (frmMain main = new frmMain())
+            {
+                string told = null;
+                whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                {
+                    whenShown(d => d.Text == "Save Data Source File", d =>
+                    {
+                        whenShown(m => m.GetType().Name == "MessageBoxForm", m => { told = m.Text; m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = 7;
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    ribbon(editor, "Export");
+                    editor.Close();
+                });
+                main.EditDataSource(Globals.Project.AddDataSource(), true);
+
+                Assert.Equal("Export", told);
+            }
+        }
+
         // The editor's field tree: a project variable picked, then Delete report field answered
         // Yes, takes the variable out of the project.
         [Fact]

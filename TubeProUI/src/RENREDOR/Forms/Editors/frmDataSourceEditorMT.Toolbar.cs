@@ -260,9 +260,9 @@ namespace RENREDOR.Forms.Editors
                     this.DialogResult = DialogResult.None;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                //Do Nothing
+                System.Windows.Forms.MessageBox.Show("The data source could not be exported: " + ex.Message, "Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
