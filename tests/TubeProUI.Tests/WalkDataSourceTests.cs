@@ -277,6 +277,41 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The editor's Paste on a picture field while the clipboard holds text: nothing is pasted
+        // and the field keeps its picture.
+        [Fact]
+        public void PasteWithNoPictureKeepsThePicture()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (frmMain main = new frmMain())
+                {
+                    DataSource ds = loadCsv(dir, "Row,Code\n1,PLG\n");
+                    ds.InsertColumn("Photo", ds.dataTable.Columns.Count, GUI.CustomProperty.PropertyType.Image);
+                    byte[] picture = RENREDOR.Classes.Static.FileHandlingFunctions.ImageToByteArray(new System.Drawing.Bitmap(4, 4));
+                    ds.dataTable.Rows[0]["Photo"] = picture;
+                    whenShown(f => f is RENREDOR.Forms.Editors.frmDataSourceEditorMT, editor =>
+                    {
+                        DataGridView grid = (DataGridView)field<TabControl>(editor, "tbMain").SelectedTab.Controls[0];
+                        grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "Photo");
+                        grid.BeginEdit(true);
+                        Clipboard.SetText("PLG");
+                        field<DevExpress.XtraBars.BarButtonItem>(editor, "btnPaste").Links.First().PerformClick();
+                        editor.Close();
+                    });
+                    main.EditDataSource(ds, true);
+
+                    Assert.Equal(picture, ds.dataTable.Rows[0]["Photo"]);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The editor's Export as CSV into a folder that is not there: the user is told the data
         // was not written.
         [Fact]

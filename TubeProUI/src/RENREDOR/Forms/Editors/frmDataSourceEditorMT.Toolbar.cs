@@ -676,9 +676,13 @@ namespace RENREDOR.Forms.Editors
 
             if (gridType == GUI.CustomProperty.PropertyType.Image)
             {
+                // With no image on the clipboard there is nothing to paste into an image field.
+                var image = Clipboard.GetImage();
+                if (image == null)
+                    return;
                 // The image is stored as a byte array and read back from the record for the row
                 // editor, so the editor shows what was stored.
-                _dataSource.SetColumnValue(activeCustomProperty.Name, Clipboard.GetImage().ImageToByteArray());
+                _dataSource.SetColumnValue(activeCustomProperty.Name, image.ImageToByteArray());
                 ((RepositoryItemImageEdit)pr_currentRow.Properties.RowEdit).Images = _dataSource.GetColumnValueB(activeCustomProperty.Name).ByteArrayToImage();
                 grdData.MainView.UpdateCurrentRow();
                 SetActiveDSRecord(_dataSource);
