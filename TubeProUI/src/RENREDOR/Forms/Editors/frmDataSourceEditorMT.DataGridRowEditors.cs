@@ -30,9 +30,8 @@ namespace RENREDOR.Forms.Editors
                     IO.CollectActiveScreen(pr.Grid, 0);
 
                     // Before switching rows, the previous row's editor is dismantled. Editors
-                    // created here keep the row's earlier editor in Tag, so that one is put back
-                    // first, and then the row editor is cleared so the next focus builds a fresh
-                    // one.
+                    // created here keep the row's earlier editor in Tag, so that one is put back;
+                    // any other row editor is cleared so the next focus builds a fresh one.
                     if (this.pr_currentRow != null)
                     {
                         if ((this.pr_currentRow.Properties.RowEdit != null) &&
@@ -41,10 +40,10 @@ namespace RENREDOR.Forms.Editors
                         {
                             this.pr_currentRow.Properties.RowEdit = this.pr_currentRow.Properties.RowEdit.Tag as DevExpress.XtraEditors.Repository.RepositoryItem;
                         }
-                        // This runs even when the earlier editor was restored just above. A row
-                        // therefore always ends up with no editor after losing focus, whatever it
-                        // had before.
-                        this.pr_currentRow.Properties.RowEdit = null;
+                        else
+                        {
+                            this.pr_currentRow.Properties.RowEdit = null;
+                        }
                     }
 
                     this.pr_currentRow = pr;
