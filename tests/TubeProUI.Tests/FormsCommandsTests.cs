@@ -381,6 +381,39 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The chart editor's Open, given a file that holds no chart: the project gets no chart
+        // from it, and the user is told.
+        [Fact]
+        public void ChartOpenOfAFileThatIsNoChartAddsNone()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSCRT");
+            File.WriteAllText(file, "no chart");
+            using (frmMain main = new frmMain())
+            {
+                GUI.Chart chart = main.AddNewChart();
+                string told = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    Walk.whenShown(m => m.Text == "Open Chart", m =>
+                    {
+                        Walk.whenShown(d => d.Text == "Open", d =>
+                        {
+                            Walk.whenShown(b => b.GetType().Name == "MessageBoxForm", b => { told = messageText(b); b.Close(); });
+                            pickFile(d, file);
+                        });
+                        m.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "No").PerformClick();
+                    });
+                    ribbon(f, "Open");
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(chart, false);
+                File.Delete(file);
+
+                Assert.Equal(new[] { chart }, Globals.Project.Charts);
+                Assert.Contains("could not be opened", told);
+            }
+        }
+
         // The chart editor's Save to a folder that is not there: the user is told the chart was
         // not saved.
         [Fact]

@@ -639,15 +639,25 @@ namespace RENREDOR.Forms.Editors
 				if (this.cdlOpen.ShowDialog(this) == DialogResult.OK)
 				{
 					// The file is loaded into a new chart added to the project, and the editor
-					// then switches to that chart. Answering No or Cancel to the save question
-					// still goes on to the open dialog.
-					this._chart = Globals.Project.AddChart(null);
-					this._chart.ReadFromFile(this.cdlOpen.FileName);
-					this.initChartData(this._chart);
+					// then switches to that chart; a file that can't be read takes its chart out
+					// of the project again. Answering No or Cancel to the save question still
+					// goes on to the open dialog.
+					GUI.Chart chart = Globals.Project.AddChart(null);
+					try
+					{
+						chart.ReadFromFile(this.cdlOpen.FileName);
+					}
+					catch
+					{
+						Globals.Project.Charts.Remove(chart);
+						throw;
+					}
+					this.initChartData(chart);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show("The chart could not be opened: " + ex.Message, "Open Chart", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
