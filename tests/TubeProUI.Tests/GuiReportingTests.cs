@@ -60,6 +60,43 @@ namespace TubeProUI.Tests
             Assert.Null(parsing.parseProjectVariable(project, "DOCVARIABLE \\DAS\\Nothing\\Code[1]", null));
         }
 
+        // A project variable picked from a data source: its columns are report variables of
+        // the record the variable points at.
+        private static CustomProperty PlantVariable(Project project)
+        {
+            Globals.Project = project;
+            RENREDOR.Classes.Objects.DataSource plants = project.AddDataSource();
+            plants.Name = "Plants";
+            plants.dataTable.Columns.Add("Row", typeof(string));
+            plants.dataTable.Columns.Add("Code", typeof(string));
+            plants.dataTable.Columns.Add("Size", typeof(string));
+            plants.dataTable.Rows.Add("1", "PLG", "1.5");
+            CustomProperty plant = project.BaseProperties.AddCustomProperty(new CustomProperty { Name = "Plant", Type = CustomProperty.PropertyType.BoundDataSourceSelector, BoundDataSourceName = "Plants", BoundColumnNames = "Row;Code;Size" });
+            plant.BoundRecordIndex = 0;
+            return plant;
+        }
+
+        // A picked record's number, written with a dot, reads as the same number on a machine
+        // whose decimal separator is a comma, as its text does.
+        [Fact]
+        public void PickedVariablesNumberReadsTheSameInACommaCulture()
+        {
+            Project project = new Project(false, true);
+            CustomProperty size = PlantVariable(project).BoundColumns.Single(c => c.BoundColumnName == "Size");
+            size.Value = "1.5"; // as the property grid sets it, into the record
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+
+                Assert.Equal(1.5, size.DValue);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void SpreadsheetNamedCellsAreReportVariables()
         {

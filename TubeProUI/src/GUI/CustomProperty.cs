@@ -1080,16 +1080,16 @@ namespace GUI
                         {
                             case BoundTypeConstants.ReadOnly:
                             case BoundTypeConstants.EditSource:
-                                // Bound reads ignore the normalised local text and parse the row
-                                // cell in the current culture.
-                                retval = Convert.ToDouble(Globals.Project.DataSource(BoundDataSourceName).dataTable.Rows[BoundRecordIndex][BoundColumnName].ToString(), System.Globalization.CultureInfo.CurrentCulture);
+                                // Bound reads ignore the normalised local text and convert the
+                                // row cell with the invariant culture, as Value does.
+                                retval = Convert.ToDouble(Globals.Project.DataSource(BoundDataSourceName).dataTable.Rows[BoundRecordIndex][BoundColumnName], System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                             case BoundTypeConstants.ReturnActiveRecord:
                                 RENREDOR.Classes.Objects.DataSource ds = Globals.Project.DataSource(BoundDataSourceName);
                                 if (ds != null)
                                 {
-                                    retval = Convert.ToDouble(ds.FilteredRows[ds.ActiveFilterRecord][BoundColumnName].ToString(),
-                                        System.Globalization.CultureInfo.CurrentCulture);
+                                    retval = Convert.ToDouble(ds.FilteredRows[ds.ActiveFilterRecord][BoundColumnName],
+                                        System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
