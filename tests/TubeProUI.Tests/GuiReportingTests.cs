@@ -76,6 +76,22 @@ namespace TubeProUI.Tests
             return plant;
         }
 
+        // Move Up and Move Down on a column of a picked variable swap it with its neighbour.
+        [Fact]
+        public void PickedVariablesColumnMovesPastItsNeighbour()
+        {
+            Project project = new Project(false, true);
+            CustomProperty plant = PlantVariable(project);
+            CustomProperty code = plant.BoundColumns.Single(c => c.BoundColumnName == "Code");
+
+            project.BaseProperties.ReindexBoundProperties(code, true);
+            Assert.Equal(new[] { "Row", "Size", "Code" }, plant.BoundColumnsSortByIndex.Select(c => c.BoundColumnName));
+
+            project.BaseProperties.ReindexBoundProperties(code);
+            project.BaseProperties.ReindexBoundProperties(code);
+            Assert.Equal(new[] { "Code", "Row", "Size" }, plant.BoundColumnsSortByIndex.Select(c => c.BoundColumnName));
+        }
+
         // A picked record's number, written with a dot, reads as the same number on a machine
         // whose decimal separator is a comma, as its text does.
         [Fact]

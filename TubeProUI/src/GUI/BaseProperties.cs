@@ -2059,9 +2059,8 @@ namespace GUI
         }
 
         /// <summary>
-        /// Swaps BoundIndexInGroup with a neighbour from the selector's sorted column list. The
-        /// neighbour is taken at list position BoundIndexInGroup (next) or BoundIndexInGroup − 2
-        /// (previous), which treats the stored index as 1-based.
+        /// Swaps BoundIndexInGroup with a neighbour from the selector's sorted column list: the
+        /// column after indexProp's own list position (next) or the one before it (previous).
         /// </summary>
         public void ReindexBoundProperties(CustomProperty indexProp, bool moveUpInValue = false)
         {
@@ -2101,7 +2100,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                return l[indexProp.BoundIndexInGroup];
+                return l[l.IndexOf(indexProp) + 1];
             }
             catch
             {
@@ -2114,7 +2113,7 @@ namespace GUI
             try
             {
                 var l = indexProp.BoundSelector.BoundColumnsSortByIndex;
-                return l[indexProp.BoundIndexInGroup - 2];
+                return l[l.IndexOf(indexProp) - 1];
             }
             catch
             {
