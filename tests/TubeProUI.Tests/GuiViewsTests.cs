@@ -69,6 +69,26 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A new section view offers the column type as a list of its two choices, as a view
+        // read from a file does.
+        [Fact]
+        public void NewSectionViewOffersTheColumnTypeList()
+        {
+            using (frmMain main = new frmMain())
+            {
+                addTubeArea("Section 1", 0, 3);
+                main.ApplyShapeLayout();
+                View2D view = Globals.Project.Layout.Sections[0].AddView();
+
+                view.SetDefaultGridValues();
+
+                GUI.CustomProperty column = view.BaseProperties.CustomProperty("Column Type", false);
+                Assert.Equal(GUI.CustomProperty.PropertyType.List, column.Type);
+                Assert.Equal("None;Channel", column.ListValues);
+                Assert.Equal("None", column.Value);
+            }
+        }
+
         // The 3D viewport stand-in draws nothing, so the pictures are blank: each snapshot still
         // gives one page, at its saved size snapped to 8 pixels.
         [Fact]

@@ -577,6 +577,10 @@ namespace GUI.Views
             x20.Reserved = true;
             x20.Value = RowLineLength.ToString();
 
+            CustomProperty x45 = properties.AddCustomProperty("Column Type", CustomProperty.PropertyType.List);
+            x45.ListValues = SectionUtilities.ArrayToListString(rowLineAlignment);
+            x45.Value = rowLineAlignment[(int)RowLineChannelType];
+
             CustomProperty x22 = properties.AddCustomProperty("Lines Start at Row#", CustomProperty.PropertyType.Number);
             x22.Reserved = true;
             x22.IValue = StartAddingRowNumbersValue;
