@@ -69,6 +69,26 @@ namespace TubeProUI.Tests
             }
         }
 
+        // A multi-view record cut short in the file is not taken as loaded: the reader that reads
+        // it (the project's open) is told, as it is of any other broken record.
+        [Fact]
+        public void MultiViewRecordCutShortFailsItsRead()
+        {
+            using (frmMain main = new frmMain())
+            {
+                addTubeArea("Section 1", 0, 3);
+                addTubeArea("Section 2", 10, 3);
+                main.ApplyShapeLayout();
+                var stream = new System.IO.MemoryStream();
+                ((MultiView2D)Globals.Project.Layout.MultiView2Ds[0]).WriteToFile(new System.IO.BinaryWriter(stream));
+                stream.SetLength(stream.Length - 1);
+                stream.Position = 0;
+
+                MultiView2D read = Globals.Project.Layout.AddViewMulti2D(false);
+                Assert.Throws<System.IO.EndOfStreamException>(() => read.ReadFromFile(new System.IO.BinaryReader(stream), false));
+            }
+        }
+
         // A new section view offers the column type as a list of its two choices, as a view
         // read from a file does.
         [Fact]

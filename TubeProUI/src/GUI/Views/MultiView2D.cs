@@ -796,7 +796,8 @@ namespace GUI.Views
             }
             catch
             {
-                //
+                // A record that cannot be read fails the read of the file it is in.
+                throw;
             }
         }
 
