@@ -594,8 +594,8 @@ namespace GUI
         }
 
         /// <summary>
-        /// Produces the compressed RTF written into project files. If anything fails, data keeps
-        /// its previous value, which in WriteToFile is an empty array.
+        /// Produces the compressed RTF written into project files. A failure is passed on, so a
+        /// project save reports it instead of writing the document empty.
         /// </summary>
         private void WriteDocToBytes(ref byte[] data)
         {
@@ -640,6 +640,7 @@ namespace GUI
             }
             catch
             {
+                throw;
             }
         }
 
