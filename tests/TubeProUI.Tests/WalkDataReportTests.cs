@@ -74,5 +74,34 @@ namespace TubeProUI.Tests
                 Assert.Contains("IsMaxDefect", report.ActiveFilterString);
             }
         }
+
+        /// <summary>
+        /// Edit > Data Report Editor, Save PDF into a folder that is not there: the user is told
+        /// the report was not exported, and the export's PDF flag is off again.
+        /// </summary>
+        [Fact]
+        public void DataReportEditorSavePdfThatFailsIsReported()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName(), "report.PDF");
+            using (frmMain main = mainWithGrid())
+            {
+                string told = null;
+                whenShown(f => f is DataSources.Forms.frmDataReportViewEditor, f =>
+                {
+                    whenShown(d => d.Text == "Export PDF Report", d =>
+                    {
+                        whenShown(m => m.GetType().Name == "MessageBoxForm", m => { told = m.Text; m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    ribbon(f, "Save PDF");
+                    field<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+                });
+                menu(main, "&Edit", "Data &Report Editor...");
+
+                Assert.Equal("Save PDF", told);
+                Assert.False(Globals.EXPORTING_TO_PDF);
+            }
+        }
     }
 }

@@ -772,8 +772,10 @@ namespace TubeProUI.DataSources.Forms
                 }
                 return;
             }
-            catch
+            catch (Exception ex)
             {
+                Globals.EXPORTING_TO_PDF = false;
+                MessageBox.Show("The report could not be exported: " + ex.Message, "Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void rptBtnFilter_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1089,8 +1091,10 @@ namespace TubeProUI.DataSources.Forms
                 _frm.ShowDialog();
 
             }
-            catch
+            catch (Exception ex)
             {
+                Globals.EXPORTING_TO_PDF = false;
+                MessageBox.Show("The report preview could not be made: " + ex.Message, "Preview", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1116,8 +1120,10 @@ namespace TubeProUI.DataSources.Forms
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                Globals.EXPORTING_TO_PDF = false;
+                MessageBox.Show("The report could not be exported: " + ex.Message, "Save PDF", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
