@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using TubeProUI.DataSources;
 using Xunit;
 
@@ -54,6 +55,22 @@ namespace TubeProUI.Tests
                 Assert.Equal(DevExpress.Utils.HorzAlignment.Far, view.Columns[column].AppearanceCell.TextOptions.HAlignment);
             }
             Assert.Same(group.BaseProperties.CustomProperty("Caption Font", false).Font, view.Columns["Caption"].AppearanceCell.Font);
+        }
+
+        [Fact]
+        public void TwoGroupsRenderedOnTheSharedViewShowOneCardOfThreeFields()
+        {
+            using (frmMain main = new frmMain())
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                    group.InitializeTable();
+                    group.GeneratePageImages();
+                }
+
+                Assert.Equal(new[] { "Caption", "Photo", "Description" }, main.lvDetail.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.FieldName));
+            }
         }
     }
 }

@@ -417,6 +417,8 @@ namespace TubeProUI.DataSources
             lView.OptionsBehavior.ScrollVisibility = DevExpress.XtraGrid.Views.Base.ScrollVisibility.Auto;
 
 
+            // The view is shared by every render, so the last card's columns are cleared first.
+            lView.Columns.Clear();
             LayoutViewColumn colCaption = lView.Columns.AddField("Caption");
             LayoutViewColumn colPhoto = lView.Columns.AddField("Photo");
             LayoutViewColumn colDescription = lView.Columns.AddField("Description");
