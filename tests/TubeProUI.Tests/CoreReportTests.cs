@@ -66,5 +66,25 @@ namespace TubeProUI.Tests
                 Assert.NotEqual(System.Windows.Forms.DialogResult.OK, f.DialogResult);
             }
         }
+
+        /// <summary>
+        /// A main report in Word and Excel brings its documents up to date as well as its
+        /// spreadsheets.
+        /// </summary>
+        [Fact]
+        public void MainReportInWordAndExcelRendersItsDocuments()
+        {
+            using (frmMain main = new frmMain())
+            {
+                Globals.Project.BaseProperties.AddCustomProperty("Client", GUI.CustomProperty.PropertyType.Text).Value = "ACME Power";
+                GUI.DOCX doc = Globals.Project.Document("Main");
+                doc.RenderControl.RtfText = @"{\rtf1 Client: {\field{\*\fldinst DOCVARIABLE CALC PRJ Project!Client}{\fldrslt }}}";
+                Globals.Project.MainReportMode = Project.MainReportModeEnum.Both;
+
+                Globals.Project.UpdateMainReport();
+
+                Assert.Contains("ACME Power", doc.RenderControl.Document.Text);
+            }
+        }
     }
 }

@@ -2600,10 +2600,9 @@ namespace TubeProUI
         {
             try
             {
-                // Word mode renders every document. Both Excel and Both render only the
-                // spreadsheets. Afterwards every object is marked unchanged, whatever was
-                // rendered.
-                if (MainReportMode == MainReportModeEnum.Word)
+                // Word mode renders every document, Excel mode every spreadsheet, and Both
+                // renders both. Afterwards every object is marked unchanged.
+                if (MainReportMode != MainReportModeEnum.Excel)
                 {
                     DOCX_ReportGenerator drg = new DOCX_ReportGenerator();
                     foreach (DOCX d in this.Documents)
@@ -2611,7 +2610,7 @@ namespace TubeProUI
                         drg.Render(d, this, skipGraphics);
                     }
                 }
-                else
+                if (MainReportMode != MainReportModeEnum.Word)
                 {
                     foreach (XLS xls in this.Spreadsheets)
                     {
