@@ -39,5 +39,25 @@ namespace TubeProUI.Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// Monitoring of the Magnifi report database ends with the project it watches.
+        /// </summary>
+        [Fact]
+        public void MonitoringStopsWhenTheProjectIsDisposed()
+        {
+            using (frmMain main = new frmMain())
+            {
+                // No Magnifi import structure is installed here; its message is answered.
+                Walk.whenShown(d => d.GetType().Name == "MessageBoxForm", d => d.Close());
+                Globals.Project.MagnifiEnableMonitoring();
+                System.Windows.Forms.Timer monitor = (System.Windows.Forms.Timer)typeof(Project).GetField("tmMagnifi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Globals.Project);
+                Assert.True(monitor.Enabled);
+
+                Globals.Project.Dispose();
+
+                Assert.False(monitor.Enabled);
+            }
+        }
     }
 }

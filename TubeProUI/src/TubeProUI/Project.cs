@@ -463,6 +463,14 @@ namespace TubeProUI
             // remaining cleanup, although base.Dispose still runs.
             try
             {
+                // Magnifi monitoring ends with the project: its timer and its report database
+                // connection, as MagnifiEnableMonitoring started them.
+                this.tmMagnifi.Dispose();
+                if (this.magConn != null)
+                {
+                    this.magConn.Dispose();
+                }
+
                 foreach (BaseObject obj in Legends) { obj.Dispose(); };
                 Legends = null;
 
