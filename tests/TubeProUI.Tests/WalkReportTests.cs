@@ -59,6 +59,28 @@ namespace TubeProUI.Tests
             }
         }
 
+        [Fact]
+        public void ProjectContentsDuplicateAndDeleteWithNothingClickedSaySo()
+        {
+            using (frmMain main = new frmMain())
+            {
+                var told = new System.Collections.Generic.List<string>();
+                whenShown(f => f is Forms.Backstage.ProjectContents.frmProjectContents, f =>
+                {
+                    var buttons = field<DevExpress.XtraBars.Docking2010.WindowsUIButtonPanel>(f, "wuiProjectContents").Controls.OfType<Button>();
+                    foreach (string button in new[] { "duplicate", "delete" })
+                    {
+                        whenShown(m => m.GetType().Name == "MessageBoxForm", m => { told.Add(m.Text); m.Close(); });
+                        buttons.First(b => (string)((DevExpress.XtraBars.Docking2010.WindowsUIButton)b.Tag).Tag == button).PerformClick();
+                    }
+                    f.Close();
+                });
+                menu(main, "&Edit", "Project &Contents...");
+
+                Assert.Equal(new[] { "Duplicate", "Remove Item" }, told);
+            }
+        }
+
         /// <summary>
         /// The chart editor's Chart Properties tab: its update button redraws the preview from the
         /// tab's values, as the Series tab's does.

@@ -31,8 +31,8 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
         GUI.IO IO = new GUI.IO();
         /// <summary>
         /// Set by a click or a double click, so edit, duplicate and remove act on the last clicked
-        /// item. Until then it is null and those actions end in the empty catch without any
-        /// message.
+        /// item. Until then it is null: duplicate and remove tell the user, and edit ends in the
+        /// empty catch without any message.
         /// </summary>
         GalleryItem selectedGalleryItem = null;
 
@@ -107,14 +107,19 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
         }
 
         /// <summary>
-        /// Every branch reads selectedGalleryItem.Tag, so this needs an item to have been
-        /// clicked first. After a confirmed removal the whole gallery is rebuilt.
+        /// Every branch reads selectedGalleryItem.Tag, so with no item clicked, or one that is not
+        /// a BaseObject, the user is told and nothing is removed. After a confirmed removal the
+        /// whole gallery is rebuilt.
         /// </summary>
         private void tsbRemoveSelected_Click(object sender, EventArgs e)
         {
             try
             {
-
+                if (selectedGalleryItem == null || !(selectedGalleryItem.Tag is GUI.BaseObject))
+                {
+                    MessageBox.Show("Click a project item that can be removed first.", "Remove Item", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
 
                 // The project variable legend is recognised by this exact name and is never
                 // removed.
@@ -352,14 +357,19 @@ namespace TubeProUI.Forms.Backstage.ProjectContents
         }
 
         /// <summary>
-        /// The Tag is cast to BaseObject first, so any item that is not a BaseObject goes to the
-        /// empty catch before a prompt is shown.
+        /// With no item clicked, or one that is not a BaseObject, the user is told and nothing is
+        /// duplicated.
         /// </summary>
         private void tsbDuplicateSelected_Click(object sender, EventArgs e)
         {
             try
             {
-                GUI.BaseObject baseObject = ((GUI.BaseObject)selectedGalleryItem.Tag);
+                GUI.BaseObject baseObject = selectedGalleryItem == null ? null : selectedGalleryItem.Tag as GUI.BaseObject;
+                if (baseObject == null)
+                {
+                    MessageBox.Show("Click a project item that can be duplicated first.", "Duplicate", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 // 3D views are not duplicated here. Their snapshots are added from the 3D view
                 // list instead.
                 if (baseObject is GUI.Views.ModelView3D)
