@@ -8,7 +8,8 @@ using Xunit;
 namespace TubeProUI.Tests
 {
     /// <summary>
-    /// The map editor's undo and the selection of the tubes a Magnifi inspection folder lists.
+    /// The map editor's undo, a PDF map page read into a DXF, and the selection of the tubes a
+    /// Magnifi inspection folder lists.
     /// </summary>
     public class MapUndoAndMagnifiSelectionTests
     {
@@ -50,6 +51,23 @@ namespace TubeProUI.Tests
                 Assert.Equal(scanned, Globals.Project.MagnifiSelectListedTubes(Globals.Project.ShapeLayout.Shapes));
             }
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A PDF map page read into a temporary DXF names that DXF and leaves no empty temporary
+        /// file behind (here PDFImport.exe is absent, so no DXF is written either).
+        /// </summary>
+        [Fact]
+        public void PdfPageReadIntoATemporaryDxfNamesItAndLeavesNoEmptyFileBehind()
+        {
+            string temp = Path.GetTempPath();
+            string[] before = Directory.GetFiles(temp);
+
+            Assert.False(new FileExport.PdfExtraction().PdfToDxf(Path.Combine(temp, "map.pdf"), 1, out string dxf));
+
+            Assert.Equal(Path.Combine(temp, Path.GetFileName(dxf)), dxf);
+            Assert.Equal(".dxf", Path.GetExtension(dxf));
+            Assert.DoesNotContain(Directory.GetFiles(temp).Except(before), f => new FileInfo(f).Length == 0);
         }
     }
 }

@@ -18,11 +18,13 @@ namespace TubeProUI.FileExport
         /// </summary>
         /// <param name="infile"></param>
         /// <param name="pageIndex"></param>
-        public bool PdfToDxf(string infile, int pageIndex)
+        /// <param name="tfile">the temporary DXF file written</param>
+        public bool PdfToDxf(string infile, int pageIndex, out string tfile)
         {
+            tfile = null;
             try
             {
-                String tfile = Path.GetTempFileName() + ".dxf";
+                tfile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".dxf");
                 return PdfToDxf(infile, tfile, pageIndex, "1", "0", "0", "0");
             }
             catch
