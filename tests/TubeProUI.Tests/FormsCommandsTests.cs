@@ -353,6 +353,93 @@ namespace TubeProUI.Tests
             }
         }
 
+        // The chart editor's file name row: its button sets the open dialog up with the row's
+        // file and the property's filter.
+        [Fact]
+        public void ChartFilenameRowButtonSetsUpTheOpenDialog()
+        {
+            using (frmMain main = new frmMain())
+            {
+                GUI.Chart chart = main.AddNewChart();
+                GUI.CustomProperty picture = chart.BaseProperties.AddCustomProperty("Background Picture", GUI.CustomProperty.PropertyType.Filename);
+                picture.Value = "boiler.png";
+                picture.ExtraTag = "Pictures (*.png)|*.png";
+                picture.GroupIndex = 1;
+                string opens = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    DataGridView grid = field<DevExpress.XtraVerticalGrid.VGridControl>(f, "vgrActive");
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((GUI.CustomProperty)((DevExpress.XtraVerticalGrid.Rows.BaseRow)r.Tag).Tag)?.Name == "Background Picture").Cells[1];
+                    grid.Controls.OfType<DevExpress.XtraEditors.ButtonEdit>().Single(c => c.Visible).Controls.OfType<Button>().Single().PerformClick();
+                    OpenFileDialog open = field<OpenFileDialog>(f, "cdlOpen");
+                    opens = open.FileName + " " + open.Filter;
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(chart, false);
+
+                Assert.Equal("boiler.png Pictures (*.png)|*.png", opens);
+            }
+        }
+
+        // The chart editor's Open, given a file that holds no chart: the project gets no chart
+        // from it, and the user is told.
+        [Fact]
+        public void ChartOpenOfAFileThatIsNoChartAddsNone()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".RMSCRT");
+            File.WriteAllText(file, "no chart");
+            using (frmMain main = new frmMain())
+            {
+                GUI.Chart chart = main.AddNewChart();
+                string told = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    Walk.whenShown(m => m.Text == "Open Chart", m =>
+                    {
+                        Walk.whenShown(d => d.Text == "Open", d =>
+                        {
+                            Walk.whenShown(b => b.GetType().Name == "MessageBoxForm", b => { told = messageText(b); b.Close(); });
+                            pickFile(d, file);
+                        });
+                        m.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "No").PerformClick();
+                    });
+                    ribbon(f, "Open");
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(chart, false);
+                File.Delete(file);
+
+                Assert.Equal(new[] { chart }, Globals.Project.Charts);
+                Assert.Contains("could not be opened", told);
+            }
+        }
+
+        // The chart editor's Save to a folder that is not there: the user is told the chart was
+        // not saved.
+        [Fact]
+        public void ChartSaveThatFailsIsReported()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "chart.RMSCRT");
+            using (frmMain main = new frmMain())
+            {
+                string told = null;
+                whenShown<RENREDOR.Forms.Editors.frmChartEditor>(f =>
+                {
+                    Walk.whenShown(d => d.Text == "Save As", d =>
+                    {
+                        Walk.whenShown(m => m.GetType().Name == "MessageBoxForm", m => { told = messageText(m); m.Close(); });
+                        d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                    ribbon(f, "&Save");
+                    f.Close();
+                });
+                main.LaunchGalleryEditor(main.AddNewChart(), false);
+
+                Assert.Contains("could not be saved", told);
+            }
+        }
+
         [Fact]
         public void LinkedCellVariableReadsTheCell()
         {

@@ -478,6 +478,22 @@ namespace TubeProUI.Tests
             Assert.Equal("60", ds.GetColumnValue("Code", "MAX", pair));
             pair[0].colValue = "3";
             Assert.Equal("20", ds.GetColumnValue("Code", "VALUE", pair));
+
+            // A range of columns named by their x values (captioned otherwise): the straight
+            // line between the two columns around the position, read in the selected row.
+            foreach (string x in new[] { "2", "3", "4" })
+            {
+                ds.dataTable.Columns.Add(x, typeof(double)).Caption = "Pos " + x;
+            }
+            ds.dataTable.Rows[1]["2"] = 10.0;
+            ds.dataTable.Rows[1]["3"] = 20.0;
+            ds.dataTable.Rows[1]["4"] = 40.0;
+            string range = ds.dataTable.Columns.IndexOf("2") + "-" + ds.dataTable.Columns.IndexOf("4");
+            var rowAndPosition = new System.Collections.Generic.List<ColumnPair> { new ColumnPair { colName = "Row", colValue = "3" }, new ColumnPair { colValue = "2.5" } };
+            Assert.Equal("15", ds.GetColumnValue(range, "LINEAR", rowAndPosition));
+            // With a blank value the first pair's name is the row filter itself.
+            rowAndPosition[0] = new ColumnPair { colName = "Row = 3" };
+            Assert.Equal("15", ds.GetColumnValue(range, "LINEAR", rowAndPosition));
         }
 
         // The editor's join: the new source holds the columns of both and, with exact duplicates
@@ -629,14 +645,48 @@ namespace TubeProUI.Tests
                 bt.dataProperties.CustomProperty("Entry").BoundColumnName = null;
 
                 Assert.True(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Replace));
+
+                Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08|", "1|2|PLG||6|0.06|", "2|3|PLG|0.045|3|0.055|1", "3|2|DNT||6||" },
+                    ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}|{6}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"], r["Offset Y pos"])).ToArray());
+
+                // A result the import cannot read (a remaining wall that is no number) stops it,
+                // and the import says it failed.
+                File.WriteAllText(Path.Combine(dir, "results.txt"), "1,Section 1,1,3,0.5,0,,ID,PLG,1,TS1,2,0.5,,,n/a,,,0.5\n");
+                Assert.False(ds.ImportAndMergeDataFile(bt, DataSource.DataImportActionEnum.Append));
             }
             finally
             {
                 Directory.Delete(dir, true);
             }
+        }
 
-            Assert.Equal(new[] { "1|1|DNT|0.02|6|0.08|", "1|2|PLG||6|0.06|", "2|3|PLG|0.045|3|0.055|1", "3|2|DNT||6||" },
-                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}|{4}|{5}|{6}", r["Row"], r["Tube"], r["Code"], r["Actual Wall Loss"], r["Tube O.D."], r["Remaining Wall"], r["Offset Y pos"])).ToArray());
+        // A scan line imported into a section on its own: a blank field whose column repeats the
+        // previous row's value takes it from the line imported before.
+        [Fact]
+        public void ScanLineRepeatsThePreviousLinesValueInABlankField()
+        {
+            var project = new TubeProUI.Project(true);
+            project.ShapeLayout.AddTubeArea(new Point3D(0, 0, 0), 3, 4, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new GUI.Elements.Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            ds.DataSourceType = DataSource.DataSourceTypeConstants.Scan;
+            var istruc = new ImportStructure(false);
+            istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value = ",";
+            string[] fields = { "Row", "Tube", "Code" }, targets = { "Row", "Col", "Code" };
+            for (int i = 0; i < fields.Length; i++)
+            {
+                GUI.CustomProperty field = istruc.dataProperties.AddCustomProperty(fields[i], i < 2 ? GUI.CustomProperty.PropertyType.Number : GUI.CustomProperty.PropertyType.Text);
+                field.ColumnIndex = (i + 1).ToString();
+                field.BoundColumnName = targets[i];
+            }
+            istruc.dataProperties.CustomProperty("Code").RepeatPreviousRowValue = true;
+
+            Assert.True(ds.ImportDataRow(istruc, "1,2,PLG"));
+            Assert.True(ds.ImportDataRow(istruc, "1,3,"));
+
+            Assert.Equal(new[] { "1|2|PLG", "1|3|PLG" },
+                ds.dataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Row"] + "|" + r["Tube"] + "|" + r["Code"]).ToArray());
         }
 
         // Switching the unit set (boiler tube manager, component settings) scales the section,

@@ -463,6 +463,14 @@ namespace TubeProUI
             // remaining cleanup, although base.Dispose still runs.
             try
             {
+                // Magnifi monitoring ends with the project: its timer and its report database
+                // connection, as MagnifiEnableMonitoring started them.
+                this.tmMagnifi.Dispose();
+                if (this.magConn != null)
+                {
+                    this.magConn.Dispose();
+                }
+
                 foreach (BaseObject obj in Legends) { obj.Dispose(); };
                 Legends = null;
 
@@ -2600,10 +2608,9 @@ namespace TubeProUI
         {
             try
             {
-                // Word mode renders every document. Both Excel and Both render only the
-                // spreadsheets. Afterwards every object is marked unchanged, whatever was
-                // rendered.
-                if (MainReportMode == MainReportModeEnum.Word)
+                // Word mode renders every document, Excel mode every spreadsheet, and Both
+                // renders both. Afterwards every object is marked unchanged.
+                if (MainReportMode != MainReportModeEnum.Excel)
                 {
                     DOCX_ReportGenerator drg = new DOCX_ReportGenerator();
                     foreach (DOCX d in this.Documents)
@@ -2611,7 +2618,7 @@ namespace TubeProUI
                         drg.Render(d, this, skipGraphics);
                     }
                 }
-                else
+                if (MainReportMode != MainReportModeEnum.Word)
                 {
                     foreach (XLS xls in this.Spreadsheets)
                     {

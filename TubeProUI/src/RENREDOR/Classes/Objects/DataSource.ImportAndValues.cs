@@ -23,6 +23,10 @@ namespace RENREDOR.Classes.Objects
     {
         #region Imports
 
+        // The row ImportDataRow parsed last: a blank field whose property repeats the previous
+        // row's value takes it from there.
+        private System.Data.DataRow previousImportRow;
+
         /// <summary>
         /// Parses one delimited text line into a one-row table shaped by the import structure,
         /// applies the reported-value corrections, appends it to Section and recalculates. Any
@@ -55,7 +59,7 @@ namespace RENREDOR.Classes.Objects
 
                     //Import Data
                     int index = newTable.Rows.Count;
-                    System.Data.DataRow drow = null;
+                    System.Data.DataRow drow = previousImportRow;
 
                     string dcd = istruc.BaseProperties.CustomProperty("Data Column Delimiter", true).Value;
 
@@ -113,6 +117,7 @@ namespace RENREDOR.Classes.Objects
                             newRow[cname] = sarr[colind];
                         }
                     }
+                    previousImportRow = newRow;
 
                     //Correct any Values according to what was imported
                     for (int j = index; j < newTable.Rows.Count; j++)
@@ -989,7 +994,7 @@ namespace RENREDOR.Classes.Objects
                             //Init the row to get data from
                             System.Data.DataRow[] drows;
                             if (columns[0].colValue.ToString() == "")
-                                drows = dataTable.Select("'" + columns[0].colName + "'");
+                                drows = dataTable.Select(columns[0].colName);
                             else
                                 drows = dataTable.Select(columns[0].colName + " = '" + columns[0].colValue + "'");
                             System.Data.DataRow drow = drows[0];
@@ -1001,7 +1006,7 @@ namespace RENREDOR.Classes.Objects
 
                             //loop through column names until find location of our position
                             double x1 = 0;
-                            x1 = Static.HelperFunctions.Val(dataTable.Columns[colStart].Caption);
+                            x1 = Static.HelperFunctions.Val(dataTable.Columns[colStart].ColumnName);
                             double y1 = System.Convert.ToDouble(drow[colStart], CultureInfo.InvariantCulture);
                             // A position below the first column's x is clamped up to that x, so it
                             // returns the first column's y.

@@ -348,11 +348,11 @@ namespace RENREDOR.Forms.Editors
 		{
 			try
 			{
-				// The sender's Tag is read as the repository item, and that item's Tag holds the
+				// The sender's Properties are the repository item, and that item's Tag holds the
 				// EditorRow set when the editor was built. This chain is how the clicked button
 				// finds its property. Hyperlinks are opened by the shell, and Filename rows set up
 				// the open dialog from the current value and the filter string kept in ExtraTag.
-				DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEdit = (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((ButtonEdit)sender).Tag;
+				DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit repositoryItemButtonEdit = ((ButtonEdit)sender).Properties;
 				EditorRow editorRow = (EditorRow)repositoryItemButtonEdit.Tag;
 				GUI.CustomProperty customProperty = (GUI.CustomProperty)editorRow.Tag;
 				switch (customProperty.Type)
@@ -621,8 +621,9 @@ namespace RENREDOR.Forms.Editors
 					this._chart.WriteToFile(this.cdlSave.FileName);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show("The chart could not be saved: " + ex.Message, "Save Chart", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -638,15 +639,25 @@ namespace RENREDOR.Forms.Editors
 				if (this.cdlOpen.ShowDialog(this) == DialogResult.OK)
 				{
 					// The file is loaded into a new chart added to the project, and the editor
-					// then switches to that chart. Answering No or Cancel to the save question
-					// still goes on to the open dialog.
-					this._chart = Globals.Project.AddChart(null);
-					this._chart.ReadFromFile(this.cdlOpen.FileName);
-					this.initChartData(this._chart);
+					// then switches to that chart; a file that can't be read takes its chart out
+					// of the project again. Answering No or Cancel to the save question still
+					// goes on to the open dialog.
+					GUI.Chart chart = Globals.Project.AddChart(null);
+					try
+					{
+						chart.ReadFromFile(this.cdlOpen.FileName);
+					}
+					catch
+					{
+						Globals.Project.Charts.Remove(chart);
+						throw;
+					}
+					this.initChartData(chart);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show("The chart could not be opened: " + ex.Message, "Open Chart", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
