@@ -72,5 +72,27 @@ namespace TubeProUI.Tests
                 Assert.Equal(new[] { "Caption", "Photo", "Description" }, main.lvDetail.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.FieldName));
             }
         }
+
+        [Fact]
+        public void PageRenderBuildsOnTheChosenCustomPaper()
+        {
+            using (frmMain main = new frmMain())
+            {
+                PhotoGroup group = Globals.Project.AddPhotoGroup(null, true);
+                group.InitializeTable();
+                group.BaseProperties.CustomProperty("PaperKind", true).Value = ((int)System.Drawing.Printing.PaperKind.Custom).ToString();
+                group.BaseProperties.CustomProperty("paperWidth", true).Value = "6";
+                group.BaseProperties.CustomProperty("paperHeight", true).Value = "9";
+                System.Drawing.Printing.PaperKind built = System.Drawing.Printing.PaperKind.Letter;
+                Size size = Size.Empty;
+                // The link the grid prints through, as it builds its document.
+                main.lvDetail.PrintInitialize += (s, e) => { built = e.Link.PaperKind; size = e.Link.CustomPaperSize; };
+
+                group.GeneratePageImages();
+
+                Assert.Equal(System.Drawing.Printing.PaperKind.Custom, built);
+                Assert.Equal(new Size(600, 900), size);
+            }
+        }
     }
 }

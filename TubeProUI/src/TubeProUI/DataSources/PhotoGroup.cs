@@ -258,6 +258,7 @@ namespace TubeProUI.DataSources
                     // PaperKind is stored as the integer value of the
                     // System.Drawing.Printing.PaperKind enum. The default is Letter.
                     prtCompLink.PrintingSystem.PageSettings.PaperKind = (PaperKind)Convert.ToInt32(BaseProperties.CustomProperties["PaperKind".ToUpper()].Value);
+                    prtCompLink.PaperKind = prtCompLink.PrintingSystem.PageSettings.PaperKind;
                     // The stored width and height are only used for Custom paper. For example, 8.5
                     // x 11 becomes 850 x 1100.
                     if (prtCompLink.PrintingSystem.PageSettings.PaperKind == PaperKind.Custom)
