@@ -85,6 +85,31 @@ namespace TubeProUI.Tests
             System.IO.File.Delete(file);
         }
 
+        // A data report on custom paper: the link the view prints through ends up on that paper.
+        [Fact]
+        public void DataReportPrintsOnTheChosenCustomPaper()
+        {
+            var project = new Project(true);
+            project.ShapeLayout.AddTubeArea(new devDept.Geometry.Point3D(0, 0, 0), 2, 3, 1.0, 0.1, "Section 1", 1.5, 0, 1.5, 1.5, false, new Symbol(), 1.0);
+            project.ShapeLayout.Organize();
+            project.Layout.Populate(project.ShapeLayout);
+            DataSource ds = project.Layout.Sections[0].DataSource;
+            ds.BaseProperties.CustomProperty("PaperKind", true).Value = ((int)System.Drawing.Printing.PaperKind.Custom).ToString();
+            ds.BaseProperties.CustomProperty("paperWidth", true).Value = "6";
+            ds.BaseProperties.CustomProperty("paperHeight", true).Value = "9";
+            DevExpress.XtraPrinting.LinkBase link = null;
+            ds.GridViews[1].PrintInitialize += (s, e) => link = e.Link;
+            string file = System.IO.Path.GetTempFileName();
+            using (new frmMain())
+            {
+                ds.ExportToPdf(ds.GridViews[1], file, 1, 0);
+            }
+            System.IO.File.Delete(file);
+
+            Assert.Equal(System.Drawing.Printing.PaperKind.Custom, link.PaperKind);
+            Assert.Equal(new Size(600, 900), link.CustomPaperSize);
+        }
+
         // A series added after one with hand-entered values gets a source of its own for them.
         [Fact]
         public void AddedSeriesGetsItsOwnSourceForHandEnteredValues()

@@ -283,6 +283,7 @@ namespace RENREDOR.Classes.Objects
             plink.PrintingSystem.PageSettings.TopMargin = (int)(BaseProperties.CustomProperties["mgt".ToUpper()].Value.sdbl() * 100);
             plink.PrintingSystem.PageSettings.BottomMargin = (int)(BaseProperties.CustomProperties["mgb".ToUpper()].Value.sdbl() * 100);
             plink.PrintingSystem.PageSettings.PaperKind = (PaperKind)Convert.ToInt32(BaseProperties.CustomProperties["PaperKind".ToUpper()].Value);
+            plink.PaperKind = plink.PrintingSystem.PageSettings.PaperKind;
 
             if (plink.PrintingSystem.PageSettings.PaperKind == PaperKind.Custom)
             {
@@ -346,6 +347,7 @@ namespace RENREDOR.Classes.Objects
                     plink.PrintingSystem.PageSettings.TopMargin = (int)(Convert.ToSingle(BaseProperties.CustomProperties["mgt".ToUpper()].Value.sdbl()) * 100);
                     plink.PrintingSystem.PageSettings.BottomMargin = (int)(Convert.ToSingle(BaseProperties.CustomProperties["mgb".ToUpper()].Value.sdbl()) * 100);
                     plink.PrintingSystem.PageSettings.PaperKind = (PaperKind)Convert.ToInt32(BaseProperties.CustomProperties["PaperKind".ToUpper()].Value);
+                    plink.PaperKind = plink.PrintingSystem.PageSettings.PaperKind;
                     if (plink.PrintingSystem.PageSettings.PaperKind == PaperKind.Custom)
                     {
                         // Unlike the margins, the custom paper size here converts the raw property
