@@ -1079,9 +1079,9 @@ public class XLS : BaseObject
         doc.PrinterSettings.PrinterName = "MELREMEX PDF Printer Driver";
         doc.Print();
         pdf.LoadDocument(fn);
-        // The PDF view is laid out on a fixed 800 by 1000 inch page before the measured-string
+        // The PDF view is laid out on a fixed 8 by 10 inch page before the measured-string
         // scale factor is applied.
-        DevExpress.XtraReports.UI.XtraReport rpt = CreateReport(pdf, 800, 1000);
+        DevExpress.XtraReports.UI.XtraReport rpt = CreateReport(pdf, 8, 10);
         rpt.ExportToImage(t, imageOpts);
         m = new System.Drawing.Imaging.Metafile(t);
         PageImage pi = new PageImage(i + 1, this);
