@@ -782,11 +782,13 @@ public class XLS : BaseObject
     // one row beyond that.
     int maxRowId = this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Rows.LastUsedIndex + 1;
     double retVal = 0;
-    // Need to clear value in cell that have zero height due to autofit
+    // Rows with zero height keep their value; they add nothing to the heights summed below.
     for (int i = 0; i < maxRowId; i++)
     {
       if ((this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Cells[i, 0].RowHeight == 0) && (i < maxRowId))
-        this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Cells[i, 0].Value = "";
+      {
+        ; // do nothing here
+      }
     }
     for (int i = 0; i <= maxRowId; i++)
     {
