@@ -782,11 +782,13 @@ public class XLS : BaseObject
     // one row beyond that.
     int maxRowId = this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Rows.LastUsedIndex + 1;
     double retVal = 0;
-    // Need to clear value in cell that have zero height due to autofit
+    // Rows with zero height keep their value; they add nothing to the heights summed below.
     for (int i = 0; i < maxRowId; i++)
     {
       if ((this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Cells[i, 0].RowHeight == 0) && (i < maxRowId))
-        this.RenderControl.ActiveWorksheet.Workbook.Worksheets[pageIndex].Cells[i, 0].Value = "";
+      {
+        ; // do nothing here
+      }
     }
     for (int i = 0; i <= maxRowId; i++)
     {
@@ -1079,9 +1081,9 @@ public class XLS : BaseObject
         doc.PrinterSettings.PrinterName = "MELREMEX PDF Printer Driver";
         doc.Print();
         pdf.LoadDocument(fn);
-        // The PDF view is laid out on a fixed 800 by 1000 inch page before the measured-string
+        // The PDF view is laid out on a fixed 8 by 10 inch page before the measured-string
         // scale factor is applied.
-        DevExpress.XtraReports.UI.XtraReport rpt = CreateReport(pdf, 800, 1000);
+        DevExpress.XtraReports.UI.XtraReport rpt = CreateReport(pdf, 8, 10);
         rpt.ExportToImage(t, imageOpts);
         m = new System.Drawing.Imaging.Metafile(t);
         PageImage pi = new PageImage(i + 1, this);
